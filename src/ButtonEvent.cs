@@ -213,7 +213,7 @@ public class ButtonEvent : MonoBehaviour
         // The registry is emptied and input is unlocked in the same step, so no pending lock
         // outlives the cleared buttons.
         buttonEvents.Clear();
-        RALREVANGameCamera.Instance.Prog_UnLockUICamera();
+        RALREVANGameCamera.Instance.UnLockUICamera();
     }
 
 
@@ -434,10 +434,10 @@ public class ButtonEvent : MonoBehaviour
     {
         if ( state )
         {
-            RALREVANGameCamera.Instance.Prog_UnLockUICamera();
+            RALREVANGameCamera.Instance.UnLockUICamera();
         }else
         {
-            RALREVANGameCamera.Instance.Prog_LockUICamera();
+            RALREVANGameCamera.Instance.LockUICamera();
         }        
     }
 

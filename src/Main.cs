@@ -129,7 +129,7 @@ public class Main : MonoBehaviour
             }
         }
 
-        Process checkProc = RALREVANProcessCheck.Prog_GetExistProcess();
+        Process checkProc = RALREVANProcessCheck.GetExistProcess();
         if (checkProc != null)
         {
             isAwakeExitGame = true;
@@ -209,23 +209,23 @@ public class Main : MonoBehaviour
     /// </summary>
     public void StartDelayBackLobby()
     {
-        SSWYUILoading.Instance.Prog_Show("ExitGameDelayCmd", 99);
-        SSWYUIMask.Instance.Prog_Lock("ExitGameDelayCmd", 100);
+        SSWYUILoading.Instance.Show("ExitGameDelayCmd", 99);
+        SSWYUIMask.Instance.Lock("ExitGameDelayCmd", 100);
         StartCoroutine("DelayBackLobby");
 
     }
 
     public void StopDelayBackLobby()
     {
-        SSWYUILoading.Instance.Prog_Hide("ExitGameDelayCmd");
-        SSWYUIMask.Instance.Prog_UnLock("ExitGameDelayCmd");
+        SSWYUILoading.Instance.Hide("ExitGameDelayCmd");
+        SSWYUIMask.Instance.UnLock("ExitGameDelayCmd");
         StopCoroutine("DelayBackLobby");
     }
     IEnumerator DelayBackLobby()
     {
         yield return new WaitForSeconds(2f);
-        SSWYUILoading.Instance.Prog_Hide("ExitGameDelayCmd");
-        SSWYUIMask.Instance.Prog_UnLock("ExitGameDelayCmd");
+        SSWYUILoading.Instance.Hide("ExitGameDelayCmd");
+        SSWYUIMask.Instance.UnLock("ExitGameDelayCmd");
         if (Main.instance.scene != null)
         {
             GameFacade.Instance.SendNotification("back lobby");
@@ -696,15 +696,15 @@ public class Main : MonoBehaviour
                 RALREVANAlertMController ap = GameFacade.Instance.RetrieveMediator("AlertMediator") as RALREVANAlertMController;
                 if (ap == null)
                 {
-                    SSWYUILoading.Instance.Prog_ForceHide();
-                    SSWYUIMask.Instance.Prog_ForceUnLock();
+                    SSWYUILoading.Instance.ForceHide();
+                    SSWYUIMask.Instance.ForceUnLock();
                 }
                 else
                 {
                     if (!ap.HasAlertBox())
                     {
-                        SSWYUILoading.Instance.Prog_ForceHide();
-                        SSWYUIMask.Instance.Prog_ForceUnLock();
+                        SSWYUILoading.Instance.ForceHide();
+                        SSWYUIMask.Instance.ForceUnLock();
                     }
                 }
             }
@@ -750,7 +750,7 @@ public class Main : MonoBehaviour
         RALREVANGamePController game = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
         if (game.CurGame != null)
         {
-            game.CurGame.Prog_Focus(val);
+            game.CurGame.Focus(val);
         }
     }
 
@@ -819,7 +819,7 @@ public class Main : MonoBehaviour
             }
 
             RALREVANChatPController chatp = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
-            chatp.Prog_ClearChatData();
+            chatp.ClearChatData();
         }
 
         //断线重连
@@ -921,7 +921,7 @@ public class Main : MonoBehaviour
                 else
                 {
                     RALREVANGamePController game = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
-                    game.CurGame.Prog_BackGameException();
+                    game.CurGame.BackGameException();
                 }
             }
         }
@@ -941,7 +941,7 @@ public class Main : MonoBehaviour
                 RALREVANGamePController game = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
                 if (game.CurGame != null)
                 {
-                    game.CurGame.Prog_End();
+                    game.CurGame.End();
                 }
                 return;
             }
@@ -955,16 +955,16 @@ public class Main : MonoBehaviour
     public void GetScanerMessage(String message)
     {
         Main.instance.StartTimeOutCheck();
-        SSWYUIMask.Instance.Prog_UnLock("open android scaner");
-        SSWYUILoading.Instance.Prog_Hide("open android scaner");
+        SSWYUIMask.Instance.UnLock("open android scaner");
+        SSWYUILoading.Instance.Hide("open android scaner");
 
         RALREVANInputMng.instance.Start("open android scaner");
     }
 
     public void GetUpmoPayResult(String result)
     {
-        SSWYUIMask.Instance.Prog_UnLock("StoreProxyUpmpPaysdk");
-        SSWYUILoading.Instance.Prog_Hide("StoreProxyUpmpPaysdk");
+        SSWYUIMask.Instance.UnLock("StoreProxyUpmpPaysdk");
+        SSWYUILoading.Instance.Hide("StoreProxyUpmpPaysdk");
         if (result != "-")
         {
             //充值成功
@@ -1020,8 +1020,8 @@ public class Main : MonoBehaviour
 
     public void WxShareResult(string msg)
     {
-        SSWYUIMask.Instance.Prog_UnLock("wechat share");
-        SSWYUILoading.Instance.Prog_Hide("wechat share");
+        SSWYUIMask.Instance.UnLock("wechat share");
+        SSWYUILoading.Instance.Hide("wechat share");
 
         if (string.IsNullOrEmpty(msg)) return;
 
@@ -1150,7 +1150,7 @@ public class Main : MonoBehaviour
         RALREVANGamePController game = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
         if (game.CurGame != null)
         {
-            game.CurGame.Prog_ShareFinish();
+            game.CurGame.ShareFinish();
         }
         if (result.Contains("true"))
         {
@@ -1246,8 +1246,8 @@ public class Main : MonoBehaviour
                 }
                 else
                 {
-                    SSWYUIMask.Instance.Prog_UnLock("StoreProxy");
-                    SSWYUILoading.Instance.Prog_Hide("StoreProxy");
+                    SSWYUIMask.Instance.UnLock("StoreProxy");
+                    SSWYUILoading.Instance.Hide("StoreProxy");
                     GameFacade.Instance.SendNotification("AlertMediatorexitalertpublic");
                 }
             }
@@ -1388,7 +1388,7 @@ public class Main : MonoBehaviour
         sourceTexture.LoadImage(arr);
         float ratio = sourceTexture.width / (float)sourceTexture.height;
         Texture2D thumbTexture = Instantiate(sourceTexture);
-        RALREVANTextureScale.Prog_Bilinear(thumbTexture, thumbSize, (int)(thumbSize / ratio));
+        RALREVANTextureScale.Bilinear(thumbTexture, thumbSize, (int)(thumbSize / ratio));
         byte[] result = thumbTexture.EncodeToJPG();
         Destroy(sourceTexture);
         return result;
@@ -1474,7 +1474,7 @@ public class Main : MonoBehaviour
         RALREVANGamePController game = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
         if (game.CurGame != null)
         {
-            game.CurGame.Prog_ShareFinish();
+            game.CurGame.ShareFinish();
         }
     }
 
@@ -1496,7 +1496,7 @@ public class Main : MonoBehaviour
         RALREVANGamePController game = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
         if (game.CurGame != null)
         {
-            game.CurGame.Prog_ShareFinish();
+            game.CurGame.ShareFinish();
         }
     }
 

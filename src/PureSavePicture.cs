@@ -10,15 +10,15 @@ public class PureSavePicture
 {
   private static DelegateBridge _c__Hotfix0_ctor;
 
-  private static DelegateBridge __Hotfix0_Prog_SaveToDesktop;
+  private static DelegateBridge __Hotfix0_SaveToDesktop;
 
-  private static DelegateBridge __Hotfix0_Prog_SaveToClipboard;
+  private static DelegateBridge __Hotfix0_SaveToClipboard;
 
   private static DelegateBridge __Hotfix0_BytesToBitmap;
 
-  private static DelegateBridge __Hotfix0_Prog_Cut;
+  private static DelegateBridge __Hotfix0_Cut;
 
-  private static DelegateBridge __Hotfix0_Prog_CaptureCamera;
+  private static DelegateBridge __Hotfix0_CaptureCamera;
 
   public PureSavePicture()
     : base()
@@ -28,10 +28,10 @@ public class PureSavePicture
     }
   }
 
-  public void Prog_SaveToDesktop(byte[] bts)
+  public void SaveToDesktop(byte[] bts)
   {
-    if (__Hotfix0_Prog_SaveToDesktop != null) {
-      __Hotfix0_Prog_SaveToDesktop.__Gen_Delegate_Imp25(this, bts);
+    if (__Hotfix0_SaveToDesktop != null) {
+      __Hotfix0_SaveToDesktop.__Gen_Delegate_Imp25(this, bts);
       return;
     }
     var _desktopPath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
@@ -41,10 +41,10 @@ public class PureSavePicture
     File.WriteAllBytes(_fileName, bts);
   }
 
-  public void Prog_SaveToClipboard(byte[] bts)
+  public void SaveToClipboard(byte[] bts)
   {
-    if (__Hotfix0_Prog_SaveToClipboard != null) {
-      __Hotfix0_Prog_SaveToClipboard.__Gen_Delegate_Imp25(this, bts);
+    if (__Hotfix0_SaveToClipboard != null) {
+      __Hotfix0_SaveToClipboard.__Gen_Delegate_Imp25(this, bts);
       return;
     }
     Bitmap _bmp = BytesToBitmap(bts);
@@ -73,10 +73,10 @@ public class PureSavePicture
   /// Copies the source rectangle 1:1 to the origin of a new 24-bit RGB bitmap, so alpha is dropped.
   /// For example, Cut(b, 10, 20, 100, 50) takes columns 10 to 109 and rows 20 to 69.
   /// </summary>
-  public Bitmap Prog_Cut(Bitmap b, int StartX, int StartY, int iWidth, int iHeight)
+  public Bitmap Cut(Bitmap b, int StartX, int StartY, int iWidth, int iHeight)
   {
-    if (__Hotfix0_Prog_Cut != null) {
-      return __Hotfix0_Prog_Cut.__Gen_Delegate_Imp840(this, b, StartX, StartY, iWidth, iHeight);
+    if (__Hotfix0_Cut != null) {
+      return __Hotfix0_Cut.__Gen_Delegate_Imp840(this, b, StartX, StartY, iWidth, iHeight);
     }
     Bitmap _bmp = new Bitmap(iWidth, iHeight, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
     System.Drawing.Graphics _graph = System.Drawing.Graphics.FromImage(_bmp);
@@ -85,10 +85,10 @@ public class PureSavePicture
     return _bmp;
   }
 
-  public byte[] Prog_CaptureCamera(Camera camera, Rect rect)
+  public byte[] CaptureCamera(Camera camera, Rect rect)
   {
-    if (__Hotfix0_Prog_CaptureCamera != null) {
-      return __Hotfix0_Prog_CaptureCamera.__Gen_Delegate_Imp841(this, camera, rect);
+    if (__Hotfix0_CaptureCamera != null) {
+      return __Hotfix0_CaptureCamera.__Gen_Delegate_Imp841(this, camera, rect);
     }
 
     // Rect sizes are truncated to int, and the texture gets no depth buffer.

@@ -24,9 +24,9 @@ public class RALREVANDestoryGameResourceCController : SimpleCommand
         {
             ElteNo.GameHall.ClientMessageEvent.InitComplete = true;
             // The game unloads before the scenes do, while the objects it references still exist.
-            gameProxy.CurGame.Prog_BackLoginUnLoad();
+            gameProxy.CurGame.BackLoginUnLoad();
             Main.instance.StartAudio();
-            RALREVANSceneManager.Instance.Prog_UnLoadScenes();
+            RALREVANSceneManager.Instance.UnLoadScenes();
             BririBex.RALREVANInputMng.instance.Start("quick start");
             RALREVANAudioClipManager.Instance.UnloadCur(true);
         }

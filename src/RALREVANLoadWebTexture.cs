@@ -41,7 +41,7 @@ public class RALREVANLoadWebTexture
     /// a cache hit or success and 0 on a download error. An empty path returns without calling the
     /// callback.
     /// </summary>
-    public void Prog_SilentDownLoadTexture2D(string path, int version, System.Action<int> callback = null)
+    public void SilentDownLoadTexture2D(string path, int version, System.Action<int> callback = null)
     {
         if (path.Equals(string.Empty))
             return;
@@ -63,9 +63,9 @@ public class RALREVANLoadWebTexture
             // stale copy.
             request = BririBex.RALREVANCachingMng.LoadFromCacheOrDownload(path, path + "?time=" + System.DateTime.Now.ToString("yyyyMMddhhmmss"), version);
         }
-        Main.instance.StartCoroutine(this.Prog_SilentLoadTexture(request, version, path, callback));
+        Main.instance.StartCoroutine(this.SilentLoadTexture(request, version, path, callback));
     }
-    private System.Collections.IEnumerator Prog_SilentLoadTexture(UnityEngine.WWW www, int version, string path, System.Action<int> callback = null)
+    private System.Collections.IEnumerator SilentLoadTexture(UnityEngine.WWW www, int version, string path, System.Action<int> callback = null)
     {
         this.currentDownloader = www;
         yield return www;
@@ -98,7 +98,7 @@ public class RALREVANLoadWebTexture
     /// at once, and the callback is never called for a null go or an empty path. Later requests for
     /// a path that is already downloading are queued rather than fetched again.
     /// </summary>
-    public void Prog_LoadTexture2D(UnityEngine.GameObject go, string path, int version, System.Action<int> callback = null, System.Action<UnityEngine.GameObject> callBackGo = null)
+    public void LoadTexture2D(UnityEngine.GameObject go, string path, int version, System.Action<int> callback = null, System.Action<UnityEngine.GameObject> callBackGo = null)
     {
         if (go == null || path.Equals(string.Empty))
             return;
@@ -139,7 +139,7 @@ public class RALREVANLoadWebTexture
             request = BririBex.RALREVANCachingMng.LoadFromCacheOrDownload(path, path + "?time=" + System.DateTime.Now.ToString("yyyyMMddhhmmss"), version);
         }
         this.activeRequests[path] = request;
-        Main.instance.StartCoroutine(this.Prog_LoadTexture(request, go, version, path, callback, callBackGo));
+        Main.instance.StartCoroutine(this.LoadTexture(request, go, version, path, callback, callBackGo));
         this.currentTime = UnityEngine.Time.time;
         // Removes the handler before adding it so that CheckTimeOut is subscribed only once,
         // however many loads are started.
@@ -172,7 +172,7 @@ public class RALREVANLoadWebTexture
             }
             pending.Add(list);
         }
-        // The map must be cleared before the loads are reissued. Otherwise Prog_LoadTexture2D
+        // The map must be cleared before the loads are reissued. Otherwise LoadTexture2D
         // would only append each request to its old list, and no new download would start.
         this.downloadingRes.Clear();
         for (int i = 0; i < pending.Count; i++)
@@ -193,7 +193,7 @@ public class RALREVANLoadWebTexture
                 DownloadInfo info = list[j];
                 if (info.go != null)
                 {
-                    this.Prog_LoadTexture2D(info.go, info.path, info.version, info.callback, info.callbackGo);
+                    this.LoadTexture2D(info.go, info.path, info.version, info.callback, info.callbackGo);
                 }
             }
         }
@@ -203,7 +203,7 @@ public class RALREVANLoadWebTexture
     /// one's request. The timeout in seconds comes from text id "260031" and falls back to 10 when
     /// that text is empty.
     /// </summary>
-    public void Prog_LoadTextureSpecialItem(UnityEngine.GameObject go, string path, int version, System.Action<int> callback = null)
+    public void LoadTextureSpecialItem(UnityEngine.GameObject go, string path, int version, System.Action<int> callback = null)
     {
         string text = BririBex.RALREVANTextManager.Instance.GetByID("260031");
         if (string.IsNullOrEmpty(text))
@@ -234,7 +234,7 @@ public class RALREVANLoadWebTexture
         this.startTime = UnityEngine.Time.realtimeSinceStartup;
         Main.updateEvent -= new System.Action(this.Prog_CheckTimeOut);
         Main.updateEvent += new System.Action(this.Prog_CheckTimeOut);
-        Main.instance.StartCoroutine(this.Prog_LoadTexture(go, version, path, callback));
+        Main.instance.StartCoroutine(this.LoadTexture(go, version, path, callback));
     }
     private void Prog_CheckTimeOut()
     {
@@ -255,7 +255,7 @@ public class RALREVANLoadWebTexture
         this.currentDownloader = null;
         Main.updateEvent -= new System.Action(this.Prog_CheckTimeOut);
     }
-    private System.Collections.IEnumerator Prog_LoadTexture(UnityEngine.GameObject go, int version, string path, System.Action<int> callback = null)
+    private System.Collections.IEnumerator LoadTexture(UnityEngine.GameObject go, int version, string path, System.Action<int> callback = null)
     {
         UnityEngine.WWW request = this.www;
         this.currentDownloader = request;
@@ -311,7 +311,7 @@ public class RALREVANLoadWebTexture
         {
         }
     }
-    private System.Collections.IEnumerator Prog_LoadTexture(UnityEngine.WWW www, UnityEngine.GameObject go, int version, string path, System.Action<int> callback = null, System.Action<UnityEngine.GameObject> callbackGo = null)
+    private System.Collections.IEnumerator LoadTexture(UnityEngine.WWW www, UnityEngine.GameObject go, int version, string path, System.Action<int> callback = null, System.Action<UnityEngine.GameObject> callbackGo = null)
     {
         this.currentDownloader = www;
         yield return www;
@@ -414,7 +414,7 @@ public class RALREVANLoadWebTexture
     /// Clears the whole cache. Only textures whose URL contains the icon path are destroyed; the
     /// others are just forgotten.
     /// </summary>
-    public bool Prog_Unload()
+    public bool Unload()
     {
         // Copies the entries before removing them, because changing a Dictionary while enumerating
         // it throws.

@@ -69,7 +69,7 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
                 if (RALREVANRoomPController.fromWhichChatplatform == 3)
                 {
                     RALREVANRoomPController roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                    roomProxy.Prog_FriendTableRoomId = string.Empty;
+                    roomProxy.FriendTableRoomId = string.Empty;
                 }
             }
         }
@@ -109,8 +109,8 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
 
         // The lock and loading key "mosdkauth" must match the unlock in OnGetCnInfoCallBack, or
         // the screen stays blocked.
-        SSWYUIMask.Instance.Prog_Lock("mosdkauth",100);
-        SSWYUILoading.Instance.Prog_Show("mosdkauth");
+        SSWYUIMask.Instance.Lock("mosdkauth",100);
+        SSWYUILoading.Instance.Show("mosdkauth");
         #endregion
 
     }
@@ -118,8 +118,8 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
     private void OnGetCnInfoCallBack(string msg)
     {
         // Unlock first, so a JSON parse error below does not leave the UI locked.
-        SSWYUIMask.Instance.Prog_UnLock("mosdkauth");
-        SSWYUILoading.Instance.Prog_Hide("mosdkauth");
+        SSWYUIMask.Instance.UnLock("mosdkauth");
+        SSWYUILoading.Instance.Hide("mosdkauth");
         JsonData jsonInfo = JsonMapper.ToObject(msg);
         string code = jsonInfo["code"].ToString();
         if (code.Equals("0"))
@@ -153,11 +153,11 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
             {
 
                 RALREVANRoomPController _roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                _roomProxy.Prog_SaveWxAuthTime();
-                SSWYUIMask.Instance.Prog_UnLock("wechatlogin");
-                SSWYUILoading.Instance.Prog_Hide("wechatlogin");
-                SSWYUIMask.Instance.Prog_Lock("OpenWxLoginCmd", 99);
-                SSWYUILoading.Instance.Prog_Show("OpenWxLoginCmd");
+                _roomProxy.SaveWxAuthTime();
+                SSWYUIMask.Instance.UnLock("wechatlogin");
+                SSWYUILoading.Instance.Hide("wechatlogin");
+                SSWYUIMask.Instance.Lock("OpenWxLoginCmd", 99);
+                SSWYUILoading.Instance.Show("OpenWxLoginCmd");
                 // Field order matters to the receiver: nick, headpic, openid, unionid, sex, then
                 // "3", the same platform number used in chat_platform.
                 List<string> msgList = new List<string>();
@@ -183,8 +183,8 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
     /// </summary>
     private void OnSendCNUserinfo(char result, string msg)
     {
-        SSWYUIMask.Instance.Prog_UnLock("OpenWxLoginCmd");
-        SSWYUILoading.Instance.Prog_Hide("OpenWxLoginCmd");
+        SSWYUIMask.Instance.UnLock("OpenWxLoginCmd");
+        SSWYUILoading.Instance.Hide("OpenWxLoginCmd");
         if (result == '0')
         {
             if (!string.IsNullOrEmpty(_state) && _state.Equals("refreshWxInfo"))
@@ -204,7 +204,7 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
             else if (!string.IsNullOrEmpty(_state) && _state.Contains("enterhallorroom"))
             {
                 RALREVANRoomPController roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                roomProxy.Prog_LoginFriendHallOrRoom();
+                roomProxy.LoginFriendHallOrRoom();
                 SendNotification("setchatplatform");
             }
             else if (!string.IsNullOrEmpty(_state) && _state.Contains("createfrdroom"))
@@ -232,8 +232,8 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
 
     private void UseCNChatUserInfoToLoginGame(string openid, string unionid, string nick, string headurl, int sex)
     {
-        SSWYUIMask.Instance.Prog_Lock("registByWechat",99);
-        SSWYUILoading.Instance.Prog_Show("registByWechat");
+        SSWYUIMask.Instance.Lock("registByWechat",99);
+        SSWYUILoading.Instance.Show("registByWechat");
         LoginData data = new LoginData();
         data.server_ip = GameSdkConfig.LoginSvr_Ip;
         data.server_port = GameSdkConfig.LoginSvr_Port;

@@ -55,7 +55,7 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
                 if (RALREVANRoomPController.fromWhichChatplatform == 2)
                 {
                     RALREVANRoomPController proxy4 = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                    proxy4.Prog_FriendTableRoomId = string.Empty;
+                    proxy4.FriendTableRoomId = string.Empty;
                 }
             }
         }
@@ -80,14 +80,14 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
         RALREVANHttpPacket packet = new RALREVANHttpPacket(url, new Action<string>(this.CallBackToken));
         RALREVANHttpPController mProxy = this.Facade.RetrieveProxy(RALREVANHttpPController.NAME) as RALREVANHttpPController;
         mProxy.GetCall(packet);
-        SSWYUIMask.Instance.Prog_Lock("mosdkauth",100);
-        SSWYUILoading.Instance.Prog_Show("mosdkauth");
+        SSWYUIMask.Instance.Lock("mosdkauth",100);
+        SSWYUILoading.Instance.Show("mosdkauth");
     }
 
     private void CallBackToken(string msg)
     {
-        SSWYUIMask.Instance.Prog_UnLock("mosdkauth");
-        SSWYUILoading.Instance.Prog_Hide("mosdkauth");
+        SSWYUIMask.Instance.UnLock("mosdkauth");
+        SSWYUILoading.Instance.Hide("mosdkauth");
         JsonData data = JsonMapper.ToObject(msg);
         string str = data["code"].ToString();
         if (str == "200")
@@ -109,13 +109,13 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
         RALREVANHttpPacket packet = new RALREVANHttpPacket(url, new Action<string>(this.OnCallUserInfo));
         RALREVANHttpPController mProxy = this.Facade.RetrieveProxy(RALREVANHttpPController.NAME) as RALREVANHttpPController;
         mProxy.GetCall(packet);
-        SSWYUIMask.Instance.Prog_Lock("mosdkauth", 100);
-        SSWYUILoading.Instance.Prog_Show("mosdkauth");
+        SSWYUIMask.Instance.Lock("mosdkauth", 100);
+        SSWYUILoading.Instance.Show("mosdkauth");
     }
     private void OnCallUserInfo(string msg)
     {
-        SSWYUIMask.Instance.Prog_UnLock("mosdkauth");
-        SSWYUILoading.Instance.Prog_Hide("mosdkauth");
+        SSWYUIMask.Instance.UnLock("mosdkauth");
+        SSWYUILoading.Instance.Hide("mosdkauth");
         JsonData data = JsonMapper.ToObject(msg);
         string str = data["code"].ToString();
         if (str == "200")
@@ -147,12 +147,12 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
             else
             {
                 RALREVANRoomPController mProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                mProxy.Prog_SaveWxAuthTime();
-                SSWYUIMask.Instance.Prog_UnLock("mosdkauth");
-                SSWYUILoading.Instance.Prog_Hide("mosdkauth");
+                mProxy.SaveWxAuthTime();
+                SSWYUIMask.Instance.UnLock("mosdkauth");
+                SSWYUILoading.Instance.Hide("mosdkauth");
 
-                SSWYUIMask.Instance.Prog_Lock("OpenWxLoginCmd", 99);
-                SSWYUILoading.Instance.Prog_Show("OpenWxLoginCmd");
+                SSWYUIMask.Instance.Lock("OpenWxLoginCmd", 99);
+                SSWYUILoading.Instance.Show("OpenWxLoginCmd");
 
                 List<string> urlList = new List<string>();
                 urlList.Add(logMp.wxnick);
@@ -173,8 +173,8 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
     }
     private void OnSendCNUserinfo(char result, string msg)
     {
-        SSWYUIMask.Instance.Prog_UnLock("OpenWxLoginCmd");
-        SSWYUILoading.Instance.Prog_Hide("OpenWxLoginCmd");
+        SSWYUIMask.Instance.UnLock("OpenWxLoginCmd");
+        SSWYUILoading.Instance.Hide("OpenWxLoginCmd");
         if (result == '0')
         {
             if (!string.IsNullOrEmpty(_state) && _state.Equals("refreshWxInfo"))
@@ -191,7 +191,7 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
             else if (!string.IsNullOrEmpty(_state) && _state.Contains("enterhallorroom"))
             {
                 RALREVANRoomPController roomModel = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                roomModel.Prog_LoginFriendHallOrRoom();
+                roomModel.LoginFriendHallOrRoom();
                 this.SendNotification("setchatplatform");
              }
             else if (!string.IsNullOrEmpty(_state) && _state.Contains("createfrdroom"))
@@ -217,8 +217,8 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
     }
     private void UseCNChatUserInfoToLoginGame(string openid, string unionid, string nick, string headurl, int sex)
     {
-        SSWYUIMask.Instance.Prog_Lock("registByWechat", 99);
-        SSWYUILoading.Instance.Prog_Show("registByWechat");
+        SSWYUIMask.Instance.Lock("registByWechat", 99);
+        SSWYUILoading.Instance.Show("registByWechat");
         global::ElteNo.CBase.LoginData clientData = new global::ElteNo.CBase.LoginData();
         clientData.server_ip = GameSdkConfig.LoginSvr_Ip;
         clientData.server_port = GameSdkConfig.LoginSvr_Port;

@@ -8,11 +8,11 @@ using XLua;
 public class RALREVANProcessCheck  {
 	private static DelegateBridge _c__Hotfix0_ctor;
 
-	private static DelegateBridge __Hotfix0_Prog_CheckMultiInstance;
+	private static DelegateBridge __Hotfix0_CheckMultiInstance;
 
-	private static DelegateBridge __Hotfix0_Prog_GetExistProcess;
+	private static DelegateBridge __Hotfix0_GetExistProcess;
 
-	private static DelegateBridge __Hotfix1_Prog_GetExistProcess;
+	private static DelegateBridge __Hotfix1_GetExistProcess;
 
 	public RALREVANProcessCheck() : base()
 	{
@@ -28,10 +28,10 @@ public class RALREVANProcessCheck  {
 	/// the Global\ name, which spans sessions, decides the result. The static field keeps that
 	/// mutex alive for the life of the process.
 	/// </summary>
-	public static bool Prog_CheckMultiInstance()
+	public static bool CheckMultiInstance()
 	{
-		if (__Hotfix0_Prog_CheckMultiInstance != null) {
-			return __Hotfix0_Prog_CheckMultiInstance.__Gen_Delegate_Imp58();
+		if (__Hotfix0_CheckMultiInstance != null) {
+			return __Hotfix0_CheckMultiInstance.__Gen_Delegate_Imp58();
 		}
        
         bool flag = true;
@@ -44,10 +44,10 @@ public class RALREVANProcessCheck  {
 	/// Returns another process whose name matches this one, ignoring case, or null. A process that
 	/// throws on access is skipped.
 	/// </summary>
-	public static Process Prog_GetExistProcess()
+	public static Process GetExistProcess()
 	{
-		if (__Hotfix0_Prog_GetExistProcess != null) {
-			return __Hotfix0_Prog_GetExistProcess.__Gen_Delegate_Imp842();
+		if (__Hotfix0_GetExistProcess != null) {
+			return __Hotfix0_GetExistProcess.__Gen_Delegate_Imp842();
 		}
 		try {
 			Process processCurrent = Process.GetCurrentProcess();
@@ -70,10 +70,10 @@ public class RALREVANProcessCheck  {
 		return null;
 	}
 
-	public static bool Prog_GetExistProcess(string name)
+	public static bool GetExistProcess(string name)
 	{
-		if (__Hotfix1_Prog_GetExistProcess != null) {
-			return __Hotfix1_Prog_GetExistProcess.__Gen_Delegate_Imp19(name);
+		if (__Hotfix1_GetExistProcess != null) {
+			return __Hotfix1_GetExistProcess.__Gen_Delegate_Imp19(name);
 		}
 		// The name is given without ".exe". The result is true for any match, including the
 		// current process.

@@ -31,7 +31,7 @@ using UnityEngine;
                 PureSavePicture p = new PureSavePicture();
                 try
                 {
-                    p.Prog_SaveToClipboard(sp.bts);
+                    p.SaveToClipboard(sp.bts);
                     if (sp.callBack != null)
                         sp.callBack(true);
                 }
@@ -74,10 +74,10 @@ using UnityEngine;
                 int cropW = camW - shadowW * 2;
                 int cropH = camH - shadowW;
 
-                Bitmap cut = p.Prog_Cut(mg, cropX, cropY, cropW, cropH);
+                Bitmap cut = p.Cut(mg, cropX, cropY, cropW, cropH);
                 MemoryStream ms = new MemoryStream();
                 cut.Save(ms, ImageFormat.Png);
-                p.Prog_SaveToClipboard(ms.GetBuffer());
+                p.SaveToClipboard(ms.GetBuffer());
                 if (callBack != null)
                     callBack(true);
             }

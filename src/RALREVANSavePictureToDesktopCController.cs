@@ -30,7 +30,7 @@ using UnityEngine;
                 PureSavePicture p = new PureSavePicture();
                 try
                 {
-                    p.Prog_SaveToDesktop(sp.bts);
+                    p.SaveToDesktop(sp.bts);
                     if (sp.callBack != null)
                         sp.callBack(true);
                 }
@@ -72,10 +72,10 @@ using UnityEngine;
                 int cropW = camW - shadowW * 2;
                 int cropH = camH - shadowW;
 
-                Bitmap cut = p.Prog_Cut(mg, cropX, cropY, cropW, cropH);
+                Bitmap cut = p.Cut(mg, cropX, cropY, cropW, cropH);
                 MemoryStream ms = new MemoryStream();
                 cut.Save(ms, ImageFormat.Png);
-                p.Prog_SaveToDesktop(ms.GetBuffer());
+                p.SaveToDesktop(ms.GetBuffer());
                 if (callBack != null)
                     callBack(true);
             }

@@ -9,8 +9,8 @@ public class SSWYGameConfigCController : PureMVC.Patterns.SimpleCommand
     public override void Execute(PureMVC.Interfaces.INotification notification)
     {
         BririBex.RALREVANRoomPController _roomPro = BririBex.GameFacade.Instance.RetrieveProxy("RoomProxy") as BririBex.RALREVANRoomPController;
-        _roomPro.Prog_InitGameInfo();
+        _roomPro.InitGameInfo();
         // Runs after the game info is loaded.
-        _roomPro.Prog_InitRoomConfig();
+        _roomPro.InitRoomConfig();
     }
 }

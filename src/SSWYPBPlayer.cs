@@ -174,7 +174,7 @@ public class SSWYPBPlayer
             Score.text = SSWYUnitConvert.GetPlayBackFloatString(score);
         }
         GameObject icon = playerObject.transform.Find("icon").gameObject;
-        RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(icon, headIconUrl, -1);
+        RALREVANLoadWebTexture.Instance.LoadTexture2D(icon, headIconUrl, -1);
     }
 
     /// <summary>

@@ -131,7 +131,7 @@ public class SSWYPBSettlement_tdh : SSWYPBSettlement
                 {
                     // Avatars are indexed by seat, so the image array needs at least as many
                     // entries as there are seats.
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(_head_icon, _view_player_image[i], -1);
+                    RALREVANLoadWebTexture.Instance.LoadTexture2D(_head_icon, _view_player_image[i], -1);
                 }
             }
         } 

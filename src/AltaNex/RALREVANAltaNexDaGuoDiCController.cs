@@ -6,7 +6,7 @@ using TordaTia;
 namespace AltaNex
 {
 	/// <summary>
-	/// Forwards the notification body as a string to the current game's Prog_DaGuoDi. CurGame and
+	/// Forwards the notification body as a string to the current game's DaGuoDi. CurGame and
 	/// the body must be non-null.
 	/// </summary>
 	public class RALREVANAltaNexDaGuoDiCController : SimpleCommand
@@ -18,7 +18,7 @@ namespace AltaNex
 		public override void Execute(INotification notification)
 		{
 			RALREVANGamePController gameProxy = (RALREVANGamePController)Facade.RetrieveProxy("GameProxy");
-			gameProxy.CurGame.Prog_DaGuoDi(notification.Body.ToString());
+			gameProxy.CurGame.DaGuoDi(notification.Body.ToString());
 		}
 	}
 }

@@ -1,7 +1,7 @@
 namespace BririBex
 {
     /// <summary>
-    /// Colour of an alert button; the values are the ones RALREVANAlertVController.Prog_setBtnCoror switches on.
+    /// Colour of an alert button; the values are the ones RALREVANAlertVController.setBtnCoror switches on.
     /// </summary>
     public enum BtnColor
     {

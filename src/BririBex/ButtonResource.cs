@@ -22,7 +22,7 @@ namespace BririBex
         public string btnTextUiName;
         public string btnTextValue;
 
-        protected override void Prog_Fill(GameObject go)
+        protected override void Fill(GameObject go)
         {
             if (val != null)
             {

@@ -98,7 +98,7 @@ namespace BririBex
                 // Sizing must follow the sprite swap so the widget matches the new sprite's
                 // dimensions.
                 dview._head[site].GetComponent<UISprite>().MakePixelPerfect();
-                dview.Prog_PlayHeroAnmi(new DalroRia.RALREVANDeskInfo(site, AnmiName.bianshen));
+                dview.PlayHeroAnmi(new DalroRia.RALREVANDeskInfo(site, AnmiName.bianshen));
             }
             catch { }
 

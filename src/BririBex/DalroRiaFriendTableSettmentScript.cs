@@ -35,9 +35,9 @@ namespace BririBex
         /// The coroutine is stopped by its string name, which only works because it was started
         /// with StartCoroutine("StartEnd").
         /// </summary>
-        public override void Prog_Stop()
+        public override void Stop()
         {
-            base.Prog_Stop();
+            base.Stop();
             StopCoroutine("StartEnd");
         }
 
@@ -48,7 +48,7 @@ namespace BririBex
             if(iswin)
             {
                 // Exceptions from missing view objects are swallowed, which also skips
-                // Prog_SettleMentEnd on that path.
+                // SettleMentEnd on that path.
                 try
                 {
                     _view._youwinPar.SetActive(true);
@@ -56,7 +56,7 @@ namespace BririBex
                     // active.
                     _view._youWinanmition.SetActive(false);
                     _view._youWinanmition.SetActive(true);
-                    Prog_SettleMentEnd();
+                    SettleMentEnd();
                 }
                 catch(Exception)
                 {
@@ -65,13 +65,13 @@ namespace BririBex
             }
             else
             {
-                Prog_SettleMentEnd();
+                SettleMentEnd();
             }
             yield break;
         }
 
         // 播放结算动画之后消失界面
-        public void Prog_SettleMentEnd()
+        public void SettleMentEnd()
         {
             StartCoroutine("StartEnd");
         }
@@ -91,7 +91,7 @@ namespace BririBex
                                                        ) as RALREVANGamePController;
                 if (gameProxy_DDZ.CurGame != null && ElteNo.CBase.FriendTable.GetFriendEndScore() != null && ElteNo.CBase.FriendTable.GetFriendGameState() >= 2)
                 {
-                    gameProxy_DDZ.CurGame.Prog_End();
+                    gameProxy_DDZ.CurGame.End();
                 }
             }
             catch (Exception)

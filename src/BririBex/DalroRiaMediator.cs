@@ -71,14 +71,14 @@ namespace BririBex
         /// 初始化参数
         /// </summary>
         /// <param name="view"></param>
-        public void Prog_SetPrarm(DalroRia.DalroRiaSettlementVController view)
+        public void SetPrarm(DalroRia.DalroRiaSettlementVController view)
         {
             _view = view;
         }
 
-        public void Prog_StartPlayChuntianAnmition(PureDdzSettmentInfo info)
+        public void StartPlayChuntianAnmition(PureDdzSettmentInfo info)
         {
-            // Started by name so Prog_Stop can stop it by name; a virtual override keeps the same
+            // Started by name so Stop can stop it by name; a virtual override keeps the same
             // name and is still found.
             StartCoroutine("PlayChuntianAnmition", info);
         }
@@ -120,7 +120,7 @@ namespace BririBex
                 {
                     _delayTimeou = _view._chuntianAnmition.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
 
-                    DalroRia.DalroRiaSoundHelper.instance.Prog_PlayEffectSound("02");
+                    DalroRia.DalroRiaSoundHelper.instance.PlayEffectSound("02");
                 }
                 catch
                 {
@@ -131,7 +131,7 @@ namespace BririBex
                 try
                 {
                     _view._chuntianAnmition.SetActive(false);
-                    _view.Prog_ShowScore(info.score);
+                    _view.ShowScore(info.score);
                 }
                 catch
                 {
@@ -139,9 +139,9 @@ namespace BririBex
             }
         }
 
-        public void Prog_StartCheckIsWin(bool iswin)
+        public void StartCheckIsWin(bool iswin)
         {
-            // Started by name so Prog_Stop can stop it.
+            // Started by name so Stop can stop it.
             StartCoroutine("CheckIsWin", iswin);
         }
 
@@ -184,7 +184,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_StartCheckLuckyBox()
+        public void StartCheckLuckyBox()
         {
             StartCoroutine("CheckLuckyBox");
         }
@@ -219,7 +219,7 @@ namespace BririBex
             }
         }
 
-        public virtual void Prog_Stop()
+        public virtual void Stop()
         {
             // Names must match the coroutine method names exactly or the stop does nothing.
             StopCoroutine("CheckIsWin");
@@ -235,9 +235,9 @@ namespace BririBex
                 GameFacade.Instance.SendNotification("DdzDeskMediatorsetnomalhead", i);
             }
 
-            DalroRia.DalroRiaSoundHelper.instance.Prog_StopEffectSound("02");
-            DalroRia.DalroRiaSoundHelper.instance.Prog_StopEffectSound("05");
-            DalroRia.DalroRiaSoundHelper.instance.Prog_StopEffectSound("04");
+            DalroRia.DalroRiaSoundHelper.instance.StopEffectSound("02");
+            DalroRia.DalroRiaSoundHelper.instance.StopEffectSound("05");
+            DalroRia.DalroRiaSoundHelper.instance.StopEffectSound("04");
 
             // These calls are not guarded, so a destroyed view object throws here.
             if (_view != null)

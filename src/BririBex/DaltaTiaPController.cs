@@ -16,7 +16,7 @@ namespace BririBex
         {
         }
 
-        public void Prog_InitConfig(uint key)
+        public void InitConfig(uint key)
         {
             List<string> list = BririBex.RALREVANConfigManager.instance.ParseCur(key);
             lAnimalRun.Clear();
@@ -26,17 +26,17 @@ namespace BririBex
             }
         }
 
-        public List<string> Prog_GetAnimalRunData()
+        public List<string> GetAnimalRunData()
         {
             // An empty list counts as unloaded, so a config with no entries is re-read on every
             // call.
             if ((lAnimalRun != null) && (lAnimalRun.Count != 0))
             {
-                // Callers get the shared static list, which Prog_InitConfig later clears and
+                // Callers get the shared static list, which InitConfig later clears and
                 // refills in place.
                 return lAnimalRun;
             }
-            this.Prog_InitConfig(108000030u);
+            this.InitConfig(108000030u);
             return lAnimalRun;
         }
     }

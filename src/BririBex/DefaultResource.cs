@@ -15,16 +15,16 @@ namespace BririBex
         /// Shows or hides the child and fills it (a hidden label keeps a row's id); a child the row does not have is
         /// skipped.
         /// </summary>
-        public void Prog_Bind(Transform row)
+        public void Bind(Transform row)
         {
             Transform child = row.Find(uiName);
             if (child == null)
                 return;
             child.gameObject.SetActive(active);
-            Prog_Fill(child.gameObject);
+            Fill(child.gameObject);
         }
 
-        protected virtual void Prog_Fill(GameObject go)
+        protected virtual void Fill(GameObject go)
         {
         }
     }

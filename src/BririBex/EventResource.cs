@@ -13,7 +13,7 @@ namespace BririBex
         public RowEventDelegate rowEvent;
         public object parameter;
 
-        protected override void Prog_Fill(GameObject go)
+        protected override void Fill(GameObject go)
         {
             if (rowEvent != null)
                 rowEvent(go, parameter);

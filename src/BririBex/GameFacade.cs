@@ -377,9 +377,9 @@ namespace BririBex {
             // Turns off multi-touch for the whole app so only one finger drives input; Unity
             // treats extra touches as ignored from here on.
             UnityEngine.Input.multiTouchEnabled = false;
-            // Prog_Init runs before the startup notification so what it sets up is ready when the
+            // Init runs before the startup notification so what it sets up is ready when the
             // startup command runs.
-            RALREVANEntry.instance.Prog_Init();
+            RALREVANEntry.instance.Init();
             // Message data is initialised before startup for the same reason: the startup flow
             // sends and handles messages right away.
             ElteNo.GameHall.XDataMessage.InitStart();

@@ -9,7 +9,7 @@ namespace BririBex
     {
         public string val = string.Empty;
 
-        protected override void Prog_Fill(GameObject go)
+        protected override void Fill(GameObject go)
         {
             UILabel label = go.GetComponent<UILabel>();
             if (label != null)

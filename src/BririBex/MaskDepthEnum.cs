@@ -1,7 +1,7 @@
 namespace BririBex
 {
     /// <summary>
-    /// Depths for SSWYUIMask.Prog_Lock: a panel's own mask, and the lock that covers everything
+    /// Depths for SSWYUIMask.Lock: a panel's own mask, and the lock that covers everything
     /// while a request is on its way.
     /// </summary>
     public static class MaskDepthEnum

@@ -1,7 +1,7 @@
 namespace BririBex
 {
     /// <summary>
-    /// Depths for SSWYUIMask.Prog_Lock, as the alert layer (79) and the loading lock (99) use them.
+    /// Depths for SSWYUIMask.Lock, as the alert layer (79) and the loading lock (99) use them.
     /// </summary>
     public enum MaskLevel
     {

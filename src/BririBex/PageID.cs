@@ -1,7 +1,7 @@
 namespace BririBex
 {
     /// <summary>
-    /// Mask depths of the hall's pages for SSWYUIMask.Prog_Lock.
+    /// Mask depths of the hall's pages for SSWYUIMask.Lock.
     /// </summary>
     public static class PageID
     {

@@ -49,25 +49,25 @@ namespace BririBex
             }
         }
 
-        public void Prog_Set(PririRexDeskBaseVController desk)
+        public void Set(PririRexDeskBaseVController desk)
         {
             jview = desk;
         }
 
         /// <summary>
-        /// The coroutine is started by name so that Prog_StopWaitheadScale can stop it by name.
+        /// The coroutine is started by name so that StopWaitheadScale can stop it by name.
         /// Renaming WaitheadScale breaks both calls.
         /// </summary>
-        public void Prog_StartWaitheadScale(int site)
+        public void StartWaitheadScale(int site)
         {
             StartCoroutine("WaitheadScale", site);
         }
 
         /// <summary>
         /// Stops the animation part way and resets every seat's head, not just the one that was
-        /// animating. Prog_Set must have been called first.
+        /// animating. Set must have been called first.
         /// </summary>
-        public void Prog_StopWaitheadScale()
+        public void StopWaitheadScale()
         {
             StopCoroutine("WaitheadScale");
             jview._changeEffect.SetActive(false);
@@ -93,7 +93,7 @@ namespace BririBex
 
                 jview._head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "dizhu_shiine";
                 jview._head[site].GetComponent<UISprite>().MakePixelPerfect();
-                jview.Prog_PlayHeroAnmi(new RALREVANDeskInfo(site, AnmiName.bianshen));
+                jview.PlayHeroAnmi(new RALREVANDeskInfo(site, AnmiName.bianshen));
             }
             catch
             {

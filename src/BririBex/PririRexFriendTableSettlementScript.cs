@@ -113,16 +113,16 @@ namespace BririBex
         {
             if (_view != null)
             {
-                PririRex.PririRexSoundHelper.instance.Prog_PlayEffectSound("18");
+                PririRex.PririRexSoundHelper.instance.PlayEffectSound("18");
                 // Any exception here is swallowed. The coroutine still ends normally, but
-                // Prog_SettleMentEnd is skipped if the throw comes before it.
+                // SettleMentEnd is skipped if the throw comes before it.
                 try
                 {
                     // Turning the node off and then on restarts its animation, even if it is
                     // already active from an earlier hand.
                     _view._pingjuAnmitation.SetActive(false);
                     _view._pingjuAnmitation.SetActive(true);
-                    Prog_SettleMentEnd();
+                    SettleMentEnd();
                 }
                 catch (Exception e)
                 {
@@ -150,7 +150,7 @@ namespace BririBex
                         // Off then on restarts the win animation for a repeated win.
                         _view._youWinanmition.SetActive(false);
                         _view._youWinanmition.SetActive(true);
-                        Prog_SettleMentEnd();
+                        SettleMentEnd();
 
                     }
                     catch (Exception e)
@@ -159,7 +159,7 @@ namespace BririBex
                 }
                 else
                 {
-                    Prog_SettleMentEnd();
+                    SettleMentEnd();
                 }
             }
 
@@ -169,9 +169,9 @@ namespace BririBex
         /// <summary>
         /// 结算完毕
         /// </summary>
-        public void Prog_SettleMentEnd()
+        public void SettleMentEnd()
         {
-            // Started by its string name so that Prog_Stop can stop it with
+            // Started by its string name so that Stop can stop it with
             // StopCoroutine("StartEnd"). A coroutine started by name can only be stopped by name.
             StartCoroutine("StartEnd");
         }
@@ -182,7 +182,7 @@ namespace BririBex
         /// <returns></returns>
         public IEnumerator StartEnd()
         {
-            // The 3.25 second delay gives the banners time to show before the game ends. Prog_Stop
+            // The 3.25 second delay gives the banners time to show before the game ends. Stop
             // cancels the coroutine during this wait.
             yield return new WaitForSeconds(3.25f);
             if (_view != null)
@@ -197,7 +197,7 @@ namespace BririBex
                     if (game.CurGame != null && FriendTable.GetFriendEndScore() != null &&
                         FriendTable.GetFriendGameState() >= 2)
                     {
-                        game.CurGame.Prog_End();
+                        game.CurGame.End();
                     }
                 }
                 catch (Exception e)
@@ -206,9 +206,9 @@ namespace BririBex
             }
         }
 
-        public override void Prog_Stop()
+        public override void Stop()
         {
-            base.Prog_Stop();
+            base.Stop();
             // Stopping by name matches the string-based StartCoroutine call, so a pending match
             // end is cancelled when the table stops.
             StopCoroutine("StartEnd");
@@ -220,7 +220,7 @@ namespace BririBex
         /// five-player types. The lose-side nodes use the child names "glod" and "blue" in some
         /// places, and the names must match the prefab as written.
         /// </summary>
-        private void Prog_InitSettment()
+        private void InitSettment()
         {
             getTwo.SetActive(false);
             wasgetTwo.SetActive(false);
@@ -257,12 +257,12 @@ namespace BririBex
         /// <summary>
         /// 播放5人斗地主结算特效
         /// </summary>
-        public override void Prog_PlayJzdFiveSettleMentEffect(string[] score)
+        public override void PlayJzdFiveSettleMentEffect(string[] score)
         {
             // The container is shown before the reset and shown again at the end, so the chosen
             // banner is visible once the branches have run.
             _view.settlmentEffect.SetActive(true);
-            Prog_InitSettment();
+            InitSettment();
             // Five-player layout: score[5] is the win seat, [6] the win type, [7] the rate and [8]
             // the mode. score[0] is this seat's score. Convert.ToInt32 throws on text that is not
             // a number.
@@ -416,17 +416,17 @@ namespace BririBex
             }
 
             // Schedules the delayed match end even when no banner was selected.
-            Prog_SettleMentEnd();
+            SettleMentEnd();
         }
 
         /// <summary>
         /// 播放4人斗地主结算特效
         /// </summary>
-        public override void Prog_PlayJzdFourSettleMentEffect(string[] score)
+        public override void PlayJzdFourSettleMentEffect(string[] score)
         {
             // This reset uses the five-player nodes, which Start caches only for the five-player
             // game types.
-            Prog_InitSettment();
+            InitSettment();
             // Four-player layout: indices 4 to 7, one lower than the five-player layout. score[0]
             // is still this seat's score.
             var winSeat = Convert.ToInt32(score[4]);
@@ -554,13 +554,13 @@ namespace BririBex
                 _view.settlmentEffect.SetActive(true);
             }
 
-            Prog_SettleMentEnd();
+            SettleMentEnd();
         }
 
         /// <summary>
         /// 播放王三斗地主结算特效
         /// </summary>
-        public override void Prog_PlayWangSanSettleMentEffect(string[] score)
+        public override void PlayWangSanSettleMentEffect(string[] score)
         {
             // Everything is hidden first, including the gold and blue children, so that only the
             // nodes chosen below are shown.
@@ -667,7 +667,7 @@ namespace BririBex
             }
 
             // The delayed match end is scheduled whatever the outcome was.
-            Prog_SettleMentEnd();
+            SettleMentEnd();
         }
     }
 }

@@ -72,9 +72,9 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Coroutines are started by name so that Prog_Stop can stop them by the same names.
+        /// Coroutines are started by name so that Stop can stop them by the same names.
         /// </summary>
-        public void Prog_StartPlayPingjuAnmition()
+        public void StartPlayPingjuAnmition()
         {
             StartCoroutine("PlayPingjuAnmition");
         }
@@ -89,7 +89,7 @@ namespace BririBex
             {
                 yield break;
             }
-            PririRexSoundHelper.instance.Prog_PlayEffectSound("18");
+            PririRexSoundHelper.instance.PlayEffectSound("18");
             float time = 0;
             try
             {
@@ -123,14 +123,14 @@ namespace BririBex
                 {
                     GameFacade.Instance.SendNotification("JzdPokerMediatorclearsendpokerbysite", i);
                 }
-                Prog_StartCheckLuckyBox();
+                StartCheckLuckyBox();
             }
             catch (System.Exception)
             {
             }
         }
 
-        public void Prog_StartCheckIswin(bool iswin)
+        public void StartCheckIswin(bool iswin)
         {
             StartCoroutine("CheckIsWin", iswin);
         }
@@ -140,7 +140,7 @@ namespace BririBex
         /// Stops every animation coroutine and resets seats 0 to 2 and the panels; it expects _view
         /// to be set, since that is not checked here.
         /// </summary>
-        public virtual void Prog_Stop()
+        public virtual void Stop()
         {
             StopCoroutine("CheckIsWin");
             StopCoroutine("CheckLuckyBox");
@@ -150,9 +150,9 @@ namespace BririBex
                 GameFacade.Instance.SendNotification("JzdPokerMediatorclearsendpokerbysite", i);
                 GameFacade.Instance.SendNotification("JzdDeskMediatorsetnomalhead", i);
             }
-            PririRexSoundHelper.instance.Prog_StopEffectSound("05");
-            PririRexSoundHelper.instance.Prog_StopEffectSound("04");
-            PririRexSoundHelper.instance.Prog_StopEffectSound("18");
+            PririRexSoundHelper.instance.StopEffectSound("05");
+            PririRexSoundHelper.instance.StopEffectSound("04");
+            PririRexSoundHelper.instance.StopEffectSound("18");
             _view._settlement.SetActive(false);
             _view._youwinPar.SetActive(false);
             _view._youWinanmition.SetActive(false);
@@ -202,7 +202,7 @@ namespace BririBex
             }
         }
 
-        public virtual void Prog_StartCheckLuckyBox()
+        public virtual void StartCheckLuckyBox()
         {
             StartCoroutine("CheckLuckyBox");
         }
@@ -232,15 +232,15 @@ namespace BririBex
         /// <summary>
         /// No-op hooks for the other variants, filled in by subclasses.
         /// </summary>
-        public virtual void Prog_PlayJzdFiveSettleMentEffect(string[] score)
+        public virtual void PlayJzdFiveSettleMentEffect(string[] score)
         {
         }
 
-        public virtual void Prog_PlayJzdFourSettleMentEffect(string[] score)
+        public virtual void PlayJzdFourSettleMentEffect(string[] score)
         {
         }
 
-        public virtual void Prog_PlayWangSanSettleMentEffect(string[] score)
+        public virtual void PlayWangSanSettleMentEffect(string[] score)
         {
         }
     }

@@ -17,9 +17,9 @@ namespace BririBex
         protected Action<string> _finish;
         protected bool _load;
 
-        protected abstract void Prog_Init();
-        protected abstract void Prog_ReInit();
-        protected abstract void Prog_PostProcess();
+        protected abstract void Init();
+        protected abstract void ReInit();
+        protected abstract void PostProcess();
 
         public RALREVANAbstractDownloadableResources( int id, string name ) {
             _status = RALREVANDownloadableResourcesStatus.None;
@@ -80,13 +80,13 @@ namespace BririBex
             // An unfinished resource is set up again and polled; a finished one only gets the
             // re-init hook.
             if( !isDone ) {
-                Prog_Init();
+                Init();
                 _status = RALREVANDownloadableResourcesStatus.Downloading;
                 // Calling this twice before completion subscribes the handler twice.
                 Main.updateDownloadEvent += WaitForDownloadFinish;
             }
             else {
-                Prog_ReInit();
+                ReInit();
             }
         }
 
@@ -110,24 +110,24 @@ namespace BririBex
             _finish = finish;
             _load = load;
             if( !isDone ) {
-                Prog_Init();
+                Init();
                 _status = RALREVANDownloadableResourcesStatus.Downloading;
                 Main.updateDownloadEvent += WaitForDownloadFinish;
             }
             else {
-                Prog_ReInit();
+                ReInit();
             }
         }
 
         void WaitForDownloadFinish() {
-            // The Prog_Init override must assign _downloader before the first update, or this
+            // The Init override must assign _downloader before the first update, or this
             // throws.
             if( _downloader.IsDone() ) {
                 _status = RALREVANDownloadableResourcesStatus.Done;
                 // Unsubscribing before the post-process hook means a hook that restarts the
                 // download is not removed again by this call.
                 Main.updateDownloadEvent -= WaitForDownloadFinish;
-                Prog_PostProcess();
+                PostProcess();
             }
         }
 

@@ -270,11 +270,11 @@ namespace BririBex
                 // The position is saved before the lobby is notified, so the lobby refresh sees
                 // the new values.
                 SupportClient.SaveUserPosition();
-                Prog_UpdateAddressInlobby();
+                UpdateAddressInlobby();
             }
         }
 
-        private void Prog_UpdateAddressInlobby()
+        private void UpdateAddressInlobby()
         {
             // The notification name must match what the lobby mediator listens for.
             SendNotification("LobbyMediatorshowaddress");

@@ -42,16 +42,16 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANAgentCodeVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.AgentCodeResource));
-            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.loadFinish += LoadFinish;
             ViewComponent.function += Function;
 
-            base.Prog_Init();
+            base.Init();
 
             // 激活;
-            ViewComponent.Prog_Show();
+            ViewComponent.Show();
         }
 
         /// <summary>
@@ -60,20 +60,20 @@ namespace BririBex
         public override void OnRemove()
         {
             //取消事件;
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             ViewComponent.function -= Function;
 
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (loadFinish != null)
             {
                 loadFinish();
             }
 
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace BririBex
             }
             if(waiting && notification.Name.Equals(SHOW))
             {
-                Prog_Init();
+                Init();
             }
             if (ViewComponent == null)
             {
@@ -123,10 +123,10 @@ namespace BririBex
             switch (notification.Name)
             {
                 case LOAD:
-                    Prog_Init();
+                    Init();
                     break;
                 case SHOW:
-                    ViewComponent.Prog_ShowUI();
+                    ViewComponent.ShowUI();
                     break;
                 case SHOW_CARD:
                     {
@@ -134,27 +134,27 @@ namespace BririBex
                     }
                     break;
                 case SHOW_CODE:
-                    ViewComponent.Prog_ShowUICode();
+                    ViewComponent.ShowUICode();
                     break;
                 case SHOW_IAM_AGENT:
-                    ViewComponent.Prog_ShowUIIamAgent();
+                    ViewComponent.ShowUIIamAgent();
                     break;
                 case SHOW_SECOND_CHECK:
                     var code = ((string)notification.Body);
                     // 绑定;
-                    ViewComponent.Prog_bindCode(code);
+                    ViewComponent.bindCode(code);
                     break;
                 case DESTROY:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.Destroy();
                         ViewComponent = null;
                     }
                     break;
                 case HIDE:
                     {
                         // 隐藏;
-                        ViewComponent.Prog_HideAllUi();
+                        ViewComponent.HideAllUi();
                     }
                     break;
             }
@@ -189,7 +189,7 @@ namespace BririBex
             {
                 option = (bool)notification.Body;
             }
-            ViewComponent.Prog_ShowUICard(option);
+            ViewComponent.ShowUICard(option);
         }
 
         void Function(string name)
@@ -201,7 +201,7 @@ namespace BririBex
                     SendNotification("AlertMediatorshow recharge favourable");
                     break;
                 case "Btn_ShareCard":
-                    ViewComponent.Prog_ShareCard ();
+                    ViewComponent.ShareCard ();
                     break;
                 case "Btn_GotoManager":
                     // 跳转指定界面;
@@ -211,16 +211,16 @@ namespace BririBex
                     Main.instance.OpenWebPage (RALREVANTextManager.Instance.GetByID ("350062"), WebUrl, "关闭");
                     break;
                 case "Btn_ShareToFriend":
-                    ViewComponent.Prog_Share (0);
+                    ViewComponent.Share (0);
                     break;
                 case "Btn_ShareToMoments":
-                    ViewComponent.Prog_Share(1);
+                    ViewComponent.Share(1);
                     break;
                 case "Btn_Friend":
-                    ViewComponent.Prog_ShareAgentCard (0);
+                    ViewComponent.ShareAgentCard (0);
                     break;
                 case "Btn_PengYouQuan":
-                    ViewComponent.Prog_ShareAgentCard (1);
+                    ViewComponent.ShareAgentCard (1);
                     break;
                 default:
                     break;

@@ -20,7 +20,7 @@ namespace BririBex
     {
         private bool _isShow;
         /// <summary>
-        /// Button clicks routed through Prog_OnClick are passed on here with the button's
+        /// Button clicks routed through OnClick are passed on here with the button's
         /// GameObject name.
         /// </summary>
         public event Action<string> function;
@@ -61,7 +61,7 @@ namespace BririBex
         {
             base.Prog_InitView();
 			// The "_copy" objects are the capture sources. They stay inactive except during
-			// Prog_DelayCaptureCamera.
+			// DelayCaptureCamera.
 			card = _view.transform.Find("Card_Share").gameObject;
 			cardShare = _view.transform.Find("Card_Share_copy").gameObject;
 			code = _view.transform.Find("BindCode").gameObject;
@@ -79,7 +79,7 @@ namespace BririBex
         }
         public GameObject Root { get { return _view; } }
         
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             if (_view == null)
             {
@@ -88,19 +88,19 @@ namespace BririBex
             _view.SetActive(true);
         }
 		
-        public void Prog_InitCode()
+        public void InitCode()
         {
             string s = string.Empty;
 			codeClose = code.transform.Find("BtnClose").gameObject;
 			EffectButtonEvent.Get(codeClose).SetTarget(codeClose);
-			EffectButtonEvent.Get(codeClose).SetPlayTweenFinishCallBackWithObj(Prog_HideUICode);
+			EffectButtonEvent.Get(codeClose).SetPlayTweenFinishCallBackWithObj(HideUICode);
 
             Btn_copy1 = code.transform.Find("Btn_copy1").gameObject;
             EffectButtonEvent.Get(Btn_copy1).SetTarget(Btn_copy1);
-            EffectButtonEvent.Get(Btn_copy1).SetPlayTweenFinishCallBackWithObj(Prog_CopyText);
+            EffectButtonEvent.Get(Btn_copy1).SetPlayTweenFinishCallBackWithObj(CopyText);
             Btn_copy2 = code.transform.Find("Btn_copy2").gameObject;
             EffectButtonEvent.Get(Btn_copy2).SetTarget(Btn_copy2);
-            EffectButtonEvent.Get(Btn_copy2).SetPlayTweenFinishCallBackWithObj(Prog_CopyText);
+            EffectButtonEvent.Get(Btn_copy2).SetPlayTweenFinishCallBackWithObj(CopyText);
 
             code.transform.Find("Table/Lab_Title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350008");
             code.transform.Find("Table/Tab1/Label1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350009");
@@ -123,14 +123,14 @@ namespace BririBex
                 tip.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350012");
 
                 code.transform.Find("Binding_Code/Input/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350011");
-				// The handler is removed before it is added, because Prog_InitCode runs on every
+				// The handler is removed before it is added, because InitCode runs on every
 				// data refresh. Without the removal, each refresh would attach another onSelect
 				// handler.
-				UIEventListener.Get(code.transform.Find("Binding_Code/Input").gameObject).onSelect -=Prog_SelectInput;
-				UIEventListener.Get(code.transform.Find("Binding_Code/Input").gameObject).onSelect +=Prog_SelectInput;
+				UIEventListener.Get(code.transform.Find("Binding_Code/Input").gameObject).onSelect -=SelectInput;
+				UIEventListener.Get(code.transform.Find("Binding_Code/Input").gameObject).onSelect +=SelectInput;
                 GameObject go = code.transform.Find("Binding_Code/Btn_Bind").gameObject;
                 EffectButtonEvent.Get(go).SetTarget(go);
-                EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(Prog_BindCode);
+                EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(BindCode);
             }
             else
             {
@@ -147,12 +147,12 @@ namespace BririBex
                 /// </summary>
                 if (ElteNo.CBase.FriendYhCode.to_noexbang_time != 0)
                 {
-                    s = RALREVANTextManager.Instance.GetByID("350015", Prog_SetDateFormat(ElteNo.CBase.FriendYhCode.to_noexbang_time), ElteNo.CBase.FriendYhCode.no_exbang_day.ToString());
+                    s = RALREVANTextManager.Instance.GetByID("350015", SetDateFormat(ElteNo.CBase.FriendYhCode.to_noexbang_time), ElteNo.CBase.FriendYhCode.no_exbang_day.ToString());
                     code.transform.Find("Unbind_Code/Btn_Unbind").gameObject.SetActive(true);
                 }
                 else if (ElteNo.CBase.FriendYhCode.to_canexbang_day != 0)
                 {
-                    // Unlike Prog_SetDateFormat, this value is taken as a whole number of days and
+                    // Unlike SetDateFormat, this value is taken as a whole number of days and
                     // is shown with only the day suffix.
                     s = RALREVANTextManager.Instance.GetByID("350016", ElteNo.CBase.FriendYhCode.to_canexbang_day + "天");
                     code.transform.Find("Unbind_Code/Btn_Unbind").gameObject.SetActive(false);
@@ -165,13 +165,13 @@ namespace BririBex
                 code.transform.Find("Unbind_Code/Lab_CDTip").GetComponent<UILabel>().text = s;
                 GameObject go = code.transform.Find("Unbind_Code/Btn_Unbind").gameObject;
                 EffectButtonEvent.Get(go).SetTarget(go);
-                EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(Prog_unBindCode);
+                EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(unBindCode);
 
                 #endregion
             }
         }
 		
-        void Prog_SelectInput(GameObject go,bool state)
+        void SelectInput(GameObject go,bool state)
         {
             if (!state)
             {
@@ -185,16 +185,16 @@ namespace BririBex
         /// <summary>
         /// 单独初始化普通牌局分享二维码名片
         /// </summary>
-        void Prog_InitNormalCard()
+        void InitNormalCard()
         {
             string s = string.Empty;
             cardClose = card.transform.Find("BtnClose").gameObject;
             EffectButtonEvent.Get(cardClose).SetTarget(cardClose);
-			EffectButtonEvent.Get(cardClose).SetPlayTweenFinishCallBackWithObj(Prog_HideUICard);
+			EffectButtonEvent.Get(cardClose).SetPlayTweenFinishCallBackWithObj(HideUICard);
             // Removing the handler before adding it keeps the mask from stacking close handlers
             // when the card is rebuilt on each refresh.
-            UIEventListener.Get(card.transform.Find("Mask").gameObject).onClick -= Prog_HideUICard;
-            UIEventListener.Get(card.transform.Find("Mask").gameObject).onClick += Prog_HideUICard;
+            UIEventListener.Get(card.transform.Find("Mask").gameObject).onClick -= HideUICard;
+            UIEventListener.Get(card.transform.Find("Mask").gameObject).onClick += HideUICard;
 
 			// The same text goes to both the visible card and its off-screen copy. The copy is the
 			// one rendered by its own camera when the card is shared.
@@ -204,8 +204,8 @@ namespace BririBex
 			card.transform.Find("PlayerId").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350000", s);
 			cardShare.transform.Find("PlayerId").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350000", s);
 			//头像
-            Prog_SetWxHeadIcon(card.transform.Find("HeadIcon").gameObject , card.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
-            Prog_SetWxHeadIcon(cardShare.transform.Find("HeadIcon").gameObject , cardShare.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
+            SetWxHeadIcon(card.transform.Find("HeadIcon").gameObject , card.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
+            SetWxHeadIcon(cardShare.transform.Find("HeadIcon").gameObject , cardShare.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
             //手机号
             if (String.IsNullOrEmpty(ElteNo.CBase.FriendYhCode.mobile))
             {
@@ -218,8 +218,8 @@ namespace BririBex
 			card.transform.Find("PhoneNum").GetComponent<UILabel>().text = s;
 			cardShare.transform.Find("PhoneNum").GetComponent<UILabel>().text = s;
 
-			card.transform.Find("logo").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("card-logo");
-			cardShare.transform.Find("logo").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("card-logo");
+			card.transform.Find("logo").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("card-logo");
+			cardShare.transform.Find("logo").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("card-logo");
 			//实名认证
             if (!ElteNo.CBase.FriendYhCode.IsRealName)
             {
@@ -258,20 +258,20 @@ namespace BririBex
 			card.transform.Find("AgentCode_Bound").GetComponent<UILabel>().text = s;
 			cardShare.transform.Find("AgentCode_Bound").GetComponent<UILabel>().text = s;
 			EffectButtonEvent.Get(card.transform.Find("Btn_ShareCard").gameObject).SetTarget(card.transform.Find("Btn_ShareCard").gameObject);
-			EffectButtonEvent.Get(card.transform.Find("Btn_ShareCard").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
+			EffectButtonEvent.Get(card.transform.Find("Btn_ShareCard").gameObject).SetPlayTweenFinishCallBackWithObj(OnClick);
         }
 
         /// <summary>
         /// 单独初始化代理分享二维码名片
         /// </summary>
-        void Prog_InitAgentCard()
+        void InitAgentCard()
         {
             string s = string.Empty;
             agentCardClose = agentCard.transform.Find("BtnClose").gameObject;
             EffectButtonEvent.Get(agentCardClose).SetTarget(agentCardClose);
-            EffectButtonEvent.Get(agentCardClose).SetPlayTweenFinishCallBackWithObj(Prog_HideUIAgentCard);
-            UIEventListener.Get(agentCard.transform.Find("Mask").gameObject).onClick -= Prog_HideUIAgentCard;
-            UIEventListener.Get(agentCard.transform.Find("Mask").gameObject).onClick += Prog_HideUIAgentCard;
+            EffectButtonEvent.Get(agentCardClose).SetPlayTweenFinishCallBackWithObj(HideUIAgentCard);
+            UIEventListener.Get(agentCard.transform.Find("Mask").gameObject).onClick -= HideUIAgentCard;
+            UIEventListener.Get(agentCard.transform.Find("Mask").gameObject).onClick += HideUIAgentCard;
 
             agentCard.transform.Find("Lab_PlayerName").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetWxUserName(0);
             agentCardShare.transform.Find("Lab_PlayerName").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetWxUserName(0);
@@ -290,22 +290,22 @@ namespace BririBex
                 agentCardShare.transform.Find("Lab_MicroMsgId").gameObject.SetActive(true);
             }
 
-            UIEventListener.Get(agentCard.transform.Find("Input_MicroMsgId").gameObject).onSelect -= Prog_OnSelectInput;
-            UIEventListener.Get(agentCard.transform.Find("Input_MicroMsgId").gameObject).onSelect += Prog_OnSelectInput;
+            UIEventListener.Get(agentCard.transform.Find("Input_MicroMsgId").gameObject).onSelect -= OnSelectInput;
+            UIEventListener.Get(agentCard.transform.Find("Input_MicroMsgId").gameObject).onSelect += OnSelectInput;
 
 
             EffectButtonEvent.Get(agentCard.transform.Find("Btn_SaveID").gameObject).SetTarget(agentCard.transform.Find("Btn_SaveID").gameObject);
-            EffectButtonEvent.Get(agentCard.transform.Find("Btn_SaveID").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnClickSave);
+            EffectButtonEvent.Get(agentCard.transform.Find("Btn_SaveID").gameObject).SetPlayTweenFinishCallBackWithObj(OnClickSave);
 
             //文本提示“不符合规则” 初始化为不显示
             agentCard.transform.Find("Input_MicroMsgId/Message").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130251");
             agentCard.transform.Find("Input_MicroMsgId/Message").gameObject.SetActive(false);
 
             EffectButtonEvent.Get(agentCard.transform.Find("Btn_PengYouQuan").gameObject).SetTarget(agentCard.transform.Find("Btn_PengYouQuan").gameObject);
-            EffectButtonEvent.Get(agentCard.transform.Find("Btn_PengYouQuan").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
+            EffectButtonEvent.Get(agentCard.transform.Find("Btn_PengYouQuan").gameObject).SetPlayTweenFinishCallBackWithObj(OnClick);
             
             EffectButtonEvent.Get(agentCard.transform.Find("Btn_Friend").gameObject).SetTarget(agentCard.transform.Find("Btn_Friend").gameObject);
-            EffectButtonEvent.Get(agentCard.transform.Find("Btn_Friend").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
+            EffectButtonEvent.Get(agentCard.transform.Find("Btn_Friend").gameObject).SetPlayTweenFinishCallBackWithObj(OnClick);
             
             RALREVANAssetsManager.Asset LinkAsset = RALREVANAssetsManager.Instance.SvrConfig[100100041u];
             // The QR code encodes the configured link with the player's own yh_code appended, not
@@ -313,15 +313,15 @@ namespace BririBex
             s = LinkAsset.url + ElteNo.CBase.FriendYhCode.yh_code + "#wechat_redirect";
             agentCard.transform.Find("ShareCode").GetComponent<UITexture>().mainTexture = Main.instance.Texture2dQrCode(s);
             agentCardShare.transform.Find("ShareCode").GetComponent<UITexture>().mainTexture = Main.instance.Texture2dQrCode(s);
-            Prog_SetWxHeadIcon(agentCard.transform.Find("HeadIcon").gameObject, agentCard.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
-            Prog_SetWxHeadIcon(agentCardShare.transform.Find("HeadIcon").gameObject, agentCardShare.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
+            SetWxHeadIcon(agentCard.transform.Find("HeadIcon").gameObject, agentCard.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
+            SetWxHeadIcon(agentCardShare.transform.Find("HeadIcon").gameObject, agentCardShare.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture);
         }
         /// <summary>
         /// 判断字符串是否包含有中文字符
         /// </summary>
         /// <param name="s"></param>
         /// <returns></returns>
-        bool Prog_HasChinese(string s)
+        bool HasChinese(string s)
         {
             // This matches only the basic CJK Unified Ideographs block from U+4E00 to U+9FA5.
             // Other CJK ranges pass.
@@ -331,7 +331,7 @@ namespace BririBex
         /// <summary>
         /// 检验微信号是否符合规则：不为空，不包含中文和空格
         /// </summary>
-        bool Prog_CheckWCTIDFormat(string s)
+        bool CheckWCTIDFormat(string s)
         {
             bool re = true;
 
@@ -339,7 +339,7 @@ namespace BririBex
             s = s.Trim();
 
             //如果包含有中文字符 或者为空字符串 或者包含“ ”
-            if (Prog_HasChinese(s) || string.IsNullOrEmpty(s) || s.Contains(" "))
+            if (HasChinese(s) || string.IsNullOrEmpty(s) || s.Contains(" "))
             {
                 re = false;
             }
@@ -352,7 +352,7 @@ namespace BririBex
         /// </summary>
         /// <param name="go"></param>
         /// <param name="state"></param>
-        void Prog_OnSelectInput(GameObject go, bool state)
+        void OnSelectInput(GameObject go, bool state)
         {
             if (state) 
             {
@@ -362,10 +362,10 @@ namespace BririBex
             {
                 //判断是否包含中文字符 是否字符串长度符合6-20位置
                 string s = go.GetComponent<UIInput>().value;
-                // The same rule as Prog_OnClickSave: the format must be valid and the length from
+                // The same rule as OnClickSave: the format must be valid and the length from
                 // 6 to 20. The error label is checked when focus leaves and hidden when focus
                 // returns.
-                if (Prog_CheckWCTIDFormat(s) && s.Length >= 6 && s.Length <= 20)
+                if (CheckWCTIDFormat(s) && s.Length >= 6 && s.Length <= 20)
                 {
                     go.transform.Find("Message").gameObject.SetActive(false);
                 }
@@ -380,19 +380,19 @@ namespace BririBex
         /// <summary>
         /// 初始化分享
         /// </summary>
-        public void Prog_InitCard()
+        public void InitCard()
         {
-            Prog_InitNormalCard();
-            Prog_InitAgentCard();
+            InitNormalCard();
+            InitAgentCard();
         }
         /// <summary>
         /// 初始化代理界面
         /// </summary>
-        public void Prog_InitIamAgent()
+        public void InitIamAgent()
         {
             iamagentClose = iamagent.transform.Find("BtnClose").gameObject;
 			EffectButtonEvent.Get(iamagentClose).SetTarget(iamagentClose);
-			EffectButtonEvent.Get(iamagentClose).SetPlayTweenFinishCallBackWithObj(Prog_HideUIIamAgent);
+			EffectButtonEvent.Get(iamagentClose).SetPlayTweenFinishCallBackWithObj(HideUIIamAgent);
             iamagent.transform.Find("Lab_Title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350040");
             iamagent.transform.Find("Lab_MyCode").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350041", ElteNo.CBase.FriendYhCode.tg_code);
             iamagent.transform.Find("Btn_ShareAgentCode/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350042");
@@ -400,43 +400,43 @@ namespace BririBex
             iamagent.transform.Find("Lab_Tip").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350044");
             GameObject go = iamagent.transform.Find("Btn_ShareAgentCode").gameObject;
 			EffectButtonEvent.Get(go).SetTarget(go);
-			EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(Prog_ShowSecondPanel);
+			EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(ShowSecondPanel);
             go = iamagent.transform.Find("Btn_GotoManager").gameObject;
 			EffectButtonEvent.Get(go).SetTarget(go);
-			EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
+			EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(OnClick);
            
             go = iamagent.transform.Find("Panel_ShareAgentCode/Btn_ShareToFriend").gameObject;
             EffectButtonEvent.Get(go).SetTarget(go);
-            EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
+            EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(OnClick);
             go = iamagent.transform.Find("Panel_ShareAgentCode/Btn_ShareToMoments").gameObject;
             EffectButtonEvent.Get(go).SetTarget(go);
-            EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
+            EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(OnClick);
             go = iamagent.transform.Find("Panel_ShareAgentCode/BtnClose").gameObject;
             EffectButtonEvent.Get(go).SetTarget(go);
-            EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(Prog_OnClickClose);
+            EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(OnClickClose);
 
             iamagent.transform.Find("Panel_ShareAgentCode").gameObject.SetActive(false);
         }
         /// <summary>
         /// 获取数据
         /// </summary>
-        public void Prog_getdata()
+        public void getdata()
         {
             // The flag is static, so every instance shares it. Once one load has succeeded, later
             // opens skip the request and call the callback directly with '1', which rebuilds the
             // panels from the cached FriendYhCode data.
             if (isAllreadyGetData)
             {
-                Prog_callback('1', string.Empty);
+                callback('1', string.Empty);
             }
             else
             {
                 // Each lock and show raised here under "AgentCodeMediator" is released in
-                // Prog_callback, whichever way the result goes.
-                SSWYUIMask.Instance.Prog_Lock("AgentCodeMediator", 99);
-                SSWYUILoading.Instance.Prog_Show("AgentCodeMediator");
+                // callback, whichever way the result goes.
+                SSWYUIMask.Instance.Lock("AgentCodeMediator", 99);
+                SSWYUILoading.Instance.Show("AgentCodeMediator");
                 
-                SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, null, Prog_callback);
+                SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, null, callback);
                 //收到服务器回调消息执行callback方法
             }
 
@@ -446,7 +446,7 @@ namespace BririBex
         /// 绑定按钮事件
         /// </summary>
         /// <param name="go"></param>
-        void Prog_BindCode(GameObject go)
+        void BindCode(GameObject go)
         {
             sCheckData = go.transform.parent.Find("Input/Label").GetComponent<UILabel>().text;
             string s = RALREVANTextManager.Instance.GetByID("350019");
@@ -465,9 +465,9 @@ namespace BririBex
                 return;
             }
                 // The code is read from the input label again so that the confirmation dialog and
-                // Prog_BindSure use the same value.
+                // BindSure use the same value.
                 sCheckData = go.transform.parent.Find("Input/Label").GetComponent<UILabel>().text;
-                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350025"), RALREVANTextManager.Instance.GetByID("350026", sCheckData), RALREVANTextManager.Instance.GetByID("350027"), RALREVANTextManager.Instance.GetByID("350028"), Prog_AlertCancle, Prog_BindSure, BtnColor.red, BtnColor.green, true)); 
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350025"), RALREVANTextManager.Instance.GetByID("350026", sCheckData), RALREVANTextManager.Instance.GetByID("350027"), RALREVANTextManager.Instance.GetByID("350028"), AlertCancle, BindSure, BtnColor.red, BtnColor.green, true)); 
 
         }
 
@@ -475,7 +475,7 @@ namespace BririBex
         /// 核对数据事件
         /// </summary>
         /// <param name="go"></param>
-        void Prog_CheckData(GameObject go)
+        void CheckData(GameObject go)
         {
             sCheckData = go.transform.parent.Find("Input/Label").GetComponent<UILabel>().text;
             string s = RALREVANTextManager.Instance.GetByID("350019");
@@ -494,8 +494,8 @@ namespace BririBex
             }
 
             tip.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350012");
-            SSWYUIMask.Instance.Prog_Lock("AgentCodeMediator", 99);
-            SSWYUILoading.Instance.Prog_Show("AgentCodeMediator");
+            SSWYUIMask.Instance.Lock("AgentCodeMediator", 99);
+            SSWYUILoading.Instance.Show("AgentCodeMediator");
             //发送服务器测核对数据
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             // The first list item selects the CZ_InviteCode action. This file uses "1" to verify a
@@ -503,7 +503,7 @@ namespace BririBex
             // fetches the current data.
             l.Add("1");
             l.Add(sCheckData);
-            SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, Prog_CheckDataCallback);
+            SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, CheckDataCallback);
 
         }
 
@@ -511,73 +511,73 @@ namespace BririBex
         /// 绑定的回调--二维码图片扫描绑定使用这里
         /// </summary>
         /// <param name="s"></param>
-        public void Prog_bindCode(string s)
+        public void bindCode(string s)
         {
-            SSWYUIMask.Instance.Prog_Lock("AgentCodeMediator", 99);
-            SSWYUILoading.Instance.Prog_Show("AgentCodeMediator");
+            SSWYUIMask.Instance.Lock("AgentCodeMediator", 99);
+            SSWYUILoading.Instance.Show("AgentCodeMediator");
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("1");
             // The scanned code is stored here as well, so a later bind confirmation with action
             // "2" sends the same value.
             sCheckData = s;
             l.Add(sCheckData);
-            SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, Prog_CheckDataCallback);
+            SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, CheckDataCallback);
         }
 
         /// <summary>
         /// 绑定的回调
         /// </summary>
         /// <param name="go"></param>
-        void Prog_bindCode(GameObject go)
+        void bindCode(GameObject go)
         {
-            SSWYUIMask.Instance.Prog_Lock("AgentCodeMediator", 99);
-            SSWYUILoading.Instance.Prog_Show("AgentCodeMediator");
+            SSWYUIMask.Instance.Lock("AgentCodeMediator", 99);
+            SSWYUILoading.Instance.Show("AgentCodeMediator");
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("2");
             l.Add(sCheckData);
-            SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, Prog_bindCodeCallback);
+            SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, bindCodeCallback);
         }
 
         /// <summary>
         /// 解除绑定
         /// </summary>
         /// <param name="go"></param>
-        void Prog_unBindCode(GameObject go)
+        void unBindCode(GameObject go)
         {
-            GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350033"), RALREVANTextManager.Instance.GetByID("350034", ElteNo.CBase.FriendYhCode.yh_code), RALREVANTextManager.Instance.GetByID("350035"), RALREVANTextManager.Instance.GetByID("350036"), Prog_AlertCancle, Prog_unBindSure, BtnColor.red, BtnColor.green, true));
+            GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350033"), RALREVANTextManager.Instance.GetByID("350034", ElteNo.CBase.FriendYhCode.yh_code), RALREVANTextManager.Instance.GetByID("350035"), RALREVANTextManager.Instance.GetByID("350036"), AlertCancle, unBindSure, BtnColor.red, BtnColor.green, true));
         }
 
         /// <summary>
         /// 弹出框取消事件
         /// </summary>
-        void Prog_AlertCancle()
+        void AlertCancle()
         {
         }
         /// <summary>
         /// 绑定回调--弹出框确定按钮事件
         /// </summary>
-        void Prog_BindSure()
+        void BindSure()
         {
-            SSWYUIMask.Instance.Prog_Lock("AgentCodeMediator", 99);
-            SSWYUILoading.Instance.Prog_Show("AgentCodeMediator");
+            SSWYUIMask.Instance.Lock("AgentCodeMediator", 99);
+            SSWYUILoading.Instance.Show("AgentCodeMediator");
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("2");
             l.Add(sCheckData);
-            SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, Prog_bindCodeCallback);
+            SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, bindCodeCallback);
         }
         /// <summary>
         /// 解除绑定回调--弹出框确定按钮事件
         /// </summary>
-        void Prog_unBindSure()
+        void unBindSure()
         {
-            SSWYUIMask.Instance.Prog_Lock("AgentCodeMediator", 99);
-            SSWYUILoading.Instance.Prog_Show("AgentCodeMediator");
+            SSWYUIMask.Instance.Lock("AgentCodeMediator", 99);
+            SSWYUILoading.Instance.Show("AgentCodeMediator");
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("3");
             // The payload carries whatever sCheckData last held. Unbind does not read it
             // from the bound code shown on screen.
             l.Add(sCheckData);
-            SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, Prog_unBindCodeCallback);
+            SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, unBindCodeCallback);
             UnityEngine.Debug.LogWarning("ElteNo.CBase.DataCommand.CZ_InviteCode---------unBindSure");
         }
 
@@ -586,10 +586,10 @@ namespace BririBex
         /// </summary>
         /// <param name="re_result"></param>
         /// <param name="msg"></param>
-        void Prog_bindCodeCallback(char re_result, string msg)
+        void bindCodeCallback(char re_result, string msg)
         {
-			SSWYUIMask.Instance.Prog_UnLock("AgentCodeMediator");
-            SSWYUILoading.Instance.Prog_Hide("AgentCodeMediator");
+			SSWYUIMask.Instance.UnLock("AgentCodeMediator");
+            SSWYUILoading.Instance.Hide("AgentCodeMediator");
             if (re_result == '0')
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
@@ -612,10 +612,10 @@ namespace BririBex
                 }
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350029"), s, RALREVANTextManager.Instance.GetByID("350032")));    
                 code.gameObject.SetActive(false);
-                // Clearing the cache flag forces Prog_getdata to go back to the server, so the new
+                // Clearing the cache flag forces getdata to go back to the server, so the new
                 // binding is reloaded from there instead of the stale state.
                 isAllreadyGetData = false;
-                Prog_getdata();
+                getdata();
             }
         }
         /// <summary>
@@ -623,17 +623,17 @@ namespace BririBex
         /// </summary>
         /// <param name="re_result"></param>
         /// <param name="msg"></param>
-        void Prog_unBindCodeCallback(char re_result, string msg)
+        void unBindCodeCallback(char re_result, string msg)
         {
-			SSWYUIMask.Instance.Prog_UnLock("AgentCodeMediator");
-            SSWYUILoading.Instance.Prog_Hide("AgentCodeMediator");
+			SSWYUIMask.Instance.UnLock("AgentCodeMediator");
+            SSWYUILoading.Instance.Hide("AgentCodeMediator");
             if (re_result == '0')
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
             }
             else
             {
-                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350037"), RALREVANTextManager.Instance.GetByID("350038"), RALREVANTextManager.Instance.GetByID("350039"), Prog_AlertCancle)); 
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350037"), RALREVANTextManager.Instance.GetByID("350038"), RALREVANTextManager.Instance.GetByID("350039"), AlertCancle)); 
 
                 // After an unbind, the cached-data flag is cleared, so the next open asks the
                 // server again instead of rebuilding from the stale FriendYhCode values.
@@ -646,17 +646,17 @@ namespace BririBex
         /// </summary>
         /// <param name="re_result"></param>
         /// <param name="msg"></param>
-        void Prog_CheckDataCallback(char re_result, string msg)
+        void CheckDataCallback(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("AgentCodeMediator");
-            SSWYUILoading.Instance.Prog_Hide("AgentCodeMediator");
+            SSWYUIMask.Instance.UnLock("AgentCodeMediator");
+            SSWYUILoading.Instance.Hide("AgentCodeMediator");
             if (re_result == '0')   //核对失败 
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
             }
             else                    //核对成功 
             {
-                Prog_ShowUISecondCheckPanel(msg);
+                ShowUISecondCheckPanel(msg);
             }
         }
 
@@ -665,10 +665,10 @@ namespace BririBex
         /// </summary>
         /// <param name="re_result"></param>
         /// <param name="msg"></param>
-        void Prog_callback(char re_result, string msg)
+        void callback(char re_result, string msg)
         {
-			SSWYUIMask.Instance.Prog_UnLock("AgentCodeMediator");
-            SSWYUILoading.Instance.Prog_Hide("AgentCodeMediator");
+			SSWYUIMask.Instance.UnLock("AgentCodeMediator");
+            SSWYUILoading.Instance.Hide("AgentCodeMediator");
             if (re_result == '0')
             {
                 //弹出失败在主面板显示信息
@@ -681,14 +681,14 @@ namespace BririBex
             else
             {
                 // All three panels are rebuilt on every successful load. state, set by the
-                // Prog_ShowUI* caller before the request, then decides which one is shown.
-                Prog_InitCard();
-                Prog_InitCode();
-                Prog_InitIamAgent();
+                // ShowUI* caller before the request, then decides which one is shown.
+                InitCard();
+                InitCode();
+                InitIamAgent();
                 if (state == 1)
                 {
                     code.gameObject.SetActive(true);
-                    RALREVANInputMng.instance.Add(codeClose, Prog_HideUICode);
+                    RALREVANInputMng.instance.Add(codeClose, HideUICode);
 
                 }
                 else if (state == 2)
@@ -697,27 +697,27 @@ namespace BririBex
                     if (String.IsNullOrEmpty(ElteNo.CBase.FriendYhCode.tg_code))
                     {
                         card.gameObject.SetActive(true);
-                        RALREVANInputMng.instance.Add(cardClose, Prog_HideUICard);
+                        RALREVANInputMng.instance.Add(cardClose, HideUICard);
                     }
                     else
                     {
                         agentCard.gameObject.SetActive(true);
-                        RALREVANInputMng.instance.Add(agentCardClose, Prog_HideUIAgentCard);
+                        RALREVANInputMng.instance.Add(agentCardClose, HideUIAgentCard);
                     }
                 }
                 else if (state == 3)
                 {
                     iamagent.gameObject.SetActive(true);
-                    RALREVANInputMng.instance.Add(iamagentClose, Prog_HideUIIamAgent);
+                    RALREVANInputMng.instance.Add(iamagentClose, HideUIIamAgent);
                 }
                 // The flag is set only after the panels are built, so a failed request (result
                 // '0') leaves it false and the next open retries the request.
                 isAllreadyGetData = true;
 
-                // Prog_ShowUICard(true) asks for the card to be captured right after the data
+                // ShowUICard(true) asks for the card to be captured right after the data
                 // arrives. The flag is cleared so that later refreshes do not share again.
                 if (isDiriectShare) {
-                    Prog_ShareCard();
+                    ShareCard();
                     isDiriectShare = false;
                 }
             }
@@ -725,13 +725,13 @@ namespace BririBex
         /// <summary>
         /// 展示显示码
         /// </summary>
-        public void Prog_ShowUICode()
+        public void ShowUICode()
         {
             state = 1;
 
             // The input is reset after the request has been started. On the cached path the
-            // callback has already run synchronously, so the reset happens after Prog_InitCode.
-            Prog_getdata();
+            // callback has already run synchronously, so the reset happens after InitCode.
+            getdata();
             sCheckData = string.Empty;
             code.transform.Find("Binding_Code/Input/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350011");
             code.transform.Find("Binding_Code/Input").GetComponent<UIInput>().value = string.Empty;
@@ -742,32 +742,32 @@ namespace BririBex
         /// 显示截图分享
         /// </summary>
         /// <param name="isShare"></param>
-        public void Prog_ShowUICard(bool isShare = false)
+        public void ShowUICard(bool isShare = false)
         {
             isDiriectShare = isShare;
             state = 2;
-            Prog_getdata();
+            getdata();
         }
 
         /// <summary>
         /// 第二种情况打开代理界面
         /// </summary>
-        public void Prog_ShowUIIamAgent()
+        public void ShowUIIamAgent()
         {
             state = 3;
-            Prog_getdata();
+            getdata();
         }
 
-        public void Prog_ShowUISecondCheckPanel(string msg)
+        public void ShowUISecondCheckPanel(string msg)
         {
             // The message from the verify step is not used. Success only closes the code view.
-            Prog_HideUICode(null);
+            HideUICode(null);
         }
 
         /// <summary>
         /// 隐藏显示码
         /// </summary>
-        public void Prog_HideUICode(GameObject go)
+        public void HideUICode(GameObject go)
         {
             code.gameObject.SetActive(false);
         }
@@ -775,7 +775,7 @@ namespace BririBex
         /// 隐藏截图分享
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_HideUICard(GameObject go)
+        public void HideUICard(GameObject go)
         {
             card.gameObject.SetActive(false);
         }
@@ -784,7 +784,7 @@ namespace BririBex
         /// 隐藏代理分享界面
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_HideUIAgentCard(GameObject go)
+        public void HideUIAgentCard(GameObject go)
         {
             agentCard.gameObject.SetActive(false);
         }
@@ -792,7 +792,7 @@ namespace BririBex
         /// <summary>
         /// 隐藏代理界面
         /// </summary>
-        public void Prog_HideUIIamAgent(GameObject go)
+        public void HideUIIamAgent(GameObject go)
         {
             iamagent.gameObject.SetActive(false);
         }
@@ -801,11 +801,11 @@ namespace BririBex
         /// 保存首次填写微信ID
         /// </summary>
         /// <param name="go"></param>
-        void Prog_OnClickSave(GameObject go)
+        void OnClickSave(GameObject go)
         {
             //检验格式
             string s = go.transform.parent.Find("Input_MicroMsgId").GetComponent<UIInput>().value;
-            if (!Prog_CheckWCTIDFormat(s))
+            if (!CheckWCTIDFormat(s))
             {
                 go.transform.parent.Find("Input_MicroMsgId/Message").gameObject.SetActive(true);
             }
@@ -827,8 +827,8 @@ namespace BririBex
             agentCardShare.transform.Find("Lab_MicroMsgId").GetComponent<UILabel>().text = s;
             agentCardShare.transform.Find("Lab_MicroMsgId").gameObject.SetActive(true);
 
-            SSWYUIMask.Instance.Prog_Lock("AgentCodeMediator", 99);
-            SSWYUILoading.Instance.Prog_Show("AgentCodeMediator");
+            SSWYUIMask.Instance.Lock("AgentCodeMediator", 99);
+            SSWYUILoading.Instance.Show("AgentCodeMediator");
             //发送服务器测核对数据
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("4");
@@ -836,15 +836,15 @@ namespace BririBex
             // This reads the untrimmed input again. It is the same value s that was checked above.
             string w = go.transform.parent.Find("Input_MicroMsgId").GetComponent<UIInput>().value;
             l.Add(w);
-            SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, Prog_saveCallBack);
+            SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, l, saveCallBack);
         }
         /// <summary>
         /// 保存微信ID回调
         /// </summary> 
-        void Prog_saveCallBack(char re_result, string msg)
+        void saveCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("AgentCodeMediator");
-            SSWYUILoading.Instance.Prog_Hide("AgentCodeMediator");
+            SSWYUIMask.Instance.UnLock("AgentCodeMediator");
+            SSWYUILoading.Instance.Hide("AgentCodeMediator");
             if (re_result == '0')   //保存失败 
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));           
@@ -855,7 +855,7 @@ namespace BririBex
             }
         }
 
-        void Prog_OnClick(GameObject go)
+        void OnClick(GameObject go)
         {
             
             if (go != null)
@@ -867,7 +867,7 @@ namespace BririBex
             }
         }
 
-        void Prog_OnClickClose(GameObject go)
+        void OnClickClose(GameObject go)
         {
             iamagent.transform.Find("Panel_ShareAgentCode").gameObject.SetActive(false);  
         }
@@ -875,25 +875,25 @@ namespace BririBex
         /// 显示代理分享
         /// </summary>
         /// <param name="go"></param>
-        void Prog_ShowSecondPanel(GameObject go)
+        void ShowSecondPanel(GameObject go)
         {
-            // Prog_isCanShare always returns false, so this always shows the alert and returns
-            // without opening the share panel. The same holds for Prog_ShareCard,
-            // Prog_ShareAgentCard and Prog_Share.
-            if (!Prog_isCanShare())
+            // isCanShare always returns false, so this always shows the alert and returns
+            // without opening the share panel. The same holds for ShareCard,
+            // ShareAgentCard and Share.
+            if (!isCanShare())
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350082"), RALREVANTextManager.Instance.GetByID("350083"), RALREVANTextManager.Instance.GetByID("350084")));
                 return;
             }
             // The close button is registered with the input manager before the panel becomes
-            // active, in the same way the panels shown from Prog_callback are registered.
-            RALREVANInputMng.instance.Add(iamagent.transform.Find("Panel_ShareAgentCode/BtnClose").gameObject, Prog_OnClickClose);
+            // active, in the same way the panels shown from callback are registered.
+            RALREVANInputMng.instance.Add(iamagent.transform.Find("Panel_ShareAgentCode/BtnClose").gameObject, OnClickClose);
             iamagent.transform.Find("Panel_ShareAgentCode").gameObject.SetActive(true);
         }
         /// <summary>
         /// 设置微信头像
         /// </summary>
-        void Prog_SetWxHeadIcon(GameObject go ,Texture t)
+        void SetWxHeadIcon(GameObject go ,Texture t)
         {
             // The given texture is applied first as a placeholder. LoadHeadImg then loads the
             // player's own image into the same object.
@@ -906,9 +906,9 @@ namespace BririBex
             RALREVANUtilityTools.Instance.LoadHeadImg(s, go , IMGSIZE.Large);
         }
 
-        public void Prog_ShareCard()
+        public void ShareCard()
         {
-            if (!Prog_isCanShare()) 
+            if (!isCanShare()) 
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350082"), RALREVANTextManager.Instance.GetByID("350083"), RALREVANTextManager.Instance.GetByID("350084")));
                 return;
@@ -916,18 +916,18 @@ namespace BririBex
             Camera camera1 = cardShare.transform.Find("Camera").GetComponent<Camera>();
             // These are the capture sizes in pixels: 598x596 for the normal card here, and 829x621
             // for the agent card below.
-            Main.instance.StartCoroutine(Prog_DelayCaptureCamera(camera1, cardShare, 598, 596));
+            Main.instance.StartCoroutine(DelayCaptureCamera(camera1, cardShare, 598, 596));
         }
 
-        public void Prog_ShareAgentCard(int iMode) 
+        public void ShareAgentCard(int iMode) 
         {
-            if (!Prog_isCanShare()) 
+            if (!isCanShare()) 
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350082"), RALREVANTextManager.Instance.GetByID("350083"), RALREVANTextManager.Instance.GetByID("350084")));
                 return;
             }
             Camera camera1 = agentCardShare.transform.Find("Camera").GetComponent<Camera>();
-            Main.instance.StartCoroutine(Prog_DelayCaptureCamera(camera1, agentCardShare, 829, 621, iMode));
+            Main.instance.StartCoroutine(DelayCaptureCamera(camera1, agentCardShare, 829, 621, iMode));
         }
 
 		/// <summary>
@@ -935,16 +935,16 @@ namespace BririBex
 		/// head image time to update before rendering. A mode of 0 shares to a friend, and any
 		/// other value shares to the moments feed.
 		/// </summary>
-		IEnumerator Prog_DelayCaptureCamera(Camera cam, GameObject ui, int width, int height, int iMode = 0)
+		IEnumerator DelayCaptureCamera(Camera cam, GameObject ui, int width, int height, int iMode = 0)
         {
-            SSWYUILoading.Instance.Prog_Show("CaptureCamera");
-            SSWYUIMask.Instance.Prog_Lock("CaptureCamera" , 99);
+            SSWYUILoading.Instance.Show("CaptureCamera");
+            SSWYUIMask.Instance.Lock("CaptureCamera" , 99);
             ui.SetActive(true);
             yield return new WaitForSeconds(0.5f);
-            byte[] bytes = Prog_CaptureCamera(cam, new Rect(0, 0, width, height));
+            byte[] bytes = CaptureCamera(cam, new Rect(0, 0, width, height));
             ui.SetActive(false);
-            SSWYUILoading.Instance.Prog_Hide("CaptureCamera");
-            SSWYUIMask.Instance.Prog_UnLock("CaptureCamera");
+            SSWYUILoading.Instance.Hide("CaptureCamera");
+            SSWYUIMask.Instance.UnLock("CaptureCamera");
             
 
             if (iMode == 0)
@@ -955,7 +955,7 @@ namespace BririBex
 
 
 
-        byte[] Prog_CaptureCamera(Camera camera, Rect rect)
+        byte[] CaptureCamera(Camera camera, Rect rect)
         {
             // The camera renders into a temporary target whose size matches the capture rect, and
             // the pixels are read from that target as the active texture. Both the camera target
@@ -979,7 +979,7 @@ namespace BririBex
         }
 		
 		
-		string Prog_SetDateFormat(int Time)
+		string SetDateFormat(int Time)
         {
             string s = string.Empty;
             // Time is in minutes. For example, 1565 gives 1565/1440 = 1 day, (1565%1440)/60 = 2
@@ -1005,7 +1005,7 @@ namespace BririBex
             return s;
         }
 
-        bool Prog_isCanShare()
+        bool isCanShare()
         {
             bool b = false;
             return b;
@@ -1017,9 +1017,9 @@ namespace BririBex
         /// 分享的日志
         /// </summary>
         /// <param name="mode">0普通截图分享. 1代理截图朋友分享. 2代理截图朋友圈分享.</param>
-        public void Prog_Share(int mode)
+        public void Share(int mode)
         {
-            if (!Prog_isCanShare()) 
+            if (!isCanShare()) 
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350082"), RALREVANTextManager.Instance.GetByID("350083"), RALREVANTextManager.Instance.GetByID("350084")));
                 return;
@@ -1027,7 +1027,7 @@ namespace BririBex
 
             // The cast assumes that the "share_10" resource is a Texture2D. EncodeToJPG also needs
             // that texture to be readable.
-            Texture2D t = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_10") ;
+            Texture2D t = (Texture2D)RALREVANShareIconResManager.Instance.GetCurTextureByName("share_10") ;
 
             GameRoom g = GameClient.GetCurGameRoom();
             string s = string.Empty;
@@ -1057,7 +1057,7 @@ namespace BririBex
 		/// <summary>
         /// 隐藏自己所有界面
         /// </summary>
-        public void Prog_HideAllUi() 
+        public void HideAllUi() 
         {
             if (_view == null) 
             {
@@ -1070,7 +1070,7 @@ namespace BririBex
             }
         }
 
-        void Prog_CopyText(GameObject go)
+        void CopyText(GameObject go)
         {
             int i = 1;
             if (go != null) 

@@ -161,8 +161,8 @@ namespace BririBex
                     case (int)MessageBoxType.ROOM_KICK_OFF:
                         // Forces the mask and loading screen off so the logout pop-up is not
                         // covered or blocked by a room transition in progress.
-                        SSWYUIMask.Instance.Prog_ForceUnLock();
-                        SSWYUILoading.Instance.Prog_ForceHide();
+                        SSWYUIMask.Instance.ForceUnLock();
+                        SSWYUILoading.Instance.ForceHide();
                         SendNotification("AlertMediatorHALL_ROOM_LOGOUT", ainfo);
                         break;
 
@@ -176,11 +176,11 @@ namespace BririBex
                     case (int)MessageBoxType.NEWVERSION_NOTIFY:
                         SendNotification("AlertMediatornewversion_notify", ainfo);
                         // The mask alpha is set after the version pop-up is requested.
-                        SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
+                        SSWYUIMask.Instance.SetMaskAlpha(200);
                         break;
                     case (int)MessageBoxType.NEWVERSION_UPDATE:
                         SendNotification("AlertMediatornewversion_update", ainfo);
-                        SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
+                        SSWYUIMask.Instance.SetMaskAlpha(200);
                         break;
                     // Only the seven urgent types from Execute reach here, so no other value is
                     // expected.

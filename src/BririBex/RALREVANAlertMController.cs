@@ -181,7 +181,7 @@ namespace BririBex
         /// <summary>
         /// 预处理
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             //获取代理
             _gProxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
@@ -194,87 +194,87 @@ namespace BririBex
             }
             //初始化界面
             ViewComponent = new RALREVANAlertVController(uiAsset);
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            // Removing before adding keeps exit handling single even if Prog_Init runs more than
+            ViewComponent.loadFinish += LoadFinish;
+            // Removing before adding keeps exit handling single even if Init runs more than
             // once.
-            ViewComponent.exitAlert -= Prog_ExitAlert;
-            ViewComponent.exitAlert += Prog_ExitAlert;
+            ViewComponent.exitAlert -= ExitAlert;
+            ViewComponent.exitAlert += ExitAlert;
 
-            ViewComponent.btnMore += Prog_BtnMore;
-            ViewComponent.btnCzForSelt += Prog_BtnCzForSelt;
-            ViewComponent.exitLoginRoomFailAlert += Prog_ExitLoginRoomFailAlert;
+            ViewComponent.btnMore += BtnMore;
+            ViewComponent.btnCzForSelt += BtnCzForSelt;
+            ViewComponent.exitLoginRoomFailAlert += ExitLoginRoomFailAlert;
             //投票
-            ViewComponent.onSubmitBtnInVoteAlert += Prog_OnSubmitBtnInVoteAlert;
-            ViewComponent.getJIujijin += Prog_GetJiuJiJin;
+            ViewComponent.onSubmitBtnInVoteAlert += OnSubmitBtnInVoteAlert;
+            ViewComponent.getJIujijin += GetJiuJiJin;
 
-            ViewComponent.BtnSubmit += Prog_BtnSubmit;
+            ViewComponent.BtnSubmit += BtnSubmit;
 
-            ViewComponent.CloseMatchResult += Prog_CloseMatchResult;
+            ViewComponent.CloseMatchResult += CloseMatchResult;
 
-            ViewComponent.CancleSettlementLock += Prog_CancleSettlementLock;
+            ViewComponent.CancleSettlementLock += CancleSettlementLock;
 
-            ViewComponent.getAwardCallBack += Prog_GetAwardCallBack;
+            ViewComponent.getAwardCallBack += GetAwardCallBack;
 
-            ViewComponent.closeDescriptionCallBack += Prog_CloseAwardDescription;
+            ViewComponent.closeDescriptionCallBack += CloseAwardDescription;
 
-            ViewComponent.closeOldUserBack += Prog_CloseOldUserBack;
+            ViewComponent.closeOldUserBack += CloseOldUserBack;
 
-            ViewComponent.submitOldUserBack += Prog_SubmitOldUserBack;
+            ViewComponent.submitOldUserBack += SubmitOldUserBack;
 
-            ViewComponent.nobeanToSetMoble += Prog_NobeanToSetMoble;
+            ViewComponent.nobeanToSetMoble += NobeanToSetMoble;
 
-            ViewComponent.submitShareGetAward += Prog_ShareToFrientCircle;
+            ViewComponent.submitShareGetAward += ShareToFrientCircle;
 
-            ViewComponent.toRecharge += Prog_RechargeFavourableSubmit;
-            ViewComponent.closeRechargeFavourable += Prog_CloseRechargeFavourable;
-            ViewComponent.TextureErrorCallBack += Prog_Callback;
-            // The view is shown as soon as it is created; Prog_LoadFinish fires when it finishes
+            ViewComponent.toRecharge += RechargeFavourableSubmit;
+            ViewComponent.closeRechargeFavourable += CloseRechargeFavourable;
+            ViewComponent.TextureErrorCallBack += Callback;
+            // The view is shown as soon as it is created; LoadFinish fires when it finishes
             // loading.
-            ViewComponent.Prog_Show();                                 //初始化完成后显示界面
-            base.Prog_Init();                                                //调用sswy_mediatorbase里的预处理
+            ViewComponent.Show();                                 //初始化完成后显示界面
+            base.Init();                                                //调用sswy_mediatorbase里的预处理
         }
 
         public override void OnRemove()
         {
-            // Unsubscribes every handler added in Prog_Init so a removed mediator is not called by
+            // Unsubscribes every handler added in Init so a removed mediator is not called by
             // the view.
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.exitAlert -= Prog_ExitAlert;
-            ViewComponent.btnMore -= Prog_BtnMore;
-            ViewComponent.btnCzForSelt -= Prog_BtnCzForSelt;
-            ViewComponent.exitLoginRoomFailAlert -= Prog_ExitLoginRoomFailAlert;
-            ViewComponent.onSubmitBtnInVoteAlert -= Prog_OnSubmitBtnInVoteAlert;
-            ViewComponent.getJIujijin -= Prog_GetJiuJiJin;
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.exitAlert -= ExitAlert;
+            ViewComponent.btnMore -= BtnMore;
+            ViewComponent.btnCzForSelt -= BtnCzForSelt;
+            ViewComponent.exitLoginRoomFailAlert -= ExitLoginRoomFailAlert;
+            ViewComponent.onSubmitBtnInVoteAlert -= OnSubmitBtnInVoteAlert;
+            ViewComponent.getJIujijin -= GetJiuJiJin;
+            ViewComponent.loadFinish -= LoadFinish;
 
-            ViewComponent.BtnSubmit -= Prog_BtnSubmit;
+            ViewComponent.BtnSubmit -= BtnSubmit;
 
-            ViewComponent.CloseMatchResult -= Prog_CloseMatchResult;
+            ViewComponent.CloseMatchResult -= CloseMatchResult;
 
-            ViewComponent.CancleSettlementLock -= Prog_CancleSettlementLock;
+            ViewComponent.CancleSettlementLock -= CancleSettlementLock;
 
-            ViewComponent.getAwardCallBack -= Prog_GetAwardCallBack;
+            ViewComponent.getAwardCallBack -= GetAwardCallBack;
 
-            ViewComponent.closeDescriptionCallBack -= Prog_CloseAwardDescription;
+            ViewComponent.closeDescriptionCallBack -= CloseAwardDescription;
 
-            ViewComponent.closeOldUserBack -= Prog_CloseOldUserBack;
+            ViewComponent.closeOldUserBack -= CloseOldUserBack;
 
-            ViewComponent.submitOldUserBack -= Prog_SubmitOldUserBack;
+            ViewComponent.submitOldUserBack -= SubmitOldUserBack;
 
-            ViewComponent.nobeanToSetMoble -= Prog_NobeanToSetMoble;
+            ViewComponent.nobeanToSetMoble -= NobeanToSetMoble;
 
-            ViewComponent.submitShareGetAward -= Prog_ShareToFrientCircle;
+            ViewComponent.submitShareGetAward -= ShareToFrientCircle;
 
-            ViewComponent.toRecharge -= Prog_RechargeFavourableSubmit;
-            ViewComponent.closeRechargeFavourable -= Prog_CloseRechargeFavourable;
-            ViewComponent.TextureErrorCallBack -= Prog_Callback;
+            ViewComponent.toRecharge -= RechargeFavourableSubmit;
+            ViewComponent.closeRechargeFavourable -= CloseRechargeFavourable;
+            ViewComponent.TextureErrorCallBack -= Callback;
             base.OnRemove();
         }
 
         /// <summary>
         /// 退出窗口【显示消息回调】
         /// </summary>
-        private void Prog_ExitAlert(GameObject go)
+        private void ExitAlert(GameObject go)
         {
             // The clicked button's parent is the dialog panel; its name selects which mask key was
             // locked when it opened, and other names fall back to NAME.
@@ -282,31 +282,31 @@ namespace BririBex
             alertbg.SetActive(false);
 
             if (go.transform.parent.name == "type0")
-                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
+                SSWYUIMask.Instance.UnLock("AlertMediatorSHOW_MESSAGE");
             else if (go.transform.parent.name == "middlealert")
-                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
+                SSWYUIMask.Instance.UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
             else if (go.transform.parent.name == "base")
-                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+                SSWYUIMask.Instance.UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
             else
-                SSWYUIMask.Instance.Prog_UnLock(NAME);
+                SSWYUIMask.Instance.UnLock(NAME);
 
-            Prog_CloseAlert();
+            CloseAlert();
         }
 
         /// <summary>
         /// 前往  积分兑换页面
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_ToGoToScore(GameObject go)
+        private void ToGoToScore(GameObject go)
         {
-            Prog_ToScore();
+            ToScore();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (loadFinish != null)
                 loadFinish();
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         public new RALREVANAlertVController ViewComponent
@@ -384,11 +384,11 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW) || notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();
+                    Init();
                 }
                 if (!notification.Name.Equals(SHOW_MESSAGE))
                 {
-                    Prog_Enqueue(notification);
+                    Enqueue(notification);
                 }
                 else
                 {
@@ -405,22 +405,22 @@ namespace BririBex
                 switch (notification.Name)
                 {
                     case LOAD:
-                        ViewComponent.Prog_Show();
+                        ViewComponent.Show();
                         break;
 
                     case SHOW:
-                        ViewComponent.Prog_Show();
+                        ViewComponent.Show();
                         break;
 
                     case CLOSE:
-                        ViewComponent.Prog_Hide();
-                        SSWYUIMask.Instance.Prog_UnLock(NAME);
+                        ViewComponent.Hide();
+                        SSWYUIMask.Instance.UnLock(NAME);
                         break;
 
                     case DESTROY:
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_Destroy();
+                            ViewComponent.Destroy();
                             ViewComponent = null;
                         }
                         break;
@@ -428,37 +428,37 @@ namespace BririBex
                     case SHOW_MESSAGE:
                         {
                             var data = notification.Body as RALREVANAlertInfo;
-                            ViewComponent.Prog_ShowBaseMsg(data);
+                            ViewComponent.ShowBaseMsg(data);
                         }
                         break;
 
                     case DEALLOBBYMESSAGE:
                         //大厅消息回调
-                        Prog_ShowLobbyMessageByType();
+                        ShowLobbyMessageByType();
                         break;
 
                     case SHOW_MESSAGE_PUBLIC:
                         if (ViewComponent != null)
-                            ViewComponent.Prog_ShowMsg(notification.Body as RALREVANAlertInfo);
+                            ViewComponent.ShowMsg(notification.Body as RALREVANAlertInfo);
                         break;
 
                     case SHOW_MESSAGE_MIDDLE:
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_ShowMsgMiddle(notification.Body as RALREVANAlertInfo);
+                            ViewComponent.ShowMsgMiddle(notification.Body as RALREVANAlertInfo);
                         }
                         break;
 
                     case DEALFINISHCALLBACK:
-                        Prog_Callback(true);
+                        Callback(true);
                         break;
 
                     case SHOWJIUJIJINALERT:
-                        Prog_ShowJiuJiJinAlert();
+                        ShowJiuJiJinAlert();
                         break;
 
                     case SENDTOSERVERSHOWJIUJIJINALERT:
-                        Prog_SendToServerForJiuJiJinAlert();
+                        SendToServerForJiuJiJinAlert();
                         break;
 
                     ///显示证信息显示框
@@ -510,14 +510,14 @@ namespace BririBex
                     case SHOWSETTLEMENTRESULT:
                         if (_gProxy.CurGame != null)
                         {
-                            _gProxy.CurGame.Prog_PreGameResult();
+                            _gProxy.CurGame.PreGameResult();
                         }
                         ViewComponent.ShowSettlementResult(notification.Body as PreGameResult);
                         break;
 
                     case SHOWMATCHSETTLEMENTRESULT:
                         if (_gProxy.CurGame != null)
-                            _gProxy.CurGame.Prog_PreGameResult();
+                            _gProxy.CurGame.PreGameResult();
                         // Inside a game scene the match result is shown only after the current
                         // match has ended; outside a scene it is always shown.
                         if (Main.instance.scene != null)
@@ -532,7 +532,7 @@ namespace BririBex
                         break;
 
                     case CLOSEPREGAMERESULT:
-                        Prog_ClosePreGameResult();
+                        ClosePreGameResult();
                         break;
 
                     ///隐藏当前自动信息显示框
@@ -546,7 +546,7 @@ namespace BririBex
                         // 3 are the description picture name and version; item 1 is not read.
                         // Fewer than four items throws.
                         var items = notification.Body.ToString().Split(',');
-                        ViewComponent.PlayGetCrabEffect(new RALREVANAward(Convert.ToInt32(items[0]), AwardKinds.crab, Prog_PlayCarbAnimationComplete, true));
+                        ViewComponent.PlayGetCrabEffect(new RALREVANAward(Convert.ToInt32(items[0]), AwardKinds.crab, PlayCarbAnimationComplete, true));
                         novicePacksPicName = items[2];
                         novicePacksVersion = items[3];
                         break;
@@ -558,9 +558,9 @@ namespace BririBex
                         AwardKinds kind = AwardKinds.crab;
                         if (itemsOld[0] == "1")
                             kind = AwardKinds.coin;
-                        ViewComponent.PlayGetCrabEffect(new RALREVANAward(Convert.ToInt32(itemsOld[1]), kind, Prog_PlayAnimationCompleteOldUserBack, true));
+                        ViewComponent.PlayGetCrabEffect(new RALREVANAward(Convert.ToInt32(itemsOld[1]), kind, PlayAnimationCompleteOldUserBack, true));
                         ViewComponent.HideOldUserBack();
-                        SSWYUIMask.Instance.Prog_UnLock(SHOWOLDUSERBACK);
+                        SSWYUIMask.Instance.UnLock(SHOWOLDUSERBACK);
 
                         break;
 
@@ -570,12 +570,12 @@ namespace BririBex
 
                     case GETJIUJIJIN:
 
-                        Prog_ShowJiuJiJinAlert();
+                        ShowJiuJiJinAlert();
 
                         break;
 
                     case SHOWSHAREGETAWARD:
-                        SSWYUIMask.Instance.Prog_Lock(SHOWSHAREGETAWARD, 19);
+                        SSWYUIMask.Instance.Lock(SHOWSHAREGETAWARD, 19);
                         ViewComponent.ShowShareGetAward();
                         break;
 
@@ -606,39 +606,39 @@ namespace BririBex
                         // so the share-complete step never runs.
                         if (add != 0)
                         {
-                            ViewComponent.PlayGetCrabEffect(new RALREVANAward(add, kindType, Prog_PlayAnimationCompleteShareToFrientCircle, true));
+                            ViewComponent.PlayGetCrabEffect(new RALREVANAward(add, kindType, PlayAnimationCompleteShareToFrientCircle, true));
                         }
                         break;
 
                     case CONNECTFAIL:
-                        Prog_ConnectFail((RALREVANAlertEventInfo)notification.Body);
+                        ConnectFail((RALREVANAlertEventInfo)notification.Body);
                         break;
 
                     case HALL_ROOM_LOGOUT:
-                        Prog_HallRoomLogout((RALREVANAlertEventInfo)notification.Body);
+                        HallRoomLogout((RALREVANAlertEventInfo)notification.Body);
                         break;
 
                     case LOGINHALL_FAIL:
-                        Prog_LoginHallFail((RALREVANAlertEventInfo)notification.Body);
+                        LoginHallFail((RALREVANAlertEventInfo)notification.Body);
                         break;
 
                     case LOGINROOM_FAIL:
-                        Prog_LoginRoomFailBytype((RALREVANAlertEventInfo)notification.Body);
+                        LoginRoomFailBytype((RALREVANAlertEventInfo)notification.Body);
                         break;
 
                     case NEWVERSION_NOTIFY:
-                        Prog_NewversionNotify((RALREVANAlertEventInfo)notification.Body);
+                        NewversionNotify((RALREVANAlertEventInfo)notification.Body);
                         break;
 
                     case NEWVERSION_UPDATE:
-                        Prog_NewVersionUpdate((RALREVANAlertEventInfo)notification.Body);
+                        NewVersionUpdate((RALREVANAlertEventInfo)notification.Body);
                         break;
 
                     case SHOWRECHARGEFAVOURABLE:
                         // The offer opens only while the recharge item's pop-up flag is set.
                         if (RechargeItem_Yh.pup_window)
                         {
-                            Prog_OpenRechargeFavourable();
+                            OpenRechargeFavourable();
                         }
                         break;
 
@@ -685,7 +685,7 @@ namespace BririBex
                             if (banner != null)
                             {
                                 ViewComponent.ShowFriendSpecialItem(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130090"),
-                                      string.Empty, RALREVANTextManager.Instance.GetByID("260007"), Prog_IKnow, false),
+                                      string.Empty, RALREVANTextManager.Instance.GetByID("260007"), IKnow, false),
                                       (string)notification.Body, banner.pic_vesion.ToString(), true);
 
                                 // The banner is cleared after being shown so it pops once, and the
@@ -716,7 +716,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_NewVersionUpdate(RALREVANAlertEventInfo ainfo)
+        private void NewVersionUpdate(RALREVANAlertEventInfo ainfo)
         {
             MessageBoxType type = (MessageBoxType)ainfo.Idtype;
             int igrade = ainfo.Igrade;
@@ -724,7 +724,7 @@ namespace BririBex
             string stext = ainfo.Stext;
             string icon_id = ainfo.Icon_id;
             RALREVANAlertPController apController = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
-            // The update URL is stored on the proxy first, since Prog_UpdateNewVersion reads it
+            // The update URL is stored on the proxy first, since UpdateNewVersion reads it
             // when the button is pressed.
             apController.NewVersionUrl = ainfo.Sparam;
 
@@ -734,15 +734,15 @@ namespace BririBex
             // instead of plain text.
             if (stext.Equals("-") || stext.Equals(string.Empty))
             {
-                ViewComponent.Prog_ShowMessageWithTexture(new RALREVANAlertInfo(stitle, string.Empty, RALREVANTextManager.Instance.GetByID("130009"), Prog_UpdateNewVersion, false));
+                ViewComponent.ShowMessageWithTexture(new RALREVANAlertInfo(stitle, string.Empty, RALREVANTextManager.Instance.GetByID("130009"), UpdateNewVersion, false));
             }
             else
             {
-                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(stitle, stext, RALREVANTextManager.Instance.GetByID("130009"), Prog_UpdateNewVersion, false));
+                ViewComponent.ShowBaseMsg(new RALREVANAlertInfo(stitle, stext, RALREVANTextManager.Instance.GetByID("130009"), UpdateNewVersion, false));
             }
         }
 
-        private void Prog_NewversionNotify(RALREVANAlertEventInfo ainfo)
+        private void NewversionNotify(RALREVANAlertEventInfo ainfo)
         {
             MessageBoxType type = (MessageBoxType)ainfo.Idtype;
             int igrade = ainfo.Igrade;
@@ -756,26 +756,26 @@ namespace BririBex
             {
                 // The notify dialog has close and update buttons, while NEWVERSION_UPDATE offers
                 // only update.
-                ViewComponent.Prog_ShowMessageWithTexture(new RALREVANAlertInfo(stitle, string.Empty, RALREVANTextManager.Instance.GetByID("130038"), RALREVANTextManager.Instance.GetByID("130009"), Prog_CloseNewVersionUptdateAlert, Prog_UpdateNewVersion, BtnColor.red, BtnColor.green, false));
+                ViewComponent.ShowMessageWithTexture(new RALREVANAlertInfo(stitle, string.Empty, RALREVANTextManager.Instance.GetByID("130038"), RALREVANTextManager.Instance.GetByID("130009"), CloseNewVersionUptdateAlert, UpdateNewVersion, BtnColor.red, BtnColor.green, false));
             }
             else
             {
-                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(stitle, stext, RALREVANTextManager.Instance.GetByID("130038"), RALREVANTextManager.Instance.GetByID("130009"), Prog_CloseNewVersionUptdateAlert, Prog_UpdateNewVersion, BtnColor.red, BtnColor.green, false));
+                ViewComponent.ShowBaseMsg(new RALREVANAlertInfo(stitle, stext, RALREVANTextManager.Instance.GetByID("130038"), RALREVANTextManager.Instance.GetByID("130009"), CloseNewVersionUptdateAlert, UpdateNewVersion, BtnColor.red, BtnColor.green, false));
             }
         }
 
-        private void Prog_LoginRoomFailBytype(RALREVANAlertEventInfo ainfo)
+        private void LoginRoomFailBytype(RALREVANAlertEventInfo ainfo)
         {
             SendNotification("RoomMediatorclosexyxmenu");
 
-            Prog_DealLoginRoomFailBytype(ainfo, false);
+            DealLoginRoomFailBytype(ainfo, false);
         }
 
-        private void Prog_ExitAlertType0()
+        private void ExitAlertType0()
         {
             ViewComponent.ExitAlertType0();
 
-            Prog_CloseAlert();
+            CloseAlert();
             CloseDeaufltAlert();
 
             RALREVANAlertPController proxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
@@ -814,7 +814,7 @@ namespace BririBex
                 Main.instance.deaufltAlert.SetActive(false);
             }
 
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
         }
 
         /// <summary>
@@ -878,7 +878,7 @@ namespace BririBex
             UptateDeaufltAlertMode();
 
             // Locks the mask under NAME at level 199; CloseDeaufltAlert unlocks the same key.
-            SSWYUIMask.Instance.Prog_Lock(NAME, 199);
+            SSWYUIMask.Instance.Lock(NAME, 199);
 
             var pbParent = Main.instance.gameObject;
             var db = Main.instance.deaufltAlert;
@@ -941,7 +941,7 @@ namespace BririBex
             if (btndata.CenterEvent != null)
             {
                 btn_center.gameObject.SetActive(true);
-                RALREVANAlertVController.Prog_setBtnCoror(btn_center, btndata.Btncolorcenter);
+                RALREVANAlertVController.setBtnCoror(btn_center, btndata.Btncolorcenter);
 
                 // The callback is reset before it is added so a handler left over from an earlier
                 // dialog cannot fire as well.
@@ -966,7 +966,7 @@ namespace BririBex
             {
                 btn_center.gameObject.SetActive(false);
                 btn_left.SetActive(true);
-                RALREVANAlertVController.Prog_setBtnCoror(btn_left, btndata.Btncolorleft);
+                RALREVANAlertVController.setBtnCoror(btn_left, btndata.Btncolorleft);
 
 
                 leftClick = null;
@@ -986,7 +986,7 @@ namespace BririBex
                 btn_center.gameObject.SetActive(false);
 
                 btn_right.gameObject.SetActive(true);
-                RALREVANAlertVController.Prog_setBtnCoror(btn_right, btndata.Btncolorright);
+                RALREVANAlertVController.setBtnCoror(btn_right, btndata.Btncolorright);
 
                 rightClick = null;
                 rightClick += btndata.RightEvent;
@@ -1016,7 +1016,7 @@ namespace BririBex
         /// <summary>
         /// 处理大厅消息队列
         /// </summary>
-        public void Prog_ShowLobbyMessageByType()
+        public void ShowLobbyMessageByType()
         {
             RALREVANAlertPController apController = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             // Peek leaves the event in the proxy queue; an empty queue throws, so this must only
@@ -1028,15 +1028,15 @@ namespace BririBex
             string stext = ainfo.Stext;
             string icon_id = ainfo.Icon_id;
             string param = ainfo.Sparam;
-            // Each case below that needs no dialog unlocks NAME and calls Prog_Callback(true), so
+            // Each case below that needs no dialog unlocks NAME and calls Callback(true), so
             // the next queued lobby message can proceed.
-            SSWYUIMask.Instance.Prog_Lock(NAME, 69);
+            SSWYUIMask.Instance.Lock(NAME, 69);
 
             // Type 100 is handled before the switch: it shows a fixed mall prompt and returns,
             // leaving the mask lock above in place.
             if (ainfo.Idtype == 100)
             {
-                GameFacade.Instance.SendNotification(SHOW_MESSAGE, new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130145"), RALREVANTextManager.Instance.GetByID("130144"), RALREVANTextManager.Instance.GetByID("130146"), Prog_OpenMall));
+                GameFacade.Instance.SendNotification(SHOW_MESSAGE, new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130145"), RALREVANTextManager.Instance.GetByID("130144"), RALREVANTextManager.Instance.GetByID("130146"), OpenMall));
 
                 return;
             }
@@ -1044,49 +1044,49 @@ namespace BririBex
             switch (type)
             {
                 case MessageBoxType.Tishi:
-                    ViewComponent.Prog_ShowMsg(new RALREVANAlertInfo(stitle, stext, RALREVANTextManager.Instance.GetByID("260005"), Prog_CloseAlert, true));
+                    ViewComponent.ShowMsg(new RALREVANAlertInfo(stitle, stext, RALREVANTextManager.Instance.GetByID("260005"), CloseAlert, true));
 
                     break;
 
                 case MessageBoxType.Zhuce:
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    Prog_Callback(true);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    Callback(true);
 
                     break;
 
                 case MessageBoxType.Bangding:
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    Prog_Callback(true);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    Callback(true);
 
                     break;
 
                 case MessageBoxType.KickOut: // 您已被踢出游戏
-                    ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(stitle, stext, RALREVANTextManager.Instance.GetByID("130006"), Prog_ExitGameCallback, false));
+                    ViewComponent.ShowBaseMsg(new RALREVANAlertInfo(stitle, stext, RALREVANTextManager.Instance.GetByID("130006"), ExitGameCallback, false));
 
                     break;
 
                 case MessageBoxType.ZhuCeYongHm:
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    Prog_Callback(true);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    Callback(true);
 
                     break;
 
                 case MessageBoxType.ZhuCeShibai:
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    Prog_Callback(true);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    Callback(true);
 
                     break;
 
                 case MessageBoxType.XiugaiMima:
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    Prog_Callback(true);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    Callback(true);
 
                     break;
 
                 case MessageBoxType.XiugaiMiMaShiBai:
                 case MessageBoxType.XiugaiMimaSuccess:
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    Prog_Callback(true);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    Callback(true);
 
                     break;
 
@@ -1101,13 +1101,13 @@ namespace BririBex
                         _licenseText = stext;
                     }
 
-                    ViewComponent.Prog_ShowLicenseAlert(new RALREVANAlertInfo(stitle, _licenseText, RALREVANTextManager.Instance.GetByID("130018"), RALREVANTextManager.Instance.GetByID("130019"), Prog_ExitGameCallback, Prog_Agree, BtnColor.red, BtnColor.green, false));
+                    ViewComponent.ShowLicenseAlert(new RALREVANAlertInfo(stitle, _licenseText, RALREVANTextManager.Instance.GetByID("130018"), RALREVANTextManager.Instance.GetByID("130019"), ExitGameCallback, Agree, BtnColor.red, BtnColor.green, false));
 
                     break;
 
                 case MessageBoxType.XiugaiMimaErrTip: // 对应修改密码时出现原Id密码为空不允许修改
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    Prog_Callback(true);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    Callback(true);
 
                     break;
 
@@ -1118,48 +1118,48 @@ namespace BririBex
                     {
                         RALREVANInputMng.instance.Stop(NAME);
                         ViewComponent.ShowSpecialItem(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130090"),
-                            string.Empty, RALREVANTextManager.Instance.GetByID("260007"), Prog_IKnow, false), ainfo, false);
+                            string.Empty, RALREVANTextManager.Instance.GetByID("260007"), IKnow, false), ainfo, false);
                     }
                     else
                     {
-                        SSWYUIMask.Instance.Prog_UnLock(NAME);
-                        Prog_Callback(true);
+                        SSWYUIMask.Instance.UnLock(NAME);
+                        Callback(true);
                     }
 
                     break;
 
                 case MessageBoxType.ShowPopRecharge:
 
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    Prog_Callback(true);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    Callback(true);
 
                     break;
 
                 case MessageBoxType.ShowLocalRechargeFavourable:
                     // The offer dialog is shown only while RechargeItem_Yh.pup_window is set, and
-                    // it reports back through Prog_Callback; otherwise the message is treated as
+                    // it reports back through Callback; otherwise the message is treated as
                     // handled.
                     if (RechargeItem_Yh.pup_window)
                     {
-                        ViewComponent.ShowRechargeFavourable(Prog_Callback);
+                        ViewComponent.ShowRechargeFavourable(Callback);
                     }
                     else
                     {
-                        SSWYUIMask.Instance.Prog_UnLock(NAME);
-                        Prog_Callback(true);
+                        SSWYUIMask.Instance.UnLock(NAME);
+                        Callback(true);
                     }
                     break;
 
                 case MessageBoxType.LoadAssetsBundleFail:
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    Prog_Callback(true);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    Callback(true);
                     break;
 
                 case MessageBoxType.ChangeName:
 
                     string msgtoinfo = RALREVANTextManager.Instance.GetByID("130021", XDataMessage.m_GameClient.GetMyUserName());
 
-                    ViewComponent.Prog_ShowMsg(new RALREVANAlertInfo(stitle, msgtoinfo, RALREVANTextManager.Instance.GetByID("130022"), RALREVANTextManager.Instance.GetByID("130023"), Prog_CloseAlert, Prog_ToModifyuserName, BtnColor.red, BtnColor.green, false));
+                    ViewComponent.ShowMsg(new RALREVANAlertInfo(stitle, msgtoinfo, RALREVANTextManager.Instance.GetByID("130022"), RALREVANTextManager.Instance.GetByID("130023"), CloseAlert, ToModifyuserName, BtnColor.red, BtnColor.green, false));
 
                     break;
 
@@ -1167,13 +1167,13 @@ namespace BririBex
 
                     string tipinfo = RALREVANTextManager.Instance.GetByID("130025");
 
-                    ViewComponent.Prog_ShowMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130024"), tipinfo, RALREVANTextManager.Instance.GetByID("130026"), RALREVANTextManager.Instance.GetByID("130027"), Prog_CloseAlert, Prog_ToModifyIdCard, BtnColor.red, BtnColor.green, false));
+                    ViewComponent.ShowMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130024"), tipinfo, RALREVANTextManager.Instance.GetByID("130026"), RALREVANTextManager.Instance.GetByID("130027"), CloseAlert, ToModifyIdCard, BtnColor.red, BtnColor.green, false));
                     break;
 
                 case MessageBoxType.Shoujibangding:
 
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    Prog_Callback(true);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    Callback(true);
                     break;
 
                 case MessageBoxType.SetMobile:
@@ -1191,22 +1191,22 @@ namespace BririBex
 
                 case MessageBoxType.SetPicTrueName:
 
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    Prog_Callback(true);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    Callback(true);
                     break;
 
                 case MessageBoxType.QianDaoTiSHi:
 
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    Prog_Callback(true);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    Callback(true);
                     break;
 
                 case MessageBoxType.SetHeadImage:
 
-                    // The head-image case unlocks the mask but does not call Prog_Callback here;
+                    // The head-image case unlocks the mask but does not call Callback here;
                     // the head-portrait mediator's finish event does that later.
-                    Prog_ToSetHeadImage();
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
+                    ToSetHeadImage();
+                    SSWYUIMask.Instance.UnLock(NAME);
 
                     break;
 
@@ -1214,8 +1214,8 @@ namespace BririBex
 
                     // Drops the level-69 lock taken above and relocks NAME at level 19, so the
                     // novice pack dialog sits at the lower level.
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    SSWYUIMask.Instance.Prog_Lock(NAME, 19);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    SSWYUIMask.Instance.Lock(NAME, 19);
 
                     RALREVANInputMng.instance.Stop(SHOWNOVICEPACKSCARBS);
 
@@ -1225,10 +1225,10 @@ namespace BririBex
 
                 case MessageBoxType.OldUserBack:
 
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.UnLock(NAME);
                     // Old-user-back holds its lock under SHOWOLDUSERBACK, and SHOWOLDUSERBACKAWARD
-                    // or Prog_CloseOldUserBack releases it.
-                    SSWYUIMask.Instance.Prog_Lock(SHOWOLDUSERBACK, 19);
+                    // or CloseOldUserBack releases it.
+                    SSWYUIMask.Instance.Lock(SHOWOLDUSERBACK, 19);
 
                     ViewComponent.ShowOldUserBack(param);
 
@@ -1236,21 +1236,21 @@ namespace BririBex
 
                 case MessageBoxType.OpenCardPool:
 
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.UnLock(NAME);
                     // Sets the mask to full opacity before the lucky-card screen opens.
-                    SSWYUIMask.Instance.Prog_SetMaskAlpha(255);
+                    SSWYUIMask.Instance.SetMaskAlpha(255);
                     SendNotification("LuckyCardMediatorshow", stext);
 
                     break;
 
                 case MessageBoxType.OpenMonthCard:
 
-                    Prog_OpenMonthCard();
+                    OpenMonthCard();
 
                     break;
                 default:
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    Prog_Callback(true);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    Callback(true);
 
                     break;
             }
@@ -1274,11 +1274,11 @@ namespace BririBex
                 // offers a close button. A null parameter throws here.
                 if (param.Equals("1"))
                 {
-                    ViewComponent.Prog_ShowMsg(new RALREVANAlertInfo(stitle, tipinfo, RALREVANTextManager.Instance.GetByID("130033"), Prog_ForceToSetMobile, false));
+                    ViewComponent.ShowMsg(new RALREVANAlertInfo(stitle, tipinfo, RALREVANTextManager.Instance.GetByID("130033"), ForceToSetMobile, false));
                 }
                 else
                 {
-                    ViewComponent.Prog_ShowMsg(new RALREVANAlertInfo(stitle, tipinfo, RALREVANTextManager.Instance.GetByID("130022"), RALREVANTextManager.Instance.GetByID("130033"), Prog_CloseAlert, Prog_ToSetMobile, BtnColor.red, BtnColor.green, false));
+                    ViewComponent.ShowMsg(new RALREVANAlertInfo(stitle, tipinfo, RALREVANTextManager.Instance.GetByID("130022"), RALREVANTextManager.Instance.GetByID("130033"), CloseAlert, ToSetMobile, BtnColor.red, BtnColor.green, false));
                 }
             }
         }
@@ -1290,37 +1290,37 @@ namespace BririBex
         /// <summary>
         /// 前往商城
         /// </summary>
-        private void Prog_OpenMall()
+        private void OpenMall()
         {
             SendNotification("open gift");
         }
 
-        private void Prog_OpenMonthCard()
+        private void OpenMonthCard()
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
 
             RALREVANMonthCardMController controller = GameFacade.Instance.RetrieveMediator("MonthCardMediator") as RALREVANMonthCardMController;
-            // Remove-then-add ensures Prog_Callback is attached only once to this mediator.
-            controller.finish -= Prog_Callback;
-            controller.finish += Prog_Callback;
+            // Remove-then-add ensures Callback is attached only once to this mediator.
+            controller.finish -= Callback;
+            controller.finish += Callback;
             SendNotification("MonthCardMediatorshow");
         }
 
-        private void Prog_IKnow()
+        private void IKnow()
         {
             ViewComponent.ExitAllAlert();
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            Prog_Callback(true);
+            SSWYUIMask.Instance.UnLock(NAME);
+            Callback(true);
             RALREVANInputMng.instance.Start(NAME);
         }
 
         /// <summary>
         /// 显示更新游戏点击关闭时弹出显示资源下载消息框
         /// </summary>
-        private void Prog_CloseNewVersionUptdateAlert()
+        private void CloseNewVersionUptdateAlert()
         {
             RALREVANInputMng.instance.Start(NAME);
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
             RALREVANAssetsManager.Instance.StartLoadingAudioClip();
         }
 
@@ -1328,7 +1328,7 @@ namespace BririBex
         /// 断线重连
         /// </summary>
         /// <param name="ainfo"></param>
-        private void Prog_ConnectFail(RALREVANAlertEventInfo ainfo)
+        private void ConnectFail(RALREVANAlertEventInfo ainfo)
         {
             RALREVANAlertPController apController = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
 
@@ -1344,9 +1344,9 @@ namespace BririBex
             // cannot fire behind the reconnect dialog.
             Main.instance.ForceStopTimeOutCheck();
 
-            ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(ainfo.Stitle,
+            ViewComponent.ShowBaseMsg(new RALREVANAlertInfo(ainfo.Stitle,
                 ainfo.Stext, RALREVANTextManager.Instance.GetByID("130104"),
-                RALREVANTextManager.Instance.GetByID("130003"), Prog_ReLogin, Prog_ReConnectServer,
+                RALREVANTextManager.Instance.GetByID("130003"), ReLogin, ReConnectServer,
                 BtnColor.red, BtnColor.green, false));
         }
 
@@ -1354,19 +1354,19 @@ namespace BririBex
         /// 登录失败
         /// </summary>
         /// <param name="ainfo"></param>
-        private void Prog_LoginHallFail(RALREVANAlertEventInfo ainfo)
+        private void LoginHallFail(RALREVANAlertEventInfo ainfo)
         {
             RALREVANInputMng.instance.Stop(NAME);
-            Prog_LogOutHall();
-            ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(ainfo.Stitle,
-                ainfo.Stext, RALREVANTextManager.Instance.GetByID("130056"), Prog_ReloginByAccount, false));
+            LogOutHall();
+            ViewComponent.ShowBaseMsg(new RALREVANAlertInfo(ainfo.Stitle,
+                ainfo.Stext, RALREVANTextManager.Instance.GetByID("130056"), ReloginByAccount, false));
         }
 
         /// <summary>
         /// 账号在另一设备登录
         /// </summary>
         /// <param name="ainfo"></param>
-        private void Prog_HallRoomLogout(RALREVANAlertEventInfo ainfo)
+        private void HallRoomLogout(RALREVANAlertEventInfo ainfo)
         {
             RALREVANInputMng.instance.Stop(NAME);
 
@@ -1376,15 +1376,15 @@ namespace BririBex
             // so it is not covered by the scene load.
             if ((curGameRoom != null) && (Main.instance.scene == null))
             {
-                Main.instance.StartCoroutine(Prog_WaitPopAlert(ainfo.Stitle, ainfo.Stext));
+                Main.instance.StartCoroutine(WaitPopAlert(ainfo.Stitle, ainfo.Stext));
             }
             else
             {
-                Prog_LogOutHall();
+                LogOutHall();
 
-                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(ainfo.Stitle,
+                ViewComponent.ShowBaseMsg(new RALREVANAlertInfo(ainfo.Stitle,
                       ainfo.Stext, RALREVANTextManager.Instance.GetByID("130055"),
-                      RALREVANTextManager.Instance.GetByID("130056"), Prog_FindPassword, Prog_ToLoginagain,
+                      RALREVANTextManager.Instance.GetByID("130056"), FindPassword, ToLoginagain,
                       BtnColor.red, BtnColor.green, false));
             }
         }
@@ -1392,7 +1392,7 @@ namespace BririBex
         /// <summary>
         /// 重连游戏服务器
         /// </summary>
-        private void Prog_ReConnectServer()
+        private void ReConnectServer()
         {
             RALREVANInputMng.instance.Start(NAME);
             _gProxy.IsWaiting = false;
@@ -1404,7 +1404,7 @@ namespace BririBex
         /// <summary>
         /// 退出游戏回调
         /// </summary>
-        private void Prog_ExitGameCallback()
+        private void ExitGameCallback()
         {
             SendNotification("exit application");
         }
@@ -1412,7 +1412,7 @@ namespace BririBex
         /// <summary>
         /// 同意用户协议
         /// </summary>
-        private void Prog_Agree()
+        private void Agree()
         {
             RALREVANAlertPController controller = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             controller.AgreeLicence();
@@ -1421,29 +1421,29 @@ namespace BririBex
         /// <summary>
         /// 关闭弹框
         /// </summary>
-        private void Prog_CloseAlert()
+        private void CloseAlert()
         {
             RALREVANInputMng.instance.Start(NAME);
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            Prog_Callback(true);
+            SSWYUIMask.Instance.UnLock(NAME);
+            Callback(true);
         }
 
         /// <summary>
         /// 点击修改名称按钮的回调
         /// </summary>
-        private void Prog_ToModifyuserName()
+        private void ToModifyuserName()
         {
             SendNotification("open change name");
             SendNotification("ChangeNameMediatorupdateisshowbtnback", false);
             RALREVANChangeNameMController apController = GameFacade.Instance.RetrieveMediator("ChangeNameMediator") as RALREVANChangeNameMController;
-            apController.finish -= Prog_Callback;
-            apController.finish += Prog_Callback;
+            apController.finish -= Callback;
+            apController.finish += Callback;
         }
 
         /// <summary>
         /// 更新新版本
         /// </summary>
-        private void Prog_UpdateNewVersion()
+        private void UpdateNewVersion()
         {
             RALREVANInputMng.instance.Start(NAME);
             RALREVANAlertPController apController = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
@@ -1453,7 +1453,7 @@ namespace BririBex
         /// <summary>
         /// 去找回密码  前键关闭所有界面到登录界面 跳转到获取密码界面
         /// </summary>
-        private void Prog_FindPassword()
+        private void FindPassword()
         {
             RALREVANInputMng.instance.Start(NAME);
             SendNotification("close all ui except lobby");
@@ -1466,22 +1466,22 @@ namespace BririBex
             }
             RALREVANLoginMController loginMediator = Facade.RetrieveMediator("LoginMediator") as RALREVANLoginMController;
             // Removing before adding keeps exactly one subscription even if this runs more than
-            // once; Prog_LoginFinish removes it again.
-            loginMediator.loadFinishWithName -= Prog_LoginFinish;
-            loginMediator.loadFinishWithName += Prog_LoginFinish;
+            // once; LoginFinish removes it again.
+            loginMediator.loadFinishWithName -= LoginFinish;
+            loginMediator.loadFinishWithName += LoginFinish;
 
             SendNotification("LoginMediatorshow");
             SendNotification("CommonLobbyMediatorCloseSharePage");
         }
 
-        private void Prog_LoginFinish(string name)
+        private void LoginFinish(string name)
         {
             RALREVANLoginMController loginMediator = Facade.RetrieveMediator("LoginMediator") as RALREVANLoginMController;
-            loginMediator.loadFinishWithName -= Prog_LoginFinish;
+            loginMediator.loadFinishWithName -= LoginFinish;
             SendNotification("LoginMediatorshow phone login");
             RALREVANGetPasswordMController controller = Facade.RetrieveMediator("GetPassworldMediator") as RALREVANGetPasswordMController;
-            controller.finish -= Prog_Callback;
-            controller.finish += Prog_Callback;
+            controller.finish -= Callback;
+            controller.finish += Callback;
             SendNotification("open get password");
         }
 
@@ -1497,7 +1497,7 @@ namespace BririBex
         /// <summary>
         /// 登录失败，重新登陆
         /// </summary>
-        private void Prog_ToLoginagain()
+        private void ToLoginagain()
         {
             RALREVANInputMng.instance.Start(NAME);
             ElteNo.GameHall.ClientMessageEvent.ClearMessage();
@@ -1514,29 +1514,29 @@ namespace BririBex
         /// <summary>
         /// 去实名认证
         /// </summary>
-        private void Prog_ToModifyIdCard()
+        private void ToModifyIdCard()
         {
             SendNotification("open id verification");
             SSWYIDVerificationMController controller = Facade.RetrieveMediator("IDVersificationMediator") as SSWYIDVerificationMController;
 
-            controller.dealfinish -= Prog_Callback;
-            controller.dealfinish += Prog_Callback;
+            controller.dealfinish -= Callback;
+            controller.dealfinish += Callback;
         }
 
-        private void Prog_ToSetMobile()
+        private void ToSetMobile()
         {
             SendNotification("BindingNumMediatorshow binding");
             RALREVANBindingNumMController mediator = GameFacade.Instance.RetrieveMediator("BindingNumMediator") as RALREVANBindingNumMController;
-            mediator.finish -= Prog_Callback;
-            mediator.finish += Prog_Callback;
+            mediator.finish -= Callback;
+            mediator.finish += Callback;
         }
 
-        private void Prog_ForceToSetMobile()
+        private void ForceToSetMobile()
         {
             SendNotification("BindingNumMediatorshow_forcebinding");
             RALREVANBindingNumMController mediator = GameFacade.Instance.RetrieveMediator("BindingNumMediator") as RALREVANBindingNumMController;
-            mediator.finish -= Prog_Callback;
-            mediator.finish += Prog_Callback;
+            mediator.finish -= Callback;
+            mediator.finish += Callback;
         }
 
 
@@ -1544,17 +1544,17 @@ namespace BririBex
         /// 无金币绑定手机回调
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_NobeanToSetMoble(GameObject go)
+        private void NobeanToSetMoble(GameObject go)
         {
             SendNotification(RALREVANAlertMController.EXITALLALERT);
 
-            Prog_ToSetMobile();
+            ToSetMobile();
         }
 
         /// <summary>
         /// 排行榜前往积分兑换
         /// </summary>
-        private void Prog_ToScore()
+        private void ToScore()
         {
             RALREVANAlertPController controller = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             RALREVANAlertEventInfo ainfo = controller.qeventInfo.Peek();
@@ -1565,7 +1565,7 @@ namespace BririBex
         /// 弹框回调
         /// </summary>
         /// <param name="flag"></param>
-        public void Prog_Callback(bool flag)
+        public void Callback(bool flag)
         {
             // Reports the dialog as handled to whoever owns dealFinish, and re-enables input under
             // NAME in either case.
@@ -1580,15 +1580,15 @@ namespace BririBex
         /// <summary>
         /// 跳转到生成订单
         /// </summary>
-        public void Prog_ToCheckOrder()
+        public void ToCheckOrder()
         {
             SendNotification("MallMediatorGenRateorders");
             RALREVANMallMController mediator = Facade.RetrieveMediator("MallMediator") as RALREVANMallMController;
-            mediator.finish -= Prog_Callback;
-            mediator.finish += Prog_Callback;
+            mediator.finish -= Callback;
+            mediator.finish += Callback;
         }
 
-        private void Prog_LoginRoomFaliAlert(RALREVANAlertEventInfo ainfo, bool isactive)
+        private void LoginRoomFaliAlert(RALREVANAlertEventInfo ainfo, bool isactive)
         {
             _gProxy.IsWaiting = false;
 
@@ -1621,7 +1621,7 @@ namespace BririBex
                     // the method returns without trying relief funds or the room alert.
                     if (gr == null)
                     {
-                        ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), "未知错误,请联系客服4001234567", RALREVANTextManager.Instance.GetByID("260005"), Prog_CloseAlert, true));
+                        ViewComponent.ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), "未知错误,请联系客服4001234567", RALREVANTextManager.Instance.GetByID("260005"), CloseAlert, true));
                         return;
                     }
 
@@ -1636,12 +1636,12 @@ namespace BririBex
                 }
                 else
                 {
-                    Prog_ShowJiuJiJinAlert();
+                    ShowJiuJiJinAlert();
                 }
             }
         }
 
-        private void Prog_ShowJiuJiJinAlert()
+        private void ShowJiuJiJinAlert()
         {
             RALREVANPlayerPController playerPController = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             RALREVANStorePController storePController = Facade.RetrieveProxy("StoreProxy") as RALREVANStorePController;
@@ -1662,50 +1662,50 @@ namespace BririBex
             ViewComponent.ShowLoginRoomFailAlert(null, emptyGameRoom, playerPController, false);
         }
 
-        private void Prog_ShowCzActive(bool isactive, RALREVANAlertEventInfo ainfo)
+        private void ShowCzActive(bool isactive, RALREVANAlertEventInfo ainfo)
         {
             ViewComponent.ShowLoginRoomFailAlert(ainfo, null, null, isactive);
         }
 
-        private void Prog_BtnMore(GameObject go)
+        private void BtnMore(GameObject go)
         {
-            Prog_ExitAlert(go);
+            ExitAlert(go);
             // -10 is passed to the store as its open argument, and the store's finish reports back
-            // through Prog_Callback.
+            // through Callback.
             SendNotification("open store", -10);
             RALREVANStoreMController mediator = Facade.RetrieveMediator("StoreMediator") as RALREVANStoreMController;
-            mediator.finish -= Prog_Callback;
-            mediator.finish += Prog_Callback;
+            mediator.finish -= Callback;
+            mediator.finish += Callback;
         }
 
-        private void Prog_BtnCzForSelt(GameObject go)
+        private void BtnCzForSelt(GameObject go)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
 
             // Hides the grandparent of the button, which is the whole recharge dialog, before the
             // store opens.
             go.transform.parent.parent.gameObject.SetActive(false);
             SendNotification("open store", -10);
             RALREVANStoreMController mediator = Facade.RetrieveMediator("StoreMediator") as RALREVANStoreMController;
-            mediator.finish -= Prog_Callback;
-            mediator.finish += Prog_Callback;
+            mediator.finish -= Callback;
+            mediator.finish += Callback;
         }
 
         /// <summary>
         /// 领取救济金
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_GetJiuJiJin(GameObject go)
+        private void GetJiuJiJin(GameObject go)
         {
             go.transform.parent.gameObject.SetActive(false);
             if (go.transform.parent.name == "type0")
-                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
+                SSWYUIMask.Instance.UnLock("AlertMediatorSHOW_MESSAGE");
             else if (go.transform.parent.name == "middlealert")
-                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
+                SSWYUIMask.Instance.UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
             else if (go.transform.parent.name == "base")
-                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+                SSWYUIMask.Instance.UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
             else
-                SSWYUIMask.Instance.Prog_UnLock(NAME);
+                SSWYUIMask.Instance.UnLock(NAME);
 
             //关闭遮罩
             go.transform.parent.parent.parent.gameObject.SetActive(false);
@@ -1717,9 +1717,9 @@ namespace BririBex
         /// <summary>
         /// // 关闭登陆失败、金币不足窗口
         /// </summary>
-        private void Prog_ExitLoginRoomFailAlert(GameObject go)
+        private void ExitLoginRoomFailAlert(GameObject go)
         {
-            Prog_ExitAlert(go);
+            ExitAlert(go);
             if (Main.instance.scene != null)
             {
                 SendNotification("back lobby");
@@ -1732,7 +1732,7 @@ namespace BririBex
         /// </summary>
         /// <param name="list"></param>
         /// <param name="go"></param>
-        private void Prog_OnSubmitBtnInVoteAlert(List<GameObject> list, GameObject go, string id)
+        private void OnSubmitBtnInVoteAlert(List<GameObject> list, GameObject go, string id)
         {
             List<string> listid = new List<string>();
 
@@ -1753,37 +1753,37 @@ namespace BririBex
             }
             RALREVANAlertPController controller = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             controller.GoToVote_Invite(listid);
-            Prog_CloseVoteAlert(go);
+            CloseVoteAlert(go);
         }
 
-        private void Prog_CloseVoteAlert(GameObject go)
+        private void CloseVoteAlert(GameObject go)
         {
             go.transform.parent.gameObject.SetActive(false);
             if (go.transform.parent.gameObject.name.Equals("type0"))
             {
                 go.transform.parent.Find("mask").gameObject.SetActive(false);
             }
-            SSWYUIMask.Instance.Prog_UnLock("enter lobby");
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.UnLock("enter lobby");
+            SSWYUIMask.Instance.UnLock(NAME);
             // Input under NAME is stopped here and not restarted in this method.
             RALREVANInputMng.instance.Stop(NAME);
         }
 
-        private void Prog_ToSetHeadImage()
+        private void ToSetHeadImage()
         {
             RALREVANHeadPortraitMController mediator = Facade.RetrieveMediator("HeadPortraitMediator") as RALREVANHeadPortraitMController;
             RALREVANHeadPortraitPController proxy = Facade.RetrieveProxy("HeadPortraitProxy") as RALREVANHeadPortraitPController;
             proxy.InitData();
-            mediator.finish -= Prog_Callback;
-            mediator.finish += Prog_Callback;
+            mediator.finish -= Callback;
+            mediator.finish += Callback;
         }
 
         /// <summary>
         /// 重新登录
         /// </summary>
-        private void Prog_ReLogin()
+        private void ReLogin()
         {
-            Prog_LogOutHall();
+            LogOutHall();
             RALREVANInputMng.instance.Start(NAME);
             SendNotification("openrelogin");
         }
@@ -1791,7 +1791,7 @@ namespace BririBex
         /// <summary>
         /// 退出登录
         /// </summary>
-        private void Prog_LogOutHall()
+        private void LogOutHall()
         {
             XDataMessage.LogoutHall();
         }
@@ -1799,7 +1799,7 @@ namespace BririBex
         /// <summary>
         /// 重新获取账号登陆
         /// </summary>
-        private void Prog_ReloginByAccount()
+        private void ReloginByAccount()
         {
             RALREVANInputMng.instance.Start(NAME);
             if (Main.instance.scene != null)
@@ -1823,7 +1823,7 @@ namespace BririBex
         /// <summary>
         /// /发送服务器要求弹出购买救济券框
         /// </summary>
-        private void Prog_SendToServerForJiuJiJinAlert()
+        private void SendToServerForJiuJiJinAlert()
         {
             RALREVANAlertPController mediator = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             mediator.GetJiujiJinAlert();
@@ -1833,7 +1833,7 @@ namespace BririBex
         /// 根据登陆房间失败的不同类型进行处理
         /// </summary>
         /// <param name="ainfo"></param>
-        private void Prog_DealLoginRoomFailBytype(RALREVANAlertEventInfo ainfo, bool isactive)
+        private void DealLoginRoomFailBytype(RALREVANAlertEventInfo ainfo, bool isactive)
         {
             _gProxy.IsWaiting = false;
 
@@ -1842,18 +1842,18 @@ namespace BririBex
             // notice; any other value shows nothing.
             if (ainfo.Icon_id == "0")
             {
-                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.Stext, RALREVANTextManager.Instance.GetByID("260005"), Prog_ConfirmByLoginRoomFail, true));
+                ViewComponent.ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.Stext, RALREVANTextManager.Instance.GetByID("260005"), ConfirmByLoginRoomFail, true));
                 return;
             }
             else if (ainfo.Icon_id == "1")
             {
-                Prog_LogOutHall();
+                LogOutHall();
 
-                ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.Stext, RALREVANTextManager.Instance.GetByID("130055"), RALREVANTextManager.Instance.GetByID("130056"), Prog_FindPassword, Prog_ToLoginagain, BtnColor.red, BtnColor.green, false));
+                ViewComponent.ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.Stext, RALREVANTextManager.Instance.GetByID("130055"), RALREVANTextManager.Instance.GetByID("130056"), FindPassword, ToLoginagain, BtnColor.red, BtnColor.green, false));
             }
             else if (ainfo.Icon_id == "2")
             {
-                Prog_LoginRoomFaliAlert(ainfo, isactive);
+                LoginRoomFaliAlert(ainfo, isactive);
             }
             else if (ainfo.Icon_id == "3")
             {
@@ -1861,11 +1861,11 @@ namespace BririBex
                 // Chinese phrase.
                 if (ainfo.Stext.Contains("绑定手机"))
                 {
-                    ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("330022"), ainfo.Stext, RALREVANTextManager.Instance.GetByID("260006"), RALREVANTextManager.Instance.GetByID("330024"), Prog_CancerBindding, Prog_ToBindPhone, BtnColor.red, BtnColor.green, false));
+                    ViewComponent.ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("330022"), ainfo.Stext, RALREVANTextManager.Instance.GetByID("260006"), RALREVANTextManager.Instance.GetByID("330024"), CancerBindding, ToBindPhone, BtnColor.red, BtnColor.green, false));
                 }
                 else
                 {
-                    ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.Stext, RALREVANTextManager.Instance.GetByID("260005"), Prog_ClosePopAlert));
+                    ViewComponent.ShowBaseMsg(new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("110036"), ainfo.Stext, RALREVANTextManager.Instance.GetByID("260005"), ClosePopAlert));
                 }
             }
         }
@@ -1873,7 +1873,7 @@ namespace BririBex
         /// <summary>
         /// 跳转绑定手机获取奖励
         /// </summary>
-        private void Prog_ToBindPhone()
+        private void ToBindPhone()
         {
             SendNotification("BindingNumMediatorshow binding");
         }
@@ -1881,7 +1881,7 @@ namespace BririBex
         /// <summary>
         /// 取消进入房间绑定
         /// </summary>
-        private void Prog_CancerBindding()
+        private void CancerBindding()
         {
             SendNotification("deal lobby messagebox", null);
             SendNotification("enter lobby");
@@ -1890,7 +1890,7 @@ namespace BririBex
         /// <summary>
         /// 关闭弹出窗口
         /// </summary>
-        private void Prog_ClosePopAlert()
+        private void ClosePopAlert()
         {
             if (Main.instance.scene != null)
             {
@@ -1901,7 +1901,7 @@ namespace BririBex
         /// <summary>
         /// 关闭登录房间失败的弹出框
         /// </summary>
-        private void Prog_ConfirmByLoginRoomFail()
+        private void ConfirmByLoginRoomFail()
         {
             if (Main.instance.scene != null)
             {
@@ -1910,14 +1910,14 @@ namespace BririBex
             else
             {
                 SendNotification("quick start waiting");
-                Prog_CloseAlert();
+                CloseAlert();
             }
         }
 
         /// <summary>
         /// 延迟弹出
         /// </summary>
-        private IEnumerator Prog_WaitPopAlert(string title, string text)
+        private IEnumerator WaitPopAlert(string title, string text)
         {
             // Polls every 0.1 seconds and never ends if no scene ever appears.
             while (Main.instance.scene == null)
@@ -1925,54 +1925,54 @@ namespace BririBex
                 yield return new WaitForSeconds(0.1f);
             }
 
-            Prog_LogOutHall();
+            LogOutHall();
 
-            ViewComponent.Prog_ShowBaseMsg(new RALREVANAlertInfo(title, text, RALREVANTextManager.Instance.GetByID("130055"), RALREVANTextManager.Instance.GetByID("130056"), Prog_FindPassword, Prog_ToLoginagain, BtnColor.red, BtnColor.green, false));
+            ViewComponent.ShowBaseMsg(new RALREVANAlertInfo(title, text, RALREVANTextManager.Instance.GetByID("130055"), RALREVANTextManager.Instance.GetByID("130056"), FindPassword, ToLoginagain, BtnColor.red, BtnColor.green, false));
         }
 
         /// <summary>
         ///处理提示框返回对应的结果
         /// </summary>
-        public void Prog_BtnSubmit()
+        public void BtnSubmit()
         {
             // The settlement lock must be released before the result UI is hidden, and the game is
             // told the result was accepted.
-            SSWYUIMask.Instance.Prog_UnLock(SHOWSETTLEMENTRESULT);
+            SSWYUIMask.Instance.UnLock(SHOWSETTLEMENTRESULT);
             ViewComponent.HideSettlementUI();
             if (_gProxy.CurGame != null)
             {
-                _gProxy.CurGame.Prog_PreGameResultOk();
+                _gProxy.CurGame.PreGameResultOk();
             }
         }
 
-        private void Prog_CancleSettlementLock()
+        private void CancleSettlementLock()
         {
-            SSWYUIMask.Instance.Prog_UnLock(SHOWSETTLEMENTRESULT);
+            SSWYUIMask.Instance.UnLock(SHOWSETTLEMENTRESULT);
         }
 
         /// <summary>
         /// 比赛模式   【比赛结束】  点击继续
         /// </summary>
-        public void Prog_CloseMatchResult()
+        public void CloseMatchResult()
         {
-            SSWYUIMask.Instance.Prog_UnLock(SHOWMATCHSETTLEMENTRESULT);
+            SSWYUIMask.Instance.UnLock(SHOWMATCHSETTLEMENTRESULT);
             ViewComponent.HideMatchSettlementResult();
             if (_gProxy.CurGame != null)
             {
-                _gProxy.CurGame.Prog_PreMatchResultOk();
+                _gProxy.CurGame.PreMatchResultOk();
             }
         }
 
         /// <summary>
         /// 关闭gameresult 专用
         /// </summary>
-        public void Prog_ClosePreGameResult()
+        public void ClosePreGameResult()
         {
             // Closes both the normal and match results with their locks, then reactivates the
             // settlement button.
-            SSWYUIMask.Instance.Prog_UnLock(SHOWSETTLEMENTRESULT);
+            SSWYUIMask.Instance.UnLock(SHOWSETTLEMENTRESULT);
             ViewComponent.HideSettlementUI();
-            SSWYUIMask.Instance.Prog_UnLock(SHOWMATCHSETTLEMENTRESULT);
+            SSWYUIMask.Instance.UnLock(SHOWMATCHSETTLEMENTRESULT);
             ViewComponent.HideMatchSettlementResult();
             SendNotification("SettlementMediatorbutton active", true);
         }
@@ -1980,7 +1980,7 @@ namespace BririBex
         /// <summary>
         /// 领取新人大礼
         /// </summary>
-        private void Prog_GetAwardCallBack()
+        private void GetAwardCallBack()
         {
             RALREVANAlertPController proxy = Facade.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             proxy.GetNovicePacks();
@@ -1989,7 +1989,7 @@ namespace BririBex
         /// <summary>
         /// 小螃蟹飞向仓库完成
         /// </summary>
-        private void Prog_PlayCarbAnimationComplete()
+        private void PlayCarbAnimationComplete()
         {
             SendNotification("update role info");
             // The description picture is downloaded only when both name and version came with the
@@ -2002,35 +2002,35 @@ namespace BririBex
             }
             else
             {
-                Prog_CloseAwardDescription();
+                CloseAwardDescription();
             }
         }
 
         /// <summary>
         /// 关闭领取界面
         /// </summary>
-        private void Prog_CloseAwardDescription()
+        private void CloseAwardDescription()
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            Prog_Callback(true);
+            SSWYUIMask.Instance.UnLock(NAME);
+            Callback(true);
         }
 
         /// <summary>
         /// 领取老用户回流推荐奖励
         /// </summary>
-        private void Prog_SubmitOldUserBack(string username)
+        private void SubmitOldUserBack(string username)
         {
             oldUser_userName = username;
             var message = RALREVANTextManager.Instance.GetByID("130103", username);
             // Asks for confirmation before claiming; the name is kept so the confirm handler can
             // send it.
-            GameFacade.Instance.SendNotification(RALREVANAlertMController.SHOW_MESSAGE_PUBLIC, new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), message, "取消", "确定", Prog_SubmitOldUserBackCancle, Prog_SubmitOldUserBackConfirm, BtnColor.red, BtnColor.green, true));
+            GameFacade.Instance.SendNotification(RALREVANAlertMController.SHOW_MESSAGE_PUBLIC, new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), message, "取消", "确定", SubmitOldUserBackCancle, SubmitOldUserBackConfirm, BtnColor.red, BtnColor.green, true));
         }
 
         /// <summary>
         /// 确定的回调
         /// </summary>
-        private void Prog_SubmitOldUserBackConfirm()
+        private void SubmitOldUserBackConfirm()
         {
             RALREVANUserRecallPController proxy = Facade.RetrieveProxy("UserRecallProxy") as RALREVANUserRecallPController;
             proxy.RequestGetAwardOldUserBack(oldUser_userName);
@@ -2039,30 +2039,30 @@ namespace BririBex
         /// <summary>
         /// 取消的回调
         /// </summary>
-        private void Prog_SubmitOldUserBackCancle()
+        private void SubmitOldUserBackCancle()
         {
         }
 
         /// <summary>
         /// 金币数量飞向仓库完成
         /// </summary>
-        private void Prog_PlayAnimationCompleteOldUserBack()
+        private void PlayAnimationCompleteOldUserBack()
         {
             SendNotification("update role info");
-            Prog_Callback(true);
+            Callback(true);
         }
 
         /// <summary>
         /// 关闭领取大礼界面
         /// </summary>
-        private void Prog_CloseOldUserBack()
+        private void CloseOldUserBack()
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUIMask.Instance.Prog_UnLock(SHOWOLDUSERBACK);
-            Prog_Callback(true);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUIMask.Instance.UnLock(SHOWOLDUSERBACK);
+            Callback(true);
         }
 
-        private void Prog_ShareToFrientCircle()
+        private void ShareToFrientCircle()
         {
             string title = RALREVANTextManager.Instance.GetByID("160036");
 
@@ -2078,12 +2078,12 @@ namespace BririBex
             string link = ShareGift.wxshare_url + UserId + "&sid=" + ShareGift.cur_share_id + "&comefrom_type=" + ShareGift.comefrom_type;
             // EncodeToJPG needs a readable texture; a missing "share_09" texture makes the cast
             // result null and throws.
-            Texture2D tex = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_09");
+            Texture2D tex = (Texture2D)RALREVANShareIconResManager.Instance.GetCurTextureByName("share_09");
 
             GameFacade.Instance.SendNotification("opensharecodetocircle", new RALREVANShareWxData(title, link, cont, tex.EncodeToJPG()));
         }
 
-        private void Prog_PlayAnimationCompleteShareToFrientCircle()
+        private void PlayAnimationCompleteShareToFrientCircle()
         {
             RALREVANAlertPController proxy = Facade.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             proxy.EveryDayShareComplete();
@@ -2095,18 +2095,18 @@ namespace BririBex
         /// <summary>
         /// 打开 充值优惠弹框
         /// </summary>
-        public void Prog_OpenRechargeFavourable()
+        public void OpenRechargeFavourable()
         {
             ViewComponent.ShowRechargeFavourable(null);
         }
 
-        private void Prog_RechargeFavourableSubmit(Action<bool> callback)
+        private void RechargeFavourableSubmit(Action<bool> callback)
         {
             RALREVANStorePController proxy = Facade.RetrieveProxy("StoreProxy") as RALREVANStorePController;
             proxy.OpenStoreByRechargeFavourable(callback);
         }
 
-        private void Prog_CloseRechargeFavourable()
+        private void CloseRechargeFavourable()
         {
             RALREVANStorePController proxy = Facade.RetrieveProxy("StoreProxy") as RALREVANStorePController;
             proxy.isRechargeFavourable = false;

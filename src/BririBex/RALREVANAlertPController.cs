@@ -140,9 +140,9 @@ namespace BririBex
                     }
                     else
                     {
-                        SSWYUILoading.Instance.Prog_Show("newwork");
-                        SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
-                        SSWYUIMask.Instance.Prog_Lock("newwork", 99);
+                        SSWYUILoading.Instance.Show("newwork");
+                        SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
+                        SSWYUIMask.Instance.Lock("newwork", 99);
                     }
                     XDataMessage.m_GameClient.ReStartLoginGameRoom();
                 }
@@ -161,7 +161,7 @@ namespace BririBex
             if (!loginMediator.isNull)
             {
                 SendNotification("LoadingMediatordestroy");
-                SSWYUIMask.Instance.Prog_Lock("LoginMediator", 9);
+                SSWYUIMask.Instance.Lock("LoginMediator", 9);
             }
             // The wait gives the loading mediator time to be destroyed and the mask to take effect
             // before the game scene is torn down or login is sent again.
@@ -200,15 +200,15 @@ namespace BririBex
             // Every request below follows the same pattern. It locks the mask and shows loading
             // under one key, and its callback must unlock and hide under that same key, or the
             // screen stays blocked.
-            SSWYUIMask.Instance.Prog_Lock(NAME, 150);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 150);
+            SSWYUILoading.Instance.Show(NAME);
         }
 
 
         void CallBackChangeChallenge(char result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
         }
         /// <summary>
         /// 强大吧 跳转评分
@@ -229,13 +229,13 @@ namespace BririBex
         public void GoToVote_Invite(List<string> info)
         {
             SupportConnect.SendToSupportServer(DataCommand.SupportVoteInKeyAdd, info, OnVote_Invite_Re);
-            SSWYUIMask.Instance.Prog_Lock(NAME, 150);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 150);
+            SSWYUILoading.Instance.Show(NAME);
         }
         void OnVote_Invite_Re(char result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             // '0' is a failure and msg is shown as the error text. Any other result is treated as
             // success.
             if (result == '0')
@@ -277,14 +277,14 @@ namespace BririBex
         public void AgreeLicence()
         {
             SupportConnect.SendToSupportServer(DataCommand.AgreeLicence, null, OnLicense_Agree);
-            SSWYUIMask.Instance.Prog_Lock(NAME, 150);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 150);
+            SSWYUILoading.Instance.Show(NAME);
         }
 
         void OnLicense_Agree(char result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             // Finishes the alert whatever the server answers, so a failed consent still closes the
             // dialog.
             SendNotification("AlertMediatordealfinishcallback");
@@ -297,14 +297,14 @@ namespace BririBex
         {
             SupportConnect.SendToSupportServer(DataCommand.QingGetAlmsMoney, null, OnGetJiuJiJin);
             // This mask uses order 99 where the others use 150.
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
         }
 
         void OnGetJiuJiJin(char result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             // Role info is refreshed before any message, so the balance updates even when the
             // claim fails.
             SendNotification("update role info");
@@ -323,14 +323,14 @@ namespace BririBex
         public void GetNovicePacks()
         {
             SupportConnect.SendToSupportServer(DataCommand.GetNovicePacks, null, OnGetNovicePacks);
-            SSWYUIMask.Instance.Prog_Lock(NAME, 150);
-            SSWYUILoading.Instance.Prog_Show(NAME, 151);
+            SSWYUIMask.Instance.Lock(NAME, 150);
+            SSWYUILoading.Instance.Show(NAME, 151);
         }
 
         void OnGetNovicePacks(char result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (result == '0')
             {
                 SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
@@ -351,8 +351,8 @@ namespace BririBex
             // from the daily one, which sends no arguments.
             msg.Add("" + ElteNo.CBase.ShareGift.cur_share_id);
             SupportConnect.SendToSupportServer(DataCommand.RequestAward, msg, ResponseWXGetAward);
-            SSWYUIMask.Instance.Prog_Lock("show share get award", 150);
-            SSWYUILoading.Instance.Prog_Show("show share get award", 151);
+            SSWYUIMask.Instance.Lock("show share get award", 150);
+            SSWYUILoading.Instance.Show("show share get award", 151);
         }
 
         /// <summary>
@@ -361,8 +361,8 @@ namespace BririBex
         public void RequestShareGetAward()
         {
             SupportConnect.SendToSupportServer(DataCommand.RequestAward, null, ResponseShareGetAward);
-            SSWYUIMask.Instance.Prog_Lock("show share get award", 150);
-            SSWYUILoading.Instance.Prog_Show("show share get award", 151);
+            SSWYUIMask.Instance.Lock("show share get award", 150);
+            SSWYUILoading.Instance.Show("show share get award", 151);
         }
 
         /// <summary>
@@ -370,8 +370,8 @@ namespace BririBex
         /// </summary>
         public void ResponseShareGetAward(char result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("show share get award");
-            SSWYUILoading.Instance.Prog_Hide("show share get award");
+            SSWYUIMask.Instance.UnLock("show share get award");
+            SSWYUILoading.Instance.Hide("show share get award");
             if (result == '0')
             {
                 SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
@@ -389,8 +389,8 @@ namespace BririBex
         /// </summary>
         public void ResponseWXGetAward(char result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("show share get award");
-            SSWYUILoading.Instance.Prog_Hide("show share get award");
+            SSWYUIMask.Instance.UnLock("show share get award");
+            SSWYUILoading.Instance.Hide("show share get award");
             if (result == '0')
             {
                 SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
@@ -423,8 +423,8 @@ namespace BririBex
                 msg.Add("1");
             }
             SupportConnect.SendToSupportServer(DataCommand.RequestAward, msg, ResponseAward);
-            SSWYUIMask.Instance.Prog_Lock("share request award", 150);
-            SSWYUILoading.Instance.Prog_Show("share request award", 151);
+            SSWYUIMask.Instance.Lock("share request award", 150);
+            SSWYUILoading.Instance.Show("share request award", 151);
         }
 
         /// <summary>
@@ -432,8 +432,8 @@ namespace BririBex
         /// </summary>
         public void ResponseAward(char result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("share request award");
-            SSWYUILoading.Instance.Prog_Hide("share request award");
+            SSWYUIMask.Instance.UnLock("share request award");
+            SSWYUILoading.Instance.Hide("share request award");
             if (result == '0')
             {
                 SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));

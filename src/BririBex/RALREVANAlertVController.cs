@@ -252,7 +252,7 @@ namespace BririBex
         #region 窗口相关
 
         //显示窗口.
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             if (_view != null)
                 _view.SetActive(true);
@@ -283,14 +283,14 @@ namespace BririBex
             _btnLeftT0 = _panel.Find("type0/btn_left").gameObject;
             _btnRightT0 = _panel.Find("type0/btn_right").gameObject;
 
-            ButtonEvent.Get(_btnCenterT0).SetPlayTweenFinishCallBackWithObj(Prog_CenterConfirm);
-            ButtonEvent.Get(_btnLeftT0).SetPlayTweenFinishCallBackWithObj(Prog_LeftConfirm);
-            ButtonEvent.Get(_btnRightT0).SetPlayTweenFinishCallBackWithObj(Prog_RightConfirm);
+            ButtonEvent.Get(_btnCenterT0).SetPlayTweenFinishCallBackWithObj(CenterConfirm);
+            ButtonEvent.Get(_btnLeftT0).SetPlayTweenFinishCallBackWithObj(LeftConfirm);
+            ButtonEvent.Get(_btnRightT0).SetPlayTweenFinishCallBackWithObj(RightConfirm);
 
             _exit_ty0 = _panel.Find("type0/btn_exit").gameObject;
             _exit_ty0.gameObject.SetActive(false);
             EffectButtonEvent.Get(_exit_ty0).SetTarget(_exit_ty0);
-            EffectButtonEvent.Get(_exit_ty0).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+            EffectButtonEvent.Get(_exit_ty0).SetPlayTweenFinishCallBackWithObj(Exit);
 
 
             _labelMsg_ty0 = _panel.Find("type0/Label_msg").GetComponent<UILabel>();
@@ -305,8 +305,8 @@ namespace BririBex
             //这个有点特殊
             _btnLeftT1 = _panel.Find("xieyi/btn_left").gameObject;
             _btnRightT1 = _panel.Find("xieyi/btn_right").gameObject;
-            ButtonEvent.Get(_btnLeftT1).SetPlayTweenFinishCallBackWithObj(Prog_LeftConfirm);
-            ButtonEvent.Get(_btnRightT1).SetPlayTweenFinishCallBackWithObj(Prog_RightConfirm);
+            ButtonEvent.Get(_btnLeftT1).SetPlayTweenFinishCallBackWithObj(LeftConfirm);
+            ButtonEvent.Get(_btnRightT1).SetPlayTweenFinishCallBackWithObj(RightConfirm);
             _labelMsg_ty1 = _panel.Find("xieyi/scrolleview/Label_msg").GetComponent<UILabel>();
             _labletitle_ty1 = _panel.Find("xieyi/Label_title").GetComponent<UILabel>();
 
@@ -321,14 +321,14 @@ namespace BririBex
             ButtonEvent buttonEventCenter_ty2 = ButtonEvent.Get(_btnCenterT2);
             ButtonEvent buttonEventLeft_ty2 = ButtonEvent.Get(_btnLeftT2);
             ButtonEvent buttonEventRight_ty2 = ButtonEvent.Get(_btnRightT2);
-            buttonEventCenter_ty2.SetPlayTweenFinishCallBackWithObj(Prog_CenterConfirm);
-            buttonEventLeft_ty2.SetPlayTweenFinishCallBackWithObj(Prog_LeftConfirm);
-            buttonEventRight_ty2.SetPlayTweenFinishCallBackWithObj(Prog_RightConfirm);
+            buttonEventCenter_ty2.SetPlayTweenFinishCallBackWithObj(CenterConfirm);
+            buttonEventLeft_ty2.SetPlayTweenFinishCallBackWithObj(LeftConfirm);
+            buttonEventRight_ty2.SetPlayTweenFinishCallBackWithObj(RightConfirm);
 
             _exit_ty2 = _panel.Find("type2/btn_exit").gameObject;
             _exit_ty2.gameObject.SetActive(false);
             EffectButtonEvent.Get(_exit_ty2).SetTarget(_exit_ty2);
-            EffectButtonEvent.Get(_exit_ty2).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+            EffectButtonEvent.Get(_exit_ty2).SetPlayTweenFinishCallBackWithObj(Exit);
             RALREVANInputMng.instance.Add(_exit_ty2, exitAlert);
 
             _pic_ty2 = _panel.Find("type2/Label_msg").GetComponent<UITexture>();
@@ -393,7 +393,7 @@ namespace BririBex
             _exit_Base = _panel.Find("base/btn_exit").gameObject;
             _exit_Base.gameObject.SetActive(false);
             EffectButtonEvent.Get(_exit_Base).SetTarget(_exit_Base);
-            EffectButtonEvent.Get(_exit_Base).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+            EffectButtonEvent.Get(_exit_Base).SetPlayTweenFinishCallBackWithObj(Exit);
             RALREVANInputMng.instance.Add(_exit_Base, exitAlert);
 
 
@@ -424,8 +424,8 @@ namespace BririBex
             #region 喜从天降
             _luckyBoxeffectParent = _view.transform.Find("CrabEffect").gameObject;
 
-            _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward_partical/PX").GetComponent<ParticleSystem>().GetComponent<Renderer>().material.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
-            _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward/pangxie").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward_partical/PX").GetComponent<ParticleSystem>().GetComponent<Renderer>().material.mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
+            _luckyBoxeffectParent.transform.Find("chest/chest_ui_1/Reward/pangxie").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
             #endregion
 
             #region  公告图片提示
@@ -434,10 +434,10 @@ namespace BririBex
 
             _btnSpecialItemKnow = _SpecialItemAlert.Find("btn_center").gameObject;
             ButtonEvent buttonEventCenter_ty3 = ButtonEvent.Get(_btnSpecialItemKnow);
-            buttonEventCenter_ty3.SetPlayTweenFinishCallBackWithObj(Prog_CancerpecialItemAlert);
+            buttonEventCenter_ty3.SetPlayTweenFinishCallBackWithObj(CancerpecialItemAlert);
 
-            UIEventListener.Get(_SpecialItemAlert.transform.Find("background").gameObject).onClick -= Prog_CancerpecialItemAlert;
-            UIEventListener.Get(_SpecialItemAlert.transform.Find("background").gameObject).onClick += Prog_CancerpecialItemAlert;
+            UIEventListener.Get(_SpecialItemAlert.transform.Find("background").gameObject).onClick -= CancerpecialItemAlert;
+            UIEventListener.Get(_SpecialItemAlert.transform.Find("background").gameObject).onClick += CancerpecialItemAlert;
             #endregion
 
             #region 充值优惠
@@ -454,12 +454,12 @@ namespace BririBex
             #endregion
 
             #region 新手礼包
-            _view.transform.Find("NovicePacks/LuckBox/panel-top/box").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_06");
-            _view.transform.Find("NovicePacks/Award/panel-top/carb").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_06");
+            _view.transform.Find("NovicePacks/LuckBox/panel-top/box").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_06");
+            _view.transform.Find("NovicePacks/Award/panel-top/carb").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_06");
             #endregion
 
             #region 老用户回归界面
-            _view.transform.Find("OldUserBack/bg_carb").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_08");
+            _view.transform.Find("OldUserBack/bg_carb").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_08");
             #endregion
 
             #region 准备倒计时
@@ -470,126 +470,126 @@ namespace BririBex
             #endregion
         }
 
-        private void Prog_ExitUi(GameObject go)
+        private void ExitUi(GameObject go)
         {
             if (go.transform.parent.name == "type0")
-                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
+                SSWYUIMask.Instance.UnLock("AlertMediatorSHOW_MESSAGE");
             else if (go.transform.parent.name == "middlealert")
-                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
+                SSWYUIMask.Instance.UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
             else if (go.transform.parent.name == "base")
-                SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+                SSWYUIMask.Instance.UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
             else
-                SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+                SSWYUIMask.Instance.UnLock("AlertMediator");
             go.transform.parent.gameObject.SetActive(false);
             RALREVANInputMng.instance.Start("AlertMediator");
         }
 
-        private void Prog_ExitConfirm(GameObject go)
+        private void ExitConfirm(GameObject go)
         {
-            Prog_ExitUi(go);
+            ExitUi(go);
             if (exitClick != null)
                 exitClick();
         }
 
-        private void Prog_CenterConfirm(GameObject go)
+        private void CenterConfirm(GameObject go)
         {
-            Prog_ExitUi(go);
+            ExitUi(go);
             if (cancerClick != null)
                 cancerClick();
         }
 
-        private void Prog_LeftConfirm(GameObject go)
+        private void LeftConfirm(GameObject go)
         {
-            Prog_ExitUi(go);
+            ExitUi(go);
             if (leftClick != null)
                 leftClick();
         }
 
-        private void Prog_RightConfirm(GameObject go)
+        private void RightConfirm(GameObject go)
         {
-            Prog_ExitUi(go);
+            ExitUi(go);
             if (rightClick != null)
                 rightClick();
         }
 
-        private void Prog_CenterLowMaskConfirm(GameObject go)
+        private void CenterLowMaskConfirm(GameObject go)
         {
-            Prog_ExitUi(go);
+            ExitUi(go);
             if (cancerLowClick != null)
                 cancerLowClick();
         }
 
-        private void Prog_LeftLowMaskConfirm(GameObject go)
+        private void LeftLowMaskConfirm(GameObject go)
         {
-            Prog_ExitUi(go);
+            ExitUi(go);
             if (leftLowClick != null)
                 leftLowClick();
         }
 
-        private void Prog_RightLowMaskConfirm(GameObject go)
+        private void RightLowMaskConfirm(GameObject go)
         {
-            Prog_ExitUi(go);
+            ExitUi(go);
             if (rightLowClick != null)
                 rightLowClick();
         }
 
-        private void Prog_CenterTimeConfirm(GameObject go)
+        private void CenterTimeConfirm(GameObject go)
         {
-            Prog_ExitUi(go);
+            ExitUi(go);
             if (cancerTimeClick != null)
                 cancerTimeClick();
         }
 
-        private void Prog_LeftTimeConfirm(GameObject go)
+        private void LeftTimeConfirm(GameObject go)
         {
-            Prog_ExitUi(go);
+            ExitUi(go);
             if (leftTimeClick != null)
                 leftTimeClick();
         }
 
-        private void Prog_RightTimeConfirm(GameObject go)
+        private void RightTimeConfirm(GameObject go)
         {
-            Prog_ExitUi(go);
+            ExitUi(go);
             if (rightTimeClick != null)
                 rightTimeClick();
         }
 
-        private void Prog_CenterConfirmMiddleAlert(GameObject go)
+        private void CenterConfirmMiddleAlert(GameObject go)
         {
-            Prog_ExitUi(go);
+            ExitUi(go);
             if (cancerClickMiddle != null)
                 cancerClickMiddle();
         }
 
-        private void Prog_LeftConfirmMiddleAlert(GameObject go)
+        private void LeftConfirmMiddleAlert(GameObject go)
         {
-            Prog_ExitUi(go);
+            ExitUi(go);
             if (leftClickMiddle != null)
                 leftClickMiddle();
         }
 
-        private void Prog_RightConfirmMiddleAlert(GameObject go)
+        private void RightConfirmMiddleAlert(GameObject go)
         {
-            Main.updateEvent -= Prog_RefreshAlertContent;
-            Prog_ExitUi(go);
+            Main.updateEvent -= RefreshAlertContent;
+            ExitUi(go);
             if (rightClickMiddle != null)
                 rightClickMiddle();
         }
-        private void Prog_CancerpecialItemAlert(GameObject go)
+        private void CancerpecialItemAlert(GameObject go)
         {
             if (go != null)
             {
-                Prog_ExitUi(go);
+                ExitUi(go);
             }
             if (cancerspecialItemClick != null)
                 cancerspecialItemClick();
         }
 
-        private void Prog_Exit(GameObject go)
+        private void Exit(GameObject go)
         {
             if (go != null)
             {
-                Prog_ExitUi(go);
+                ExitUi(go);
                 exitAlert(go);
             }
         }
@@ -598,10 +598,10 @@ namespace BririBex
         /// 显示弹窗
         /// </summary>
         /// <param name="msg">Message.</param>
-        public void Prog_ShowMsgMiddle(RALREVANAlertInfo msg)
+        public void ShowMsgMiddle(RALREVANAlertInfo msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
-            SSWYUIMask.Instance.Prog_Lock("AlertMediatorSHOW_MESSAGE_MIDDLE", 79);
+            SSWYUIMask.Instance.UnLock("AlertMediator");
+            SSWYUIMask.Instance.Lock("AlertMediatorSHOW_MESSAGE_MIDDLE", 79);
             _view.SetActive(true);
             _alertMiddle.gameObject.SetActive(true);
             _alertMiddle.transform.Find("Label_msg").GetComponent<UILabel>().text = msg.Message;
@@ -610,20 +610,20 @@ namespace BririBex
             var _btnLeftMiddle = _alertMiddle.transform.Find("btn_left");
             var _btnRightMiddle = _alertMiddle.transform.Find("btn_right");
             ButtonEvent buttonEventCenter = ButtonEvent.Get(_btnCenterMiddle.gameObject);
-            buttonEventCenter.SetPlayTweenFinishCallBackWithObj(Prog_CenterConfirmMiddleAlert);
+            buttonEventCenter.SetPlayTweenFinishCallBackWithObj(CenterConfirmMiddleAlert);
             ButtonEvent buttonEventLeft = ButtonEvent.Get(_btnLeftMiddle.gameObject);
-            buttonEventLeft.SetPlayTweenFinishCallBackWithObj(Prog_LeftConfirmMiddleAlert);
+            buttonEventLeft.SetPlayTweenFinishCallBackWithObj(LeftConfirmMiddleAlert);
             ButtonEvent buttonEventRight = ButtonEvent.Get(_btnRightMiddle.gameObject);
-            buttonEventRight.SetPlayTweenFinishCallBackWithObj(Prog_RightConfirmMiddleAlert);
-            RALREVANInputMng.instance.Add(_btnLeftMiddle.gameObject, Prog_LeftConfirmMiddleAlert); //加了返回键关闭功能
+            buttonEventRight.SetPlayTweenFinishCallBackWithObj(RightConfirmMiddleAlert);
+            RALREVANInputMng.instance.Add(_btnLeftMiddle.gameObject, LeftConfirmMiddleAlert); //加了返回键关闭功能
             if (msg.GetRefreshMsg != null)
             {
                 getRefreshText = msg.GetRefreshMsg;
-                Main.updateEvent += Prog_RefreshAlertContent;
+                Main.updateEvent += RefreshAlertContent;
             }
             else
             {
-                Main.updateEvent -= Prog_RefreshAlertContent;
+                Main.updateEvent -= RefreshAlertContent;
                 getRefreshText = null;
             }
             if (msg.Btnokname == string.Empty)
@@ -655,7 +655,7 @@ namespace BririBex
             {
                 _exit.SetActive(true);
                 EffectButtonEvent.Get(_exit).SetTarget(_exit);
-                EffectButtonEvent.Get(_exit).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+                EffectButtonEvent.Get(_exit).SetPlayTweenFinishCallBackWithObj(Exit);
                 RALREVANInputMng.instance.Add(_exit, exitAlert);
             }
             else
@@ -663,7 +663,7 @@ namespace BririBex
             if (msg.CenterEvent != null)
             {
                 _btnCenterMiddle.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnCenterMiddle.gameObject, msg.Btncolorcenter);
+                setBtnCoror(_btnCenterMiddle.gameObject, msg.Btncolorcenter);
                 cancerClickMiddle = null;
                 cancerClickMiddle += msg.CenterEvent;
                 if (msg.IsShowExitRt == false)
@@ -677,10 +677,10 @@ namespace BririBex
             {
                 _btnCenterMiddle.gameObject.SetActive(false);
                 _btnLeftMiddle.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnLeftMiddle.gameObject, msg.Btncolorleft);
+                setBtnCoror(_btnLeftMiddle.gameObject, msg.Btncolorleft);
                 leftClickMiddle = null;
                 leftClickMiddle += msg.LeftEvent;
-                RALREVANInputMng.instance.Add(_btnLeftMiddle.gameObject, Prog_LeftConfirmMiddleAlert);
+                RALREVANInputMng.instance.Add(_btnLeftMiddle.gameObject, LeftConfirmMiddleAlert);
             }
             else
             {
@@ -690,7 +690,7 @@ namespace BririBex
             {
                 _btnCenterMiddle.gameObject.SetActive(false);
                 _btnRightMiddle.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnRightMiddle.gameObject, msg.Btncolorright);
+                setBtnCoror(_btnRightMiddle.gameObject, msg.Btncolorright);
                 rightClickMiddle = null;
                 rightClickMiddle += msg.RightEvent;
             }
@@ -712,10 +712,10 @@ namespace BririBex
         /// 普通提示框
         /// </summary>
         /// <param name="msg">Message.</param>
-        public void Prog_ShowMsg(RALREVANAlertInfo msg)
+        public void ShowMsg(RALREVANAlertInfo msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
-            SSWYUIMask.Instance.Prog_Lock("AlertMediatorSHOW_MESSAGE_PUBLIC", 69);
+            SSWYUIMask.Instance.UnLock("AlertMediator");
+            SSWYUIMask.Instance.Lock("AlertMediatorSHOW_MESSAGE_PUBLIC", 69);
             Main.updateEvent -= UpdateLeftBtnTime;
             Main.updateEvent -= UpdateRightBtnTime;
             _view.SetActive(true);
@@ -724,9 +724,9 @@ namespace BririBex
             ButtonEvent buttonEventCenter = ButtonEvent.Get(_btnCenterBase);
             ButtonEvent buttonEventLeft = ButtonEvent.Get(_btnLeftBase);
             ButtonEvent buttonEventRight = ButtonEvent.Get(_btnRightBase);
-            buttonEventCenter.SetPlayTweenFinishCallBackWithObj(Prog_CenterLowMaskConfirm);
-            buttonEventLeft.SetPlayTweenFinishCallBackWithObj(Prog_LeftLowMaskConfirm);
-            buttonEventRight.SetPlayTweenFinishCallBackWithObj(Prog_RightLowMaskConfirm);
+            buttonEventCenter.SetPlayTweenFinishCallBackWithObj(CenterLowMaskConfirm);
+            buttonEventLeft.SetPlayTweenFinishCallBackWithObj(LeftLowMaskConfirm);
+            buttonEventRight.SetPlayTweenFinishCallBackWithObj(RightLowMaskConfirm);
 
             string textMsg = msg.Message;
             _labelMsg_Base.text = textMsg;
@@ -760,7 +760,7 @@ namespace BririBex
             {
                 _exit_Base.gameObject.SetActive(true);
                 EffectButtonEvent.Get(_exit_Base).SetTarget(_exit_Base);
-                EffectButtonEvent.Get(_exit_Base).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+                EffectButtonEvent.Get(_exit_Base).SetPlayTweenFinishCallBackWithObj(Exit);
                 RALREVANInputMng.instance.Add(_exit_Base, exitAlert);
             }
             else
@@ -769,7 +769,7 @@ namespace BririBex
             if (msg.CenterEvent != null)
             {
                 _btnCenterBase.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnCenterBase, msg.Btncolorcenter);
+                setBtnCoror(_btnCenterBase, msg.Btncolorcenter);
                 cancerLowClick = null;
                 cancerLowClick += msg.CenterEvent;
                 if (msg.IsShowExitRt == false)
@@ -787,10 +787,10 @@ namespace BririBex
                 {
                     GameObject.DestroyImmediate(_btnLeftBase.transform.Find("Sprite").GetComponent<CountLabel>());
                 }
-                Prog_setBtnCoror(_btnLeftBase, msg.Btncolorleft);
+                setBtnCoror(_btnLeftBase, msg.Btncolorleft);
                 leftLowClick = null;
                 leftLowClick += msg.LeftEvent;
-                RALREVANInputMng.instance.Add(_btnLeftBase, Prog_LeftLowMaskConfirm);
+                RALREVANInputMng.instance.Add(_btnLeftBase, LeftLowMaskConfirm);
             }
             else
             {
@@ -800,7 +800,7 @@ namespace BririBex
             {
                 _btnCenterBase.gameObject.SetActive(false);
                 _btnRightBase.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnRightBase, msg.Btncolorright);
+                setBtnCoror(_btnRightBase, msg.Btncolorright);
                 rightLowClick = null;
                 rightLowClick += msg.RightEvent;
             }
@@ -825,8 +825,8 @@ namespace BririBex
         UILabel rightBtnLabel;
         public void ShowMsgWithTime(RALREVANAlertInfo msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
-            SSWYUIMask.Instance.Prog_Lock("AlertMediatorSHOW_MESSAGE_PUBLIC", 69);
+            SSWYUIMask.Instance.UnLock("AlertMediator");
+            SSWYUIMask.Instance.Lock("AlertMediatorSHOW_MESSAGE_PUBLIC", 69);
             _view.SetActive(true);
             _alertInfo = msg;
             string textMsg = msg.Message;
@@ -835,8 +835,8 @@ namespace BririBex
 
             ButtonEvent buttonEventLeft = ButtonEvent.Get(_btnLeftBase);
             ButtonEvent buttonEventRight = ButtonEvent.Get(_btnRightBase);
-            buttonEventLeft.SetPlayTweenFinishCallBackWithObj(Prog_LeftTimeConfirm);
-            buttonEventRight.SetPlayTweenFinishCallBackWithObj(Prog_RightTimeConfirm);
+            buttonEventLeft.SetPlayTweenFinishCallBackWithObj(LeftTimeConfirm);
+            buttonEventRight.SetPlayTweenFinishCallBackWithObj(RightTimeConfirm);
 
             _btnCenterBase.gameObject.SetActive(false);
             btnleftlableBase.text = msg.Leftbtn.btnLable;
@@ -847,7 +847,7 @@ namespace BririBex
             {
                 _exit_Base.gameObject.SetActive(true);
                 EffectButtonEvent.Get(_exit_Base).SetTarget(_exit_Base);
-                EffectButtonEvent.Get(_exit_Base).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+                EffectButtonEvent.Get(_exit_Base).SetPlayTweenFinishCallBackWithObj(Exit);
                 RALREVANInputMng.instance.Add(_exit_Base, exitAlert);
             }
             else
@@ -857,11 +857,11 @@ namespace BririBex
 
             if (msg.Leftbtn.btnCall != null)
             {
-                Prog_setBtnCoror(_btnLeftBase, (int)msg.Leftbtn.color);
+                setBtnCoror(_btnLeftBase, (int)msg.Leftbtn.color);
 
                 leftTimeClick = null;
                 leftTimeClick += msg.Leftbtn.btnCall;
-                RALREVANInputMng.instance.Add(_btnLeftBase, Prog_LeftTimeConfirm);
+                RALREVANInputMng.instance.Add(_btnLeftBase, LeftTimeConfirm);
 
                 if (msg.Leftbtn.alerttime != null)
                 {
@@ -873,10 +873,10 @@ namespace BririBex
 
             if (msg.Rightbtn.btnCall != null)
             {
-                Prog_setBtnCoror(_btnRightBase, (int)msg.Rightbtn.color);
+                setBtnCoror(_btnRightBase, (int)msg.Rightbtn.color);
                 rightTimeClick = null;
                 rightTimeClick += msg.Rightbtn.btnCall;
-                RALREVANInputMng.instance.Add(_btnRightBase, Prog_RightTimeConfirm);
+                RALREVANInputMng.instance.Add(_btnRightBase, RightTimeConfirm);
 
                 if (msg.Rightbtn.alerttime != null)
                 {
@@ -937,10 +937,10 @@ namespace BririBex
         /// 底部提示框
         /// </summary>
         /// <param name="msg">Message.</param>
-        public void Prog_ShowBaseMsg(RALREVANAlertInfo msg)
+        public void ShowBaseMsg(RALREVANAlertInfo msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
-            SSWYUIMask.Instance.Prog_Lock("AlertMediatorSHOW_MESSAGE", 199);
+            SSWYUIMask.Instance.UnLock("AlertMediator");
+            SSWYUIMask.Instance.Lock("AlertMediatorSHOW_MESSAGE", 199);
             _view.SetActive(true);
             _type0.gameObject.SetActive(true);
             string textMsg = msg.Message;
@@ -978,13 +978,13 @@ namespace BririBex
                 {
                     exitClick = null;
                     exitClick += msg.ExitEvent;
-                    EffectButtonEvent.SetButtonCallBack(_exit_ty0, false, Prog_ExitConfirm, false);
-                    RALREVANInputMng.instance.Add(_exit_ty0, Prog_ExitConfirm);
+                    EffectButtonEvent.SetButtonCallBack(_exit_ty0, false, ExitConfirm, false);
+                    RALREVANInputMng.instance.Add(_exit_ty0, ExitConfirm);
                 }
                 else
                 {
                     EffectButtonEvent.Get(_exit_ty0).SetTarget(_exit_ty0);
-                    EffectButtonEvent.Get(_exit_ty0).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+                    EffectButtonEvent.Get(_exit_ty0).SetPlayTweenFinishCallBackWithObj(Exit);
                     RALREVANInputMng.instance.Add(_exit_ty0, exitAlert);
                 }
             }
@@ -994,7 +994,7 @@ namespace BririBex
             if (msg.CenterEvent != null)
             {
                 _btnCenterT0.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnCenterT0, msg.Btncolorcenter);
+                setBtnCoror(_btnCenterT0, msg.Btncolorcenter);
                 cancerClick = null;
                 cancerClick += msg.CenterEvent;
                 if (msg.IsShowExitRt == false)
@@ -1008,10 +1008,10 @@ namespace BririBex
             {
                 _btnCenterT0.gameObject.SetActive(false);
                 _btnLeftT0.SetActive(true);
-                Prog_setBtnCoror(_btnLeftT0, msg.Btncolorleft);
+                setBtnCoror(_btnLeftT0, msg.Btncolorleft);
                 leftClick = null;
                 leftClick += msg.LeftEvent;
-                RALREVANInputMng.instance.Add(_btnLeftT0, Prog_LeftConfirm);
+                RALREVANInputMng.instance.Add(_btnLeftT0, LeftConfirm);
             }
             else
             {
@@ -1021,7 +1021,7 @@ namespace BririBex
             {
                 _btnCenterT0.gameObject.SetActive(false);
                 _btnRightT0.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnRightT0, msg.Btncolorright);
+                setBtnCoror(_btnRightT0, msg.Btncolorright);
                 rightClick = null;
                 rightClick += msg.RightEvent;
             }
@@ -1040,7 +1040,7 @@ namespace BririBex
 
         }
 
-        private void Prog_RefreshAlertContent()
+        private void RefreshAlertContent()
         {
             if (rightBtnLabel == null)
             {
@@ -1056,8 +1056,8 @@ namespace BririBex
                     rightClickMiddle = null;
                     var _btnRightMiddle = _alertMiddle.transform.Find("btn_right");
                     var _btnRightMiddleLable = _btnRightMiddle.Find("Sprite");
-                    Prog_RightConfirmMiddleAlert(_btnRightMiddle.gameObject);
-                    Main.updateEvent -= Prog_RefreshAlertContent;
+                    RightConfirmMiddleAlert(_btnRightMiddle.gameObject);
+                    Main.updateEvent -= RefreshAlertContent;
                 }
                 else
                 {
@@ -1066,7 +1066,7 @@ namespace BririBex
             }
             else
             {
-                Main.updateEvent -= Prog_RefreshAlertContent;
+                Main.updateEvent -= RefreshAlertContent;
             }
         }
 
@@ -1074,10 +1074,10 @@ namespace BririBex
         /// 这是个带图片的alert
         /// </summary>
         /// <param name="msg">Message.</param>
-        public void Prog_ShowMessageWithTexture(RALREVANAlertInfo msg)
+        public void ShowMessageWithTexture(RALREVANAlertInfo msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
-            SSWYUIMask.Instance.Prog_Lock("AlertMediator", 209);
+            SSWYUIMask.Instance.UnLock("AlertMediator");
+            SSWYUIMask.Instance.Lock("AlertMediator", 209);
             _view.SetActive(true);
             _type2.gameObject.SetActive(true);
             UITexture _pic = _type2.Find("Label_msg").GetComponent<UITexture>();
@@ -1114,7 +1114,7 @@ namespace BririBex
             if (msg.CenterEvent != null)
             {
                 _btnCenterT2.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnCenterT2, msg.Btncolorcenter);
+                setBtnCoror(_btnCenterT2, msg.Btncolorcenter);
                 cancerClick = null;
                 cancerClick += msg.CenterEvent;
             }
@@ -1126,10 +1126,10 @@ namespace BririBex
             {
                 _btnCenterT2.gameObject.SetActive(false);
                 _btnLeftT2.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnLeftT2, msg.Btncolorleft);
+                setBtnCoror(_btnLeftT2, msg.Btncolorleft);
                 leftClick = null;
                 leftClick += msg.LeftEvent;
-                RALREVANInputMng.instance.Add(_btnLeftT2, Prog_LeftConfirm);
+                RALREVANInputMng.instance.Add(_btnLeftT2, LeftConfirm);
             }
             else
             {
@@ -1139,7 +1139,7 @@ namespace BririBex
             {
                 _btnCenterT2.gameObject.SetActive(false);
                 _btnRightT2.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnRightT2, msg.Btncolorright);
+                setBtnCoror(_btnRightT2, msg.Btncolorright);
                 rightClick = null;
                 rightClick += msg.RightEvent;
             }
@@ -1151,14 +1151,14 @@ namespace BririBex
             {
                 _btnCenterT2.gameObject.SetActive(true);
                 // 添加了返回键方法
-                RALREVANInputMng.instance.Add(_btnCenterT2, Prog_CenterConfirm);
+                RALREVANInputMng.instance.Add(_btnCenterT2, CenterConfirm);
             }
         }
 
-        public void Prog_ShowLicenseAlert(RALREVANAlertInfo msg)
+        public void ShowLicenseAlert(RALREVANAlertInfo msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
-            SSWYUIMask.Instance.Prog_Lock("AlertMediator", 69);
+            SSWYUIMask.Instance.UnLock("AlertMediator");
+            SSWYUIMask.Instance.Lock("AlertMediator", 69);
             RALREVANInputMng.instance.Stop("AlertMediator");
             _view.SetActive(true);
             _type1.gameObject.SetActive(true);
@@ -1185,15 +1185,15 @@ namespace BririBex
             if (msg.LeftEvent != null)
             {
                 _btnLeftT1.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnLeftT1, msg.Btncolorleft);
+                setBtnCoror(_btnLeftT1, msg.Btncolorleft);
                 leftClick = null;
                 leftClick += msg.LeftEvent;
-                RALREVANInputMng.instance.Add(_btnLeftT1, Prog_LeftConfirm);
+                RALREVANInputMng.instance.Add(_btnLeftT1, LeftConfirm);
             }
             if (msg.RightEvent != null)
             {
                 _btnRightT1.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnRightT1, msg.Btncolorright);
+                setBtnCoror(_btnRightT1, msg.Btncolorright);
                 rightClick = null;
                 rightClick += msg.RightEvent;
             }
@@ -1204,7 +1204,7 @@ namespace BririBex
 
         #region /提示窗口颜色代号转换方法
 
-        public static void Prog_setBtnCoror(GameObject sprite, int color)
+        public static void setBtnCoror(GameObject sprite, int color)
         {
             switch (color)
             {
@@ -1274,8 +1274,8 @@ namespace BririBex
         {
 
             RALREVANAlertPController proxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
-            SSWYUIMask.Instance.Prog_Lock("AlertMediator", 69);
+            SSWYUIMask.Instance.UnLock("AlertMediator");
+            SSWYUIMask.Instance.Lock("AlertMediator", 69);
             _view.gameObject.SetActive(true);
 
             _loginRoomFailAlert.gameObject.SetActive(true);
@@ -1383,10 +1383,10 @@ namespace BririBex
 
             if (isActive == true)
             {
-                SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
-                SSWYUIMask.Instance.Prog_Lock("ShowLoginRoomFailAlert", 99);
-                SSWYUILoading.Instance.Prog_Show("ShowLoginRoomFailAlert");
-                SSWYUILoading.Instance.Prog_ShowLoadWebTextureProgress();
+                SSWYUIMask.Instance.UnLock("AlertMediator");
+                SSWYUIMask.Instance.Lock("ShowLoginRoomFailAlert", 99);
+                SSWYUILoading.Instance.Show("ShowLoginRoomFailAlert");
+                SSWYUILoading.Instance.ShowLoadWebTextureProgress();
                 _active.SetActive(false);
 
                 _loginRoomFailAlert.gameObject.SetActive(false);
@@ -1394,7 +1394,7 @@ namespace BririBex
                 if (ainfo != null && !string.IsNullOrEmpty(ainfo.Sparam))
                 {
                     string[] s_param = ainfo.Sparam.Split(new char[] { '_' });
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(_icon, RALREVANEntry.getIconPath + "/hall_img/cz/" + s_param[0] + ".png", int.Parse(s_param[1]), LoadCzActivePicFinish);
+                    RALREVANLoadWebTexture.Instance.LoadTexture2D(_icon, RALREVANEntry.getIconPath + "/hall_img/cz/" + s_param[0] + ".png", int.Parse(s_param[1]), LoadCzActivePicFinish);
                 }
                 else
                 {
@@ -1478,17 +1478,17 @@ namespace BririBex
         {
             if (result == 1)
             {
-                SSWYUIMask.Instance.Prog_UnLock("ShowLoginRoomFailAlert");
-                SSWYUILoading.Instance.Prog_Hide("ShowLoginRoomFailAlert");
-                SSWYUIMask.Instance.Prog_Lock("AlertMediator", 69);
+                SSWYUIMask.Instance.UnLock("ShowLoginRoomFailAlert");
+                SSWYUILoading.Instance.Hide("ShowLoginRoomFailAlert");
+                SSWYUIMask.Instance.Lock("AlertMediator", 69);
                 _loginRoomFailAlert.gameObject.SetActive(true);
                 _loginRoomFailAlert.transform.Find("active").gameObject.SetActive(true);
             }
             else
             {
-                SSWYUIMask.Instance.Prog_UnLock("ShowLoginRoomFailAlert");
-                SSWYUILoading.Instance.Prog_Hide("ShowLoginRoomFailAlert");
-                SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+                SSWYUIMask.Instance.UnLock("ShowLoginRoomFailAlert");
+                SSWYUILoading.Instance.Hide("ShowLoginRoomFailAlert");
+                SSWYUIMask.Instance.UnLock("AlertMediator");
             }
         }
 
@@ -1905,10 +1905,10 @@ namespace BririBex
 
         private void UnLockAllAlertMask()
         {
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+            SSWYUIMask.Instance.UnLock("AlertMediator");
+            SSWYUIMask.Instance.UnLock("AlertMediatorSHOW_MESSAGE");
+            SSWYUIMask.Instance.UnLock("AlertMediatorSHOW_MESSAGE_MIDDLE");
+            SSWYUIMask.Instance.UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
             RALREVANInputMng.instance.Start("AlertMediator");
         }
 
@@ -1920,7 +1920,7 @@ namespace BririBex
                 return;
 
             _type0.gameObject.SetActive(false);
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE");
+            SSWYUIMask.Instance.UnLock("AlertMediatorSHOW_MESSAGE");
 
         }
 
@@ -1933,7 +1933,7 @@ namespace BririBex
             {
                 _alertBase.gameObject.SetActive(false);
             }
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
+            SSWYUIMask.Instance.UnLock("AlertMediatorSHOW_MESSAGE_PUBLIC");
 
         }
         #endregion
@@ -1948,26 +1948,26 @@ namespace BririBex
         /// <param name="isFriendTable">Is friend table.</param>
         public void ShowSpecialItem(RALREVANAlertInfo msg, RALREVANAlertEventInfo ainfo, bool isFriendTable)
         {
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            SSWYUIMask.Instance.UnLock("AlertMediator");
             if (!string.IsNullOrEmpty(ainfo.Sparam))
             {
                 string[] s_param = ainfo.Sparam.Split(new char[] { '_' });
                 GameObject _icon = _SpecialItemAlert.Find("active/icon").gameObject;
-                SSWYUIMask.Instance.Prog_Lock("AlertShowSpecialItem", 99);
-                SSWYUILoading.Instance.Prog_Show("AlertShowSpecialItem");
-                SSWYUILoading.Instance.Prog_ShowLoadWebTextureProgress();
+                SSWYUIMask.Instance.Lock("AlertShowSpecialItem", 99);
+                SSWYUILoading.Instance.Show("AlertShowSpecialItem");
+                SSWYUILoading.Instance.ShowLoadWebTextureProgress();
                 if (isFriendTable)
                 {
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTextureSpecialItem(_icon, s_param[0], RALREVANAssetsManager.Instance.SvrConfig[100100036u].version, LoadPicFinish);
+                    RALREVANLoadWebTexture.Instance.LoadTextureSpecialItem(_icon, s_param[0], RALREVANAssetsManager.Instance.SvrConfig[100100036u].version, LoadPicFinish);
                 }
                 else
                 {
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + s_param[0] + ".jpg", int.Parse(s_param[1]), LoadPicFinish);
+                    RALREVANLoadWebTexture.Instance.LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + s_param[0] + ".jpg", int.Parse(s_param[1]), LoadPicFinish);
                 }
                 if (msg.CenterEvent != null)
                 {
                     _btnSpecialItemKnow.gameObject.SetActive(true);
-                    Prog_setBtnCoror(_btnSpecialItemKnow, -1);
+                    setBtnCoror(_btnSpecialItemKnow, -1);
                     cancerspecialItemClick = null;
                     cancerspecialItemClick += msg.CenterEvent;
                 }
@@ -1977,7 +1977,7 @@ namespace BririBex
                     UIEventListener.Get(_icon).onClick += OPenAdUrl; //图片加了链接
 
                 }
-                RALREVANInputMng.instance.Add(_btnSpecialItemKnow, Prog_CancerpecialItemAlert);
+                RALREVANInputMng.instance.Add(_btnSpecialItemKnow, CancerpecialItemAlert);
             }
         }
 
@@ -2016,52 +2016,52 @@ namespace BririBex
         /// <param name="version">Version.</param>
         public void ShowSpecialItem(RALREVANAlertInfo msg, string iconid, string version, bool isFriendTable)
         {
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            SSWYUIMask.Instance.UnLock("AlertMediator");
             GameObject _icon = _SpecialItemAlert.Find("active/icon").gameObject;
-            SSWYUIMask.Instance.Prog_Lock("AlertShowSpecialItem", 99);
-            SSWYUILoading.Instance.Prog_Show("AlertShowSpecialItem");
-            SSWYUILoading.Instance.Prog_ShowLoadWebTextureProgress();
+            SSWYUIMask.Instance.Lock("AlertShowSpecialItem", 99);
+            SSWYUILoading.Instance.Show("AlertShowSpecialItem");
+            SSWYUILoading.Instance.ShowLoadWebTextureProgress();
             if (isFriendTable)
             {
-                RALREVANLoadWebTexture.Instance.Prog_LoadTextureSpecialItem(_icon, iconid, RALREVANAssetsManager.Instance.SvrConfig[100100036u].version, LoadPicFinish);
+                RALREVANLoadWebTexture.Instance.LoadTextureSpecialItem(_icon, iconid, RALREVANAssetsManager.Instance.SvrConfig[100100036u].version, LoadPicFinish);
             }
             else
             {
-                RALREVANLoadWebTexture.Instance.Prog_LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + iconid + ".jpg", int.Parse(version), LoadPicFinish);
+                RALREVANLoadWebTexture.Instance.LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + iconid + ".jpg", int.Parse(version), LoadPicFinish);
             }
             if (msg.CenterEvent != null)
             {
                 _btnSpecialItemKnow.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnSpecialItemKnow, -1);
+                setBtnCoror(_btnSpecialItemKnow, -1);
                 cancerspecialItemClick = null;
                 cancerspecialItemClick += msg.CenterEvent;
             }
-            RALREVANInputMng.instance.Add(_btnSpecialItemKnow, Prog_CancerpecialItemAlert);
+            RALREVANInputMng.instance.Add(_btnSpecialItemKnow, CancerpecialItemAlert);
         }
 
         private void LoadPicFinish(int sucess)
         {
             if (sucess == 1)
             {
-                SSWYUIMask.Instance.Prog_UnLock("AlertShowSpecialItem");
-                SSWYUILoading.Instance.Prog_Hide("AlertShowSpecialItem");
+                SSWYUIMask.Instance.UnLock("AlertShowSpecialItem");
+                SSWYUILoading.Instance.Hide("AlertShowSpecialItem");
                 var proxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
                 if (proxy.isFriendTableView)
                 {
-                    Prog_CancerpecialItemAlert(null);
+                    CancerpecialItemAlert(null);
                 }
                 else
                 {
                     _SpecialItemAlert.gameObject.SetActive(true);
-                    SSWYUIMask.Instance.Prog_Lock("AlertMediator", 69);
+                    SSWYUIMask.Instance.Lock("AlertMediator", 69);
                 }
 
             }
             else
             {
-                SSWYUIMask.Instance.Prog_UnLock("AlertShowSpecialItem");
-                SSWYUILoading.Instance.Prog_Hide("AlertShowSpecialItem");
-                SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+                SSWYUIMask.Instance.UnLock("AlertShowSpecialItem");
+                SSWYUILoading.Instance.Hide("AlertShowSpecialItem");
+                SSWYUIMask.Instance.UnLock("AlertMediator");
                 if (TextureErrorCallBack != null)
                 {
                     TextureErrorCallBack(true);
@@ -2074,18 +2074,18 @@ namespace BririBex
         /// </summary>
         public void ShowFriendSpecialItem(RALREVANAlertInfo msg, string iconid, string version, bool isFriendTable)
         {
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+            SSWYUIMask.Instance.UnLock("AlertMediator");
             GameObject _icon = _SpecialItemAlert.Find("active/icon").gameObject;
-            SSWYUIMask.Instance.Prog_Lock("AlertShowFriendSpecialItem", 99);
-            SSWYUILoading.Instance.Prog_Show("AlertShowFriendSpecialItem");
-            SSWYUILoading.Instance.Prog_ShowLoadWebTextureProgress();
+            SSWYUIMask.Instance.Lock("AlertShowFriendSpecialItem", 99);
+            SSWYUILoading.Instance.Show("AlertShowFriendSpecialItem");
+            SSWYUILoading.Instance.ShowLoadWebTextureProgress();
             if (isFriendTable)
             {
-                RALREVANLoadWebTexture.Instance.Prog_LoadTextureSpecialItem(_icon, iconid, int.Parse(version), LoadFriendPicFinish);
+                RALREVANLoadWebTexture.Instance.LoadTextureSpecialItem(_icon, iconid, int.Parse(version), LoadFriendPicFinish);
             }
             else
             {
-                RALREVANLoadWebTexture.Instance.Prog_LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + iconid + ".jpg", int.Parse(version), LoadFriendPicFinish);
+                RALREVANLoadWebTexture.Instance.LoadTextureSpecialItem(_icon, RALREVANEntry.getIconPath + "/hall_img/popgoods/" + iconid + ".jpg", int.Parse(version), LoadFriendPicFinish);
             }
             var banner = FrdCenterClient.GetPupAdBanner(); //好友运营图片添加跳转链接
             if (banner != null && !string.IsNullOrEmpty(banner.link_url) && banner.link_url != "-")
@@ -2097,11 +2097,11 @@ namespace BririBex
             if (msg.CenterEvent != null)
             {
                 _btnSpecialItemKnow.gameObject.SetActive(true);
-                Prog_setBtnCoror(_btnSpecialItemKnow, -1);
+                setBtnCoror(_btnSpecialItemKnow, -1);
                 cancerspecialItemClick = null;
                 cancerspecialItemClick += msg.CenterEvent;
             }
-            RALREVANInputMng.instance.Add(_btnSpecialItemKnow, Prog_CancerpecialItemAlert);
+            RALREVANInputMng.instance.Add(_btnSpecialItemKnow, CancerpecialItemAlert);
         }
 
         private void LoadFriendPicFinish(int sucess)
@@ -2109,15 +2109,15 @@ namespace BririBex
             if (sucess == 1)
             {
                 _SpecialItemAlert.gameObject.SetActive(true);
-                SSWYUIMask.Instance.Prog_UnLock("AlertShowFriendSpecialItem");
-                SSWYUILoading.Instance.Prog_Hide("AlertShowFriendSpecialItem");
-                SSWYUIMask.Instance.Prog_Lock("AlertMediator", 69);
+                SSWYUIMask.Instance.UnLock("AlertShowFriendSpecialItem");
+                SSWYUILoading.Instance.Hide("AlertShowFriendSpecialItem");
+                SSWYUIMask.Instance.Lock("AlertMediator", 69);
             }
             else
             {
-                SSWYUIMask.Instance.Prog_UnLock("AlertShowFriendSpecialItem");
-                SSWYUILoading.Instance.Prog_Hide("AlertShowFriendSpecialItem");
-                SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
+                SSWYUIMask.Instance.UnLock("AlertShowFriendSpecialItem");
+                SSWYUILoading.Instance.Hide("AlertShowFriendSpecialItem");
+                SSWYUIMask.Instance.UnLock("AlertMediator");
                 if (TextureErrorCallBack != null)
                 {
                     TextureErrorCallBack(true);
@@ -2252,10 +2252,10 @@ namespace BririBex
             if (textureName.Length == 8)
                 textureName = "0" + textureName;
 
-            Texture texture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(textureName);
+            Texture texture = RALREVANHeadPortraitVController.FindHeadIconToID(textureName);
             if (texture == null)
             {
-                texture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID("011000111");
+                texture = RALREVANHeadPortraitVController.FindHeadIconToID("011000111");
             }
             return texture;
         }
@@ -2404,11 +2404,11 @@ namespace BririBex
         public void DownDescriptionPic(string iconid, string version)
         {
             //显示loading
-            SSWYUILoading.Instance.Prog_Show("AlertShowSpecialItem");
+            SSWYUILoading.Instance.Show("AlertShowSpecialItem");
 
             GameObject _icon = _view.transform.Find("NovicePacks/Description/panel-bg/bg-red").gameObject;
             //下载
-            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(_icon, RALREVANEntry.getIconPath + "/hall_img/newaward/" + iconid + ".png", int.Parse(version), OpenDescription);
+            RALREVANLoadWebTexture.Instance.LoadTexture2D(_icon, RALREVANEntry.getIconPath + "/hall_img/newaward/" + iconid + ".png", int.Parse(version), OpenDescription);
         }
 
         #region 动作说明
@@ -2419,7 +2419,7 @@ namespace BririBex
         {
             if (sucess == 1)
             {
-                SSWYUILoading.Instance.Prog_Hide("AlertShowSpecialItem");
+                SSWYUILoading.Instance.Hide("AlertShowSpecialItem");
                 Transform tran = _view.transform.Find("NovicePacks");
 
                 tran.gameObject.SetActive(true);
@@ -2435,7 +2435,7 @@ namespace BririBex
             }
             else
             {
-                SSWYUILoading.Instance.Prog_Hide("AlertShowSpecialItem");
+                SSWYUILoading.Instance.Hide("AlertShowSpecialItem");
                 RALREVANInputMng.instance.Start("AlertMediator");
                 if (closeDescriptionCallBack != null)
                 {
@@ -2680,7 +2680,7 @@ namespace BririBex
         {
             GameObject _ShareGetAward = _view.transform.Find("ShareGetAward").gameObject;
             _ShareGetAward.SetActive(false);
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorshow share get award");
+            SSWYUIMask.Instance.UnLock("AlertMediatorshow share get award");
             aproxy.RequestWXGetAward();
         }
 
@@ -2688,7 +2688,7 @@ namespace BririBex
         {
             GameObject _ShareGetAward = _view.transform.Find("ShareGetAward").gameObject;
             _ShareGetAward.SetActive(false);
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorshow share get award");
+            SSWYUIMask.Instance.UnLock("AlertMediatorshow share get award");
             RALREVANAlertPController._isShareGiftInit = false;
         }
 
@@ -2732,15 +2732,15 @@ namespace BririBex
             _btnRecharge.SetActive(false);
             _btnRefresh.SetActive(false);
 
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediator");
-            SSWYUIMask.Instance.Prog_Lock("ShowRechargeFavourable", 69);
-            SSWYUILoading.Instance.Prog_Show("ShowRechargeFavourable", 70);
-            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(_icon, path, 0, LoadFavourablePicFinish);
+            SSWYUIMask.Instance.UnLock("AlertMediator");
+            SSWYUIMask.Instance.Lock("ShowRechargeFavourable", 69);
+            SSWYUILoading.Instance.Show("ShowRechargeFavourable", 70);
+            RALREVANLoadWebTexture.Instance.LoadTexture2D(_icon, path, 0, LoadFavourablePicFinish);
         }
 
         private void LoadFavourablePicFinish(int sucess)
         {
-            SSWYUILoading.Instance.Prog_Hide("ShowRechargeFavourable");
+            SSWYUILoading.Instance.Hide("ShowRechargeFavourable");
             if (sucess == 1)
             {
                 var proxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
@@ -2773,7 +2773,7 @@ namespace BririBex
         public void Recharge(GameObject g)
         {
             _rechargeFavourable.gameObject.SetActive(false);
-            SSWYUIMask.Instance.Prog_UnLock("ShowRechargeFavourable");
+            SSWYUIMask.Instance.UnLock("ShowRechargeFavourable");
             RALREVANInputMng.instance.Start();
             if (toRecharge != null)
             {
@@ -2789,8 +2789,8 @@ namespace BririBex
             }
             RALREVANInputMng.instance.Start();
             _rechargeFavourable.gameObject.SetActive(false);
-            SSWYUILoading.Instance.Prog_Hide("ShowRechargeFavourable");
-            SSWYUIMask.Instance.Prog_UnLock("ShowRechargeFavourable");
+            SSWYUILoading.Instance.Hide("ShowRechargeFavourable");
+            SSWYUIMask.Instance.UnLock("ShowRechargeFavourable");
             if (rechargeFavourableCallBack != null)
             {
                 rechargeFavourableCallBack(true);

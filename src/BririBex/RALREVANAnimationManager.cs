@@ -24,17 +24,17 @@ namespace BririBex
             }
         }
 
-        public List<RALREVANUpdateAsset> Prog_Init()
+        public List<RALREVANUpdateAsset> Init()
         {
             _anims.Clear();
-            // Clearing the queue matters because Prog_LoadAni only appends; calling it twice
-            // without Prog_Init would queue clips twice.
+            // Clearing the queue matters because LoadAni only appends; calling it twice
+            // without Init would queue clips twice.
             _animLoadList.Clear();
             List<RALREVANUpdateAsset> versionInfos = new List<RALREVANUpdateAsset>();
             return versionInfos;
         }
 
-        public void Prog_LoadAni(Action finish, Action allFinish)
+        public void LoadAni(Action finish, Action allFinish)
         {
             _animLoadFinish = finish;
             _animLoadAllFinish = allFinish;
@@ -58,7 +58,7 @@ namespace BririBex
             {
                 // Only the first clip is started here; each finish callback starts the next, so
                 // clips download strictly one after another.
-                _animLoadList[_animLoadIndex].StartDownload(this.Prog_LoadAniFinish, false);
+                _animLoadList[_animLoadIndex].StartDownload(this.LoadAniFinish, false);
                 // _curDownloader is taken after StartDownload, so Float reports the clip now
                 // in progress.
                 if (_animLoadIndex < _animLoadList.Count)
@@ -80,7 +80,7 @@ namespace BririBex
             }
         }
 
-        void Prog_LoadAniFinish(string name)
+        void LoadAniFinish(string name)
         {
             _animLoadIndex++;
             // When the last clip finishes, no further clip is started; the all-done callback
@@ -94,7 +94,7 @@ namespace BririBex
             }
             else
             {
-                _animLoadList[_animLoadIndex].StartDownload(this.Prog_LoadAniFinish, false);
+                _animLoadList[_animLoadIndex].StartDownload(this.LoadAniFinish, false);
                 if (_animLoadIndex < _animLoadList.Count)
                 {
                     _curDownloader = _animLoadList[_animLoadIndex].DownLoader;
@@ -117,7 +117,7 @@ namespace BririBex
         /// <summary>
         /// 按ID获取动画
         /// </summary>
-        public void Prog_GetAnimationByID(int id, Action<List<AnimationClip>> callBack)
+        public void GetAnimationByID(int id, Action<List<AnimationClip>> callBack)
         {
             List<RALREVANAnimationResource> listRes = new List<RALREVANAnimationResource>();
             foreach (var ani in _anims.Values)
@@ -129,13 +129,13 @@ namespace BririBex
             }
             // The callback comes later from a coroutine on Main.instance, never before this method
             // returns.
-            Main.instance.StartCoroutine(Prog_LoadAnimations(listRes, callBack));
+            Main.instance.StartCoroutine(LoadAnimations(listRes, callBack));
         }
 
         /// <summary>
         /// 按类型获取动画
         /// </summary>
-        public void Prog_GetAnimationByType(int type, Action<List<AnimationClip>> callBack)
+        public void GetAnimationByType(int type, Action<List<AnimationClip>> callBack)
         {
             List<RALREVANAnimationResource> listRes = new List<RALREVANAnimationResource>();
             foreach (var ani in _anims.Values)
@@ -145,10 +145,10 @@ namespace BririBex
                     listRes.Add(ani);
                 }
             }
-            Main.instance.StartCoroutine(Prog_LoadAnimations(listRes, callBack));
+            Main.instance.StartCoroutine(LoadAnimations(listRes, callBack));
         }
 
-        IEnumerator Prog_LoadAnimations(List<RALREVANAnimationResource> listRes, Action<List<AnimationClip>> callBack)
+        IEnumerator LoadAnimations(List<RALREVANAnimationResource> listRes, Action<List<AnimationClip>> callBack)
         {
             List<AnimationClip> listClip = new List<AnimationClip>();
             foreach (var res in listRes)
@@ -159,7 +159,7 @@ namespace BririBex
                 }
                 else
                 {
-                    res.StartDownload(this.Prog_LoadMark, false);
+                    res.StartDownload(this.LoadMark, false);
                     // The flag is reset after StartDownload; a download that finishes
                     // synchronously would set it first and leave this wait hanging.
                     _loadMark = false;
@@ -173,7 +173,7 @@ namespace BririBex
             callBack(listClip);
         }
 
-        void Prog_LoadMark(string name)
+        void LoadMark(string name)
         {
             _loadMark = true;
         }

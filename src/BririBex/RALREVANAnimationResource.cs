@@ -33,12 +33,12 @@ namespace BririBex
             _type = type;
         }
 
-        protected override void Prog_Init()
+        protected override void Init()
         {
             _downloader = RALREVANDownloadManager.instance.NewDownload<AnimationClip>(RALREVANDownloadManager.Pipe.P2, _name, _url, _version);
         }
 
-        protected override void Prog_ReInit()
+        protected override void ReInit()
         {
             // Does nothing until the download is done; the finish callback is then raised from
             // here instead of post-processing.
@@ -63,7 +63,7 @@ namespace BririBex
             }
         }
 
-        protected override void Prog_PostProcess()
+        protected override void PostProcess()
         {
             // Only static or requested clips keep their asset; the rest are unloaded right after
             // download, leaving animation null.
@@ -77,7 +77,7 @@ namespace BririBex
                 if (callback != null)
                 {
                     callback(_anim);
-                    // Cleared after firing so the manager's handler, added once per Prog_LoadAni,
+                    // Cleared after firing so the manager's handler, added once per LoadAni,
                     // does not run again on a later download.
                     callback = null;
                 }
@@ -95,7 +95,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_Unload(bool force)
+        public void Unload(bool force)
         {
             try
             {

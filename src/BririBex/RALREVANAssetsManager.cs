@@ -224,9 +224,9 @@ namespace BririBex
                 }
             }
     
-            RALREVANEntry.instance.Prog_ConfigInit();
+            RALREVANEntry.instance.ConfigInit();
             RALREVANRoomPController roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-            roomProxy.Prog_SendToServerLoginMode();//大厅模式，在connect成功后发送sockt
+            roomProxy.SendToServerLoginMode();//大厅模式，在connect成功后发送sockt
             RALREVANConfigManager.instance.Load(downConfig, ConfigAllFinish);
         }
 
@@ -318,11 +318,11 @@ namespace BririBex
             _updateList.AddRange(list);
 
             //lua资源管理
-            list = RALREVANLuaResManager.Instance.UniProg_Init();
+            list = RALREVANLuaResManager.Instance.Init();
             total += GetUpdateResSize(list);
             _updateList.AddRange(list);
 
-            list = RALREVANHallSceneManager.Instance.Prog_Init();
+            list = RALREVANHallSceneManager.Instance.Init();
 
             total += GetUpdateResSize(list);
             _updateList.AddRange(list);
@@ -334,20 +334,20 @@ namespace BririBex
             //对资源的计算数量进行类属细化
             {
                 //texture res
-                list = RALREVANTextureResManager.Instance.Prog_Init();
+                list = RALREVANTextureResManager.Instance.Init();
                 total += GetUpdateResSize(list);
                 _updateList.AddRange(list);
 
                 //头像资源管理
-                list = RALREVANHeadIconResManager.Instance.Prog_Init();
+                list = RALREVANHeadIconResManager.Instance.Init();
                 total += GetUpdateResSize(list);
                 _updateList.AddRange(list);
 
-                list = RALREVANShareIconResManager.Instance.Prog_Init();
+                list = RALREVANShareIconResManager.Instance.Init();
                 total += GetUpdateResSize(list);
                 _updateList.AddRange(list);
 
-                list = RALREVANPokerResManager.Instance.Prog_Init();
+                list = RALREVANPokerResManager.Instance.Init();
                 total += GetUpdateResSize(list);
                 _updateList.AddRange(list);
             }
@@ -481,7 +481,7 @@ namespace BririBex
         void LoadLuaRes(bool flag)
         {
             RALREVANPatchManager.Instance.Repair();
-            RALREVANLuaResManager.Instance.UniProg_StartLoading(LoadPatchResFinish);//Lua异步加载后开始加载图片图集资源
+            RALREVANLuaResManager.Instance.StartLoading(LoadPatchResFinish);//Lua异步加载后开始加载图片图集资源
             LoadPatchResFinish(true);//直接进入异步加载流程
         }
         void LoadPatchResFinish(bool flag)
@@ -492,7 +492,7 @@ namespace BririBex
         }
         private void LoadTextureRes()
         {
-            RALREVANTextureResManager.Instance.Prog_StartLoading(LoadTextureResFinish);//RALREVANTextureResManager加载UI资源
+            RALREVANTextureResManager.Instance.StartLoading(LoadTextureResFinish);//RALREVANTextureResManager加载UI资源
         }
         private void LoadTextureResFinish(bool flag)
         {
@@ -501,11 +501,11 @@ namespace BririBex
         //头像资源加载
         private void LoadHeadIconRes()
         {
-            RALREVANHeadIconResManager.Instance.Prog_StartLoading(LoadHeadIconResFinish);//RALREVANHeadIconResManager加载头像资源
+            RALREVANHeadIconResManager.Instance.StartLoading(LoadHeadIconResFinish);//RALREVANHeadIconResManager加载头像资源
         }
         private void LoadHeadIconResFinish(bool flag)
         {
-            RALREVANPokerResManager.Instance.Prog_StartLoading(LoadPokerResFinish);//RALREVANPokerResManager加载牌局资源
+            RALREVANPokerResManager.Instance.StartLoading(LoadPokerResFinish);//RALREVANPokerResManager加载牌局资源
 
         }
         void LoadPokerResFinish(bool flag)
@@ -514,7 +514,7 @@ namespace BririBex
         }
         private void LoadShareIconRes()
         {
-            RALREVANShareIconResManager.Instance.Prog_StartLoading(LoadShareIconResFinish);
+            RALREVANShareIconResManager.Instance.StartLoading(LoadShareIconResFinish);
 
         }
         private void LoadShareIconResFinish(bool flag)
@@ -765,11 +765,11 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
 
-                    list = RALREVANSceneManager.Instance.Prog_Init(101000005);
+                    list = RALREVANSceneManager.Instance.Init(101000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     List<string> listBHT = RALREVANConfigManager.instance.ParseCur(101000006);
-                    list = RALREVANModelManager.Instance.Prog_Init(listBHT);
+                    list = RALREVANModelManager.Instance.Init(listBHT);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -784,11 +784,11 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
 
-                    list = RALREVANSceneManager.Instance.Prog_Init(111000005);
+                    list = RALREVANSceneManager.Instance.Init(111000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     List<string> listYSMJ = RALREVANConfigManager.instance.ParseCur(111000006);
-                    list = RALREVANModelManager.Instance.Prog_Init(listYSMJ);
+                    list = RALREVANModelManager.Instance.Init(listYSMJ);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -803,11 +803,11 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
 
-                    list = RALREVANSceneManager.Instance.Prog_Init(112000005);
+                    list = RALREVANSceneManager.Instance.Init(112000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     List<string> listMCMJ = RALREVANConfigManager.instance.ParseCur(112000006);
-                    list = RALREVANModelManager.Instance.Prog_Init(listMCMJ);
+                    list = RALREVANModelManager.Instance.Init(listMCMJ);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -821,11 +821,11 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
 
-                    list = RALREVANSceneManager.Instance.Prog_Init(114000005);
+                    list = RALREVANSceneManager.Instance.Init(114000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     List<string> listTDHMJ = RALREVANConfigManager.instance.ParseCur(114000006);
-                    list = RALREVANModelManager.Instance.Prog_Init(listTDHMJ);
+                    list = RALREVANModelManager.Instance.Init(listTDHMJ);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -839,11 +839,11 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
 
-                    list = RALREVANSceneManager.Instance.Prog_Init(116000005);
+                    list = RALREVANSceneManager.Instance.Init(116000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     List<string> listHHMJ = RALREVANConfigManager.instance.ParseCur(116000006);
-                    list = RALREVANModelManager.Instance.Prog_Init(listHHMJ);
+                    list = RALREVANModelManager.Instance.Init(listHHMJ);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -858,11 +858,11 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
 
-                    list = RALREVANSceneManager.Instance.Prog_Init(117000005);
+                    list = RALREVANSceneManager.Instance.Init(117000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     List<string> listHXMJ = RALREVANConfigManager.instance.ParseCur(117000006);
-                    list = RALREVANModelManager.Instance.Prog_Init(listHXMJ);
+                    list = RALREVANModelManager.Instance.Init(listHXMJ);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -876,11 +876,11 @@ namespace BririBex
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
 
-                    list = RALREVANSceneManager.Instance.Prog_Init(118000005);
+                    list = RALREVANSceneManager.Instance.Init(118000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     List<string> listNDGMJ = RALREVANConfigManager.instance.ParseCur(118000006);
-                    list = RALREVANModelManager.Instance.Prog_Init(listNDGMJ);
+                    list = RALREVANModelManager.Instance.Init(listNDGMJ);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -893,7 +893,7 @@ namespace BririBex
                     list = InitUIAsset(103000003);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
-                    list = RALREVANSceneManager.Instance.Prog_Init(103000005);
+                    list = RALREVANSceneManager.Instance.Init(103000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -906,7 +906,7 @@ namespace BririBex
                     list = InitUIAsset(105000003);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
-                    list = RALREVANSceneManager.Instance.Prog_Init(105000005);
+                    list = RALREVANSceneManager.Instance.Init(105000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -919,7 +919,7 @@ namespace BririBex
                     list = InitUIAsset(110000003);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
-                    list = RALREVANSceneManager.Instance.Prog_Init(110000005);
+                    list = RALREVANSceneManager.Instance.Init(110000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -932,7 +932,7 @@ namespace BririBex
                     list = InitUIAsset(113000003);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
-                    list = RALREVANSceneManager.Instance.Prog_Init(113000005);
+                    list = RALREVANSceneManager.Instance.Init(113000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
@@ -945,13 +945,13 @@ namespace BririBex
                     list = InitUIAsset(115000003);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
-                    list = RALREVANSceneManager.Instance.Prog_Init(115000005);
+                    list = RALREVANSceneManager.Instance.Init(115000005);
                     total += GetUpdateResSize(list);
                     _updateList.AddRange(list);
                     #endregion
                     break;
                 case GameId_Type.GAME_JZDFOUR:
-                    RALREVANSceneManager.Instance.Prog_Clear();
+                    RALREVANSceneManager.Instance.Clear();
                     #region JZDFOUR---COMMON 
                     list = RALREVANAudioClipManager.Instance.InitCur(108000004);
                     total += GetUpdateResSize(list);
@@ -962,7 +962,7 @@ namespace BririBex
                     #endregion
                     break;
                 case GameId_Type.GAME_CLASSIC:
-                    RALREVANSceneManager.Instance.Prog_Clear();
+                    RALREVANSceneManager.Instance.Clear();
                     #region CLASSIC_GAME-COMMON
                     list = RALREVANAudioClipManager.Instance.InitCur(109000004);
                     total += GetUpdateResSize(list);

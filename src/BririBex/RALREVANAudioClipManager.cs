@@ -202,7 +202,7 @@ namespace BririBex
 			RALREVANResAudioClip item = GetReaAudioClip(id);
 			if (item != null)
 			{
-				item.Prog_PlaySoundStart(isloop);
+				item.PlaySoundStart(isloop);
 			}
 		}
 		public void PlayBKSoundStart(uint id, bool isloop = true)
@@ -211,7 +211,7 @@ namespace BririBex
 			if (item != null)
 			{
 				// The isloop parameter is not forwarded; true is always passed.
-				item.Prog_PlayBKSoundStart(true);
+				item.PlayBKSoundStart(true);
 			}
 		}
 		public void StopSound(uint id)
@@ -219,7 +219,7 @@ namespace BririBex
 			RALREVANResAudioClip item = GetReaAudioClip(id);
 			if (item != null)
 			{
-				item.Prog_PlaySoundStop();
+				item.PlaySoundStop();
 			}
 		}
 		public void PauseSound(uint id)
@@ -227,31 +227,31 @@ namespace BririBex
 			RALREVANResAudioClip item = GetReaAudioClip(id);
 			if (item != null)
 			{
-				item.Prog_PlaySoundPause();
+				item.PlaySoundPause();
 			}
 
 		}
-		public void StopBKSound() { RALREVANUnitySound.Prog_AudioStopBkSound(); }
-		public AudioSource GetBKAudioSource() { return RALREVANUnitySound.Prog_GetBKAudioSource(); }
-		public bool BkSoundIsPlay() { return RALREVANUnitySound.Prog_BkSoundIsPlay(); }
+		public void StopBKSound() { RALREVANUnitySound.AudioStopBkSound(); }
+		public AudioSource GetBKAudioSource() { return RALREVANUnitySound.GetBKAudioSource(); }
+		public bool BkSoundIsPlay() { return RALREVANUnitySound.BkSoundIsPlay(); }
 		public bool BkSoundIsPlay(string id) {
-			return RALREVANUnitySound.Prog_BkSoundIsPlayByid(id);
+			return RALREVANUnitySound.BkSoundIsPlayByid(id);
 		}
 		public void AudioPlaytLoadPageSound()
 		{//恢复之前暂停的进行中背景音效和风格背景音效
-			RALREVANUnitySound.Prog_AudioPlaytLoadPageSound(false);
+			RALREVANUnitySound.AudioPlaytLoadPageSound(false);
 		}
 		public void AudioPauseBkSound()
 		{//暂停之前播放的进行中背景音效和风格背景音效
-			RALREVANUnitySound.Prog_AudioPauseBkSound();
+			RALREVANUnitySound.AudioPauseBkSound();
 		}
 		public void SetSoundVal(float speed)
 		{
-			RALREVANUnitySound.Prog_SetSoundVal(speed);
+			RALREVANUnitySound.SetSoundVal(speed);
 		}
 		public void SetBKSoundVal(float speed)
 		{
-			RALREVANUnitySound.Prog_SetBKSoundVal(speed);
+			RALREVANUnitySound.SetBKSoundVal(speed);
 		}
 		public void SetVibrateVal(bool vibrate)
 		{//机器震动
@@ -259,7 +259,7 @@ namespace BririBex
 		}
 		public void Vibrate()
 		{
-			RALREVANUnitySound.Prog_Vibrate();
+			RALREVANUnitySound.Vibrate();
 		}
 		public float GetEfVolume//音乐音量
 		{

@@ -10,7 +10,7 @@ namespace BririBex
         {
             string body = (string)notification.Body;
             TordaTia.RALREVANGamePController curGameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-            curGameProxy.CurGame.Prog_AutoPlayState(body);
+            curGameProxy.CurGame.AutoPlayState(body);
         }
     }
 }

@@ -46,28 +46,28 @@ namespace BririBex
 			base.OnRegister();
 		}
 
-		public override void Prog_Init()
+		public override void Init()
 		{
 			ViewComponent = new RALREVANAwardVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.GetAward));
-			ViewComponent.loadFinish += Prog_LoadFinish;
-			ViewComponent.GetAwardCallBack += Prog_GetAward;
-			ViewComponent.ShowOffCallBack += Prog_ShowOff;
-			ViewComponent.ExitCallBack += Prog_Exit;
-			ViewComponent.SavePictureToDesktop += Prog_SavePhotoDeskTop;
-			ViewComponent.SavePictureToClipBoard += Prog_SavePhotoToClipboard;
-			ViewComponent.Prog_Show();
+			ViewComponent.loadFinish += LoadFinish;
+			ViewComponent.GetAwardCallBack += GetAward;
+			ViewComponent.ShowOffCallBack += ShowOff;
+			ViewComponent.ExitCallBack += Exit;
+			ViewComponent.SavePictureToDesktop += SavePhotoDeskTop;
+			ViewComponent.SavePictureToClipBoard += SavePhotoToClipboard;
+			ViewComponent.Show();
 
-			base.Prog_Init();
+			base.Init();
 		}
 
 		public override void OnRemove()
 		{
-			ViewComponent.loadFinish -= Prog_LoadFinish;
-			ViewComponent.GetAwardCallBack -= Prog_GetAward;
-			ViewComponent.ShowOffCallBack -= Prog_ShowOff;
-			ViewComponent.ExitCallBack -= Prog_Exit;
-			ViewComponent.SavePictureToDesktop -= Prog_SavePhotoDeskTop;
-			ViewComponent.SavePictureToClipBoard -= Prog_SavePhotoToClipboard;
+			ViewComponent.loadFinish -= LoadFinish;
+			ViewComponent.GetAwardCallBack -= GetAward;
+			ViewComponent.ShowOffCallBack -= ShowOff;
+			ViewComponent.ExitCallBack -= Exit;
+			ViewComponent.SavePictureToDesktop -= SavePhotoDeskTop;
+			ViewComponent.SavePictureToClipBoard -= SavePhotoToClipboard;
 			base.OnRemove();
 		}
 
@@ -84,9 +84,9 @@ namespace BririBex
 			{
 				if (notification.Name.Equals(SHOW))
 				{
-					Prog_Init();
+					Init();
 				}
-				Prog_Enqueue(notification);
+				Enqueue(notification);
 				return;
 			}
 
@@ -95,22 +95,22 @@ namespace BririBex
 				// LOAD builds the view and subscribes its callbacks; sending it twice would build
 				// a second view over the first.
 				case LOAD:
-					Prog_Init();
+					Init();
 					break;
 				case SHOW:
-					ViewComponent.Prog_ShowAwardList();
+					ViewComponent.ShowAwardList();
 					break;
 				case SHOWAWARDHELP:
-					// Locks the UI mask under the SHOWAWARDHELP key; Prog_Exit is the only place
+					// Locks the UI mask under the SHOWAWARDHELP key; Exit is the only place
 					// shown that unlocks it.
-					SSWYUIMask.Instance.Prog_Lock(SHOWAWARDHELP, PageID.Award);
+					SSWYUIMask.Instance.Lock(SHOWAWARDHELP, PageID.Award);
 					// The body must be an AwardItem; any other type reaches the view as null.
-					ViewComponent.Prog_ShowAwardHelp(notification.Body as AwardItem);
+					ViewComponent.ShowAwardHelp(notification.Body as AwardItem);
 					break;
 				case HIDETIP:
 					if (ViewComponent != null)
 					{
-						ViewComponent.Prog_HideTip();
+						ViewComponent.HideTip();
 					}
 					break;
 				case CLOSE:
@@ -118,11 +118,11 @@ namespace BririBex
 				case HIDE:
 					if (ViewComponent != null)
 					{
-						ViewComponent.Prog_Hide();
+						ViewComponent.Hide();
 					}
 					break;
 				case DESTROY:
-					Prog_Exit();
+					Exit();
 					break;
 				default:
 					break;
@@ -142,7 +142,7 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_GetAward(object award)
+		private void GetAward(object award)
 		{
 			AwardItem p_awardItem = award as AwardItem;
 			// An ex_time of zero is treated as a finished match: an alert is shown and nothing is
@@ -152,7 +152,7 @@ namespace BririBex
 				GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160025"),
 							RALREVANTextManager.Instance.GetByID("160026"),
 							RALREVANTextManager.Instance.GetByID("160027"),
-							Prog_AlertMatchEnd_CallBack));
+							AlertMatchEnd_CallBack));
 				return;
 			}
 			// An award with a pack limit shows the help popup while fewer than the maximum packs
@@ -167,7 +167,7 @@ namespace BririBex
 				// otherwise the binding screen is shown instead of claiming.
 				if (p_awardItem.req_mobile == 0)
 				{
-					Prog_exchange(p_awardItem.goods_id, p_awardItem.shop_id, p_awardItem.award_id);
+					exchange(p_awardItem.goods_id, p_awardItem.shop_id, p_awardItem.award_id);
 				}
 				else
 				{
@@ -178,13 +178,13 @@ namespace BririBex
 					}
 					else
 					{
-						Prog_exchange(p_awardItem.goods_id, p_awardItem.shop_id, p_awardItem.award_id);
+						exchange(p_awardItem.goods_id, p_awardItem.shop_id, p_awardItem.award_id);
 					}
 				}
 			}
 		}
 
-		private void Prog_exchange(int goods_id, int shop_id, int award_id)
+		private void exchange(int goods_id, int shop_id, int award_id)
 		{
 			// A value of -1 in any id marks an award that cannot be exchanged, so the player gets
 			// an alert and nothing is sent.
@@ -204,18 +204,18 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_ShowOff(object award)
+		private void ShowOff(object award)
 		{
 			var awardItem = award as AwardItem;
-			ViewComponent.Prog_ShowShare(awardItem);
+			ViewComponent.ShowShare(awardItem);
 		}
 
 		//点击了  领取之后游戏已经结束弹框上的 确定按钮
-		void Prog_AlertMatchEnd_CallBack ()
+		void AlertMatchEnd_CallBack ()
 		{
 		}
 
-		private void Prog_Exit()
+		private void Exit()
 		{
 			// finish fires once at most; clearing it stops a second exit from reporting again.
 			if (finish != null)
@@ -231,22 +231,22 @@ namespace BririBex
 				SendNotification("FriendLobbyMediatorsend pup msg count");
 				// Both mask keys are released so neither the list nor the help lock outlives the
 				// page.
-				SSWYUIMask.Instance.Prog_UnLock(SHOW);
-				SSWYUIMask.Instance.Prog_UnLock(SHOWAWARDHELP);
-				ViewComponent.Prog_HideUI();
-				ViewComponent.Prog_Destroy();
+				SSWYUIMask.Instance.UnLock(SHOW);
+				SSWYUIMask.Instance.UnLock(SHOWAWARDHELP);
+				ViewComponent.HideUI();
+				ViewComponent.Destroy();
 				ViewComponent = null;
 			}
 		}
 
-		private void Prog_Exit(GameObject g)
+		private void Exit(GameObject g)
 		{
 			// Only the button named BtnExit closes the page; clicks on any other object are
 			// ignored.
 			switch (g.name)
 			{
 				case "BtnExit":
-					Prog_Exit();
+					Exit();
 					break;
 				default:
 					break;
@@ -254,47 +254,47 @@ namespace BririBex
 		}
 		#region ShareAward
 
-		public void Prog_SavePhotoDeskTop	(byte[] bts)
+		public void SavePhotoDeskTop	(byte[] bts)
 		{
 			// The save is delegated through a notification; the callback receives true on success
 			// and false on failure.
-			SendNotification("save picture to desktop", new PictureInfo (Prog_SavePhotoDeskTopCallBack, bts));
+			SendNotification("save picture to desktop", new PictureInfo (SavePhotoDeskTopCallBack, bts));
 		}
 
-		private void Prog_SavePhotoDeskTopCallBack (bool state)
+		private void SavePhotoDeskTopCallBack (bool state)
 		{
 			// Both outcomes share title and button texts; only the message text differs.
 			if (state) {
 				GameFacade.Instance.SendNotification ("AlertMediatorshow_message_public", new RALREVANAlertInfo (RALREVANTextManager.Instance.GetByID ("160016"),
 					RALREVANTextManager.Instance.GetByID ("160017"),
 					RALREVANTextManager.Instance.GetByID ("160018"),
-					Prog_AlertMatchEnd_CallBack));
+					AlertMatchEnd_CallBack));
 			} else {
 				GameFacade.Instance.SendNotification ("AlertMediatorshow_message_public", new RALREVANAlertInfo (RALREVANTextManager.Instance.GetByID ("160016"),
 					RALREVANTextManager.Instance.GetByID ("160034"),
 					RALREVANTextManager.Instance.GetByID ("160018"),
-					Prog_AlertMatchEnd_CallBack));
+					AlertMatchEnd_CallBack));
 			}
 		}
 
-		public void Prog_SavePhotoToClipboard (byte[] bts)
+		public void SavePhotoToClipboard (byte[] bts)
 		{
 			// Works like the desktop save, but with its own alert texts.
-			SendNotification("save picture to clipboard", new PictureInfo (Prog_SavePhotoToClipboardCallBack, bts));
+			SendNotification("save picture to clipboard", new PictureInfo (SavePhotoToClipboardCallBack, bts));
 		}
 
-		private void Prog_SavePhotoToClipboardCallBack (bool state)
+		private void SavePhotoToClipboardCallBack (bool state)
 		{
             if (state) {
 				GameFacade.Instance.SendNotification ("AlertMediatorshow_message_public", new RALREVANAlertInfo (RALREVANTextManager.Instance.GetByID ("160013"),
 					RALREVANTextManager.Instance.GetByID ("160014"),
 					RALREVANTextManager.Instance.GetByID ("160015"),
-					Prog_AlertMatchEnd_CallBack));
+					AlertMatchEnd_CallBack));
 			} else {
 				GameFacade.Instance.SendNotification ("AlertMediatorshow_message_public", new RALREVANAlertInfo (RALREVANTextManager.Instance.GetByID ("160013"),
 					RALREVANTextManager.Instance.GetByID ("160033"),
 					RALREVANTextManager.Instance.GetByID ("160015"),
-					Prog_AlertMatchEnd_CallBack));
+					AlertMatchEnd_CallBack));
 			}
 		}
 		#endregion

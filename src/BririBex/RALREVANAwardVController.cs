@@ -53,10 +53,10 @@ namespace BririBex
             awardShareUiObj = _view.transform.Find("ShareUI").gameObject;
             // The mask is locked here under "AwardMediatorshow" with priority 12. No unlock for
             // this key appears in this class.
-            SSWYUIMask.Instance.Prog_Lock("AwardMediatorshow", 12);
+            SSWYUIMask.Instance.Lock("AwardMediatorshow", 12);
         }
 
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             if (_view != null)
             {
@@ -64,7 +64,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_ShowAwardList()
+        public void ShowAwardList()
         {
             awardListObj.SetActive(true);
             var description = awardListObj.transform.Find("base/lb_description").gameObject;
@@ -73,8 +73,8 @@ namespace BririBex
             description.SetActive(false);
 
             GameObject closeButton = awardListObj.transform.Find("base/BtnExit").gameObject;
-            EffectButtonEvent.SetButtonCallBack(closeButton, false, Prog_BtnExit_CallBack, false);
-            RALREVANInputMng.instance.Add(closeButton, Prog_BtnExit_CallBack);
+            EffectButtonEvent.SetButtonCallBack(closeButton, false, BtnExit_CallBack, false);
+            RALREVANInputMng.instance.Add(closeButton, BtnExit_CallBack);
 
             RALREVANAwardPController awardPController =
                 GameFacade.Instance.RetrieveProxy("AwardProxy") as RALREVANAwardPController;
@@ -102,7 +102,7 @@ namespace BririBex
                 // must hold children with these names.
                 DefaultResource[] cellData = new DefaultResource[9];
                 //cell icon
-                string iconUrl = Prog_GetPicturePath(ai);
+                string iconUrl = GetPicturePath(ai);
                 cellData[0] = new TextureResource()
                 { uiName = "goods/icon", isLocalRead = false, url = iconUrl, version = ai.award_icon_vesion, active = true };
 
@@ -146,9 +146,9 @@ namespace BririBex
                 }
 
                 //领取按钮
-                cellData[5] = new ButtonResource() { uiName = "BtnGetAward", defaultButton = false, isHuXi = true, Parameter = ai, callBack = Prog_BtnGetAward_CallBack, active = true };
+                cellData[5] = new ButtonResource() { uiName = "BtnGetAward", defaultButton = false, isHuXi = true, Parameter = ai, callBack = BtnGetAward_CallBack, active = true };
                 //炫耀按钮
-                cellData[6] = new ButtonResource() { uiName = "BtnShowOff", defaultButton = false, isHuXi = true, Parameter = ai, callBack = Prog_BtnShowOff_CallBack, active = true };
+                cellData[6] = new ButtonResource() { uiName = "BtnShowOff", defaultButton = false, isHuXi = true, Parameter = ai, callBack = BtnShowOff_CallBack, active = true };
                 //id
                 cellData[7] = new LabelResource() { uiName = "id", val = ai.award_id.ToString(), active = false };
                 //状态
@@ -159,7 +159,7 @@ namespace BririBex
             uiTableData.BindData(uiData);
         }
 
-        void Prog_BtnGetAward_CallBack(GameObject g)
+        void BtnGetAward_CallBack(GameObject g)
         {
             // The claim and show-off rows carry their AwardItem as the button parameter. The
             // handler gets it as an object, unchecked.
@@ -170,7 +170,7 @@ namespace BririBex
             }
         }
 
-        void Prog_BtnShowOff_CallBack(GameObject g)
+        void BtnShowOff_CallBack(GameObject g)
         {
             object o = g.GetComponent<ButtonEvent>().parameter;
             if (ShowOffCallBack != null)
@@ -182,12 +182,12 @@ namespace BririBex
         ///////////// 奖励说明和二维码 //////////////
         #region award help
         //奖励帮助界面
-        public void Prog_ShowAwardHelp(AwardItem ai)
+        public void ShowAwardHelp(AwardItem ai)
         {
             awardHelpObj.SetActive(true);
             GameObject closeButton = awardHelpObj.transform.Find("bg/BtnClose").gameObject;
-            EffectButtonEvent.SetButtonCallBack(closeButton, false, Prog_AwardHelp_Close_CallBack, false);
-            RALREVANInputMng.instance.Add(closeButton, Prog_AwardHelp_Close_CallBack);
+            EffectButtonEvent.SetButtonCallBack(closeButton, false, AwardHelp_Close_CallBack, false);
+            RALREVANInputMng.instance.Add(closeButton, AwardHelp_Close_CallBack);
 
             //nameLabel
             var label = awardHelpObj.transform.Find("Label").GetComponent<UILabel>();
@@ -219,51 +219,51 @@ namespace BririBex
             var userID = XDataMessage.m_GameClient.GetMyUserId();
             // The QR link carries the player's user id as uid and the award id as gid, added to
             // the configured expack URL.
-            var url2 = Prog_GetRandomUrl() + "?c=dapai&a=share&uid=" + userID + "&gid=" + ai.award_id;
+            var url2 = GetRandomUrl() + "?c=dapai&a=share&uid=" + userID + "&gid=" + ai.award_id;
 
             erwema.mainTexture = Main.instance.Texture2dQrCode(url2);
 
             button = winTitle.transform.Find("BtnGetAward").gameObject;
-            var ebe = EffectButtonEvent.SetButtonCallBack(button, true, Prog_AwardHelp_GetAward_CallBack, true);
+            var ebe = EffectButtonEvent.SetButtonCallBack(button, true, AwardHelp_GetAward_CallBack, true);
             ebe.parameter = ai;
         }
 
 
         //分享到微信好友
-        void Prog_AwardHelp_HyShare_CallBack(GameObject g)
+        void AwardHelp_HyShare_CallBack(GameObject g)
         {
             var ai = g.GetComponent<ButtonEvent>().parameter as AwardItem;
             var userID = XDataMessage.m_GameClient.GetMyUserId();
-            var url = Prog_GetRandomUrl() + "?c=dapai&a=share&uid=" + userID + "&gid=" + ai.award_id;
+            var url = GetRandomUrl() + "?c=dapai&a=share&uid=" + userID + "&gid=" + ai.award_id;
             ;
             var title = RALREVANTextManager.Instance.GetByID("160010", ai.award_title);
             var desc = RALREVANTextManager.Instance.GetByID("160011");
             // The WeChat link shares use a fixed "share_06" icon encoded as JPG, not the captured
             // share image.
-            var shareidon = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_06");
+            var shareidon = (Texture2D)RALREVANShareIconResManager.Instance.GetCurTextureByName("share_06");
             GameFacade.Instance.SendNotification("opensharecodetofriend", new RALREVANShareWxData(title, url, desc, shareidon.EncodeToJPG()));
         }
 
         //分享到微信朋友圈
-        void Prog_AwardHelp_PyqShare_CallBack(GameObject g)
+        void AwardHelp_PyqShare_CallBack(GameObject g)
         {
             var ai = g.GetComponent<ButtonEvent>().parameter as AwardItem;
             var title = RALREVANTextManager.Instance.GetByID("160009", ai.award_title);
             var desc = RALREVANTextManager.Instance.GetByID("160011");
             var userID = XDataMessage.m_GameClient.GetMyUserId();
-            var url = Prog_GetRandomUrl() + "?c=dapai&a=share&uid=" + userID + "&gid=" + ai.award_id;
+            var url = GetRandomUrl() + "?c=dapai&a=share&uid=" + userID + "&gid=" + ai.award_id;
             ;
-            var shareidon = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_06");
+            var shareidon = (Texture2D)RALREVANShareIconResManager.Instance.GetCurTextureByName("share_06");
             GameFacade.Instance.SendNotification("opensharecodetocircle", new RALREVANShareWxData(title, url, desc, shareidon.EncodeToJPG()));
         }
 
-        string Prog_GetRandomUrl()
+        string GetRandomUrl()
         {
             return AwardList.expack_url;
         }
 
         //领取奖励
-        void Prog_AwardHelp_GetAward_CallBack(GameObject g)
+        void AwardHelp_GetAward_CallBack(GameObject g)
         {
             var ai = g.GetComponent<ButtonEvent>().parameter as AwardItem;
             // Claiming from the help panel needs the count to equal the maximum exactly. Anything
@@ -273,25 +273,25 @@ namespace BririBex
                 var desc = RALREVANTextManager.Instance.GetByID("160020");
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public",
                     new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160019"), desc,
-                        RALREVANTextManager.Instance.GetByID("160021"), Prog_AlertMatchEnd_CallBack));
+                        RALREVANTextManager.Instance.GetByID("160021"), AlertMatchEnd_CallBack));
             }
             else
             {
-                Prog_BtnGetAward_CallBack(g);
+                BtnGetAward_CallBack(g);
             }
         }
 
-        void Prog_AwardHelp_Close_CallBack(GameObject g)
+        void AwardHelp_Close_CallBack(GameObject g)
         {
             // This unlocks "AwardMediatorShowAwardHelp". Opening the help panel in this class
             // takes no lock under that key.
-            SSWYUIMask.Instance.Prog_UnLock("AwardMediatorShowAwardHelp");
+            SSWYUIMask.Instance.UnLock("AwardMediatorShowAwardHelp");
             awardHelpObj.SetActive(false);
         }
         #endregion
 
         //根据不同识别获得路径
-        string Prog_GetPicturePath(AwardItem ai)
+        string GetPicturePath(AwardItem ai)
         {
             string path = string.Empty;
             string res = string.Empty;
@@ -321,20 +321,20 @@ namespace BririBex
             return path;
         }
 
-        void Prog_DownLoadAwardTexture(GameObject textureObj, AwardItem ai)
+        void DownLoadAwardTexture(GameObject textureObj, AwardItem ai)
         {
-            SSWYUILoading.Instance.Prog_Show("DownLoadAwardTexture");
-            SSWYUIMask.Instance.Prog_Lock("DownLoadAwardTexture", 99);
-            SSWYUILoading.Instance.Prog_ShowLoadWebTextureProgress();
-            string path = Prog_GetPicturePath(ai);
-            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(textureObj, path, ai.award_icon_vesion,
-                Prog_DownLoadAwardTextureCallBack, null);
+            SSWYUILoading.Instance.Show("DownLoadAwardTexture");
+            SSWYUIMask.Instance.Lock("DownLoadAwardTexture", 99);
+            SSWYUILoading.Instance.ShowLoadWebTextureProgress();
+            string path = GetPicturePath(ai);
+            RALREVANLoadWebTexture.Instance.LoadTexture2D(textureObj, path, ai.award_icon_vesion,
+                DownLoadAwardTextureCallBack, null);
         }
 
-        void Prog_DownLoadAwardTextureCallBack(int state)
+        void DownLoadAwardTextureCallBack(int state)
         {
-            SSWYUILoading.Instance.Prog_Hide("DownLoadAwardTexture");
-            SSWYUIMask.Instance.Prog_UnLock("DownLoadAwardTexture");
+            SSWYUILoading.Instance.Hide("DownLoadAwardTexture");
+            SSWYUIMask.Instance.UnLock("DownLoadAwardTexture");
             // The loading state is cleared before the view check, so a download that finishes
             // after the view is gone still releases the lock.
             if (_view == null)
@@ -343,15 +343,15 @@ namespace BririBex
         }
 
         //显示分享UI
-        public void Prog_ShowShare(AwardItem ai)
+        public void ShowShare(AwardItem ai)
         {
             // The share panel stays hidden until the prize picture has finished downloading. The
             // download callback turns it back on.
             awardShareObj.SetActive(false);
 
             var closeButton = awardShareObj.transform.Find("BtnClose").gameObject;
-            EffectButtonEvent.SetButtonCallBack(closeButton, true, Prog_Share_BtnClose_CallBack, false);
-            RALREVANInputMng.instance.Add(closeButton, Prog_Share_BtnClose_CallBack);
+            EffectButtonEvent.SetButtonCallBack(closeButton, true, Share_BtnClose_CallBack, false);
+            RALREVANInputMng.instance.Add(closeButton, Share_BtnClose_CallBack);
             var texture = awardShareObj.transform.Find("goods/Texture").gameObject;
             var label = awardShareObj.transform.Find("goods/titlebg/Label").GetComponent<UILabel>();
             label.text = ai.award_title;
@@ -416,10 +416,10 @@ namespace BririBex
                 pyq_icon.spriteName = "分享到朋友圈";
                 pyq_iconsp.spriteName = "朋友圈";
                 pyq_text.color = Color.white;
-                EffectButtonEvent.SetButtonCallBack(saveToHy, true, Prog_Share_HyShare_CallBack, true);
+                EffectButtonEvent.SetButtonCallBack(saveToHy, true, Share_HyShare_CallBack, true);
                 EffectButtonEvent.Get(saveToHy).parameter = ai;
 
-                EffectButtonEvent.SetButtonCallBack(saveToPyq, true, Prog_Share_PyqShare_CallBack, true);
+                EffectButtonEvent.SetButtonCallBack(saveToPyq, true, Share_PyqShare_CallBack, true);
                 EffectButtonEvent.Get(saveToPyq).parameter = ai;
             }
             else
@@ -435,7 +435,7 @@ namespace BririBex
                 savephoto.SetActive(true);
                 saveToHy.SetActive(false);
                 saveToPyq.SetActive(false);
-                EffectButtonEvent.SetButtonCallBack(savephoto, true, Prog_Share_photo, true);
+                EffectButtonEvent.SetButtonCallBack(savephoto, true, Share_photo, true);
                 EffectButtonEvent.Get(savephoto).parameter = ai;
             }
 
@@ -447,14 +447,14 @@ namespace BririBex
             savetojqb.SetActive(true);
             saveToHy.SetActive(false);
             saveToPyq.SetActive(false);
-            EffectButtonEvent.SetButtonCallBack(savedestop, true, Prog_Share_SaveDeakTop, true);
+            EffectButtonEvent.SetButtonCallBack(savedestop, true, Share_SaveDeakTop, true);
             EffectButtonEvent.Get(savedestop).parameter = ai;
 
-            EffectButtonEvent.SetButtonCallBack(savetojqb, true, Prog_Share_SaveClipboard, true);
+            EffectButtonEvent.SetButtonCallBack(savetojqb, true, Share_SaveClipboard, true);
             EffectButtonEvent.Get(savetojqb).parameter = ai;
 
             //下载奖品预览
-            Prog_DownLoadAwardTexture(texture, ai);
+            DownLoadAwardTexture(texture, ai);
 
             var lb_matchname = awardShareUiObj.transform.Find("lb_matchName").GetComponent<UILabel>();
             var ranking_label = awardShareUiObj.transform.Find("description/ranking").GetComponent<UILabel>();
@@ -500,10 +500,10 @@ namespace BririBex
                 name_label.text = XDataMessage.m_GameClient.GetMyUserName();
             }
             var shareawardtexture = awardShareUiObj.transform.Find("goods/Texture").gameObject;
-            Prog_DownLoadAwardTexture(shareawardtexture, ai);
+            DownLoadAwardTexture(shareawardtexture, ai);
         }
 
-        public void Prog_HideTip()
+        public void HideTip()
         {
             if (awardShareObj == null)
                 return;
@@ -512,7 +512,7 @@ namespace BririBex
             tipObj.SetActive(false);
         }
 
-        void Prog_Share_HyShare_CallBack(GameObject g)
+        void Share_HyShare_CallBack(GameObject g)
         {
             AwardItem ai = g.GetComponent<EffectButtonEvent>().parameter as AwardItem;
             //打开微信并分享给好友
@@ -520,7 +520,7 @@ namespace BririBex
             Main.instance.StartCoroutine(DelayCaptureCamera(cam, awardShareUiObj, "hy", ai));
         }
 
-        void Prog_Share_PyqShare_CallBack(GameObject g)
+        void Share_PyqShare_CallBack(GameObject g)
         {
             AwardItem ai = g.GetComponent<EffectButtonEvent>().parameter as AwardItem;
             //打开微信并分享到朋友圈
@@ -531,7 +531,7 @@ namespace BririBex
 
         }
 
-        void Prog_Share_SaveDeakTop(GameObject g)
+        void Share_SaveDeakTop(GameObject g)
         {
             AwardItem ai = g.GetComponent<EffectButtonEvent>().parameter as AwardItem;
             Camera cam  = awardShareUiObj.transform.Find("camera").GetComponent<Camera>();
@@ -540,7 +540,7 @@ namespace BririBex
 
         }
 
-        void Prog_Share_SaveClipboard(GameObject g)
+        void Share_SaveClipboard(GameObject g)
         {
             AwardItem ai = g.GetComponent<EffectButtonEvent>().parameter as AwardItem;
             Camera cam  = awardShareUiObj.transform.Find("camera").GetComponent<Camera>();
@@ -548,7 +548,7 @@ namespace BririBex
             Main.instance.StartCoroutine(DelayCaptureCamera(cam, awardShareUiObj, "clipboard", ai));
         }
 
-        void Prog_Share_photo(GameObject g)
+        void Share_photo(GameObject g)
         {
             AwardItem ai = g.GetComponent<EffectButtonEvent>().parameter as AwardItem;
             Camera cam = awardShareUiObj.transform.Find("camera").GetComponent<Camera>();
@@ -556,15 +556,15 @@ namespace BririBex
             Main.instance.StartCoroutine(DelayCaptureCamera(cam, awardShareUiObj, "photo", ai));
         }
 
-        void Prog_Share_BtnClose_CallBack(GameObject g)
+        void Share_BtnClose_CallBack(GameObject g)
         {
             awardShareObj.SetActive(false);
         }
 
         IEnumerator DelayCaptureCamera(Camera cam, GameObject ui, string act, AwardItem ai)
         {
-            SSWYUILoading.Instance.Prog_Show("CaptureCamera");
-            SSWYUIMask.Instance.Prog_Lock("CaptureCamera", 99);
+            SSWYUILoading.Instance.Show("CaptureCamera");
+            SSWYUIMask.Instance.Lock("CaptureCamera", 99);
             ui.SetActive(true);
 
             // The half-second wait gives the share layout a chance to be laid out and get its
@@ -575,13 +575,13 @@ namespace BririBex
             // The capture size is fixed at 574×574 pixels, and ReadPixels reads that rect from the
             // render texture made to the same size. A different size must change both together or
             // the read falls outside the texture.
-            pic = Prog_CaptureCamera(cam, new Rect(0, 0, 574, 574));
+            pic = CaptureCamera(cam, new Rect(0, 0, 574, 574));
             // The share layout is shown only while it is captured and hidden again afterwards. The
             // loading lock is released here, before the result is sent on, so a failing handler
             // below cannot leave the screen locked.
             ui.SetActive(false);
-            SSWYUILoading.Instance.Prog_Hide("CaptureCamera");
-            SSWYUIMask.Instance.Prog_UnLock("CaptureCamera");
+            SSWYUILoading.Instance.Hide("CaptureCamera");
+            SSWYUIMask.Instance.UnLock("CaptureCamera");
             if (act == "hy")
             {
                 //发左图信息
@@ -613,7 +613,7 @@ namespace BririBex
             }
         }
 
-        byte[] Prog_CaptureCamera(Camera camera, Rect rect)
+        byte[] CaptureCamera(Camera camera, Rect rect)
         {
             RenderTexture rt = new RenderTexture((int)rect.width, (int)rect.height, 0);
             // The camera draws into the temporary texture, and RenderTexture.active must point at
@@ -636,12 +636,12 @@ namespace BririBex
             return bytes;
         }
 
-        void Prog_AlertMatchEnd_CallBack()
+        void AlertMatchEnd_CallBack()
         {
         }
 
         //退出
-        void Prog_BtnExit_CallBack(GameObject g)
+        void BtnExit_CallBack(GameObject g)
         {
             if (ExitCallBack != null)
             {
@@ -649,7 +649,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_HideUI()
+        public void HideUI()
         {
             if (_view != null)
             {

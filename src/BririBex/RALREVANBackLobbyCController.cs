@@ -32,24 +32,24 @@ namespace BririBex
             {
                 RALREVANRoomPController roomProxy = Facade.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
                 // A finished friend table switches the saved hall login mode to 1.
-                roomProxy.Prog_SetSaveLoginHallMode(1);
+                roomProxy.SetSaveLoginHallMode(1);
             }
             Main.instance.StopDelayBackLobby();
             TordaTia.RALREVANGamePController curGameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
             // Without a running game only the message and delay cleanup happen.
             if (curGameProxy.CurGame == null)
                 return;
-            SSWYUILoading.Instance.Prog_Hide("ExitGameDelayCmd");
-            SSWYUIMask.Instance.Prog_UnLock("ExitGameDelayCmd");
+            SSWYUILoading.Instance.Hide("ExitGameDelayCmd");
+            SSWYUIMask.Instance.UnLock("ExitGameDelayCmd");
             // An existing back lobby lock means a return is already under way, so a second call
             // stops here.
             if (SSWYUIMask.Instance.IsExitsKey("back lobby lock"))
                 return;
             // Locks stay on until EnterLobby finishes unloading the game resources.
-            SSWYUIMask.Instance.Prog_Lock("back lobby lock", 99);
-            SSWYUIMask.Instance.Prog_SetMaskAlpha(255);
-            SSWYUILoading.Instance.Prog_Show("destorygamereresource");
-            SSWYUIMask.Instance.Prog_Lock("destorygamereresource", 99);
+            SSWYUIMask.Instance.Lock("back lobby lock", 99);
+            SSWYUIMask.Instance.SetMaskAlpha(255);
+            SSWYUILoading.Instance.Show("destorygamereresource");
+            SSWYUIMask.Instance.Lock("destorygamereresource", 99);
             RALREVANPlayerPController curPlayerProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             curPlayerProxy.MyInfo.State = RALREVANPlayerState.GameEnd;
             curGameProxy.MatchID = -1;
@@ -57,7 +57,7 @@ namespace BririBex
             this.SendNotification("HelpMediatordestroy");
             // Resources are destroyed here; CurGame is cleared only after unloading reports
             // finished.
-            curGameProxy.CurGame.Prog_BackLobby();//销毁游戏中所有资源对象
+            curGameProxy.CurGame.BackLobby();//销毁游戏中所有资源对象
             TableMessageEvent.ClearTable();
             //角色回大厅音效播放
             RALREVANAudioClipManager.Instance.PlayBKSoundStart(49000001, true);
@@ -76,11 +76,11 @@ namespace BririBex
             TordaTia.RALREVANGamePController curGameProxy = this.Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
             // CurGame must stay set until unload completes, or the wait condition would have
             // nothing to poll.
-            yield return new WaitUntil(curGameProxy.CurGame.Prog_UnLoadFinish);
+            yield return new WaitUntil(curGameProxy.CurGame.UnLoadFinish);
             curGameProxy.CurGame = null;
             yield return 0;
-            SSWYUILoading.Instance.Prog_Hide("destorygamereresource");//游戏内资源平移到大厅时隐藏正在加载界面
-            SSWYUIMask.Instance.Prog_UnLock("destorygamereresource");
+            SSWYUILoading.Instance.Hide("destorygamereresource");//游戏内资源平移到大厅时隐藏正在加载界面
+            SSWYUIMask.Instance.UnLock("destorygamereresource");
             this.SendNotification("enter lobby", "back lobby");
 
             // Config is "days;flag;threshold"; for example, "3;1;1000" shows the prompt at most

@@ -39,7 +39,7 @@ namespace BririBex
 				ClientMessageEvent.InitMessage ();
 				TableMessageEvent.InitMessage ();
 			}
-			SSWYUIMask.Instance.Prog_SetMaskAlpha (255);
+			SSWYUIMask.Instance.SetMaskAlpha (255);
 			RALREVANAudioClipManager.Instance.UnloadLobby (true);
 			alertp = (RALREVANAlertPController)base.Facade.RetrieveProxy ("AlertProxy");
 			// Clears queued alerts before closing all open ones, so none reappears after logout.

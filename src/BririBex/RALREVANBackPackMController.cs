@@ -37,20 +37,20 @@ namespace BririBex
             set { m_viewComponent = value; }
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANBackPackVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.BackPack));
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.back += Prog_Close;
-            ViewComponent.closepage += Prog_Close;
-            ViewComponent.openlog += Prog_OpenLog;
-            ViewComponent.opensafebox += Prog_OpenSafeBox;
-            ViewComponent.itemevent += Prog_SelectItem;
-            ViewComponent.useBoxProps += Prog_UseBox;
-            ViewComponent.givebtn += Prog_Give;
-            ViewComponent.buttonEvent += Prog_ButtonEvent;
-            ViewComponent.Prog_Show();
-            base.Prog_Init();
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.back += Close;
+            ViewComponent.closepage += Close;
+            ViewComponent.openlog += OpenLog;
+            ViewComponent.opensafebox += OpenSafeBox;
+            ViewComponent.itemevent += SelectItem;
+            ViewComponent.useBoxProps += UseBox;
+            ViewComponent.givebtn += Give;
+            ViewComponent.buttonEvent += ButtonEvent;
+            ViewComponent.Show();
+            base.Init();
         }
 
         public override IList<string> ListNotificationInterests()
@@ -73,43 +73,43 @@ namespace BririBex
             // Destroy needs no view; the others wait for it, and SHOWUI builds it.
             if (notification.Name == DESTROY)
             {
-                Prog_Destroy();
+                Destroy();
                 return;
             }
             if (waiting)
             {
                 if (notification.Name == SHOWUI && ViewComponent == null)
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 case SHOWUI:
-                    ViewComponent.Prog_ShowUI();
+                    ViewComponent.ShowUI();
                     break;
                 case DATAINIT:
                     var items = (Dictionary<string, RALREVANItemInfo>)notification.Body;
                     if (selectIndex >= items.Count)
                         selectIndex = 0;
-                    ViewComponent.Prog_BackPackDataInit(items, selectIndex);
+                    ViewComponent.BackPackDataInit(items, selectIndex);
                     break;
                 case DATAREFRESH:
-                    Prog_Proxy().RefreshData();
+                    Proxy().RefreshData();
                     break;
                 case SHOWGIVENUM:
-                    ViewComponent.Prog_InitGivePage(selectIndex);
+                    ViewComponent.InitGivePage(selectIndex);
                     break;
                 case CLOSEGIVEPAGE:
-                    ViewComponent.Prog_CloseGivePage(null);
+                    ViewComponent.CloseGivePage(null);
                     break;
                 case SAVEFRIENDINFO:
-                    ViewComponent.Prog_SaveFriendInfo((string)notification.Body);
+                    ViewComponent.SaveFriendInfo((string)notification.Body);
                     break;
                 case CLOSEUSEBOXPAGE:
-                    ViewComponent.Prog_CloseUseBoxPage();
+                    ViewComponent.CloseUseBoxPage();
                     break;
             }
         }
@@ -117,7 +117,7 @@ namespace BririBex
         /// <summary>
         /// go is the selected row; its place among its siblings is the item's place in the bag.
         /// </summary>
-        private void Prog_SelectItem(GameObject go)
+        private void SelectItem(GameObject go)
         {
             selectItem = UIEventListener.Get(go).parameter as RALREVANItemInfo;
             int index;
@@ -125,26 +125,26 @@ namespace BririBex
                 selectIndex = index;
             // the chosen item's details: name, lots, dates and description
             if (selectItem != null)
-                ViewComponent.Prog_RefreshData(selectItem);
+                ViewComponent.RefreshData(selectItem);
         }
 
-        private void Prog_ButtonEvent(RALREVANBackPackVController.BtnEvent btnEvent)
+        private void ButtonEvent(RALREVANBackPackVController.BtnEvent btnEvent)
         {
             selectItem = btnEvent.itemInfo;
             string id = btnEvent.itemInfo.index;
             switch (btnEvent.btnType)
             {
                 case RALREVANBackPackVController.BtnType.Use:
-                    ViewComponent.Prog_UseBoxProps(null);
+                    ViewComponent.UseBoxProps(null);
                     break;
                 case RALREVANBackPackVController.BtnType.Buy:
-                    Prog_Proxy().SendBuy(id);
+                    Proxy().SendBuy(id);
                     break;
                 case RALREVANBackPackVController.BtnType.Send:
-                    Prog_Proxy().GiveCheck(id);
+                    Proxy().GiveCheck(id);
                     break;
                 case RALREVANBackPackVController.BtnType.Explain:
-                    Prog_Proxy().SendExplain(id);
+                    Proxy().SendExplain(id);
                     break;
             }
         }
@@ -152,21 +152,21 @@ namespace BririBex
         /// <summary>
         /// go is the chosen reward's button; its group row's name (0 beans, 1 diamonds) is the type.
         /// </summary>
-        private void Prog_UseBox(GameObject go)
+        private void UseBox(GameObject go)
         {
             if (selectItem == null)
                 return;
-            Prog_Proxy().UseBox(selectItem.index, go.transform.parent.name);
+            Proxy().UseBox(selectItem.index, go.transform.parent.name);
         }
 
-        private void Prog_Give(GameObject go)
+        private void Give(GameObject go)
         {
             if (selectItem == null)
                 return;
-            Prog_Proxy().GiveFriends(selectItem.index);
+            Proxy().GiveFriends(selectItem.index);
         }
 
-        private void Prog_OpenLog(GameObject go)
+        private void OpenLog(GameObject go)
         {
             if (selectItem == null)
                 return;
@@ -174,30 +174,30 @@ namespace BririBex
             logProxy.SendBuYuDaoJuLog(selectItem.index);
         }
 
-        private void Prog_OpenSafeBox(GameObject go)
+        private void OpenSafeBox(GameObject go)
         {
             var safeBoxProxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
             safeBoxProxy.Send_USet_Main_Message();
         }
 
-        private void Prog_Close()
+        private void Close()
         {
-            Prog_Destroy();
+            Destroy();
         }
 
-        private void Prog_Destroy()
+        private void Destroy()
         {
             if (ViewComponent != null)
             {
-                ViewComponent.Prog_Destroy();
+                ViewComponent.Destroy();
                 ViewComponent = null;
             }
             selectItem = null;
             selectIndex = 0;
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
         }
 
-        private RALREVANBackPackPController Prog_Proxy()
+        private RALREVANBackPackPController Proxy()
         {
             return GameFacade.Instance.RetrieveProxy(RALREVANBackPackPController.NAME) as RALREVANBackPackPController;
         }

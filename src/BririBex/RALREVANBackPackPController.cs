@@ -45,14 +45,14 @@ namespace BririBex
         {
             // The mask and loading indicator are keyed by NAME; every callback unlocks and hides
             // them first, so each request needs its callback to run.
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.USERPACK_VIEW, null, GetInitDataCallBack);
         }
         public void GetInitDataCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1')
             {
                 ParsingData();
@@ -73,8 +73,8 @@ namespace BririBex
         }
         public void UseBox(string id, string type)
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             // The first field selects the action on USER_ADMIN_ITEMS: 1 opens a box, 0 gives, 2
             // buys, 3 exchanges, and an empty list only checks giving.
             var inputinfo = new List<string>();
@@ -88,8 +88,8 @@ namespace BririBex
 
         public void UseBoxCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1')
             {
                 string[] strs = msg.Split(',');
@@ -129,8 +129,8 @@ namespace BririBex
         public void GiveCheck(string id)
         {
             currentOpeatorID = id;
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             var inputinfo = new List<string>();
             inputinfo.Add(id);
             SupportConnect.SendToSupportServer(DataCommand.USER_ADMIN_ITEMS, inputinfo, IsGiveCheckCallBack);
@@ -138,8 +138,8 @@ namespace BririBex
 
         public void IsGiveCheckCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1')
             {
                 // currentOpeatorID was set by GiveCheck; a reply for an item not in _items throws
@@ -200,8 +200,8 @@ namespace BririBex
 
         public void GiveFriends(string id)
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             var inputinfo = new List<string>();
             currentOpeatorID = id;
             inputinfo.Add("0");
@@ -215,8 +215,8 @@ namespace BririBex
 
         public void GiveFriendsCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1')
             {
                 RALREVANItemInfo itemInf = _items[currentOpeatorID];
@@ -236,8 +236,8 @@ namespace BririBex
         public void SendBuy(string id)
         {
             currentOpeatorID = id;
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             var inputinfo = new List<string>();
             currentOpeatorID = id;
             inputinfo.Add("2");
@@ -248,8 +248,8 @@ namespace BririBex
 
         private void SendBuyCallback(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1')
             {
                 string[] strs = msg.Split(',');
@@ -272,8 +272,8 @@ namespace BririBex
         public void SendExplain(string id)
         {
             currentOpeatorID = id;
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             var inputinfo = new List<string>();
             RALREVANItemInfo itemInfo = _items[id];
             currentOpeatorID = id;
@@ -286,8 +286,8 @@ namespace BririBex
 
         private void SendExplainCallback(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1')
             {
                 string[] strs = msg.Split(',');

@@ -160,7 +160,7 @@ namespace BririBex
 
         #endregion
 
-        #region Prog_RefreshData中用
+        #region RefreshData中用
 
         readonly Transform[] Item = new Transform[12];
 
@@ -207,13 +207,13 @@ namespace BririBex
 
             ///btnItem按钮容器
             btnItem = BackPackPanel.Find("BackPackPanel/BK3/BtnItem");
-            // The template is hidden and only its clones are shown. Prog_GetBtnItem copies it
+            // The template is hidden and only its clones are shown. GetBtnItem copies it
             // again when it runs out of clones.
             btnItem.gameObject.SetActive(false);
 
             itemParent = BackPackPanel.Find("BackPackPanel/BK3");
-            // Three action buttons are made up front because Prog_ShowBtnItem can show up to four.
-            // Prog_GetBtnItem clones more when all are in use.
+            // Three action buttons are made up front because ShowBtnItem can show up to four.
+            // GetBtnItem clones more when all are in use.
             for (int i = 0; i < 3; i++)
             {
                 GameObject _Item = NGUITools.AddChild(itemParent.gameObject, btnItem.gameObject);
@@ -225,18 +225,18 @@ namespace BririBex
 
             EffectButtonEvent.Get(LogBtn.gameObject).SetTarget(LogBtn.gameObject, LogBtn.gameObject);
             ///点击效果完毕后的操作
-            EffectButtonEvent.Get(LogBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OpenLog);
+            EffectButtonEvent.Get(LogBtn.gameObject).SetPlayTweenFinishCallBackWithObj(OpenLog);
 
             /// 打开背包保险柜按钮
             SafeBoxBtn = BackPackPanel.Find("BackPackPanel/BK3/SafeBoxBtn");
             EffectButtonEvent.Get(SafeBoxBtn.gameObject).SetTarget(SafeBoxBtn.gameObject, SafeBoxBtn.gameObject);
             ///点击效果完毕后的操作
-            EffectButtonEvent.Get(SafeBoxBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OpenSafeBox);
+            EffectButtonEvent.Get(SafeBoxBtn.gameObject).SetPlayTweenFinishCallBackWithObj(OpenSafeBox);
 
             /// 关闭背包按钮
             CloseBtn = BackPackPanel.Find("BackPackPanel/CloseBtn");
             EffectButtonEvent.Get(CloseBtn.gameObject).SetTarget(CloseBtn.gameObject);
-            EffectButtonEvent.Get(CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffEvent);
+            EffectButtonEvent.Get(CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOffEvent);
 
             EffectButtonEvent.Get(CloseBtn.gameObject).IsPressTruePlaySound = false;
             ///空白背景
@@ -256,15 +256,15 @@ namespace BririBex
 
             Give_Add = GivePanel.Find("Add");
             EffectButtonEvent.Get(Give_Add.gameObject).SetTarget(Give_Add.gameObject);
-            EffectButtonEvent.Get(Give_Add.gameObject).SetPressCallBackBool(Prog_GiveAdd);
+            EffectButtonEvent.Get(Give_Add.gameObject).SetPressCallBackBool(GiveAdd);
             Give_Reductionbtn = GivePanel.Find("Reductionbtn");
             EffectButtonEvent.Get(Give_Reductionbtn.gameObject).SetTarget(Give_Reductionbtn.gameObject);
-            EffectButtonEvent.Get(Give_Reductionbtn.gameObject).SetPressCallBackBool(Prog_GiveReduction);
+            EffectButtonEvent.Get(Give_Reductionbtn.gameObject).SetPressCallBackBool(GiveReduction);
             Give_Input = GivePanel.Find("Input");
 
             Give_CloseBtn = GivePanel.Find("CloseBtn");
             EffectButtonEvent.Get(Give_CloseBtn.gameObject).SetTarget(Give_CloseBtn.gameObject);
-            EffectButtonEvent.Get(Give_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CloseGivePage);
+            EffectButtonEvent.Get(Give_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(CloseGivePage);
             EffectButtonEvent.Get(Give_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
             Give_tips = GivePanel.Find("tips");
@@ -274,11 +274,11 @@ namespace BririBex
             Give_Btn = GivePanel.Find("NextBtn");
             EffectButtonEvent.Get(Give_Btn.gameObject).SetTarget(Give_Btn.gameObject, Give_Btn.gameObject);
             ///点击效果完毕后的操作
-            EffectButtonEvent.Get(Give_Btn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_GiveBtn);
+            EffectButtonEvent.Get(Give_Btn.gameObject).SetPlayTweenFinishCallBackWithObj(GiveBtn);
 
             FriendsList = GivePanel.Find("FriendsList").GetComponent<UIPopupList>();
             FriendsList.trueTypeFont = RALREVANGameFont.Instance.font;
-            EventDelegate.Add(FriendsList.onChange, Prog_OnSelectUser);
+            EventDelegate.Add(FriendsList.onChange, OnSelectUser);
 
             // friendnum falls back to 15 when text 100083 is missing or is not an integer. The
             // exception is ignored on purpose so that init goes on.
@@ -295,10 +295,10 @@ namespace BririBex
             GivePanel.Find("FriendsInput/tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100079"); ;
 
             //- ItemClick
-            RALREVANInputMng.instance.Add(CloseBtn.gameObject, Prog_BackOffEvent);
+            RALREVANInputMng.instance.Add(CloseBtn.gameObject, BackOffEvent);
             // The grid must have child nodes 0..11, each with an Item child, a Collider and a
             // UIToggle. A missing path throws here. Slots start hidden and cannot be clicked until
-            // Prog_BackPackDataInit fills them.
+            // BackPackDataInit fills them.
             for (int i = 0; i < Item.Length; i++)
             {
                 Item[i] = BackPackPanel.Find("BackPackPanel/Grid/" + i + "/Item");
@@ -306,24 +306,24 @@ namespace BririBex
                 Item[i].gameObject.SetActive(false);
                 Item[i].parent.GetComponent<Collider>().enabled = false;
                 //通过path找节点，找不到就会报错哦
-                UIEventListener.Get(Item[i].parent.gameObject).onClick += Prog_ItemEvent;
+                UIEventListener.Get(Item[i].parent.gameObject).onClick += ItemEvent;
             }
 
             //! ----------use gift box panel----------------
             if (_isShow)
                 _view.SetActive(true);
             // The cache is made new here, which throws away any list set through accounts before
-            // init. Prog_GetFriendInfo fills it from PlayerPrefs when the give page opens.
+            // init. GetFriendInfo fills it from PlayerPrefs when the give page opens.
             _accounts = new List<string>();//记录赠送好友cache
             useBoxPanel = _view.transform.Find("UseBoxPanel");
             useBoxClose = useBoxPanel.Find("btnClose");
-            EffectButtonEvent.SetButtonCallBack(useBoxClose.gameObject, false, Prog_UseBoxClose);
+            EffectButtonEvent.SetButtonCallBack(useBoxClose.gameObject, false, UseBoxClose);
 
             useBoxBeanBtn = useBoxPanel.Find("group/0/button");
-            EffectButtonEvent.SetButtonCallBack(useBoxBeanBtn.gameObject, true, Prog_UseBoxGetBean);
+            EffectButtonEvent.SetButtonCallBack(useBoxBeanBtn.gameObject, true, UseBoxGetBean);
 
             useBoxDiamodsBtn = useBoxPanel.Find("group/1/button");
-            EffectButtonEvent.SetButtonCallBack(useBoxDiamodsBtn.gameObject, true, Prog_UseBoxGetDiamonds);
+            EffectButtonEvent.SetButtonCallBack(useBoxDiamodsBtn.gameObject, true, UseBoxGetDiamonds);
 
             UILabel goldLabel = useBoxBeanBtn.Find("Label").GetComponent<UILabel>();
             goldLabel.text = RALREVANTextManager.Instance.GetByID("100090");
@@ -335,13 +335,13 @@ namespace BririBex
             diamon1Label.text = RALREVANTextManager.Instance.GetByID("100108");
             //礼物箱界面与使用界面不会同时出现。
             //出现后所有界面按钮无法点击
-            SSWYUIMask.Instance.Prog_Lock("BackPackMediator", 10);
+            SSWYUIMask.Instance.Lock("BackPackMediator", 10);
         }
 
         /// <summary>
         /// 显示我的物品界面
         /// </summary>
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             // Before the view is loaded, the show request is only recorded, and Prog_InitView acts
             // on it.
@@ -356,12 +356,12 @@ namespace BririBex
         /// 背包界面的关闭按钮
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_BackOffEvent(GameObject go)
+        public void BackOffEvent(GameObject go)
         {
             if (back != null)
                 back();
         }
-        void Prog_HideBtnItems()
+        void HideBtnItems()
         {
             for (int i = 0; i < btnItems.Count; i++)
             {
@@ -369,10 +369,10 @@ namespace BririBex
             }
         }
         /// <summary>
-        /// Reuses the first inactive button. Prog_HideBtnItems must run first, or every selection
+        /// Reuses the first inactive button. HideBtnItems must run first, or every selection
         /// would add new buttons.
         /// </summary>
-        GameObject Prog_GetBtnItem()
+        GameObject GetBtnItem()
         {
             for (int i = 0; i < btnItems.Count; i++)
             {
@@ -391,7 +391,7 @@ namespace BririBex
         /// </summary>
         /// <param name="info">需要操作到的数据 数据来源:背包</param>
 
-        void Prog_ShowBtnItem(RALREVANItemInfo info)
+        void ShowBtnItem(RALREVANItemInfo info)
         {
             // The order added here, Send, Use, Explain, Buy, decides which button goes on the left
             // in the two-button layout.
@@ -399,26 +399,26 @@ namespace BririBex
             /// 是否可以赠送
             if (info.can_send == 1)
             {
-                GameObject obj = Prog_SetBtnEvent(info, BtnType.Send);
+                GameObject obj = SetBtnEvent(info, BtnType.Send);
                 objs.Add(obj);
             }
             /// 是否可以使用
             if (info.can_use == 1)
             {
-                GameObject obj = Prog_SetBtnEvent(info, BtnType.Use);
+                GameObject obj = SetBtnEvent(info, BtnType.Use);
                 objs.Add(obj);
             }
 
             /// 是否可以说明
             if (info.can_explain == 1)
             {
-                GameObject obj = Prog_SetBtnEvent(info, BtnType.Explain);
+                GameObject obj = SetBtnEvent(info, BtnType.Explain);
                 objs.Add(obj);
             }
             /// 是否可以购买
             if (info.can_buy == 1)
             {
-                GameObject obj = Prog_SetBtnEvent(info, BtnType.Buy);
+                GameObject obj = SetBtnEvent(info, BtnType.Buy);
                 objs.Add(obj);
             }
             // Only one- and two-button layouts are placed here. Three or four buttons keep
@@ -434,9 +434,9 @@ namespace BririBex
             }
         }
 
-        GameObject Prog_SetBtnEvent(RALREVANItemInfo info, BtnType type)
+        GameObject SetBtnEvent(RALREVANItemInfo info, BtnType type)
         {
-            GameObject obj = Prog_GetBtnItem();
+            GameObject obj = GetBtnItem();
             obj.SetActive(true);
             obj.name = type.ToString();
             BtnEvent btnEvent = new BtnEvent();
@@ -444,8 +444,8 @@ namespace BririBex
             btnEvent.itemInfo = info;
 
             ///设置按钮点击效果回调函数
-            EffectButtonEvent.SetButtonCallBack(obj, true, Prog_ButtonEvent, true);
-            // The BtnEvent is stored on the button so that Prog_ButtonEvent can read it back from
+            EffectButtonEvent.SetButtonCallBack(obj, true, ButtonEvent, true);
+            // The BtnEvent is stored on the button so that ButtonEvent can read it back from
             // the clicked object. A reused button is given a new payload each time.
             EffectButtonEvent.Get(obj).parameter = btnEvent;
 
@@ -469,7 +469,7 @@ namespace BririBex
             return obj;
         }
 
-        void Prog_ButtonEvent(GameObject g)
+        void ButtonEvent(GameObject g)
         {
             BtnEvent btnEvent = (g.GetComponent<EffectButtonEvent>().parameter as BtnEvent);
             if (buttonEvent != null)
@@ -482,7 +482,7 @@ namespace BririBex
         /// <summary>
         /// 真正使用章鱼壳管
         /// </summary>
-        public void Prog_UseBoxProps(GameObject go)
+        public void UseBoxProps(GameObject go)
         {
             // Text 260030 must hold at least two ';'-separated fields, or indexing throws. "1;1"
             // opens the choice panel. "1;0" and "0;1" claim the bean or the diamond reward
@@ -492,19 +492,19 @@ namespace BririBex
             {
                 useBoxPanel.gameObject.SetActive(true);
                 // 通过输入管理器把界面的可点击物体添加进去
-                RALREVANInputMng.instance.Add(useBoxPanel.gameObject, Prog_UseBoxClose);
+                RALREVANInputMng.instance.Add(useBoxPanel.gameObject, UseBoxClose);
                 return;
             }
             if (stype[0] == "1" && stype[1] == "0")
             {
                 // 领取奖励
-                Prog_UseBoxGetBean(useBoxBeanBtn.gameObject);
+                UseBoxGetBean(useBoxBeanBtn.gameObject);
                 return;
             }
             if (stype[0] == "0" && stype[1] == "1")
             {
                 // 领取奖励
-                Prog_UseBoxGetDiamonds(useBoxDiamodsBtn.gameObject);
+                UseBoxGetDiamonds(useBoxDiamodsBtn.gameObject);
                 return;
             }
         }
@@ -512,14 +512,14 @@ namespace BririBex
         /// 章鱼壳管界面的关闭按钮
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_UseBoxClose(GameObject go)
+        public void UseBoxClose(GameObject go)
         {
             useBoxPanel.gameObject.SetActive(false);
         }
         /// <summary>
         /// 提示界面自动点击选择关闭按钮
         /// </summary>
-        public void Prog_CloseUseBoxPage()
+        public void CloseUseBoxPage()
         {
             if (useBoxPanel != null)
                 useBoxPanel.gameObject.SetActive(false);
@@ -528,7 +528,7 @@ namespace BririBex
         /// 选中获得金豆
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_UseBoxGetBean(GameObject go)
+        public void UseBoxGetBean(GameObject go)
         {
             if (useBoxProps != null)
                 useBoxProps(go);
@@ -537,7 +537,7 @@ namespace BririBex
         /// Both reward buttons raise the same event. The listener can only tell them apart by the
         /// GameObject it is passed.
         /// </summary>
-        public void Prog_UseBoxGetDiamonds(GameObject go)
+        public void UseBoxGetDiamonds(GameObject go)
         {
             if (useBoxProps != null)
                 useBoxProps(go);
@@ -547,7 +547,7 @@ namespace BririBex
         /// 背包界面的关闭按钮
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_ClosePage(GameObject go)
+        public void ClosePage(GameObject go)
         {
             if (back != null)
                 back();
@@ -556,7 +556,7 @@ namespace BririBex
         /// <summary>
         /// 查看物品详情/物品赠送记录按钮
         /// </summary>
-        public void Prog_OpenLog(GameObject go)
+        public void OpenLog(GameObject go)
         {
             if (openlog != null)
                 openlog(go);
@@ -564,7 +564,7 @@ namespace BririBex
         /// <summary>
         /// 跳转到个人背包中的保险柜/确认是否开启背包保险柜
         /// </summary>
-        public void Prog_OpenSafeBox(GameObject go)
+        public void OpenSafeBox(GameObject go)
         {
             if (opensafebox != null)
                 opensafebox(go);
@@ -573,16 +573,16 @@ namespace BririBex
         #region InitFriendsPage
 
         ///Cache中选中的下拉列选项
-        void Prog_OnSelectUser()
+        void OnSelectUser()
         {
             Friends_Input.value = FriendsList.value;
         }
-        void Prog_OnSelectionChange()
+        void OnSelectionChange()
         {
         }
-        void Prog_InitFriendsList()
+        void InitFriendsList()
         {
-            Prog_GetFriendInfo();//获取缓存的赠送记录
+            GetFriendInfo();//获取缓存的赠送记录
         }
 
         #endregion
@@ -591,7 +591,7 @@ namespace BririBex
         /// 刷新我的物品界面数据
         /// </summary>
         /// <param name="info">背包数据</param>
-        public void Prog_RefreshData(RALREVANItemInfo info)
+        public void RefreshData(RALREVANItemInfo info)
         {
             nametext.GetComponent<UILabel>().text = info.g_name;
             if (info.has_log == 1) LogBtn.gameObject.SetActive(true);
@@ -666,7 +666,7 @@ namespace BririBex
         /// <summary>
         /// item物品点击事件
         /// </summary>
-        public void Prog_ItemEvent(GameObject go)
+        public void ItemEvent(GameObject go)
         {
             // The icon is updated only while there is an itemevent listener, but the action
             // buttons below are rebuilt either way.
@@ -678,7 +678,7 @@ namespace BririBex
                 itemticon.gameObject.SetActive(go.name.Equals("0"));
                 if (go.name.Equals("0"))
                 {
-                    itemticon.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+                    itemticon.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
                 }
                 else
                 {
@@ -690,16 +690,16 @@ namespace BririBex
                 }
                 itemevent(go);
             }
-            Prog_HideBtnItems();
-            // The item info comes from the parameter set in Prog_BackPackDataInit. A slot that was
-            // never filled gives null, and Prog_ShowBtnItem would throw on it.
+            HideBtnItems();
+            // The item info comes from the parameter set in BackPackDataInit. A slot that was
+            // never filled gives null, and ShowBtnItem would throw on it.
             RALREVANItemInfo info = UIEventListener.Get(go).parameter as RALREVANItemInfo;
             string tag = go.name;
-            Prog_ShowBtnItem(info);
+            ShowBtnItem(info);
         }
 
         //背包->赠送->赠送按钮
-        public void Prog_GiveBtn(GameObject go)
+        public void GiveBtn(GameObject go)
         {
             if (givebtn != null)
             {
@@ -742,7 +742,7 @@ namespace BririBex
 
         }
 
-        public void Prog_BackPackDataInit(Dictionary<string, RALREVANItemInfo> items, int currSelectedIndex)
+        public void BackPackDataInit(Dictionary<string, RALREVANItemInfo> items, int currSelectedIndex)
         {
             // An empty dictionary leaves the grid as it is, with no selection and no button
             // refresh.
@@ -779,13 +779,13 @@ namespace BririBex
                 }
 
                 // Zero-count items show a grey icon. Non-"0" items use the "灰" sprite suffix,
-                // which Prog_ItemEvent removes later.
+                // which ItemEvent removes later.
                 if (int.Parse(item.Value.all_num) == 0)
                 {
                     string spriteName = item.Value.index;
                     if (item.Value.index.Equals("0"))
                     {
-                        itemtar.Find("icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_02");
+                        itemtar.Find("icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_02");
                     }
                     else
                     {
@@ -798,7 +798,7 @@ namespace BririBex
                     string spriteName1 = item.Value.index;
                     if (item.Value.index.Equals("0"))
                     {
-                        itemtar.Find("icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+                        itemtar.Find("icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
                     }
                     else
                     {
@@ -817,7 +817,7 @@ namespace BririBex
 
             // This runs the selection code by hand so the details and buttons match the
             // pre-selected slot, since setting the toggle does not raise the click.
-            Prog_ItemEvent(Item[currSelectedIndex].parent.gameObject);
+            ItemEvent(Item[currSelectedIndex].parent.gameObject);
         }
 
         /// <summary>
@@ -838,11 +838,11 @@ namespace BririBex
                 _num = string.Empty;
             return _num;
         }
-        private void Prog_CloseBack()
+        private void CloseBack()
         {
         }
 
-        public void Prog_SetItemInit()
+        public void SetItemInit()
         {
             //初始化选中第一条数据
             Item[0].parent.GetComponent<UIToggle>().value = true;
@@ -852,9 +852,9 @@ namespace BririBex
         /// <summary>
         /// 显示赠送界面的
         /// </summary>
-        public void Prog_InitFriendsPage()
+        public void InitFriendsPage()
         {
-            Prog_InitFriendsList();
+            InitFriendsList();
             FriendsList.items.Clear();
             //给下拉列表添加已经缓存过的 赠送记录
             for (int i = _accounts.Count; i > 0; i--)
@@ -892,11 +892,11 @@ namespace BririBex
         /// <summary>
         /// 初始化显示赠送和显示细节
         /// </summary>
-        public void Prog_InitGivePage(int selectIndex)
+        public void InitGivePage(int selectIndex)
         {
-            // Prog_InitDekaron must run before the input is reset so that the +/- state matches a
+            // InitDekaron must run before the input is reset so that the +/- state matches a
             // fresh panel. suishen is only set further down.
-            Prog_InitDekaron();
+            InitDekaron();
             /// SP 金豆有范例值
             Give_Input.Find("text").GetComponent<UILabel>().text = RALREVANBackPackPController._dekaron.MinQuantity;
             int _num1 = int.Parse(RALREVANBackPackPController._dekaron.ItemNumber);
@@ -915,9 +915,9 @@ namespace BririBex
             // after the label has shown the full figure. Add and Reduction depend on this offset.
             suishen = suishen - int.Parse(RALREVANBackPackPController._dekaron.MinQuantity);
 
-            Prog_OpenGivePage();
+            OpenGivePage();
         }
-        private void Prog_GiveAdd(GameObject go, bool isPress)
+        private void GiveAdd(GameObject go, bool isPress)
         {
             taskadd = 1;
             if (isPress)
@@ -937,7 +937,7 @@ namespace BririBex
             }
 
         }
-        private void Prog_GiveReduction(GameObject go, bool isPress)
+        private void GiveReduction(GameObject go, bool isPress)
         {
             taskadd = 2;
             if (isPress)
@@ -1101,7 +1101,7 @@ namespace BririBex
                 float delta = Time.deltaTime;
                 float _speed = 1;
                 money = 1;
-                Prog_SetAddCumulative(money);
+                SetAddCumulative(money);
                 yield return new WaitForSeconds(0.2f);
                 while (flag)
                 {
@@ -1117,13 +1117,13 @@ namespace BririBex
                         _speed = 100 * delta;
                         delta += Time.deltaTime;
                         money = money + money;
-                        Prog_SetAddCumulative(Mathf.RoundToInt(money));
+                        SetAddCumulative(Mathf.RoundToInt(money));
                         yield return new WaitForSeconds(0.1f);
                     }
                     else
                     {
                         money = 1;
-                        Prog_SetAddCumulative(money);
+                        SetAddCumulative(money);
                         yield return new WaitForSeconds(0.1f);
                     }
                 }
@@ -1133,7 +1133,7 @@ namespace BririBex
         /// taskadd records which button was last pressed, 1 for "+" and 2 for "-". Any other
         /// value means a tick does nothing.
         /// </summary>
-        private void Prog_SetAddCumulative(int money)
+        private void SetAddCumulative(int money)
         {
             switch (taskadd)
             {
@@ -1146,31 +1146,31 @@ namespace BririBex
             }
         }
 
-        private void Prog_OpenGivePage()
+        private void OpenGivePage()
         {
             GivePanel.gameObject.SetActive(true);
             // This lock is separate from the main backpack lock and is released only in
-            // Prog_CloseGivePage. Any other way of closing the panel leaves it locked.
-            SSWYUIMask.Instance.Prog_Lock("BackPackMediatorgive", 30);
+            // CloseGivePage. Any other way of closing the panel leaves it locked.
+            SSWYUIMask.Instance.Lock("BackPackMediatorgive", 30);
 
-            RALREVANInputMng.instance.Add(Give_CloseBtn.gameObject, Prog_CloseGivePage);
+            RALREVANInputMng.instance.Add(Give_CloseBtn.gameObject, CloseGivePage);
         }
         /// <summary>
         /// 关闭赠送界面面的关闭按钮
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_CloseGivePage(GameObject go)
+        public void CloseGivePage(GameObject go)
         {
             GivePanel.gameObject.SetActive(false);
             FriendsList.CloseSelf();
-            SSWYUIMask.Instance.Prog_UnLock("BackPackMediatorgive");
+            SSWYUIMask.Instance.UnLock("BackPackMediatorgive");
         }
 
         /// <summary>
         /// 缓存赠送好友的名字
         /// </summary>
         /// <param name="username">赠送好友的名字</param>
-        public void Prog_SaveFriendInfo(string username)
+        public void SaveFriendInfo(string username)
         {
             int listcount = _accounts.Count;
 
@@ -1191,7 +1191,7 @@ namespace BririBex
             if (listcount >= friendnum)
             {
                 //去掉最早的一个赠送记录，所有记录依次前移一位，添加上新的好友赠送纪录
-                Prog_FriendReSorting(username);
+                FriendReSorting(username);
             }
             else
             {
@@ -1209,7 +1209,7 @@ namespace BririBex
         /// <summary>
         /// 将之前缓存过的记录赋值到赠送记录  创建以玩家账号为键值  赠送记录为对应值得键值对
         /// </summary>
-        void Prog_GetFriendInfo()
+        void GetFriendInfo()
         {
             int countvalue = 0;
             RALREVANPlayerPController mRALREVANPlayerPController = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
@@ -1237,7 +1237,7 @@ namespace BririBex
         /// <summary>
         /// 每次点击赠送后 计算按钮灰色状态
         /// </summary>
-        private void Prog_InitDekaron()
+        private void InitDekaron()
         {
             //用于显示赠送界面 "+" 或者 "-" 按钮 是否为灰色的关联条件
             int MinQuantity = int.Parse(RALREVANBackPackPController._dekaron.MinQuantity);
@@ -1280,7 +1280,7 @@ namespace BririBex
         /// 好友赠送记录达到上限的时候，则优先将第一个好友ID移除，后续的ID依次向前移
         /// </summary>
         /// <param name="name"></param>
-        void Prog_FriendReSorting(string name)
+        void FriendReSorting(string name)
         {
             //记录每个账号的名字
             RALREVANPlayerPController mRALREVANPlayerPController =

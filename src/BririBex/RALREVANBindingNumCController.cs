@@ -24,8 +24,8 @@ namespace BririBex
             _num = account_pwd.Key;
 
             SupportConnect.SendToSupportServer(DataCommand.GAME_CARDPROMOTER_RESPONSE, promoters, CallBack);
-            SSWYUIMask.Instance.Prog_Lock("binding num", 99);
-            SSWYUILoading.Instance.Prog_Show("binding num");
+            SSWYUIMask.Instance.Lock("binding num", 99);
+            SSWYUILoading.Instance.Show("binding num");
         }
 
         /// <summary>
@@ -35,8 +35,8 @@ namespace BririBex
         /// <param name="str">String.</param>
         private void CallBack(char ch, string str)
         {
-            SSWYUIMask.Instance.Prog_UnLock("binding num");
-            SSWYUILoading.Instance.Prog_Hide("binding num");
+            SSWYUIMask.Instance.UnLock("binding num");
+            SSWYUILoading.Instance.Hide("binding num");
 
             string content = ch + "|" + str;
             SendNotification("BindingNumMediatordealcallback", content);

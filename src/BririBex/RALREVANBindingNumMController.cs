@@ -52,30 +52,30 @@ namespace BririBex
         private static DelegateBridge __Hotfix0_add_finish;
         private static DelegateBridge __Hotfix0_remove_finish;
         private static DelegateBridge __Hotfix0_OnRegister;
-        private static DelegateBridge __Hotfix0_Prog_Init;
+        private static DelegateBridge __Hotfix0_Init;
         private static DelegateBridge __Hotfix0_OnRemove;
-        private static DelegateBridge __Hotfix0_Prog_LoadFinish;
+        private static DelegateBridge __Hotfix0_LoadFinish;
         private static DelegateBridge __Hotfix0_ListNotificationInterests;
         private static DelegateBridge __Hotfix0_HandleNotification;
         private static DelegateBridge __Hotfix0_Showbinding;
-        private static DelegateBridge __Hotfix0_Prog_DealCallBack;
-        private static DelegateBridge __Hotfix0_Prog_Callback;
-        private static DelegateBridge __Hotfix0_Prog_CallbackFail;
+        private static DelegateBridge __Hotfix0_DealCallBack;
+        private static DelegateBridge __Hotfix0_Callback;
+        private static DelegateBridge __Hotfix0_CallbackFail;
         private static DelegateBridge __Hotfix0_get_ViewComponent;
         private static DelegateBridge __Hotfix0_set_ViewComponent;
-        private static DelegateBridge __Hotfix0_Prog_RefreshTime;
-        private static DelegateBridge __Hotfix0_Prog_Exit;
-        private static DelegateBridge __Hotfix0_Prog_Binding;
-        private static DelegateBridge __Hotfix0_Prog_SendCode;
-        private static DelegateBridge __Hotfix0_Prog_SetMobile;
-        private static DelegateBridge __Hotfix0_Prog_SetMobileCallBack;
-        private static DelegateBridge __Hotfix0_Prog_ShwoBindingPage;
-        private static DelegateBridge __Hotfix0_Prog_WaitForSecond;
-        private static DelegateBridge __Hotfix0_Prog_SendUnCode;
-        private static DelegateBridge __Hotfix0_Prog_SendUnCodeCallBack;
-        private static DelegateBridge __Hotfix0_Prog_UnBinding;
-        private static DelegateBridge __Hotfix0_Prog_GoStore;
-        private static DelegateBridge __Hotfix0_Prog_CloseAlert;
+        private static DelegateBridge __Hotfix0_RefreshTime;
+        private static DelegateBridge __Hotfix0_Exit;
+        private static DelegateBridge __Hotfix0_Binding;
+        private static DelegateBridge __Hotfix0_SendCode;
+        private static DelegateBridge __Hotfix0_SetMobile;
+        private static DelegateBridge __Hotfix0_SetMobileCallBack;
+        private static DelegateBridge __Hotfix0_ShwoBindingPage;
+        private static DelegateBridge __Hotfix0_WaitForSecond;
+        private static DelegateBridge __Hotfix0_SendUnCode;
+        private static DelegateBridge __Hotfix0_SendUnCodeCallBack;
+        private static DelegateBridge __Hotfix0_UnBinding;
+        private static DelegateBridge __Hotfix0_GoStore;
+        private static DelegateBridge __Hotfix0_CloseAlert;
 
         /// <summary>
         /// The add and remove accessors use a compare-and-swap retry loop, so concurrent
@@ -128,7 +128,7 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Raised once with the outcome when the screen exits. Prog_Exit clears it after invoking
+        /// Raised once with the outcome when the screen exits. Exit clears it after invoking
         /// it.
         /// </summary>
         public event Action<bool> finish
@@ -177,7 +177,7 @@ namespace BririBex
 
         public RALREVANBindingNumMController() : base("BindingNumMediator")
         {
-            // Default fee, used until a failure reply in Prog_SetMobileCallBack supplies the real
+            // Default fee, used until a failure reply in SetMobileCallBack supplies the real
             // fee from the server.
             this.bindingmoney = 0x186a0;
             DelegateBridge bridge = _c__Hotfix0_ctor;
@@ -220,15 +220,15 @@ namespace BririBex
             }
             else
             {
-                // These unsubscriptions mirror the subscriptions in Prog_Init. If the view was
+                // These unsubscriptions mirror the subscriptions in Init. If the view was
                 // already destroyed and nulled, this dereferences null.
-                this.ViewComponent.loadFinish -= new Action(this.Prog_LoadFinish);
-                this.ViewComponent.exit -= new Action<bool>(this.Prog_Exit);
-                this.ViewComponent.sendCode -= new Action<string>(this.Prog_SendCode);
-                this.ViewComponent.binding -= new Action<string, string>(this.Prog_Binding);
-                this.ViewComponent.sendUnCode -= new Action(this.Prog_SendUnCode);
-                this.ViewComponent.unbinding -= new Action<string, string>(this.Prog_UnBinding);
-                this.ViewComponent.SetMobile -= new Action<string, string, string>(this.Prog_SetMobile);
+                this.ViewComponent.loadFinish -= new Action(this.LoadFinish);
+                this.ViewComponent.exit -= new Action<bool>(this.Exit);
+                this.ViewComponent.sendCode -= new Action<string>(this.SendCode);
+                this.ViewComponent.binding -= new Action<string, string>(this.Binding);
+                this.ViewComponent.sendUnCode -= new Action(this.SendUnCode);
+                this.ViewComponent.unbinding -= new Action<string, string>(this.UnBinding);
+                this.ViewComponent.SetMobile -= new Action<string, string, string>(this.SetMobile);
                 base.OnRemove();
             }
         }
@@ -256,13 +256,13 @@ namespace BririBex
                 {
                     if (notification.Name.Equals("BindingNumMediatorshow binding") || notification.Name.Equals("BindingNumMediatorshow_forcebinding"))
                     {
-                        this.Prog_Init();
+                        this.Init();
                     }
                     else if (notification.Name.Equals("BindingNumMediatorshow unbinding"))
                     {
-                        this.Prog_Init();
+                        this.Init();
                     }
-                    this.Prog_Enqueue(notification);
+                    this.Enqueue(notification);
                 }
                 else
                 {
@@ -288,9 +288,9 @@ namespace BririBex
                             break;
 
                         case "BindingNumMediatorshow unbinding":
-                            this.ViewComponent.Prog_ShowUI(true);
+                            this.ViewComponent.ShowUI(true);
                             RALREVANInputMng.instance.Stop("BindingNumMediator");
-                            this.ViewComponent.Prog_SetPanelShow("_panelUnbundlingHelp");
+                            this.ViewComponent.SetPanelShow("_panelUnbundlingHelp");
                             break;
 
                         case "BindingNumMediatorshow binding vcode":
@@ -303,9 +303,9 @@ namespace BririBex
                                 CurTime = 60;
                                 // The coroutine runs on Main's MonoBehaviour because a mediator
                                 // cannot start coroutines itself.
-                                Main.instance.StartCoroutine(this.Prog_WaitForSecond());
+                                Main.instance.StartCoroutine(this.WaitForSecond());
                             }
-                            this.ViewComponent.Prog_ShowBindingVCode(str);
+                            this.ViewComponent.ShowBindingVCode(str);
                             break;
 
                         case "BindingNumMediatorshow unbinding vcode":
@@ -313,35 +313,35 @@ namespace BririBex
                             if ((CurTime == -1) || (CurTime == 0))
                             {
                                 CurTime = 60;
-                                Main.instance.StartCoroutine(this.Prog_WaitForSecond());
+                                Main.instance.StartCoroutine(this.WaitForSecond());
                             }
-                            this.ViewComponent.Prog_ShowUnBindingVCode(str2);
+                            this.ViewComponent.ShowUnBindingVCode(str2);
                             break;
 
                         case "BindingNumMediatorshow result":
                             str3 = notification.Body.ToString();
-                            this.ViewComponent.Prog_ShowResult(str3);
+                            this.ViewComponent.ShowResult(str3);
                             RALREVANAlertInfo body = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), str3);
                             base.SendNotification("AlertMediatorshow_message_public", body);
                             break;
 
                         case "BindingNumMediatorchange num":
                             str4 = notification.Body.ToString();
-                            this.ViewComponent.Prog_ChangeNum(str4);
+                            this.ViewComponent.ChangeNum(str4);
                             break;
 
                         case "BindingNumMediatorshow inspcection":
                             str5 = notification.Body.ToString();
-                            this.ViewComponent.Prog_ShowInspcetion(str5);
+                            this.ViewComponent.ShowInspcetion(str5);
                             break;
 
                         case "BindingNumMediatorshow Steps1":
                             str6 = notification.Body.ToString();
-                            this.ViewComponent.Prog_ShowSteps1(str6);
+                            this.ViewComponent.ShowSteps1(str6);
                             break;
 
                         case "BindingNumMediatorload":
-                            this.Prog_Init();
+                            this.Init();
                             break;
 
                         case "BindingNumMediatorupdate time":
@@ -352,7 +352,7 @@ namespace BririBex
                             CurTime = num;
                             if (this.ViewComponent != null)
                             {
-                                this.ViewComponent.Prog_UpdateTime(num);
+                                this.ViewComponent.UpdateTime(num);
                             }
                             break;
 
@@ -361,20 +361,20 @@ namespace BririBex
 
                         case "BindingNumMediatordestroy":
                             // The mask is unlocked even when no view exists, so that the input
-                            // lock set in Showbinding or Prog_SetMobileCallBack is always
+                            // lock set in Showbinding or SetMobileCallBack is always
                             // released.
-                            SSWYUIMask.Instance.Prog_UnLock("BindingNumMediator");
+                            SSWYUIMask.Instance.UnLock("BindingNumMediator");
                             if (this.ViewComponent != null)
                             {
-                                this.ViewComponent.Prog_Destroy();
+                                this.ViewComponent.Destroy();
                                 // The reference is nulled so later exit or destroy notifications
-                                // skip a second Prog_Destroy.
+                                // skip a second Destroy.
                                 this.ViewComponent = null;
                             }
                             break;
 
                         case "BindingNumMediatordealcallback":
-                            this.Prog_DealCallBack(notification.Body as string);
+                            this.DealCallBack(notification.Body as string);
                             break;
 
                         case "BindingNumMediatorhide":
@@ -384,9 +384,9 @@ namespace BririBex
             }
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_Init;
+            DelegateBridge bridge = __Hotfix0_Init;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -396,21 +396,21 @@ namespace BririBex
                 // Each call builds a fresh view and rewires all handlers. The previous view is
                 // expected to have been destroyed and nulled by an exit or destroy path.
                 this.ViewComponent = new RALREVANBindingNumVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.BindingNum));
-                this.ViewComponent.loadFinish += new Action(this.Prog_LoadFinish);
-                this.ViewComponent.exit += new Action<bool>(this.Prog_Exit);
-                this.ViewComponent.sendCode += new Action<string>(this.Prog_SendCode);
-                this.ViewComponent.binding += new Action<string, string>(this.Prog_Binding);
-                this.ViewComponent.sendUnCode += new Action(this.Prog_SendUnCode);
-                this.ViewComponent.unbinding += new Action<string, string>(this.Prog_UnBinding);
-                this.ViewComponent.SetMobile += new Action<string, string, string>(this.Prog_SetMobile);
-                this.ViewComponent.Prog_Show();
-                base.Prog_Init();
+                this.ViewComponent.loadFinish += new Action(this.LoadFinish);
+                this.ViewComponent.exit += new Action<bool>(this.Exit);
+                this.ViewComponent.sendCode += new Action<string>(this.SendCode);
+                this.ViewComponent.binding += new Action<string, string>(this.Binding);
+                this.ViewComponent.sendUnCode += new Action(this.SendUnCode);
+                this.ViewComponent.unbinding += new Action<string, string>(this.UnBinding);
+                this.ViewComponent.SetMobile += new Action<string, string, string>(this.SetMobile);
+                this.ViewComponent.Show();
+                base.Init();
             }
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_LoadFinish;
+            DelegateBridge bridge = __Hotfix0_LoadFinish;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -421,7 +421,7 @@ namespace BririBex
                 {
                     this.loadFinishHandler();
                 }
-                base.Prog_LoadFinish();
+                base.LoadFinish();
             }
         }
 
@@ -434,26 +434,26 @@ namespace BririBex
             }
             else
             {
-                // Input is locked under this mediator's name. Prog_Exit, Prog_CallbackFail and the
+                // Input is locked under this mediator's name. Exit, CallbackFail and the
                 // destroy notification unlock it under the same name.
-                SSWYUIMask.Instance.Prog_Lock("BindingNumMediator", 0x3b);
+                SSWYUIMask.Instance.Lock("BindingNumMediator", 0x3b);
                 // A countdown still in progress means a code was already sent, so the code entry
                 // page is reopened for the last number instead of the phone input page.
                 if (CurTime == 0)
                 {
-                    this.ViewComponent.Prog_ShowUI(true);
+                    this.ViewComponent.ShowUI(true);
                 }
                 else
                 {
-                    this.ViewComponent.Prog_ShowBindingVCode(RALREVANSendBindingCodeCController.num);
+                    this.ViewComponent.ShowBindingVCode(RALREVANSendBindingCodeCController.num);
                 }
-                this.ViewComponent.Prog_RefreshTime((uint) CurTime);
+                this.ViewComponent.RefreshTime((uint) CurTime);
             }
         }
 
-        private void Prog_DealCallBack(string msg)
+        private void DealCallBack(string msg)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_DealCallBack;
+            DelegateBridge bridge = __Hotfix0_DealCallBack;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, msg);
@@ -483,22 +483,22 @@ namespace BririBex
                     // show 200042. The final else branch cannot be reached for an int.
                     if (num > 0)
                     {
-                        RALREVANAlertInfo info3 = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200109", new string[] { num.ToString() }), new Action(this.Prog_Callback));
+                        RALREVANAlertInfo info3 = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200109", new string[] { num.ToString() }), new Action(this.Callback));
                         base.SendNotification("AlertMediatorshow_message_public", info3);
                     }
                     else if (num == 0)
                     {
-                        RALREVANAlertInfo info5 = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200042"), new Action(this.Prog_Callback));
+                        RALREVANAlertInfo info5 = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200042"), new Action(this.Callback));
                         base.SendNotification("AlertMediatorshow_message_public", info5);
                     }
                     else if (num < 0)
                     {
-                        RALREVANAlertInfo info7 = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200042"), new Action(this.Prog_Callback));
+                        RALREVANAlertInfo info7 = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200042"), new Action(this.Callback));
                         base.SendNotification("AlertMediatorshow_message_public", info7);
                     }
                     else
                     {
-                        RALREVANAlertInfo info9 = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200042"), new Action(this.Prog_Callback));
+                        RALREVANAlertInfo info9 = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200042"), new Action(this.Callback));
                         base.SendNotification("AlertMediatorshow_message_public", info9);
                     }
                     // Resetting the countdown makes the next Showbinding open the phone input page
@@ -511,30 +511,30 @@ namespace BririBex
             }
         }
 
-        private void Prog_Callback()
+        private void Callback()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_Callback;
+            DelegateBridge bridge = __Hotfix0_Callback;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                this.Prog_Exit(true);
+                this.Exit(true);
             }
         }
 
-        private void Prog_CallbackFail()
+        private void CallbackFail()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_CallbackFail;
+            DelegateBridge bridge = __Hotfix0_CallbackFail;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                SSWYUIMask.Instance.Prog_UnLock("BindingNumMediator");
-                this.ViewComponent.Prog_Destroy();
+                SSWYUIMask.Instance.UnLock("BindingNumMediator");
+                this.ViewComponent.Destroy();
                 this.ViewComponent = null;
                 // Tears the view down and reopens the binding page from scratch. The view must be
                 // non-null at this point.
@@ -542,9 +542,9 @@ namespace BririBex
             }
         }
 
-        private void Prog_RefreshTime()
+        private void RefreshTime()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_RefreshTime;
+            DelegateBridge bridge = __Hotfix0_RefreshTime;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -558,15 +558,15 @@ namespace BririBex
                 if (num < 0f)
                 {
                     num = 0f;
-                    Main.updateEvent -= new Action(this.Prog_RefreshTime);
+                    Main.updateEvent -= new Action(this.RefreshTime);
                 }
-                this.ViewComponent.Prog_RefreshTime((uint) num);
+                this.ViewComponent.RefreshTime((uint) num);
             }
         }
 
-        private void Prog_Exit(bool success)
+        private void Exit(bool success)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_Exit;
+            DelegateBridge bridge = __Hotfix0_Exit;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp20(this, success);
@@ -575,8 +575,8 @@ namespace BririBex
             {
                 // Unlocking and unsubscribing happen first, so that a handler invoked below can
                 // reopen the screen without inheriting the lock or the timer.
-                SSWYUIMask.Instance.Prog_UnLock("BindingNumMediator");
-                Main.updateEvent -= new Action(this.Prog_RefreshTime);
+                SSWYUIMask.Instance.UnLock("BindingNumMediator");
+                Main.updateEvent -= new Action(this.RefreshTime);
                 if (this.finishHandler != null)
                 {
                     this.finishHandler(success);
@@ -586,15 +586,15 @@ namespace BririBex
                 }
                 if (this.ViewComponent != null)
                 {
-                    this.ViewComponent.Prog_Destroy();
+                    this.ViewComponent.Destroy();
                     this.ViewComponent = null;
                 }
             }
         }
 
-        private void Prog_Binding(string num, string code)
+        private void Binding(string num, string code)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_Binding;
+            DelegateBridge bridge = __Hotfix0_Binding;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp27(this, num, code);
@@ -602,15 +602,15 @@ namespace BririBex
             else
             {
                 // Stops the per-frame timer refresh before the bind request goes out.
-                Main.updateEvent -= new Action(this.Prog_RefreshTime);
+                Main.updateEvent -= new Action(this.RefreshTime);
                 KeyValuePair<string, string> body = new KeyValuePair<string, string>(num, code);
                 base.SendNotification("binding num", body);
             }
         }
 
-        private void Prog_SendCode(string num)
+        private void SendCode(string num)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_SendCode;
+            DelegateBridge bridge = __Hotfix0_SendCode;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, num);
@@ -619,36 +619,36 @@ namespace BririBex
             {
                 // Step "2" is the step used to request a code. The code argument is empty because
                 // none has been entered yet.
-                this.Prog_SetMobile("2", num, string.Empty);
+                this.SetMobile("2", num, string.Empty);
             }
         }
 
-        private void Prog_SetMobile(string steps, string phone, string code)
+        private void SetMobile(string steps, string phone, string code)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_SetMobile;
+            DelegateBridge bridge = __Hotfix0_SetMobile;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp164(this, steps, phone, code);
             }
             else
             {
-                // Input stays locked with the loading indicator shown until Prog_SetMobileCallBack
+                // Input stays locked with the loading indicator shown until SetMobileCallBack
                 // runs. If the server never calls back, the screen stays locked.
-                SSWYUIMask.Instance.Prog_Lock("BindingNumMediator", 0x63);
-                SSWYUILoading.Instance.Prog_Show("BindingNumMediator");
+                SSWYUIMask.Instance.Lock("BindingNumMediator", 0x63);
+                SSWYUILoading.Instance.Show("BindingNumMediator");
                 // Order matters: the server reads the list as step, phone, code.
                 List<string> parameter = new List<string> {
                     steps,
                     phone,
                     code
                 };
-                SupportConnect.SendToSupportServer((DataCommand) 12, parameter, new SupportConnCallBack(this.Prog_SetMobileCallBack));
+                SupportConnect.SendToSupportServer((DataCommand) 12, parameter, new SupportConnCallBack(this.SetMobileCallBack));
             }
         }
 
-        private void Prog_SetMobileCallBack(char ch, string str)
+        private void SetMobileCallBack(char ch, string str)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_SetMobileCallBack;
+            DelegateBridge bridge = __Hotfix0_SetMobileCallBack;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp511(this, ch, str);
@@ -657,9 +657,9 @@ namespace BririBex
             {
                 // The lock is released and then taken again with the same value that Showbinding
                 // uses, returning to the normal screen lock after the request lock.
-                SSWYUIMask.Instance.Prog_UnLock("BindingNumMediator");
-                SSWYUILoading.Instance.Prog_Hide("BindingNumMediator");
-                SSWYUIMask.Instance.Prog_Lock("BindingNumMediator", 0x3b);
+                SSWYUIMask.Instance.UnLock("BindingNumMediator");
+                SSWYUILoading.Instance.Hide("BindingNumMediator");
+                SSWYUIMask.Instance.Lock("BindingNumMediator", 0x3b);
                 // On success, the first character selects the step and the rest is the payload. An
                 // empty string throws in Substring.
                 if (ch == '1')
@@ -688,7 +688,7 @@ namespace BririBex
                 }
                 // On failure, a reply containing a comma is read as "fee,message". For example,
                 // "5000,Binding costs 5000" stores 5000 and shows the text, with a confirm button
-                // leading to Prog_ShwoBindingPage. Without a comma, only the message is shown, and
+                // leading to ShwoBindingPage. Without a comma, only the message is shown, and
                 // closing it destroys the screen.
                 if (ch == '0')
                 {
@@ -700,21 +700,21 @@ namespace BririBex
                         string s = str.Substring(0, str.IndexOf(","));
                         str = str.Substring(s.Length + 1, (str.Length - s.Length) - 1);
                         this.bindingmoney = int.Parse(s);
-                        RALREVANAlertInfo body = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), str, RALREVANTextManager.Instance.GetByID("200104"), RALREVANTextManager.Instance.GetByID("200105"), new Action(this.Prog_CloseAlert), new Action(this.Prog_ShwoBindingPage), BtnColor.red, BtnColor.green, true);
+                        RALREVANAlertInfo body = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), str, RALREVANTextManager.Instance.GetByID("200104"), RALREVANTextManager.Instance.GetByID("200105"), new Action(this.CloseAlert), new Action(this.ShwoBindingPage), BtnColor.red, BtnColor.green, true);
                         base.SendNotification("AlertMediatorshow_message_public", body);
                     }
                     else
                     {
-                        RALREVANAlertInfo info5 = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), str, new Action(this.Prog_GoStore));
+                        RALREVANAlertInfo info5 = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), str, new Action(this.GoStore));
                         base.SendNotification("AlertMediatorshow_message_public", info5);
                     }
                 }
             }
         }
 
-        private void Prog_ShwoBindingPage()
+        private void ShwoBindingPage()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_ShwoBindingPage;
+            DelegateBridge bridge = __Hotfix0_ShwoBindingPage;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -726,23 +726,23 @@ namespace BririBex
                 // the number last typed into the view.
                 if (this.bindingmoney <= this.pProxy.MyInfo.MyBean)
                 {
-                    this.Prog_SendCode(RALREVANBindingNumVController.currinputphone);
+                    this.SendCode(RALREVANBindingNumVController.currinputphone);
                 }
                 else
                 {
-                    RALREVANAlertInfo body = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200107"), RALREVANTextManager.Instance.GetByID("260007"), new Action(this.Prog_CloseAlert), true);
+                    RALREVANAlertInfo body = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200107"), RALREVANTextManager.Instance.GetByID("260007"), new Action(this.CloseAlert), true);
                     base.SendNotification("AlertMediatorshow_message_public", body);
                 }
             }
         }
 
-        private IEnumerator Prog_WaitForSecond()
+        private IEnumerator WaitForSecond()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_WaitForSecond;
-            return ((bridge == null) ? this.Prog_CountDown() : bridge.__Gen_Delegate_Imp60(this));
+            DelegateBridge bridge = __Hotfix0_WaitForSecond;
+            return ((bridge == null) ? this.CountDown() : bridge.__Gen_Delegate_Imp60(this));
         }
 
-        private IEnumerator Prog_CountDown()
+        private IEnumerator CountDown()
         {
             // Each tick decrements and publishes before waiting, so a start value of 60 shows 59
             // right away and reaches 0 after 59 more seconds. The loop exits only at exactly 0.
@@ -754,9 +754,9 @@ namespace BririBex
             }
         }
 
-        private void Prog_SendUnCode()
+        private void SendUnCode()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_SendUnCode;
+            DelegateBridge bridge = __Hotfix0_SendUnCode;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -765,14 +765,14 @@ namespace BririBex
             {
                 this.pProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
                 // The request is routed through a notification with the proxy's binding flag as
-                // the body. The reply is handled elsewhere, not by Prog_SendUnCodeCallBack.
+                // the body. The reply is handled elsewhere, not by SendUnCodeCallBack.
                 base.SendNotification("send unbinding code", this.pProxy.MyInfo.IsBindingPhone);
             }
         }
 
-        private void Prog_SendUnCodeCallBack(char ch, string str)
+        private void SendUnCodeCallBack(char ch, string str)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_SendUnCodeCallBack;
+            DelegateBridge bridge = __Hotfix0_SendUnCodeCallBack;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp511(this, ch, str);
@@ -782,18 +782,18 @@ namespace BririBex
                 // Both results open the same verification code panel.
                 if (ch == '1')
                 {
-                    this.ViewComponent.Prog_SetPanelShow("_panelVerificationCode");
+                    this.ViewComponent.SetPanelShow("_panelVerificationCode");
                 }
                 if (ch == '0')
                 {
-                    this.ViewComponent.Prog_SetPanelShow("_panelVerificationCode");
+                    this.ViewComponent.SetPanelShow("_panelVerificationCode");
                 }
             }
         }
 
-        private void Prog_UnBinding(string num, string code)
+        private void UnBinding(string num, string code)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_UnBinding;
+            DelegateBridge bridge = __Hotfix0_UnBinding;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp27(this, num, code);
@@ -801,16 +801,16 @@ namespace BririBex
             else
             {
                 // Stops the per-frame timer refresh before the unbind request goes out, as
-                // Prog_Binding does.
-                Main.updateEvent -= new Action(this.Prog_RefreshTime);
+                // Binding does.
+                Main.updateEvent -= new Action(this.RefreshTime);
                 KeyValuePair<string, string> body = new KeyValuePair<string, string>(num, code);
                 base.SendNotification("unbinding num", body);
             }
         }
 
-        private void Prog_GoStore()
+        private void GoStore()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_GoStore;
+            DelegateBridge bridge = __Hotfix0_GoStore;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -822,9 +822,9 @@ namespace BririBex
             }
         }
 
-        private void Prog_CloseAlert()
+        private void CloseAlert()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_CloseAlert;
+            DelegateBridge bridge = __Hotfix0_CloseAlert;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);

@@ -71,7 +71,7 @@ namespace BririBex
             _panel = _view.transform;
             //页面获取
             _panelBinding = _panel.FindChild("Binding");
-            // The keys added here are the names Prog_SetPanelShow expects. Dictionary.Add throws
+            // The keys added here are the names SetPanelShow expects. Dictionary.Add throws
             // on a duplicate key, so this setup must run only once per instance.
             panelDict.Add("_panelBinding", _panelBinding);
             _panelChangeNum = _panel.FindChild("ChangeNum");
@@ -94,23 +94,23 @@ namespace BririBex
             EffectButtonEvent.Get(_panel.Find("Binding/ButtonNext").gameObject).SetTarget(_panel.Find("Binding/ButtonNext").gameObject, _panel.Find("Binding/ButtonNext").gameObject);
             // Each button action runs when its press tween finishes, not at the moment of the
             // press.
-            EffectButtonEvent.Get(_panel.Find("Binding/ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SendCode);
+            EffectButtonEvent.Get(_panel.Find("Binding/ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(SendCode);
 
             EffectButtonEvent.Get(_panel.Find("Binding/ButtonClose").gameObject).SetTarget(_panel.Find("Binding/ButtonClose").gameObject);
-            EffectButtonEvent.Get(_panel.Find("Binding/ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+            EffectButtonEvent.Get(_panel.Find("Binding/ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Exit);
             // Close buttons are set not to play the press sound.
             EffectButtonEvent.Get(_panel.Find("Binding/ButtonClose").gameObject).IsPressTruePlaySound = false;
 
             EffectButtonEvent.Get(_panelSteps1.Find("ButtonNext").gameObject).SetTarget(_panelSteps1.Find("ButtonNext").gameObject, _panelSteps1.Find("ButtonNext").gameObject);
-            EffectButtonEvent.Get(_panelSteps1.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OpenChangeNum);
+            EffectButtonEvent.Get(_panelSteps1.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(OpenChangeNum);
 
             EffectButtonEvent.Get(_panelSteps1.Find("ButtonClose").gameObject).SetTarget(_panelSteps1.Find("ButtonClose").gameObject);
-            EffectButtonEvent.Get(_panelSteps1.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackBindingPage);
+            EffectButtonEvent.Get(_panelSteps1.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(BackBindingPage);
             EffectButtonEvent.Get(_panelSteps1.Find("ButtonClose").gameObject).IsPressTruePlaySound = false;
             //点击验证码界面
 
             EffectButtonEvent.Get(_panelVerificationCode.Find("ButtonClose").gameObject).SetTarget(_panelVerificationCode.Find("ButtonClose").gameObject);
-            EffectButtonEvent.Get(_panelVerificationCode.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+            EffectButtonEvent.Get(_panelVerificationCode.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Exit);
             EffectButtonEvent.Get(_panelVerificationCode.Find("ButtonClose").gameObject).IsPressTruePlaySound = false;
 
             //手机号输入报错
@@ -119,11 +119,11 @@ namespace BririBex
 
             //点击提交验证码
             EffectButtonEvent.Get(_panelVerificationCode.Find("ButtonNext").gameObject).SetTarget(_panelVerificationCode.Find("ButtonNext").gameObject, _panelVerificationCode.Find("ButtonNext").gameObject);
-            EffectButtonEvent.Get(_panelVerificationCode.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Submit);
+            EffectButtonEvent.Get(_panelVerificationCode.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Submit);
 
             //获取输入信息
             _inputPhone = _panelBinding.Find("Input").GetComponent<UIInput>();
-            UIEventListener.Get(_inputPhone.gameObject).onSelect += Prog_PhoneInput_OnValueChange;
+            UIEventListener.Get(_inputPhone.gameObject).onSelect += PhoneInput_OnValueChange;
 
             //获取发送验证码按钮
             _buttonSendVCodeT = _panelVerificationCode.Find("ButtonSendVCodeT");
@@ -135,11 +135,11 @@ namespace BririBex
           
                 
             //注册点击
-            UIEventListener.Get(_buttonSendVCodeT.gameObject).onClick += Prog_Send;
+            UIEventListener.Get(_buttonSendVCodeT.gameObject).onClick += Send;
 
             //输入框点击
             _inputCode = _panelVerificationCode.Find("Input").GetComponent<UIInput>();
-            UIEventListener.Get(_inputCode.gameObject).onSelect += Prog_CodeInput_OnValueChange;
+            UIEventListener.Get(_inputCode.gameObject).onSelect += CodeInput_OnValueChange;
 
             //错误显示空间获取
             _errorBinding = _panel.Find("Binding/Error");
@@ -151,30 +151,30 @@ namespace BririBex
             _panelInspcection.Find("ButtonNext").Find("Label").GetComponent<UILabel>().text=RALREVANTextManager.Instance.GetByID("200105");
           
             EffectButtonEvent.Get(_panelChangeNum.Find("ButtonClose").gameObject).SetTarget(_panelChangeNum.Find("ButtonClose").gameObject, _panelChangeNum.Find("ButtonClose").gameObject);
-            EffectButtonEvent.Get(_panelChangeNum.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackBindingPage);
+            EffectButtonEvent.Get(_panelChangeNum.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(BackBindingPage);
             EffectButtonEvent.Get(_panelChangeNum.Find("ButtonClose").gameObject).IsPressTruePlaySound = false;
 
             EffectButtonEvent.Get(_panelChangeNum.Find("ButtonNext").gameObject).SetTarget(_panelChangeNum.Find("ButtonNext").gameObject, _panelChangeNum.Find("ButtonNext").gameObject);
-            EffectButtonEvent.Get(_panelChangeNum.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SendSteps1);
+            EffectButtonEvent.Get(_panelChangeNum.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(SendSteps1);
 
             EffectButtonEvent.Get(_panelInspcection.Find("ButtonClose").gameObject).SetTarget(_panelInspcection.Find("ButtonClose").gameObject, _panelInspcection.Find("ButtonClose").gameObject);
-            EffectButtonEvent.Get(_panelInspcection.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackBindingPage);
+            EffectButtonEvent.Get(_panelInspcection.Find("ButtonClose").gameObject).SetPlayTweenFinishCallBackWithObj(BackBindingPage);
             EffectButtonEvent.Get(_panelInspcection.Find("ButtonClose").gameObject).IsPressTruePlaySound = false;
 
             EffectButtonEvent.Get(_panelInspcection.Find("ButtonNext").gameObject).SetTarget(_panelInspcection.Find("ButtonNext").gameObject, _panelInspcection.Find("ButtonNext").gameObject);
-            EffectButtonEvent.Get(_panelInspcection.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SendSteps2);
+            EffectButtonEvent.Get(_panelInspcection.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(SendSteps2);
 
             EffectButtonEvent.Get(_panelUnbundlingHelp.Find("ButtonNext").gameObject).SetTarget(_panelUnbundlingHelp.Find("ButtonNext").gameObject, _panelUnbundlingHelp.Find("ButtonNext").gameObject);
-            EffectButtonEvent.Get(_panelUnbundlingHelp.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowVerificationCode);
+            EffectButtonEvent.Get(_panelUnbundlingHelp.Find("ButtonNext").gameObject).SetPlayTweenFinishCallBackWithObj(ShowVerificationCode);
             // This input lock uses the same "BindingNumMediator" key that
-            // Prog_ShowVerificationCode passes to RALREVANInputMng.
-            SSWYUIMask.Instance.Prog_Lock("BindingNumMediator", 59);
+            // ShowVerificationCode passes to RALREVANInputMng.
+            SSWYUIMask.Instance.Lock("BindingNumMediator", 59);
             SetisForce();
         }
         /// <summary>
         /// Hides every direct child of the root, including ones that are not in panelDict.
         /// </summary>
-        void Prog_Hide()
+        void Hide()
         {
             foreach (Transform _item in _panel)
             {
@@ -189,7 +189,7 @@ namespace BririBex
         /// </summary>
         void SetisForce()
         {
-            // This is also reached from Prog_ShowUI after base.Prog_Show, which may leave no view.
+            // This is also reached from ShowUI after base.Show, which may leave no view.
             if (_view == null)
             {
                 return;
@@ -198,18 +198,18 @@ namespace BririBex
             // button could still be triggered through RALREVANInputMng.
             _panel.Find("Binding/ButtonClose").gameObject.SetActive(!RALREVANAlertPController.isForceBindingMobile);
             if(!RALREVANAlertPController.isForceBindingMobile){
-                RALREVANInputMng.instance.Add(_panel.Find("Binding/ButtonClose").gameObject,Prog_Exit);
+                RALREVANInputMng.instance.Add(_panel.Find("Binding/ButtonClose").gameObject,Exit);
             }
             _panelVerificationCode.Find("ButtonClose").gameObject.SetActive(!RALREVANAlertPController.isForceBindingMobile);
             if(!RALREVANAlertPController.isForceBindingMobile){
-                 RALREVANInputMng.instance.Add(_panelVerificationCode.Find("ButtonClose").gameObject,Prog_Exit);
+                 RALREVANInputMng.instance.Add(_panelVerificationCode.Find("ButtonClose").gameObject,Exit);
             }
         }
         /// <summary>
         /// Activates exactly one panel, by the key used in Prog_InitView. A key that matches
         /// nothing hides every panel.
         /// </summary>
-        public void Prog_SetPanelShow(string panelname)
+        public void SetPanelShow(string panelname)
         {
             foreach(KeyValuePair<string, Transform> item in panelDict){
                 if(item.Key == panelname){
@@ -220,23 +220,23 @@ namespace BririBex
                 }
             }
         }
-        void Prog_ShowBinding(GameObject go)
+        void ShowBinding(GameObject go)
         {
-            Prog_ShowUI(true);
+            ShowUI(true);
         }
 
-        void Prog_ShowUnbinding(GameObject go)
+        void ShowUnbinding(GameObject go)
         {
-            Prog_ShowUI(false);
+            ShowUI(false);
         }
 
         ///<summary>
         ///显示绑定
         ///</summary>
         ///<param Name="binding">true 绑定 false 解绑</param>
-        public void Prog_ShowUI(bool binding)
+        public void ShowUI(bool binding)
         {
-            base.Prog_Show();
+            base.Show();
             if (_view == null)
             {
                 return;
@@ -260,19 +260,19 @@ namespace BririBex
             {
                 _curState = State.Unbinding;
             }
-            Prog_DetectionScreen();
+            DetectionScreen();
             SetisForce();
         }
         /// <summary>
         /// 设置横屏
         /// </summary>
-        public void Prog_SetLandscape()
+        public void SetLandscape()
         {
         }
         /// <summary>
         /// 设置竖屏
         /// </summary>
-        public void Prog_SetPortrait()
+        public void SetPortrait()
         {
         }
 
@@ -280,9 +280,9 @@ namespace BririBex
         /// <summary>
         /// 显示绑定验证码输入
         /// </summary>
-       public void Prog_ShowBindingVCode(string str)
+       public void ShowBindingVCode(string str)
         {
-            Prog_Hide();
+            Hide();
             _view.SetActive(true);
             
             _panelVerificationCode.gameObject.SetActive(true);
@@ -300,12 +300,12 @@ namespace BririBex
             _curState = State.Binding;
 
             _labelTitle.text = RALREVANTextManager.Instance.GetByID("200034");
-            Prog_DetectionScreen();
+            DetectionScreen();
             SetisForce();
         }
-        public void Prog_ShowUnBindingVCode(string str)
+        public void ShowUnBindingVCode(string str)
         {
-            Prog_Hide();
+            Hide();
             _panelVerificationCode.gameObject.SetActive(true);
             _inputCode.value = string.Empty;
             _errorVCode.gameObject.SetActive(false);
@@ -319,13 +319,13 @@ namespace BririBex
             _curState = State.Unbinding;
 
             _labelTitle.text = RALREVANTextManager.Instance.GetByID("200050");
-            Prog_DetectionScreen();
+            DetectionScreen();
         }
         /// <summary>
         /// 输入Input focus 改变事件
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_PhoneInput_OnValueChange(GameObject go, bool state)
+        public void PhoneInput_OnValueChange(GameObject go, bool state)
         {
             // A number is checked only when the field loses focus. Anything other than exactly 11
             // characters shows the error, and gaining focus clears it.
@@ -355,7 +355,7 @@ namespace BririBex
         /// </summary>
         /// <param name="go"></param>
         /// <param name="state"></param>
-        public void Prog_CodeInput_OnValueChange(GameObject go, bool state)
+        public void CodeInput_OnValueChange(GameObject go, bool state)
         {
             if (state)
             {
@@ -364,7 +364,7 @@ namespace BririBex
             }
             else
             {
-                // An empty code on blur shows the error. Length is checked later, in Prog_Submit.
+                // An empty code on blur shows the error. Length is checked later, in Submit.
                 string code = _inputCode.value;
                 if (code.Length == 0)
                 {
@@ -383,23 +383,23 @@ namespace BririBex
         /// 点击返回绑定界面
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_BackBindingPage(GameObject go)
+        public void BackBindingPage(GameObject go)
         {
             // Going back also clears the typed number, so CheckNum will require it again.
-            Prog_SetPanelShow("_panelBinding");
+            SetPanelShow("_panelBinding");
             _inputPhone.value = string.Empty;
         }
 
-        public void Prog_BackChangeNumPage(GameObject go)
+        public void BackChangeNumPage(GameObject go)
         {
-            Prog_SetPanelShow("_panelChangeNum");
+            SetPanelShow("_panelChangeNum");
         }
 
         /// <summary>
         /// Unbinding uses the number already stored in the player's info, not any typed input. It
         /// is copied into the static field so that resend and submit use the same number.
         /// </summary>
-        public void Prog_ShowVerificationCode(GameObject go)
+        public void ShowVerificationCode(GameObject go)
         {
                     RALREVANInputMng.instance.Start("BindingNumMediator");
 
@@ -408,28 +408,28 @@ namespace BririBex
             // line then throws.
             RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             currinputphone = playerProxy.MyInfo.Phone;
-            Prog_ShowUnBindingVCode(playerProxy.MyInfo.Phone);
+            ShowUnBindingVCode(playerProxy.MyInfo.Phone);
         }
 
-        public void Prog_ShowInspcetion(string str)
+        public void ShowInspcetion(string str)
         {
-            Prog_SetPanelShow("_panelInspcection");
+            SetPanelShow("_panelInspcection");
             _panelInspcection.Find("LabelMsg1").GetComponent<UILabel>().text =str;
         }
 
-        public void Prog_ShowSteps1(string str)
+        public void ShowSteps1(string str)
         {
             // Registered on each call, so that closing this panel through the input manager
             // returns to the binding page.
-            RALREVANInputMng.instance.Add(_panelSteps1.Find("ButtonClose").gameObject,Prog_BackBindingPage);
-            Prog_SetPanelShow("_panelSteps1");
+            RALREVANInputMng.instance.Add(_panelSteps1.Find("ButtonClose").gameObject,BackBindingPage);
+            SetPanelShow("_panelSteps1");
             _panelSteps1.Find("LabelMsg1").GetComponent<UILabel>().text=str;
         }
         /// <summary>
         /// Only the exact strings "Binding" and "Unbinding" move to a success state. Any other
         /// message leaves the state unchanged.
         /// </summary>
-        public void Prog_ShowResult(string msg)
+        public void ShowResult(string msg)
         {
             if (msg.Equals("Binding"))
             {
@@ -439,27 +439,27 @@ namespace BririBex
             {
                 _curState = State.UnBindingSuccess;
             }
-            Prog_DetectionScreen();
+            DetectionScreen();
         }
 
-        void Prog_DetectionScreen()
+        void DetectionScreen()
         {
             // Only "P" selects portrait. The default empty value and every other value fall
             // through to landscape.
             if (landscapeorportrait == "P")
             {
-                Prog_SetPortrait();
+                SetPortrait();
             }
             else
             {
-                Prog_SetLandscape();
+                SetLandscape();
             }
         }
         /// <summary>
         /// 发送验证码电话号
         /// </summary>
         /// <param name="go"></param>
-        void Prog_SendCode(GameObject go)
+        void SendCode(GameObject go)
         {
             // CheckNum returns true when there is an error, so SetMobile is only raised for a
             // non-empty number of at least 11 characters.
@@ -476,12 +476,12 @@ namespace BririBex
         /// <summary>
         /// Sends step "1" for the number entered earlier and restarts the input manager.
         /// </summary>
-        void Prog_SendSteps1(GameObject go)
+        void SendSteps1(GameObject go)
         {
             SetMobile("1", currinputphone, string.Empty);
             RALREVANInputMng.instance.Start();
         }
-        void Prog_SendSteps2(GameObject go)
+        void SendSteps2(GameObject go)
         {
             SetMobile("2", currinputphone, string.Empty);
         }
@@ -489,13 +489,13 @@ namespace BririBex
         /// <summary>
         /// Stops the input manager before ChangeNum is shown.
         /// </summary>
-        void Prog_OpenChangeNum(GameObject go)
+        void OpenChangeNum(GameObject go)
         {
             RALREVANInputMng.instance.Stop();
-            Prog_SetPanelShow("_panelChangeNum");
+            SetPanelShow("_panelChangeNum");
         }
 
-        void Prog_SendUnCode(GameObject go)
+        void SendUnCode(GameObject go)
         {
             if (sendUnCode != null)
             {
@@ -507,7 +507,7 @@ namespace BririBex
         /// 重新发送验证码
         /// </summary>
         /// <param name="go"></param>
-        void Prog_Send(GameObject go)
+        void Send(GameObject go)
         {
             // A resend only goes out in the two in-progress states. Binding also needs a number to
             // have been entered, because the static field can still be null before the first
@@ -531,7 +531,7 @@ namespace BririBex
         /// 提交验证码
         /// </summary>
         /// <param name="go"></param>
-        void Prog_Submit(GameObject go)
+        void Submit(GameObject go)
         {
             _code = _inputCode.value;
             // The code must be exactly 4 characters. Blank or whitespace-only input shows text
@@ -572,7 +572,7 @@ namespace BririBex
         /// <summary>
         /// 刷新倒计时
         /// </summary>
-        public void Prog_RefreshTime(uint rTime){
+        public void RefreshTime(uint rTime){
             // At zero the active resend button returns with its normal label. Otherwise the
             // countdown button shows the remaining value, and the two buttons are never both
             // visible.
@@ -595,15 +595,15 @@ namespace BririBex
         /// 显示更改手机号界面
         /// </summary>
         /// <param Name="msg"></param>
-        public void Prog_ChangeNum(string msg)
+        public void ChangeNum(string msg)
         {
             // Clears every child panel first, so that only ChangeNum is visible with the supplied
             // text.
-            Prog_Hide();
+            Hide();
             _panelChangeNum.gameObject.SetActive(true);
 
             _panelChangeNum.FindChild("LabelContent").GetComponent<UILabel>().text = msg;
-            Prog_DetectionScreen();
+            DetectionScreen();
 
         }
 
@@ -611,7 +611,7 @@ namespace BririBex
         /// 退出界面
         /// </summary>
         /// <param name="go"></param>
-        void Prog_Exit(GameObject go)
+        void Exit(GameObject go)
         {
             if (exit != null)
             {
@@ -628,7 +628,7 @@ namespace BririBex
 
        /// <summary>
        /// A blur handler that only validates. It does not clear the error on focus the way
-       /// Prog_PhoneInput_OnValueChange does.
+       /// PhoneInput_OnValueChange does.
        /// </summary>
        void SelectInput(GameObject go, bool state)
         {
@@ -659,15 +659,15 @@ namespace BririBex
                 _errorBinding.FindChild("LabelError").GetComponent<UILabel>().text =RALREVANTextManager.Instance.GetByID("200033"); 
                 error = true;
             }
-            Prog_DetectionScreen();
+            DetectionScreen();
             return error;
         }
 
         /// <summary>
-        /// Same toggle as Prog_RefreshTime, for a signed count. Only exactly zero re-enables
+        /// Same toggle as RefreshTime, for a signed count. Only exactly zero re-enables
         /// resending.
         /// </summary>
-        public void Prog_UpdateTime(int time)
+        public void UpdateTime(int time)
         {
             if (time == 0)
             {
@@ -681,11 +681,11 @@ namespace BririBex
                 _buttonSendVCodeT.transform.gameObject.SetActive(false);
                 _buttonSendVCodeF.transform.FindChild("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200038",time.ToString());
                 }
-            Prog_DetectionScreen();
+            DetectionScreen();
         }
 
         /// <summary>
-        /// The numeric order carries meaning. Prog_Exit treats every value &gt;=
+        /// The numeric order carries meaning. Exit treats every value &gt;=
         /// BindingSuccess as success, so new in-progress states must stay below 2 and new
         /// success states must go above it.
         /// </summary>

@@ -53,16 +53,16 @@ namespace BririBex
             // 构造函数
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            // The view is built from the bubble UI asset, and Prog_LoadFinish runs when loading
+            // The view is built from the bubble UI asset, and LoadFinish runs when loading
             // completes.
             ViewComponent = new global::BririBex.RALREVANBubbleVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.AltaNexTipUi));
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            // Prog_Show is called here with no argument, while a later LOAD calls
-            // Prog_Show(false).
-            ViewComponent.Prog_Show();
-            base.Prog_Init();
+            ViewComponent.loadFinish += LoadFinish;
+            // Show is called here with no argument, while a later LOAD calls
+            // Show(false).
+            ViewComponent.Show();
+            base.Init();
         }
 
         public override void OnRegister()
@@ -122,11 +122,11 @@ namespace BririBex
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();
+                    Init();
                 }
                 // The LOAD that triggered the build is queued as well, so it is handled again once
                 // the view is ready.
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
 
@@ -134,21 +134,21 @@ namespace BririBex
             {
                 case LOAD:
                     {
-                        // Once loading is done, LOAD only calls Prog_Show(false) and does not
+                        // Once loading is done, LOAD only calls Show(false) and does not
                         // create a second view.
-                        ViewComponent.Prog_Show(false);
+                        ViewComponent.Show(false);
                         break;
                     }
                 case SHOW:
                     {
-                        ViewComponent.Prog_ShowUI();
+                        ViewComponent.ShowUI();
                         break;
                     }
                 case HIDE:
                     {
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_Hide();//隐藏
+                            ViewComponent.Hide();//隐藏
                         }
                         break;
                     }
@@ -156,7 +156,7 @@ namespace BririBex
                     {
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_Destroy();//销毁
+                            ViewComponent.Destroy();//销毁
                             // The reference is cleared so that a repeated DESTROY or HIDE skips
                             // the view.
                             ViewComponent = null;
@@ -166,12 +166,12 @@ namespace BririBex
                 case SHOWTIP:
                     {
                         // If the body is not a RALREVANBubbleMessage, the cast yields null.
-                        Prog_ShowTip(notification.Body as RALREVANBubbleMessage);//显示
+                        ShowTip(notification.Body as RALREVANBubbleMessage);//显示
                         break;
                     }
                 case SHOWDISCONNECTIONTIP:
                     {
-                        ViewComponent.Prog_ShowBreakTip(notification.Body as RALREVANBubbleMessage);
+                        ViewComponent.ShowBreakTip(notification.Body as RALREVANBubbleMessage);
                         break;
                     }
                 case HIDEDISCONNECTIONTIP:
@@ -182,11 +182,11 @@ namespace BririBex
                         {
                             // Convert.ToInt32 accepts a boxed int or a numeric string, and throws
                             // on text that is not a number.
-                            ViewComponent.Prog_HideBreakTip(Convert.ToInt32(notification.Body));
+                            ViewComponent.HideBreakTip(Convert.ToInt32(notification.Body));
                         }
                         else
                         {
-                            ViewComponent.Prog_HideBreakTip();
+                            ViewComponent.HideBreakTip();
                         }
                         break;
                     }
@@ -198,9 +198,9 @@ namespace BririBex
         /// seat:座位号
         /// direction：方向 TipDirection.LeftTop
         /// </summary>
-        private void Prog_ShowTip(RALREVANBubbleMessage message)
+        private void ShowTip(RALREVANBubbleMessage message)
         {
-            ViewComponent.Prog_ShowTip(message);
+            ViewComponent.ShowTip(message);
         }
     }
 }

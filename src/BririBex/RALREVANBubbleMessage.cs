@@ -42,7 +42,7 @@ namespace BririBex
         /// <param name="renderQueue">渲染顺序</param>
         public RALREVANBubbleMessage(int seat, TipDirection direction, UnityEngine.Transform parentNote, int renderQueue = 60)
         {
-            // This constructor leaves the message null, so Prog_ShowTip returns without drawing
+            // This constructor leaves the message null, so ShowTip returns without drawing
             // anything.
             _seat = seat;
             _direction = direction;

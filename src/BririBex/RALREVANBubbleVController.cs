@@ -68,12 +68,12 @@ namespace BririBex
         /// <summary>
         /// 显示UI界面
         /// </summary>
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             _view.SetActive(true);
         }
 
-        private void Prog_AddCache(int seat, GameObject tip)
+        private void AddCache(int seat, GameObject tip)
         {
             // An existing entry is overwritten, which drops the reference to any earlier object.
             if (cacheTip.ContainsKey(seat))
@@ -86,7 +86,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_AddBreakCache(int seat, GameObject tip)
+        private void AddBreakCache(int seat, GameObject tip)
         {
             if (cacheBreakTip.ContainsKey(seat))
             {
@@ -101,7 +101,7 @@ namespace BririBex
         /// <summary>
         /// 显示提示
         /// </summary>
-        public void Prog_ShowTip(RALREVANBubbleMessage message)
+        public void ShowTip(RALREVANBubbleMessage message)
         {
             TipDirection direction = message.Direction;
             Transform parentNote = message.ParentNote;
@@ -128,7 +128,7 @@ namespace BririBex
             GameObject tipObj = GameObject.Instantiate(tipsDictionary[direction]);
 
             //将泡泡放入缓存中
-            Prog_AddCache(message.Seat, tipObj);
+            AddCache(message.Seat, tipObj);
             tipObj.transform.parent = parentNote;
             tipObj.transform.localPosition = Vector3.zero;
             tipObj.transform.localScale = Vector3.one;
@@ -180,7 +180,7 @@ namespace BririBex
             bubbleTip.Play();
         }
 
-        public void Prog_ShowBreakTip(RALREVANBubbleMessage message)
+        public void ShowBreakTip(RALREVANBubbleMessage message)
         {
             //客户端连接状态不正常则不弹出提示
             if (!ElteNo.CBase.GameClient.IsConnectionOk()) return;
@@ -211,7 +211,7 @@ namespace BririBex
             GameObject tipObj = GameObject.Instantiate(tipsDictionary[direction]);
 
             //将泡泡放入缓存中
-            Prog_AddBreakCache(message.Seat, tipObj);
+            AddBreakCache(message.Seat, tipObj);
             tipObj.transform.parent = parentNote;
             tipObj.transform.localPosition = Vector3.zero;
             tipObj.transform.localScale = Vector3.one;
@@ -248,7 +248,7 @@ namespace BririBex
             bubbleTip.Show();
         }
 
-        public void Prog_HideBreakTip()
+        public void HideBreakTip()
         {
             //隐藏泡泡
             foreach (var item in cacheBreakTip.Values)
@@ -263,7 +263,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_HideBreakTip(int seat)
+        public void HideBreakTip(int seat)
         {
             if (cacheBreakTip.ContainsKey(seat) && cacheBreakTip[seat] != null)
             {

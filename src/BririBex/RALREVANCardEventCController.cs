@@ -11,7 +11,7 @@ namespace BririBex
             // A non-string body throws on the cast.
             string body = (string)notification.Body;
             TordaTia.RALREVANGamePController curGameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-            curGameProxy.CurGame.Prog_CardEvent(body);
+            curGameProxy.CurGame.CardEvent(body);
             this.SendNotification("EmoJiMediatorBouncePage");
         }
     }

@@ -67,23 +67,23 @@ namespace BririBex
 			base.OnRegister();
 		}
 
-		public override void Prog_Init()
+		public override void Init()
 		{
 			this.ViewComponent = new RALREVANChallengTaskVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.ChallengeTask));
-			this.ViewComponent.loadFinish += this.Prog_LoadFinish;
-			this.ViewComponent.function += this.Prog_Function;
-			this.ViewComponent.noTicket += this.Prog_NoTicket;
-			this.ViewComponent.noMoney += this.Prog_NoMoney;
-			this.ViewComponent.Prog_Show();
-			base.Prog_Init();
+			this.ViewComponent.loadFinish += this.LoadFinish;
+			this.ViewComponent.function += this.Function;
+			this.ViewComponent.noTicket += this.NoTicket;
+			this.ViewComponent.noMoney += this.NoMoney;
+			this.ViewComponent.Show();
+			base.Init();
 		}
 
 		public override void OnRemove()
 		{
-			this.ViewComponent.loadFinish -= this.Prog_LoadFinish;
-			this.ViewComponent.function -= this.Prog_Function;
-			this.ViewComponent.noTicket -= this.Prog_NoTicket;
-			this.ViewComponent.noMoney -= this.Prog_NoMoney;
+			this.ViewComponent.loadFinish -= this.LoadFinish;
+			this.ViewComponent.function -= this.Function;
+			this.ViewComponent.noTicket -= this.NoTicket;
+			this.ViewComponent.noMoney -= this.NoMoney;
 			base.OnRemove();
 		}
 
@@ -124,30 +124,30 @@ namespace BririBex
 			{
 				if (notification.Name.Equals("ChallengTaskMediatorload"))
 				{
-					this.Prog_Init();
+					this.Init();
 				}
-				this.Prog_Enqueue(notification);
+				this.Enqueue(notification);
 				return;
 			}
 			switch (notification.Name)
 			{
 			case LOAD:
 				// LOAD builds the view without showing it, while SHOW builds and displays it.
-				this.ViewComponent.Prog_Show(false);
+				this.ViewComponent.Show(false);
 				return;
 			case SHOW:
-				this.ViewComponent.Prog_Show(true);
+				this.ViewComponent.Show(true);
 				return;
 			case CLOSE:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_Hide();
+					this.ViewComponent.Hide();
 				}
 				return;
 			case HIDE:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_Hide();
+					this.ViewComponent.Hide();
 				}
 				return;
 			// Nulling the view after destroy lets the null checks in the other cases skip work
@@ -155,89 +155,89 @@ namespace BririBex
 			case DESTROY:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_Destroy();
+					this.ViewComponent.Destroy();
 					this.ViewComponent = null;
 				}
 				return;
 			case SETTASKBARACTIVE:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_SetTaskBarActive((bool)notification.Body);
+					this.ViewComponent.SetTaskBarActive((bool)notification.Body);
 				}
 				return;
 			case SETTASKBARENABLE:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_SetTaskBarEnable((bool)notification.Body);
+					this.ViewComponent.SetTaskBarEnable((bool)notification.Body);
 				}
 				return;
 			case SETTASKBARANCHOROFFSET:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_SetTaskBarPosition((float)notification.Body);
+					this.ViewComponent.SetTaskBarPosition((float)notification.Body);
 				}
 				return;
 			case SHOWCHALLENGTASKBEGIN:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_ShowChallengTaskBegin((LpRenWu)notification.Body);
+					this.ViewComponent.ShowChallengTaskBegin((LpRenWu)notification.Body);
 				}
 				return;
 			case SHOWCHALLENGTASKOVER:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_ShowChallengOver();
+					this.ViewComponent.ShowChallengOver();
 				}
 				return;
 			case HIDECHALLENGTASKBEGIN:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_HideChallengTaskBeginImmediate();
+					this.ViewComponent.HideChallengTaskBeginImmediate();
 				}
 				return;
 			case HIDECHALLENGTASKOVER:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_HideChallengTaskSucess();
+					this.ViewComponent.HideChallengTaskSucess();
 				}
 				return;
 			case ONLPRENWUCLICK:
-				this.Prog_OnChallengCallBack((ChallengCallBackInfo)notification.Body);
+				this.OnChallengCallBack((ChallengCallBackInfo)notification.Body);
 				return;
 			case UPDATETASKBAR:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_UpdateTaskBar();
+					this.ViewComponent.UpdateTaskBar();
 				}
 				return;
 			case SETTASKBARRENDERQ:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_SetTaskPanelRenderQ((int)notification.Body);
+					this.ViewComponent.SetTaskPanelRenderQ((int)notification.Body);
 				}
 				return;
 			case SETBUTTONSTATE:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_UpDateFlushBtnView((bool)notification.Body);
+					this.ViewComponent.UpDateFlushBtnView((bool)notification.Body);
 				}
 				return;
 			case OPENTASKBAR:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_OpenBar();
+					this.ViewComponent.OpenBar();
 				}
 				return;
 			case CLOSECHALLENGTIPS:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_CloseChallengTips();
+					this.ViewComponent.CloseChallengTips();
 				}
 				return;
 			case CLOSETASKBAR:
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_CloseBar();
+					this.ViewComponent.CloseBar();
 				}
 				return;
 			}
@@ -259,7 +259,7 @@ namespace BririBex
 		/// Dispatches a view click by button name, then by parent name. A button under Task1, Task2
 		/// or Task3 selects cost index 0, 1 or 2 for the cost display.
 		/// </summary>
-		public void Prog_Function(GameObject go)
+		public void Function(GameObject go)
 		{
 			string name = go.name;
 			if (name != null)
@@ -275,12 +275,12 @@ namespace BririBex
 					}
 					else
 					{
-						this.Prog_ConfirmChalleng();
+						this.ConfirmChalleng();
 					}
 				}
 				else
 				{
-					this.Prog_SkipTask();
+					this.SkipTask();
 				}
 			}
 			if (go != null)
@@ -296,17 +296,17 @@ namespace BririBex
 						{
 							if (name2 == "Task3")
 							{
-								this.ViewComponent.Prog_UpdateCost(2);
+								this.ViewComponent.UpdateCost(2);
 							}
 						}
 						else
 						{
-							this.ViewComponent.Prog_UpdateCost(1);
+							this.ViewComponent.UpdateCost(1);
 						}
 					}
 					else
 					{
-						this.ViewComponent.Prog_UpdateCost(0);
+						this.ViewComponent.UpdateCost(0);
 					}
 				}
 			}
@@ -316,11 +316,11 @@ namespace BririBex
 		/// The start button is unlocked first so that any server reply, success or failure, frees
 		/// it again.
 		/// </summary>
-		private void Prog_OnChallengCallBack(ChallengCallBackInfo cinfo)
+		private void OnChallengCallBack(ChallengCallBackInfo cinfo)
 		{
 			if (this.ViewComponent != null)
 			{
-				this.ViewComponent.Prog_UpDateFlushBtnView(true);
+				this.ViewComponent.UpDateFlushBtnView(true);
 			}
 			int action = cinfo.action;
 			// Actions 2 and 3 share one path: show the exchange entry and close the task-begin
@@ -335,19 +335,19 @@ namespace BririBex
 					}
 				}
 				base.SendNotification("LuckBoxMediatorsetduihuanhuafeiactive", true);
-				this.ViewComponent.Prog_HideChallengTaskBeginImmediate();
+				this.ViewComponent.HideChallengTaskBeginImmediate();
 				return;
 			}
 			// For action 1, errcode 2 means tickets are short and 4 means coins are short. Only 0
 			// counts as success, and any other code does nothing beyond the unlock.
 			if (cinfo.errcode == 2)
 			{
-				this.Prog_NoTicket();
+				this.NoTicket();
 				return;
 			}
 			if (cinfo.errcode == 4)
 			{
-				this.Prog_NoMoney();
+				this.NoMoney();
 				return;
 			}
 			if (cinfo.errcode == 0)
@@ -357,14 +357,14 @@ namespace BririBex
 				RALREVANGamePController gameController = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
 				if (gameController.CurGame != null)
 				{
-					gameController.CurGame.Prog_UpdateMyInfo();
+					gameController.CurGame.UpdateMyInfo();
 				}
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_UpdateTaskBar();
-					this.ViewComponent.Prog_HideChallengTaskBegin();
-					this.ViewComponent.Prog_ShowChallengTips();
-					this.ViewComponent.Prog_UpdateMyInfo();
+					this.ViewComponent.UpdateTaskBar();
+					this.ViewComponent.HideChallengTaskBegin();
+					this.ViewComponent.ShowChallengTips();
+					this.ViewComponent.UpdateMyInfo();
 				}
 				// After a successful start, network-delay handling and table messages are held
 				// back by 2 seconds.
@@ -374,7 +374,7 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_SkipTask()
+		private void SkipTask()
 		{
 			base.SendNotification("back lobby", null);
 		}
@@ -383,7 +383,7 @@ namespace BririBex
 		/// When a scene is loaded it goes back to the lobby first, then opens the store. The
 		/// argument -10 is passed unchanged.
 		/// </summary>
-		private void Prog_GotoCharge()
+		private void GotoCharge()
 		{
 			if (Main.instance.scene != null)
 			{
@@ -392,7 +392,7 @@ namespace BririBex
 			base.SendNotification("open store", -10);
 		}
 
-		private void Prog_CancerChalleng()
+		private void CancerChalleng()
 		{
 		}
 
@@ -400,38 +400,38 @@ namespace BririBex
 		/// The button is locked before the request is sent, so repeated taps cannot send duplicates
 		/// while the reply is pending.
 		/// </summary>
-		private void Prog_ConfirmChalleng()
+		private void ConfirmChalleng()
 		{
-			this.Prog_ClickLock();
+			this.ClickLock();
 			RALREVANChallengTaskPController taskProxy = GameFacade.Instance.RetrieveProxy("ChallengTaskProxy") as RALREVANChallengTaskPController;
 			// Act 1 is the start request. Its result comes back through ONLPRENWUCLICK.
 			// Selectitem_index starts at -1 until a task is chosen.
 			taskProxy.ClickRenWu(1, taskProxy.Selectitem_index);
 		}
 
-		private void Prog_NoTicket()
+		private void NoTicket()
 		{
-			base.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("270036"), RALREVANTextManager.Instance.GetByID("270037"), RALREVANTextManager.Instance.GetByID("270014"), RALREVANTextManager.Instance.GetByID("270015"), new Action(this.Prog_SkipTask), new Action(this.Prog_GotoCharge), BtnColor.red, BtnColor.green, true));
+			base.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("270036"), RALREVANTextManager.Instance.GetByID("270037"), RALREVANTextManager.Instance.GetByID("270014"), RALREVANTextManager.Instance.GetByID("270015"), new Action(this.SkipTask), new Action(this.GotoCharge), BtnColor.red, BtnColor.green, true));
 		}
 
-		private void Prog_NoMoney()
+		private void NoMoney()
 		{
 			RALREVANChallengTaskPController taskProxy = GameFacade.Instance.RetrieveProxy("ChallengTaskProxy") as RALREVANChallengTaskPController;
 			// Coins needed is the room minimum plus the selected task's cost. For example, a
 			// minimum of 5000 and a cost of 2000 gives 7000. This indexes rw_cost, so a task must
 			// be selected.
 			int needMoney = GameClient.GetRoomMinInput() + taskProxy.LpChallengReWu.rw_cost[taskProxy.Selectitem_index];
-			base.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("270009"), RALREVANTextManager.Instance.GetByID("270013", this.ViewComponent.Prog_TarnsFormNum((double)needMoney)), RALREVANTextManager.Instance.GetByID("270014"), RALREVANTextManager.Instance.GetByID("270015"), new Action(this.Prog_SkipTask), new Action(this.Prog_GotoCharge), BtnColor.red, BtnColor.green, true));
+			base.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("270009"), RALREVANTextManager.Instance.GetByID("270013", this.ViewComponent.TarnsFormNum((double)needMoney)), RALREVANTextManager.Instance.GetByID("270014"), RALREVANTextManager.Instance.GetByID("270015"), new Action(this.SkipTask), new Action(this.GotoCharge), BtnColor.red, BtnColor.green, true));
 		}
 
 		/// <summary>
 		/// Locks the start button and starts a 15-second fallback unlock in case no reply arrives.
 		/// </summary>
-		private void Prog_ClickLock()
+		private void ClickLock()
 		{
 			if (this.ViewComponent != null)
 			{
-				this.ViewComponent.Prog_UpDateFlushBtnView(false);
+				this.ViewComponent.UpDateFlushBtnView(false);
 			}
 			Main.instance.StartCoroutine(this.WaitUnLock());
 		}
@@ -445,7 +445,7 @@ namespace BririBex
 			yield return new WaitForSeconds(15f);
 			if (this.ViewComponent != null)
 			{
-				this.ViewComponent.Prog_UpDateFlushBtnView(true);
+				this.ViewComponent.UpDateFlushBtnView(true);
 			}
 		}
 	}

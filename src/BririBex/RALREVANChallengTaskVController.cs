@@ -119,35 +119,35 @@ namespace BririBex
 
 		    //按钮事件添加
 		    EffectButtonEvent.Get(btnClose).SetTarget(btnClose,btnClose);
-		    EffectButtonEvent.Get(btnClose).SetPlayTweenFinishCallBackWithObj(Prog_OnpressClose);
+		    EffectButtonEvent.Get(btnClose).SetPlayTweenFinishCallBackWithObj(OnpressClose);
 		    EffectButtonEvent.Get(btnClose).ToggleHuXiEffect(false);
 		    EffectButtonEvent.Get(btnClose).IsPressTruePlaySound = false;
 
 		    EffectButtonEvent.Get(btn_back).SetTarget(btn_back,btn_back);
-		    EffectButtonEvent.Get(btn_back).SetPlayTweenFinishCallBackWithObj(Prog_OnpressBackLobby);
+		    EffectButtonEvent.Get(btn_back).SetPlayTweenFinishCallBackWithObj(OnpressBackLobby);
 		    EffectButtonEvent.Get(btn_back).ToggleHuXiEffect(false);
 
 		    EffectButtonEvent.Get(btnClose).ToggleHuXiEffect(false);
 		    EffectButtonEvent.Get(btn_back).IsPressTruePlaySound = false;
 
 		    EffectButtonEvent.Get(btnStart).SetTarget(btnStart,btnStart);
-		    EffectButtonEvent.Get(btnStart).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnStart);
+		    EffectButtonEvent.Get(btnStart).SetPlayTweenFinishCallBackWithObj(PressBtnStart);
 		    EffectButtonEvent.Get(btnStart).IsPressTruePlaySound = false;
 
 		    EffectButtonEvent.Get(btnSkip).SetTarget(btnSkip,btnSkip);
-		    EffectButtonEvent.Get(btnSkip).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnSkip);
+		    EffectButtonEvent.Get(btnSkip).SetPlayTweenFinishCallBackWithObj(PressBtnSkip);
 		    EffectButtonEvent.Get(btnSkip).IsPressTruePlaySound = false;
 
 		    EffectButtonEvent.Get(_btnKnow).SetTarget(_btnKnow,_btnKnow);
-		    EffectButtonEvent.Get(_btnKnow).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnKnow);
+		    EffectButtonEvent.Get(_btnKnow).SetPlayTweenFinishCallBackWithObj(PressBtnKnow);
 		    EffectButtonEvent.Get(_btnKnow).IsPressTruePlaySound = false;
 
 		    // Removing a handler before adding it keeps one subscription even if the view is
 		    // initialised again.
-		    UIEventListener.Get(_taskBar.transform.Find("btnpanel/anchor2/bg/Btn").gameObject).onPress -= Prog_OnpressOpenTaskbar;
-		    UIEventListener.Get(_taskBar.transform.Find("btnpanel/anchor2/bg/Btn").gameObject).onPress += Prog_OnpressOpenTaskbar;
-		    UIEventListener.Get(btnCloseTask.gameObject).onPress -= Prog_OnPresCloseTask;
-		    UIEventListener.Get(btnCloseTask.gameObject).onPress += Prog_OnPresCloseTask;
+		    UIEventListener.Get(_taskBar.transform.Find("btnpanel/anchor2/bg/Btn").gameObject).onPress -= OnpressOpenTaskbar;
+		    UIEventListener.Get(_taskBar.transform.Find("btnpanel/anchor2/bg/Btn").gameObject).onPress += OnpressOpenTaskbar;
+		    UIEventListener.Get(btnCloseTask.gameObject).onPress -= OnPresCloseTask;
+		    UIEventListener.Get(btnCloseTask.gameObject).onPress += OnPresCloseTask;
 
 		    //任务面板初始化
 		    Main.instance.AnimationSample(_tChallengBegin.GetComponent<Animation>(),"challegeTask_challegeBegin_disappear", 0);
@@ -161,7 +161,7 @@ namespace BririBex
 
 	    }
 
-	    public void Prog_ShowChallengTaskBegin(LpRenWu lpRenwu)
+	    public void ShowChallengTaskBegin(LpRenWu lpRenwu)
 	    {
 		    // A null task hides the start panel instead of showing it.
 		    if(lpRenwu!=null)
@@ -172,7 +172,7 @@ namespace BririBex
 			    _tChallengOver.Find("Fail").gameObject.SetActive(false);
 			    _tChallengOver.Find("Success").gameObject.SetActive(false);
 			    _tChallengOver.gameObject.SetActive(false);
-			    Prog_CancleRefreshTime();
+			    CancleRefreshTime();
 			    _tChallengBegin.Find("Task/Task").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270030") + lpRenwu.rw_name;
 
 			    int maxIndex = lpRenwu.rw_award[0].Length - 1;
@@ -180,25 +180,25 @@ namespace BririBex
 			    // task slots. A task with more than three tiers would index past the arrays.
 			    for(int i=0;i<lpRenwu.rw_award_type.Length;i++)
 			    {
-				    tasknomal[i].Find("Spr_item").GetComponent<UISprite>().spriteName = Prog_GetAwardSptrteName(i, lpRenwu.rw_award_type[i]);
-				    tasknomal[i].Find("Lab_name").GetComponent<UILabel>().text = Prog_GetAwardTextname(lpRenwu.rw_award_type[i]);
+				    tasknomal[i].Find("Spr_item").GetComponent<UISprite>().spriteName = GetAwardSptrteName(i, lpRenwu.rw_award_type[i]);
+				    tasknomal[i].Find("Lab_name").GetComponent<UILabel>().text = GetAwardTextname(lpRenwu.rw_award_type[i]);
 
 				    // Text 270028 must hold an integer. Convert.ToInt32 throws on anything else.
 				    double diamondCount = System.Convert.ToInt32(RALREVANTextManager.Instance.GetByID("270028"));
 				    tasknomal[i].Find("Toggle/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270031");
-				    tasknomal[i].Find("Lab_cost").GetComponent<UILabel>().text = Prog_TarnsFormNum(lpRenwu.rw_cost[i]);
+				    tasknomal[i].Find("Lab_cost").GetComponent<UILabel>().text = TarnsFormNum(lpRenwu.rw_cost[i]);
 				    // Only type 0 shows a second value line, which is the summed stage amount
 				    // multiplied by the 270028 factor. Other types hide that line.
 				    if(lpRenwu.rw_award_type[i] == 0)
 				    {
-					    tasknomal[i].Find("Lab_value").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270027", Prog_TarnsFormNum(diamondCount*Prog_GetMaxAward(i,lpRenwu.rw_award)));
+					    tasknomal[i].Find("Lab_value").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270027", TarnsFormNum(diamondCount*GetMaxAward(i,lpRenwu.rw_award)));
 					    tasknomal[i].Find("Lab_value").gameObject.SetActive(true);
 
-					    tasknomal[i].Find("Lab_number").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100123",Prog_TarnsFormNum(Prog_GetMaxAward(i,lpRenwu.rw_award)).ToString());
+					    tasknomal[i].Find("Lab_number").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100123",TarnsFormNum(GetMaxAward(i,lpRenwu.rw_award)).ToString());
 				    }
 				    else
 				    {
-					    tasknomal[i].Find("Lab_number").GetComponent<UILabel>().text = Prog_TarnsFormNum(Prog_GetMaxAward(i,lpRenwu.rw_award)).ToString();
+					    tasknomal[i].Find("Lab_number").GetComponent<UILabel>().text = TarnsFormNum(GetMaxAward(i,lpRenwu.rw_award)).ToString();
 					    tasknomal[i].Find("Lab_value").GetComponent<UILabel>().text = string.Empty;
 					    tasknomal[i].Find("Lab_value").gameObject.SetActive(false);
 				    }
@@ -223,27 +223,27 @@ namespace BririBex
 
 				    tasknomal[i].gameObject.SetActive(true);
 
-				    UIEventListener.Get(tasknomal[i].Find("Toggle").gameObject).onClick -= Prog_OnClickToggle;
-				    UIEventListener.Get(tasknomal[i].Find("Toggle").gameObject).onClick += Prog_OnClickToggle;
+				    UIEventListener.Get(tasknomal[i].Find("Toggle").gameObject).onClick -= OnClickToggle;
+				    UIEventListener.Get(tasknomal[i].Find("Toggle").gameObject).onClick += OnClickToggle;
 
-				    // The first tier is selected by default, and Prog_UpdateCost(0) below keeps
+				    // The first tier is selected by default, and UpdateCost(0) below keeps
 				    // Selectitem_index in line with that default.
 				    tasknomal[i].Find("Toggle").GetComponent<UIToggle>().value = (i==0);
 
 			    }
 
-			    Prog_UpdateCost(0);
+			    UpdateCost(0);
 
 			    //buttons
 			    btnStart.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270034");
 			    btnSkip.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270035");
 
-			    Prog_UpdateMyInfo();
+			    UpdateMyInfo();
 
 			    _tChallengBegin.gameObject.SetActive(true);
 			    _tChallengBegin.GetComponent<Animation>().Play("challegeTask_challegeBegin");
 
-			    Prog_SetStartBtn(true,true);
+			    SetStartBtn(true,true);
 			    btn_back.SetActive(false);
 		    }
 		    else
@@ -257,7 +257,7 @@ namespace BririBex
 	    /// <summary>
 	    /// 更新我的信息
 	    /// </summary>
-	    public void Prog_UpdateMyInfo()
+	    public void UpdateMyInfo()
 	    {
 		    if (_view == null)
 		    {
@@ -274,7 +274,7 @@ namespace BririBex
 	    /// Adds up every stage amount in the tier's row rather than picking the largest. For
 	    /// example, a row of {100, 200, 300} gives 600.
 	    /// </summary>
-	    private int Prog_GetMaxAward(int index,int[][] array)
+	    private int GetMaxAward(int index,int[][] array)
 	    {
 		    int maxNum = 0;
 
@@ -289,7 +289,7 @@ namespace BririBex
         /// 开始按钮被点击
         /// </summary>
         /// <param name="go">Go.</param>
-        private void Prog_PressBtnStart(GameObject go)
+        private void PressBtnStart(GameObject go)
         {
             // Starting needs a loaded task and a selected tier; without either the press does
             // nothing.
@@ -298,7 +298,7 @@ namespace BririBex
                 return;
             }
 
-            Prog_CloseBar();
+            CloseBar();
 
             int curTitckA = cproxy.GetTitckA;
             int curMoney = GameClient.GetMyCurMoney();
@@ -331,14 +331,14 @@ namespace BririBex
         /// 跳过按钮被点击
         /// </summary>
         /// <param name="go">Go.</param>
-        private void Prog_PressBtnSkip(GameObject go)
+        private void PressBtnSkip(GameObject go)
         {
             function(go);
         }
         /// <summary>
         /// 更新当前任务选择项
         /// </summary>
-        public void Prog_UpdateCost(int index)
+        public void UpdateCost(int index)
         {
             // The selected index is stored even when no task is loaded. The labels are refreshed
             // only when a task exists.
@@ -354,23 +354,23 @@ namespace BririBex
 
         }
 
-        private void Prog_OnClickToggle(GameObject go)
+        private void OnClickToggle(GameObject go)
         {
             function(go);
         }
 
-        private void Prog_OnpressBackLobby(GameObject go)
+        private void OnpressBackLobby(GameObject go)
         {
             function(go);
         }
 
-        private void Prog_OnpressClose(GameObject go)
+        private void OnpressClose(GameObject go)
         {
             function(go);
         }
 
 
-        private string Prog_GetAwardSptrteName(int index,int type)
+        private string GetAwardSptrteName(int index,int type)
         {
             string temp = string.Empty;
             switch (type)
@@ -388,7 +388,7 @@ namespace BririBex
             return temp;
         }
 
-        private string Prog_GetAwardTextname(int type)
+        private string GetAwardTextname(int type)
         {
             string temp = string.Empty;
             switch (type)
@@ -406,7 +406,7 @@ namespace BririBex
             return temp;
         }
 
-        private string Prog_GetChallengTaskBatTextname(int type)
+        private string GetChallengTaskBatTextname(int type)
         {
             string temp = string.Empty;
             switch (type)
@@ -429,7 +429,7 @@ namespace BririBex
         /// is. From 5 to 8 characters it is divided by 10000 and text 260003 is appended. From 9
         /// characters up it is divided by 10000 and text 260004 is appended.
         /// </summary>
-        public string Prog_TarnsFormNum(double var)
+        public string TarnsFormNum(double var)
         {
             string returnvar = var.ToString();
             // The length counts every character of ToString(), including any sign or decimal
@@ -466,7 +466,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_SetTaskBarActive(bool active)
+        public void SetTaskBarActive(bool active)
         {
             if (active)
             {
@@ -504,11 +504,11 @@ namespace BririBex
                         _item.transform.Find("tasklable").GetComponent<UILabel>().text =
                             RALREVANTextManager.Instance.GetByID("270045", (i + 1).ToString());
                         _item.transform.Find("awardcount/Sprite").GetComponent<UISprite>().spriteName =
-                            Prog_GetChallengTaskBatTextname(cproxy.LpChallengReWu.rw_award_type[
+                            GetChallengTaskBatTextname(cproxy.LpChallengReWu.rw_award_type[
                                 cproxy.LpChallengReWu.cur_item_selected]);
                         _item.transform.Find("awardcount/Sprite").GetComponent<UISprite>().MakePixelPerfect();
                         int temp2 = cproxy.LpChallengReWu.rw_award[cproxy.LpChallengReWu.cur_item_selected][i];
-                        _item.transform.Find("awardcount/Label").GetComponent<UILabel>().text = "x" + Prog_TarnsFormNum(temp2);
+                        _item.transform.Find("awardcount/Label").GetComponent<UILabel>().text = "x" + TarnsFormNum(temp2);
 
                         // Stages below rw_curvalue are marked done and dimmed to 0.4 alpha.
                         if (cproxy.LpChallengReWu.rw_curvalue > 0 && cproxy.LpChallengReWu.rw_curvalue > i)
@@ -557,7 +557,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_SetTaskBarButtonActive(bool active, bool isNeedUpdate = true)
+        public void SetTaskBarButtonActive(bool active, bool isNeedUpdate = true)
         {
             if (active)
             {
@@ -609,14 +609,14 @@ namespace BririBex
         /// pressed, and closes the bar. The button's visibility is then refreshed from rw_state
         /// without changing its text.
         /// </summary>
-        public void Prog_SetTaskBarEnable(bool flag)
+        public void SetTaskBarEnable(bool flag)
         {
             if (!flag)
             {
                 _taskBar.Find("btnpanel").GetComponent<UIPanel>().alpha = 0.4f;
                 _taskBar.Find("btnpanel/anchor2/bg/Btn").GetComponent<Collider>().enabled = false;
                 
-                Prog_CloseBar();
+                CloseBar();
                
             }
             else
@@ -628,12 +628,12 @@ namespace BririBex
             if (cproxy.LpChallengReWu != null)
             {
                 // rw_state 1 is the only state in which the bar button is shown.
-                Prog_SetTaskBarButtonActive(cproxy.LpChallengReWu.rw_state == 1, false);
+                SetTaskBarButtonActive(cproxy.LpChallengReWu.rw_state == 1, false);
             }
 
 
         }
-        public void Prog_SetTaskPanelRenderQ(int depth)
+        public void SetTaskPanelRenderQ(int depth)
         {
             if (_view == null)
             {
@@ -644,16 +644,16 @@ namespace BririBex
         /// <summary>
         /// The button and the bar are both shown only while rw_state is 1.
         /// </summary>
-        public void Prog_UpdateTaskBar()
+        public void UpdateTaskBar()
         {
             if (cproxy.LpChallengReWu != null)
             {
-                Prog_SetTaskBarButtonActive(cproxy.LpChallengReWu.rw_state == 1);
-                Prog_SetTaskBarActive(cproxy.LpChallengReWu.rw_state == 1);
+                SetTaskBarButtonActive(cproxy.LpChallengReWu.rw_state == 1);
+                SetTaskBarActive(cproxy.LpChallengReWu.rw_state == 1);
             }
           
         }
-        public void Prog_SetTaskBarPosition(float y)
+        public void SetTaskBarPosition(float y)
         {
             if (_view == null)
             {
@@ -663,7 +663,7 @@ namespace BririBex
             _taskBar.transform.Find("anchor").GetComponent<UIAnchor>().relativeOffset.y = y;
         }
 
-        public void Prog_SetTaskBarButtonPosition(float y)
+        public void SetTaskBarButtonPosition(float y)
         {
             if (_view == null)
             {
@@ -687,7 +687,7 @@ namespace BririBex
         /// Both result panels are hidden and the clip is reset to frame 0 before deciding which one
         /// to show.
         /// </summary>
-        public void Prog_ShowChallengOver()
+        public void ShowChallengOver()
         {
             _tChallengOver.gameObject.SetActive(false);
             _tChallengOver.Find("Fail").gameObject.SetActive(false);
@@ -721,7 +721,7 @@ namespace BririBex
 
                     // The effect shows the amount for the stage just reached, which is index
                     // rw_curvalue - 1. So whenever GetPartEndAward is positive, rw_curvalue must
-                    // be at least 1. Prog_CheckChallengIsEnd is passed as the callback, so the end
+                    // be at least 1. CheckChallengIsEnd is passed as the callback, so the end
                     // check runs after the effect.
                     GameFacade.Instance.SendNotification("AlertMediatorplaygetcrabeffect",
                         new RALREVANAward(
@@ -729,41 +729,41 @@ namespace BririBex
                                 cproxy.LpChallengReWu.cur_item_selected][
                                     cproxy.LpChallengReWu.rw_curvalue - 1],
                             tempKind,
-                        Prog_CheckChallengIsEnd,
+                        CheckChallengIsEnd,
                         false
                        )
                         );
                 }
                 else
                 {
-                    Prog_CheckChallengIsEnd();
+                    CheckChallengIsEnd();
                 }
             }
             else
             {
                 // With no task loaded, the flow skips the result screens and goes straight to the
                 // next game check.
-                Prog_CheckChalleng();
+                CheckChalleng();
             }
         }
 
 
-        private void Prog_CheckChallengIsEnd()
+        private void CheckChallengIsEnd()
         {
             // rw_state 2 means failure and 3 means the whole challenge is complete. Any other
             // state goes straight on to the next game check.
             if (cproxy.LpChallengReWu.rw_state == 2)
             {//失败
 
-                Prog_PlayChallengFail();
+                PlayChallengFail();
             }
             else if (cproxy.LpChallengReWu.rw_state == 3)
             {
-                Prog_PlayChallengTotal();
+                PlayChallengTotal();
             }
             else
             {
-                Prog_CheckChalleng();
+                CheckChalleng();
             }
         }
 
@@ -771,7 +771,7 @@ namespace BririBex
         /// The success screen shows the game count and the stage reached, along with cur_award and
         /// the sprite for the chosen tier's award type.
         /// </summary>
-        private void Prog_PlayChallengTotal()
+        private void PlayChallengTotal()
         {
             _tChallengOver.Find("Success/Task/Task").GetComponent<UILabel>().text =
                 RALREVANTextManager.Instance.GetByID("270046", cproxy.LpChallengReWu.rw_gamecount.ToString(),
@@ -784,7 +784,7 @@ namespace BririBex
                 "x" + cproxy.LpChallengReWu.cur_award.ToString();
 
             _tChallengOver.Find("Success/awardTable/Sprite_award").GetComponent<UISprite>().spriteName =
-                Prog_GetAwardSptrteName(0, cproxy.LpChallengReWu.rw_award_type[cproxy.LpChallengReWu.cur_item_selected]);
+                GetAwardSptrteName(0, cproxy.LpChallengReWu.rw_award_type[cproxy.LpChallengReWu.cur_item_selected]);
 
             _tChallengOver.Find("Success/awardTable/Sprite_award").GetComponent<UISprite>().MakePixelPerfect();
 
@@ -794,7 +794,7 @@ namespace BririBex
 
             _tChallengOver.gameObject.SetActive(true);
 
-            // The effect and particle nodes are switched off here. Prog_SetRewardpartical would
+            // The effect and particle nodes are switched off here. SetRewardpartical would
             // pick one particle set by award kind.
             _tChallengOver.Find("Success/effect").gameObject.SetActive(false);
             _tChallengOver.Find("Success/Reward_partical").gameObject.SetActive(false);
@@ -810,10 +810,10 @@ namespace BririBex
             currsecond = 0;
             persecone = 0;
             Lefttime.text = totalTime.ToString();
-            // Unhooking before hooking keeps Prog_RefreshTime subscribed at most once, so a second
+            // Unhooking before hooking keeps RefreshTime subscribed at most once, so a second
             // success screen cannot make the countdown run twice as fast.
-            Prog_CancleRefreshTime();
-            Main.updateEvent += Prog_RefreshTime;
+            CancleRefreshTime();
+            Main.updateEvent += RefreshTime;
         }
 
 
@@ -822,7 +822,7 @@ namespace BririBex
         /// time. currsecond is its truncated whole part, so the label changes only when the whole
         /// second changes.
         /// </summary>
-        private void Prog_RefreshTime()
+        private void RefreshTime()
         {
             try
             {
@@ -843,11 +843,11 @@ namespace BririBex
                 // button had been pressed.
                 if (currsecond <= 0)
                 {
-                    Prog_CancleRefreshTime();
+                    CancleRefreshTime();
                     if (_view != null)
                     {
-                        Prog_SetChallloverbtnActive(false);
-                        Prog_PressBtnKnow(null);
+                        SetChallloverbtnActive(false);
+                        PressBtnKnow(null);
                     }
                 }
             }
@@ -863,9 +863,9 @@ namespace BririBex
         /// Unhooking also resets totalTime to 6, so any later countdown starts from the full six
         /// seconds.
         /// </summary>
-        private void Prog_CancleRefreshTime()
+        private void CancleRefreshTime()
         {
-            Main.updateEvent -= Prog_RefreshTime;
+            Main.updateEvent -= RefreshTime;
             totalTime = 6;
         }
 
@@ -873,7 +873,7 @@ namespace BririBex
         /// The fail screen closes itself after 4 seconds through CloseChallengOver. Its result is
         /// reset straight away, before that wait ends.
         /// </summary>
-        private void Prog_PlayChallengFail()
+        private void PlayChallengFail()
         {
             _tChallengOver.Find("Fail/Task/Task").GetComponent<UILabel>().text =
                 cproxy.LpChallengReWu.rw_name;
@@ -889,7 +889,7 @@ namespace BririBex
             cproxy.LpChallengReWu.ReSetLpResult();
         }
 
-        private void Prog_SetRewardpartical(AwardKinds kinds)
+        private void SetRewardpartical(AwardKinds kinds)
         {
             _tChallengOver.Find("Success/Reward_partical/PX").gameObject.SetActive(false);
 
@@ -922,9 +922,9 @@ namespace BririBex
         {
             yield return new WaitForSeconds(4);
 
-            Prog_SetTaskBarButtonActive(false, true);
+            SetTaskBarButtonActive(false, true);
 
-            Prog_CheckChalleng();
+            CheckChalleng();
         }
 
 
@@ -932,7 +932,7 @@ namespace BririBex
         /// Does nothing once the view is gone or no game is running. Otherwise it hides the result,
         /// opens the bar, ends the current game and sets the table message delay to 1 second.
         /// </summary>
-        private void Prog_CheckChalleng()
+        private void CheckChalleng()
         {
             if (_view != null)
             {
@@ -940,9 +940,9 @@ namespace BririBex
                 var csproxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
                 if (csproxy.CurGame != null)
                 {
-                    Prog_HideChallengTaskSucess();
-                    Prog_OpenBar();
-                    csproxy.CurGame.Prog_End();
+                    HideChallengTaskSucess();
+                    OpenBar();
+                    csproxy.CurGame.End();
                     // The countdown is reset to 6 so the next success screen starts from the full
                     // time.
                     totalTime = 6;
@@ -951,7 +951,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_PlayChangeSound()
+        private void PlayChangeSound()
         {
             string soundID = string.Empty;
 
@@ -988,7 +988,7 @@ namespace BririBex
 
         }
 
-        private void Prog_PlaySucessSound()
+        private void PlaySucessSound()
         {
             string soundID = string.Empty;
 
@@ -1025,7 +1025,7 @@ namespace BririBex
         /// <summary>
         /// The tiers are set back to the first one so the next show starts from the default choice.
         /// </summary>
-        public void Prog_HideChallengTaskBegin()
+        public void HideChallengTaskBegin()
         {
             for (int i = 0; i < 3; i++)
             {
@@ -1053,10 +1053,10 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Same as Prog_HideChallengTaskBegin but without the disappear clip, so the panel vanishes
+        /// Same as HideChallengTaskBegin but without the disappear clip, so the panel vanishes
         /// at once.
         /// </summary>
-        public void Prog_HideChallengTaskBeginImmediate()
+        public void HideChallengTaskBeginImmediate()
         {
             for (int i = 0; i < 3; i++)
             {
@@ -1070,7 +1070,7 @@ namespace BririBex
             btn_back.gameObject.SetActive(false);
         }
 
-        public void Prog_HideChallengTaskSucess()
+        public void HideChallengTaskSucess()
         {
             _tChallengOver.Find("Fail").gameObject.SetActive(false);
             _tChallengOver.Find("Success").gameObject.SetActive(false);
@@ -1082,14 +1082,14 @@ namespace BririBex
         /// flag true re-enables the buttons and clears any press effect. flag false disables them
         /// and draws them at alpha 102 of 255.
         /// </summary>
-        public void Prog_UpDateFlushBtnView(bool flag)
+        public void UpDateFlushBtnView(bool flag)
         {
             if (_view == null)
             {
                 return;
             }
 
-            Prog_SetStartBtn(flag, false);
+            SetStartBtn(flag, false);
             if (flag)
             {
                 btnSkip.GetComponent<EffectButtonEvent>().isEnabled = true;
@@ -1111,7 +1111,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_SetStartBtn(bool flag, bool resetbtnEffect = true)
+        private void SetStartBtn(bool flag, bool resetbtnEffect = true)
         {
             if (_view == null)
             {
@@ -1141,32 +1141,32 @@ namespace BririBex
         /// Acts only on the press-down edge. The bar is rebuilt first, then opened unless the
         /// appear clip is already playing.
         /// </summary>
-        private void Prog_OnpressOpenTaskbar(GameObject go, bool pressed)
+        private void OnpressOpenTaskbar(GameObject go, bool pressed)
         {
             if (pressed)
             {
-                Prog_SetTaskBarActive(true);
+                SetTaskBarActive(true);
                 var t = _taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_appear");
                 if (!t)
                 {
-                    Prog_OpenBar();
+                    OpenBar();
                 }
 
             }
         }
 
-        private void Prog_OnPresCloseTask(GameObject go, bool pressed)
+        private void OnPresCloseTask(GameObject go, bool pressed)
         {
             if (pressed)
             {
-                Prog_CloseBar();
+                CloseBar();
                 // After closing, the bar button is shown again with refreshed counts.
-                Prog_SetTaskBarButtonActive(true,true);
+                SetTaskBarButtonActive(true,true);
             }
         }
 
 
-        public void Prog_OpenBar()
+        public void OpenBar()
         {
             if (cproxy.LpChallengReWu == null)
             {
@@ -1196,7 +1196,7 @@ namespace BririBex
             _taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>().Play("MovingTaskGrid_appear");
         }
 
-        public void Prog_CloseBar()
+        public void CloseBar()
         {
             if (_taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>().IsPlaying("MovingTaskGrid_appear"))
             {
@@ -1216,7 +1216,7 @@ namespace BririBex
             _taskBar.Find("anchor/MovingTaskGrid").GetComponent<Animation>().Play("MovingTaskGrid_disappear");
         }
 
-        public void Prog_ShowChallengTips()
+        public void ShowChallengTips()
         {
             if (cproxy.LpChallengReWu != null)
             {
@@ -1228,7 +1228,7 @@ namespace BririBex
                 for (int i = 0, max = cproxy.LpChallengReWu.rw_award[cproxy.LpChallengReWu.cur_item_selected].Length; i < max; i++)
                 {
                     temp2 += cproxy.LpChallengReWu.rw_award[cproxy.LpChallengReWu.cur_item_selected][i];
-                    temp += Prog_TarnsFormNum(cproxy.LpChallengReWu.rw_award[cproxy.LpChallengReWu.cur_item_selected][i]);
+                    temp += TarnsFormNum(cproxy.LpChallengReWu.rw_award[cproxy.LpChallengReWu.cur_item_selected][i]);
                     if (i < max - 1)
                     {
                         temp += "+";
@@ -1239,9 +1239,9 @@ namespace BririBex
                     }
                 }
                 _ChallengTip.transform.Find("awardTable/Label_tip").GetComponent<UILabel>().text = temp;
-                _ChallengTip.transform.Find("awardTable/Label_total").GetComponent<UILabel>().text = Prog_TarnsFormNum(temp2);
+                _ChallengTip.transform.Find("awardTable/Label_total").GetComponent<UILabel>().text = TarnsFormNum(temp2);
                 _ChallengTip.transform.Find("awardTable/Sprite_award").GetComponent<UISprite>().spriteName =
-                    Prog_GetTipsSpriteName(cproxy.LpChallengReWu.cur_award_type);
+                    GetTipsSpriteName(cproxy.LpChallengReWu.cur_award_type);
                 _ChallengTip.transform.Find("awardTable/Sprite_award").GetComponent<UISprite>().MakePixelPerfect();
 
                 _ChallengTip.GetComponent<Animation>().Play("challegeTask_challegeOver");
@@ -1250,7 +1250,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_CloseChallengTips()
+        public void CloseChallengTips()
         {
             if (_view != null)
             {
@@ -1259,10 +1259,10 @@ namespace BririBex
         }
 
         /// <summary>
-        /// This sprite set differs from Prog_GetAwardSptrteName: the names carry no tier number,
+        /// This sprite set differs from GetAwardSptrteName: the names carry no tier number,
         /// except for type 1.
         /// </summary>
-        private string Prog_GetTipsSpriteName(int type)
+        private string GetTipsSpriteName(int type)
         {
             string temp = string.Empty;
             switch (type)
@@ -1284,19 +1284,19 @@ namespace BririBex
         /// Also runs when the countdown ends, in which case go is null. The result is reset only
         /// after the next game check has run.
         /// </summary>
-        public void Prog_PressBtnKnow(GameObject go)
+        public void PressBtnKnow(GameObject go)
         {
-            Prog_CancleRefreshTime();
+            CancleRefreshTime();
 
-            Prog_SetChallloverbtnActive(false);
-            Prog_SetTaskBarButtonActive(false, true);
+            SetChallloverbtnActive(false);
+            SetTaskBarButtonActive(false, true);
 
-            Prog_CheckChalleng();
+            CheckChalleng();
 
             cproxy.LpChallengReWu.ReSetLpResult();
         }
 
-        private void Prog_SetChallloverbtnActive(bool active)
+        private void SetChallloverbtnActive(bool active)
         {
             if (_view != null)
             {

@@ -25,19 +25,19 @@ namespace BririBex {
             base.OnRegister();
         }
         
-        public override void Prog_Init() {
+        public override void Init() {
            
             ViewComponent = new RALREVANChampinShipRankingVController(RALREVANAssetsManager.Instance
                 .GetUIAsset(SSWYUILib.ChampinShipRanking));
-            // Subscribed before base.Prog_Init so the load-finished callback cannot be missed;
+            // Subscribed before base.Init so the load-finished callback cannot be missed;
             // OnRemove undoes it.
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.Prog_Show(false);
-            base.Prog_Init();
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.Show(false);
+            base.Init();
         }
         
         public override void OnRemove() {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             base.OnRemove();
         }
         
@@ -59,37 +59,37 @@ namespace BririBex {
         }
         
         public override void HandleNotification(INotification notification) {
-            // While waiting, every notification is queued; LOAD also starts Prog_Init, so a LOAD
+            // While waiting, every notification is queued; LOAD also starts Init, so a LOAD
             // must arrive first or the queue is never drained by this class.
             if (waiting) {
-                if (notification.Name.Equals(LOAD)) { Prog_Init(); }
-                Prog_Enqueue(notification);
+                if (notification.Name.Equals(LOAD)) { Init(); }
+                Enqueue(notification);
                 return;
             }
 
             switch (notification.Name) {
                 case LOAD: {
-                        ViewComponent.Prog_Show(false);
+                        ViewComponent.Show(false);
                         break;
                     }
                 case SHOW: {
-                        ViewComponent.Prog_Show(true);
+                        ViewComponent.Show(true);
                         break;
                     }
                 case HIDE: {
-                        ViewComponent.Prog_Hide();
-                        // Releases the mask lock taken in Prog_ShowRanking under NAME; hiding
+                        ViewComponent.Hide();
+                        // Releases the mask lock taken in ShowRanking under NAME; hiding
                         // without this leaves the mask locked.
-                        SSWYUIMask.Instance.Prog_UnLock(NAME);
+                        SSWYUIMask.Instance.UnLock(NAME);
                         break;
                     }
                 case DESTROY: {
                         // DESTROY may arrive twice; the null check makes the second one do
                         // nothing.
                         if (ViewComponent != null) {
-                            ViewComponent.Prog_Destroy();
+                            ViewComponent.Destroy();
                             ViewComponent = null;
-                            SSWYUIMask.Instance.Prog_UnLock(NAME);
+                            SSWYUIMask.Instance.UnLock(NAME);
                         }
                         break;
                     }
@@ -98,15 +98,15 @@ namespace BririBex {
                     {
                         // No null check is needed: after DESTROY the view is null, so the
                         // waiting check above stops this notification before it gets here.
-                        ViewComponent.Prog_ShowRanking();
+                        ViewComponent.ShowRanking();
                         break;
                     }
                 case CLOSERANKING:
                     {
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_CloseRanking();
-                            SSWYUIMask.Instance.Prog_UnLock(NAME);
+                            ViewComponent.CloseRanking();
+                            SSWYUIMask.Instance.UnLock(NAME);
                         }
                         break;
                     }

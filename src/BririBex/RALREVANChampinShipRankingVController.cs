@@ -29,12 +29,12 @@ namespace BririBex {
             final.gameObject.SetActive(false);
         }
         //显示比赛队伍排行
-        public void Prog_ShowRanking() {
+        public void ShowRanking() {
             ChampMatchObj matchObj = XDataMessage.m_GameClient.curMatchRoom.GetCurChampMatchObj();
             if (matchObj == null) { return; }
             // The lock is keyed by the mediator NAME so HIDE, DESTROY and CLOSERANKING can release
             // it; the return above skips locking when there is no match.
-            SSWYUIMask.Instance.Prog_Lock(RALREVANChampinShipRankingMController.NAME, 10);
+            SSWYUIMask.Instance.Lock(RALREVANChampinShipRankingMController.NAME, 10);
             ChampMatch_State state = matchObj.match_state;
             // rule_set row N belongs to round LsitR_N; a first value of 0 shows the player's own
             // rank, anything else the table ranking. A state outside these four shows nothing but
@@ -42,32 +42,32 @@ namespace BririBex {
             if (state == ChampMatch_State.LsitR)
             {
                 if (matchObj.rule_set[0][0] == 0) {
-                    Prog_ShowMyRanking(matchObj);
+                    ShowMyRanking(matchObj);
                 } else {
-                    Prog_ShowCurTableRanking(matchObj);
+                    ShowCurTableRanking(matchObj);
                 }
             } else if (state == ChampMatch_State.LsitR_1) {
                 if (matchObj.rule_set[1][0] == 0) {
-                    Prog_ShowMyRanking(matchObj);
+                    ShowMyRanking(matchObj);
                 } else {
-                    Prog_ShowCurTableRanking(matchObj);
+                    ShowCurTableRanking(matchObj);
                 }
             } else if (state == ChampMatch_State.LsitR_2) {
                 if (matchObj.rule_set[2][0] == 0) {
-                    Prog_ShowMyRanking(matchObj);
+                    ShowMyRanking(matchObj);
                 } else {
-                    Prog_ShowCurTableRanking(matchObj);
+                    ShowCurTableRanking(matchObj);
                 }
             } else if (state == ChampMatch_State.LsitR_3) {
                  if (matchObj.rule_set[3][0] == 0) {
-                    Prog_ShowMyRanking(matchObj);
+                    ShowMyRanking(matchObj);
                 } else {
-                    Prog_ShowCurTableRanking(matchObj);
+                    ShowCurTableRanking(matchObj);
                 }
             }
         }
 
-        public void Prog_ShowMyRanking(ChampMatchObj matchObj) {
+        public void ShowMyRanking(ChampMatchObj matchObj) {
             _view.SetActive(true);
             _curTableRanking.gameObject.SetActive(false);
             final.gameObject.SetActive(false);
@@ -107,13 +107,13 @@ namespace BririBex {
             } catch {}
         }
         
-        public void Prog_ShowCurTableRanking(ChampMatchObj matchObj) {
+        public void ShowCurTableRanking(ChampMatchObj matchObj) {
             try {
                 GameTable table = TableMessageEvent.m_gameTable;
-                // No table to show, so the lock taken by Prog_ShowRanking is released here
+                // No table to show, so the lock taken by ShowRanking is released here
                 // instead.
                 if (table == null) { 
-                    SSWYUIMask.Instance.Prog_UnLock(RALREVANChampinShipRankingMController.NAME);
+                    SSWYUIMask.Instance.UnLock(RALREVANChampinShipRankingMController.NAME);
                     return; 
                 } 
                 _view.SetActive(true);
@@ -172,7 +172,7 @@ namespace BririBex {
                     // leading zero, e.g. 12345678 becomes 012345678.
                     str = str.Length == 8 ? "0"+str : str;
                     hide.Find("info/Texture").GetComponent<UITexture>().mainTexture =
-                        RALREVANHeadPortraitVController.Prog_FindHeadIconToID(str);
+                        RALREVANHeadPortraitVController.FindHeadIconToID(str);
 
                     hide.Find("info/Label").GetComponent<UILabel>().text = member.username;
 
@@ -184,7 +184,7 @@ namespace BririBex {
             } catch {}
         }
         
-        public void Prog_CloseRanking() {
+        public void CloseRanking() {
             _curTableRanking.gameObject.SetActive(false);
             _myRanking.gameObject.SetActive(false);
             final.gameObject.SetActive(false);

@@ -46,17 +46,17 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
         // view.
         ViewComponent = new RALREVANChampionshipVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.ChampinShipUI));
          
-        ViewComponent.loadFinish += Prog_LoadFinish;
-        ViewComponent.exit += Prog_Exit;
-        ViewComponent.back += Prog_BackLobby;
-        ViewComponent.shareFriend += Prog_ShareFriend;
-        ViewComponent.shareCircle += Prog_ShareCircle;
-        ViewComponent.save += Prog_SaveImage;
-        ViewComponent.shareQQ += Prog_ShareQQ;
+        ViewComponent.loadFinish += LoadFinish;
+        ViewComponent.exit += Exit;
+        ViewComponent.back += BackLobby;
+        ViewComponent.shareFriend += ShareFriend;
+        ViewComponent.shareCircle += ShareCircle;
+        ViewComponent.save += SaveImage;
+        ViewComponent.shareQQ += ShareQQ;
 
         // The view starts hidden; SHOW makes it visible later.
-        ViewComponent.Prog_Show(false);
-        base.Prog_Init();
+        ViewComponent.Show(false);
+        base.Init();
     }
 
     /// <summary>
@@ -65,23 +65,23 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
     /// </summary>
     public override void OnRemove()
     {
-        ViewComponent.loadFinish -= Prog_LoadFinish;
-        ViewComponent.exit -= Prog_Exit;
-        ViewComponent.back -= Prog_BackLobby;
-        ViewComponent.shareFriend -= Prog_ShareFriend;
-        ViewComponent.shareCircle -= Prog_ShareCircle;
-        ViewComponent.save -= Prog_SaveImage;
-        ViewComponent.shareQQ -= Prog_ShareQQ;
+        ViewComponent.loadFinish -= LoadFinish;
+        ViewComponent.exit -= Exit;
+        ViewComponent.back -= BackLobby;
+        ViewComponent.shareFriend -= ShareFriend;
+        ViewComponent.shareCircle -= ShareCircle;
+        ViewComponent.save -= SaveImage;
+        ViewComponent.shareQQ -= ShareQQ;
         base.OnRemove();
     }
 
-    protected override void Prog_LoadFinish()
+    protected override void LoadFinish()
     {
         if (loadFinish != null)
         {
             loadFinish();
         }
-        base.Prog_LoadFinish();
+        base.LoadFinish();
     }
 
     public override IList<string> ListNotificationInterests()
@@ -113,66 +113,66 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
             {
                 Init();
             }
-            Prog_Enqueue(notification);
+            Enqueue(notification);
             return;
         }
 
         switch (notification.Name)
         {
             case LOAD:
-                ViewComponent.Prog_Show(false);
+                ViewComponent.Show(false);
                 break;
             case SHOW:
-                ViewComponent.Prog_ShowUI();
+                ViewComponent.ShowUI();
                 break;
             case CLOSE:
                 break;
             case HIDE:
-                ViewComponent.Prog_Hide();
+                ViewComponent.Hide();
                 break;
             case SHOW_WAIT:
                 bool show = (bool)notification.Body;
-                ViewComponent.Prog_ShowWait(show);
-                Prog_UnLockRecoveryGame();
+                ViewComponent.ShowWait(show);
+                UnLockRecoveryGame();
                 break;
             case SHOW_STAGE_ALERT:
                 // Sets the table message delay to 2.75 seconds while the stage alert is shown.
                 TableMessageEvent.SetMessageDelayTime(2.75f);
-                ViewComponent.Prog_ShowStageAlert();
+                ViewComponent.ShowStageAlert();
                 break;
             case SHOW_SETTLEMENT:
                 // A null body means the view shows its default settlement, the same as an empty
                 // string.
                 if (notification.Body == null)
                 {
-                    Prog_ShowSettlement(string.Empty);
+                    ShowSettlement(string.Empty);
                 }
                 else
                 {
                     string str = (string)notification.Body;
-                    Prog_ShowSettlement(str);
+                    ShowSettlement(str);
                 }
                 break;
             case SHOW_ALERT:
-                ViewComponent.Prog_ShowALert();
+                ViewComponent.ShowALert();
                 break;
             case SHOW_STAGE_INFO:
                 bool m = (bool)notification.Body;
-                ViewComponent.Prog_ShowInfo(m);
-                Prog_UnLockRecoveryGame();
+                ViewComponent.ShowInfo(m);
+                UnLockRecoveryGame();
                 break;
             case DESTROY:
-                ViewComponent.Prog_Destroy();
+                ViewComponent.Destroy();
                 // Cleared after destroy so IsShowChampionShipSettlement and the share-finish path
                 // see no view.
                 ViewComponent = null;
                 break;
             case SET_TABLE_WAIT:
                 bool set = (bool)notification.Body;
-                ViewComponent.Prog_SetTableWait(set);
+                ViewComponent.SetTableWait(set);
                 break;
             case SHARE_FINISH:
-                Prog_ShareFinish();
+                ShareFinish();
                 break;
             default:
                 break;
@@ -191,7 +191,7 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
         }
     }
 
-    void Prog_ShowSettlement(string str)
+    void ShowSettlement(string str)
     {
         var p = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
         // Does nothing while the game's own settlement is playing, so the room is not left
@@ -202,17 +202,17 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
         }
         if (string.Empty.Equals(str))
         {
-            ViewComponent.Prog_ShowSettlement();
+            ViewComponent.ShowSettlement();
         }
         else
         {
-            ViewComponent.Prog_ShowSettlement(str);
+            ViewComponent.ShowSettlement(str);
         }
 
         // After the settlement is shown, the player leaves the game room, the recovery lock is
         // released and audio stops.
         XDataMessage.m_GameClient.LogoutGameRoom();
-        Prog_UnLockRecoveryGame();
+        UnLockRecoveryGame();
         Main.instance.StopAudio();
     }
 
@@ -220,10 +220,10 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
     /// Releases the loading indicator and input mask held under the "recoverygame" key; the same
     /// key must be used to lock them.
     /// </summary>
-    void Prog_UnLockRecoveryGame()
+    void UnLockRecoveryGame()
     {
-        SSWYUILoading.Instance.Prog_Hide("recoverygame");
-        SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+        SSWYUILoading.Instance.Hide("recoverygame");
+        SSWYUIMask.Instance.UnLock("recoverygame");
     }
 
     public RALREVANChampionshipVController ViewComponent
@@ -233,28 +233,28 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
     }
     
     //取消比赛
-    void Prog_Exit()
+    void Exit()
     {
         SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
            RALREVANTextManager.Instance.GetByID("260008"),
            RALREVANTextManager.Instance.GetByID("2301113"),
            RALREVANTextManager.Instance.GetByID("2301118"),
            RALREVANTextManager.Instance.GetByID("2301117"),
-           Prog_CancerExit,
-           Prog_ConfirmExit, BtnColor.red, BtnColor.green, true));
+           CancerExit,
+           ConfirmExit, BtnColor.red, BtnColor.green, true));
     }
 
-    void Prog_BackLobby()
+    void BackLobby()
     {
         SendNotification("back lobby");
     }
 
-    void Prog_CancerExit()
+    void CancerExit()
     {
 
     }
 
-    void Prog_ConfirmExit()
+    void ConfirmExit()
     {
         var p = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
@@ -275,22 +275,22 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
         }
     }
 
-    void Prog_ShareFriend()
+    void ShareFriend()
     {
         Main.instance.StartCoroutine(GetImage("ShareFriend"));
     }
 
-    void Prog_ShareCircle()
+    void ShareCircle()
     {
         Main.instance.StartCoroutine(GetImage("ShareCircle"));
     }
 
-    void Prog_ShareQQ()
+    void ShareQQ()
     {
         Main.instance.StartCoroutine(GetImage("ShareQQ"));
     }
 
-    void Prog_SaveImage()
+    void SaveImage()
     {
         Main.instance.StartCoroutine(GetImage("SaveImage"));
     }
@@ -298,16 +298,16 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
     /// <summary>
     /// Reports the result of saving to the desktop; the alert text differs for success and failure.
     /// </summary>
-    void Prog_ShareFinish(bool state)
+    void ShareFinish(bool state)
     {
-        Prog_ShareFinish();
+        ShareFinish();
         if (state)
         {
             GameFacade.Instance.SendNotification("AlertMediatorshow_message_public",
                 new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"),
                     RALREVANTextManager.Instance.GetByID("160017"),
                     RALREVANTextManager.Instance.GetByID("160018"),
-                    Prog_AlertOk
+                    AlertOk
                     ));
         }
         else
@@ -316,7 +316,7 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
                 new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"),
                 RALREVANTextManager.Instance.GetByID("160034"),
                 RALREVANTextManager.Instance.GetByID("160018"),
-                Prog_AlertOk
+                AlertOk
                 ));
         }
     }
@@ -324,16 +324,16 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
     /// <summary>
     /// Reports the result of copying to the clipboard, with its own success and failure texts.
     /// </summary>
-    void Prog_ShareQQFinish(bool state)
+    void ShareQQFinish(bool state)
     {
-        Prog_ShareFinish();
+        ShareFinish();
         if (state)
         {
             GameFacade.Instance.SendNotification("AlertMediatorshow_message_public",
                 new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"),
                     RALREVANTextManager.Instance.GetByID("160014"),
                     RALREVANTextManager.Instance.GetByID("160018"),
-                    Prog_AlertOk
+                    AlertOk
                     ));
         }
         else
@@ -342,26 +342,26 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
                 new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"),
                 RALREVANTextManager.Instance.GetByID("160033"),
                 RALREVANTextManager.Instance.GetByID("160018"),
-                Prog_AlertOk
+                AlertOk
                 ));
         }
     }
 
-    void Prog_AlertOk()
+    void AlertOk()
     {
 
     }
     /// <summary>
     /// Acts only once per share, because IsShareProc is cleared here; later calls do nothing.
     /// </summary>
-    void Prog_ShareFinish()
+    void ShareFinish()
     {
         RALREVANGamePController gc = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
         if (gc.IsShareProc)
         {
             gc.IsShareProc = false;
             if(ViewComponent != null)
-                ViewComponent.Prog_ShareFinish();
+                ViewComponent.ShareFinish();
         }
     }
 
@@ -371,47 +371,47 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
     /// </summary>
     IEnumerator GetImage(string str)
     {
-        SSWYUILoading.Instance.Prog_Show("CaptureCamera");
-        SSWYUIMask.Instance.Prog_Lock("CaptureCamera", 99);
+        SSWYUILoading.Instance.Show("CaptureCamera");
+        SSWYUIMask.Instance.Lock("CaptureCamera", 99);
 
         RALREVANGamePController gc = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 
-        // Marks a share as running so Prog_ShareFinish knows there is one to end.
+        // Marks a share as running so ShareFinish knows there is one to end.
         gc.IsShareProc = true;
 
-        ViewComponent.Prog_SetShareUI(true);
+        ViewComponent.SetShareUI(true);
 
         // Waits half a second so the share layout is drawn before capture.
         yield return new WaitForSeconds(0.5f);
 
         if (ViewComponent == null)
         {
-            SSWYUILoading.Instance.Prog_Hide("CaptureCamera");
-            SSWYUIMask.Instance.Prog_UnLock("CaptureCamera");
+            SSWYUILoading.Instance.Hide("CaptureCamera");
+            SSWYUIMask.Instance.UnLock("CaptureCamera");
             yield break;
         }
 
         // Always captures a 712 by 496 area from the view's camera, starting at the bottom-left
         // corner.
-        byte[] bytes = Prog_CaptureCamera(ViewComponent.Prog_GetCamera(), new Rect(0, 0, 712, 496));
+        byte[] bytes = CaptureCamera(ViewComponent.GetCamera(), new Rect(0, 0, 712, 496));
 
         yield return 0;
 
         if (ViewComponent != null)
-            ViewComponent.Prog_SetShareUI(false);
+            ViewComponent.SetShareUI(false);
 
-        SSWYUILoading.Instance.Prog_Hide("CaptureCamera");
-        SSWYUIMask.Instance.Prog_UnLock("CaptureCamera");
+        SSWYUILoading.Instance.Hide("CaptureCamera");
+        SSWYUIMask.Instance.UnLock("CaptureCamera");
 
         if (str != null)
         {
             switch (str)
             {
                 case "ShareQQ":
-                    SendNotification("save picture to clipboard", new PictureInfo(Prog_ShareQQFinish, bytes));
+                    SendNotification("save picture to clipboard", new PictureInfo(ShareQQFinish, bytes));
                     break;
                 case "SaveImage":
-                    SendNotification("save picture to desktop", new PictureInfo(Prog_ShareFinish, bytes));
+                    SendNotification("save picture to desktop", new PictureInfo(ShareFinish, bytes));
                     break;
                 case "ShareFriend":
                     SendNotification("open wechat share to friend", bytes);
@@ -427,14 +427,14 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
         // The view is told the share finished here for every kind of share, apart from the
         // callbacks for clipboard and desktop.
         if (ViewComponent != null)
-            ViewComponent.Prog_ShareFinish();
+            ViewComponent.ShareFinish();
     }
 
     /// <summary>
     /// Renders the camera once into a temporary texture of the rect's size, reads the pixels back
     /// and returns them as PNG bytes.
     /// </summary>
-    byte[] Prog_CaptureCamera(Camera camera, Rect rect)
+    byte[] CaptureCamera(Camera camera, Rect rect)
     {
         RenderTexture renTex = new RenderTexture((int)rect.width, (int)rect.height, 0);
         // The target and the active texture must be set before Render and ReadPixels, and reset

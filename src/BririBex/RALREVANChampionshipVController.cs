@@ -7,7 +7,7 @@ using ElteNo.CBase;
 namespace BririBex {
 /// <summary>
 /// View controller for the championship screen. Its child panels (wait, stage, alert, message,
-/// settlement, share, wait table) are shown one at a time through Prog_ShowPanel. Actions such as
+/// settlement, share, wait table) are shown one at a time through ShowPanel. Actions such as
 /// leaving, exiting and sharing are passed out through the public Action fields, which the owner
 /// assigns.
 /// </summary>
@@ -42,21 +42,21 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         _proxy = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
         _pProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
         GameObject back = _settlement.Find("btn_back").gameObject;
-        EffectButtonEvent.SetButtonCallBack(back, true, Prog_BackLobby, false );
+        EffectButtonEvent.SetButtonCallBack(back, true, BackLobby, false );
         GameObject share = _settlement.Find("btn_share").gameObject;
-        EffectButtonEvent.SetButtonCallBack(share, true, Prog_ShowShare, false);
+        EffectButtonEvent.SetButtonCallBack(share, true, ShowShare, false);
         GameObject return_btn = _share.Find("Container_btn/btn_return").gameObject;
-        UIEventListener.Get(return_btn).onClick += Prog_ExitShare;
+        UIEventListener.Get(return_btn).onClick += ExitShare;
         GameObject friends = _share.Find("Container_btn/btn_friend").gameObject;
-        EffectButtonEvent.SetButtonCallBack(friends, true, Prog_ShareClick, false);
+        EffectButtonEvent.SetButtonCallBack(friends, true, ShareClick, false);
         GameObject friend = _share.Find("Container_btn/btn_circle").gameObject;
-        EffectButtonEvent.SetButtonCallBack(friend, true, Prog_ShareClick, false);
+        EffectButtonEvent.SetButtonCallBack(friend, true, ShareClick, false);
         GameObject save = _share.Find("Container_btn/btn_save").gameObject;
         save.gameObject.SetActive(false);
-        EffectButtonEvent.SetButtonCallBack(save, true, Prog_ShareClick, false);
+        EffectButtonEvent.SetButtonCallBack(save, true, ShareClick, false);
         GameObject qq = _share.Find("Container_btn/btn_qq").gameObject;
         qq.gameObject.SetActive(false);
-        EffectButtonEvent.SetButtonCallBack(qq, true, Prog_ShareClick, false);
+        EffectButtonEvent.SetButtonCallBack(qq, true, ShareClick, false);
         // Net result of the activations above: the friend and circle buttons stay hidden, while
         // save and qq end up visible. Save uses its alternate Sprite2/Label2 graphics.
         friends.SetActive(false);
@@ -68,7 +68,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         save.transform.Find("Label").gameObject.SetActive(false);
         qq.SetActive(true);
         GameObject btn = _message.Find("btn_exit").gameObject;
-        EffectButtonEvent.SetButtonCallBack(btn, false, Prog_Exit, false);
+        EffectButtonEvent.SetButtonCallBack(btn, false, Exit, false);
         MatchRoom mr = XDataMessage.m_GameClient.curMatchRoom;
         ChampMatchObj obj = mr == null ? null : mr.GetMatchObj(_proxy.MatchID);
         if (obj != null)
@@ -94,7 +94,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
                 {
                     string msg = string.Empty;
                     // In the list, every non-zero aw_type other than 1 is labelled as type 2's
-                    // unit. Prog_GetAward instead reads type 2's unit from a text entry.
+                    // unit. GetAward instead reads type 2's unit from a text entry.
                     msg = obj.awarditemList[i].aw_type == 1 ? " 快乐豆" : " 螃蟹";
                     label_msg.text = obj.awarditemList[i].aw_value+msg;
                 }
@@ -115,8 +115,8 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         UIToggle toggle_award = _message.Find("btn_toggle/toggle_award").GetComponent<UIToggle>();
         // Removing the handler before adding it keeps a single subscription if Prog_InitView runs
         // more than once.
-        UIEventListener.Get(toggle_award.gameObject).onActivate -= Prog_OnTogleActive;
-        UIEventListener.Get(toggle_award.gameObject).onActivate += Prog_OnTogleActive;
+        UIEventListener.Get(toggle_award.gameObject).onActivate -= OnTogleActive;
+        UIEventListener.Get(toggle_award.gameObject).onActivate += OnTogleActive;
         // The QR texture is built from a server config URL and assigned to the camera panel only
         // when generation returned a texture.
         _code = Main.instance.Texture2dQrCode(RALREVANAssetsManager.Instance.SvrConfig[100100025].url);
@@ -126,43 +126,43 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
             code.mainTexture = _code;
         }
     }
-    public  void Prog_ShowUI()
+    public  void ShowUI()
     {
         _view.SetActive(true);
     }
-    void Prog_BackLobby(GameObject go)
+    void BackLobby(GameObject go)
     {
         if(back != null)
             back();
     }
-    void Prog_Exit(GameObject go)
+    void Exit(GameObject go)
     {
         if(exit !=null)
         {
             exit();
         }
     }
-    void Prog_ShowShare(GameObject go)
+    void ShowShare(GameObject go)
     {
         _settlement.gameObject.SetActive(false);
         _share.gameObject.SetActive(true);
         _share.Find("Container_btn").gameObject.SetActive(true);
         GameObject go_return = _share.Find("Container_btn/btn_return").gameObject;
-        RALREVANInputMng.instance.Add(go_return, Prog_ExitShare);
+        RALREVANInputMng.instance.Add(go_return, ExitShare);
     }
-    void Prog_ExitShare(GameObject go)
+    void ExitShare(GameObject go)
     {
         _settlement.gameObject.SetActive(true);
         _share.gameObject.SetActive(false);
     }
-    void Prog_ShareClick(GameObject go)
+    void ShareClick(GameObject go)
     {
         _share.Find("Container_btn").gameObject.SetActive(false);
         Main.instance.StartCoroutine(ShareAction(go.name));
     }
     IEnumerator ShareAction(string name)
     {
-        // Waits two frames after Prog_ShareClick hid the button row. The row is then off screen
+        // Waits two frames after ShareClick hid the button row. The row is then off screen
         // before the save or share callback runs, which may capture the view.
         yield return null;
         yield return null;
@@ -185,26 +185,26 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
             shareQQ();
         }
     }
-    void Prog_UpdateWaitTime()
+    void UpdateWaitTime()
     {
         // The countdown unsubscribes itself when the view is gone, when there is no room or match,
         // or when time has run out. Those cases end the per-frame work without any outside call.
         if (_view == null)
         {
-            Main.lateUpdateEvent -= Prog_UpdateWaitTime;
+            Main.lateUpdateEvent -= UpdateWaitTime;
             return;
         }
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
         if (room == null)
         {
-            Main.lateUpdateEvent -= Prog_UpdateWaitTime;
+            Main.lateUpdateEvent -= UpdateWaitTime;
             _wait.gameObject.SetActive(false);
             return;
         }
         ChampMatchObj obj = room.GetMatchObj(_proxy.MatchID);
         if(obj==null)
         {
-            Main.lateUpdateEvent -= Prog_UpdateWaitTime;
+            Main.lateUpdateEvent -= UpdateWaitTime;
             _wait.gameObject.SetActive(false);
             return;
         }
@@ -212,7 +212,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         int time = obj.GetGamePartStartTime();
         if(time<=0)
         {
-            Main.lateUpdateEvent -= Prog_UpdateWaitTime;
+            Main.lateUpdateEvent -= UpdateWaitTime;
             _wait.gameObject.SetActive(false);
             return;
         }
@@ -231,12 +231,12 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         }
         label_time.text = RALREVANTextManager.Instance.GetByID("250048") + "：" + tmp;
     }
-    public void Prog_ShowStageAlert()
+    public void ShowStageAlert()
     {
         _stage.gameObject.SetActive(false);
         _stage.Find("root/background").GetComponent<UITexture>().alpha = 1.0f;
         _stage.Find("root").GetComponent<Animation>().Stop();
-        Prog_ShowPanel(_stage);
+        ShowPanel(_stage);
         _stage.Find("root").GetComponent<Animation>().Play();
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
         if (room != null)
@@ -262,9 +262,9 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
                     title.text = RALREVANTextManager.Instance.GetByID("250052");
                     break;
             }
-            // This maps the match state to a row of rule_set. It must agree with Prog_ShowALert,
+            // This maps the match state to a row of rule_set. It must agree with ShowALert,
             // which uses rule_set[0] for Wait_X through rule_set[3] for Wait_W. Unlike
-            // Prog_UpdateMatchInfo, there is no range check here, so any other state indexes
+            // UpdateMatchInfo, there is no range check here, so any other state indexes
             // outside those rows.
             int index = (int)state-3;
             // A rule row whose element 0 is 0 uses a headcount text, built from elements 7 and 6.
@@ -282,18 +282,18 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
             }
             // The two timers are staggered. The wait table is offered 2 seconds in, and the stage
             // banner is hidden at 4 seconds, so the two briefly overlap.
-            CoroutineManager.Instance.Play(2.0f, Prog_ShowWaitTable);
-            CoroutineManager.Instance.Play(4.0f, Prog_HideStage);
+            CoroutineManager.Instance.Play(2.0f, ShowWaitTable);
+            CoroutineManager.Instance.Play(4.0f, HideStage);
         }
     }
-    void Prog_ShowWaitTable()
+    void ShowWaitTable()
     {
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
         if(room==null)return;
         if (TableMessageEvent.m_gameTable == null)
-            Prog_SetTableWait(true);
+            SetTableWait(true);
     }
-    public void Prog_SetTableWait(bool flag)
+    public void SetTableWait(bool flag)
     {
         _view.SetActive(true);
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
@@ -306,20 +306,20 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
             _waitTable.gameObject.SetActive(false);
         }
     }
-    public void Prog_ShowWait(bool flag)
+    public void ShowWait(bool flag)
     {
         _view.SetActive(true);
         if (flag)
         {
-            Main.instance.StartCoroutine(Prog_ShowWaitPeople());
+            Main.instance.StartCoroutine(ShowWaitPeople());
         }
         else
         {
             _wait.gameObject.SetActive(false);
-            Main.lateUpdateEvent -= Prog_UpdateWaitTime;
+            Main.lateUpdateEvent -= UpdateWaitTime;
         }
     }
-    IEnumerator Prog_ShowWaitPeople()
+    IEnumerator ShowWaitPeople()
     {
         // Waits one frame before checking activeInHierarchy, so the panel state is read after this
         // frame's UI changes. Any exception inside is swallowed and the wait panel is simply left
@@ -329,10 +329,10 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         {
             if (_wait.gameObject.activeInHierarchy)
             {
-                // Remove then add, so a repeated show never registers Prog_UpdateWaitTime twice on
+                // Remove then add, so a repeated show never registers UpdateWaitTime twice on
                 // the late-update event.
-                Main.lateUpdateEvent -= Prog_UpdateWaitTime;
-                Main.lateUpdateEvent += Prog_UpdateWaitTime;
+                Main.lateUpdateEvent -= UpdateWaitTime;
+                Main.lateUpdateEvent += UpdateWaitTime;
             }
             else
             {
@@ -346,8 +346,8 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
                 MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
                 ChampMatchObj matchObj = room.GetMatchObj(_proxy.MatchID);
                 label_time.text = RALREVANTextManager.Instance.GetByID("250090", matchObj.match_name);//正在等待 冠军赛 其他玩家开始...
-                Main.lateUpdateEvent -= Prog_UpdateWaitTime;
-                Main.lateUpdateEvent += Prog_UpdateWaitTime;
+                Main.lateUpdateEvent -= UpdateWaitTime;
+                Main.lateUpdateEvent += UpdateWaitTime;
             }
         }
         catch
@@ -355,7 +355,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
 
         }
     }
-    public void Prog_ShowALert()
+    public void ShowALert()
     {
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
         if(room!=null)
@@ -371,24 +371,24 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
             {
                 case ChampMatch_State.Wait_X:
                     stageName = RALREVANTextManager.Instance.GetByID("250055");
-                    Prog_ShowAlert(match_obj.rule_set[0],stageName);
+                    ShowAlert(match_obj.rule_set[0],stageName);
                     break;
                 case ChampMatch_State.Wait_Y:
                     stageName = RALREVANTextManager.Instance.GetByID("250056");
-                    Prog_ShowAlert(match_obj.rule_set[1],stageName);
+                    ShowAlert(match_obj.rule_set[1],stageName);
                     break;
                 case ChampMatch_State.Wait_Z:
                     stageName = RALREVANTextManager.Instance.GetByID("250057");
-                    Prog_ShowAlert(match_obj.rule_set[2],stageName);
+                    ShowAlert(match_obj.rule_set[2],stageName);
                     break;
                 case ChampMatch_State.Wait_W:
                     stageName = RALREVANTextManager.Instance.GetByID("250058");
-                    Prog_ShowAlert(match_obj.rule_set[3],stageName);
+                    ShowAlert(match_obj.rule_set[3],stageName);
                     break;
             }
         }
     }
-    void Prog_ShowAlert(int[] rule,string stageName)
+    void ShowAlert(int[] rule,string stageName)
     {
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
         ChampMatchObj match_obj = room.GetMatchObj(_proxy.MatchID);
@@ -405,46 +405,46 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
            {
                 label_desc.text = stageName + RALREVANTextManager.Instance.GetByID("250059", match_obj.champmatch_Ranking.cur_part_round.ToString(), match_obj.champmatch_Ranking.cur_round_gamecount.ToString());
                 label_rule_desc.text = RALREVANTextManager.Instance.GetByID("250060", rule[2].ToString(), rule[3].ToString());
-                Prog_ShowPanel(_alert);
+                ShowPanel(_alert);
                 _alert.Find("root").GetComponent<Animation>().Play();
-                CoroutineManager.Instance.Play(2.3f, Prog_HideAlert);
+                CoroutineManager.Instance.Play(2.3f, HideAlert);
            }
             else if(match_obj.champmatch_Ranking.cur_part_round>1)
             {
-                Prog_ShowStageAlert();
+                ShowStageAlert();
             }
         }
     }
-    void Prog_HideAlert()
+    void HideAlert()
     {
         _alert.gameObject.SetActive(false);
     }
-    public void Prog_ShowInfo(bool flag)
+    public void ShowInfo(bool flag)
     {
         if (flag)
         {
-            Prog_ShowPanel(_message);
+            ShowPanel(_message);
             UIToggle toggle_progress = _message.Find("btn_toggle/toggle_progress").GetComponent<UIToggle>();
             toggle_progress.value = true;
-            Prog_UpdateMatchInfo();
+            UpdateMatchInfo();
             // After the immediate refresh, the match info is refreshed every 5 seconds, tied to
-            // the message panel object. Prog_ShowSettlement stops these updates through
+            // the message panel object. ShowSettlement stops these updates through
             // StopUpdate.
-            CoroutineManager.Instance.UpdateEvent(5.0f, Prog_UpdateMatchInfo, _message.gameObject);
+            CoroutineManager.Instance.UpdateEvent(5.0f, UpdateMatchInfo, _message.gameObject);
         }
         else
         {
             _message.gameObject.SetActive(flag);
         }
     }
-    void Prog_OnTogleActive(GameObject go,bool ischeck)
+    void OnTogleActive(GameObject go,bool ischeck)
     {
         if(ischeck && _message.Find("Panel_award").gameObject.activeSelf)
         {
             _message.Find("Panel_award/Panel_progress/progress").GetComponent<UIScrollBar>().value = 0.0f;
         }
     }
-    void Prog_UpdateMatchInfo()
+    void UpdateMatchInfo()
     {
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
         ChampMatchObj matchObj = room == null ? null : room.GetMatchObj(_proxy.MatchID);
@@ -453,7 +453,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         // shown. The labels below are still refreshed afterwards.
         if (matchObj.user_mstate == UserChMatch_State.Traced && _message.gameObject.activeInHierarchy)
         {
-            Prog_ShowSettlement();
+            ShowSettlement();
         }
         UILabel title = _message.Find("title/Label").GetComponent<UILabel>();
         title.text = matchObj.match_name;
@@ -495,7 +495,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         {
             // In round mode, the rank is the position inside table_ranking, and the total is that
             // array's length rather than the live player count.
-            int currank = Prog_GetRank(matchObj.champmatch_Ranking.table_ranking);
+            int currank = GetRank(matchObj.champmatch_Ranking.table_ranking);
             label_rank.text = currank.ToString() + "/" + matchObj.champmatch_Ranking.table_ranking.Length.ToString();
             label_descstart.text = "轮，剩余";//第 x轮，剩余 y，局 x/x轮
             label_ju.text = matchObj.champmatch_Ranking.cur_part_round.ToString();
@@ -584,7 +584,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
     /// Returns the 1-based position of the last zero entry in the table, or -1 when there is none.
     /// For example, {3,0,5} gives 2, and {0,0} gives 2.
     /// </summary>
-    int Prog_GetRank(int[] table)
+    int GetRank(int[] table)
     {
         int r = -1;
         for (int i = 0; i < table.Length; i++)
@@ -604,7 +604,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
             return _settlement.gameObject.activeSelf;
         }
     }
-    public void Prog_ShowSettlement()
+    public void ShowSettlement()
     {
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
         ChampMatchObj matchObj = room == null ? null : room.GetMatchObj(_proxy.MatchID);
@@ -616,7 +616,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         // restart the panel switch.
         if (!_settlement.gameObject.activeInHierarchy)
         {
-            Prog_ShowPanel(_settlement);
+            ShowPanel(_settlement);
         }
         Transform trans = _settlement;
         // The same result fields are written three times: to the settlement panel, the share panel
@@ -630,7 +630,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         label_rank.GetComponent<Animation>().Play();
         label_rank.text = matchObj.champmatch_Ranking.my_ranking.ToString();
         UILabel label_award = trans.Find("Label_award").GetComponent<UILabel>();                                                                 //奖品：暂无
-        label_award.text = Prog_GetAward(matchObj.champmatch_Ranking.my_ranking,matchObj);
+        label_award.text = GetAward(matchObj.champmatch_Ranking.my_ranking,matchObj);
         UILabel label_time = trans.Find("Label_time").GetComponent<UILabel>();
         // The timestamp is the device's local time at display, not the match end time.
         label_time.text = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
@@ -642,7 +642,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
         label_rank.text = matchObj.champmatch_Ranking.my_ranking.ToString();
         label_award = trans.Find("Label_award").GetComponent<UILabel>();                                                                 //奖品：暂无
-        label_award.text = Prog_GetAward(matchObj.champmatch_Ranking.my_ranking, matchObj);
+        label_award.text = GetAward(matchObj.champmatch_Ranking.my_ranking, matchObj);
         label_time = trans.Find("Label_time").GetComponent<UILabel>();
         label_time.text = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
         trans = _view.transform.Find("Panel_camera/Container");
@@ -653,18 +653,18 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
         label_rank.text = matchObj.champmatch_Ranking.my_ranking.ToString();
         label_award = trans.Find("Label_award").GetComponent<UILabel>();                                                                 //奖品：暂无
-        label_award.text = Prog_GetAward(matchObj.champmatch_Ranking.my_ranking, matchObj);
+        label_award.text = GetAward(matchObj.champmatch_Ranking.my_ranking, matchObj);
         label_time = trans.Find("Label_time").GetComponent<UILabel>();
         label_time.text = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
         _share.Find("Container_btn").gameObject.SetActive(true);
     }
-    public void Prog_ShowSettlement(string msg)
+    public void ShowSettlement(string msg)
     {
         CoroutineManager.Instance.StopUpdate();
         ZalvaFenSoundPlay.Instance.StopBackgroundSound();
         if (!_settlement.gameObject.activeInHierarchy)
         {
-            Prog_ShowPanel(_settlement);
+            ShowPanel(_settlement);
         }
         // The message is comma-separated. Fields 1 and 2 fill the description, field 3 is the rank
         // and must parse as an integer for Convert.ToInt32, and field 4 is the time text. Field 0
@@ -681,7 +681,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         UILabel label_award = trans.Find("Label_award").GetComponent<UILabel>();                                                                 //奖品：暂无
         MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
         ChampMatchObj matchObj = room == null ? null : room.GetMatchObj(_proxy.MatchID);
-        label_award.text = Prog_GetAward(Convert.ToInt32(msgs[3]),matchObj);
+        label_award.text = GetAward(Convert.ToInt32(msgs[3]),matchObj);
         UILabel label_time = trans.Find("Label_time").GetComponent<UILabel>();
         label_time.text = msgs[4];
         trans = _share.Find("Container");
@@ -692,7 +692,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
         label_rank.text = msgs[3];
         label_award = trans.Find("Label_award").GetComponent<UILabel>();                                                                 //奖品：暂无
-        label_award.text = Prog_GetAward(Convert.ToInt32(msgs[3]), matchObj);
+        label_award.text = GetAward(Convert.ToInt32(msgs[3]), matchObj);
         label_time = trans.Find("Label_time").GetComponent<UILabel>();
         label_time.text = msgs[4];
         trans = _view.transform.Find("Panel_camera/Container");
@@ -703,7 +703,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
         label_rank = trans.Find("Label_rank").GetComponent<UILabel>();                                                                                                                                 //名次：暂无
         label_rank.text = msgs[3];
         label_award = trans.Find("Label_award").GetComponent<UILabel>();                                                                 //奖品：暂无
-        label_award.text = Prog_GetAward(Convert.ToInt32(msgs[3]), matchObj);
+        label_award.text = GetAward(Convert.ToInt32(msgs[3]), matchObj);
         label_time = trans.Find("Label_time").GetComponent<UILabel>();
         label_time.text = msgs[4];
         _share.Find("Container_btn").gameObject.SetActive(true);
@@ -712,7 +712,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
     /// Uses the first award item whose inclusive range [mc_start, mc_end] contains rank. An
     /// unmatched rank, or an unknown aw_type, returns an empty string with no prefix.
     /// </summary>
-    string Prog_GetAward(int rank,ChampMatchObj matchObj)
+    string GetAward(int rank,ChampMatchObj matchObj)
     {
         string ret = string.Empty;
         if (matchObj == null) return ret;
@@ -746,7 +746,7 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
     /// through an enable even if it was already showing. Every other direct child of the view is
     /// hidden.
     /// </summary>
-    void Prog_ShowPanel(Transform tShow)
+    void ShowPanel(Transform tShow)
     {
         _view.SetActive(true);
         tShow.gameObject.SetActive(false);
@@ -762,15 +762,15 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
             }
         }
     }
-    public override void Prog_Destroy()
+    public override void Destroy()
     {
-        base.Prog_Destroy();
+        base.Destroy();
     }
     /// <summary>
     /// All child panels are deactivated before the base hide, so the next show starts with none of
     /// them active.
     /// </summary>
-    public override void Prog_Hide()
+    public override void Hide()
     {
         if (_view != null)
         {
@@ -779,23 +779,23 @@ public class RALREVANChampionshipVController : RALREVANViewBase{
                 ta.gameObject.SetActive(false);
             }
         }
-        base.Prog_Hide();
+        base.Hide();
     }
-    void Prog_HideStage()
+    void HideStage()
     {
         _stage.gameObject.SetActive(false);
     }
-    public void Prog_ShareFinish()
+    public void ShareFinish()
     {
-        Prog_ExitShare(null);
+        ExitShare(null);
     }
-    public void Prog_SetShareUI(bool flag)
+    public void SetShareUI(bool flag)
     {
         // Toggles the off-screen panel that holds the result copy and QR code for picture capture.
         GameObject obj = _view.transform.Find("Panel_camera").gameObject;
         obj.SetActive(flag);
     }
-    public UnityEngine.Camera Prog_GetCamera()
+    public UnityEngine.Camera GetCamera()
     {
         return _view.transform.Find("Panel_camera/Camera").GetComponent<UnityEngine.Camera>();
     }

@@ -19,8 +19,8 @@ namespace BririBex
             promoters.Add(nickne);
             promoters.Add(nickne);
             SupportConnect.SendToSupportServer(DataCommand.GAME_CHANGENICKNAME, promoters, CallBack);
-            SSWYUIMask.Instance.Prog_Lock("change name", 99);
-            SSWYUILoading.Instance.Prog_Show("change name");
+            SSWYUIMask.Instance.Lock("change name", 99);
+            SSWYUILoading.Instance.Show("change name");
         }
         /// <summary>
         /// 上线服务器回调
@@ -29,8 +29,8 @@ namespace BririBex
         /// <param name="str">String.</param>
         private void CallBack(char ch, string str)
         {
-            SSWYUIMask.Instance.Prog_UnLock("change name");
-            SSWYUILoading.Instance.Prog_Hide("change name");
+            SSWYUIMask.Instance.UnLock("change name");
+            SSWYUILoading.Instance.Hide("change name");
             string content = ch + "," + str;
             SendNotification("ChangeNameMediatordealcallback", content);
         }

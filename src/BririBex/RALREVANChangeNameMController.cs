@@ -98,15 +98,15 @@ namespace BririBex
 		/// Creates a fresh view each time, so any earlier view must already be destroyed or its
 		/// subscriptions stay live.
 		/// </summary>
-		public override void Prog_Init()
+		public override void Init()
 		{
 			this.ViewComponent = new RALREVANChangeNameVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.ChangeName));
-			this.ViewComponent.loadFinish += this.Prog_LoadFinish;
-			this.ViewComponent.exit += this.Prog_Exit;
-			this.ViewComponent.clickBtnRandom += this.Prog_ClickBtnRandom;
-			this.ViewComponent.finish += this.Prog_Finish;
-			this.ViewComponent.Prog_Show();
-			base.Prog_Init();
+			this.ViewComponent.loadFinish += this.LoadFinish;
+			this.ViewComponent.exit += this.Exit;
+			this.ViewComponent.clickBtnRandom += this.ClickBtnRandom;
+			this.ViewComponent.finish += this.Finish;
+			this.ViewComponent.Show();
+			base.Init();
 		}
 
 		/// <summary>
@@ -114,19 +114,19 @@ namespace BririBex
 		/// </summary>
 		public override void OnRemove()
 		{
-			this.ViewComponent.loadFinish -= this.Prog_LoadFinish;
-			this.ViewComponent.exit -= this.Prog_Exit;
-			this.ViewComponent.finish -= this.Prog_Finish;
+			this.ViewComponent.loadFinish -= this.LoadFinish;
+			this.ViewComponent.exit -= this.Exit;
+			this.ViewComponent.finish -= this.Finish;
 			base.OnRemove();
 		}
 
-		protected override void Prog_LoadFinish()
+		protected override void LoadFinish()
 		{
 			if (this.loadFinishCallback != null)
 			{
 				this.loadFinishCallback();
 			}
-			base.Prog_LoadFinish();
+			base.LoadFinish();
 		}
 
 		public override IList<string> ListNotificationInterests()
@@ -151,9 +151,9 @@ namespace BririBex
 			{
 				if (notification.Name.Equals(RALREVANChangeNameMController.SHOW))
 				{
-					this.Prog_Init();
+					this.Init();
 				}
-				this.Prog_Enqueue(notification);
+				this.Enqueue(notification);
 			}
 			else
 			{
@@ -161,17 +161,17 @@ namespace BririBex
 				switch (name)
 				{
 				case RALREVANChangeNameMController.LOAD:
-					this.Prog_Init();
+					this.Init();
 					break;
 				case RALREVANChangeNameMController.SHOW:
 					// Restarting at 0 makes each new showing begin from the first random name.
 					this.index = 0;
-					this.ViewComponent.Prog_Show();
+					this.ViewComponent.Show();
 					if (this.ViewComponent != null)
 					{
 						// Fills the box with a name straight away, so the dialog never opens empty
 						// when the list has entries.
-						this.Prog_ClickBtnRandom(null);
+						this.ClickBtnRandom(null);
 					}
 					break;
 				case RALREVANChangeNameMController.CLOSE:
@@ -185,22 +185,22 @@ namespace BririBex
 							{
 								if (name == RALREVANChangeNameMController.DEALCALLBACK)
 								{
-									this.Prog_DealCallBack(notification.Body as string);
+									this.DealCallBack(notification.Body as string);
 								}
 							}
 							else
 							{
-								this.Prog_DestoryUI();
+								this.DestoryUI();
 							}
 						}
 						else
 						{
-							this.ViewComponent.Prog_UpDateIsShowbtnBack((bool)notification.Body);
+							this.ViewComponent.UpDateIsShowbtnBack((bool)notification.Body);
 						}
 					}
 					else
 					{
-						this.Prog_Exit(true);
+						this.Exit(true);
 					}
 					break;
 				}
@@ -212,7 +212,7 @@ namespace BririBex
 		/// text is the new name. Any other code is ignored. Null or empty does nothing. A body with
 		/// no comma throws on array[1].
 		/// </summary>
-		private void Prog_DealCallBack(string msg)
+		private void DealCallBack(string msg)
 		{
 			if (!string.IsNullOrEmpty(msg))
 			{
@@ -222,12 +222,12 @@ namespace BririBex
 				});
 				if (array[0] == "0")
 				{
-					// OK on the failure alert runs Prog_CallbackFail, which rebuilds the dialog.
-					this.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), array[1], new System.Action(this.Prog_CallbackFail)));
+					// OK on the failure alert runs CallbackFail, which rebuilds the dialog.
+					this.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), array[1], new System.Action(this.CallbackFail)));
 				}
 				else if (array[0] == "1")
 				{
-					this.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200100"), new System.Action(this.Prog_Callback)));
+					this.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200100"), new System.Action(this.Callback)));
 					RALREVANPlayerPController ralreVanPlayerPController = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 					RALREVANPlayer myInfo = ralreVanPlayerPController.MyInfo;
 					// Clears the rename flag so the rename is not offered again.
@@ -244,19 +244,19 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_Callback()
+		private void Callback()
 		{
-			this.Prog_DestoryUI();
+			this.DestoryUI();
 		}
 
 		/// <summary>
 		/// Destroys the current view and asks for the dialog to open again, without firing
 		/// finishCallback.
 		/// </summary>
-		private void Prog_CallbackFail()
+		private void CallbackFail()
 		{
-			SSWYUIMask.Instance.Prog_UnLock(RALREVANChangeNameMController.NAME);
-			this.ViewComponent.Prog_Destroy();
+			SSWYUIMask.Instance.UnLock(RALREVANChangeNameMController.NAME);
+			this.ViewComponent.Destroy();
 			this.ViewComponent = null;
 			this.SendNotification("open change name", null);
 		}
@@ -273,18 +273,18 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_Exit(bool success)
+		private void Exit(bool success)
 		{
-			this.Prog_DestoryUI();
+			this.DestoryUI();
 		}
 
 		/// <summary>
 		/// finishCallback fires at most once and is cleared; the view is destroyed only if present,
 		/// so repeated calls are harmless.
 		/// </summary>
-		private void Prog_DestoryUI()
+		private void DestoryUI()
 		{
-			SSWYUIMask.Instance.Prog_UnLock(RALREVANChangeNameMController.NAME);
+			SSWYUIMask.Instance.UnLock(RALREVANChangeNameMController.NAME);
 			if (this.finishCallback != null)
 			{
 				this.finishCallback(true);
@@ -292,13 +292,13 @@ namespace BririBex
 			}
 			if (this.ViewComponent != null)
 			{
-				this.ViewComponent.Prog_Destroy();
+				this.ViewComponent.Destroy();
 				this.ViewComponent = null;
 			}
 			this.index = 0;
 		}
 
-		private void Prog_Finish(string name)
+		private void Finish(string name)
 		{
 			this.SendNotification("change name", name);
 		}
@@ -307,7 +307,7 @@ namespace BririBex
 		/// Round-robin over the server list: with 3 names, clicks show 0,1,2,0,... An empty list
 		/// leaves the input unchanged.
 		/// </summary>
-		private void Prog_ClickBtnRandom(GameObject go)
+		private void ClickBtnRandom(GameObject go)
 		{
 			RALREVANChangeNamePController ralreVanChangeNamePController = base.Facade.RetrieveProxy(RALREVANChangeNamePController.NAME) as RALREVANChangeNamePController;
 			if (ralreVanChangeNamePController.lPlayerRandomName.Count > 0)
@@ -317,7 +317,7 @@ namespace BririBex
 				{
 					this.index = 0;
 				}
-				this.ViewComponent.Prog_ChangeRanName(ralreVanChangeNamePController.lPlayerRandomName[this.index]);
+				this.ViewComponent.ChangeRanName(ralreVanChangeNamePController.lPlayerRandomName[this.index]);
 				this.index++;
 			}
 		}

@@ -49,14 +49,14 @@ namespace BririBex
 			SupportConnect.SendToSupportServer(DataCommand.SUPPORT_COMMAND_GET_RANDOM_NICKNAME_LIST, list, new SupportConnCallBack(this.OnUnlockUserNameCallback));
 			// The mask and loading keys must match the UnLock and Hide keys in the callback, or
 			// the screen stays locked.
-			SSWYUIMask.Instance.Prog_Lock(RALREVANChangeNamePController.NAME, MaskDepthEnum.LockDepth);
-			SSWYUILoading.Instance.Prog_Show(RALREVANChangeNamePController.NAME);
+			SSWYUIMask.Instance.Lock(RALREVANChangeNamePController.NAME, MaskDepthEnum.LockDepth);
+			SSWYUILoading.Instance.Show(RALREVANChangeNamePController.NAME);
 		}
 
 		private void OnUnlockUserNameCallback(char result, string msg)
 		{
-			SSWYUIMask.Instance.Prog_UnLock(RALREVANChangeNamePController.NAME);
-			SSWYUILoading.Instance.Prog_Hide(RALREVANChangeNamePController.NAME);
+			SSWYUIMask.Instance.UnLock(RALREVANChangeNamePController.NAME);
+			SSWYUILoading.Instance.Hide(RALREVANChangeNamePController.NAME);
 			// '0' reports the server message. Any other result destroys the dialog.
 			if (result == '0')
 			{

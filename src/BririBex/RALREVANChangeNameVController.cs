@@ -117,31 +117,31 @@ namespace BririBex
 			this._panel.GetComponent<UIPanel>().depth = 15;
 			this._error = this._panel.transform.Find("error");
 			EffectButtonEvent.Get(this._panel.Find("btn_exit").gameObject).SetTarget(this._panel.Find("btn_exit").gameObject);
-			EffectButtonEvent.Get(this._panel.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_Exit));
+			EffectButtonEvent.Get(this._panel.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Exit));
 			EffectButtonEvent.Get(this._panel.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
 			EffectButtonEvent.Get(this._panel.Find("btnRndom").gameObject).SetTarget(this._panel.Find("btnRndom").gameObject);
-			EffectButtonEvent.Get(this._panel.Find("btnRndom").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickBtnRan));
+			EffectButtonEvent.Get(this._panel.Find("btnRndom").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.ClickBtnRan));
 			RALREVANInputMng.instance.Add(this._panel.Find("btn_exit").gameObject, delegate(GameObject go)
 			{
-				this.Prog_Exit(go);
+				this.Exit(go);
 			});
 			this._panel.Find("Label_tips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200106");
 			EffectButtonEvent.Get(this._panel.Find("btn_ok").gameObject).SetTarget(this._panel.Find("btn_ok").gameObject, this._panel.Find("btn_ok").gameObject);
-			EffectButtonEvent.Get(this._panel.Find("btn_ok").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OKClick));
+			EffectButtonEvent.Get(this._panel.Find("btn_ok").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.OKClick));
 			this._input = this._panel.Find("input_name").GetComponent<UIInput>();
-			UIEventListener.Get(this._input.gameObject).onSelect += new UIEventListener.BoolDelegate(this.Prog_SelectName);
-			EventDelegate.Add(this._input.onChange, new EventDelegate.Callback(this.Prog_OnValueChange));
+			UIEventListener.Get(this._input.gameObject).onSelect += new UIEventListener.BoolDelegate(this.SelectName);
+			EventDelegate.Add(this._input.onChange, new EventDelegate.Callback(this.OnValueChange));
 			UILabel component = this._panel.Find("Label_msg").GetComponent<UILabel>();
 			component.text = RALREVANTextManager.Instance.GetByID("200024");
 			this._error.gameObject.SetActive(false);
 			this._input.value = string.Empty;
 			this._view.SetActive(true);
-			this.Prog_SetHeadIcon();
-			// The mask key is the mediator NAME, so Prog_DestoryUI in the mediator can unlock it.
-			SSWYUIMask.Instance.Prog_Lock("ChangeNameMediator", MaskDepthEnum.PanelDepth2);
+			this.SetHeadIcon();
+			// The mask key is the mediator NAME, so DestoryUI in the mediator can unlock it.
+			SSWYUIMask.Instance.Lock("ChangeNameMediator", MaskDepthEnum.PanelDepth2);
 		}
 
-		private void Prog_SetHeadIcon()
+		private void SetHeadIcon()
 		{
 			UISprite component = this._panel.Find("head/box").GetComponent<UISprite>();
 			UITexture component2 = this._panel.Find("head/icon").GetComponent<UITexture>();
@@ -159,20 +159,20 @@ namespace BririBex
 				component.spriteName = "女框";
 			}
 			// The lookup ID is the head ID with "0" prefixed.
-			component2.mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID("0" + headID);
+			component2.mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID("0" + headID);
 		}
 
-		private void Prog_ClickBtnRan(GameObject go)
+		private void ClickBtnRan(GameObject go)
 		{
 			if (go != null)
 			{
-				// Assumes a subscriber exists; the mediator subscribes in Prog_Init.
+				// Assumes a subscriber exists; the mediator subscribes in Init.
 				this.clickBtnRandomCallback(go);
 				this._error.gameObject.SetActive(false);
 			}
 		}
 
-		public void Prog_UpDateIsShowbtnBack(bool isShow)
+		public void UpDateIsShowbtnBack(bool isShow)
 		{
 			if (this._panel != null)
 			{
@@ -187,7 +187,7 @@ namespace BririBex
 			this._view.SetActive(true);
 		}
 
-		private void Prog_Exit(GameObject go)
+		private void Exit(GameObject go)
 		{
 			if (this.exitCallback != null)
 			{
@@ -195,16 +195,16 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_OKClick(GameObject go)
+		private void OKClick(GameObject go)
 		{
 			// Sends the name only when it is non-empty; otherwise the error label shows.
-			if (this.finishCallback != null && this.Prog_CheckName())
+			if (this.finishCallback != null && this.CheckName())
 			{
 				this.finishCallback(this._input.value);
 			}
 		}
 
-		private bool Prog_CheckName()
+		private bool CheckName()
 		{
 			bool result = true;
 			UILabel component = this._error.Find("Label").GetComponent<UILabel>();
@@ -217,16 +217,16 @@ namespace BririBex
 			return result;
 		}
 
-		private void Prog_SelectName(GameObject go, bool state)
+		private void SelectName(GameObject go, bool state)
 		{
 			// Checks on losing focus, so an empty box shows the error at once.
 			if (!state)
 			{
-				this.Prog_CheckName();
+				this.CheckName();
 			}
 		}
 
-		private void Prog_OnValueChange()
+		private void OnValueChange()
 		{
 			string value = this._input.value;
 			string input = string.Empty;
@@ -259,7 +259,7 @@ namespace BririBex
 			}
 		}
 
-		public void Prog_ChangeRanName(string name)
+		public void ChangeRanName(string name)
 		{
 			this._input.value = name;
 			// Drops focus and selection so NGUI shows the new value rather than the one being

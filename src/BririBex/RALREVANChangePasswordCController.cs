@@ -31,8 +31,8 @@ namespace BririBex
         {
             // The mask and loading bar are released before branching so the UI is unlocked on both
             // success and failure.
-            SSWYUIMask.Instance.Prog_UnLock("change password");
-            SSWYUILoading.Instance.Prog_Hide("change password");
+            SSWYUIMask.Instance.UnLock("change password");
+            SSWYUILoading.Instance.Hide("change password");
             if (ch.Equals('1'))
             {
                 base.SendNotification("GetPasswardMediatordestroy");
@@ -60,8 +60,8 @@ namespace BririBex
             this.newPwd = body[1];
             SupportConnect.SendToSupportServer(DataCommand.cfPhoneChangePassword, body, new SupportConnCallBack(this.CallBack));
             // The lock key "change password" must match the one in CallBack or the mask stays up.
-            SSWYUIMask.Instance.Prog_Lock("change password", 0x63);
-            SSWYUILoading.Instance.Prog_Show("change password");
+            SSWYUIMask.Instance.Lock("change password", 0x63);
+            SSWYUILoading.Instance.Show("change password");
         }
 
         private void ReLogin()

@@ -45,37 +45,37 @@ namespace BririBex {
       base.OnRegister();
     }
 
-    public override void Prog_Init() {
+    public override void Init() {
       ViewComponent = new RALREVANChangePasswordVController(
           RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.ChangePassword));
-      ViewComponent.loadFinish += Prog_LoadFinish;
-      ViewComponent.exit += Prog_Exit;
+      ViewComponent.loadFinish += LoadFinish;
+      ViewComponent.exit += Exit;
 
-      ViewComponent.changePwd += Prog_ChangePassword;
-      ViewComponent.getCode += Prog_GetCode;
-      ViewComponent.Prog_Show();
+      ViewComponent.changePwd += ChangePassword;
+      ViewComponent.getCode += GetCode;
+      ViewComponent.Show();
 
-      base.Prog_Init();
+      base.Init();
     }
 
     public override void OnRemove() {
-      ViewComponent.loadFinish -= Prog_LoadFinish;
-      ViewComponent.exit -= Prog_Exit;
-      ViewComponent.getCode -= Prog_GetCode;
-      ViewComponent.changePwd -= Prog_ChangePassword;
+      ViewComponent.loadFinish -= LoadFinish;
+      ViewComponent.exit -= Exit;
+      ViewComponent.getCode -= GetCode;
+      ViewComponent.changePwd -= ChangePassword;
       base.OnRemove();
     }
 
-    protected override void Prog_LoadFinish() {
+    protected override void LoadFinish() {
       if (loadFinish != null) {
         loadFinish();
       }
-      base.Prog_LoadFinish();
+      base.LoadFinish();
       // When the view is rebuilt mid-countdown, the sms info is shown again and the countdown is
       // restarted without resetting its start time.
       if (currentime != 0) {
-        if(ViewComponent!=null)ViewComponent.Prog_ReShowSmsInfo();
-        Main.updateEvent += Prog_RefreshTime;
+        if(ViewComponent!=null)ViewComponent.ReShowSmsInfo();
+        Main.updateEvent += RefreshTime;
       }
     }
 
@@ -90,41 +90,41 @@ namespace BririBex {
       // queued SHOW can later run against a view.
       if (waiting) {
         if (notification.Name.Equals(SHOW)) {
-          Prog_Init();
+          Init();
         }
-        Prog_Enqueue(notification);
+        Enqueue(notification);
         return;
       }
       switch (notification.Name) {
         case LOAD:
-          Prog_Init();
+          Init();
           break;
         case SHOW:
-          ViewComponent.Prog_Show();
-          ViewComponent.Prog_ShowUI();
+          ViewComponent.Show();
+          ViewComponent.ShowUI();
           break;
         case STARTDAOJISHI:
-          Prog_StartTime();
+          StartTime();
           break;
         case UODATEINFO:
-          ViewComponent.Prog_UpdateInfo(notification.Body as string);
+          ViewComponent.UpdateInfo(notification.Body as string);
           break;
         case UPDATEBTNGETCODELABLE:
-          ViewComponent.Prog_SetBtnGetCodeLable(notification.Body as string);
+          ViewComponent.SetBtnGetCodeLable(notification.Body as string);
           break;
         case CLOSE:
           break;
         case HIDE:
-          Prog_Exit(true);
+          Exit(true);
           break;
         case DESTROY:
           // The countdown is unhooked first so it cannot reach a destroyed view.
-          Main.updateEvent -= Prog_RefreshTime;
+          Main.updateEvent -= RefreshTime;
           if (ViewComponent != null) {
-            ViewComponent.Prog_Destroy();
+            ViewComponent.Destroy();
             ViewComponent = null;
           }
-          SSWYUIMask.Instance.Prog_UnLock("AlertMediatorshow message");
+          SSWYUIMask.Instance.UnLock("AlertMediatorshow message");
           break;
         default:
           break;
@@ -137,7 +137,7 @@ namespace BririBex {
       set { m_viewComponent = value; }
     }
 
-    private void Prog_Exit(bool sucess) {
+    private void Exit(bool sucess) {
       // Without a signed-in user there is no lobby to return to, so the login screen is shown
       // instead.
       var userName = XDataMessage.m_GameClient.GetMyUserName();
@@ -150,29 +150,29 @@ namespace BririBex {
         // Cleared after one call so a listener is told at most once.
         finish = null;
       }
-      SSWYUIMask.Instance.Prog_UnLock("AlertMediatorshow message");
-      ViewComponent.Prog_Destroy();
+      SSWYUIMask.Instance.UnLock("AlertMediatorshow message");
+      ViewComponent.Destroy();
       ViewComponent = null;
     }
 
-    private void Prog_ChangePassword(List<string> pwd) {
+    private void ChangePassword(List<string> pwd) {
         SendNotification("change password", pwd);
     }
    
-    private void Prog_GetCode(GameObject go) {
+    private void GetCode(GameObject go) {
 
       var changePasswordPController = Facade.RetrieveProxy(RALREVANChangePasswordPController.NAME) as RALREVANChangePasswordPController;
       changePasswordPController.GetCheckCode();
 
      
     }
-    private void Prog_StartTime() {
+    private void StartTime() {
    
       _lastSendTime = Time.time;
-      Main.updateEvent += Prog_RefreshTime;
+      Main.updateEvent += RefreshTime;
     }
 
-    private void Prog_RefreshTime() {
+    private void RefreshTime() {
       
       // Seconds remaining, e.g. sent at 10.0 and now 25.4 gives 44.6, shown as 44.
       var passedTime = (_lastSendTime + 60) - Time.time;
@@ -182,10 +182,10 @@ namespace BririBex {
       // last refresh receives 0.
       if (currentime < 0) {
         currentime = 0;
-        Main.updateEvent -= Prog_RefreshTime;
+        Main.updateEvent -= RefreshTime;
       }
 
-      if (ViewComponent != null) ViewComponent.Prog_RefreshTime((uint)currentime);
+      if (ViewComponent != null) ViewComponent.RefreshTime((uint)currentime);
     }
   }
 }

@@ -16,15 +16,15 @@ namespace BririBex {
     public void GetCheckCode() {
       // Input is locked and a loading indicator shown until OnCzGetCode runs. Both use NAME as the
       // key so they are released together.
-      SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-      SSWYUILoading.Instance.Prog_Show(NAME);
+      SSWYUIMask.Instance.Lock(NAME, 99);
+      SSWYUILoading.Instance.Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.CMD_CZ_VER_CODE,null, OnCzGetCode);
 
     }
 
     private void OnCzGetCode(char result, string msg) {
-        SSWYUIMask.Instance.Prog_UnLock(NAME);
-        SSWYUILoading.Instance.Prog_Hide(NAME);
+        SSWYUIMask.Instance.UnLock(NAME);
+        SSWYUILoading.Instance.Hide(NAME);
         // '0' means the request failed, and the server message is shown in an alert.
         if (result == '0') {
             SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));

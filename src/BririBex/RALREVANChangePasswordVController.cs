@@ -25,7 +25,7 @@ namespace BririBex
         private List<string> _pwd;
 
         /// <summary>
-        /// The proxy is looked up once here and later used by Prog_ReShowSmsInfo to format the
+        /// The proxy is looked up once here and later used by ReShowSmsInfo to format the
         /// phone number.
         /// </summary>
         public RALREVANChangePasswordVController(SSWYUIAsset asset)
@@ -47,17 +47,17 @@ namespace BririBex
             sendTips = _panel.Find("Label_code").GetComponent<UILabel>();
             #region 获取组件
             EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetTarget(_panel.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(ExitClick);
             EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-            RALREVANInputMng.instance.Add(_panel.Find("btn_exit").gameObject, Prog_ExitClick);
+            RALREVANInputMng.instance.Add(_panel.Find("btn_exit").gameObject, ExitClick);
             _btnGetCode = _panel.Find("btnGetCode").gameObject;
             _btnFinish = _panel.Find("btn_finish").gameObject;
             EffectButtonEvent.Get(_btnGetCode).SetTarget(_btnGetCode, _btnGetCode);
-            EffectButtonEvent.Get(_btnGetCode).SetPlayTweenFinishCallBackWithObj(Prog_GetAccessCode);
+            EffectButtonEvent.Get(_btnGetCode).SetPlayTweenFinishCallBackWithObj(GetAccessCode);
             EffectButtonEvent.Get(_btnFinish).SetTarget(_btnFinish, _btnFinish);
-            EffectButtonEvent.Get(_btnFinish).SetPlayTweenFinishCallBackWithObj(Prog_FinishClick);
+            EffectButtonEvent.Get(_btnFinish).SetPlayTweenFinishCallBackWithObj(FinishClick);
             _input = _panel.Find("input_pwd").GetComponent<UIInput>();
-            // This limit caps the upper length of the password that Prog_ErrorEventPwd accepts.
+            // This limit caps the upper length of the password that ErrorEventPwd accepts.
             _input.characterLimit = 12;
             UILabel pHolder1 = _input.transform.Find("Label").GetComponent<UILabel>();
             _inputCode = _panel.Find("input_code").GetComponent<UIInput>();
@@ -65,16 +65,16 @@ namespace BririBex
             _info.text = String.Empty;
             #endregion
             // Error panels start hidden until a field loses focus or Finish is pressed.
-            Prog_UpdateModel();
-            UIEventListener.Get(_input.gameObject).onSelect += Prog_SelectInput;
-            UIEventListener.Get(_inputCode.gameObject).onSelect += Prog_SelectInputCode;
-            SSWYUIMask.Instance.Prog_Lock("AlertMediatorshow message", 19);
+            UpdateModel();
+            UIEventListener.Get(_input.gameObject).onSelect += SelectInput;
+            UIEventListener.Get(_inputCode.gameObject).onSelect += SelectInputCode;
+            SSWYUIMask.Instance.Lock("AlertMediatorshow message", 19);
         }
 
         /// <summary>
         /// The view may not exist yet or any more, so updates are ignored while _view is null.
         /// </summary>
-        public void Prog_UpdateInfo(string msg)
+        public void UpdateInfo(string msg)
         {
             if (_view != null)
             {
@@ -87,14 +87,14 @@ namespace BririBex
         /// Empties the list before the screen is shown again so values from an earlier submit do
         /// not stay in it.
         /// </summary>
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             _pwd.Clear();
         }
 
         #region Event Process
 
-        private void Prog_ExitClick(GameObject go)
+        private void ExitClick(GameObject go)
         {
             if (exit != null)
             {
@@ -106,11 +106,11 @@ namespace BririBex
         /// Losing focus validates the field. Gaining focus hides both error panels, not only this
         /// field's panel.
         /// </summary>
-        private void Prog_SelectInput(GameObject go, bool state)
+        private void SelectInput(GameObject go, bool state)
         {
             if (!state)
             {
-                Prog_ErrorEventPwd();
+                ErrorEventPwd();
             }
             else
             {
@@ -118,11 +118,11 @@ namespace BririBex
                 _errorsend.gameObject.SetActive(false);
             }
         }
-        private void Prog_SelectInputCode(GameObject go, bool state)
+        private void SelectInputCode(GameObject go, bool state)
         {
             if (!state)
             {
-                Prog_ErrorEventCode();
+                ErrorEventCode();
             }
             else
             {
@@ -135,7 +135,7 @@ namespace BririBex
         /// Returns true when the password field has an error. The length check runs before the
         /// punctuation check, so a short password always shows "200097".
         /// </summary>
-        private bool Prog_ErrorEventPwd()
+        private bool ErrorEventPwd()
         {
             bool pOut = false;
             var pTip = RALREVANTextManager.Instance.GetByID("200097");
@@ -165,7 +165,7 @@ namespace BririBex
         /// Returns true when the code field has an error. An empty code gets text "100048"; a code
         /// of 1 to 3 characters gets "200096".
         /// </summary>
-        private bool Prog_ErrorEventCode()
+        private bool ErrorEventCode()
         {
             bool pOut = false;
             var pTip = RALREVANTextManager.Instance.GetByID("100048");
@@ -194,18 +194,18 @@ namespace BririBex
         }
 
 
-        private void Prog_UpdateModel()
+        private void UpdateModel()
         {
             _errorpwd.gameObject.SetActive(false);
             _errorsend.gameObject.SetActive(false);
         }
 
-        private void Prog_FinishClick(GameObject go)
+        private void FinishClick(GameObject go)
         {
             // Both checks run before the test so each field can show its own error. Combining them
             // with && would skip the password check once the code fails.
-            bool p1 = Prog_ErrorEventCode();
-            bool p2 = Prog_ErrorEventPwd();
+            bool p1 = ErrorEventCode();
+            bool p2 = ErrorEventPwd();
             if (!p1 && !p2 && changePwd != null)
             {
                 // Code goes in first and password second, so the listener reads the list by
@@ -222,7 +222,7 @@ namespace BririBex
         /// <summary>
         /// The event is raised only for a non-null sender. A null handler list still throws here.
         /// </summary>
-        private void Prog_GetAccessCode(GameObject go)
+        private void GetAccessCode(GameObject go)
         {
             if (go != null)
             {
@@ -239,7 +239,7 @@ namespace BririBex
         /// clickable again and the info line is cleared. Above 0 the collider is off and the label
         /// shows the count, for example 45 through text "200038".
         /// </summary>
-        public void Prog_RefreshTime(uint rTime)
+        public void RefreshTime(uint rTime)
         {
             if (_view != null)
             {
@@ -250,7 +250,7 @@ namespace BririBex
                     _btnGetCode.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "小小-绿";
                     EffectButtonEvent.Get(_btnGetCode.gameObject).ToggleHuXiEffect(true);
                     _btnGetCode.transform.Find("Lable").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("200037");
-                    Prog_UpdateInfo(String.Empty);
+                    UpdateInfo(String.Empty);
                 }
                 else
                 {
@@ -268,7 +268,7 @@ namespace BririBex
         /// Shows the info line only when the player has a phone number. The number is formatted by
         /// DealPhoneNum before it goes into text "200098".
         /// </summary>
-        public void Prog_ReShowSmsInfo()
+        public void ReShowSmsInfo()
         {
 
             var mPlayerproxy = GameFacade.Instance
@@ -278,11 +278,11 @@ namespace BririBex
             {
                 string num = cproxy.DealPhoneNum(mPlayerproxy.MyInfo.Phone);
                 string pTip = RALREVANTextManager.Instance.GetByID("200098", num);
-                Prog_UpdateInfo(pTip);
+                UpdateInfo(pTip);
             }
         }
 
-        public void Prog_SetBtnGetCodeLable(string msg)
+        public void SetBtnGetCodeLable(string msg)
         {
             _btnGetCode.transform.Find("Lable").GetComponent<UILabel>().text = msg;
         }

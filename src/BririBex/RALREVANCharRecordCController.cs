@@ -38,19 +38,19 @@ namespace BririBex
                         // Stops any capture still running on the device so Start gets a fresh
                         // clip.
                         Microphone.End(chatProxy.deviceName);
-                        Prog_StartRecord();
+                        StartRecord();
                     }
                     else if (state == RecordState.End)
                     {
-                        Prog_EndRecord(true);
+                        EndRecord(true);
                         // Other sounds come back on after both End and Cancer, matching the mute
-                        // in Prog_StartRecord.
-                        chatProxy.Prog_SetOtherSoundEnable(true);
+                        // in StartRecord.
+                        chatProxy.SetOtherSoundEnable(true);
                     }
                     else if (state == RecordState.Cancer)
                     {
-                        Prog_EndRecord(false);
-                        chatProxy.Prog_SetOtherSoundEnable(true);
+                        EndRecord(false);
+                        chatProxy.SetOtherSoundEnable(true);
                     }
                 }
                 catch
@@ -59,7 +59,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_StartRecord()
+        public void StartRecord()
         {
             if (!chatProxy.Connected)
             {
@@ -69,7 +69,7 @@ namespace BririBex
             if (Microphone.devices.Length > 0)
             {
                 //音效关闭
-                chatProxy.Prog_SetOtherSoundEnable(false);
+                chatProxy.SetOtherSoundEnable(false);
                 // Non-looping capture of at most 60 s at 8000 Hz (480000 samples). This is the
                 // same rate the narrowband decoder uses.
                 chatProxy.audioSource.clip =
@@ -78,7 +78,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_EndRecord(bool flag)
+        public void EndRecord(bool flag)
         {
             chatProxy.isSendRecord = flag;
             // The position is read before End stops the device. It is the only record of how many
@@ -131,7 +131,7 @@ namespace BririBex
                             packet.WriteInt(chatProxy.sample);
                             packet.WriteInt(compressdData.Length);
                             packet.WriteBytes(compressdData);
-                            chatProxy.Prog_Send(packet);
+                            chatProxy.Send(packet);
                         }
                         else
                         {

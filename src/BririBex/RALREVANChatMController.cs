@@ -24,18 +24,18 @@ namespace BririBex
         public const string SETMICTRANSFORM = "ChatMediatorsetmictransform";
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_OnRegister;
-        private static DelegateBridge __Hotfix0_Prog_Init;
+        private static DelegateBridge __Hotfix0_Init;
         private static DelegateBridge __Hotfix0_OnRemove;
         private static DelegateBridge __Hotfix0_get_ViewComponent;
         private static DelegateBridge __Hotfix0_set_ViewComponent;
         private static DelegateBridge __Hotfix0_ListNotificationInterests;
         private static DelegateBridge __Hotfix0_HandleNotification;
-        private static DelegateBridge __Hotfix0_Prog_SoundPress;
-        private static DelegateBridge __Hotfix0_Prog_CancelSend;
-        private static DelegateBridge __Hotfix0_Prog_RecordLenShort;
-        private static DelegateBridge __Hotfix0_Prog_NoVoiceDevice;
-        private static DelegateBridge __Hotfix0_Prog_NoVoicePermission;
-        private static DelegateBridge __Hotfix0_Prog_RecordTimeFinish;
+        private static DelegateBridge __Hotfix0_SoundPress;
+        private static DelegateBridge __Hotfix0_CancelSend;
+        private static DelegateBridge __Hotfix0_RecordLenShort;
+        private static DelegateBridge __Hotfix0_NoVoiceDevice;
+        private static DelegateBridge __Hotfix0_NoVoicePermission;
+        private static DelegateBridge __Hotfix0_RecordTimeFinish;
 
         /// <summary>
         /// Registered under "ChatMediator", which must match NAME so the facade can retrieve it.
@@ -64,27 +64,27 @@ namespace BririBex
             {
                 if (notification.Name.Equals("ChatMediatorload"))
                 {
-                    this.Prog_Init();
+                    this.Init();
                 }
-                this.Prog_Enqueue(notification);
+                this.Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 case LOAD:
-                    // Load shows the view as hidden (false), the same state Prog_Init leaves it
+                    // Load shows the view as hidden (false), the same state Init leaves it
                     // in.
-                    this.ViewComponent.Prog_Show(false);
+                    this.ViewComponent.Show(false);
                     break;
                 case SHOW:
-                    this.ViewComponent.Prog_Show(true);
+                    this.ViewComponent.Show(true);
                     break;
                 case HIDE:
                     // Hide, destroy and mic placement check for a null view because destroy clears
                     // it. Show and volume do not check and assume a live view.
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_Hide();
+                        this.ViewComponent.Hide();
                     }
                     break;
                 case DESTROY:
@@ -93,30 +93,30 @@ namespace BririBex
                         // The proxy's updates are stopped before the view is destroyed, and the
                         // view reference is cleared last, so a repeat destroy does nothing.
                         controller = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
-                        controller.Prog_StopUpdate();
-                        this.ViewComponent.Prog_StopUpdate();
-                        this.ViewComponent.Prog_Destroy();
+                        controller.StopUpdate();
+                        this.ViewComponent.StopUpdate();
+                        this.ViewComponent.Destroy();
                         this.ViewComponent = null;
                     }
                     break;
                 case UPDATE_SOUND_VOLUME:
                     // The body must be a boxed int. Any other type throws on unboxing.
-                    this.ViewComponent.Prog_Volume((int) notification.Body);
+                    this.ViewComponent.Volume((int) notification.Body);
                     break;
                 case SETMICPOS:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_SetMicPos((Vector3) notification.Body);
+                        this.ViewComponent.SetMicPos((Vector3) notification.Body);
                     }
                     break;
                 case SETMICTRANSFORM:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_SetMicPos((Transform) notification.Body);
+                        this.ViewComponent.SetMicPos((Transform) notification.Body);
                     }
                     break;
                 case RECORDLENGTHSHOTTIPS:
-                    // Shows the same too-short alert that Prog_RecordLenShort shows, but without
+                    // Shows the same too-short alert that RecordLenShort shows, but without
                     // its device and permission check.
                     this.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("280033"), 1f, MsgType.Nomal));
                     break;
@@ -162,7 +162,7 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Unsubscribes the same seven handlers Prog_Init added. This dereferences ViewComponent,
+        /// Unsubscribes the same seven handlers Init added. This dereferences ViewComponent,
         /// so it throws if destroy has already set it to null.
         /// </summary>
         public override void OnRemove()
@@ -174,13 +174,13 @@ namespace BririBex
             }
             else
             {
-                this.ViewComponent.loadFinish -= new Action(this.Prog_LoadFinish);
-                this.ViewComponent.soundPress -= new Action<bool>(this.Prog_SoundPress);
-                this.ViewComponent.cancelPress -= new Action(this.Prog_CancelSend);
-                this.ViewComponent.recordLenShort -= new Action(this.Prog_RecordLenShort);
-                this.ViewComponent.noVoiceDevice -= new Action(this.Prog_NoVoiceDevice);
-                this.ViewComponent.noVoicePermission -= new Action(this.Prog_NoVoicePermission);
-                this.ViewComponent.recordTimeFinish -= new Action(this.Prog_RecordTimeFinish);
+                this.ViewComponent.loadFinish -= new Action(this.LoadFinish);
+                this.ViewComponent.soundPress -= new Action<bool>(this.SoundPress);
+                this.ViewComponent.cancelPress -= new Action(this.CancelSend);
+                this.ViewComponent.recordLenShort -= new Action(this.RecordLenShort);
+                this.ViewComponent.noVoiceDevice -= new Action(this.NoVoiceDevice);
+                this.ViewComponent.noVoicePermission -= new Action(this.NoVoicePermission);
+                this.ViewComponent.recordTimeFinish -= new Action(this.RecordTimeFinish);
                 base.OnRemove();
             }
         }
@@ -189,9 +189,9 @@ namespace BririBex
         /// Builds the view from the chat UI asset and wires its events before base initialisation
         /// runs. Each call creates a new view and a new set of subscriptions.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_Init;
+            DelegateBridge bridge = __Hotfix0_Init;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -199,15 +199,15 @@ namespace BririBex
             else
             {
                 this.ViewComponent = new RALREVANChatVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.ChatView));
-                this.ViewComponent.loadFinish += new Action(this.Prog_LoadFinish);
-                this.ViewComponent.soundPress += new Action<bool>(this.Prog_SoundPress);
-                this.ViewComponent.cancelPress += new Action(this.Prog_CancelSend);
-                this.ViewComponent.recordLenShort += new Action(this.Prog_RecordLenShort);
-                this.ViewComponent.noVoiceDevice += new Action(this.Prog_NoVoiceDevice);
-                this.ViewComponent.noVoicePermission += new Action(this.Prog_NoVoicePermission);
-                this.ViewComponent.recordTimeFinish += new Action(this.Prog_RecordTimeFinish);
-                this.ViewComponent.Prog_Show(false);
-                base.Prog_Init();
+                this.ViewComponent.loadFinish += new Action(this.LoadFinish);
+                this.ViewComponent.soundPress += new Action<bool>(this.SoundPress);
+                this.ViewComponent.cancelPress += new Action(this.CancelSend);
+                this.ViewComponent.recordLenShort += new Action(this.RecordLenShort);
+                this.ViewComponent.noVoiceDevice += new Action(this.NoVoiceDevice);
+                this.ViewComponent.noVoicePermission += new Action(this.NoVoicePermission);
+                this.ViewComponent.recordTimeFinish += new Action(this.RecordTimeFinish);
+                this.ViewComponent.Show(false);
+                base.Init();
             }
         }
 
@@ -215,9 +215,9 @@ namespace BririBex
         /// Cancel and too-short both report RecordState.Cancer, so the recording is discarded
         /// rather than sent.
         /// </summary>
-        private void Prog_CancelSend()
+        private void CancelSend()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_CancelSend;
+            DelegateBridge bridge = __Hotfix0_CancelSend;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -228,9 +228,9 @@ namespace BririBex
             }
         }
 
-        private void Prog_NoVoiceDevice()
+        private void NoVoiceDevice()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_NoVoiceDevice;
+            DelegateBridge bridge = __Hotfix0_NoVoiceDevice;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -241,9 +241,9 @@ namespace BririBex
             }
         }
 
-        private void Prog_NoVoicePermission()
+        private void NoVoicePermission()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_NoVoicePermission;
+            DelegateBridge bridge = __Hotfix0_NoVoicePermission;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -259,9 +259,9 @@ namespace BririBex
         /// a device and permission exist, so it does not stack on the missing-device or
         /// missing-permission alert.
         /// </summary>
-        private void Prog_RecordLenShort()
+        private void RecordLenShort()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_RecordLenShort;
+            DelegateBridge bridge = __Hotfix0_RecordLenShort;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -269,8 +269,8 @@ namespace BririBex
             else
             {
                 this.SendNotification("chatrecord", RecordState.Cancer);
-                this.ViewComponent.Prog_SetMicRecordActive(false);
-                this.ViewComponent.Prog_SetCancerSendActive(false);
+                this.ViewComponent.SetMicRecordActive(false);
+                this.ViewComponent.SetCancerSendActive(false);
                 if (Main.instance.HasVoiceDevice() && Main.instance.HasVoicePermission())
                 {
                     this.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("280033"), 1f, MsgType.Nomal));
@@ -281,16 +281,16 @@ namespace BririBex
         /// <summary>
         /// A timeout ends the recording exactly as a release does, by sending RecordState.End.
         /// </summary>
-        private void Prog_RecordTimeFinish()
+        private void RecordTimeFinish()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_RecordTimeFinish;
+            DelegateBridge bridge = __Hotfix0_RecordTimeFinish;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                this.Prog_SoundPress(false);
+                this.SoundPress(false);
             }
         }
 
@@ -298,9 +298,9 @@ namespace BririBex
         /// On press, recording starts and any current auto-tween alert is hidden. On release,
         /// recording ends.
         /// </summary>
-        private void Prog_SoundPress(bool pressed)
+        private void SoundPress(bool pressed)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_SoundPress;
+            DelegateBridge bridge = __Hotfix0_SoundPress;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp20(this, pressed);

@@ -57,7 +57,7 @@ namespace BririBex
         /// <summary>
         /// Prog清空聊天数据
         /// </summary>
-        public void Prog_ClearChatData()
+        public void ClearChatData()
         {
             lock (lockObject)
             {
@@ -73,7 +73,7 @@ namespace BririBex
         /// <summary>
         /// Prog是否可以语音
         /// </summary>
-        public bool Prog_GetCanSpeak(int uid)
+        public bool GetCanSpeak(int uid)
         {
             if (CanplayVoice.Count > 0 && CanplayVoice.ContainsKey(uid))
             {
@@ -88,15 +88,15 @@ namespace BririBex
         /// <summary>
         /// Init this instance.
         /// </summary>
-        public void Prog_Init()
+        public void Init()
         {
             if (socket == null)
             {
                 socket = new UnitySocket();
-                socket.onConnect += this.Prog_OnConnected;
-                socket.onData += this.Prog_OnReceiveData;
-                socket.onError += this.Prog_OnError;
-                socket.onDisconnect += this.Prog_OnDisconnect;
+                socket.onConnect += this.OnConnected;
+                socket.onData += this.OnReceiveData;
+                socket.onError += this.OnError;
+                socket.onDisconnect += this.OnDisconnect;
             }
 
             inFriendtable = true;
@@ -131,7 +131,7 @@ namespace BririBex
         /// <summary>
         /// Prog停止Update
         /// </summary>
-        public void Prog_StopUpdate()
+        public void StopUpdate()
         {
             connectFail = false;
             Main.updateEvent -= Update;          
@@ -139,7 +139,7 @@ namespace BririBex
         /// <summary>
         /// Prog添加日记
         /// </summary>
-        public static void Prog_AddLog(string msg)
+        public static void AddLog(string msg)
         {
         }
 
@@ -156,14 +156,14 @@ namespace BririBex
 
             try
             {
-                Prog_CheckReceivedData();
+                CheckReceivedData();
 
                 if (Connected)
                 {
                     if (joinRoom)
                     {
                         joinRoom = false;
-                        Prog_StartJoinRoom();
+                        StartJoinRoom();
                     }
                     //30秒没收到数据，会主动重连
                     if (lastgetmsgtime > 0 && (Time.time - lastgetmsgtime) > 30)
@@ -171,7 +171,7 @@ namespace BririBex
                         lastgetmsgtime = Time.time;
                         preTime = lastgetmsgtime;
                         preReconnectTime = lastgetmsgtime;
-                        Prog_Disconnect(false);
+                        Disconnect(false);
                         return;
                     }
 
@@ -179,7 +179,7 @@ namespace BririBex
                     ElteNo.CBase.FriendEndScore friendEndScore = FriendTable.GetFriendEndScore();
                     if (friendEndScore != null)
                     {
-                        Prog_Disconnect(true);
+                        Disconnect(true);
                     }
 
                     if ((Time.time - heart) >= 10)
@@ -187,7 +187,7 @@ namespace BririBex
                         NetPacket newpack = new NetPacket();
                         newpack.WriteProtocol((short)ChatProtocol.CLIENT_TO_SERVER_HEART);
 
-                        Prog_Send(newpack);
+                        Send(newpack);
                     }
                 }
 
@@ -196,7 +196,7 @@ namespace BririBex
                     if (Time.time - preReconnectTime > 3f)
                     {
                         connectFail = false;
-                        Prog_ReConnect();
+                        ReConnect();
                         preReconnectTime = Time.time;
                     }
                 }
@@ -211,7 +211,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_OnConnected(bool success)
+        private void OnConnected(bool success)
         {
             connectFail = !success;
             joinRoom = success;
@@ -220,7 +220,7 @@ namespace BririBex
         /// <summary>
         /// 加入聊天房间
         /// </summary>
-        private void Prog_StartJoinRoom()
+        private void StartJoinRoom()
         {
             SendNotification("joinchatroom", new RALREVANChatPack(chatplayer.uid, chatplayer.roomid, chatplayer.gid, chatplayer.key, chatplayer.sitecount));
         }
@@ -236,7 +236,7 @@ namespace BririBex
         /// <summary>
         /// 连接
         /// </summary>
-        public void Prog_Connect(string ip, int port)
+        public void Connect(string ip, int port)
         {
             //判断网络正常才可以进行连接
             if (GameClient.IsConnectionOk() && !socket.Connected)
@@ -244,8 +244,8 @@ namespace BririBex
                 socket.Disconnect();
 
                 parser = new NetPacketParser();
-                parser.onDataParsed -= this.Prog_OnDataParsed;
-                parser.onDataParsed += this.Prog_OnDataParsed;
+                parser.onDataParsed -= this.OnDataParsed;
+                parser.onDataParsed += this.OnDataParsed;
 
                 socket.Connect(ip, port);
 
@@ -257,7 +257,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_OnReceiveData(byte[] data)
+        private void OnReceiveData(byte[] data)
         {
             parser.Decode(data);
         }
@@ -279,7 +279,7 @@ namespace BririBex
         /// <summary>
         /// 断开链接
         /// </summary>
-        public void Prog_Disconnect(bool connect)
+        public void Disconnect(bool connect)
         {
             if (socket != null)
             {
@@ -295,13 +295,13 @@ namespace BririBex
         /// <summary>
         /// 发送消息
         /// </summary>
-        public void Prog_Send(NetPacket data)
+        public void Send(NetPacket data)
         {
             heart = Time.time;
             socket.Send(parser.Encode(data));
         }
 
-        private void Prog_OnDataParsed(byte[] data)
+        private void OnDataParsed(byte[] data)
         {
             lock (receivedData)
             {
@@ -312,7 +312,7 @@ namespace BririBex
         /// <summary>
         /// 检查收到的数据
         /// </summary>
-        private void Prog_CheckReceivedData()
+        private void CheckReceivedData()
         {
             lock (receivedData)
             {
@@ -356,7 +356,7 @@ namespace BririBex
                             }
                             else
                             {
-                                Prog_Disconnect(false);
+                                Disconnect(false);
                             }
                             break;
                         case ChatProtocol.SERVER_TO_CLIENT_LEAVE_ROOM:
@@ -387,21 +387,21 @@ namespace BririBex
             }
         }
 
-        private void Prog_OnError(Exception e)
+        private void OnError(Exception e)
         {
-            Prog_Disconnect(false);
+            Disconnect(false);
 
         }
 
-        void Prog_OnDisconnect()
+        void OnDisconnect()
         {
-            Prog_Disconnect(false);
+            Disconnect(false);
         }
 
         /// <summary>
         /// ProgReConnect
         /// </summary>
-        private void Prog_ReConnect()
+        private void ReConnect()
         {
                 if (!Main.instance.GetStopUpdateValue)
                 {
@@ -414,14 +414,14 @@ namespace BririBex
         /// 发送垃圾数据 - 用来触发ios发送权限弹出窗
         /// </summary>
         /// <param name="data"></param>
-        public void Prog_SendJunkData(byte[] data)
+        public void SendJunkData(byte[] data)
         {
             socket.Send(data);
         }
         /// <summary>
         /// Prog设置其他人的声效是否启用
         /// </summary>
-        public void Prog_SetOtherSoundEnable(bool flag)
+        public void SetOtherSoundEnable(bool flag)
         {
 
             if (flag)
@@ -449,7 +449,7 @@ namespace BririBex
         /// <summary>
         /// Prog设置聊天值
         /// </summary>
-        public void Prog_SetChatingValue(bool flag)
+        public void SetChatingValue(bool flag)
         {
             inFriendtable = flag;
         }

@@ -28,18 +28,18 @@ namespace BririBex
         private int _Lefttime;
         private static DelegateBridge _c__Hotfix0_ctor;
         private static DelegateBridge __Hotfix0_Prog_InitView;
-        private static DelegateBridge __Hotfix0_Prog_SetMicPos;
-        private static DelegateBridge __Hotfix1_Prog_SetMicPos;
-        private static DelegateBridge __Hotfix0_Prog_PressSpeak;
-        private static DelegateBridge __Hotfix0_Prog_UpdateTime;
-        private static DelegateBridge __Hotfix0_Prog_StopUpdate;
-        private static DelegateBridge __Hotfix0_Prog_UpdateTimeLable;
-        private static DelegateBridge __Hotfix0_Prog_RecordEnd;
+        private static DelegateBridge __Hotfix0_SetMicPos;
+        private static DelegateBridge __Hotfix1_SetMicPos;
+        private static DelegateBridge __Hotfix0_PressSpeak;
+        private static DelegateBridge __Hotfix0_UpdateTime;
+        private static DelegateBridge __Hotfix0_StopUpdate;
+        private static DelegateBridge __Hotfix0_UpdateTimeLable;
+        private static DelegateBridge __Hotfix0_RecordEnd;
         private static DelegateBridge __Hotfix0_OnDragOut;
         private static DelegateBridge __Hotfix0_OnDragOver;
-        private static DelegateBridge __Hotfix0_Prog_Volume;
-        private static DelegateBridge __Hotfix0_Prog_SetMicRecordActive;
-        private static DelegateBridge __Hotfix0_Prog_SetCancerSendActive;
+        private static DelegateBridge __Hotfix0_Volume;
+        private static DelegateBridge __Hotfix0_SetMicRecordActive;
+        private static DelegateBridge __Hotfix0_SetCancerSendActive;
 
         public RALREVANChatVController(SSWYUIAsset asset) : base(asset)
         {
@@ -96,17 +96,17 @@ namespace BririBex
                 this.btnMic = this._view.transform.Find("btnmic").gameObject;
                 this.micRecord = this._view.transform.Find("micRecord").gameObject;
                 this.cancerSend = this._view.transform.Find("cancerSend").gameObject;
-                UIEventListener.Get(this.btnMic).onPress += new UIEventListener.BoolDelegate(this.Prog_PressSpeak);
+                UIEventListener.Get(this.btnMic).onPress += new UIEventListener.BoolDelegate(this.PressSpeak);
             }
         }
 
         /// <summary>
         /// NGUI press handler, where flag is true on press and false on release.
         /// </summary>
-        private void Prog_PressSpeak(GameObject go, bool flag)
+        private void PressSpeak(GameObject go, bool flag)
         {
             float num;
-            DelegateBridge bridge = __Hotfix0_Prog_PressSpeak;
+            DelegateBridge bridge = __Hotfix0_PressSpeak;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp24(this, go, flag);
@@ -134,8 +134,8 @@ namespace BririBex
                         this._preTime = Time.time;
                         // The update hook is removed before it is added, so it is never subscribed
                         // twice.
-                        this.Prog_StopUpdate();
-                        Main.updateEvent += new Action(this.Prog_UpdateTime);
+                        this.StopUpdate();
+                        Main.updateEvent += new Action(this.UpdateTime);
                         if (Main.instance.HasVoiceDevice())
                         {
                             if (Main.instance.HasVoicePermission())
@@ -166,7 +166,7 @@ namespace BririBex
                         this.micRecord.SetActive(false);
                         this.cancerSend.SetActive(false);
                         this._preTime = 0f;
-                        this.Prog_StopUpdate();
+                        this.StopUpdate();
                         // A release over a different object than the button counts as a cancel.
                         if ((UICamera.currentTouch.last != null) && (UICamera.currentTouch.last.name != go.name))
                         {
@@ -191,9 +191,9 @@ namespace BririBex
             }
         }
 
-        private void Prog_RecordEnd()
+        private void RecordEnd()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_RecordEnd;
+            DelegateBridge bridge = __Hotfix0_RecordEnd;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -209,9 +209,9 @@ namespace BririBex
             }
         }
 
-        public void Prog_SetCancerSendActive(bool flag)
+        public void SetCancerSendActive(bool flag)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_SetCancerSendActive;
+            DelegateBridge bridge = __Hotfix0_SetCancerSendActive;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp20(this, flag);
@@ -222,9 +222,9 @@ namespace BririBex
             }
         }
 
-        public void Prog_SetMicPos(Vector3 v)
+        public void SetMicPos(Vector3 v)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_SetMicPos;
+            DelegateBridge bridge = __Hotfix0_SetMicPos;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp44(this, v);
@@ -235,9 +235,9 @@ namespace BririBex
             }
         }
 
-        public void Prog_SetMicPos(Transform t)
+        public void SetMicPos(Transform t)
         {
-            DelegateBridge bridge = __Hotfix1_Prog_SetMicPos;
+            DelegateBridge bridge = __Hotfix1_SetMicPos;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, t);
@@ -250,9 +250,9 @@ namespace BririBex
             }
         }
 
-        public void Prog_SetMicRecordActive(bool flag)
+        public void SetMicRecordActive(bool flag)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_SetMicRecordActive;
+            DelegateBridge bridge = __Hotfix0_SetMicRecordActive;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp20(this, flag);
@@ -266,23 +266,23 @@ namespace BririBex
         /// <summary>
         /// Removing a handler that was never added is harmless, so this can be called at any time.
         /// </summary>
-        public void Prog_StopUpdate()
+        public void StopUpdate()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_StopUpdate;
+            DelegateBridge bridge = __Hotfix0_StopUpdate;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                Main.updateEvent -= new Action(this.Prog_UpdateTime);
+                Main.updateEvent -= new Action(this.UpdateTime);
             }
         }
 
-        private void Prog_UpdateTime()
+        private void UpdateTime()
         {
             int num;
-            DelegateBridge bridge = __Hotfix0_Prog_UpdateTime;
+            DelegateBridge bridge = __Hotfix0_UpdateTime;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -293,7 +293,7 @@ namespace BririBex
                 // destroyed view.
                 if (this._view == null)
                 {
-                    this.Prog_StopUpdate();
+                    this.StopUpdate();
                     return;
                 }
                 // Whole seconds held, truncated. For example, after 3.7 s the elapsed value is 3
@@ -315,18 +315,18 @@ namespace BririBex
                         this.isTimeFinish = true;
                         this.recordTimeFinish();
                     }
-                    this.Prog_StopUpdate();
+                    this.StopUpdate();
                 }
                 else
                 {
-                    this.Prog_UpdateTimeLable(this._Lefttime);
+                    this.UpdateTimeLable(this._Lefttime);
                 }
             }
         }
 
-        private void Prog_UpdateTimeLable(int sec)
+        private void UpdateTimeLable(int sec)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_UpdateTimeLable;
+            DelegateBridge bridge = __Hotfix0_UpdateTimeLable;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp81(this, sec);
@@ -337,10 +337,10 @@ namespace BririBex
             }
         }
 
-        public void Prog_Volume(int cur)
+        public void Volume(int cur)
         {
             UISprite sprite;
-            DelegateBridge bridge = __Hotfix0_Prog_Volume;
+            DelegateBridge bridge = __Hotfix0_Volume;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp81(this, cur);

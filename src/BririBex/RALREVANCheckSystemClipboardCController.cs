@@ -159,7 +159,7 @@ namespace BririBex
 					else if (s.Contains ("吹牛"))
 						sKeyCode = "3" + sKeyCode;
 					// The join happens only when no friend-table room is already set.
-					if (string.IsNullOrEmpty (rproxy.Prog_FriendTableRoomId))
+					if (string.IsNullOrEmpty (rproxy.FriendTableRoomId))
 						GameFacade.Instance.SendNotification ("fastjoinfriendtable", sKeyCode);
 				}
 			}

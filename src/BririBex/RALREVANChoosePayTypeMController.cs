@@ -38,18 +38,18 @@ namespace BririBex
         /// <summary>
         /// 初始化
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             // The view comes from the preloaded ChoosePayType asset; hook the events before
-            // Prog_Show so an early load-finish still reaches this mediator.
+            // Show so an early load-finish still reaches this mediator.
             ViewComponent = new RALREVANChoosePayTypeVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.ChoosePayType));
 
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.function += Prog_Function;
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.function += Function;
 
-            ViewComponent.Prog_Show();
+            ViewComponent.Show();
 
-            base.Prog_Init();
+            base.Init();
         }
 
         //声明周期-销毁
@@ -57,8 +57,8 @@ namespace BririBex
         {
             // Unsubscribing needs ViewComponent to be set; after DESTROY or a close click it is
             // null and this dereference throws.
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.function -= Prog_Function;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.function -= Function;
 
             base.OnRemove();
         }
@@ -66,7 +66,7 @@ namespace BririBex
         /// <summary>
         /// 加载完成
         /// </summary>
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             // The outside loadFinish listeners are raised before the base class finishes its own
             // load handling.
@@ -75,7 +75,7 @@ namespace BririBex
                 loadFinish();
             }
 
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         /// <summary>
@@ -116,12 +116,12 @@ namespace BririBex
                 // notification is queued to be handled after loading.
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
 
                 // SHOW is queued too, so once loading ends it runs again and opens the choose
                 // panel.
-                Prog_Enqueue(notification);
+                Enqueue(notification);
 
                 return;
             }
@@ -129,27 +129,27 @@ namespace BririBex
             switch (notification.Name)
             {
                 case LOAD:
-                    Prog_Init();
+                    Init();
                     break;
                 case SHOW:
                     // Each case checks for null because DESTROY or the close button may already
                     // have cleared the view.
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_ShowChooseUi();
+                        ViewComponent.ShowChooseUi();
                     }
                     break;
                 case DESTROY:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.Destroy();
                         ViewComponent = null;
                     }
                     break;
                 case HIDE:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                     }
                     break;
                 default:
@@ -161,7 +161,7 @@ namespace BririBex
         /// Handles button names sent up by the view; only "btnClose" is acted on, and it destroys
         /// the view instead of hiding it.
         /// </summary>
-        private void Prog_Function(string name)
+        private void Function(string name)
         {
             RALREVANMsgPController msgProxy = GameFacade.Instance.RetrieveProxy("MsgProxy") as RALREVANMsgPController;
             switch (name)
@@ -170,7 +170,7 @@ namespace BririBex
                 case "btnClose":
                     {
                         // After this, a later SHOW does nothing until a LOAD rebuilds the view.
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.Destroy();
                         ViewComponent = null;
                     }
                     break;

@@ -40,35 +40,35 @@ namespace BririBex
             // Each button runs its callback only after its press tween finishes, and gets the
             // button's GameObject.
             EffectButtonEvent.Get(leftBtn).SetTarget(leftBtn);
-            EffectButtonEvent.Get(leftBtn).SetPlayTweenFinishCallBackWithObj(Prog_OnClickLeft);
+            EffectButtonEvent.Get(leftBtn).SetPlayTweenFinishCallBackWithObj(OnClickLeft);
 
             rightBtn = this._view.transform.Find("UseBoxPanel/group/1/button").gameObject;
             EffectButtonEvent.Get(rightBtn).SetTarget(rightBtn);
-            EffectButtonEvent.Get(rightBtn).SetPlayTweenFinishCallBackWithObj(Prog_OnClickRight);
+            EffectButtonEvent.Get(rightBtn).SetPlayTweenFinishCallBackWithObj(OnClickRight);
 
 
             //关闭支付按钮
             closeBtn = this._view.transform.Find("UseBoxPanel/btnClose").gameObject;
             EffectButtonEvent.Get(closeBtn).SetTarget(closeBtn);
             // The close button sends its GameObject name, "btnClose", which the mediator matches.
-            EffectButtonEvent.Get(closeBtn).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
+            EffectButtonEvent.Get(closeBtn).SetPlayTweenFinishCallBackWithObj(OnClick);
 
         }
 
         // 显示说明
-        public void Prog_ShowChooseUi()
+        public void ShowChooseUi()
         {
             this._view.transform.Find("UseBoxPanel").gameObject.SetActive(true);
         }
 
         //隐藏说明
-        public void Prog_HideChooseUi()
+        public void HideChooseUi()
         {
             this._view.transform.Find("UseBoxPanel").gameObject.SetActive(false);
         }
 
         //点击关闭按钮
-        private void Prog_OnClick(GameObject go)
+        private void OnClick(GameObject go)
         {
             // Nothing happens if no mediator has subscribed.
             if (function != null)
@@ -81,24 +81,24 @@ namespace BririBex
         /// <summary>
         /// //点击左边钻石
         /// </summary>
-        private void Prog_OnClickLeft(GameObject go)
+        private void OnClickLeft(GameObject go)
         {
             // Index 0 is the left (diamond) option and 1 the right (phone credit) option; the same
             // split picks both the store page and czType.
-            Prog_ShowStore(0);
+            ShowStore(0);
         }
 
         //点击右边的话费
-        private void  Prog_OnClickRight(GameObject go)
+        private void  OnClickRight(GameObject go)
         {
-            Prog_ShowStore(1);
+            ShowStore(1);
         }
 
         //打开商城界面
-        void Prog_ShowStore(int iIndex)
+        void ShowStore(int iIndex)
         {
             // The choose panel is hidden but not destroyed, so a later SHOW can reopen it.
-            Prog_HideChooseUi();
+            HideChooseUi();
 
             // For next_step 5 or 6 the store opens on a fixed page (-10 or -11) and the price
             // search below is skipped.

@@ -16,8 +16,8 @@ namespace BririBex
         /// </summary>
         private void CallBack(char ch, string str)
         {
-            SSWYUIMask.Instance.Prog_UnLock("confirm code");
-            SSWYUILoading.Instance.Prog_Hide("confirm code");
+            SSWYUIMask.Instance.UnLock("confirm code");
+            SSWYUILoading.Instance.Hide("confirm code");
             if (ch.Equals('1'))
             {
                 // Only success moves the mediator to its finish step; failure leaves the flow to
@@ -43,8 +43,8 @@ namespace BririBex
         {
             List<string> body = (List<string>)notification.Body;
             SupportConnect.SendToSupportServer(DataCommand.cfPhoneForgetPassword, body, new SupportConnCallBack(this.CallBack));
-            SSWYUIMask.Instance.Prog_Lock("confirm code", 0x63);
-            SSWYUILoading.Instance.Prog_Show("confirm code");
+            SSWYUIMask.Instance.Lock("confirm code", 0x63);
+            SSWYUILoading.Instance.Show("confirm code");
         }
     }
 }

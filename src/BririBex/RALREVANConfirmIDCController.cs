@@ -17,8 +17,8 @@ namespace BririBex
         /// </summary>
         private void CallBack(char ch, string str)
         {
-            SSWYUIMask.Instance.Prog_UnLock("confirm id");
-            SSWYUILoading.Instance.Prog_Hide("confirm id");
+            SSWYUIMask.Instance.UnLock("confirm id");
+            SSWYUILoading.Instance.Hide("confirm id");
             // The verification screen is hidden for every result, before the alert is shown.
             base.SendNotification("IDVersificationMediatorhide");
             if (ch == '0')
@@ -53,8 +53,8 @@ namespace BririBex
             List<string> body = (List<string>)notification.Body;
             // Here the lock is taken before sending, unlike the sibling commands, so the UI is
             // masked even if the callback arrives at once.
-            SSWYUIMask.Instance.Prog_Lock("confirm id", 0x63);
-            SSWYUILoading.Instance.Prog_Show("confirm id");
+            SSWYUIMask.Instance.Lock("confirm id", 0x63);
+            SSWYUILoading.Instance.Show("confirm id");
             SupportConnect.SendToSupportServer(DataCommand.sfVerificationGetPwd, body, new SupportConnCallBack(this.CallBack));
         }
     }

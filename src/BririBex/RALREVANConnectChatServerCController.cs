@@ -27,7 +27,7 @@ namespace BririBex
             {
                 string ip = friendTableSvrInfo.chatsvr_ip;
                 int port = friendTableSvrInfo.chatsvr_port;
-                chatProxy.Prog_Connect(ip, port);
+                chatProxy.Connect(ip, port);
             }
         }
 
@@ -35,14 +35,14 @@ namespace BririBex
         /// While not connected it does nothing. Once connected it sends joinchatroom and
         /// unsubscribes from Main.updateEvent, so the join goes out once.
         /// </summary>
-        void Prog_JoinRoom()
+        void JoinRoom()
         {
             if (chatProxy.Connected)
             {
                 SendNotification("joinchatroom",
                     new RALREVANChatPack(chatProxy.chatplayer.uid, chatProxy.chatplayer.roomid,
                         chatProxy.chatplayer.gid, chatProxy.chatplayer.key, chatProxy.chatplayer.sitecount));
-                Main.updateEvent -= Prog_JoinRoom;
+                Main.updateEvent -= JoinRoom;
             }
         }
     }

@@ -16,7 +16,7 @@ namespace BririBex
             }
             TordaTia.RALREVANGamePController curGameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
             // Assumes a game is running; CurGame is not null-checked.
-            curGameProxy.CurGame.Prog_Continue(isFastContinue);
+            curGameProxy.CurGame.Continue(isFastContinue);
         }
     }
 }

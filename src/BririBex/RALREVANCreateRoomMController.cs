@@ -108,24 +108,24 @@ namespace BririBex
         }
 
         // Token: 0x06005CB9 RID: 23737 RVA: 0x000E21D8 File Offset: 0x000E03D8
-        public override void Prog_Init()
+        public override void Init()
         {
             _proxy = this.Facade.RetrieveProxy(Proxy.NAME) as RALREVANCreateRoomPController;
             ViewComponent = new RALREVANCreateRoomVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.CreateTable));
             // The same handlers are removed in OnRemove. A new delegate for the same method and
             // target compares equal, so that removal works.
-            ViewComponent.loadFinish += new System.Action(this.Prog_LoadFinish);
+            ViewComponent.loadFinish += new System.Action(this.LoadFinish);
             ViewComponent.createFriendTable += new System.Action<string>(this.CreateRoom);
             ViewComponent.closeFriendTable += new System.Action<string>(CloseCreateTable);
-            ViewComponent.Prog_Show();
-            base.Prog_Init();
+            ViewComponent.Show();
+            base.Init();
         }
        
         public override void OnRemove()
         {
             ViewComponent.createFriendTable -= new System.Action<string>(this.CreateRoom);
             ViewComponent.closeFriendTable -= new System.Action<string>(CloseCreateTable);
-            ViewComponent.loadFinish -= new System.Action(this.Prog_LoadFinish);
+            ViewComponent.loadFinish -= new System.Action(this.LoadFinish);
             base.OnRemove();
         }
 
@@ -149,7 +149,7 @@ namespace BririBex
         public override void HandleNotification(INotification notification)
         {
             // While the view is still waiting to load, any notification that opens the screen
-            // builds it first. Every notification is then queued through Prog_Enqueue instead of
+            // builds it first. Every notification is then queued through Enqueue instead of
             // being handled now.
             if (waiting)
             {
@@ -158,16 +158,16 @@ namespace BririBex
                     notification.Name.Equals(RALREVANCreateRoomMController.CREATEAUTOMATICROOMMODIFY) ||
                     notification.Name.Equals(RALREVANCreateRoomMController.CREATECUSTOMROOM))
                 {
-                    this.Prog_Init();
+                    this.Init();
                 }
-                this.Prog_Enqueue(notification);
+                this.Enqueue(notification);
             }
             else
             {
                 switch (notification.Name)
                 {
                     case "CreateRoomMediatorload":
-                        this.ViewComponent.Prog_Show(false);
+                        this.ViewComponent.Show(false);
                         break;
                     case "CreateRoomMediatorshow":
                         // A normal room has no club, so the club object is cleared and CreateRoom
@@ -236,12 +236,12 @@ namespace BririBex
                         {
                             // The view is nulled after destroy, so a second destroy notification
                             // does nothing.
-                            this.ViewComponent.Prog_Destroy();
+                            this.ViewComponent.Destroy();
                             this.ViewComponent = null;
                         }
                         break;
                     case "CreateRoomMediatorHide":
-                        this.ViewComponent.Prog_Hide();
+                        this.ViewComponent.Hide();
                         break;
                     default:
                         break;
@@ -287,7 +287,7 @@ namespace BririBex
                     RALREVANRoomPController.ftablesvrinfo.game_id = currentGameID;
                     // The view is hidden before CreateNormal, so it stays hidden even when the
                     // phone-binding alert appears instead of a room.
-                    this.ViewComponent.Prog_Hide();
+                    this.ViewComponent.Hide();
                     this.CreateNormal();
                     RALREVANGamePController.IsOpenClubRoom = false;
                     break;
@@ -314,8 +314,8 @@ namespace BririBex
                     }
                     else
                     {
-                        SSWYUIMask.Instance.Prog_Lock("FriendClubMediator", 99);
-                        SSWYUILoading.Instance.Prog_Show("FriendClubMediator");
+                        SSWYUIMask.Instance.Lock("FriendClubMediator", 99);
+                        SSWYUILoading.Instance.Show("FriendClubMediator");
                         RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.CreateCustomRoom;
                         base.SendNotification("login friendhall", 1, null);
                     }
@@ -373,7 +373,7 @@ namespace BririBex
                 // A phone of "-" counts as unbound, the same as an empty one.
                 if (!string.IsNullOrEmpty(sswyplayerPController.MyInfo.Phone) && !sswyplayerPController.MyInfo.Phone.Equals("-"))
                 {
-                    sswyroomPController.Prog_CreatFriendTable();
+                    sswyroomPController.CreatFriendTable();
                     return;
                 }
                 string byID = RALREVANTextManager.Instance.GetByID("330022");
@@ -382,22 +382,22 @@ namespace BririBex
                 string byID4 = RALREVANTextManager.Instance.GetByID("330024");
                 // Neither button creates the room. One only closes the alert and the other opens
                 // the binding screen, so the player has to create again after binding.
-                base.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(byID, byID2, byID3, byID4, new Action(Prog_CancerBindding), new Action(Prog_ToBindPhone), BtnColor.red, BtnColor.green, false), null);
+                base.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(byID, byID2, byID3, byID4, new Action(CancerBindding), new Action(ToBindPhone), BtnColor.red, BtnColor.green, false), null);
                 return;
             }
             else
             {
-                sswyroomPController.Prog_CreatFriendTable();
+                sswyroomPController.CreatFriendTable();
             }
         }
 
         // Token: 0x06005CC9 RID: 23753 RVA: 0x000E2C90 File Offset: 0x000E0E90
-        private void Prog_CancerBindding()
+        private void CancerBindding()
         {
         }
 
         // Token: 0x06005CCA RID: 23754 RVA: 0x000E2EC5 File Offset: 0x000E10C5
-        private void Prog_ToBindPhone()
+        private void ToBindPhone()
         {
             base.SendNotification("BindingNumMediatorshow binding", null, null);
         }

@@ -609,8 +609,8 @@ namespace BririBex
                 // Loading and mask share the LOCK key with the reply handler, which hides and
                 // unlocks by the same key. The loading timeout (61) is one above the mask lock
                 // (60).
-                SSWYUILoading.Instance.Prog_Show(LOCK, 61);
-                SSWYUIMask.Instance.Prog_Lock(LOCK, 60);
+                SSWYUILoading.Instance.Show(LOCK, 61);
+                SSWYUIMask.Instance.Lock(LOCK, 60);
             }else
             {
                 // Code 1 offers a retry that logs back into the hall; any other nonzero code is
@@ -634,8 +634,8 @@ namespace BririBex
 
             if (err_code == 0)
             {
-                SSWYUILoading.Instance.Prog_Show(LOCK, 61);
-                SSWYUIMask.Instance.Prog_Lock(LOCK, 60);
+                SSWYUILoading.Instance.Show(LOCK, 61);
+                SSWYUIMask.Instance.Lock(LOCK, 60);
             }
             else
             {
@@ -666,7 +666,7 @@ namespace BririBex
             // Assumes the proxy is registered under "RoomProxy"; if it is not, the cast yields
             // null and the next call throws.
             RALREVANRoomPController mProxy = Facade.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-            mProxy.Prog_LoginFriendRoomHall();
+            mProxy.LoginFriendRoomHall();
         }
 
         private void ModifyAutomaticException(int errorCode)
@@ -681,8 +681,8 @@ namespace BririBex
             int err_code = ElteNo.CBase.FrdClub.RemoveClubAutoPlaySet(clubid, autoplay_id);
             if (err_code == 0)
             {
-                SSWYUILoading.Instance.Prog_Show(LOCK, 61);
-                SSWYUIMask.Instance.Prog_Lock(LOCK, 60);
+                SSWYUILoading.Instance.Show(LOCK, 61);
+                SSWYUIMask.Instance.Lock(LOCK, 60);
             }
             else
             {
@@ -700,8 +700,8 @@ namespace BririBex
         {
             // Runs first for every reply, success or error, so the loading and mask opened by the
             // three Send methods are always released.
-            SSWYUILoading.Instance.Prog_Hide(LOCK);
-            SSWYUIMask.Instance.Prog_UnLock(LOCK);
+            SSWYUILoading.Instance.Hide(LOCK);
+            SSWYUIMask.Instance.UnLock(LOCK);
 
             RALREVANFriendClubPController mProxy = GameFacade.Instance.RetrieveProxy("FriendClubProxy") as RALREVANFriendClubPController;
 

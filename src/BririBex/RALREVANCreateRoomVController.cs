@@ -688,8 +688,8 @@ namespace BririBex
             }
         }
 
-        public override void Prog_Hide() {
-            base.Prog_Hide();
+        public override void Hide() {
+            base.Hide();
 
             if (currDetalTip != null) {
                 currDetalTip.SetActive(false);

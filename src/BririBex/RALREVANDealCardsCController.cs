@@ -32,7 +32,7 @@ namespace BririBex
             }
             gameProxy.SetMajongAutoPlay();
             // The table wait and stage wind views are closed only after the deal has been applied.
-            gameProxy.CurGame.Prog_DealCards(cardStrGroup);
+            gameProxy.CurGame.DealCards(cardStrGroup);
             SendNotification(RALREVANChampionshipMController.SET_TABLE_WAIT, false);
             SendNotification(RALREVANChampionshipMController.SHOW_STAGE_INFO, false);
             SendNotification(RALREVANChallengTaskMController.CLOSECHALLENGTIPS);
@@ -70,7 +70,7 @@ namespace BririBex
         {
             TordaTia.RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
             // The body is turned into text, so a null body throws here.
-            gameProxy.CurGame.Prog_DealCommandAtK(notification.Body.ToString());
+            gameProxy.CurGame.DealCommandAtK(notification.Body.ToString());
         }
     }
     /// <summary>
@@ -82,7 +82,7 @@ namespace BririBex
         {
             string msg = (string)notification.Body;
             TordaTia.RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-            gameProxy.CurGame.Prog_DealCommandsU(msg);
+            gameProxy.CurGame.DealCommandsU(msg);
         }
     }
     /// <summary>
@@ -97,7 +97,7 @@ namespace BririBex
             // either.
             if (gameProxy.CurGame != null)
             {
-                gameProxy.CurGame.Prog_DisConnect();
+                gameProxy.CurGame.DisConnect();
                 SendNotification(RALREVANAlertMController.NAME + "auto hide wait room");
             }
         }
@@ -139,7 +139,7 @@ namespace BririBex
             // The body must be a List<string>, or the cast throws.
             List<string> endList = (List<string>)notification.Body;
             TordaTia.RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-            gameProxy.CurGame.Prog_GameEnd(endList);
+            gameProxy.CurGame.GameEnd(endList);
         }
     }
     /// <summary>
@@ -151,7 +151,7 @@ namespace BririBex
         {
             string cardStr = (string)notification.Body;
             TordaTia.RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-            gameProxy.CurGame.Prog_GetCard(cardStr);
+            gameProxy.CurGame.GetCard(cardStr);
         }
     }
     /// <summary>
@@ -173,7 +173,7 @@ namespace BririBex
         {
             string cardStr = (string)notification.Body;
             TordaTia.RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-            gameProxy.CurGame.Prog_CardShape(cardStr);
+            gameProxy.CurGame.CardShape(cardStr);
             //数据统计成就依赖于玩家状态
             RALREVANPlayerPController _pProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Statistics and achievements read this state, so it is set to GameEnd after the
@@ -199,7 +199,7 @@ namespace BririBex
             // Any failure here is ignored so the rest of the scene setup still runs.
             try
             {
-                gameProxy.CurGame.Prog_InitPlayerInfo();
+                gameProxy.CurGame.InitPlayerInfo();
             }
             catch
             { }
@@ -232,7 +232,7 @@ namespace BririBex
                     SendNotification(RALREVANAlertMController.SHOWREADYTIP);
                 }
                 // Chat state is initialised before the connect request is sent.
-                chatproxy.Prog_Init();
+                chatproxy.Init();
                 ConnectChatServer();
                 CheckLocation();
             }

@@ -15,7 +15,7 @@ namespace BririBex
 			// The "as" cast yields null if the proxy is missing or of another type, which then
 			// throws on CurGame.
 			RALREVANGamePController ralreVanGamePController = base.Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
-			ralreVanGamePController.CurGame.Prog_DealCommandsAtH(text);
+			ralreVanGamePController.CurGame.DealCommandsAtH(text);
 		}
 	}
 	public class RALREVANDealCommandsAtYCController : SimpleCommand
@@ -25,7 +25,7 @@ namespace BririBex
 			// Same contract as the handler above, routed to the second command set.
 			string text = (string)notification.Body;
 			RALREVANGamePController ralreVanGamePController = base.Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
-			ralreVanGamePController.CurGame.Prog_DealCommandsAtY(text);
+			ralreVanGamePController.CurGame.DealCommandsAtY(text);
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace BririBex
             // Only disconnects when connected, so a repeated notification does nothing.
             if (chatProxy.Connected)
             {
-                chatProxy.Prog_Disconnect(true);
+                chatProxy.Disconnect(true);
             }
         }
     }

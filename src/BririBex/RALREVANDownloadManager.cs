@@ -660,8 +660,8 @@ namespace BririBex
 
             // This force-unlocks the input mask and hides the loading UI, so they are not left
             // showing for loads that were just discarded.
-            SSWYUIMask.Instance.Prog_ForceUnLock();
-            SSWYUILoading.Instance.Prog_ForceHide();
+            SSWYUIMask.Instance.ForceUnLock();
+            SSWYUILoading.Instance.ForceHide();
         }
 
         /// <summary>

@@ -28,8 +28,8 @@ namespace BririBex
 				return;
 			}
 			// The mask and spinner use the key "elteno login", which QuickStart releases.
-			SSWYUIMask.Instance.Prog_Lock ("elteno login", 99);
-			SSWYUILoading.Instance.Prog_Show ("elteno login");
+			SSWYUIMask.Instance.Lock ("elteno login", 99);
+			SSWYUILoading.Instance.Show ("elteno login");
 			string [] str;
 			// The body must be a string array of at least three items: name, password and type.
 			// Item 2 must be an integer.

@@ -65,25 +65,25 @@ namespace BririBex
         /// The view is created here instead of at registration, so the asset loads only when first
         /// needed; it starts hidden.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANEmoJiVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Emoji));
-            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.loadFinish += LoadFinish;
             ViewComponent.function += Function;
-            ViewComponent.Prog_Show(false);
+            ViewComponent.Show(false);
 
            
-            base.Prog_Init();
+            base.Init();
         }
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             ViewComponent.function -= Function;
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             // Taking a copy first would guard against a handler unsubscribing between the null
             // check and the call.
@@ -91,7 +91,7 @@ namespace BririBex
             {
                 mLoadFinish();
             }
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         public override IList<string> ListNotificationInterests()
@@ -119,9 +119,9 @@ namespace BririBex
             {
                 if (notification.Name.Equals(LOAD) || notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
             }
             else
             {
@@ -129,12 +129,12 @@ namespace BririBex
                 {
                     case LOAD:
                         {
-                            ViewComponent.Prog_Show(false);
+                            ViewComponent.Show(false);
                             break;
                         }
                     case SHOW:
                         {
-                            ViewComponent.Prog_Show();
+                            ViewComponent.Show();
                             break;
                         }
                     case DESTROY:
@@ -143,14 +143,14 @@ namespace BririBex
                             // PLAYEFFECT do not check for that.
                             if (ViewComponent != null)
                             {
-                                ViewComponent.Prog_Destroy();
+                                ViewComponent.Destroy();
                                 ViewComponent = null;
                             }
                             break;
                         }
                     case HIDE:
                         {
-                            ViewComponent.Prog_Hide();
+                            ViewComponent.Hide();
                             break;
                         }
                     case POPPAGE:
@@ -158,7 +158,7 @@ namespace BririBex
                             // The pop-up opens only when a scene exists.
                             if (ViewComponent != null && Main.instance.scene != null)
                             {
-                                ViewComponent.Prog_PopPage();
+                                ViewComponent.PopPage();
                             }
                             break;
                         }
@@ -166,7 +166,7 @@ namespace BririBex
                         {
                             if (ViewComponent != null)
                             {
-                                ViewComponent.Prog_BouncePage();
+                                ViewComponent.BouncePage();
                             }
                             break;
                         }

@@ -24,7 +24,7 @@ namespace BririBex
             bkclose = _view.transform.Find("ListPanel/anchor/Closebk");
             bkclose.gameObject.SetActive(false);
             _view.transform.Find("ListPanel").gameObject.SetActive(true);
-            UIEventListener.Get(bkclose.gameObject).onClick = Prog_Close;
+            UIEventListener.Get(bkclose.gameObject).onClick = Close;
 
             CollectionText = _view.transform.Find("ListPanel/anchor/BK/CollectionText");
             // Each phrase entry under CollectionText needs a "btn" child and an "id" label next to
@@ -66,10 +66,10 @@ namespace BririBex
             // This throws if no handler has been attached to function.
             function(id);
             // Picking an emoji sends it and then closes the panel.
-            Prog_BouncePage();
+            BouncePage();
         }
 
-        public void Prog_PopPage()
+        public void PopPage()
         {
             if (_view == null)
                 return;
@@ -82,7 +82,7 @@ namespace BririBex
 
         }
 
-        public void Prog_BouncePage()
+        public void BouncePage()
         {
             if (_view == null)
                 return;
@@ -93,9 +93,9 @@ namespace BririBex
 
         }
 
-        private void Prog_Close(GameObject go)
+        private void Close(GameObject go)
         {
-            Prog_BouncePage();
+            BouncePage();
         }
 
         /// <summary>

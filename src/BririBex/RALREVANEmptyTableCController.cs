@@ -27,12 +27,12 @@ namespace BririBex
                    TableMessageEvent.InitMessage();
                 }
                 SendNotification("PlayerCareMediatordestroy effect");
-                _gameProxy.CurGame.Prog_CleatTable();
+                _gameProxy.CurGame.CleatTable();
                 RALREVANChallengTaskPController _challengTaskProxy = (RALREVANChallengTaskPController)Facade.RetrieveProxy("ChallengTaskProxy");   //获取过关proxy
                 // Empty-table buttons stay hidden while a challenge task is being fetched.
                 if (_challengTaskProxy.IsGetChallenTaskIng)
                 {
-                    _gameProxy.CurGame.Prog_SetEmptyTableButtons(false);
+                    _gameProxy.CurGame.SetEmptyTableButtons(false);
                 }
 
                 SendNotification("ChallengTaskMediatorsettaskbarenable", true);

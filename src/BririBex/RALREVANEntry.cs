@@ -5,7 +5,7 @@ using ElteNo.GameHall;
 namespace BririBex
 {
     /// <summary>
-    /// Process-wide singleton built when the type is first used. Prog_Init must run before any of
+    /// Process-wide singleton built when the type is first used. Init must run before any of
     /// the path or server getters return values.
     /// </summary>
     public class RALREVANEntry : IEntry
@@ -34,7 +34,7 @@ namespace BririBex
 
         private static string _iconPath;
         /// <summary>
-        /// Placeholder values. Prog_ConfigInit replaces them from server config before they reach
+        /// Placeholder values. ConfigInit replaces them from server config before they reach
         /// Countly.
         /// </summary>
         private string _countlyServer = "http://192.168.7.61";
@@ -176,7 +176,7 @@ namespace BririBex
 
         public string FileServerUrlToFileUrl(string url)
         {
-            // Swaps the main config prefix for the backup one. Only valid after Prog_Init has set
+            // Swaps the main config prefix for the backup one. Only valid after Init has set
             // both; a null or empty config server makes Replace throw.
             return url.Replace(getConfigServer, _backUpConfigServer);
         }
@@ -191,15 +191,15 @@ namespace BririBex
 
 
         /// <summary>
-        /// Builds full URLs from the stored heads. A head saved by Prog_ConfigInit changes these
-        /// URLs only when Prog_Init runs again.
+        /// Builds full URLs from the stored heads. A head saved by ConfigInit changes these
+        /// URLs only when Init runs again.
         /// </summary>
-        public void Prog_Init()
+        public void Init()
         {
-            Prog_GetMobileType();
-            Prog_GetDeviceID();
+            GetMobileType();
+            GetDeviceID();
 
-            _systemType = Prog_GetSystemType();
+            _systemType = GetSystemType();
 
 
             _filePath = "file://" + Application.dataPath+"/streamingassets/WindowsEncryption";   
@@ -217,7 +217,7 @@ namespace BririBex
             Application.targetFrameRate = PlayerPrefs.GetInt(RALREVANConstant.TARGET_FRAME_RATE, 60);
         }
 
-        public void Prog_ConfigInit()
+        public void ConfigInit()
         {
 
             RALREVANAssetsManager.Asset configurationServerIP =
@@ -276,7 +276,7 @@ namespace BririBex
             GameSdkConfig.Init();
         }
 
-        private void Prog_GetMobileType()
+        private void GetMobileType()
         {
             // Examples: 1024x768 is 1.33, so iPad; 1920x1080 is 1.78, so iPhone5_android; 960x640
             // is 1.5, so iPhone4. The first test wins, so 1.40 to 1.43 counts as iPad. A ratio
@@ -355,7 +355,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_GetDeviceID()
+        private void GetDeviceID()
         {
             _systemID = SystemInfo.deviceUniqueIdentifier;
         }
@@ -363,7 +363,7 @@ namespace BririBex
         /// <summary>
         /// Returns 1 to 5 for the listed platforms and 0 for all others, Windows included.
         /// </summary>
-        private int Prog_GetSystemType()
+        private int GetSystemType()
         {
             if (Application.platform == RuntimePlatform.Android)
                 return 1;

@@ -20,7 +20,7 @@ namespace BririBex
             RALREVANGamePController _gameProxy = (RALREVANGamePController)Facade.RetrieveProxy("GameProxy");
             if (_gameProxy.CurGame != null)
             {
-                _gameProxy.CurGame.Prog_SendExitGame();
+                _gameProxy.CurGame.SendExitGame();
                 Main.instance.StartDelayBackLobby();                
             }
         }

@@ -19,7 +19,7 @@ namespace BririBex
 			RALREVANGamePController _gameProxy = (RALREVANGamePController) Facade.RetrieveProxy("GameProxy");
 			if (_gameProxy.CurGame != null)
 			{
-				_gameProxy.CurGame.Prog_ExitGameTable();
+				_gameProxy.CurGame.ExitGameTable();
 			}
 		}
 	}

@@ -34,7 +34,7 @@ namespace BririBex
 				realTarRoom = realTarRoom.Substring(1);	
 			}
 			var room =GameClient.GetCurGameRoom();
-			roomProxy.Prog_FriendTableRoomId =realTarRoom;
+			roomProxy.FriendTableRoomId =realTarRoom;
 			var showName = XDataMessage.m_GameClient.GetMyUserName ();
 			if(!string.IsNullOrEmpty(realTarRoom)&&!string.IsNullOrEmpty(showName))
 			{
@@ -49,7 +49,7 @@ namespace BririBex
 					{
 						// A join that cannot go ahead clears the stored room id and platform, so a
 						// later Execute starts from empty state.
-						roomProxy.Prog_FriendTableRoomId =string.Empty;
+						roomProxy.FriendTableRoomId =string.Empty;
 						tarRoomChatPlatForm =string.Empty;
 					}else
 					{
@@ -68,10 +68,10 @@ namespace BririBex
 									if (endscore!=null)
 									{
 										RALREVANRoomPController proxy = Facade.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-										proxy.Prog_SetSaveLoginHallMode((int)LoginFriendHallRoomMode.REEN_END);
+										proxy.SetSaveLoginHallMode((int)LoginFriendHallRoomMode.REEN_END);
 									}
-									SSWYUILoading.Instance.Prog_Show("InitFriendTable");
-									SSWYUIMask.Instance.Prog_Lock("InitFriendTable", 99);
+									SSWYUILoading.Instance.Show("InitFriendTable");
+									SSWYUIMask.Instance.Lock("InitFriendTable", 99);
 									// Waits about one second on the update loop before moving to
 									// the next game; removing the handler before adding it keeps
 									// it from being added twice.
@@ -80,17 +80,17 @@ namespace BririBex
 									Main.updateEvent += UpdateWait;
 								}else
 								{
-									roomProxy.Prog_FriendTableRoomId =string.Empty;
+									roomProxy.FriendTableRoomId =string.Empty;
 									tarRoomChatPlatForm =string.Empty;
 								}
 							}else
 							{
-								roomProxy.Prog_FriendTableRoomId =string.Empty;
+								roomProxy.FriendTableRoomId =string.Empty;
 								tarRoomChatPlatForm =string.Empty;
 							}
 						}else
 						{
-							roomProxy.Prog_FriendTableRoomId =string.Empty;
+							roomProxy.FriendTableRoomId =string.Empty;
 							tarRoomChatPlatForm =string.Empty;
 						}
 					}
@@ -119,11 +119,11 @@ namespace BririBex
 					if(!RALREVANGameCamera.Instance.UICamera.GetComponent<UICamera>().enabled){
 					ButtonEvent.StopButtonCallback();
 				}
-				DealJoinRoom(roomProxy.Prog_FriendTableRoomId);
+				DealJoinRoom(roomProxy.FriendTableRoomId);
 			}else
 			{
 				tarRoomChatPlatForm =string.Empty;
-				roomProxy.Prog_FriendTableRoomId =string.Empty;
+				roomProxy.FriendTableRoomId =string.Empty;
 			}
 		}
 
@@ -136,15 +136,15 @@ namespace BririBex
 				// The handler unsubscribes itself on the first tick past the delay, so
 				// EnterNextGame runs once.
 				Main.updateEvent -= UpdateWait;
-				SSWYUILoading.Instance.Prog_Hide("InitFriendTable");
-				SSWYUIMask.Instance.Prog_UnLock("InitFriendTable");
+				SSWYUILoading.Instance.Hide("InitFriendTable");
+				SSWYUIMask.Instance.UnLock("InitFriendTable");
 				EnterNextGame();
 			}
 		}
 
 		void EnterNextGame()
 		{
-			var gameid = FriendTable.GetFriendGameId(roomProxy.Prog_FriendTableRoomId);
+			var gameid = FriendTable.GetFriendGameId(roomProxy.FriendTableRoomId);
 			var gameroom = GameClient.GetCurGameRoom();
 			// When the target game differs, the current game returns to the lobby before the join;
 			// otherwise the client just logs out of its room.
@@ -153,14 +153,14 @@ namespace BririBex
 				RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 				if (gameProxy.CurGame != null)
 				{
-					gameProxy.CurGame.Prog_BackLobby();
+					gameProxy.CurGame.BackLobby();
 				}
 				gameProxy.CurGame = null;
-				DealJoinRoom(roomProxy.Prog_FriendTableRoomId);
+				DealJoinRoom(roomProxy.FriendTableRoomId);
 			}else
 			{
 				XDataMessage.m_GameClient.LogoutGameRoom();
-				DealJoinRoom(roomProxy.Prog_FriendTableRoomId);
+				DealJoinRoom(roomProxy.FriendTableRoomId);
 			}
 		}
 		
@@ -197,7 +197,7 @@ namespace BririBex
 					ElteNo.CBase.FriendTable.ChangeCurChatPlatForm(platform);
 					SendNotification("FriendLobbyMediatorupdatewechatinfo");
 					SendNotification("setchatplatform");
-					roomProxy.Prog_LoginFriendHallOrRoom();
+					roomProxy.LoginFriendHallOrRoom();
 				}
 			}else
 			{

@@ -31,8 +31,8 @@ namespace BririBex
 				return;
 			}
 			// The mask and spinner use the key "elteno login", which QuickStart releases.
-			SSWYUIMask.Instance.Prog_Lock ("elteno login", 99);
-			SSWYUILoading.Instance.Prog_Show ("elteno login");
+			SSWYUIMask.Instance.Lock ("elteno login", 99);
+			SSWYUILoading.Instance.Show ("elteno login");
 			loadingMediator = (RALREVANLoadingMController)GameFacade.Instance.RetrieveMediator ("LoadingMediator");
 			login_data = new ElteNo.CBase.LoginData ();
 			login_data.server_ip = GameSdkConfig.LoginSvr_Ip;

@@ -106,9 +106,9 @@ namespace BririBex
 
 				if (retcode == 0)
 				{
-					SSWYUIMask.Instance.Prog_Lock("fast start playback");
+					SSWYUIMask.Instance.Lock("fast start playback");
 					
-					SSWYUILoading.Instance.Prog_Show("fast start playback");
+					SSWYUILoading.Instance.Show("fast start playback");
 				}
 			}
 		}

@@ -42,7 +42,7 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANFlickingVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Flicking));
             ViewComponent.loadFinish += LoadFinish;
@@ -57,9 +57,9 @@ namespace BririBex
             // Assigned with "=" rather than "+=", so this replaces any earlier back handler
             // instead of adding to it.
             ViewComponent.back = BackOfFlickingCode;                 //重写返回
-            ViewComponent.Prog_Show();
+            ViewComponent.Show();
 
-            base.Prog_Init();
+            base.Init();
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace BririBex
             {
                 loadFinish();
             }
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         public override IList<string> ListNotificationInterests()
@@ -113,32 +113,32 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 case LOAD: 
-                    Prog_Init(); 
+                    Init(); 
                     break;
                 case SHOW:
                     // The mask lock is keyed by NAME; DESTROY releases it with the same key, so
                     // the two must stay paired.
-                    SSWYUIMask.Instance.Prog_Lock(NAME, (int)MaskLevel.Mid);
-                    ViewComponent.Prog_ShowUI();
+                    SSWYUIMask.Instance.Lock(NAME, (int)MaskLevel.Mid);
+                    ViewComponent.ShowUI();
                     break;
                 case DESTROY:
                     // DESTROY can arrive more than once (close, back, task success); the null
                     // check makes repeats do nothing.
                     if (ViewComponent != null)
                     {
-                        SSWYUIMask.Instance.Prog_UnLock(NAME);
-                        ViewComponent.Prog_Destroy();
-                        ViewComponent.Prog_DectroyUpdateEvent();
+                        SSWYUIMask.Instance.UnLock(NAME);
+                        ViewComponent.Destroy();
+                        ViewComponent.DectroyUpdateEvent();
                         // Cleared after teardown so a later LOAD or SHOW builds a fresh view
-                        // through Prog_Init.
+                        // through Init.
                         ViewComponent = null;
                     }
                     break;
@@ -153,16 +153,16 @@ namespace BririBex
                 case EXCHANGE:
                     // These cases dereference ViewComponent without a null check, so they assume
                     // the view exists and DESTROY has not run.
-                    ViewComponent.Prog_InitUIExChange();
+                    ViewComponent.InitUIExChange();
                     break;
                 case PICKUPTHETASK:
-                    ViewComponent.Prog_InitUIPickTask();
+                    ViewComponent.InitUIPickTask();
                     break;
                 case ENDACTIVITY:
-                    ViewComponent.Prog_InitUIEndActivity();
+                    ViewComponent.InitUIEndActivity();
                     break;
                 case REFRESHSUCCESS:
-                    ViewComponent.Prog_RefreshSuccess();
+                    ViewComponent.RefreshSuccess();
                     break;
                 case ROTATE:
                     break;
@@ -227,7 +227,7 @@ namespace BririBex
 
         void Exit()
         {
-            ViewComponent.Prog_Hide();
+            ViewComponent.Hide();
         }
 
         void Close()
@@ -282,7 +282,7 @@ namespace BririBex
             proxy.ResendVerificationCode();
             // The countdown starts as soon as the resend request is sent, without waiting for the
             // server reply.
-            ViewComponent.Prog_GetverCodecountdown();
+            ViewComponent.GetverCodecountdown();
         }
     }
 }

@@ -27,8 +27,8 @@ namespace BririBex
 
             // The High mask and the loading indicator are keyed by NAME and released in the
             // matching callback. If no callback arrives, both stay on.
-            SSWYUIMask.Instance.Prog_Lock(NAME, (int)MaskLevel.High);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, (int)MaskLevel.High);
+            SSWYUILoading.Instance.Show(NAME);
             List<string> list = new List<string>();
             list.Add(id);
             SupportConnect.SendToSupportServer(DataCommand.GoodsScanCheckOrderInfo_CmdID, list, Get_Send_QRCODE_CallBack);
@@ -36,8 +36,8 @@ namespace BririBex
 
         internal void Get_Send_QRCODE_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
         }
         /// <summary>
         /// 确认兑换
@@ -47,8 +47,8 @@ namespace BririBex
         /// <param name="num">购买商品所需要扫码数</param>
         public void Send_Goods_Scan_Exchange(string SupermarketID, string PrizeID, string num)
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, (int)MaskLevel.High);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, (int)MaskLevel.High);
+            SSWYUILoading.Instance.Show(NAME);
             List<string> list = new List<string>();
             list.Add(SupermarketID);
             list.Add(PrizeID);
@@ -57,8 +57,8 @@ namespace BririBex
         }
         internal void Get_Goods_Scan_Exchange_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             // Only '1' and '0' are handled; any other result just clears the mask and loading
             // indicator.
             if (re_result == '1')
@@ -89,8 +89,8 @@ namespace BririBex
         /// </summary>
         public void Send_GetTask()
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, (int)MaskLevel.High);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, (int)MaskLevel.High);
+            SSWYUILoading.Instance.Show(NAME);
             List<string> list = new List<string>();
             list.Add(supermarket.SupermarketID);
             list.Add(supermarket.PrizeID);
@@ -99,8 +99,8 @@ namespace BririBex
         }
         void Get_TaskCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1')
             {
                 // On success the server message is shown as-is. Closing the alert reloads the task
@@ -130,8 +130,8 @@ namespace BririBex
         /// </summary>
         public void ResendVerificationCode()
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, (int)MaskLevel.High);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, (int)MaskLevel.High);
+            SSWYUILoading.Instance.Show(NAME);
             // The request carries a single value, the orderid from the last successful exchange.
             // Before any exchange it is still the empty initial value.
             List<string> i = new List<string>(1);
@@ -141,8 +141,8 @@ namespace BririBex
         }
         void ResendVerificationCodeCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1')
             {
                 SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("140018")));

@@ -69,36 +69,36 @@ namespace BririBex
             _panel.Add("FlickingReceivePage", FlickingReceivePage);
 
             FR_BackOff = _view.transform.Find("FlickinglPanel/FlickingReceivePage/TopBorder/BackOff");//返回
-            UIEventListener.Get(FR_BackOff.gameObject).onClick += Prog_BackOfFlickingCode;
+            UIEventListener.Get(FR_BackOff.gameObject).onClick += BackOfFlickingCode;
 
             FR_Close = _view.transform.Find("FlickinglPanel/FlickingReceivePage/TopBorder/Close");//关闭
-            UIEventListener.Get(FR_Close.gameObject).onClick += Prog_CloseFlicking;
+            UIEventListener.Get(FR_Close.gameObject).onClick += CloseFlicking;
 
             FR_ProgressBar = _view.transform.Find("FlickinglPanel/FlickingReceivePage/ProgressBar");
             FR_Receive = _view.transform.Find("FlickinglPanel/FlickingReceivePage/Goods/Receive");//领取
-            UIEventListener.Get(FR_Receive.gameObject).onClick += Prog_ReceiveEventBtn;
+            UIEventListener.Get(FR_Receive.gameObject).onClick += ReceiveEventBtn;
             FR_Goods = _view.transform.Find("FlickinglPanel/FlickingReceivePage/Goods");//仓库
             #endregion
             //抢购页面
             FlickingPage = _view.transform.Find("FlickinglPanel/FlickingPage");
             _panel.Add("FlickingPage", FlickingPage);
             F_BackOff = _view.transform.Find("FlickinglPanel/FlickingPage/TopBorder/BackOff");//返回
-            UIEventListener.Get(F_BackOff.gameObject).onClick += Prog_BackOfFlickingCode;
+            UIEventListener.Get(F_BackOff.gameObject).onClick += BackOfFlickingCode;
             F_Close = _view.transform.Find("FlickinglPanel/FlickingPage/TopBorder/Close");//关闭
-            UIEventListener.Get(F_Close.gameObject).onClick += Prog_CloseFlicking;
+            UIEventListener.Get(F_Close.gameObject).onClick += CloseFlicking;
 
             F_Add = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/Change/InputNum/Add");//+数量
-            UIEventListener.Get(F_Add.gameObject).onClick += Prog_FlickingAddBtnEvent;
+            UIEventListener.Get(F_Add.gameObject).onClick += FlickingAddBtnEvent;
             F_Reduction = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/Change/InputNum/Reduction");//-数量
-            UIEventListener.Get(F_Reduction.gameObject).onClick += Prog_FlickingReductionBtnEvent;
+            UIEventListener.Get(F_Reduction.gameObject).onClick += FlickingReductionBtnEvent;
             F_Submit = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/Submit");//提交兑换
             F_Submit.gameObject.SetActive(true);
-            UIEventListener.Get(F_Submit.gameObject).onClick += Prog_SubmitEventBtn;
+            UIEventListener.Get(F_Submit.gameObject).onClick += SubmitEventBtn;
             F_Goods = _view.transform.Find("FlickinglPanel/FlickingPage/Goods");
             F_num = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/Change/InputNum/numbk/num");
 
             F_GetverCodeT = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/GetverCodeT");//可发送验证码
-            UIEventListener.Get(F_GetverCodeT.gameObject).onClick += Prog_GetverCodeEvent;
+            UIEventListener.Get(F_GetverCodeT.gameObject).onClick += GetverCodeEvent;
             F_GetverCodeT.gameObject.SetActive(false);
 
             F_GetverCodeF = _view.transform.Find("FlickinglPanel/FlickingPage/Goods/GetverCodeF");//已发送验证码
@@ -107,37 +107,37 @@ namespace BririBex
             EndActivityPage = _view.transform.Find("FlickinglPanel/EndActivityPage");//活动结束
 
             E_BackOff = _view.transform.Find("FlickinglPanel/EndActivityPage/TopBorder/BackOff");//返回
-            UIEventListener.Get(E_BackOff.gameObject).onClick += Prog_BackOfFlickingCode;
+            UIEventListener.Get(E_BackOff.gameObject).onClick += BackOfFlickingCode;
 
             E_Close = _view.transform.Find("FlickinglPanel/EndActivityPage/TopBorder/Close");//关闭
-            UIEventListener.Get(E_Close.gameObject).onClick += Prog_CloseFlicking;
+            UIEventListener.Get(E_Close.gameObject).onClick += CloseFlicking;
 
             _panel.Add("EndActivityPage", EndActivityPage);
 
             MyIonfPage = _view.transform.Find("FlickinglPanel/MyIonfPage");
             loading = Resources.Load("load/loading") as Texture2D;
-            // Prog_ShowUI may have run before the view existed. In that case the request is saved
+            // ShowUI may have run before the view existed. In that case the request is saved
             // in _isShow and applied here.
             if (_isShow)
             {
                 _view.SetActive(true);
             }
             // Subscribes the per-frame countdown. Each call here adds another subscription, and
-            // Prog_DectroyUpdateEvent removes one.
-            Main.updateEvent += Prog_SetTime;
+            // DectroyUpdateEvent removes one.
+            Main.updateEvent += SetTime;
         }
         /// <summary>
         ///  删除轮询
         /// </summary>
-        public void Prog_DectroyUpdateEvent()
+        public void DectroyUpdateEvent()
         {
-            Main.updateEvent -= Prog_SetTime;
+            Main.updateEvent -= SetTime;
         }
         #region 操作事件
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             // When the view isn't built yet, this only records the request to show.
-            // Prog_InitMyInfoPanel still runs straight after and needs MyIonfPage to be set.
+            // InitMyInfoPanel still runs straight after and needs MyIonfPage to be set.
             if (_view == null)
             {
                 _isShow = true;
@@ -146,10 +146,10 @@ namespace BririBex
             {
                 _view.SetActive(true);
             }
-            Prog_InitMyInfoPanel();
+            InitMyInfoPanel();
         }
 
-        void Prog_ScanningBtnEvent(GameObject go)
+        void ScanningBtnEvent(GameObject go)
         {
             if (scanning != null)
                 scanning();
@@ -157,7 +157,7 @@ namespace BririBex
         /// <summary>
         /// 初始化个人信息
         /// </summary>
-        public void Prog_InitMyInfoPanel()
+        public void InitMyInfoPanel()
         {
             RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             MyIonfPage.Find("TopBorder/ID/text").GetComponent<UILabel>().text = playerProxy.MyInfo.Nick;
@@ -167,13 +167,13 @@ namespace BririBex
         /// <summary>
         ///  显示兑换对话框
         /// </summary>
-        public void Prog_InitUIExChange()
+        public void InitUIExChange()
         {
             // Registers the back handler with the input manager, so a system back press on this
             // page acts like the BackOff button.
-            RALREVANInputMng.instance.Add(F_BackOff.gameObject, Prog_BackOfFlickingCode);//添加这个界面的返回事件
+            RALREVANInputMng.instance.Add(F_BackOff.gameObject, BackOfFlickingCode);//添加这个界面的返回事件
 
-            Prog_SetPanelShow("FlickingPage");
+            SetPanelShow("FlickingPage");
             string pic_suffix = string.Empty; ;
             int PrizeIconVer = 0;
 
@@ -199,12 +199,12 @@ namespace BririBex
             F_Goods.Find("icon").GetComponent<UITexture>().mainTexture = loading;//设置默认图片
 
             //加载商品图片
-            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(F_Goods.Find("icon").gameObject,
+            RALREVANLoadWebTexture.Instance.LoadTexture2D(F_Goods.Find("icon").gameObject,
                 RALREVANEntry.getIconPath + "/" + "jpImg" + "/" + RALREVANFlickingPController.supermarket.PrizeID + "/" + "taskicon" + ".png", PrizeIconVer);
             F_Goods.Find("name").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeName;
             F_Goods.Find("totalprice").Find("text").GetComponent<UILabel>().text = FN(RALREVANFlickingPController.supermarket.PrizeValue);
             F_Goods.Find("inventory").Find("text").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeInventory;
-            F_Goods.Find("Change").Find("overdue").Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(RALREVANFlickingPController.supermarket.SalesTimer);
+            F_Goods.Find("Change").Find("overdue").Find("text").GetComponent<UILabel>().text = ChangeTheMinutesToDay(RALREVANFlickingPController.supermarket.SalesTimer);
             F_Goods.Find("num").Find("text").GetComponent<UILabel>().text = "1";
             F_num.GetComponent<UILabel>().text = "1";
             RALREVANFlickingPController.supermarket.BuyPrizeNum = "1";
@@ -223,17 +223,17 @@ namespace BririBex
                 F_Submit.GetComponent<UISprite>().spriteName = "绿钮";
                 F_Reduction.GetComponent<UISprite>().spriteName = "-";
                 F_Add.GetComponent<UISprite>().spriteName = "+";
-                Prog_Setlimit(true);
+                Setlimit(true);
             }
             else
             {
                 F_Goods.Find("Change").Find("tips").GetComponent<UILabel>().text = "[777777]本商品还有 "
-                + "[ff6611]" + Prog_ChangeTheMinutesToDay(time.ToString())
+                + "[ff6611]" + ChangeTheMinutesToDay(time.ToString())
                 + "[-]" + "可兑换 [ff6611]" + "[-]";
                 F_Submit.GetComponent<UISprite>().spriteName = "灰钮";
                 F_Add.GetComponent<UISprite>().spriteName = "+灰";
                 F_Reduction.GetComponent<UISprite>().spriteName = "-灰";
-                Prog_Setlimit(false);
+                Setlimit(false);
             }
             //设置+-是否能使用
             if (int.Parse(RALREVANFlickingPController.supermarket.PrizeInventory) <= 1)
@@ -241,7 +241,7 @@ namespace BririBex
                 F_Add.GetComponent<UISprite>().spriteName = "+灰";
                 F_Add.GetComponent<BoxCollider>().enabled = false;
             }
-            // The quantity starts at 1, so - always starts disabled, whatever Prog_Setlimit set.
+            // The quantity starts at 1, so - always starts disabled, whatever Setlimit set.
             F_Reduction.GetComponent<UISprite>().spriteName = "-灰";
             F_Reduction.GetComponent<BoxCollider>().enabled = false;
         }
@@ -249,7 +249,7 @@ namespace BririBex
         /// 设置按钮 是否能点击
         /// </summary>
         /// <param name="b"></param>
-        void Prog_Setlimit(bool b)
+        void Setlimit(bool b)
         {
             // Turns the submit, + and - colliders on or off together. It has to run before the
             // per-button rules that follow, so those rules have the final say.
@@ -260,26 +260,26 @@ namespace BririBex
         /// <summary>
         /// 领取界面
         /// </summary>
-        public void Prog_InitUIPickTask()
+        public void InitUIPickTask()
         {
-            RALREVANInputMng.instance.Add(FR_BackOff.gameObject, Prog_BackOfFlickingCode);//添加这个界面的返回事件
-            Prog_SetPanelShow("FlickingReceivePage");
+            RALREVANInputMng.instance.Add(FR_BackOff.gameObject, BackOfFlickingCode);//添加这个界面的返回事件
+            SetPanelShow("FlickingReceivePage");
             FR_Goods.Find("icon").GetComponent<UITexture>().mainTexture = loading;//设置默认图片
 
             //加载商品图片
-            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(FR_Goods.Find("icon").gameObject,
+            RALREVANLoadWebTexture.Instance.LoadTexture2D(FR_Goods.Find("icon").gameObject,
                 RALREVANEntry.getIconPath + "/" + "taskImg" + "/" + RALREVANFlickingPController.supermarket.PrizeIconVer + ".png", 1);
             FR_Goods.Find("name").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeName;
             FR_Goods.Find("totalprice").Find("text").GetComponent<UILabel>().text = FN(RALREVANFlickingPController.supermarket.PrizeValue);
             FR_Goods.Find("Change").Find("inventory").Find("text").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeInventory;
-            FR_Goods.Find("Change").Find("overdue").Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(RALREVANFlickingPController.supermarket.SalesTimer);
+            FR_Goods.Find("Change").Find("overdue").Find("text").GetComponent<UILabel>().text = ChangeTheMinutesToDay(RALREVANFlickingPController.supermarket.SalesTimer);
 
             // The bar and the percentage are both HaveValue divided by PrizeValue. For example, 30
             // of 120 gives 0.25 and "25%", and the cast truncates fractions. A PrizeValue of 0
             // gives a non-finite ratio.
             float molecular = float.Parse(RALREVANFlickingPController.supermarket.HaveValue);
             float denominator = float.Parse(RALREVANFlickingPController.supermarket.PrizeValue);
-            Prog_SetProgressBar(FR_ProgressBar.GetComponent<UIProgressBar>(), molecular, denominator);
+            SetProgressBar(FR_ProgressBar.GetComponent<UIProgressBar>(), molecular, denominator);
             float tag = ((molecular / denominator) * 100);
             FR_ProgressBar.Find("text").GetComponent<UILabel>().text = ((int)tag).ToString() + "%";
         }
@@ -287,13 +287,13 @@ namespace BririBex
         /// <summary>
         /// 活动结束
         /// </summary>
-        public void Prog_InitUIEndActivity()
+        public void InitUIEndActivity()
         {
             // Removes and re-adds the click handler, so the button keeps exactly one and a click
             // calls back once.
-            UIEventListener.Get(E_BackOff.gameObject).onClick -= Prog_BackOfFlickingCode;
-            UIEventListener.Get(E_BackOff.gameObject).onClick += Prog_BackOfFlickingCode;
-            Prog_SetPanelShow("EndActivityPage");
+            UIEventListener.Get(E_BackOff.gameObject).onClick -= BackOfFlickingCode;
+            UIEventListener.Get(E_BackOff.gameObject).onClick += BackOfFlickingCode;
+            SetPanelShow("EndActivityPage");
             // These writes go to the labels of the receive page, not the end page. Only the page
             // switch above changes what the end page shows.
             FR_Goods.Find("name").GetComponent<UILabel>().text = RALREVANFlickingPController.supermarket.PrizeName;
@@ -307,7 +307,7 @@ namespace BririBex
         /// <param name="pbar"></param>
         /// <param name="molecular"></param>
         /// <param name="denominator"></param>
-        void Prog_SetProgressBar(UIProgressBar pbar, float molecular, float denominator)
+        void SetProgressBar(UIProgressBar pbar, float molecular, float denominator)
         {
             pbar.value = molecular / denominator;
         }
@@ -315,7 +315,7 @@ namespace BririBex
         /// 返回按钮事件
         /// </summary>
         /// <param name="go"></param>
-        void Prog_BackOfFlickingCode(GameObject go)
+        void BackOfFlickingCode(GameObject go)
         {
             if (back != null)
                 back();
@@ -324,7 +324,7 @@ namespace BririBex
         /// 关闭按钮
         /// </summary>
         /// <param name="go"></param>
-        void Prog_CloseFlicking(GameObject go)
+        void CloseFlicking(GameObject go)
         {
             if (close != null)
             {
@@ -336,7 +336,7 @@ namespace BririBex
         /// 领取按钮
         /// </summary>
         /// <param name="go"></param>
-        void Prog_ReceiveEventBtn(GameObject go)
+        void ReceiveEventBtn(GameObject go)
         {
             if (receive != null)
             {
@@ -347,7 +347,7 @@ namespace BririBex
         /// 兑换按钮
         /// </summary>
         /// <param name="go"></param>
-        void Prog_SubmitEventBtn(GameObject go)
+        void SubmitEventBtn(GameObject go)
         {
             if (subimt != null)
             {
@@ -361,7 +361,7 @@ namespace BririBex
         /// <summary>
         /// 刷新成功界面
         /// </summary>
-        public void Prog_RefreshSuccess()
+        public void RefreshSuccess()
         {
             RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // On success, the quantity controls and submit button are hidden, the countdown label
@@ -383,7 +383,7 @@ namespace BririBex
         /// 显示当前面板
         /// </summary>
         /// <param name="panelname">面板名称</param>
-        public void Prog_SetPanelShow(string panelname)
+        public void SetPanelShow(string panelname)
         {
             // Exactly one registered page is left active; every other page in _panel is hidden. A
             // name that isn't a key hides all of them.
@@ -403,7 +403,7 @@ namespace BririBex
         /// + 按钮
         /// </summary>
         /// <param name="go"></param>
-        void Prog_FlickingAddBtnEvent(GameObject go)
+        void FlickingAddBtnEvent(GameObject go)
         {
             int value = int.Parse(F_num.GetComponent<UILabel>().text);
 
@@ -433,7 +433,7 @@ namespace BririBex
         /// - 按钮
         /// </summary>
         /// <param name="go"></param>
-        void Prog_FlickingReductionBtnEvent(GameObject go)
+        void FlickingReductionBtnEvent(GameObject go)
         {
             int value = int.Parse(F_num.GetComponent<UILabel>().text);
             // The quantity never drops below 1. Lowering it always re-enables +, because the
@@ -458,7 +458,7 @@ namespace BririBex
         /// <summary>
         /// 设置倒计时已经发送按钮可使用
         /// </summary>
-        void Prog_InitRetrievePanel()
+        void InitRetrievePanel()
         {
             // Swaps the countdown label back for the request-code button and clears the elapsed
             // time.
@@ -469,12 +469,12 @@ namespace BririBex
         /// <summary>
         /// 计时回调
         /// </summary>
-        void Prog_SetTime()
+        void SetTime()
         {
             if (timerstart)
             {
                 // The timer only moves while Main.updateEvent calls this method. Removing that
-                // subscription in Prog_DectroyUpdateEvent freezes the countdown wherever it
+                // subscription in DectroyUpdateEvent freezes the countdown wherever it
                 // stopped.
                 if (timer <= 300f)
                 {
@@ -490,7 +490,7 @@ namespace BririBex
                     // Once more than 300 seconds have passed, the request-code button comes back
                     // and the running flag is cleared. After that, frames do nothing until a new
                     // countdown sets timerstart again.
-                    Prog_InitRetrievePanel();
+                    InitRetrievePanel();
                     timerstart = false;
                 }
             }
@@ -499,7 +499,7 @@ namespace BririBex
         /// 获取验证码回调
         /// </summary>
         /// <param name="go"></param>
-        void Prog_GetverCodeEvent(GameObject go)
+        void GetverCodeEvent(GameObject go)
         {
             if (getverification != null)
             {
@@ -510,7 +510,7 @@ namespace BririBex
         /// <summary>
         /// 发送倒计时
         /// </summary>
-        public void Prog_GetverCodecountdown()
+        public void GetverCodecountdown()
         {
             F_GetverCodeT.gameObject.SetActive(false);
             F_GetverCodeF.gameObject.SetActive(true);
@@ -526,7 +526,7 @@ namespace BririBex
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        string Prog_ChangeTheMinutesToDay(string str)
+        string ChangeTheMinutesToDay(string str)
         {
             int day = 0;
             int Hours = 0;

@@ -34,13 +34,13 @@ namespace BririBex
         {
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             frdClubProxy = GameFacade.Instance.RetrieveProxy("FriendClubProxy") as RALREVANFriendClubPController;
             roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
 
             ViewComponent = new RALREVANFriendClubVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.FriendClub));           
-            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.loadFinish += LoadFinish;
             ViewComponent.function += Function;
             ViewComponent.onSlectClub += OnSlectClub;
             ViewComponent.onSelcetRoom += OnSlectRoom;
@@ -50,9 +50,9 @@ namespace BririBex
             ViewComponent.leaveClub += OnLeaveClub;
             ViewComponent.onUpdateOnLinePlayer += OnUpdateOnLinePlayer;
 
-            ViewComponent.Prog_Show(false);
+            ViewComponent.Show(false);
 
-            base.Prog_Init();
+            base.Init();
         }
 
         public override void OnRegister()
@@ -62,7 +62,7 @@ namespace BririBex
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             ViewComponent.function -= Function;
             ViewComponent.onSlectClub -= OnSlectClub;
             ViewComponent.onSelcetRoom -= OnSlectRoom;
@@ -82,9 +82,9 @@ namespace BririBex
                 //等待则入列队
                 if (notification.Name.Equals(SHOW) || notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
 
@@ -92,12 +92,12 @@ namespace BririBex
             {
                 case LOAD:
                     {
-                        ViewComponent.Prog_Show(false);
+                        ViewComponent.Show(false);
                         break;
                     }
                 case SHOW:
                     {
-                        ViewComponent.Prog_Show();
+                        ViewComponent.Show();
                         break;
                     }
                 case SHOWCLUB:
@@ -284,7 +284,7 @@ namespace BririBex
                 frdClubProxy.bFrdClubConnect = false;
                 ViewComponent.RemovenLinePlayerListener();
                 SendNotification("RecordMediatordestroy");
-                ViewComponent.Prog_Destroy();
+                ViewComponent.Destroy();
                 ViewComponent = null;
             }
         }
@@ -310,7 +310,7 @@ namespace BririBex
                 ViewComponent.CloseSetting();
                 ViewComponent.CloseAutoRoomSet();
                 ViewComponent.CloseRuntimeScore();
-                ViewComponent.Prog_Hide();
+                ViewComponent.Hide();
                 int quitType = 0;
                 if(isClickExit)
                 {
@@ -409,8 +409,8 @@ namespace BririBex
                 else
                 {
                     preSelectClubId = clubid;
-                    SSWYUIMask.Instance.Prog_Lock("FriendClubMediator" + "changclub", 99);
-                    SSWYUILoading.Instance.Prog_Show("FriendClubMediator" + "changclub");
+                    SSWYUIMask.Instance.Lock("FriendClubMediator" + "changclub", 99);
+                    SSWYUILoading.Instance.Show("FriendClubMediator" + "changclub");
                 } 
             }
         }
@@ -479,10 +479,10 @@ namespace BririBex
             {
                 case 0:
                     {
-                        SSWYUIMask.Instance.Prog_Lock("RoomMediator",99);
-                        SSWYUILoading.Instance.Prog_Show("RoomMediator");
+                        SSWYUIMask.Instance.Lock("RoomMediator",99);
+                        SSWYUILoading.Instance.Show("RoomMediator");
                         PureSingleton<TordaTia.RALREVANUtilityTools>.Instance.GetLocation();
-                        SendNotification("startupdategameassets", new UpdateAssetsInfo(Prog_JoinUpdateFinish));
+                        SendNotification("startupdategameassets", new UpdateAssetsInfo(JoinUpdateFinish));
                     }
                     break;
                 case 1:
@@ -512,10 +512,10 @@ namespace BririBex
                     break;
             }
         }
-        void Prog_JoinUpdateFinish()
+        void JoinUpdateFinish()
         {
             TordaTia.RALREVANGamePController gameProxy = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-            gameProxy.Prog_InitGame(RALREVANRoomPController.ftablesvrinfo.game_id,5);
+            gameProxy.InitGame(RALREVANRoomPController.ftablesvrinfo.game_id,5);
             TordaTia.RALREVANGamePController.IsOpenClubRoom = true;
         }
         #endregion
@@ -589,8 +589,8 @@ namespace BririBex
                 int errorCode = ElteNo.CBase.FrdClub.StartChangeClubView(frdClubProxy.currentClubID);
                 RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.OpenClub;
 
-                SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-                SSWYUILoading.Instance.Prog_Show(NAME);
+                SSWYUIMask.Instance.Lock(NAME, 99);
+                SSWYUILoading.Instance.Show(NAME);
                 if (errorCode > 0)
                 {
                     frdClubProxy.DisConnectSever();
@@ -676,8 +676,8 @@ namespace BririBex
                 {
                     case 0:
                         {
-                            SSWYUIMask.Instance.Prog_Lock(NAME+"RunTimeScore", 99);
-                            SSWYUILoading.Instance.Prog_Show(NAME + "RunTimeScore");
+                            SSWYUIMask.Instance.Lock(NAME+"RunTimeScore", 99);
+                            SSWYUILoading.Instance.Show(NAME + "RunTimeScore");
                         }
                         break;
                     case 1:
@@ -733,8 +733,8 @@ namespace BririBex
                 {
                     case 0:
                         {
-                            SSWYUIMask.Instance.Prog_Lock(NAME + "cancerroom", 99);
-                            SSWYUILoading.Instance.Prog_Show(NAME + "cancerroom");
+                            SSWYUIMask.Instance.Lock(NAME + "cancerroom", 99);
+                            SSWYUILoading.Instance.Show(NAME + "cancerroom");
                         }
                         break;
                     case 1:
@@ -803,8 +803,8 @@ namespace BririBex
                 }
                 else
                 {
-                    SSWYUIMask.Instance.Prog_Lock("FriendClubMediator" + "leave", 99);
-                    SSWYUILoading.Instance.Prog_Show("FriendClubMediator" + "leave");
+                    SSWYUIMask.Instance.Lock("FriendClubMediator" + "leave", 99);
+                    SSWYUILoading.Instance.Show("FriendClubMediator" + "leave");
                 }
             }
         }

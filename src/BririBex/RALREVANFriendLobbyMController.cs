@@ -71,49 +71,49 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             _createRoomProxy = GameFacade.Instance.RetrieveProxy(Proxy.NAME) as RALREVANCreateRoomPController;
 
             ViewComponent = new RALREVANFriendLobbyVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.FriendLobbyUIResource));
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.openstore += Prog_OpenStore;
-            ViewComponent.joinfriendtable += Prog_JoinInFriendTable;
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.openstore += OpenStore;
+            ViewComponent.joinfriendtable += JoinInFriendTable;
             ViewComponent.openClub += OpenClub;
-            ViewComponent.leaveFriendHall += Prog_LeaveFriendHall;
-            ViewComponent.function += Prog_Function;
-            ViewComponent.sendGetRoomUserList += Prog_SendGetRoomUserList;
-            ViewComponent.sendGetRoomScore += Prog_SendGetRoomScore;
-            ViewComponent.sendJoinRoom += Prog_SendJoinRoom;
+            ViewComponent.leaveFriendHall += LeaveFriendHall;
+            ViewComponent.function += Function;
+            ViewComponent.sendGetRoomUserList += SendGetRoomUserList;
+            ViewComponent.sendGetRoomScore += SendGetRoomScore;
+            ViewComponent.sendJoinRoom += SendJoinRoom;
             ViewComponent.onChangePlat += OnChangeChatPlat;
-            base.Prog_Init();
+            base.Init();
 
-            ViewComponent.Prog_Show();
+            ViewComponent.Show();
             
         }
 
         public override void OnRemove() {
-            // Unsubscribes the same handlers that Prog_Init added, so a removed mediator gets no
+            // Unsubscribes the same handlers that Init added, so a removed mediator gets no
             // more view events. This needs ViewComponent to be non-null.
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.openstore -= Prog_OpenStore;
-            ViewComponent.joinfriendtable -= Prog_JoinInFriendTable;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.openstore -= OpenStore;
+            ViewComponent.joinfriendtable -= JoinInFriendTable;
             ViewComponent.openClub -= OpenClub;
-            ViewComponent.leaveFriendHall -= Prog_LeaveFriendHall;
-            ViewComponent.function -= Prog_Function;
-            ViewComponent.sendGetRoomUserList -= Prog_SendGetRoomUserList;
-            ViewComponent.sendGetRoomScore -= Prog_SendGetRoomScore;
-            ViewComponent.sendJoinRoom -= Prog_SendJoinRoom;
+            ViewComponent.leaveFriendHall -= LeaveFriendHall;
+            ViewComponent.function -= Function;
+            ViewComponent.sendGetRoomUserList -= SendGetRoomUserList;
+            ViewComponent.sendGetRoomScore -= SendGetRoomScore;
+            ViewComponent.sendJoinRoom -= SendJoinRoom;
             ViewComponent.onChangePlat -= OnChangeChatPlat;
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (loadFinish != null)
                 loadFinish();
 
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         public override IList<string> ListNotificationInterests()
@@ -165,8 +165,8 @@ namespace BririBex
         public override void HandleNotification(PureMVC.Interfaces.INotification notification)
         {
             // While the mediator is waiting, the first LOAD builds the view. The same LOAD then
-            // falls through to the switch below and shows the view again with Prog_Show(false).
-            if (waiting && notification.Name.Equals(LOAD)) Prog_Init();
+            // falls through to the switch below and shows the view again with Show(false).
+            if (waiting && notification.Name.Equals(LOAD)) Init();
             
 
             // Every case below relies on a live view; after DESTROY sets it to null, all
@@ -176,12 +176,12 @@ namespace BririBex
             switch (notification.Name)
             {
                 case LOAD:
-                    ViewComponent.Prog_Show(false);
+                    ViewComponent.Show(false);
                     break;
                 case SHOW:
-                    SSWYUILoading.Instance.Prog_Hide("back lobby");
-                    SSWYUIMask.Instance.Prog_UnLock("back lobby");
-                    Prog_CreatFriendTableInfo();
+                    SSWYUILoading.Instance.Hide("back lobby");
+                    SSWYUIMask.Instance.UnLock("back lobby");
+                    CreatFriendTableInfo();
                     RALREVANInputMng.instance.Startlistener();
                     break;
                 case CLOSE:
@@ -189,8 +189,8 @@ namespace BririBex
                 case DESTROY:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Destroy();
-                        ViewComponent.Prog_DectroyUpdateEvent();
+                        ViewComponent.Destroy();
+                        ViewComponent.DectroyUpdateEvent();
                         ViewComponent = null;
 
                         // The shared friend game record list is static, so it is cleared together
@@ -202,22 +202,22 @@ namespace BririBex
                     Hide();
                     break;
                 case CLOSEWINDOWS:
-                    ViewComponent.Prog_CloseInvitationPanel(null);
+                    ViewComponent.CloseInvitationPanel(null);
                     break;
                 case ACTIVE:
                     // The body must be a boxed bool; any other type throws an
                     // InvalidCastException.
-                    ViewComponent.Prog_Active((bool)notification.Body);
+                    ViewComponent.Active((bool)notification.Body);
                     break;
                 case FRIENDTABLESVRINFO:
-                    ViewComponent.Prog_ShowUI();
-                    // 2 marks the friend hall as the current UI; Prog_LeaveFriendHall sets it back
+                    ViewComponent.ShowUI();
+                    // 2 marks the friend hall as the current UI; LeaveFriendHall sets it back
                     // to 1.
                     Main.instance.SetCurUiInterFace((int)SSWYMainUIInterfaceState.FriendTableHall);
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_ShowShareAward();   
-                        ViewComponent.Prog_ShowFriendPanelUI();
+                        ViewComponent.ShowShareAward();   
+                        ViewComponent.ShowFriendPanelUI();
                     }
                         
                     SendNotification("LobbyMediatorhide");
@@ -226,10 +226,10 @@ namespace BririBex
                     SendNotification("CommonLobbyMediatorset default background");
                     break;
                 case CREATFRIENDRECORDLIST:
-                    ViewComponent.Prog_CreatFriendRecordLits(RALREVANRoomPController.currtablegameid);
+                    ViewComponent.CreatFriendRecordLits(RALREVANRoomPController.currtablegameid);
                     break;
                 case SENDFRIENDTABLEINFO:
-                    Prog_CreatFriendTableInfo();
+                    CreatFriendTableInfo();
                     break;
                 case INITFRIENDRECORD:
                     break;
@@ -237,40 +237,40 @@ namespace BririBex
                     break;
                 case UPDATEFRIENDPAGEDIAMONDS:
                     if (ViewComponent != null)
-                        ViewComponent.Prog_SetDiamonds();
+                        ViewComponent.SetDiamonds();
                     break;
                 case CLOSECREATEANDJOINFRIENDTABLEUI:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_CloseCreateAndJoinFriendTableUI();
+                        ViewComponent.CloseCreateAndJoinFriendTableUI();
                     }
                     break;
                 //friend table room lobby notification
                 case LOGINFRIENDHALLOK:
-                    ViewComponent.Prog_ShowFriendRoomList();
+                    ViewComponent.ShowFriendRoomList();
                     break;
                 case SHOWFRIENDROOMUSERS:
-                    ViewComponent.Prog_ShowFtbRoomUserList(notification.Body as string);
+                    ViewComponent.ShowFtbRoomUserList(notification.Body as string);
                     break;
                 case SHOWFRIENDROOMSCORE:
-                    ViewComponent.Prog_ShowRoomScores(notification.Body as string);
+                    ViewComponent.ShowRoomScores(notification.Body as string);
                     break;
                 case SHOWCONNECTFRIENDHALLFAIL:
-                    ViewComponent.Prog_ShowConnectFriendHallFail();
+                    ViewComponent.ShowConnectFriendHallFail();
                     break;
                 case REFRESHFRIENDTABLELIST:
-                    ViewComponent.Prog_ShowFriendRoomList();
+                    ViewComponent.ShowFriendRoomList();
                     break;
                 case UPDATEWECHATINFO:
                     if(ViewComponent!=null)
-                        ViewComponent.Prog_UpdateWxInfo();
+                        ViewComponent.UpdateWxInfo();
                     break;
                 case SENDPUPMSGCOUNT:
-                    Prog_SendPupMsgCount();
+                    SendPupMsgCount();
                     break;
                     //更新消息提示
                 case REFRESHMSGTIP:
-                    Prog_OnPupMesRefresh();
+                    OnPupMesRefresh();
                     break;
                 case SETFRIENDPANELSTATE:
                     if (notification.Body != null)
@@ -287,17 +287,17 @@ namespace BririBex
                     if(notification.Body!=null){
                         sdk = (Sdk)notification.Body;
                     }
-                    Prog_SendInviteUrl(sdk);
+                    SendInviteUrl(sdk);
                     break;
                 case CHECKREDDIAMOND:
                     if (ViewComponent != null)
-                        if (ViewComponent.Prog_IsFriendTable)
+                        if (ViewComponent.IsFriendTable)
                             ViewComponent.CheckRedDiamond();
                     break;
                 case UPDATASHAREAWARDBTN:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_ShowShareAward();
+                        ViewComponent.ShowShareAward();
                     }
                     break;
                 case SETCHATPLATFORM:
@@ -313,9 +313,9 @@ namespace BririBex
                     ViewComponent.CloseAwardTip();
                     break;
                 case SHOWFRIENDTABLETIP:
-                    ViewComponent.Prog_ShowFriendTableTip();
+                    ViewComponent.ShowFriendTableTip();
                     break;
-                // A body, when present, wins over the number stored by Prog_SendJoinRoom.
+                // A body, when present, wins over the number stored by SendJoinRoom.
                 case JOINSLECTROOM:
                     if (notification.Body != null)
                     {
@@ -337,7 +337,7 @@ namespace BririBex
             set { m_viewComponent = value; }
         }
 
-        void Prog_Function(string name)
+        void Function(string name)
         {
             switch (name)
             {
@@ -349,7 +349,7 @@ namespace BririBex
                     break;
                 case "btn_store":
                     // -10 is passed to the store as its body. The store button on the view passes
-                    // -11 instead, through Prog_OpenStore.
+                    // -11 instead, through OpenStore.
                     SendNotification("open store", -10);
                     break;
                 case "btn_share":
@@ -370,7 +370,7 @@ namespace BririBex
                     SendNotification("show share get award");
                     break;
                 case "btnFlushRoomList":
-                    ViewComponent.Prog_ShowFriendRoomList();
+                    ViewComponent.ShowFriendRoomList();
                     break;
                 case "btnReconect":
                     //re connect
@@ -399,31 +399,31 @@ namespace BririBex
             {
                 ViewComponent.CloseChatBtns();
 
-                ViewComponent.Prog_Hide();          
+                ViewComponent.Hide();          
             }
         }
         #endregion
 
         #region, 推送消息
-        void Prog_SendPupMsgCount()
+        void SendPupMsgCount()
         {
             // A reply result of '1' triggers a refresh of the message count tip; any other result
             // is ignored.
-            SupportConnect.SendToSupportServer(SupportConnect.REQWAYmessageinfo_c48, null, Prog_OnPupMsgCount);
+            SupportConnect.SendToSupportServer(SupportConnect.REQWAYmessageinfo_c48, null, OnPupMsgCount);
 
         }
 
-        public void Prog_OnPupMsgCount(char result, string msg)
+        public void OnPupMsgCount(char result, string msg)
         {
             if (result == '1')
-                Prog_OnPupMesRefresh();
+                OnPupMesRefresh();
         }
 
-        public void Prog_OnPupMesRefresh()
+        public void OnPupMesRefresh()
         {
             if (ViewComponent != null)
             {
-                ViewComponent.Prog_RefreshPupMsgCount();
+                ViewComponent.RefreshPupMsgCount();
             }
 
             // The main lobby is also asked for its count, so both tips update together.
@@ -432,20 +432,20 @@ namespace BririBex
         #endregion
 
         #region Open Something
-        void Prog_OpenStore()
+        void OpenStore()
         {
             SendNotification("open store", -11);
         }
         #endregion
 
         #region Friendtable Function
-        public void Prog_CreatFriendTableInfo()
+        public void CreatFriendTableInfo()
         {
             _roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-            _roomproxy.Prog_SendFriendTableInfo();
+            _roomproxy.SendFriendTableInfo();
         }
 
-        public void Prog_JoinInFriendTable(List<string> room_num)
+        public void JoinInFriendTable(List<string> room_num)
         {
             string room_number = string.Empty;
             // Reads exactly the first six entries of room_num; a list shorter than six throws, and
@@ -457,33 +457,33 @@ namespace BririBex
             }
             _roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
 
-            _roomproxy.Prog_JoinInFriendTable(room_number);
+            _roomproxy.JoinInFriendTable(room_number);
         }
 
-        public void Prog_LeaveFriendHall()
+        public void LeaveFriendHall()
         {
             // Steps run in order: hide this view, mark UI state 1, log out of the friend room
             // hall, then show the room and lobby screens.
             Hide();
             Main.instance.SetCurUiInterFace((int)SSWYMainUIInterfaceState.Hall);
             _roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-            _roomproxy.Prog_LogoutFriendRoomHall();      
+            _roomproxy.LogoutFriendRoomHall();      
             SendNotification("RoomMediatorshow");
             SendNotification("RoomMediatorshow game list");
             SendNotification("LobbyMediatorshow");
         }
 
-        public void Prog_SendGetRoomUserList(string roomnum)
+        public void SendGetRoomUserList(string roomnum)
         {
             FrdCenterClient.GetFriendRoomInfo(roomnum, FrdCenterClient.FriendRoomInfo_GetType.FriendRoomInfo_UserList);
         }
 
-        public void Prog_SendGetRoomScore(string roomnum)
+        public void SendGetRoomScore(string roomnum)
         {
             FrdCenterClient.GetFriendRoomInfo(roomnum, FrdCenterClient.FriendRoomInfo_GetType.FriendRoomInfo_Score);
         }
 
-        public void Prog_SendJoinRoom(string roomnum)
+        public void SendJoinRoom(string roomnum)
         {
             // The number is kept so a later JOINSLECTROOM notification with no body can finish the
             // join once the chat platform switch has run.
@@ -536,7 +536,7 @@ namespace BririBex
                 // The GPS report is sent before the join request.
                 GPSManager.Instance.SendBeforeJoin();
                 RALREVANRoomPController roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                roomproxy.Prog_JoinInFriendTable(num);
+                roomproxy.JoinInFriendTable(num);
             }
             joinNum = String.Empty;
         }
@@ -609,10 +609,10 @@ namespace BririBex
         void ShareInvite(Sdk sdk)
         {
             Debug.Log("sdk~~" + sdk);
-            Prog_SendInviteUrl(sdk);
+            SendInviteUrl(sdk);
         }
 
-        public void Prog_SendInviteUrl(Sdk sdk)
+        public void SendInviteUrl(Sdk sdk)
         {
             // Any exception in the lookup or URL building is caught and discarded, so a failed
             // invite shows nothing.
@@ -671,7 +671,7 @@ namespace BririBex
         /// Maps a game id to its invite text key. The four seat variants share the key of their
         /// base game, and an unlisted game gets an empty string.
         /// </summary>
-        string Prog_GetInviteTitleKey(string gid)
+        string GetInviteTitleKey(string gid)
         {
             string title = string.Empty;
             string duanxin = "340012";// "%d局 底分:%s %s随机匹配 约起来";
@@ -719,10 +719,10 @@ namespace BririBex
             RALREVANRoomPController roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
             // Login is sent before the loading state is shown, so the view shows a connecting
             // state until the result comes back.
-            roomproxy.Prog_LoginFriendRoomHall();
+            roomproxy.LoginFriendRoomHall();
             if (ViewComponent != null)
             {
-                ViewComponent.Prog_ShowConnectFriendHallFailLoading(true);
+                ViewComponent.ShowConnectFriendHallFailLoading(true);
             }
         }
         #endregion
@@ -736,7 +736,7 @@ namespace BririBex
                 if (ViewComponent == null)
                     return false;
 
-                return ViewComponent.Prog_IsFriendTable;
+                return ViewComponent.IsFriendTable;
             }
         }
 
@@ -745,7 +745,7 @@ namespace BririBex
             if (ViewComponent == null)
                 return;
 
-            ViewComponent.Prog_SetFriendPanelState(state);
+            ViewComponent.SetFriendPanelState(state);
         }
 
         #endregion
@@ -766,8 +766,8 @@ namespace BririBex
                 // lock key "openfriendclub" has to match the key used when it is unlocked.
                 if (!clubproxy.isActive)
                 {
-                    SSWYUIMask.Instance.Prog_Lock("openfriendclub", 99);
-                    SSWYUILoading.Instance.Prog_Show("openfriendclub");
+                    SSWYUIMask.Instance.Lock("openfriendclub", 99);
+                    SSWYUILoading.Instance.Show("openfriendclub");
                 }
             }
             else

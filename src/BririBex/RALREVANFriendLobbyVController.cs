@@ -89,7 +89,7 @@ namespace BririBex
             Main.instance.OpenWebPage(byID, str3, "关闭");
         }
 
-        public void Prog_CloseInvitationPanel(GameObject go)
+        public void CloseInvitationPanel(GameObject go)
         {
         }
 
@@ -155,47 +155,47 @@ namespace BririBex
             this.FriendPanel.Find("BottomLeft/WxHeadBox").GetComponent<BoxCollider>().size = new Vector3(88f, 88f, 0f);
             this.FriendPanel_BackOff = this.FriendPanel.Find("BackOff");
             EffectButtonEvent.Get(this.FriendPanel_BackOff.gameObject).SetTarget(this.FriendPanel_BackOff.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_BackOffGameListPanelFromFriendHall));
+            EffectButtonEvent.Get(this.FriendPanel_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.BackOffGameListPanelFromFriendHall));
             this.FriendPanel_RecordShowBtn = this.FriendPanel.Find("RecordShowBtn");
             EffectButtonEvent.Get(this.FriendPanel_RecordShowBtn.gameObject).SetTarget(this.FriendPanel_RecordShowBtn.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_RecordShowBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShowRecordList));
+            EffectButtonEvent.Get(this.FriendPanel_RecordShowBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.ShowRecordList));
             this.FriendPanel_RuleShowBtn = this.FriendPanel.Find("RuleShowBtn");
             EffectButtonEvent.Get(this.FriendPanel_RuleShowBtn.gameObject).SetTarget(this.FriendPanel_RuleShowBtn.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_RuleShowBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShowRuleHelp));
+            EffectButtonEvent.Get(this.FriendPanel_RuleShowBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.ShowRuleHelp));
             this.FriendPanel_JoinBtn = this.FriendPanel.Find("MainBK/JoinGame");
             EffectButtonEvent.Get(this.FriendPanel_JoinBtn.gameObject).SetTarget(this.FriendPanel_JoinBtn.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_JoinBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_JoinIn));
+            EffectButtonEvent.Get(this.FriendPanel_JoinBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.JoinIn));
             this.FriendPanel_CreatTableBtn = this.FriendPanel.Find("MainBK/CreateRoom");
             EffectButtonEvent.Get(this.FriendPanel_CreatTableBtn.gameObject).SetTarget(this.FriendPanel_CreatTableBtn.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_CreatTableBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_CreateFriendTable));
+            EffectButtonEvent.Get(this.FriendPanel_CreatTableBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.CreateFriendTable));
             this.FriendPanel_ShareAgentCardBtn = this.FriendPanel.Find("BottomLeft/WxUserID/btnShareCard");
             EffectButtonEvent.Get(this.FriendPanel_ShareAgentCardBtn.gameObject).SetTarget(this.FriendPanel_ShareAgentCardBtn.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_ShareAgentCardBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickAgentCard));
+            EffectButtonEvent.Get(this.FriendPanel_ShareAgentCardBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.ClickAgentCard));
             this.FriendPanel_AgentCodeBtn = this.FriendPanel.Find("BottomRight/Btn_AgentCode/Sprite");
             EffectButtonEvent.Get(this.FriendPanel_AgentCodeBtn.gameObject).SetTarget(this.FriendPanel_AgentCodeBtn.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_AgentCodeBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickAgentCode));
+            EffectButtonEvent.Get(this.FriendPanel_AgentCodeBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.ClickAgentCode));
             this.FriendPanel_IamAgentBtn = this.FriendPanel.Find("BottomRight/Btn_IamAgent/Sprite");
             EffectButtonEvent.Get(this.FriendPanel_IamAgentBtn.gameObject).SetTarget(this.FriendPanel_IamAgentBtn.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_IamAgentBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickIamAgent));
+            EffectButtonEvent.Get(this.FriendPanel_IamAgentBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.ClickIamAgent));
             this.FriendPanel_Club = this.FriendPanel.Find("MainBK/Btn_Club");
-            EffectButtonEvent.SetButtonCallBack(this.FriendPanel_Club.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickCLub), true);
+            EffectButtonEvent.SetButtonCallBack(this.FriendPanel_Club.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.ClickCLub), true);
             this.FriendPanel_Club.gameObject.SetActive(RALREVANTextManager.Instance.GetByID("260045") != "0");
             this.FriendPanel_KeyCode_CloseBtn = this.FriendPanel.Find("KeyCode/CloseBtn");
             EffectButtonEvent.Get(this.FriendPanel_KeyCode_CloseBtn.gameObject).SetTarget(this.FriendPanel_KeyCode_CloseBtn.gameObject);
-            EffectButtonEvent.Get(this.FriendPanel_KeyCode_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_CloseKeyCode));
+            EffectButtonEvent.Get(this.FriendPanel_KeyCode_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.CloseKeyCode));
             this.WxHeadbFlushbtn = this.FriendPanel.Find("BottomLeft/WxUserID/btnFlush");
             this.WxHeadbFlushbtn.gameObject.SetActive(false);
             this.WxHeadbFlushbtn.gameObject.SetActive(false);
             this.Btn_store = this.FriendPanel.Find("BottomLeft/Diamonds/btn_store");
             EffectButtonEvent.Get(this.Btn_store.gameObject).SetTarget(this.Btn_store.gameObject);
-            EffectButtonEvent.Get(this.Btn_store.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OpenStore));
+            EffectButtonEvent.Get(this.Btn_store.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.OpenStore));
             Transform button = this.FriendPanel.Find("Btn_FreeGem/Btn_FreeGem");
             this.btnFreeGem = RALREVANPackageGiftMController.GetBtnFreeGem(button);
             EffectButtonEvent.SetButtonCallBack(this.btnFreeGem, false, new ButtonEvent.VoidDelegatePressFinish(this.BtnFreeGemClick), true);
             for (num = 0; num <= 11; num++)
             {
                 child = this.FriendPanel.Find("KeyCode/keyboard").GetChild(num);
-                UIEventListener.Get(child.gameObject).onClick = new UIEventListener.VoidDelegate(this.Prog_KeyCodeBtnEvent);
+                UIEventListener.Get(child.gameObject).onClick = new UIEventListener.VoidDelegate(this.KeyCodeBtnEvent);
             }
             for (num2 = 0; num2 <= 5; num2++)
             {
@@ -212,29 +212,29 @@ namespace BririBex
             this.camerScore = this.FriendScore.Find("camerScore");
             this.GameRoomList.Find("NoRoom").gameObject.SetActive(true);
             EffectButtonEvent.Get(this.connectFriendHallfail.Find("btnReconect").gameObject).SetTarget(this.connectFriendHallfail.Find("btnReconect").gameObject);
-            EffectButtonEvent.Get(this.connectFriendHallfail.Find("btnReconect").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            EffectButtonEvent.Get(this.connectFriendHallfail.Find("btnReconect").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.onPress));
             this.ftabRoomGrid = this.GameRoomList.Find("ScrollViewList/Grid");
-            EffectButtonEvent.Get(this.FriendPanel.Find("btn_gold").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            EffectButtonEvent.Get(this.FriendPanel.Find("btn_gold").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.onPress));
             EffectButtonEvent.Get(this.FriendPanel.Find("btn_gold").gameObject).SetTarget(this.FriendPanel.Find("btn_gold").gameObject);
             EffectButtonEvent.Get(this.FriendPanel.Find("MoreBtn").gameObject).SetTarget(this.FriendPanel.Find("MoreBtn").gameObject);
-            EffectButtonEvent.Get(this.FriendPanel.Find("MoreBtn").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            EffectButtonEvent.Get(this.FriendPanel.Find("MoreBtn").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.onPress));
             GameObject btnShare = this.FriendPanel.Find("btn_share").gameObject;
             this.SetShareBtnActive(btnShare, true);
             EffectButtonEvent.Get(btnShare).SetTarget(btnShare);
-            EffectButtonEvent.Get(btnShare).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            EffectButtonEvent.Get(btnShare).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.onPress));
             Transform transform4 = this.FriendPanel.Find("share_award/share_award");
             this.btnShareAward = RALREVANPackageGiftMController.GetBtnShareAwardFriend(transform4);
-            EffectButtonEvent.SetButtonCallBack(this.btnShareAward, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress), false);
-            this.Prog_ShowShareAward();
+            EffectButtonEvent.SetButtonCallBack(this.btnShareAward, false, new ButtonEvent.VoidDelegatePressFinish(this.onPress), false);
+            this.ShowShareAward();
             EffectButtonEvent.Get(this.FriendPanel.Find("BottomLeft/Btn_BackPack").gameObject).SetTarget(this.FriendPanel.Find("BottomLeft/Btn_BackPack").gameObject);
-            EffectButtonEvent.Get(this.FriendPanel.Find("BottomLeft/Btn_BackPack").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
+            EffectButtonEvent.Get(this.FriendPanel.Find("BottomLeft/Btn_BackPack").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.onPress));
             EffectButtonEvent.Get(this.FriendPanel.Find("GameRoomList/btnFlushRoomList").gameObject).SetTarget(this.FriendPanel.Find("GameRoomList/btnFlushRoomList").gameObject);
-            EffectButtonEvent.Get(this.FriendPanel.Find("GameRoomList/btnFlushRoomList").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_onPress));
-            EffectButtonEvent.SetButtonCallBack(this.FriendScore.Find("score/btminfo/btnDeleate").gameObject, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_DeleteCurrentRecord), false);
-            EffectButtonEvent.SetButtonCallBack(this.FriendScore.Find("score/btminfo/btnshare").gameObject, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareCurrentRecord), false);
+            EffectButtonEvent.Get(this.FriendPanel.Find("GameRoomList/btnFlushRoomList").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.onPress));
+            EffectButtonEvent.SetButtonCallBack(this.FriendScore.Find("score/btminfo/btnDeleate").gameObject, true, new ButtonEvent.VoidDelegatePressFinish(this.DeleteCurrentRecord), false);
+            EffectButtonEvent.SetButtonCallBack(this.FriendScore.Find("score/btminfo/btnshare").gameObject, true, new ButtonEvent.VoidDelegatePressFinish(this.ShareCurrentRecord), false);
             this.chatPlatform = this.GameRoomList.Find("chatPlatform");
             this.chatPlatform.gameObject.SetActive(false);
-            Main.updateEvent += new Action(this.Prog_TimeAwardUpdata);
+            Main.updateEvent += new Action(this.TimeAwardUpdata);
             this.SetBtnFreeGemActive(true);
         }
 
@@ -246,7 +246,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_ShowShareAward()
+        public void ShowShareAward()
         {
             string byID = RALREVANTextManager.Instance.GetByID("260038");
             if ((byID != "0") && (byID != "2"))
@@ -262,26 +262,26 @@ namespace BririBex
             this.btnShareAward.SetActive(false);
         }
 
-        private void Prog_AlertConfirm_CallBack()
+        private void AlertConfirm_CallBack()
         {
             if (this.currentRecoreRoomNumber != string.Empty)
             {
                 FrdCenterClient.ReMoveFriendRoom(this.currentRecoreRoomNumber);
-                this.Prog_ShowFriendRoomList();
+                this.ShowFriendRoomList();
                 this.currentRecoreRoomNumber = string.Empty;
                 this.FriendScore.gameObject.SetActive(false);
             }
         }
 
-        private void Prog_AlertCancle_CallBack()
+        private void AlertCancle_CallBack()
         {
         }
 
-        private void Prog_AlertMatchEnd_CallBack()
+        private void AlertMatchEnd_CallBack()
         {
         }
 
-        private void Prog_BackOffGameListPanelFromFriendHall(GameObject go)
+        private void BackOffGameListPanelFromFriendHall(GameObject go)
         {
             if (this.leaveFriendHall != null)
             {
@@ -289,33 +289,33 @@ namespace BririBex
             }
         }
 
-        public void Prog_ShareCurrentRecord(GameObject go)
+        public void ShareCurrentRecord(GameObject go)
         {
             Camera cam = this.FriendScore.transform.Find("camerScore").GetComponent<Camera>();
-            Main.instance.StartCoroutine(this.Prog_DelayCaptureCamera(cam, "desktop"));
+            Main.instance.StartCoroutine(this.DelayCaptureCamera(cam, "desktop"));
         }
 
-        private IEnumerator Prog_DelayCaptureCamera(Camera cam, string act)
+        private IEnumerator DelayCaptureCamera(Camera cam, string act)
         {
-            SSWYUIMask.Instance.Prog_SetMaskAlpha(1);
-            SSWYUIMask.Instance.Prog_Lock("CaptureCamera", 99);
+            SSWYUIMask.Instance.SetMaskAlpha(1);
+            SSWYUIMask.Instance.Lock("CaptureCamera", 99);
             cam.gameObject.SetActive(true);
             yield return new WaitForSeconds(0.3f);
-            byte[] pic_btyes = this.Prog_CaptureCamera(cam, new Rect(0f, 0f, 742f, 484f));
+            byte[] pic_btyes = this.CaptureCamera(cam, new Rect(0f, 0f, 742f, 484f));
             cam.gameObject.SetActive(false);
-            SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
-            SSWYUIMask.Instance.Prog_UnLock("CaptureCamera");
+            SSWYUIMask.Instance.SetMaskAlpha(200);
+            SSWYUIMask.Instance.UnLock("CaptureCamera");
             if (act == "hy")
             {
                 GameFacade.Instance.SendNotification("open wechat share to friend", pic_btyes);
             }
             else if (act == "desktop")
             {
-                GameFacade.Instance.SendNotification("save picture to desktop", new PictureInfo(new PictureInfo.SavePictureDelegate(this.Prog_SavePhotoDeskTopCallBack), pic_btyes));
+                GameFacade.Instance.SendNotification("save picture to desktop", new PictureInfo(new PictureInfo.SavePictureDelegate(this.SavePhotoDeskTopCallBack), pic_btyes));
             }
         }
 
-        private byte[] Prog_CaptureCamera(Camera camera, Rect rect)
+        private byte[] CaptureCamera(Camera camera, Rect rect)
         {
             RenderTexture renderTexture = new RenderTexture((int) rect.width, (int) rect.height, 0);
             camera.targetTexture = renderTexture;
@@ -330,7 +330,7 @@ namespace BririBex
             return tex.EncodeToPNG();
         }
 
-        private IEnumerator Prog_DelaySetFlushBtn()
+        private IEnumerator DelaySetFlushBtn()
         {
             yield return new WaitForSeconds(5f);
             if (this.WxHeadbFlushbtn != null)
@@ -340,16 +340,16 @@ namespace BririBex
             }
         }
 
-        public void Prog_DeleteCurrentRecord(GameObject go)
+        public void DeleteCurrentRecord(GameObject go)
         {
             if (EffectButtonEvent.Get(go).parameter != null)
             {
                 this.currentRecoreRoomNumber = EffectButtonEvent.Get(go).parameter.ToString();
-                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350096"), RALREVANTextManager.Instance.GetByID("350097"), RALREVANTextManager.Instance.GetByID("350098"), RALREVANTextManager.Instance.GetByID("350099"), new Action(this.Prog_AlertCancle_CallBack), new Action(this.Prog_AlertConfirm_CallBack), BtnColor.red, BtnColor.green, true));
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350096"), RALREVANTextManager.Instance.GetByID("350097"), RALREVANTextManager.Instance.GetByID("350098"), RALREVANTextManager.Instance.GetByID("350099"), new Action(this.AlertCancle_CallBack), new Action(this.AlertConfirm_CallBack), BtnColor.red, BtnColor.green, true));
             }
         }
 
-        private void Prog_OpenStore(GameObject go)
+        private void OpenStore(GameObject go)
         {
             if (this.openstore != null)
             {
@@ -357,77 +357,77 @@ namespace BririBex
             }
         }
 
-        private void Prog_SavePhotoDeskTopCallBack(bool state)
+        private void SavePhotoDeskTopCallBack(bool state)
         {
             if (state)
             {
-                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160017"), RALREVANTextManager.Instance.GetByID("160018"), new Action(this.Prog_AlertMatchEnd_CallBack)));
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160017"), RALREVANTextManager.Instance.GetByID("160018"), new Action(this.AlertMatchEnd_CallBack)));
             }
             else
             {
-                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160034"), RALREVANTextManager.Instance.GetByID("160018"), new Action(this.Prog_AlertMatchEnd_CallBack)));
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160034"), RALREVANTextManager.Instance.GetByID("160018"), new Action(this.AlertMatchEnd_CallBack)));
             }
         }
 
-        private void Prog_SendWxAuthorizationCall()
+        private void SendWxAuthorizationCall()
         {
             GameFacade.Instance.SendNotification("openwechatauth", "refreshWxInfo");
         }
 
-        private IEnumerator Prog_StartTimeGetFriendHallListMask()
+        private IEnumerator StartTimeGetFriendHallListMask()
         {
             yield return new WaitForSeconds(20f);
-            this.Prog_UnLockGetFriendHallListMask();
+            this.UnLockGetFriendHallListMask();
         }
 
-        private IEnumerator Prog_WaiteJoinFriendRoom()
+        private IEnumerator WaiteJoinFriendRoom()
         {
             yield return new WaitForSeconds(0.5f);
             GPSManager.Instance.SendBeforeJoin();
             this.joinfriendtable(this.friendcode);
-            this.Prog_InitKeyCode();
-            this.Prog_SetFriendKeyCode(false);
+            this.InitKeyCode();
+            this.SetFriendKeyCode(false);
         }
 
-        public void Prog_Active(bool bactive)
+        public void Active(bool bactive)
         {
             this._view.SetActive(bactive);
             if (bactive && (this._view != null))
             {
-                this.Prog_SetWxHeadIcon();
+                this.SetWxHeadIcon();
             }
         }
 
-        public void Prog_ClickAgentCard(GameObject go)
+        public void ClickAgentCard(GameObject go)
         {
             GameFacade.Instance.SendNotification("AgentCodeMediatorshow card");
         }
 
-        public void Prog_ClickAgentCode(GameObject go)
+        public void ClickAgentCode(GameObject go)
         {
             GameFacade.Instance.SendNotification("AgentCodeMediatorshow code");
         }
 
-        public void Prog_ClickCLub(GameObject go)
+        public void ClickCLub(GameObject go)
         {
             this.openClub();
         }
 
-        public void Prog_ClickIamAgent(GameObject go)
+        public void ClickIamAgent(GameObject go)
         {
             GameFacade.Instance.SendNotification("AgentCodeMediatorshow i am agent");
         }
 
-        public void Prog_JoinIn(GameObject go)
+        public void JoinIn(GameObject go)
         {
-            RALREVANInputMng.instance.Add(this.FriendPanel_KeyCode_CloseBtn.gameObject, new Action<GameObject>(this.Prog_CloseKeyCode));
+            RALREVANInputMng.instance.Add(this.FriendPanel_KeyCode_CloseBtn.gameObject, new Action<GameObject>(this.CloseKeyCode));
             this.GameRoomList.Find("userInfo").gameObject.SetActive(false);
-            this.Prog_ShowKeyCode();
-            this.Prog_InitKeyCode();
+            this.ShowKeyCode();
+            this.InitKeyCode();
             PureSingleton<RALREVANUtilityTools>.Instance.GetLocation();
         }
 
-        public void Prog_CloseCreateAndJoinFriendTableUI()
+        public void CloseCreateAndJoinFriendTableUI()
         {
             if (this._view != null)
             {
@@ -435,12 +435,12 @@ namespace BririBex
             }
         }
 
-        public void Prog_CloseFriendScore(GameObject go)
+        public void CloseFriendScore(GameObject go)
         {
             this.FriendScore.gameObject.SetActive(false);
         }
 
-        private void Prog_CloseKeyCode(GameObject go)
+        private void CloseKeyCode(GameObject go)
         {
             if (this.friendcode.Count != 6)
             {
@@ -448,7 +448,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_CreateFriendTable(GameObject go)
+        public void CreateFriendTable(GameObject go)
         {
             if (this.function != null)
             {
@@ -456,7 +456,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_CreatFriendRecordLits(string gameid)
+        public void CreatFriendRecordLits(string gameid)
         {
             int num;
             GameObject obj2;
@@ -472,7 +472,7 @@ namespace BririBex
             string str2;
             int num8;
             string str3;
-            this.Prog_DectoryFriendRecordListItem();
+            this.DectoryFriendRecordListItem();
             num = 0;
             this.FriendPanel.Find("Record/HistoricalRecord/ScrollView/Grid").localPosition = new Vector3(0f, 199f, 0f);
             if (RALREVANRoomPController.friendgamereco[gameid] != null)
@@ -518,8 +518,8 @@ namespace BririBex
                     obj2.transform.localScale = Vector3.one;
                     obj2.transform.localPosition = Vector3.zero;
                     reco = RALREVANRoomPController.friendgamereco[gameid][num3];
-                    this.Prog_SetLabel(obj2.transform.FindChild("gameid").gameObject, reco.gameid);
-                    this.Prog_SetLabel(obj2.transform.FindChild("room_num/text").gameObject, reco.room_num);
+                    this.SetLabel(obj2.transform.FindChild("gameid").gameObject, reco.gameid);
+                    this.SetLabel(obj2.transform.FindChild("room_num/text").gameObject, reco.room_num);
                     strArray = reco.room_info.Split(new char[] { '，' });
                     str = string.Empty;
                     str = str + strArray[0];
@@ -527,8 +527,8 @@ namespace BririBex
                     {
                         str = str + ")";
                     }
-                    this.Prog_SetLabel(obj2.transform.FindChild("room_info/text").gameObject, str.Replace("(0", "(1"));
-                    this.Prog_SetLabel(obj2.transform.FindChild("game_time/text").gameObject, reco.game_time);
+                    this.SetLabel(obj2.transform.FindChild("room_info/text").gameObject, str.Replace("(0", "(1"));
+                    this.SetLabel(obj2.transform.FindChild("game_time/text").gameObject, reco.game_time);
                     str2 = string.Empty;
                     for (num8 = 0; num8 < reco.game_user.Count; num8++)
                     {
@@ -560,7 +560,7 @@ namespace BririBex
                         }
                         str2 = str2 + "[423c38]:[-]   " + str3 + reco.game_score[num8] + "[-]\n";
                     }
-                    this.Prog_SetLabel(obj2.transform.FindChild("room_owner/text").gameObject, str2);
+                    this.SetLabel(obj2.transform.FindChild("room_owner/text").gameObject, str2);
                     this._friendrecordlist.Add(obj2);
                     num++;
                     num3++;
@@ -579,7 +579,7 @@ namespace BririBex
             this.FriendPanel.Find("Record/HistoricalRecord/Scroll Bar").GetComponent<UIScrollBar>().value = 0f;
         }
 
-        private void Prog_DectoryFriendRecordListItem()
+        private void DectoryFriendRecordListItem()
         {
             for (int i = 0; i < this._friendrecordlist.Count; i++)
             {
@@ -588,7 +588,7 @@ namespace BririBex
             this._friendrecordlist.Clear();
         }
 
-        public bool Prog_DateDiff(DateTime DateTime1, DateTime DateTime2)
+        public bool DateDiff(DateTime DateTime1, DateTime DateTime2)
         {
             TimeSpan span = new TimeSpan(DateTime1.Ticks).Subtract(new TimeSpan(DateTime2.Ticks));
             if (span.Duration().Days > 0)
@@ -604,15 +604,15 @@ namespace BririBex
             {
                 this._goldTip.SetActive(false);
             }
-            this.Prog_DectroyUpdateEvent();
+            this.DectroyUpdateEvent();
         }
 
-        public void Prog_DectroyUpdateEvent()
+        public void DectroyUpdateEvent()
         {
-            Main.updateEvent -= new Action(this.Prog_TimeAwardUpdata);
+            Main.updateEvent -= new Action(this.TimeAwardUpdata);
         }
 
-        private void Prog_SetTtpText(Transform go, string text)
+        private void SetTtpText(Transform go, string text)
         {
             go.Find("tip").gameObject.SetActive(true);
             if (int.Parse(text) > 99)
@@ -622,7 +622,7 @@ namespace BririBex
             go.Find("tip").Find("Label").GetComponent<UILabel>().text = text;
         }
 
-        private void Prog_onPress(GameObject go)
+        private void onPress(GameObject go)
         {
             if (RALREVANStorePController.CanSumitForm() && (this.function != null))
             {
@@ -630,38 +630,38 @@ namespace BririBex
             }
         }
 
-        private void Prog_InitKeyCode()
+        private void InitKeyCode()
         {
-            this.Prog_InputKeyCodeReinput();
+            this.InputKeyCodeReinput();
         }
 
-        private void Prog_InputKeyCodeDelete()
+        private void InputKeyCodeDelete()
         {
             if (this.friendcode.Count > 0)
             {
                 int index = this.friendcode.Count - 1;
                 this.friendcode.RemoveAt(index);
-                this.Prog_KeyCodeInput();
+                this.KeyCodeInput();
             }
         }
 
-        private void Prog_InputKeyCodeNum(string num)
+        private void InputKeyCodeNum(string num)
         {
             this.friendcode.Add(num);
-            this.Prog_KeyCodeInput();
+            this.KeyCodeInput();
             if ((this.friendcode.Count == 6) && (this.joinfriendtable != null))
             {
-                Main.instance.StartCoroutine(this.Prog_WaiteJoinFriendRoom());
+                Main.instance.StartCoroutine(this.WaiteJoinFriendRoom());
             }
         }
 
-        private void Prog_InputKeyCodeReinput()
+        private void InputKeyCodeReinput()
         {
             this.friendcode.Clear();
-            this.Prog_KeyCodeInput();
+            this.KeyCodeInput();
         }
 
-        private void Prog_KeyCodeBtnEvent(GameObject go)
+        private void KeyCodeBtnEvent(GameObject go)
         {
             if (this.friendcode.Count != 6)
             {
@@ -678,21 +678,21 @@ namespace BririBex
                     case "7":
                     case "8":
                     case "9":
-                        this.Prog_InputKeyCodeNum(name);
+                        this.InputKeyCodeNum(name);
                         return;
 
                     case "11":
-                        this.Prog_InputKeyCodeDelete();
+                        this.InputKeyCodeDelete();
                         return;
 
                     case "12":
-                        this.Prog_InputKeyCodeReinput();
+                        this.InputKeyCodeReinput();
                         return;
                 }
             }
         }
 
-        private void Prog_KeyCodeInput()
+        private void KeyCodeInput()
         {
             for (int i = 0; i < 6; i++)
             {
@@ -707,7 +707,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_OnClickRoomInfo(GameObject go)
+        private void OnClickRoomInfo(GameObject go)
         {
             if ((go != null) && (this.sendJoinRoom != null))
             {
@@ -715,12 +715,12 @@ namespace BririBex
             }
         }
 
-        private void Prog_OnClickUserinfo(GameObject go)
+        private void OnClickUserinfo(GameObject go)
         {
             this.GameRoomList.Find("userInfo").gameObject.SetActive(false);
         }
 
-        private void Prog_OnScrollviewDragFinish()
+        private void OnScrollviewDragFinish()
         {
             if ((this.ftabRoomGrid.childCount > 0) && (this.ftabRoomGrid.childCount < 5))
             {
@@ -728,7 +728,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_RefreshPupMsgCount()
+        public void RefreshPupMsgCount()
         {
             int[] pup_msgcount = MyTableInfo.pup_msgcount;
             for (int i = 0; i < 5; i++)
@@ -741,8 +741,8 @@ namespace BririBex
                         this.ishowAwardTips = true;
                         GameFacade.Instance.SendNotification("deal lobby messagebox");
                         this.FriendPanel.Find("btn_gold").Find("tip").gameObject.SetActive(true);
-                        this.Prog_SetTtpText(this.FriendPanel.Find("btn_gold"), num2.ToString());
-                        Main.instance.StartCoroutine(this.Prog_SetAwradTips());
+                        this.SetTtpText(this.FriendPanel.Find("btn_gold"), num2.ToString());
+                        Main.instance.StartCoroutine(this.SetAwradTips());
                     }
                     else
                     {
@@ -753,7 +753,7 @@ namespace BririBex
             }
         }
 
-        public IEnumerator Prog_SetAwradTips()
+        public IEnumerator SetAwradTips()
         {
             bool isshow = this.ishowAwardTips;
             yield return new WaitForSeconds(0.6f);
@@ -768,7 +768,7 @@ namespace BririBex
                 else
                 {
                     DateTime time = Convert.ToDateTime(str);
-                    flag = this.Prog_DateDiff(time, DateTime.Now);
+                    flag = this.DateDiff(time, DateTime.Now);
                 }
                 if (isshow && flag)
                 {
@@ -783,7 +783,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_SendGetFtbRoomUserList(GameObject go)
+        private void SendGetFtbRoomUserList(GameObject go)
         {
             if (go != null)
             {
@@ -794,23 +794,23 @@ namespace BririBex
                 {
                     if (friendRoomByRoomNum.info_step >= 1)
                     {
-                        this.Prog_ShowFtbRoomUserList(text);
+                        this.ShowFtbRoomUserList(text);
                     }
                     else
                     {
-                        this.Prog_ShowGetFriendHallListMask();
+                        this.ShowGetFriendHallListMask();
                         this.sendGetRoomUserList(text);
                     }
                 }
                 else
                 {
-                    this.Prog_ShowGetFriendHallListMask();
+                    this.ShowGetFriendHallListMask();
                     this.sendGetRoomUserList(text);
                 }
             }
         }
 
-        private void Prog_SendGetRoomScore(GameObject go)
+        private void SendGetRoomScore(GameObject go)
         {
             if (go != null)
             {
@@ -820,23 +820,23 @@ namespace BririBex
                 {
                     if (friendRoomByRoomNum.info_step > 1)
                     {
-                        this.Prog_ShowRoomScores(text);
+                        this.ShowRoomScores(text);
                     }
                     else
                     {
-                        this.Prog_ShowGetFriendHallListMask();
+                        this.ShowGetFriendHallListMask();
                         this.sendGetRoomScore(text);
                     }
                 }
                 else
                 {
-                    this.Prog_ShowGetFriendHallListMask();
+                    this.ShowGetFriendHallListMask();
                     this.sendGetRoomScore(text);
                 }
             }
         }
 
-        private void Prog_SendInviteFriend(GameObject go)
+        private void SendInviteFriend(GameObject go)
         {
             if ((go != null) && (this.function != null))
             {
@@ -847,7 +847,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_SendJoinRoomFromList(GameObject go)
+        private void SendJoinRoomFromList(GameObject go)
         {
             if (go != null)
             {
@@ -855,7 +855,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_SetFriendPanelState(bool state)
+        public void SetFriendPanelState(bool state)
         {
             if (this.FriendPanel != null)
             {
@@ -863,24 +863,24 @@ namespace BririBex
             }
         }
 
-        private void Prog_SetFriendTable(bool show)
+        private void SetFriendTable(bool show)
         {
             this.FriendPanel.Find("CreatTable").gameObject.SetActive(show);
         }
 
-        private void Prog_SetFriendKeyCode(bool bshow)
+        private void SetFriendKeyCode(bool bshow)
         {
             this.FriendPanel.Find("KeyCode").gameObject.SetActive(bshow);
         }
 
-        private void Prog_SetLabel(GameObject g, string txt)
+        private void SetLabel(GameObject g, string txt)
         {
             UILabel component = g.GetComponent<UILabel>();
             component.text = txt;
             component.MarkAsChanged();
         }
 
-        private void Prog_SetWxHeadIcon()
+        private void SetWxHeadIcon()
         {
             GameObject headIcon = this.FriendPanel.Find("BottomLeft/WxHeadIcon").gameObject;
             string wxUserImage = FriendTable.GetWxUserImage();
@@ -891,16 +891,16 @@ namespace BririBex
             PureSingleton<RALREVANUtilityTools>.Instance.LoadHeadImg(wxUserImage, headIcon, IMGSIZE.Small);
         }
 
-        public void Prog_UpdateWxInfo()
+        public void UpdateWxInfo()
         {
             if (this._view != null)
             {
-                this.Prog_SetWxUserName();
-                this.Prog_SetWxHeadIcon();
+                this.SetWxUserName();
+                this.SetWxHeadIcon();
             }
         }
 
-        public void Prog_SetDiamonds()
+        public void SetDiamonds()
         {
             if (this._view != null)
             {
@@ -915,7 +915,7 @@ namespace BririBex
             GameFacade.Instance.SendNotification("open user info", 0);
         }
 
-        private void Prog_SetWxUserName()
+        private void SetWxUserName()
         {
             string str = FriendTable.GetWxUserName();
             this.FriendPanel.Find("BottomLeft/WxUserID/text").GetComponent<UILabel>().text = str.Replace(" ", string.Empty);
@@ -923,7 +923,7 @@ namespace BririBex
             this.FriendPanel.Find("BottomLeft/WxUserID/id").GetComponent<UILabel>().text = controller.MyInfo.UserID;
         }
 
-        public void Prog_ShowConnectFriendHallFail()
+        public void ShowConnectFriendHallFail()
         {
             if (this._view != null)
             {
@@ -936,12 +936,12 @@ namespace BririBex
                 this.connectFriendHallfail.Find("btnReconect").gameObject.SetActive(true);
                 this.connectFriendHallfail.Find("Label").gameObject.SetActive(true);
                 this.connectFriendHallfail.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350100");
-                this.Prog_ShowConnectFriendHallFailLoading(false);
+                this.ShowConnectFriendHallFailLoading(false);
                 this.connectFriendHallfail.gameObject.SetActive(true);
             }
         }
 
-        public void Prog_ShowConnectFriendHallFailLoading(bool show)
+        public void ShowConnectFriendHallFailLoading(bool show)
         {
             if (this._view != null)
             {
@@ -951,7 +951,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_HideConnectFail()
+        public void HideConnectFail()
         {
             if (this._view != null)
             {
@@ -960,14 +960,14 @@ namespace BririBex
             }
         }
 
-        public void Prog_ShowFriendPanelUI()
+        public void ShowFriendPanelUI()
         {
             if (this._view != null)
             {
-                this.Prog_ShowFriendTableTip();
+                this.ShowFriendTableTip();
                 string[] strArray = RALREVANTextManager.Instance.GetByID("260035").Split(new char[] { ';' });
                 string yh_code = FriendYhCode.yh_code;
-                this.FriendPanel.Find("titel").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("打牌吧titel");
+                this.FriendPanel.Find("titel").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("打牌吧titel");
                 this.FriendPanel.Find("titel").GetComponent<UITexture>().MakePixelPerfect();
                 if (RALREVANTextManager.Instance.GetByID("260032").Equals("0"))
                 {
@@ -987,20 +987,20 @@ namespace BririBex
                 RALREVANAgentCodeVController.isAllreadyGetData = false;
                 this.FriendPanel.Find("KeyCode").gameObject.SetActive(false);
                 this.FriendPanel.Find("MainBK").gameObject.SetActive(true);
-                this.Prog_SetDiamonds();
-                this.Prog_SetWxHeadIcon();
-                this.Prog_SetWxUserName();
+                this.SetDiamonds();
+                this.SetWxHeadIcon();
+                this.SetWxUserName();
                 this.WxHeadbFlushbtn.GetComponent<UISprite>().spriteName = "刷新";
                 this.WxHeadbFlushbtn.GetComponent<UnityEngine.BoxCollider>().enabled = true;
-                this.Prog_ShowFriendRoomList();
+                this.ShowFriendRoomList();
                 this.CheckRedDiamond();
-                RALREVANInputMng.instance.Add(this.FriendPanel_BackOff.gameObject, new Action<GameObject>(this.Prog_BackOffGameListPanelFromFriendHall));
+                RALREVANInputMng.instance.Add(this.FriendPanel_BackOff.gameObject, new Action<GameObject>(this.BackOffGameListPanelFromFriendHall));
             }
         }
 
-        public void Prog_ShowFriendRoomList()
+        public void ShowFriendRoomList()
         {
-            this.Prog_HideConnectFail();
+            this.HideConnectFail();
             List<FriendRoomObj> curFriendRoomList = FrdCenterClient.GetCurFriendRoomList();
             if ((curFriendRoomList == null) || (curFriendRoomList.Count <= 0))
             {
@@ -1020,7 +1020,7 @@ namespace BririBex
                 {
                     for (num = 0; num < curFriendRoomList.Count; num++)
                     {
-                        this.Prog_UpdateFriendRoomListInfo(curFriendRoomList[num], false, -1);
+                        this.UpdateFriendRoomListInfo(curFriendRoomList[num], false, -1);
                     }
                 }
                 else if ((this.ftabRoomGrid.childCount > 0) && (this.ftabRoomGrid.childCount <= curFriendRoomList.Count))
@@ -1028,12 +1028,12 @@ namespace BririBex
                     num = 0;
                     for (int j = 0; j < this.ftabRoomGrid.childCount; j++)
                     {
-                        this.Prog_UpdateFriendRoomListInfo(curFriendRoomList[j], true, j);
+                        this.UpdateFriendRoomListInfo(curFriendRoomList[j], true, j);
                         num = j;
                     }
                     for (int k = num + 1; k < curFriendRoomList.Count; k++)
                     {
-                        this.Prog_UpdateFriendRoomListInfo(curFriendRoomList[k], false, k);
+                        this.UpdateFriendRoomListInfo(curFriendRoomList[k], false, k);
                     }
                 }
                 else if (this.ftabRoomGrid.childCount > curFriendRoomList.Count)
@@ -1042,7 +1042,7 @@ namespace BririBex
                     int childCount = this.ftabRoomGrid.childCount;
                     for (int m = 0; m < curFriendRoomList.Count; m++)
                     {
-                        this.Prog_UpdateFriendRoomListInfo(curFriendRoomList[m], true, m);
+                        this.UpdateFriendRoomListInfo(curFriendRoomList[m], true, m);
                         num = m;
                     }
                     for (int n = childCount - 1; n >= (num + 1); n--)
@@ -1059,13 +1059,13 @@ namespace BririBex
                 {
                     this.GameRoomList.Find("ScrollViewList").GetComponent<UIScrollView>().dragEffect = UIScrollView.DragEffect.MomentumAndSpring;
                 }
-                this.GameRoomList.Find("ScrollViewList").GetComponent<UIScrollView>().onDragFinished -= new UIScrollView.OnDragNotification(this.Prog_OnScrollviewDragFinish);
-                this.GameRoomList.Find("ScrollViewList").GetComponent<UIScrollView>().onDragFinished += new UIScrollView.OnDragNotification(this.Prog_OnScrollviewDragFinish);
+                this.GameRoomList.Find("ScrollViewList").GetComponent<UIScrollView>().onDragFinished -= new UIScrollView.OnDragNotification(this.OnScrollviewDragFinish);
+                this.GameRoomList.Find("ScrollViewList").GetComponent<UIScrollView>().onDragFinished += new UIScrollView.OnDragNotification(this.OnScrollviewDragFinish);
                 this.GameRoomList.Find("NoRoom").gameObject.SetActive(false);
             }
         }
 
-        public void Prog_ShowFriendTableTip()
+        public void ShowFriendTableTip()
         {
             if (this._view != null)
             {
@@ -1107,9 +1107,9 @@ namespace BririBex
             }
         }
 
-        public void Prog_ShowFtbRoomUserList(string roomnum)
+        public void ShowFtbRoomUserList(string roomnum)
         {
-            this.Prog_UnLockGetFriendHallListMask();
+            this.UnLockGetFriendHallListMask();
             if (!string.IsNullOrEmpty(roomnum))
             {
                 FriendRoomObj friendRoomByRoomNum = FrdCenterClient.GetFriendRoomByRoomNum(roomnum);
@@ -1137,8 +1137,8 @@ namespace BririBex
                         }
                         this.GameRoomList.Find("userInfo").gameObject.SetActive(true);
                     }
-                    UIEventListener.Get(this.userInfo.Find("bg").gameObject).onClick -= new UIEventListener.VoidDelegate(this.Prog_OnClickUserinfo);
-                    UIEventListener.Get(this.userInfo.Find("bg").gameObject).onClick += new UIEventListener.VoidDelegate(this.Prog_OnClickUserinfo);
+                    UIEventListener.Get(this.userInfo.Find("bg").gameObject).onClick -= new UIEventListener.VoidDelegate(this.OnClickUserinfo);
+                    UIEventListener.Get(this.userInfo.Find("bg").gameObject).onClick += new UIEventListener.VoidDelegate(this.OnClickUserinfo);
                     this.GameRoomList.Find("userInfo").gameObject.SetActive(true);
                 }
                 else
@@ -1148,39 +1148,39 @@ namespace BririBex
             }
         }
 
-        private void Prog_ShowGetFriendHallListMask()
+        private void ShowGetFriendHallListMask()
         {
-            SSWYUIMask.Instance.Prog_Lock("getfriendHallInfo", 99);
-            SSWYUILoading.Instance.Prog_Show("getfriendHallInfo");
-            Main.instance.StartCoroutine(this.Prog_StartTimeGetFriendHallListMask());
+            SSWYUIMask.Instance.Lock("getfriendHallInfo", 99);
+            SSWYUILoading.Instance.Show("getfriendHallInfo");
+            Main.instance.StartCoroutine(this.StartTimeGetFriendHallListMask());
         }
 
-        public void Prog_ShowKeyCode()
+        public void ShowKeyCode()
         {
-            this.Prog_SetFriendKeyCode(true);
+            this.SetFriendKeyCode(true);
         }
 
-        private void Prog_ShowRuleHelp(GameObject go)
+        private void ShowRuleHelp(GameObject go)
         {
             GameFacade.Instance.SendNotification("open help", "FriendTable");
         }
 
-        private void Prog_ShowRecordList(GameObject go)
+        private void ShowRecordList(GameObject go)
         {
             int num = ElteNo.CBase.FrdGameRecList.StartGetGameRecList();
             RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.GetGameRecList;
-            SSWYUIMask.Instance.Prog_Lock("RecordMediatorget all record", 99);
-            SSWYUILoading.Instance.Prog_Show("RecordMediatorget all record");
+            SSWYUIMask.Instance.Lock("RecordMediatorget all record", 99);
+            SSWYUILoading.Instance.Show("RecordMediatorget all record");
             if (num > 0)
             {
                 RALREVANRoomPController controller = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                controller.Prog_LoginFriendRoomHall();
+                controller.LoginFriendRoomHall();
             }
         }
 
-        public void Prog_ShowRoomScores(string roomnum)
+        public void ShowRoomScores(string roomnum)
         {
-            this.Prog_UnLockGetFriendHallListMask();
+            this.UnLockGetFriendHallListMask();
             if (!string.IsNullOrEmpty(roomnum))
             {
                 FriendRoomObj friendRoomByRoomNum = FrdCenterClient.GetFriendRoomByRoomNum(roomnum);
@@ -1188,8 +1188,8 @@ namespace BririBex
                 {
                     this.FriendScore.gameObject.SetActive(true);
                     GameObject go = this.FriendScore.Find("score/btnExit").gameObject;
-                    EffectButtonEvent.SetButtonCallBack(go, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_CloseFriendScore), false);
-                    RALREVANInputMng.instance.Add(go, new Action<GameObject>(this.Prog_CloseFriendScore));
+                    EffectButtonEvent.SetButtonCallBack(go, false, new ButtonEvent.VoidDelegatePressFinish(this.CloseFriendScore), false);
+                    RALREVANInputMng.instance.Add(go, new Action<GameObject>(this.CloseFriendScore));
                     this.FriendScore.Find("score/topinfo/gametype").GetComponent<UILabel>().text = this.createProxy.GetGameName(friendRoomByRoomNum.gameid);
                     this.FriendScore.Find("score/topinfo/roomnum").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350092", friendRoomByRoomNum.room_num);
                     this.FriendScore.Find("score/topinfo/gamecount").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350093", friendRoomByRoomNum.game_count_max.ToString());
@@ -1244,7 +1244,7 @@ namespace BririBex
                             transform2.Find("head/Sprite").gameObject.GetComponent<UITexture>().mainTexture = mainTexture;
                             if (!string.IsNullOrEmpty(friendRoomByRoomNum.site_userimg[i]) && (friendRoomByRoomNum.site_userimg[i] != "-"))
                             {
-                                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(transform2.Find("head/Sprite").gameObject, friendRoomByRoomNum.site_userimg[i], -1, null, null);
+                                RALREVANLoadWebTexture.Instance.LoadTexture2D(transform2.Find("head/Sprite").gameObject, friendRoomByRoomNum.site_userimg[i], -1, null, null);
                             }
                             transform2.Find("head/wxnick").GetComponent<UILabel>().text = friendRoomByRoomNum.site_username[i];
                             Main.instance.DealUILabelClamp(transform2.Find("head/wxnick").GetComponent<UILabel>(), friendRoomByRoomNum.site_username[i], 2);
@@ -1282,17 +1282,17 @@ namespace BririBex
             }
         }
 
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             if (this._view != null)
             {
                 this._view.SetActive(true);
-                this.Prog_SetFriendPanelState(true);
-                base.Prog_Show();
+                this.SetFriendPanelState(true);
+                base.Show();
             }
         }
 
-        private void Prog_TimeAwardUpdata()
+        private void TimeAwardUpdata()
         {
             if ((this.awardtimer >= 6f) && this._goldTip.activeSelf)
             {
@@ -1301,13 +1301,13 @@ namespace BririBex
             this.awardtimer += Time.deltaTime;
         }
 
-        private void Prog_UnLockGetFriendHallListMask()
+        private void UnLockGetFriendHallListMask()
         {
-            SSWYUIMask.Instance.Prog_UnLock("getfriendHallInfo");
-            SSWYUILoading.Instance.Prog_Hide("getfriendHallInfo");
+            SSWYUIMask.Instance.UnLock("getfriendHallInfo");
+            SSWYUILoading.Instance.Hide("getfriendHallInfo");
         }
 
-        private void Prog_UpdateFriendRoomListInfo(FriendRoomObj fobj, bool isUpdate, int index)
+        private void UpdateFriendRoomListInfo(FriendRoomObj fobj, bool isUpdate, int index)
         {
             GameObject gameObject;
             Transform transform3;
@@ -1331,11 +1331,11 @@ namespace BririBex
                 go.SetActive(fobj.myIsRoomOwner);
                 obj3.SetActive(!fobj.myIsRoomOwner);
                 EffectButtonEvent.Get(go).SetTarget(go, go, ButtonEvent.Trigger.OnClick);
-                EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_SendInviteFriend));
+                EffectButtonEvent.Get(go).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.SendInviteFriend));
                 EffectButtonEvent.Get(go).ToggleHuXiEffect(false);
                 go.SetActive(false);
                 EffectButtonEvent.Get(obj3).SetTarget(obj3, obj3, ButtonEvent.Trigger.OnClick);
-                EffectButtonEvent.Get(obj3).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_SendJoinRoomFromList));
+                EffectButtonEvent.Get(obj3).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.SendJoinRoomFromList));
                 EffectButtonEvent.Get(obj3).ToggleHuXiEffect(false);
             }
             else
@@ -1354,16 +1354,16 @@ namespace BririBex
                 }
                 transform3.Find("bigwinner").gameObject.SetActive(fobj.gamestate >= 2);
                 EffectButtonEvent.Get(obj4).SetTarget(obj4, obj4, ButtonEvent.Trigger.OnClick);
-                EffectButtonEvent.Get(obj4).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_SendGetFtbRoomUserList));
+                EffectButtonEvent.Get(obj4).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.SendGetFtbRoomUserList));
                 EffectButtonEvent.Get(obj4).ToggleHuXiEffect(false);
                 EffectButtonEvent.Get(obj5).SetTarget(obj5, obj5, ButtonEvent.Trigger.OnClick);
-                EffectButtonEvent.Get(obj5).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_SendGetRoomScore));
+                EffectButtonEvent.Get(obj5).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.SendGetRoomScore));
                 EffectButtonEvent.Get(obj5).ToggleHuXiEffect(false);
             }
             GameObject obj8 = transform3.Find("bg_waiting").gameObject;
             obj8.transform.Find("Label").GetComponent<UILabel>().text = fobj.room_num;
-            UIEventListener.Get(obj8).onClick -= new UIEventListener.VoidDelegate(this.Prog_OnClickRoomInfo);
-            UIEventListener.Get(obj8).onClick += new UIEventListener.VoidDelegate(this.Prog_OnClickRoomInfo);
+            UIEventListener.Get(obj8).onClick -= new UIEventListener.VoidDelegate(this.OnClickRoomInfo);
+            UIEventListener.Get(obj8).onClick += new UIEventListener.VoidDelegate(this.OnClickRoomInfo);
             gameObject.name = fobj.room_num;
             transform3.Find("RoomNumber/num").GetComponent<UILabel>().text = fobj.room_num;
             if (fobj.gamestate == 0)
@@ -1402,7 +1402,7 @@ namespace BririBex
             gameObject.SetActive(true);
         }
 
-        public bool Prog_IsFriendTable
+        public bool IsFriendTable
         {
             get
             {
@@ -1439,7 +1439,7 @@ namespace BririBex
                 GameObject btnSwitch = this.chatPlatform.Find("btns/btnSwitch").gameObject;
                 btnSwitch.transform.Find("arrow_up").gameObject.SetActive(true);
                 btnSwitch.transform.Find("arrow_down").gameObject.SetActive(false);
-                EffectButtonEvent.SetButtonCallBack(btnSwitch, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_OpenPlatFormSwich), true);
+                EffectButtonEvent.SetButtonCallBack(btnSwitch, false, new ButtonEvent.VoidDelegatePressFinish(this.OpenPlatFormSwich), true);
                 if (platform == 0)
                 {
                     icon.spriteName = "icon微信";
@@ -1491,7 +1491,7 @@ namespace BririBex
                     item.name = others[j];
                     item.transform.Find("Label").gameObject.SetActive(true);
                     item.gameObject.SetActive(true);
-                    EffectButtonEvent.SetButtonCallBack(item.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ChangeChatPlat), true);
+                    EffectButtonEvent.SetButtonCallBack(item.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.ChangeChatPlat), true);
                 }
                 UIEventListener.Get(this.chatPlatform.Find("btns/list/glassmask").gameObject).onClick = new UIEventListener.VoidDelegate(this.OnCloseChatBtnlist);
                 this.CloseChatBtns();
@@ -1569,7 +1569,7 @@ namespace BririBex
             this.CloseChatBtns();
         }
 
-        private void Prog_OpenPlatFormSwich(GameObject go)
+        private void OpenPlatFormSwich(GameObject go)
         {
             if (this._view != null)
             {
@@ -1601,7 +1601,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_ChangeChatPlat(GameObject go)
+        private void ChangeChatPlat(GameObject go)
         {
             this.CloseChatList();
             switch (go.name)

@@ -58,11 +58,11 @@ namespace BririBex
                 _ftableBtnBox.AddComponent<LuckBoxButtonEvent>();
             }
             // The handler is added with += on each init. A second init without removing it would
-            // call Prog_PressBtnBoxEvent twice per press.
-            UIEventListener.Get(_ftableBtnBox).onPress += Prog_PressBtnBoxEvent;
+            // call PressBtnBoxEvent twice per press.
+            UIEventListener.Get(_ftableBtnBox).onPress += PressBtnBoxEvent;
         }
 
-        public override void Prog_SetFtableBtnBox(Transform par)
+        public override void SetFtableBtnBox(Transform par)
         {
             LuckWheel luckwheel = MGameClient.GetLuckWheel();
             if (luckwheel != null)
@@ -77,7 +77,7 @@ namespace BririBex
             }
         }
 
-        public override void Prog_ShowBoxPanel(bool flag)
+        public override void ShowBoxPanel(bool flag)
         {
             if (this._view == null)
             {
@@ -101,11 +101,11 @@ namespace BririBex
                 {
                     // Unlock first, so that opening the panel again does not stack a second lock
                     // under the same "FtableBox" key.
-                    SSWYUIMask.Instance.Prog_UnLock("FtableBox");
+                    SSWYUIMask.Instance.UnLock("FtableBox");
                     if (flag == true)
                     {
                         // Lock priority 32 is used only while the panel is open.
-                        SSWYUIMask.Instance.Prog_Lock("FtableBox", 32);
+                        SSWYUIMask.Instance.Lock("FtableBox", 32);
                     }
 
                     this.ftableBox.Find("parent/Topinfo/Label1").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270047");
@@ -131,7 +131,7 @@ namespace BririBex
                                 // This sprite stays visible while the texture loads, and
                                 // LoadImageCallBack hides it.
                                 awardTexture.transform.Find("Sprite").gameObject.SetActive(true);
-                                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(awardTexture, path, item.img_version, LoadImageCallBack);
+                                RALREVANLoadWebTexture.Instance.LoadTexture2D(awardTexture, path, item.img_version, LoadImageCallBack);
 
                             }
                             
@@ -141,7 +141,7 @@ namespace BririBex
                             if(item.aw_image!=null)
                             {
                                 string path =RALREVANEntry.getIconPath +"/jpImg/"+ item.aw_goodsid +"/"+ item.aw_image;
-                                RALREVANLoadWebTexture.Instance.Prog_SilentDownLoadTexture2D(path, item.img_version);
+                                RALREVANLoadWebTexture.Instance.SilentDownLoadTexture2D(path, item.img_version);
                             }
                             // Item i is shown in slot award(i-1) because item 0 has its own
                             // left-hand slot. For example, item 3 goes to award2. The prefab must
@@ -169,11 +169,11 @@ namespace BririBex
 
         public override void HideFriendTableBox()
         {
-            SSWYUIMask.Instance.Prog_UnLock("FtableBox");
+            SSWYUIMask.Instance.UnLock("FtableBox");
             this._view.transform.Find("FtableBox").gameObject.SetActive(false);
         }
 
-        public override void Prog_PlayEffect()
+        public override void PlayEffect()
         {
             try
             {
@@ -192,8 +192,8 @@ namespace BririBex
                         HideFriendTableBox();
                         _btnPanel.gameObject.SetActive(false);
                         Main.instance.StartCoroutine(PlayLuckBoxSound());
-                        Prog_FtaleSetRewardpartical(awardItem.aw_type);
-                        Prog_PlayNext();
+                        FtaleSetRewardpartical(awardItem.aw_type);
+                        PlayNext();
                     }
                 }
             }
@@ -242,7 +242,7 @@ namespace BririBex
                 // If this lookup throws, slength stays 0 and the waits below end at once.
                 slength = _effectbg.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
                 HideFriendTableBox();
-                Prog_fTableUpdateRward();
+                fTableUpdateRward();
             }
             catch
             {
@@ -284,7 +284,7 @@ namespace BririBex
             {
             }
         }    
-        public void  Prog_fTableUpdateRward()
+        public void  fTableUpdateRward()
         {
             LuckWheel luckwheel = MGameClient.GetLuckWheel();
             // InitReward runs first, presumably to clear reward objects left active from the
@@ -327,7 +327,7 @@ namespace BririBex
                 case 7:
                 {
                     string path = RALREVANEntry.getIconPath +"/jpImg/"+ awardItem.aw_goodsid +"/"+ awardItem.aw_image;
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(this._rewardShiwu, path, awardItem.img_version);
+                    RALREVANLoadWebTexture.Instance.LoadTexture2D(this._rewardShiwu, path, awardItem.img_version);
                     this._rewardShiwu.transform.Find("AwardName").GetComponent<UILabel>().text = awardItem.aw_name;
                     this._rewardShiwu.transform.Find("AwardTips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("270055");
                     this._rewardShiwu.SetActive(true);
@@ -363,7 +363,7 @@ namespace BririBex
                 this._rewardlable.gameObject.SetActive(false);
             }
         }
-        public void Prog_FtaleSetRewardpartical(int aw_type)
+        public void FtaleSetRewardpartical(int aw_type)
         {
             // InitRewardPartial runs before one effect is turned on. There is no effect for type 7
             // or unknown types.
@@ -411,32 +411,32 @@ namespace BririBex
                 }  
             }
         }
-        public override void Prog_SetDuiHuaFeiPopActive(bool isactive)
+        public override void SetDuiHuaFeiPopActive(bool isactive)
         {
            
         }
 
-        public override void Prog_UpdateHuafeiProgress()
+        public override void UpdateHuafeiProgress()
         {
             
         }
 
-        public override void Prog_UpdateHuafeiPopLabel()
+        public override void UpdateHuafeiPopLabel()
         {
             
         }
 
-        public override void Prog_SetHuafeiAchorData()
+        public override void SetHuafeiAchorData()
         {
             
         }
 
-        public override void Prog_SetBtnDuihuanHuafeiEnable(bool isCanClick)
+        public override void SetBtnDuihuanHuafeiEnable(bool isCanClick)
         {
             
         }
 
-        public override void Prog_UpdateButton(bool flag)
+        public override void UpdateButton(bool flag)
         {
             if (this._view != null)
             {
@@ -461,7 +461,7 @@ namespace BririBex
             }
         }
 
-        public override void Prog_UpdateProcess()
+        public override void UpdateProcess()
         {
             if (this._view == null)
             {
@@ -479,19 +479,19 @@ namespace BririBex
                 int lastCount = luckwheel.gamecount - luckwheel.cur_value;
                 if (luckwheel.wh_type == 0)
                 {
-                    this.Prog_LuckBoxMisson(luckwheel, lastCount, false);
+                    this.LuckBoxMisson(luckwheel, lastCount, false);
                 }
                 else if (luckwheel.wh_type == 1)
                 {
-                    this.Prog_LuckBoxMisson(luckwheel, false);
+                    this.LuckBoxMisson(luckwheel, false);
                 }
                 else if (luckwheel.wh_type == 2)
                 {
-                    this.Prog_LuckBoxMisson(luckwheel, lastCount, true);
+                    this.LuckBoxMisson(luckwheel, lastCount, true);
                 }
                 else if (luckwheel.wh_type == 3)
                 {
-                    this.Prog_LuckBoxMisson(luckwheel, true);
+                    this.LuckBoxMisson(luckwheel, true);
                 }
             }
             else
@@ -500,7 +500,7 @@ namespace BririBex
             }
         }
 
-        public override void Prog_LuckBoxMisson(LuckWheel luckwheel, bool isGame)
+        public override void LuckBoxMisson(LuckWheel luckwheel, bool isGame)
         {
             _ftableBtnBox.gameObject.SetActive(luckwheel != null ? luckwheel.can_show : false);
             UILabel glabel = _ftableBtnBox.transform.Find("info").GetComponent<UILabel>();
@@ -534,7 +534,7 @@ namespace BririBex
             }
         }
 
-        public override void Prog_LuckBoxMisson(LuckWheel luckwheel, int lastCount, bool isGame)
+        public override void LuckBoxMisson(LuckWheel luckwheel, int lastCount, bool isGame)
         {
             _ftableBtnBox.gameObject.SetActive(luckwheel != null ? luckwheel.can_show : false);
             UILabel glabel = _ftableBtnBox.transform.Find("info").GetComponent<UILabel>();
@@ -563,7 +563,7 @@ namespace BririBex
                 }
             }
         }
-        public override void Prog_PopFtableBoxTips(bool active)
+        public override void PopFtableBoxTips(bool active)
         {
             if (_view != null)
             {
@@ -578,7 +578,7 @@ namespace BririBex
             }
         }
 
-        public override void Prog_SetBtnBoxAlpha(bool isCanClick)
+        public override void SetBtnBoxAlpha(bool isCanClick)
         {
             float alpha = 1; 
             if (!isCanClick)

@@ -45,7 +45,7 @@ namespace BririBex
         /// <summary>
         /// 锁定uicamera
         /// </summary>
-        public void Prog_LoacUICamera(float unlockTime)
+        public void LoacUICamera(float unlockTime)
         {
             if (UICamera != null)
             {
@@ -65,7 +65,7 @@ namespace BririBex
         /// <summary>
         /// 锁定uicamera
         /// </summary>
-        public void Prog_LockUICamera()
+        public void LockUICamera()
         {
             if (UICamera != null)
             {
@@ -81,7 +81,7 @@ namespace BririBex
         /// Re-enables input at once; the pending timer is left running and will simply enable it
         /// again later.
         /// </summary>
-        public void Prog_UnLockUICamera()
+        public void UnLockUICamera()
         {
             if (UICamera != null)
             {
@@ -109,7 +109,7 @@ namespace BririBex
         /// <summary>
         /// 加载相机
         /// </summary>
-        public void Prog_Load()
+        public void Load()
         {
             if (_uiCamera == null)
             {
@@ -139,17 +139,17 @@ namespace BririBex
         /// <summary>
         /// 播放摄像机抖动
         /// </summary>
-        public void Prog_PlayUiCameraShake()
+        public void PlayUiCameraShake()
         {
             Animation m_ani = _uiCamera.GetComponent<Animation>();
             m_ani.GetComponent<Animation>().Play("zhenping");
             // Waits for the default clip's length, which assumes the default clip is the one just
             // played.
             float cli = m_ani.clip.length;
-            Main.instance.StartCoroutine(Prog_WaitShakeFinish(cli));
+            Main.instance.StartCoroutine(WaitShakeFinish(cli));
         }
 
-        IEnumerator Prog_WaitShakeFinish(float dut)
+        IEnumerator WaitShakeFinish(float dut)
         {
             yield return new WaitForSeconds(dut);
             // Clears any rotation left by the shake so the camera ends level.
@@ -184,16 +184,16 @@ namespace BririBex
         /// <summary>
         /// 播放hyp动画
         /// </summary>
-        public void Prog_PlayAnimation()
+        public void PlayAnimation()
         {
 
-            Main.instance.StartCoroutine(Prog_WaitFor());
+            Main.instance.StartCoroutine(WaitFor());
 
         }
 
-        IEnumerator Prog_WaitFor()
+        IEnumerator WaitFor()
         {
-            SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
+            SSWYUIMask.Instance.SetMaskAlpha(200);
             Animation a = _sceneCamera.GetComponent<Animation>();
             // The 0.66 second delay lets the mask alpha change show before the camera animation
             // starts.
@@ -207,16 +207,16 @@ namespace BririBex
             }
             // Mask stays locked for the 0.5 second wait while the camera animation plays, then
             // released after the camera is snapped to its final pose.
-            SSWYUIMask.Instance.Prog_Lock("gamecamera");
+            SSWYUIMask.Instance.Lock("gamecamera");
             yield return new WaitForSeconds(0.5f);
-            Prog_RefreshPositionToEffectFinish();
-            SSWYUIMask.Instance.Prog_UnLock("gamecamera");
+            RefreshPositionToEffectFinish();
+            SSWYUIMask.Instance.UnLock("gamecamera");
         }
 
         /// <summary>
         /// 变换完成位置调整
         /// </summary>
-        public void Prog_RefreshPositionToEffectFinish()
+        public void RefreshPositionToEffectFinish()
         {
             Animation sceneAnimation = ((Animation)this._sceneCamera.GetComponent<Animation>());
             if (sceneAnimation != null)

@@ -24,7 +24,7 @@ namespace BririBex
             get
             {
                 if (_font == null)
-                    Prog_Load();
+                    Load();
                 return _font;
             }
         }
@@ -34,19 +34,19 @@ namespace BririBex
             get
             {
                 if (_titleFont == null)
-                    Prog_Load();
+                    Load();
                 return _titleFont;
             }
         }
 
-        public void Prog_Load()
+        public void Load()
         {
            
             if (this._font == null)
             {
                 _font = Resources.Load<Font>("font/DROIDSANSFALLBACK");
                 TextAsset font = Resources.Load<TextAsset>("font/Res_fontLibrar_y");
-                Prog_DynamicFontProblemFix(_font, font);
+                DynamicFontProblemFix(_font, font);
             }
             if (this._titleFont == null)
             {
@@ -54,7 +54,7 @@ namespace BririBex
             }
         }
      
-        public void Prog_DynamicFontProblemFix(Font font, TextAsset txt)
+        public void DynamicFontProblemFix(Font font, TextAsset txt)
         {
             font.RequestCharactersInTexture(txt.text);
         }

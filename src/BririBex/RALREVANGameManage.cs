@@ -53,7 +53,7 @@ namespace BririBex
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
-        public Material Prog_GetNormalMaterial(string id)
+        public Material GetNormalMaterial(string id)
         {
             if (!_materialMJs.ContainsKey(id))
             {
@@ -71,7 +71,7 @@ namespace BririBex
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
-        public Material Prog_GetTipMaterial(string id)
+        public Material GetTipMaterial(string id)
         {
             if (!_materialMJs.ContainsKey(id))
             {
@@ -132,7 +132,7 @@ namespace BririBex
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
-        public Material Prog_GetAlphaMaterial(string id)
+        public Material GetAlphaMaterial(string id)
         {
             // Throws if the alpha dictionary has not been assigned yet; missing ids return null.
             if (!_alphaMJs.ContainsKey(id))

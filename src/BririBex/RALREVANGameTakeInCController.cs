@@ -15,14 +15,14 @@ namespace BririBex
                 // The body must be a RALREVANTakeInCallBackInfo. Any other type gives null, and
                 // data.errorCode then throws.
                 RALREVANTakeInCallBackInfo data = notification.Body as RALREVANTakeInCallBackInfo;
-                mRALREVANGamePController.CurGame.Prog_TakeInCallBack(data.tableId,data.errorCode,data.errorInfo);
+                mRALREVANGamePController.CurGame.TakeInCallBack(data.tableId,data.errorCode,data.errorInfo);
                 SendNotification ("ChallengTaskMediatorupdatetaskbar");
 				// Error 6 is an insufficient-beans take-in. When a challenge task is being
 				// fetched, the empty-table buttons are disabled, and the task bar is re-enabled.
 				if (data.errorCode == 6) {//豆不足
 					RALREVANChallengTaskPController mRALREVANChallengTaskPController=Facade.RetrieveProxy("ChallengTaskProxy") as RALREVANChallengTaskPController;
 					if(mRALREVANChallengTaskPController.IsGetChallenTaskIng){
-						mRALREVANGamePController.CurGame.Prog_SetEmptyTableButtons(false);
+						mRALREVANGamePController.CurGame.SetEmptyTableButtons(false);
 					}
 					SendNotification("ChallengTaskMediatorsettaskbarenable",true);
 					SendNotification ("ChallengTaskMediatorclosechallengtips");

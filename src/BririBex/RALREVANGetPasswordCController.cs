@@ -18,8 +18,8 @@ namespace BririBex
 
         private void CallBack(char ch, string str)
         {
-            SSWYUIMask.Instance.Prog_UnLock("get password");
-            SSWYUILoading.Instance.Prog_Hide("get password");
+            SSWYUIMask.Instance.UnLock("get password");
+            SSWYUILoading.Instance.Hide("get password");
             if (ch.Equals('1'))
             {
                 // Success text is a comma list; field 2 is used as the username, so at least three
@@ -58,8 +58,8 @@ namespace BririBex
         {
             this.list = (List<string>)notification.Body;
             SupportConnect.SendToSupportServer(DataCommand.cfPhoneForgetPassword, this.list, new SupportConnCallBack(this.CallBack));
-            SSWYUIMask.Instance.Prog_Lock("get password", 0x63);
-            SSWYUILoading.Instance.Prog_Show("get password");
+            SSWYUIMask.Instance.Lock("get password", 0x63);
+            SSWYUILoading.Instance.Show("get password");
         }
     }
 }

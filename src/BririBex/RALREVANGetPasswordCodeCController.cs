@@ -16,8 +16,8 @@ namespace BririBex
         /// </summary>
         private void CallBack(char ch, string str)
         {
-            SSWYUIMask.Instance.Prog_UnLock("get password code");
-            SSWYUILoading.Instance.Prog_Hide("get password code");
+            SSWYUIMask.Instance.UnLock("get password code");
+            SSWYUILoading.Instance.Hide("get password code");
             if (ch.Equals('1'))
             {
                 // A success that is empty or "-" does nothing further, so the screen stays where
@@ -50,8 +50,8 @@ namespace BririBex
         {
             List<string> body = (List<string>)notification.Body;
             SupportConnect.SendToSupportServer(DataCommand.cfPhoneForgetPassword, body, new SupportConnCallBack(this.CallBack));
-            SSWYUIMask.Instance.Prog_Lock("get password code", 0x63);
-            SSWYUILoading.Instance.Prog_Show("get password code");
+            SSWYUIMask.Instance.Lock("get password code", 0x63);
+            SSWYUILoading.Instance.Show("get password code");
         }
     }
 }

@@ -51,44 +51,44 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANGetPasswordVController(RALREVANAssetsManager.Instance
                 .GetUIAsset(SSWYUILib.GetPassworld));
 
             // Handlers are attached before the view is shown so that a load finishing at once
-            // still reaches Prog_LoadFinish. OnRemove detaches the same set.
-            ViewComponent.loadFinish += Prog_LoadFinish;      
-            ViewComponent.exit += Prog_Exit;
-            ViewComponent.nameNext += Prog_GetPasswordByName;
-            ViewComponent.phoneNext += Prog_GetPasswordByPhone;
-            ViewComponent.finish += Prog_FinishPwd;
-            ViewComponent.checkCode += Prog_CheckCode;
-            ViewComponent.Prog_Show();
+            // still reaches LoadFinish. OnRemove detaches the same set.
+            ViewComponent.loadFinish += LoadFinish;      
+            ViewComponent.exit += Exit;
+            ViewComponent.nameNext += GetPasswordByName;
+            ViewComponent.phoneNext += GetPasswordByPhone;
+            ViewComponent.finish += FinishPwd;
+            ViewComponent.checkCode += CheckCode;
+            ViewComponent.Show();
 
-            base.Prog_Init();
+            base.Init();
         }
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.exit -= Prog_Exit;
-            ViewComponent.nameNext -= Prog_GetPasswordByName;
-            ViewComponent.phoneNext -= Prog_GetPasswordByPhone;
-            ViewComponent.finish -= Prog_FinishPwd;
-            ViewComponent.checkCode -= Prog_CheckCode;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.exit -= Exit;
+            ViewComponent.nameNext -= GetPasswordByName;
+            ViewComponent.phoneNext -= GetPasswordByPhone;
+            ViewComponent.finish -= FinishPwd;
+            ViewComponent.checkCode -= CheckCode;
             
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             // Subscribers are told before the base class finishes its own load handling.
             if (loadFinish != null)
             {
                 loadFinish();
             }
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         public override IList<string> ListNotificationInterests()
@@ -99,7 +99,7 @@ namespace BririBex
 
         public override void HandleNotification(INotification notification)
         {
-            // A DESTROY after the view is already gone is dropped, so Prog_Exit and the finish
+            // A DESTROY after the view is already gone is dropped, so Exit and the finish
             // callback do not run a second time.
             if (ViewComponent == null && notification.Name.Equals(DESTROY))
             {
@@ -112,24 +112,24 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
 
             switch (notification.Name)
             {
                 case LOAD:
-                    Prog_Init();
+                    Init();
                     break;
                 case SHOW:
-                    ViewComponent.Prog_Show();
+                    ViewComponent.Show();
                     // This check comes after the view has already been used, so it does not
                     // protect the call above it.
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_ShowMain(null);
+                        ViewComponent.ShowMain(null);
                     }
                     break;
                 case CLOSE:
@@ -137,19 +137,19 @@ namespace BririBex
                 case HIDE:
                     break;
                 case NEXT:
-                    Prog_Next();
+                    Next();
                     break;
                 case FINISH:
-                    Prog_Finish();
+                    Finish();
                     break;
                 case DESTROY:
-                    Prog_Exit(true);
+                    Exit(true);
                     break;
                 case UPDATEPHONENUM:
-                    ViewComponent.Prog_UpdatePhoneNum(notification.Body.ToString());
+                    ViewComponent.UpdatePhoneNum(notification.Body.ToString());
                     break;
                 case UPDATENAMENUM:
-                    ViewComponent.Prog_SetID(notification.Body.ToString());
+                    ViewComponent.SetID(notification.Body.ToString());
                     break;
 
                 default:
@@ -167,14 +167,14 @@ namespace BririBex
         /// The mask is unlocked first so a lock left by an alert cannot outlive this screen. The
         /// view reference is cleared after destroying it, so a later call skips the view steps.
         /// </summary>
-        private void Prog_Exit(bool success)
+        private void Exit(bool success)
         {
             //强制解锁
-            SSWYUIMask.Instance.Prog_UnLock("AlertMediatorshow message");
+            SSWYUIMask.Instance.UnLock("AlertMediatorshow message");
             if (ViewComponent != null)
             {
-                ViewComponent.Prog_StopUpdateCoroutine();
-                ViewComponent.Prog_Destroy();
+                ViewComponent.StopUpdateCoroutine();
+                ViewComponent.Destroy();
                 ViewComponent = null;
             }
 
@@ -191,13 +191,13 @@ namespace BririBex
         /// 修改密码
         /// </summary>
         /// <param name="pwd">密码信息</param>
-        private void Prog_ChangePassword(List<string> pwd)
+        private void ChangePassword(List<string> pwd)
         {
             SendNotification("change password", pwd);
         }
 
         //通过昵称找回
-        private void Prog_GetPasswordByName(string name)
+        private void GetPasswordByName(string name)
         {
             // The list is, in order, step "0", lookup kind "0" for nickname, then the nickname.
             // The phone variant differs only in kind "1".
@@ -209,7 +209,7 @@ namespace BririBex
         }
 
         //通过手机找回
-        private void Prog_GetPasswordByPhone(string phone)
+        private void GetPasswordByPhone(string phone)
         {
             List<string> list = new List<string>();
             list.Add("0");
@@ -219,18 +219,18 @@ namespace BririBex
         }
 
         //获取验证码
-        private void Prog_Next()
+        private void Next()
         {
-            ViewComponent.Prog_ShowCode();                                               
+            ViewComponent.ShowCode();                                               
         }
 
         //重置密码
-        private void Prog_Finish()
+        private void Finish()
         {
-            ViewComponent.Prog_ShowFinish();
+            ViewComponent.ShowFinish();
         }
 
-        private void Prog_FinishPwd(string pwd)
+        private void FinishPwd(string pwd)
         {
             // The list is, in order, the step "2", user id, confirmed code and new password; the
             // receiver reads these by position.
@@ -253,7 +253,7 @@ namespace BririBex
         }
 
         //验证
-        private void Prog_CheckCode(string code)
+        private void CheckCode(string code)
         {
             // The code is kept because the final reset request must resend it along with the new
             // password.

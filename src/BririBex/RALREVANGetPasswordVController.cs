@@ -83,8 +83,8 @@ namespace BririBex
             _pPhone.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
             _inputPhone = _pPhone.Find("input_phone").GetComponent<UIInput>();
             _errorPhone = _pPhone.Find("error");
-            UIEventListener.Get(_inputPhone.gameObject).onSelect += Prog_SelectPhone;
-            EventDelegate.Add(_inputPhone.onChange, Prog_OnPhoneValueChange);
+            UIEventListener.Get(_inputPhone.gameObject).onSelect += SelectPhone;
+            EventDelegate.Add(_inputPhone.onChange, OnPhoneValueChange);
 
             _pName = _panel.Find("Panel_name");
             _pName.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
@@ -96,55 +96,55 @@ namespace BririBex
             _pMain.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
             _inputName = _pName.Find("input_phone").GetComponent<UIInput>();
             _errorName = _pName.Find("error");
-            UIEventListener.Get(_inputName.gameObject).onSelect += Prog_SelectName;
+            UIEventListener.Get(_inputName.gameObject).onSelect += SelectName;
 
             _pFinish = _panel.Find("Panel_finish");
             _pFinish.gameObject.SetActive(false);
             _pFinish.transform.Find("title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("220006");
             _inputFinish = _pFinish.Find("input_phone").GetComponent<UIInput>();
-            // Together with the minimum of 7 in Prog_ErrorPwd, this limits the accepted password
+            // Together with the minimum of 7 in ErrorPwd, this limits the accepted password
             // length to 7 to 12 characters.
             _inputFinish.characterLimit = 12;
             _errorPwd = _pFinish.Find("error");
-            UIEventListener.Get(_inputFinish.gameObject).onSelect += Prog_SelectPwd;
+            UIEventListener.Get(_inputFinish.gameObject).onSelect += SelectPwd;
 
             EffectButtonEvent.Get(_pMain.Find("btn_back").gameObject).SetTarget(_pMain.Find("btn_back").gameObject);
             EffectButtonEvent.Get(_pMain.Find("btn_back").gameObject).IsPressTruePlaySound = false;
-            EffectButtonEvent.Get(_pMain.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_pMain.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(ExitClick);
             EffectButtonEvent.Get(_pMain.Find("btn_exit").gameObject).SetTarget(_pMain.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_pMain.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_pMain.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(ExitClick);
             EffectButtonEvent.Get(_pMain.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-            RALREVANInputMng.instance.Add(_pMain.Find("btn_exit").gameObject, Prog_ExitClick);
+            RALREVANInputMng.instance.Add(_pMain.Find("btn_exit").gameObject, ExitClick);
             EffectButtonEvent.Get(_pMain.Find("btn_phone").gameObject).SetTarget(_pMain.Find("btn_phone").gameObject, _pMain.Find("btn_phone").gameObject);
-            EffectButtonEvent.Get(_pMain.Find("btn_phone").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ClickPhone);
+            EffectButtonEvent.Get(_pMain.Find("btn_phone").gameObject).SetPlayTweenFinishCallBackWithObj(ClickPhone);
             EffectButtonEvent.Get(_pMain.Find("btn_user").gameObject).SetTarget(_pMain.Find("btn_user").gameObject, _pMain.Find("btn_user").gameObject);
-            EffectButtonEvent.Get(_pMain.Find("btn_user").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ClickName);
+            EffectButtonEvent.Get(_pMain.Find("btn_user").gameObject).SetPlayTweenFinishCallBackWithObj(ClickName);
             EffectButtonEvent.Get(_pName.Find("btn_back").gameObject).SetTarget(_pName.Find("btn_back").gameObject);
-            EffectButtonEvent.Get(_pName.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowMain);
+            EffectButtonEvent.Get(_pName.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(ShowMain);
             EffectButtonEvent.Get(_pName.Find("btn_back").gameObject).IsPressTruePlaySound = false;
             EffectButtonEvent.Get(_pName.Find("btn_exit").gameObject).SetTarget(_pName.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_pName.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_pName.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(ExitClick);
             EffectButtonEvent.Get(_pName.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-            RALREVANInputMng.instance.Add(_pName.Find("btn_exit").gameObject, Prog_ExitClick);
+            RALREVANInputMng.instance.Add(_pName.Find("btn_exit").gameObject, ExitClick);
             EffectButtonEvent.Get(_pName.Find("btn_next").gameObject).SetTarget(_pName.Find("btn_next").gameObject, _pName.Find("btn_next").gameObject);
-            EffectButtonEvent.Get(_pName.Find("btn_next").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_NameNext);
+            EffectButtonEvent.Get(_pName.Find("btn_next").gameObject).SetPlayTweenFinishCallBackWithObj(NameNext);
             EffectButtonEvent.Get(_pPhone.Find("btn_back").gameObject).SetTarget(_pPhone.Find("btn_back").gameObject);
-            EffectButtonEvent.Get(_pPhone.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowMain);
+            EffectButtonEvent.Get(_pPhone.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(ShowMain);
             EffectButtonEvent.Get(_pPhone.Find("btn_back").gameObject).IsPressTruePlaySound = false;
             EffectButtonEvent.Get(_pPhone.Find("btn_exit").gameObject).SetTarget(_pPhone.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_pPhone.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_pPhone.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(ExitClick);
             EffectButtonEvent.Get(_pPhone.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-            RALREVANInputMng.instance.Add(_pPhone.Find("btn_exit").gameObject, Prog_ExitClick);
+            RALREVANInputMng.instance.Add(_pPhone.Find("btn_exit").gameObject, ExitClick);
             EffectButtonEvent.Get(_pPhone.Find("btn_next").gameObject).SetTarget(_pPhone.Find("btn_next").gameObject, _pPhone.Find("btn_next").gameObject);
-            EffectButtonEvent.Get(_pPhone.Find("btn_next").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_PhoneNext);
+            EffectButtonEvent.Get(_pPhone.Find("btn_next").gameObject).SetPlayTweenFinishCallBackWithObj(PhoneNext);
             EffectButtonEvent.Get(_pFinish.Find("btn_finish").gameObject).SetTarget(_pFinish.Find("btn_finish").gameObject, _pFinish.Find("btn_finish").gameObject);
-            EffectButtonEvent.Get(_pFinish.Find("btn_finish").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_FinishClick);
+            EffectButtonEvent.Get(_pFinish.Find("btn_finish").gameObject).SetPlayTweenFinishCallBackWithObj(FinishClick);
             EffectButtonEvent.Get(_pFinish.Find("btn_exit").gameObject).SetTarget(_pFinish.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_pFinish.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_pFinish.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(ExitClick);
             EffectButtonEvent.Get(_pFinish.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-            RALREVANInputMng.instance.Add(_pFinish.Find("btn_exit").gameObject, Prog_ExitClick);
+            RALREVANInputMng.instance.Add(_pFinish.Find("btn_exit").gameObject, ExitClick);
             EffectButtonEvent.Get(_pFinish.Find("btn_back").gameObject).SetTarget(_pFinish.Find("btn_back").gameObject);
-            EffectButtonEvent.Get(_pFinish.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowMain);
+            EffectButtonEvent.Get(_pFinish.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(ShowMain);
             EffectButtonEvent.Get(_pFinish.Find("btn_back").gameObject).IsPressTruePlaySound = false;
             // All error markers start hidden; they only appear after validation.
             _errorName.gameObject.SetActive(false);
@@ -158,25 +158,25 @@ namespace BririBex
             _errorCode.gameObject.SetActive(false);
 
             EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetTarget(_pConfirm.Find("btn_back").gameObject);
-            EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowMain);
+            EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(ShowMain);
             EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).IsPressTruePlaySound = false;
             EffectButtonEvent.Get(_pConfirm.Find("btn_exit").gameObject).SetTarget(_pConfirm.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_pConfirm.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitClick);
+            EffectButtonEvent.Get(_pConfirm.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(ExitClick);
             EffectButtonEvent.Get(_pConfirm.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-            RALREVANInputMng.instance.Add(_pConfirm.Find("btn_exit").gameObject, Prog_ExitClick);
+            RALREVANInputMng.instance.Add(_pConfirm.Find("btn_exit").gameObject, ExitClick);
             EffectButtonEvent.Get(_pConfirm.Find("btn_next").gameObject).SetTarget(_pConfirm.Find("btn_next").gameObject, _pConfirm.Find("btn_next").gameObject);
-            EffectButtonEvent.Get(_pConfirm.Find("btn_next").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CheckCode);
+            EffectButtonEvent.Get(_pConfirm.Find("btn_next").gameObject).SetPlayTweenFinishCallBackWithObj(CheckCode);
             EffectButtonEvent.Get(_pConfirm.Find("btn_confirm").gameObject).SetTarget(_pConfirm.Find("btn_confirm").gameObject, _pConfirm.Find("btn_confirm").gameObject);
-            EffectButtonEvent.Get(_pConfirm.Find("btn_confirm").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_REGetCode);
+            EffectButtonEvent.Get(_pConfirm.Find("btn_confirm").gameObject).SetPlayTweenFinishCallBackWithObj(REGetCode);
 
-            UIEventListener.Get(_inputCode.gameObject).onSelect += Prog_SelectCode;
+            UIEventListener.Get(_inputCode.gameObject).onSelect += SelectCode;
 
-            Prog_InitGetPwdScript();
+            InitGetPwdScript();
 
-            SSWYUIMask.Instance.Prog_Lock("AlertMediatorshow message", 19);
+            SSWYUIMask.Instance.Lock("AlertMediatorshow message", 19);
         }
 
-        private void Prog_InitGetPwdScript()
+        private void InitGetPwdScript()
         {
             // Adds the component only once, so a repeated init does not stack copies; the
             // parameter is set again every time.
@@ -190,7 +190,7 @@ namespace BririBex
         /// <summary>
         /// Expects Prog_InitView to have run, since the component is added there.
         /// </summary>
-        public void Prog_StopUpdateCoroutine()
+        public void StopUpdateCoroutine()
         {
             _view.GetComponent<GetpwdScript>().StopWaitForMinute();
         }
@@ -198,7 +198,7 @@ namespace BririBex
         /// <summary>
         /// The wait flag is cleared whenever the player returns to the main panel.
         /// </summary>
-        public void Prog_ShowMain(GameObject go)
+        public void ShowMain(GameObject go)
         {
             _wait = false;
             _pMain.gameObject.SetActive(true);
@@ -215,10 +215,10 @@ namespace BririBex
         /// Clears the name stored by the other mode so resend cannot send both. Also empties the
         /// field and hides an old error.
         /// </summary>
-        private void Prog_ClickPhone(GameObject go)
+        private void ClickPhone(GameObject go)
         {
             // Binds the back button with the input manager each time this panel is opened.
-            RALREVANInputMng.instance.Add(_pPhone.Find("btn_back").gameObject, Prog_ShowMain);
+            RALREVANInputMng.instance.Add(_pPhone.Find("btn_back").gameObject, ShowMain);
             _pMain.gameObject.SetActive(false);
             _pPhone.gameObject.SetActive(true);
             _sName = string.Empty;
@@ -228,12 +228,12 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Mirror of Prog_ClickPhone: clears the stored phone and resets the name field and its
+        /// Mirror of ClickPhone: clears the stored phone and resets the name field and its
         /// error.
         /// </summary>
-        private void Prog_ClickName(GameObject go)
+        private void ClickName(GameObject go)
         {
-            RALREVANInputMng.instance.Add(_pName.Find("btn_back").gameObject, Prog_ShowMain);
+            RALREVANInputMng.instance.Add(_pName.Find("btn_back").gameObject, ShowMain);
             _pMain.gameObject.SetActive(false);
             _pName.gameObject.SetActive(true);
             _sPhone = string.Empty;
@@ -245,16 +245,16 @@ namespace BririBex
         /// <summary>
         /// Resets to the main panel before showing the view, so reopening never lands mid-flow.
         /// </summary>
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
-            Prog_ShowMain(_panel.gameObject);
+            ShowMain(_panel.gameObject);
             _view.SetActive(true);
         }
 
         /// <summary>
         /// The wait flag is cleared before subscribers are told, so handlers see it already off.
         /// </summary>
-        private void Prog_ExitClick(GameObject go)
+        private void ExitClick(GameObject go)
         {
             _wait = false;
             if (exit != null)
@@ -267,34 +267,34 @@ namespace BririBex
         /// Fires when the input loses focus (state false), so the error shows when the player
         /// leaves the field, not while typing.
         /// </summary>
-        private void Prog_SelectPhone(GameObject go, bool state)
+        private void SelectPhone(GameObject go, bool state)
         {
             if (state == false)
             {
-                Prog_ErrorPhone();
+                ErrorPhone();
             }
         }
 
-        private void Prog_SelectName(GameObject go, bool state)
+        private void SelectName(GameObject go, bool state)
         {
             if (state == false)
             {
-                Prog_ErrorName();
+                ErrorName();
             }
         }
 
-        private void Prog_SelectPwd(GameObject go, bool state)
+        private void SelectPwd(GameObject go, bool state)
         {
             if (state == false)
             {
-                Prog_ErrorPwd();
+                ErrorPwd();
             }
         }
-        private void Prog_SelectCode(GameObject go, bool state)
+        private void SelectCode(GameObject go, bool state)
         {
             if (state == false)
             {
-                Prog_ErrorCode();
+                ErrorCode();
             }
         }
         /// <summary>
@@ -302,7 +302,7 @@ namespace BririBex
         /// characters show the same text; punctuation is only checked once the length is
         /// acceptable. Returns true when there is an error, so callers proceed on false.
         /// </summary>
-        private bool Prog_ErrorPwd()
+        private bool ErrorPwd()
         {
             bool err = false;
             if (string.IsNullOrEmpty(_inputFinish.value))
@@ -337,7 +337,7 @@ namespace BririBex
         /// <summary>
         /// Only rejects an empty name; any non-empty value clears the error.
         /// </summary>
-        private bool Prog_ErrorName()
+        private bool ErrorName()
         {
             bool err = false;
             if (string.IsNullOrEmpty(_inputName.value))
@@ -357,7 +357,7 @@ namespace BririBex
             return err;
         }
 
-        private bool Prog_ErrorPhone()
+        private bool ErrorPhone()
         {
             bool err = false;
             if (string.IsNullOrEmpty(_inputPhone.value))
@@ -383,30 +383,30 @@ namespace BririBex
         }
         #endregion
 
-        private void Prog_NameNext(GameObject go)
+        private void NameNext(GameObject go)
         {
-            if (!Prog_ErrorName())
+            if (!ErrorName())
             {
                 if (nameNext != null)
                 {
-                    // Kept for resend. Prog_ClickPhone clears it and Prog_ShowName clears it
+                    // Kept for resend. ClickPhone clears it and ShowName clears it
                     // again, so going back and forth drops it.
                     _sName = _inputName.value;
                     nameNext(_inputName.value);
                     // The confirm panel's back button is shared by both flows. It is rebound on
                     // every next press so that back returns to the panel the player came from, and
-                    // it replaces the Prog_ShowMain binding made in Prog_InitView.
+                    // it replaces the ShowMain binding made in Prog_InitView.
                     EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetTarget(_pConfirm.Find("btn_back").gameObject);
-                    EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowName);
+                    EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(ShowName);
                     EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).IsPressTruePlaySound = false;
-                    RALREVANInputMng.instance.Add(_pConfirm.Find("btn_back").gameObject, Prog_ShowName);
+                    RALREVANInputMng.instance.Add(_pConfirm.Find("btn_back").gameObject, ShowName);
                 }
             }
         }
 
-        private void Prog_PhoneNext(GameObject go)
+        private void PhoneNext(GameObject go)
         {
-            if (!Prog_ErrorPhone())
+            if (!ErrorPhone())
             {
                 if (phoneNext != null)
                 {
@@ -417,14 +417,14 @@ namespace BririBex
                     phoneNext(_inputPhone.value);
                     // Same rebinding as the name flow, but pointing back to the phone panel.
                     EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetTarget(_pConfirm.Find("btn_back").gameObject);
-                    EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowPhone);
+                    EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).SetPlayTweenFinishCallBackWithObj(ShowPhone);
                     EffectButtonEvent.Get(_pConfirm.Find("btn_back").gameObject).IsPressTruePlaySound = false;
-                    RALREVANInputMng.instance.Add(_pConfirm.Find("btn_back").gameObject, Prog_ShowPhone);
+                    RALREVANInputMng.instance.Add(_pConfirm.Find("btn_back").gameObject, ShowPhone);
                 }
             }
         }
 
-        private void Prog_UpdateModel()
+        private void UpdateModel()
         {
 
         }
@@ -432,10 +432,10 @@ namespace BririBex
         /// <summary>
         /// The wait flag is cleared even when the password fails validation.
         /// </summary>
-        private void Prog_FinishClick(GameObject go)
+        private void FinishClick(GameObject go)
         {
             _wait = false;
-            if (!Prog_ErrorPwd())
+            if (!ErrorPwd())
             {
                 if (finish != null)
                 {
@@ -448,7 +448,7 @@ namespace BririBex
         /// Clears the old code so a new attempt starts empty, then starts the component's wait with
         /// argument 1.
         /// </summary>
-        public void Prog_ShowCode()
+        public void ShowCode()
         {
             _pMain.gameObject.SetActive(false);
             _pFinish.gameObject.SetActive(false);
@@ -462,16 +462,16 @@ namespace BririBex
         }
 
         /// <summary>
-        /// The number is masked by Prog_DealPhoneNum before being put into the message text.
+        /// The number is masked by DealPhoneNum before being put into the message text.
         /// </summary>
-        public void Prog_UpdatePhoneNum(string num)
+        public void UpdatePhoneNum(string num)
         {
             UILabel Label_msg = _pConfirm.Find("Label_msg").GetComponent<UILabel>();
-            string sNum = Prog_DealPhoneNum(num);
+            string sNum = DealPhoneNum(num);
             Label_msg.text = RALREVANTextManager.Instance.GetByID("220021", sNum);
         }
 
-        public void Prog_SetID(string name)
+        public void SetID(string name)
         {
             getid = name;
         }
@@ -482,7 +482,7 @@ namespace BririBex
         /// so "12345" becomes "123**". Null, empty or "-" gives an empty string, which leaves
         /// nothing to show in the confirm message.
         /// </summary>
-        public string Prog_DealPhoneNum(string msg)
+        public string DealPhoneNum(string msg)
         {
             if (!string.IsNullOrEmpty(msg) && msg != "-")
             {
@@ -509,7 +509,7 @@ namespace BririBex
         /// Returning to the phone panel drops the stored phone, so resend sends nothing until next
         /// is pressed again.
         /// </summary>
-        public void Prog_ShowPhone(GameObject go)
+        public void ShowPhone(GameObject go)
         {
             _pMain.gameObject.SetActive(false);
             _pFinish.gameObject.SetActive(false);
@@ -523,7 +523,7 @@ namespace BririBex
         /// Returning to the name panel drops the stored name, for the same reason as the phone
         /// panel.
         /// </summary>
-        public void Prog_ShowName(GameObject go)
+        public void ShowName(GameObject go)
         {
             _pMain.gameObject.SetActive(false);
             _pFinish.gameObject.SetActive(false);
@@ -539,13 +539,13 @@ namespace BririBex
         /// Resets the password field and its placeholder, so nothing from an earlier attempt is
         /// shown.
         /// </summary>
-        public void Prog_ShowFinish()
+        public void ShowFinish()
         {
             _inputFinish.defaultText = string.Empty;
             _inputFinish.value = string.Empty;
             RALREVANPlayerPController m_RALREVANNetManager = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             UILabel Text = _pFinish.Find("Label_msg").GetComponent<UILabel>();
-            // The stored id from Prog_SetID is put into the message, so Prog_SetID should be
+            // The stored id from SetID is put into the message, so SetID should be
             // called before this method.
             string label = RALREVANTextManager.Instance.GetByID("220027", getid);
             int i = RALREVANTextManager.Instance.GetStringLength(label);
@@ -553,7 +553,7 @@ namespace BririBex
             // over 22. A label that fails either test is shown on one line as is.
             if (i > 44 && label.Length > 22)
             {
-                Text.text = Prog_AddWrap(label);
+                Text.text = AddWrap(label);
             }
             else
             {
@@ -576,7 +576,7 @@ namespace BririBex
         /// 22) would make 46 and starts the second line. A string that never passes 44 is returned
         /// unchanged.
         /// </summary>
-        private string Prog_AddWrap(string str)
+        private string AddWrap(string str)
         {
             int index = 0;
             string successStr = str;
@@ -617,7 +617,7 @@ namespace BririBex
         /// Holds the empty-input text by default and swaps in the too-short text. Returns true on
         /// error.
         /// </summary>
-        private bool Prog_ErrorCode()
+        private bool ErrorCode()
         {
             bool err = false;
             string str = RALREVANTextManager.Instance.GetByID("220022");
@@ -642,9 +642,9 @@ namespace BririBex
             return err;
         }
 
-        private void Prog_CheckCode(GameObject go)
+        private void CheckCode(GameObject go)
         {
-            if (!Prog_ErrorCode())
+            if (!ErrorCode())
             {
                 if (checkCode != null)
                 {
@@ -659,7 +659,7 @@ namespace BririBex
         /// clears the other one's stored value, so normally only one of the two branches fires. If
         /// neither value is set, nothing is sent.
         /// </summary>
-        private void Prog_REGetCode(GameObject go)
+        private void REGetCode(GameObject go)
         {
             if (!string.IsNullOrEmpty(_sName) && nameNext != null)
             {
@@ -674,7 +674,7 @@ namespace BririBex
         /// <summary>
         /// Any edit hides the phone error until the next blur or next press checks it again.
         /// </summary>
-        private void Prog_OnPhoneValueChange()
+        private void OnPhoneValueChange()
         {
             _errorPhone.gameObject.SetActive(false);
             _errorPhone.Find("Label").GetComponent<UILabel>().text = string.Empty;
@@ -687,7 +687,7 @@ namespace BririBex
         /// give 16, so the value is cut to the first 7 (width 14). Inputs of 7 or fewer characters
         /// are never cut, because 7 characters count at most 14.
         /// </summary>
-        private void Prog_OnValueChange()
+        private void OnValueChange()
         {
             string inputStr = _inputName.value;
             string str = string.Empty;

@@ -22,16 +22,16 @@ namespace BririBex {
         }
         public void Send_Goods_Detail_Message(string ItemID) {
             // The "MallProxy" key must match the unlock in the callback.
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
             List<string> _items = new List<string>();
             _items.Add(ItemID);
             ElteNo.GameHall.SupportConnect.SendToSupportServer(DataCommand.实物商品类型及价格, _items, GetGoods_DetailCallBack);
         }
 
         public void GetGoods_DetailCallBack(char re_result, string msg) {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
             if (re_result == '1') {
                 // The reply must hold at least 22 comma-separated fields, indices 0 to 21, or the
                 // indexing throws.
@@ -129,8 +129,8 @@ namespace BririBex {
         /// player's phone; any other value shows a type error.
         /// </summary>
         public void Get_Goods_Exchange_Check_CallBack(char re_result, string msg) {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
             if (re_result == '1') {
                 string[] datas = msg.Split(',');
                 if (datas[1] == "2") {

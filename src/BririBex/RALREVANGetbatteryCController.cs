@@ -12,7 +12,7 @@ namespace BririBex
             // Battery updates outside a game are dropped.
             if (curGameProxy != null && curGameProxy.CurGame != null)
             {
-                curGameProxy.CurGame.Prog_UpdateAndroidBattery(notification.Body.ToString());
+                curGameProxy.CurGame.UpdateAndroidBattery(notification.Body.ToString());
             }
         }
     }

@@ -15,7 +15,7 @@ namespace BririBex
 			}
 			if (game.CurGame != null)
 			{
-				game.CurGame.Prog_SetGiveUpTip(Convert.ToBoolean(notification.Body));
+				game.CurGame.SetGiveUpTip(Convert.ToBoolean(notification.Body));
 			}
 		}
 	}

@@ -23,11 +23,11 @@ namespace BririBex
             }
         }
         RALREVANConfigManager.ConfigLib _Key;
-        public List<RALREVANUpdateAsset> Prog_Init()
+        public List<RALREVANUpdateAsset> Init()
         {
-            return Prog_Init(RALREVANConfigManager.ConfigLib.scene);
+            return Init(RALREVANConfigManager.ConfigLib.scene);
         }
-        public List<RALREVANUpdateAsset> Prog_Init(RALREVANConfigManager.ConfigLib key)
+        public List<RALREVANUpdateAsset> Init(RALREVANConfigManager.ConfigLib key)
         {
             List<RALREVANUpdateAsset> lstUpdateAsset = new List<RALREVANUpdateAsset>();
 
@@ -79,7 +79,7 @@ namespace BririBex
 
             return lstUpdateAsset;
         }
-        public void Prog_LoadCurrentScene(Action callBack)
+        public void LoadCurrentScene(Action callBack)
         {
             if (_scenes.Count == 0)
             {
@@ -101,7 +101,7 @@ namespace BririBex
                 return _scenes[0].IsSceneLoadFinish;
             }
         }
-        public void Prog_UnLoadScenes()
+        public void UnLoadScenes()
         {
             for (int i = 0; i < _scenes.Count; ++i)
             {
@@ -116,7 +116,7 @@ namespace BririBex
             _scenes.Clear();
             _Key = 0;
         }
-        public void Prog_Clear()
+        public void Clear()
         {
             if (_scenes != null)
             {

@@ -47,7 +47,7 @@ namespace BririBex
         /// Starts a download for every icon and resets the finish counter. The download manager's
         /// block flag is on only while the requests are being queued.
         /// </summary>
-        public void Prog_StartLoading(Action<bool> callBack)
+        public void StartLoading(Action<bool> callBack)
         {
             this.finish = callBack;
             this._iCurrtindex = 0;
@@ -62,15 +62,15 @@ namespace BririBex
             RALREVANDownloadManager.instance.block = true;
             foreach (RALREVANTextureResObject textureObj in _textureDic.Values)
             {
-                textureObj.StartDownload(new Action<string>(this.Prog_TextureResLoadFinish));
+                textureObj.StartDownload(new Action<string>(this.TextureResLoadFinish));
             }
             RALREVANDownloadManager.instance.block = false;
         }
 
-        private void Prog_TextureResLoadFinish(string name)
+        private void TextureResLoadFinish(string name)
         {
             // The callback fires only when the count exactly equals the number of entries parsed
-            // in Prog_Init; with no entries, Prog_StartLoading fires it at once.
+            // in Init; with no entries, StartLoading fires it at once.
             this._iCurrtindex++;
             if (this._iCurrtindex == this._staticCount && this.finish != null)
             {
@@ -83,7 +83,7 @@ namespace BririBex
         /// Config lines are comma-separated: serverid, path, name id, size, index. A missing field
         /// or a non-numeric number throws.
         /// </summary>
-        public List<RALREVANUpdateAsset> Prog_Init()
+        public List<RALREVANUpdateAsset> Init()
         {
             _textureDic.Clear();
             _staticCount = 0;
@@ -115,7 +115,7 @@ namespace BririBex
         /// <summary>
         /// Returns null for an unknown name.
         /// </summary>
-        public Texture Prog_GetCurTextureByName(string name)
+        public Texture GetCurTextureByName(string name)
         {
             Texture retTexture = null;
             if (_textureDic != null && _textureDic.Count > 0 && _textureDic.ContainsKey(name))

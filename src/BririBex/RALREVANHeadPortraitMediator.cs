@@ -42,34 +42,34 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANHeadPortraitVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.HeadPortrait));
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.close += Prog_Close;
-            ViewComponent.next += Prog_NextEvent;
-            ViewComponent.submit += Prog_SubmitEvent;
-            ViewComponent.Prog_Show();
-            base.Prog_Init();
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.close += Close;
+            ViewComponent.next += NextEvent;
+            ViewComponent.submit += SubmitEvent;
+            ViewComponent.Show();
+            base.Init();
         }
 
         public override void OnRemove()
         {
             // Only two of the four view handlers are removed here; the view itself is destroyed
             // and released on DESTROY.
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.close -= Prog_Close;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.close -= Close;
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (loadFinish != null)
             {
                 loadFinish();
             }
 
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         #endregion
@@ -99,44 +99,44 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
 
             switch (notification.Name)
             {
                 case LOAD:
-                    Prog_Init();
+                    Init();
                     break;
                 case SHOW:
-                    SSWYUIMask.Instance.Prog_UnLock("HeadPortraitProxy");
+                    SSWYUIMask.Instance.UnLock("HeadPortraitProxy");
                     RALREVANInputMng.instance.Stop("HeadPortraitProxy");
-                    ViewComponent.Prog_ShowUI();
+                    ViewComponent.ShowUI();
                     break;
                 case CLOSE:
                     break;
                 case DESTROY:
                     RALREVANInputMng.instance.Start("HeadPortraitProxy");
                     // Listeners are told of success even when the picker closes without a save.
-                    Prog_Exit(true);
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
+                    Exit(true);
+                    SSWYUIMask.Instance.UnLock(NAME);
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.Destroy();
                         ViewComponent = null;
                     }
                     break;
                 case INITTYPELIST:
-                    ViewComponent.Prog_ShowMainPanel();
-                    ViewComponent.Prog_CreatMainList((List<string>)notification.Body);
+                    ViewComponent.ShowMainPanel();
+                    ViewComponent.CreatMainList((List<string>)notification.Body);
                     break;
                 case HIDE:
-                    ViewComponent.Prog_Hide();
+                    ViewComponent.Hide();
                     break;
                 case INITDATA:
-                    Prog_InitTypeData();
+                    InitTypeData();
                     break;
             }
         }
@@ -159,7 +159,7 @@ namespace BririBex
         /// Invokes the finish listeners at most once: clearing the event after the call means a
         /// later DESTROY reaches no one.
         /// </summary>
-        private void Prog_Exit(bool success)
+        private void Exit(bool success)
         {
             if (finish != null)
             {
@@ -168,7 +168,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_Close()
+        private void Close()
         {
             playerproxy = (Facade.RetrieveProxy("PlayerProxy")
                             as RALREVANPlayerPController);
@@ -190,21 +190,21 @@ namespace BririBex
             SendNotification(DESTROY);
         }
 
-        private void Prog_NextEvent(string type)
+        private void NextEvent(string type)
         {
             proxy = (GameFacade.Instance.RetrieveProxy("HeadPortraitProxy")
                             as RALREVANHeadPortraitPController);
             proxy.InitID(type);
         }
 
-        private void Prog_SubmitEvent(string headid)
+        private void SubmitEvent(string headid)
         {
             proxy = (GameFacade.Instance.RetrieveProxy("HeadPortraitProxy")
                             as RALREVANHeadPortraitPController);
             proxy.Send_SaveHeadImageMessage(headid);
         }
 
-        public void Prog_InitTypeData()
+        public void InitTypeData()
         {
         }
 
@@ -224,8 +224,8 @@ namespace BririBex
         {
             // The mask stays locked and the loading indicator stays shown until
             // Set_HeadID_CallBack runs; if the server never answers, the UI stays blocked.
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             List<string> _param = new List<string>();
             _param.Add(headid);
             // Keeps the last requested ID; each new request overwrites it.
@@ -234,8 +234,8 @@ namespace BririBex
         }
         public void Set_HeadID_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             // Input is re-enabled here under the proxy name, matching the Stop call made when the
             // picker was shown.
             RALREVANInputMng.instance.Start(NAME);
@@ -281,7 +281,7 @@ namespace BririBex
         {
             // The mask is locked here with priority 30; the mediator's SHOW handler unlocks it
             // once the view is up.
-            SSWYUIMask.Instance.Prog_Lock(NAME, 30);
+            SSWYUIMask.Instance.Lock(NAME, 30);
 
             InitConfig();
 

@@ -51,22 +51,22 @@ namespace BririBex
             // per instance.
             _panel.Add("MainPanel", MainPanel);
             Main_CloseBtn = MainPanel.Find("CloseBtn");
-            // The close button starts hidden. Prog_ClosePage still runs if another part of the
+            // The close button starts hidden. ClosePage still runs if another part of the
             // code shows it.
             Main_CloseBtn.gameObject.SetActive(false);
             EffectButtonEvent.Get(Main_CloseBtn.gameObject).SetTarget(Main_CloseBtn.gameObject, Main_CloseBtn.gameObject);
-            EffectButtonEvent.Get(Main_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ClosePage);
+            EffectButtonEvent.Get(Main_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(ClosePage);
             Main_NextBtn = MainPanel.Find("NextBtn");
             Main_Slider = MainPanel.Find("Slider");
             EffectButtonEvent.Get(Main_NextBtn.gameObject).SetTarget(Main_NextBtn.gameObject, Main_NextBtn.gameObject);
-            EffectButtonEvent.Get(Main_NextBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_NextBtnEvent);
+            EffectButtonEvent.Get(Main_NextBtn.gameObject).SetPlayTweenFinishCallBackWithObj(NextBtnEvent);
             ItemPrefab = MainPanel.Find("0");
-            // Locks input under the "HeadPortraitMediator" key. Prog_ShowUI takes a second lock
+            // Locks input under the "HeadPortraitMediator" key. ShowUI takes a second lock
             // under "open change head", and only that key is released on close or submit.
-            SSWYUIMask.Instance.Prog_Lock("HeadPortraitMediator", 20);
+            SSWYUIMask.Instance.Lock("HeadPortraitMediator", 20);
         }
 
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             if (_view == null)
             {
@@ -78,13 +78,13 @@ namespace BririBex
             {
                 _view.SetActive(true);
             }
-            Prog_SetPanelShow("MainPanel");
+            SetPanelShow("MainPanel");
             playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             RALREVANPlayer data = playerproxy.MyInfo;
             _currroalid = data.HeadID;
             // A stored head id of "0" means none has been chosen, and a fixed default id is used
             // instead. The 8-character padding below makes stored ids match the 9-character labels
-            // built in Prog_CreatMainList.
+            // built in CreatMainList.
             if (_currroalid == "0")
             {
                 _currroalid = "011000111";
@@ -93,23 +93,23 @@ namespace BririBex
             {
                 _currroalid = "0" + _currroalid;
             }
-            SSWYUIMask.Instance.Prog_Lock("open change head", 10);
-            base.Prog_Show();
+            SSWYUIMask.Instance.Lock("open change head", 10);
+            base.Show();
         }
-        public void Prog_ShowMainPanel()
+        public void ShowMainPanel()
         {
-            Prog_SetPanelShow("MainPanel");
+            SetPanelShow("MainPanel");
 
         }
-        public void Prog_ShowSecondPanel()
+        public void ShowSecondPanel()
         {
-            Prog_SetPanelShow("SecondPanel");
+            SetPanelShow("SecondPanel");
         }
         /// <summary>
         /// Every registered panel is deactivated except the named one. A name that is not
         /// registered hides them all.
         /// </summary>
-        public void Prog_SetPanelShow(string panelname)
+        public void SetPanelShow(string panelname)
         {
             foreach (KeyValuePair<string, Transform> item in _panel)
             {
@@ -125,14 +125,14 @@ namespace BririBex
             }
         }
 
-        public void Prog_CreatMainList(List<string> list)
+        public void CreatMainList(List<string> list)
         {
-            Prog_DestroyHeadItem();
+            DestroyHeadItem();
             for (int i = 0; i < list.Count; i++)
             {
                 GameObject item = UnityEngine.Object.Instantiate(ItemPrefab.gameObject) as GameObject;
 
-                UIEventListener.Get(item).onClick += Prog_SelectID;
+                UIEventListener.Get(item).onClick += SelectID;
                 item.transform.parent = MainPanel.Find("SelectRoomScroll/UiTable/").transform;
                 item.transform.localPosition = Vector3.zero;
                 item.transform.localScale = Vector3.one;
@@ -151,16 +151,16 @@ namespace BririBex
                 }
 
                 // Ids read with 8 characters get a leading '0' on the label. This matches the
-                // padding in Prog_ShowUI, so a label compares equal to _currroalid. The texture
+                // padding in ShowUI, so a label compares equal to _currroalid. The texture
                 // lookup still uses the unpadded id.
                 if (list[i].Trim().Length == 8)
                 {
-                    item.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture = Prog_FindHeadIconToID(list[i].Trim());
+                    item.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture = FindHeadIconToID(list[i].Trim());
                     item.transform.Find("headid").GetComponent<UILabel>().text = '0' + list[i].Trim();
                 }
                 else
                 {
-                    item.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture = Prog_FindHeadIconToID(list[i].Trim());
+                    item.transform.Find("HeadIcon").GetComponent<UITexture>().mainTexture = FindHeadIconToID(list[i].Trim());
                     item.transform.Find("headid").GetComponent<UILabel>().text = list[i].Trim();
                 }
                 string str = list[i].Trim();
@@ -176,17 +176,17 @@ namespace BririBex
             // The selection is applied after all items exist. IsFind only sees items that are
             // already in head_portrai_tlist, so an unknown or not-yet-created id falls back to the
             // first item.
-            Prog_SetMainSelect(_currroalid);
-            // Unlike Prog_SetMainSelect, this also starts the slider scroll toward the selected
+            SetMainSelect(_currroalid);
+            // Unlike SetMainSelect, this also starts the slider scroll toward the selected
             // item.
-            Prog_SetID(_currroalid);
+            SetID(_currroalid);
         }
-        private void Prog_DestroyHeadItem()
+        private void DestroyHeadItem()
         {
             for (int i = 0; i < head_portrai_tlist.Count; i++)
             {
                 // Destroys the texture before its item. Each item's texture comes from
-                // Prog_FindHeadIconToID, so this frees the portrait loaded for that item.
+                // FindHeadIconToID, so this frees the portrait loaded for that item.
                 UnityEngine.Object.Destroy(head_portrai_tlist[i].Find("HeadIcon").GetComponent<UITexture>().mainTexture);
                 UnityEngine.Object.Destroy(head_portrai_tlist[i].gameObject);
             }
@@ -194,44 +194,44 @@ namespace BririBex
             // the next build.
             head_portrai_tlist.Clear();
         }
-        void Prog_BackOffMainPage(GameObject go)
+        void BackOffMainPage(GameObject go)
         {
-            Prog_ShowMainPanel();
+            ShowMainPanel();
         }
-        void Prog_SelectType(GameObject go)
+        void SelectType(GameObject go)
         {
         }
-        void Prog_NextBtnEvent(GameObject go)
+        void NextBtnEvent(GameObject go)
         {
             // The lock is released only when a listener is attached. With no subscriber, both the
             // submit and the close press leave the lock in place.
             if (submit != null)
             {
                 submit(_currroalid);
-                SSWYUIMask.Instance.Prog_UnLock("open change head");
+                SSWYUIMask.Instance.UnLock("open change head");
             }
         }
-        void Prog_SelectID(GameObject go)
+        void SelectID(GameObject go)
         {
             // The choice is kept as the label text, which is already padded to 9 characters. That
             // exact string is what the submit event sends.
             _currroalid = go.transform.Find("headid").GetComponent<UILabel>().text;
-            Prog_SetMainSelect(_currroalid);
+            SetMainSelect(_currroalid);
         }
-        void Prog_SumbitBtnEvnet(GameObject go)
+        void SumbitBtnEvnet(GameObject go)
         {
         }
 
-        void Prog_ClosePage(GameObject go)
+        void ClosePage(GameObject go)
         {
             if (close != null)
             {
                 close();
-                SSWYUIMask.Instance.Prog_UnLock("open change head");
+                SSWYUIMask.Instance.UnLock("open change head");
             }
         }
 
-        void Prog_SetMainCheck(string id)
+        void SetMainCheck(string id)
         {
             for (int i = 0; i < head_portrai_tlist.Count; i++)
             {
@@ -247,10 +247,10 @@ namespace BririBex
 
         }
 
-        void Prog_SetSecondCheck(string id)
+        void SetSecondCheck(string id)
         {
         }
-        void Prog_SetID(string headid)
+        void SetID(string headid)
         {
             int index = 0;
             // "0" selects the first item, the same as an id with no matching item.
@@ -326,7 +326,7 @@ namespace BririBex
                 }
             }
         }
-        void Prog_SetMainSelect(string headid)
+        void SetMainSelect(string headid)
         {
             int index = 0;
             if (headid == "0")
@@ -406,7 +406,7 @@ namespace BririBex
 
             }
         }
-        void Prog_SetSecondSelect(string headid)
+        void SetSecondSelect(string headid)
         {
             if (headid == "0")
             {
@@ -486,17 +486,17 @@ namespace BririBex
         /// Any exception during the lookup or the cast falls back to the "headIcon_-1" texture. An
         /// exception from that second lookup is not caught.
         /// </summary>
-        public static Texture2D Prog_FindHeadIconToID(string id)
+        public static Texture2D FindHeadIconToID(string id)
         {
             try
             {
-                Texture2D tex2d = (Texture2D)RALREVANHeadIconResManager.Instance.Prog_GetCurTextureByName("headIcon_" + id);
+                Texture2D tex2d = (Texture2D)RALREVANHeadIconResManager.Instance.GetCurTextureByName("headIcon_" + id);
                 return tex2d;
 
             }
             catch (Exception ex)
             {
-                Texture2D tex2d = (Texture2D)RALREVANHeadIconResManager.Instance.Prog_GetCurTextureByName("headIcon_" + -1);
+                Texture2D tex2d = (Texture2D)RALREVANHeadIconResManager.Instance.GetCurTextureByName("headIcon_" + -1);
                 return tex2d;
             }
         }
@@ -504,7 +504,7 @@ namespace BririBex
         /// Random.Range with ints excludes its upper bound. Child index 0 is therefore never
         /// picked, and with one child or fewer the result is 1.
         /// </summary>
-        public static Texture2D Prog_GetRandomIcon()
+        public static Texture2D GetRandomIcon()
         {
             Texture2D tex2d = null;
             string path = string.Empty;

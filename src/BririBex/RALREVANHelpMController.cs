@@ -81,18 +81,18 @@ namespace BririBex
         /// Builds the view from the Help asset and wires its load and button events before showing
         /// it, so no load-finish event is missed.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             this.ViewComponent = new RALREVANHelpVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Help));
-            this.ViewComponent.loadFinish += new Action(base.Prog_LoadFinish);
-            this.ViewComponent.function += new Action<string>(this.Prog_Function);
-            this.ViewComponent.Prog_Show();
-            base.Prog_Init();
+            this.ViewComponent.loadFinish += new Action(base.LoadFinish);
+            this.ViewComponent.function += new Action<string>(this.Function);
+            this.ViewComponent.Show();
+            base.Init();
         }
         public override void OnRemove()
         {
-            this.ViewComponent.loadFinish -= new Action(base.Prog_LoadFinish);
-            this.ViewComponent.function -= new Action<string>(this.Prog_Function);
+            this.ViewComponent.loadFinish -= new Action(base.LoadFinish);
+            this.ViewComponent.function -= new Action<string>(this.Function);
             base.OnRemove();
         }
         /// <summary>
@@ -119,38 +119,38 @@ namespace BririBex
             {
                 if (notification.Name.Equals("HelpMediatorshow"))
                 {
-                    this.Prog_Init();
+                    this.Init();
                 }
-                this.Prog_Enqueue(notification);
+                this.Enqueue(notification);
                 return;
             }
             string name = notification.Name;
             switch (name)
             {
                 case LOAD:
-                    this.ViewComponent.Prog_Show(false);
+                    this.ViewComponent.Show(false);
                     break;
                 case SHOW:
                     {
                         // The show message body must be a bool; a missing or non-bool body throws
                         // here.
                         bool b = (bool)notification.Body;
-                        this.ViewComponent.Prog_ShowUI(b);
+                        this.ViewComponent.ShowUI(b);
                         break;
                     }
                 case SHOW_FRIEND:
-                    this.ViewComponent.Prog_ShowUIFriend();
+                    this.ViewComponent.ShowUIFriend();
                     break;
                 case SHOW_DETAIL:
-                    this.ViewComponent.Prog_ShowUIDetail((string)notification.Body);
+                    this.ViewComponent.ShowUIDetail((string)notification.Body);
                     break;
                 // Destroy is guarded by the null check, so a second destroy after teardown does
                 // nothing.
                 case DESTROY:
                     if (this.ViewComponent != null)
                     {
-                        SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
-                        this.ViewComponent.Prog_Destroy();
+                        SSWYUIMask.Instance.UnLock("HelpMediator");
+                        this.ViewComponent.Destroy();
                         this.ViewComponent = null;
                         // Hiding every rules sub-panel keeps none of them left on screen once this
                         // page is gone.
@@ -168,14 +168,14 @@ namespace BririBex
                 case SETPANELDEPTH:                    
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_SetPanelDepth((int)notification.Body);
+                        this.ViewComponent.SetPanelDepth((int)notification.Body);
                     }
                     break;
                 // Unlike destroy, hide has no null check and fails if the view was already
                 // destroyed.
                 case HIDE:
-                    this.ViewComponent.Prog_Hide();
-                    SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
+                    this.ViewComponent.Hide();
+                    SSWYUIMask.Instance.UnLock("HelpMediator");
                     base.SendNotification("HelpPaiXingYSMediatorHide");
                     base.SendNotification("HelpPaiXingMCMediatorHide");
                     base.SendNotification("HelpPaiXingTDHMediatorHide");
@@ -192,7 +192,7 @@ namespace BririBex
         /// Only the exit button acts: it destroys this page first and then each rules sub-panel;
         /// any other button name is ignored.
         /// </summary>
-        private void Prog_Function(string name)
+        private void Function(string name)
         {
             RALREVANMsgPController ralreVanMsgPController = GameFacade.Instance.RetrieveProxy("MsgProxy") as RALREVANMsgPController;
             string buttonName;

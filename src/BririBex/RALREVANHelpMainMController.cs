@@ -76,18 +76,18 @@ namespace BririBex
         /// The view is created and its events wired before it is shown, so the load-finish callback
         /// reaches the base class.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             this.ViewComponent = new RALREVANHelpMainVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.HelpMain));
-            this.ViewComponent.loadFinish += new Action(base.Prog_LoadFinish);
-            this.ViewComponent.function += new Action<string>(this.Prog_Function);
-            this.ViewComponent.Prog_Show();
-            base.Prog_Init();
+            this.ViewComponent.loadFinish += new Action(base.LoadFinish);
+            this.ViewComponent.function += new Action<string>(this.Function);
+            this.ViewComponent.Show();
+            base.Init();
         }
         public override void OnRemove()
         {
-            this.ViewComponent.loadFinish -= new Action(base.Prog_LoadFinish);
-            this.ViewComponent.function -= new Action<string>(this.Prog_Function);
+            this.ViewComponent.loadFinish -= new Action(base.LoadFinish);
+            this.ViewComponent.function -= new Action<string>(this.Function);
             base.OnRemove();
         }
         /// <summary>
@@ -112,31 +112,31 @@ namespace BririBex
             {
                 if (notification.Name.Equals("HelpMainMediatorshow"))
                 {
-                    this.Prog_Init();
+                    this.Init();
                 }
-                this.Prog_Enqueue(notification);
+                this.Enqueue(notification);
                 return;
             }
             string name = notification.Name;
             switch (name)
             {
                 case LOAD:
-                    this.ViewComponent.Prog_Show(false);
+                    this.ViewComponent.Show(false);
                     break;
                 case SHOW:
                     // Unlike the rules page, this show message carries no body.
-                    this.ViewComponent.Prog_ShowUI();
+                    this.ViewComponent.ShowUI();
                     break;
                 case SHOW_FRIEND:
-                    this.ViewComponent.Prog_ShowUIFriend();
+                    this.ViewComponent.ShowUIFriend();
                     break;
                 // The null check makes a repeated destroy harmless; it releases the shared
                 // "HelpMediator" mask lock.
                 case DESTROY:
                     if (this.ViewComponent != null)
                     {
-                        SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
-                        this.ViewComponent.Prog_Destroy();
+                        SSWYUIMask.Instance.UnLock("HelpMediator");
+                        this.ViewComponent.Destroy();
                         this.ViewComponent = null;
                         return;
                     }
@@ -144,12 +144,12 @@ namespace BririBex
                 case SETPANELDEPTH:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_SetPanelDepth((int)notification.Body);
+                        this.ViewComponent.SetPanelDepth((int)notification.Body);
                     }
                     break;
                 // Hide has no null check and throws if the view was already destroyed.
                 case HIDE:
-                    this.ViewComponent.Prog_Hide();
+                    this.ViewComponent.Hide();
                     break;
                 default:
                     break;
@@ -159,7 +159,7 @@ namespace BririBex
         /// The exit button destroys this list and three of the rules sub-panels; other button names
         /// do nothing.
         /// </summary>
-        private void Prog_Function(string name)
+        private void Function(string name)
         {
             RALREVANMsgPController ralreVanMsgPController = GameFacade.Instance.RetrieveProxy("MsgProxy") as RALREVANMsgPController;
             string buttonName;

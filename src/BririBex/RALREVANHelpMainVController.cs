@@ -59,10 +59,10 @@ namespace BririBex
             this._mainList = this._main.transform.Find("List").gameObject;
             this._mainExit = this._main.transform.Find("bg/btnExit").gameObject;
             EffectButtonEvent.Get(this._mainExit).SetTarget(this._mainExit);
-            EffectButtonEvent.Get(this._mainExit).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnClick));
+            EffectButtonEvent.Get(this._mainExit).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.OnClick));
             this._grid = this._mainList.transform.Find("Scroll View/Grid");
             this._Scroll = this._mainList.transform.Find("Scroll View");
-            this.Prog_create_Rule_btn();
+            this.create_Rule_btn();
             this._mainList.SetActive(false);
             this._main.SetActive(true);
         }
@@ -70,7 +70,7 @@ namespace BririBex
         /// Showing resets the screen to the main frame, registers the exit button for input and
         /// takes the mask lock at level 24 under the "HelpMediator" key.
         /// </summary>
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             if (this._view == null)
             {
@@ -79,10 +79,10 @@ namespace BririBex
             this._view.SetActive(true);
             this._mainList.SetActive(false);
             this._main.SetActive(true);
-            RALREVANInputMng.instance.Add(this._mainExit, new Action<GameObject>(this.Prog_OnClick));
-            SSWYUIMask.Instance.Prog_Lock("HelpMediator", 24);
+            RALREVANInputMng.instance.Add(this._mainExit, new Action<GameObject>(this.OnClick));
+            SSWYUIMask.Instance.Lock("HelpMediator", 24);
         }
-        public void Prog_ShowUIFriend()
+        public void ShowUIFriend()
         {
             if (this._view == null)
             {
@@ -95,7 +95,7 @@ namespace BririBex
         /// <summary>
         /// Maps the button caption to a game id. Unknown captions leave GameId_Unknow.
         /// </summary>
-        private void Prog_OnOpenDetail(GameObject go)
+        private void OnOpenDetail(GameObject go)
         {
             string text = go.transform.Find("Label").GetComponent<UILabel>().text;
             GameId_Type gameId_Type = GameId_Type.GameId_Unknow;
@@ -169,14 +169,14 @@ namespace BririBex
         /// <summary>
         /// Forwards the clicked object's name, which the mediator compares with "btnExit".
         /// </summary>
-        private void Prog_OnClick(GameObject go)
+        private void OnClick(GameObject go)
         {
             if (this.functionHandler != null)
             {
                 this.functionHandler(go.name);
             }
         }
-        public void Prog_SetPanelDepth(int depth)
+        public void SetPanelDepth(int depth)
         {
             if (this._view != null)
             {
@@ -187,7 +187,7 @@ namespace BririBex
         /// Clears the grid, then clones the hidden "ItemBase" template once per caption; each clone
         /// is named by its index, such as "0" through "7" for the eight captions.
         /// </summary>
-        private void Prog_create_Rule_btn()
+        private void create_Rule_btn()
         {
             // DestroyImmediate removes children at once, so childCount drops on each pass; a
             // deferred Destroy would leave the count unchanged and never end the loop.
@@ -214,7 +214,7 @@ namespace BririBex
                 gameObject.name = string.Empty + i;
                 gameObject.transform.Find("Label").GetComponent<UILabel>().text = array[i];
                 EffectButtonEvent.Get(gameObject).SetTarget(gameObject);
-                EffectButtonEvent.Get(gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnOpenDetail));
+                EffectButtonEvent.Get(gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.OnOpenDetail));
                 gameObject.SetActive(true);
             }
             // The grid and scroll reset runs one frame later, after the new children exist.

@@ -34,17 +34,17 @@ namespace BririBex
 			base.OnRegister();
 		}
 
-		public override void Prog_Init()
+		public override void Init()
 		{
 			ViewComponent = new RALREVANHelpPaiXingMCVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.HelpPaiXing_MC));
-			ViewComponent.loadFinish += Prog_LoadFinish;
-			ViewComponent.Prog_Show();
-			base.Prog_Init();
+			ViewComponent.loadFinish += LoadFinish;
+			ViewComponent.Show();
+			base.Init();
 		}
 
 		public override void OnRemove()
 		{
-			ViewComponent.loadFinish -= Prog_LoadFinish;
+			ViewComponent.loadFinish -= LoadFinish;
 			base.OnRemove();
 		}
 
@@ -73,9 +73,9 @@ namespace BririBex
 			{
 				if (notification.Name.Equals(SHOW))
 				{
-					Prog_Init();
+					Init();
 				}
-				Prog_Enqueue(notification);
+				Enqueue(notification);
 			}
 			else
 			{
@@ -83,7 +83,7 @@ namespace BririBex
 				{
 					case LOAD:
 						{
-							ViewComponent.Prog_Show(false);
+							ViewComponent.Show(false);
 							break;
 						}
 					case SHOW:
@@ -91,7 +91,7 @@ namespace BririBex
 							// The body must be a string such as "friendtable". Any other body type
 							// throws an InvalidCastException here.
 							string sType = (string)notification.Body;
-							ViewComponent.Prog_ShowUI(sType);
+							ViewComponent.ShowUI(sType);
 							break;
 						}
 					case DESTROY:
@@ -100,8 +100,8 @@ namespace BririBex
 							// gone.
 							if (ViewComponent != null)
 							{
-								SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
-								ViewComponent.Prog_Destroy();
+								SSWYUIMask.Instance.UnLock("HelpMediator");
+								ViewComponent.Destroy();
 								ViewComponent = null;
 							}
 							break;
@@ -110,16 +110,16 @@ namespace BririBex
 						{
 							// The tile container is removed before hiding, so the next SHOW builds
 							// the layout again.
-							ViewComponent.Prog_Del_child();
-							ViewComponent.Prog_Hide();
-							ViewComponent.Prog_Hide();
+							ViewComponent.Del_child();
+							ViewComponent.Hide();
+							ViewComponent.Hide();
 							break;
 						}
 				}
 			}
 		}
 
-		private void Prog_Function(string name)
+		private void Function(string name)
 		{
 			RALREVANMsgPController controller = GameFacade.Instance.RetrieveProxy("MsgProxy") as RALREVANMsgPController;
 			switch (name)

@@ -25,7 +25,7 @@ namespace BririBex
             base.Prog_InitView();
         }
 
-        public void Prog_ShowUI(string sType)
+        public void ShowUI(string sType)
         {
             // Returns without doing anything when the view has not loaded yet.
             if (_view == null)
@@ -92,7 +92,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_Del_child()
+        public void Del_child()
         {
 	        // The null check makes repeated calls harmless.
 	        if (goTemp_create != null)

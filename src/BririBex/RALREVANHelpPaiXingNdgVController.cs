@@ -25,7 +25,7 @@ namespace BririBex
             base.Prog_InitView();
         }
 
-        public void Prog_ShowUI(string sType)
+        public void ShowUI(string sType)
         {
             if (null == _view)
                 return;
@@ -44,7 +44,7 @@ namespace BririBex
             go = _view.transform.Find("Pai/ScrollView/Object").gameObject;
             go.SetActive(false);
             // The container is built once per show; if it already exists it is just re-shown, so
-            // the picture list is read only on first build after a Prog_Del_child.
+            // the picture list is read only on first build after a Del_child.
             if (_view.transform.Find("Pai/ScrollView/nandagang") == null)
             {
                 goTemp_create = UnityEngine.Object.Instantiate(go);
@@ -93,7 +93,7 @@ namespace BririBex
             /// <summary>
             /// Destroys the built container so the next show rebuilds it from the text record.
             /// </summary>
-            public void Prog_Del_child()
+            public void Del_child()
         {
             if (goTemp_create != null)
             {

@@ -43,23 +43,23 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             // The view is created here, not in the constructor, so the asset loads only when the
             // screen is first wanted.
             ViewComponent = new RALREVANHelpPaiXingTDHVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.HelpPaiXing_MC));
 
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.Prog_Show();
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.Show();
 
-            base.Prog_Init();
+            base.Init();
         }
 
         public override void OnRemove()
         {
             // ViewComponent is set to null on DESTROY, so removing this mediator after a destroy
             // dereferences null here.
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             base.OnRemove();
         }
 
@@ -101,24 +101,24 @@ namespace BririBex
             {
                 if (notification.Name.Equals(RALREVANHelpPaiXingTDHMController.SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 case RALREVANHelpPaiXingTDHMController.LOAD:
                     {
-                        ViewComponent.Prog_Show(false);  // 加载UI  
+                        ViewComponent.Show(false);  // 加载UI  
                         break;
                     }
                 case RALREVANHelpPaiXingTDHMController.SHOW:
                     {
                         // Body must be a string such as "friendtable"; a null body throws inside
-                        // Prog_ShowUI when compared.
+                        // ShowUI when compared.
                         string sType = (string)notification.Body;
-                        ViewComponent.Prog_ShowUI(sType);
+                        ViewComponent.ShowUI(sType);
                         break;
                     }
                 case RALREVANHelpPaiXingTDHMController.DESTROY:
@@ -128,8 +128,8 @@ namespace BririBex
                         {
                             // Releases the UI mask lock held under the "HelpMediator" key; the key
                             // is shared with other help mediators.
-                            SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
-                            ViewComponent.Prog_Destroy();
+                            SSWYUIMask.Instance.UnLock("HelpMediator");
+                            ViewComponent.Destroy();
                             ViewComponent = null;
                         }
                         break;
@@ -138,10 +138,10 @@ namespace BririBex
                     {
                         // Tiles are destroyed before hiding, so the next SHOW rebuilds them for
                         // the table type it is given.
-                        ViewComponent.Prog_Del_child();
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Del_child();
+                        ViewComponent.Hide();
                         // A second hide call repeats the first.
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                         break;
                     }
                 default:
@@ -152,7 +152,7 @@ namespace BririBex
         /// <summary>
         /// 按钮回调
         /// </summary>
-        void Prog_Function(string name)
+        void Function(string name)
         {
             RALREVANMsgPController msgp = GameFacade.Instance.RetrieveProxy("MsgProxy") as RALREVANMsgPController;
             switch (name)

@@ -25,7 +25,7 @@ namespace BririBex
             base.Prog_InitView();
         }
 
-        public void Prog_ShowUI(string sType)
+        public void ShowUI(string sType)
         {
             if (null == _view)
                 return;
@@ -43,7 +43,7 @@ namespace BririBex
             go = _view.transform.Find("Pai/ScrollView/Object").gameObject;
             go.SetActive(false);
             // The existing container is reused as is, so a different sType on a later show changes
-            // the text but not the pictures until Prog_Del_child runs.
+            // the text but not the pictures until Del_child runs.
             if (_view.transform.Find("Pai/ScrollView/tuidaohu") == null)
             {
                 goTemp_create = UnityEngine.Object.Instantiate(go);
@@ -89,7 +89,7 @@ namespace BririBex
             }
         }
 
-            public void Prog_Del_child()
+            public void Del_child()
         {
             if (goTemp_create != null)
             {

@@ -43,21 +43,21 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             // The view and its asset are created lazily by the first SHOW while waiting.
             ViewComponent = new RALREVANHelpPaiXingYSVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.HelpPaiXing_YS));
 
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.Prog_Show();
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.Show();
 
-            base.Prog_Init();
+            base.Init();
         }
 
         public override void OnRemove()
         {
             // DESTROY nulls ViewComponent, so removing the mediator afterwards throws here.
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             base.OnRemove();
         }
 
@@ -99,16 +99,16 @@ namespace BririBex
             {
                 if (notification.Name.Equals(RALREVANHelpPaiXingYSMController.SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 case RALREVANHelpPaiXingYSMController.LOAD:
                     {
-                        ViewComponent.Prog_Show(false);  // 加载UI  
+                        ViewComponent.Show(false);  // 加载UI  
                         break;
                     }
                 case RALREVANHelpPaiXingYSMController.SHOW:
@@ -116,7 +116,7 @@ namespace BririBex
                         // The body is the entry type; "friendtable" selects the friends' table
                         // text.
                         string sType = (string)notification.Body;
-                        ViewComponent.Prog_ShowUI(sType);
+                        ViewComponent.ShowUI(sType);
                         break;
                     }
                 case RALREVANHelpPaiXingYSMController.DESTROY:
@@ -126,8 +126,8 @@ namespace BririBex
                         {
                             // The unlock key "HelpMediator" is shared, so it matches a lock taken
                             // under that same key.
-                            SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
-                            ViewComponent.Prog_Destroy();
+                            SSWYUIMask.Instance.UnLock("HelpMediator");
+                            ViewComponent.Destroy();
                             ViewComponent = null;
                         }
                         break;
@@ -136,8 +136,8 @@ namespace BririBex
                     {
                         // Tiles are removed on hide so the next show rebuilds them for its own
                         // table type.
-                        ViewComponent.Prog_Del_child();
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Del_child();
+                        ViewComponent.Hide();
                         break;
                     }
                 
@@ -149,7 +149,7 @@ namespace BririBex
         /// <summary>
         /// 按钮回调
         /// </summary>
-        void Prog_Function(string name)
+        void Function(string name)
         {
             RALREVANMsgPController msgp = GameFacade.Instance.RetrieveProxy("MsgProxy") as RALREVANMsgPController;
             switch (name)

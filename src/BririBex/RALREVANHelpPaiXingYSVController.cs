@@ -25,7 +25,7 @@ namespace BririBex
             base.Prog_InitView();
         }
 
-        public void Prog_ShowUI(string sType)
+        public void ShowUI(string sType)
         {
             if (null == _view)
                 return;
@@ -89,7 +89,7 @@ namespace BririBex
             /// <summary>
             /// Removes the generated container so the next show builds it again.
             /// </summary>
-            public void Prog_Del_child()
+            public void Del_child()
         {
             if (goTemp_create != null)
             {

@@ -23,7 +23,7 @@ namespace BririBex
         /// <summary>
         /// Only "btnExit" is acted on; any other name or null does nothing.
         /// </summary>
-        private void Prog_Function(string name)
+        private void Function(string name)
         {
             RALREVANMsgPController msgp = GameFacade.Instance.RetrieveProxy("MsgProxy") as RALREVANMsgPController;
             string str = name;
@@ -46,9 +46,9 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    this.Prog_Init();
+                    this.Init();
                 }
-                base.Prog_Enqueue(notification);
+                base.Enqueue(notification);
             }
             else
             {
@@ -64,7 +64,7 @@ namespace BririBex
                             // The body must be a string naming the table type; any other type
                             // throws on the cast.
                             string body = (string) notification.Body;
-                            this.ViewComponent.Prog_ShowUI(body);
+                            this.ViewComponent.ShowUI(body);
                             return;
                         }
                         if (name == DESTROY)
@@ -72,8 +72,8 @@ namespace BririBex
                             // A null check lets a repeated DESTROY pass without effect.
                             if (this.ViewComponent != null)
                             {
-                                SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
-                                this.ViewComponent.Prog_Destroy();
+                                SSWYUIMask.Instance.UnLock("HelpMediator");
+                                this.ViewComponent.Destroy();
                                 // Clearing the view means later SHOW, HIDE or LOAD calls would
                                 // dereference null until the view is built again.
                                 this.ViewComponent = null;
@@ -86,12 +86,12 @@ namespace BririBex
                         }
                         // Removing the generated tiles first means the next ShowUI finds no
                         // "zhongjie" node and builds a new one.
-                        this.ViewComponent.Prog_Del_child();
-                        this.ViewComponent.Prog_Hide();
-                        this.ViewComponent.Prog_Hide();
+                        this.ViewComponent.Del_child();
+                        this.ViewComponent.Hide();
+                        this.ViewComponent.Hide();
                         return;
                     }
-                    this.ViewComponent.Prog_Show(false);
+                    this.ViewComponent.Show(false);
                 }
             }
         }
@@ -108,20 +108,20 @@ namespace BririBex
 
         public override void OnRemove()
         {
-            // Unhooks the handler added in Prog_Init; this assumes the view still exists when the
+            // Unhooks the handler added in Init; this assumes the view still exists when the
             // mediator is removed.
-            this.ViewComponent.loadFinish -= new Action(base.Prog_LoadFinish);
+            this.ViewComponent.loadFinish -= new Action(base.LoadFinish);
             base.OnRemove();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             this.ViewComponent = new RALREVANHelpPaiXingZjVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.HelpPaiXing_ZJ));
-            // The load callback is attached before Prog_Show so a load that finishes at once still
+            // The load callback is attached before Show so a load that finishes at once still
             // reaches the base handler.
-            this.ViewComponent.loadFinish += new Action(base.Prog_LoadFinish);
-            this.ViewComponent.Prog_Show();
-            base.Prog_Init();
+            this.ViewComponent.loadFinish += new Action(base.LoadFinish);
+            this.ViewComponent.Show();
+            base.Init();
         }
 
         public RALREVANHelpPaiXingZjVController ViewComponent

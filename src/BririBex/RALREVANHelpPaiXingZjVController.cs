@@ -20,7 +20,7 @@ namespace BririBex
         /// <summary>
         /// Destroys the generated tile container and its children; nothing happens if none exists.
         /// </summary>
-        public void Prog_Del_child()
+        public void Del_child()
         {
             if (this.goTemp_create != null)
             {
@@ -44,7 +44,7 @@ namespace BririBex
             base.Prog_InitView();
         }
 
-        public void Prog_ShowUI(string sType)
+        public void ShowUI(string sType)
         {
             if (this._view != null)
             {

@@ -113,9 +113,9 @@ namespace BririBex
                 // switches the others off.
                 _DetailBtn.GetComponent<UIToggle>().group = 99;
                 // Removing the handler before adding it keeps a repeated init from firing
-                // Prog_OnOpenDetail twice per click.
-                UIEventListener.Get(_DetailBtn).onClick -= Prog_OnOpenDetail;
-                UIEventListener.Get(_DetailBtn).onClick += Prog_OnOpenDetail;
+                // OnOpenDetail twice per click.
+                UIEventListener.Get(_DetailBtn).onClick -= OnOpenDetail;
+                UIEventListener.Get(_DetailBtn).onClick += OnOpenDetail;
             }
 
             // Starts on the first tab. The second argument asks NGUI to notify listeners of the
@@ -130,15 +130,15 @@ namespace BririBex
 
             // Back and exit act when the button tween finishes, not on the raw click.
             EffectButtonEvent.Get(_DetailBack).SetTarget(_DetailBack);
-            EffectButtonEvent.Get(_DetailBack).SetPlayTweenFinishCallBackWithObj(Prog_OnBackMain);
+            EffectButtonEvent.Get(_DetailBack).SetPlayTweenFinishCallBackWithObj(OnBackMain);
             EffectButtonEvent.Get(_DetailExit).SetTarget(_DetailExit);
-            EffectButtonEvent.Get(_DetailExit).SetPlayTweenFinishCallBackWithObj(Prog_OnClick);
+            EffectButtonEvent.Get(_DetailExit).SetPlayTweenFinishCallBackWithObj(OnClick);
         }
 
         /// <summary>
         /// 显示主界面
         /// </summary>
-        public void Prog_ShowUI(bool b)
+        public void ShowUI(bool b)
         {
             if (_view == null)
             {
@@ -147,9 +147,9 @@ namespace BririBex
             _view.SetActive(true);
             _Detail.SetActive(true);
             isFriendTable = b;
-			// A provisional mask lock at depth 30. Prog_ShowUIDetail replaces it with one just
+			// A provisional mask lock at depth 30. ShowUIDetail replaces it with one just
 			// below this panel.
-			SSWYUIMask.Instance.Prog_Lock("HelpMediator",30);
+			SSWYUIMask.Instance.Lock("HelpMediator",30);
 			
             // A pending game selection wins. If there is none, the last recorded selection is
             // reused.
@@ -160,7 +160,7 @@ namespace BririBex
                 tempType = RALREVANRoomPController.typeTempString;
             }
 
-            Prog_ShowUIDetail(tempType);
+            ShowUIDetail(tempType);
 
             // 记录选择玩法
             if(!string.IsNullOrEmpty(RALREVANRoomPController.SelectGameType))
@@ -172,7 +172,7 @@ namespace BririBex
         /// 现实详细介绍界面，并且添加按钮相应的点击方法
         /// 其中传送进来的Type，值就是_detail下的按钮的GameObject.transform.Find("id").GetComponent<UILabel>().text的值，用于区分不同的玩法介绍界面
         /// </summary>
-        public void Prog_ShowUIDetail(string type)
+        public void ShowUIDetail(string type)
         {
             int i = 0;
             int index = 0;
@@ -185,8 +185,8 @@ namespace BririBex
             // The lock is dropped and taken again at depth - 1, so the mask sits directly under
             // this panel. For example, a panel at depth 50 gets its mask at 49 and its scroll view
             // at 51.
-            SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
-            SSWYUIMask.Instance.Prog_Lock("HelpMediator", depth - 1);
+            SSWYUIMask.Instance.UnLock("HelpMediator");
+            SSWYUIMask.Instance.Lock("HelpMediator", depth - 1);
             _view.SetActive(true);
             _Detail.SetActive(true);
             string panelName = string.Empty;
@@ -302,7 +302,7 @@ namespace BririBex
                 // same whether it is on or off.
                 _Detail.transform.FindChild("Toggles/Toggle" + i + "/Background/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID(sArrayBtnText[index][i - 1]);
                 _Detail.transform.FindChild("Toggles/Toggle" + i + "/Checkmark/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID(sArrayBtnText[index][i - 1]);
-                // Stores the row's id for Prog_OnOpenDetail to read back when the tab is clicked.
+                // Stores the row's id for OnOpenDetail to read back when the tab is clicked.
                 _Detail.transform.FindChild("Toggles/Toggle" + i + "/id").GetComponent<UILabel>().text = "" + sArrayBtnID[index][i - 1];
                 if (string.IsNullOrEmpty(sArrayBtnText[index][i - 1]))
                 {
@@ -463,15 +463,15 @@ namespace BririBex
             // hardware back key triggers the matching action.
             if (_DetailBack.activeSelf)
             {
-                RALREVANInputMng.instance.Add(_DetailBack, Prog_OnBackMain);
+                RALREVANInputMng.instance.Add(_DetailBack, OnBackMain);
             }
             else
             {
-                RALREVANInputMng.instance.Add(_DetailExit, Prog_OnClick);
+                RALREVANInputMng.instance.Add(_DetailExit, OnClick);
             }
         }
 
-        public void Prog_ShowUIFriend()
+        public void ShowUIFriend()
         {
             if (_view == null)
             {
@@ -486,7 +486,7 @@ namespace BririBex
         /// 返回主界面
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_OnBackMain(GameObject go)
+        private void OnBackMain(GameObject go)
         {
             // Hides the detail panel, reopens the friend-table help, and closes every variant's
             // own help view.
@@ -506,9 +506,9 @@ namespace BririBex
         /// 打开详细内容页面
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_OnOpenDetail(GameObject go)
+        private void OnOpenDetail(GameObject go)
         {
-            // The value comes from the toggle's "id" label, which Prog_ShowUIDetail filled from
+            // The value comes from the toggle's "id" label, which ShowUIDetail filled from
             // sArrayBtnID.
             string str = go.transform.Find("id").GetComponent<UILabel>().text;
             // Falls back to gid_mj_suyou when the id matches no case.
@@ -582,10 +582,10 @@ namespace BririBex
             }
             // A negative id is its page's number, and 盐山's and 孟村's second tabs are their yanshan_mahjong and
             // mengcun_mahjong pages; the other tabs pass the enum name as the type string.
-            Prog_ShowUIDetail(str.StartsWith("-") ? str : str == "15" ? "yanshan_mahjong" : str == "17" ? "mengcun_mahjong" : t.ToString());
+            ShowUIDetail(str.StartsWith("-") ? str : str == "15" ? "yanshan_mahjong" : str == "17" ? "mengcun_mahjong" : t.ToString());
         }
 
-        private void Prog_OnClick(GameObject go)
+        private void OnClick(GameObject go)
         {
             if (function != null)
             {
@@ -594,13 +594,13 @@ namespace BririBex
             }
         }
 
-        private void Prog_OnClickLeft(GameObject go)
+        private void OnClickLeft(GameObject go)
         {
             _view.transform.Find("bg1").gameObject.SetActive(true);
             _view.transform.Find("bg").gameObject.SetActive(false);
         }
 
-        private void Prog_OnClickRight(GameObject go)
+        private void OnClickRight(GameObject go)
         {
             _view.transform.Find("bg").gameObject.SetActive(true);
             _view.transform.Find("bg1").gameObject.SetActive(false);
@@ -610,7 +610,7 @@ namespace BririBex
         /// 设置深度
         /// </summary>
         /// <param name="depth"></param>
-        public void Prog_SetPanelDepth(int depth)
+        public void SetPanelDepth(int depth)
         {
             if (_view != null)
             {

@@ -29,20 +29,20 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            // Hook loadFinish before Prog_Show so the end of loading reaches Prog_LoadFinish,
+            // Hook loadFinish before Show so the end of loading reaches LoadFinish,
             // which ends the waiting state.
             ViewComponent = new RALREVANHelpWsVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.HelpPaiXing_MC));
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.Prog_Show();
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.Show();
 
-            base.Prog_Init();
+            base.Init();
         }
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             base.OnRemove();
         }
 
@@ -71,10 +71,10 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
 
-                Prog_Enqueue(notification);
+                Enqueue(notification);
 
                 return;
             }
@@ -82,12 +82,12 @@ namespace BririBex
             switch (notification.Name)
             {
                 case LOAD:
-                    ViewComponent.Prog_Show(false);
+                    ViewComponent.Show(false);
                     break;
                 case SHOW:
                     // The SHOW body must be a string. A different type throws on this cast.
                     string sType = (string)notification.Body;
-                    ViewComponent.Prog_ShowUI(sType);
+                    ViewComponent.ShowUI(sType);
 
                     break;
                 case DESTROY:
@@ -95,22 +95,22 @@ namespace BririBex
                     // released only when a view exists.
                     if (ViewComponent != null)
                     {
-                        SSWYUIMask.Instance.Prog_UnLock("HelpMediator");
-                        ViewComponent.Prog_Destroy();
+                        SSWYUIMask.Instance.UnLock("HelpMediator");
+                        ViewComponent.Destroy();
                         ViewComponent = null;
                     }
                     break;
                 case HIDE:
                     // Remove the generated picture container first so the next SHOW rebuilds it
                     // from the configured text.
-                    ViewComponent.Prog_Del_child();
-                    ViewComponent.Prog_Hide();
-                    ViewComponent.Prog_Hide();
+                    ViewComponent.Del_child();
+                    ViewComponent.Hide();
+                    ViewComponent.Hide();
                     break;
             }
         }
 
-        void Prog_Function(string name)
+        void Function(string name)
         {
             RALREVANMsgPController _msgProxy = GameFacade.Instance.RetrieveProxy("MsgProxy") as RALREVANMsgPController;
 

@@ -21,7 +21,7 @@ namespace BririBex
         /// <summary>
         /// Does nothing when the view asset has not been loaded yet.
         /// </summary>
-        public void Prog_ShowUI(string sType)
+        public void ShowUI(string sType)
         {            
             if (_view == null)
             {
@@ -39,7 +39,7 @@ namespace BririBex
             go = _view.transform.Find("Pai/ScrollView/Object").gameObject;
             go.SetActive(false);
             // The pattern pictures are built once per container. If "tuidaohu" already exists it
-            // is just shown again, so layout text changes only apply after Prog_Del_child.
+            // is just shown again, so layout text changes only apply after Del_child.
             if (_view.transform.Find("Pai/ScrollView/tuidaohu") == null)
             {
                 goTemp_create = GameObject.Instantiate(go);
@@ -89,7 +89,7 @@ namespace BririBex
             
         }
 
-        public void Prog_Del_child()
+        public void Del_child()
         {
             if (goTemp_create != null)
             {

@@ -8,8 +8,8 @@ namespace BririBex {
         public override void Execute(PureMVC.Interfaces.INotification notification) {
             // The force calls drop the mask and spinner whatever keys hold them, so a request
             // still in flight loses its mask.
-            SSWYUIMask.Instance.Prog_ForceUnLock();
-            SSWYUILoading.Instance.Prog_ForceHide();
+            SSWYUIMask.Instance.ForceUnLock();
+            SSWYUILoading.Instance.ForceHide();
             // Each notification acts only if a mediator is listening for that exact name, so the
             // names must match the mediators' strings letter for letter.
             SendNotification("QAMediatorDestroy");

@@ -89,7 +89,7 @@ namespace BririBex
                     });
                     txt = Convert.ToInt32(ret[2]);
                     int gold = int.Parse(ret[3]);
-                    if (SSWYUILoading.Instance.Prog_Have("StoreProxyInAppPhurchase"))
+                    if (SSWYUILoading.Instance.Have("StoreProxyInAppPhurchase"))
                     {
                         int type = int.Parse(ret[4]);
                         bool isAward = ret.Length > 8 ? true : false;
@@ -208,8 +208,8 @@ namespace BririBex
         private IEnumerator DelayClose()
         {
             yield return new WaitForSeconds(0.1f);
-            SSWYUILoading.Instance.Prog_Hide("StoreProxyInAppPhurchase");
-            SSWYUIMask.Instance.Prog_UnLock("StoreProxyInAppPhurchase");
+            SSWYUILoading.Instance.Hide("StoreProxyInAppPhurchase");
+            SSWYUIMask.Instance.UnLock("StoreProxyInAppPhurchase");
         }
     }
 }

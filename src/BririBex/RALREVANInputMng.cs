@@ -30,7 +30,7 @@ namespace BririBex
             if (listen)
                 return;
             listen = true;
-            Main.updateEvent += Prog_Update;
+            Main.updateEvent += Update;
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace BririBex
         /// <summary>
         /// Runs the newest active back-key click; true when one ran.
         /// </summary>
-        public bool Prog_Back()
+        public bool Back()
         {
             if (!IsListening)
                 return false;
@@ -98,10 +98,10 @@ namespace BririBex
             return false;
         }
 
-        private void Prog_Update()
+        private void Update()
         {
             if (Input.GetKeyDown(KeyCode.Escape))
-                Prog_Back();
+                Back();
         }
     }
 }

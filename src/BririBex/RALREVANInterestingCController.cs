@@ -15,7 +15,7 @@ namespace BririBex
 			RALREVANGamePController mRALREVANGamePController=Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
             if(null != mRALREVANGamePController.CurGame)
             {
-                mRALREVANGamePController.CurGame.Prog_InterestingPlay (notification.Body.ToString ());
+                mRALREVANGamePController.CurGame.InterestingPlay (notification.Body.ToString ());
             }
 		}
 	}
@@ -27,7 +27,7 @@ namespace BririBex
 			RALREVANGamePController mRALREVANGamePController=Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
               if(null != mRALREVANGamePController.CurGame)
             {
-                mRALREVANGamePController.CurGame.Prog_InterestingTranslate (notification.Body.ToString ());
+                mRALREVANGamePController.CurGame.InterestingTranslate (notification.Body.ToString ());
             }
 		}
 	}

@@ -47,31 +47,31 @@ namespace BririBex
         }
 
 
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANInterestingVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Interesting));
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.Prog_Show(false);
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.Show(false);
 
-            ViewComponent.insterstingevent += Prog_InterestingSelectEvent;
+            ViewComponent.insterstingevent += InterestingSelectEvent;
 
-            base.Prog_Init();
+            base.Init();
         }
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (loadFinish != null)
             {
                 loadFinish();
             }
 
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         public override IList<string> ListNotificationInterests()
@@ -99,21 +99,21 @@ namespace BririBex
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();
+                    Init();
                 }
 
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
 
             switch (notification.Name)
             {
                 case LOAD:
-                    // Only LOAD shows the view object; Prog_Init created it hidden.
-                    ViewComponent.Prog_Show();
+                    // Only LOAD shows the view object; Init created it hidden.
+                    ViewComponent.Show();
                     break;
                 case SHOW:
-                    ViewComponent.Prog_ShowUI();
+                    ViewComponent.ShowUI();
                     break;
                 // CLOSE is subscribed to but does nothing; the view closes itself through its own
                 // close buttons.
@@ -124,32 +124,32 @@ namespace BririBex
                     // dereference it and throw if the view was already destroyed.
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.Destroy();
                         ViewComponent = null;
                     }
                     break;
                 case INITCONFIG:
                     // The body must be a List<string> of "id,text" rows, as sent by the proxy's
                     // InitConfig.
-                    ViewComponent.Prog_InitInterstring((List<string>)notification.Body);
+                    ViewComponent.InitInterstring((List<string>)notification.Body);
                     break;
                 case GETCONFIG:
-                    Prog_GetConfig();
+                    GetConfig();
                     break;
 				case POPPAGE:
-					ViewComponent.Prog_PopPage();
+					ViewComponent.PopPage();
                     break;
 				case BOUNCEPAGE:
-					ViewComponent.Prog_BouncePage();
+					ViewComponent.BouncePage();
 					break;
 				case HIDE:
-					ViewComponent.Prog_Hide();
+					ViewComponent.Hide();
 					break;
                 case SET_RENDER_QUEUE:
                     // The body must be a boxed int; any other type throws InvalidCastException
                     // here.
                     int renderq = (int)notification.Body;
-                    ViewComponent.Prog_SetPanelRender(renderq);
+                    ViewComponent.SetPanelRender(renderq);
                     break;
             }
         }
@@ -160,10 +160,10 @@ namespace BririBex
             set { m_viewComponent = value; }
         }
 
-        void Prog_Exit()
+        void Exit()
         {
             // Hides the view without destroying it.
-            ViewComponent.Prog_Hide();
+            ViewComponent.Hide();
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace BririBex
         /// follows the pattern game number, then 000019, e.g. 103000019. Games with no case leave
         /// the table unchanged and send no INITCONFIG.
         /// </summary>
-        void Prog_GetConfig()
+        void GetConfig()
         {
 
             switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
@@ -230,7 +230,7 @@ namespace BririBex
 
         }
 
-        void Prog_InterestingSelectEvent(string id)
+        void InterestingSelectEvent(string id)
         {
             // Forwards only the phrase id; the receiver of "interstingtranslate" decides what to
             // do with it.

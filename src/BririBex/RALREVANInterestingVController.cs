@@ -39,14 +39,14 @@ namespace BririBex
             InterestingPanel = _view.transform;
             CollectionText = InterestingPanel.Find("InterestingPanel/anchor/InterestingBK/CollectionText");
             InterestingBK = InterestingPanel.Find("InterestingPanel/anchor/InterestingBK");
-            // The tween is disabled so it plays only when Prog_PopPage or Prog_BouncePage calls
+            // The tween is disabled so it plays only when PopPage or BouncePage calls
             // it.
             InterestingBK.GetComponent<UIPlayTween>().enabled = false;
             CloseBtn = InterestingPanel.Find("InterestingPanel/anchor/InterestingBK/Close");
 
             Closebk = InterestingPanel.Find("InterestingPanel/anchor/Closebk");
-            UIEventListener.Get(Closebk.gameObject).onClick += Prog_Close; 
-            UIEventListener.Get(CloseBtn.gameObject).onClick += Prog_Close;
+            UIEventListener.Get(Closebk.gameObject).onClick += Close; 
+            UIEventListener.Get(CloseBtn.gameObject).onClick += Close;
             // The full-screen close backdrop stays hidden until the page pops.
             Closebk.gameObject.SetActive(false);
             for (int i = 0; i < CollectionText.childCount; i++)
@@ -56,21 +56,21 @@ namespace BririBex
                 Transform trans = CollectionText.Find("InterestingText" + (i + 1));
                 // Removing the handler before adding it keeps one handler per sprite if the view
                 // is initialised again.
-                UIEventListener.Get(trans.Find("Sprite").gameObject).onClick -= Prog_SelectInterstring;
-                UIEventListener.Get(trans.Find("Sprite").gameObject).onClick += Prog_SelectInterstring;
+                UIEventListener.Get(trans.Find("Sprite").gameObject).onClick -= SelectInterstring;
+                UIEventListener.Get(trans.Find("Sprite").gameObject).onClick += SelectInterstring;
                 _interestingist.Add(trans);
             }
 
         }
 
 
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             _view.SetActive(true);
         }
 
 
-        public void Prog_InitInterstring(List<string> list)
+        public void InitInterstring(List<string> list)
         {
             try
             {
@@ -100,12 +100,12 @@ namespace BririBex
         }
 
 
-        void Prog_SelectInterstring(GameObject go)
+        void SelectInterstring(GameObject go)
         {
             if (insterstingevent != null)
             {
                 // The id is read from the hidden "id" label beside the clicked sprite, set by
-                // Prog_InitInterstring.
+                // InitInterstring.
                 string id = go.transform.parent.Find("id").GetComponent<UILabel>().text;
                 if (insterstingevent != null)
                 {
@@ -113,18 +113,18 @@ namespace BririBex
                 }
                 // The page closes only when someone is subscribed; with no subscriber a click does
                 // nothing.
-                Prog_BouncePage();
+                BouncePage();
             }
 
         }
-        public void Prog_PopPage()
+        public void PopPage()
         {
             InterestingBK.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
             InterestingBK.GetComponent<UIPlayTween>().Play(true);
             Closebk.gameObject.SetActive(true);
         }
 
-        public void Prog_BouncePage()
+        public void BouncePage()
         {
             InterestingBK.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
             InterestingBK.GetComponent<UIPlayTween>().Play(true);
@@ -132,14 +132,14 @@ namespace BririBex
         }
 
 
-        void Prog_Close(GameObject go)
+        void Close(GameObject go)
         {
             InterestingBK.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
             InterestingBK.GetComponent<UIPlayTween>().Play(true);
             Closebk.gameObject.SetActive(false);
         }
 
-        public void Prog_SetPanelRender(int renderq)
+        public void SetPanelRender(int renderq)
         {
             try
             {

@@ -38,7 +38,7 @@ namespace BririBex
 					// siteCount goes last as a short. The field order must match the server.
 					packet.WriteShort (pack.siteCount);
 
-					chatProxy.Prog_Send (packet);
+					chatProxy.Send (packet);
 				} catch {
 				}
 			}

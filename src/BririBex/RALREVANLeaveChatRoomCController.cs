@@ -25,7 +25,7 @@ namespace BririBex
 					packet.WriteInt (pack.userId);
 					packet.WriteInt (pack.roomId);
 
-					chatProxy.Prog_Send (packet);
+					chatProxy.Send (packet);
 				}
 			}
 		}

@@ -16,8 +16,8 @@ namespace BririBex
         {
             // Releases the "elteno login" mask and spinner so they do not stay over the screen
             // that comes next.
-            SSWYUIMask.Instance.Prog_UnLock("elteno login");
-            SSWYUILoading.Instance.Prog_Hide("elteno login");
+            SSWYUIMask.Instance.UnLock("elteno login");
+            SSWYUILoading.Instance.Hide("elteno login");
 
             // The hide notifications keep those mediators alive for a later return; the destroy
             // notifications remove their panels.

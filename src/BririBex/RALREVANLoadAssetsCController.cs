@@ -22,7 +22,7 @@ namespace BririBex
         {
             TordaTia.RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
             // All loading work is done by the current game; a null CurGame throws here.
-            gameProxy.CurGame.Prog_Load();
+            gameProxy.CurGame.Load();
         }
     }
 }

@@ -57,12 +57,12 @@ namespace BririBex
         {
             if (waiting)
             {
-                if (notification.Name.Equals(SHOW))//当前还是waiting状态的时候 如果message.name等于Show就进行Prog_Init
+                if (notification.Name.Equals(SHOW))//当前还是waiting状态的时候 如果message.name等于Show就进行Init
                 {
-                    Prog_Init();
+                    Init();
                 }
 
-                Prog_Enqueue(notification);//把当前通知放进通知集合
+                Enqueue(notification);//把当前通知放进通知集合
 
                 return;//waiting状态也不允许进行switch
             }
@@ -80,7 +80,7 @@ namespace BririBex
                 case HIDE:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                     }
                     break;
                 case CLOSE:
@@ -90,11 +90,11 @@ namespace BririBex
                     ViewComponent.Nothing();
                     break;
                 case DESTROY:
-                    // DESTROY only hides the view and keeps it, so a later Prog_Init or SHOW
+                    // DESTROY only hides the view and keeps it, so a later Init or SHOW
                     // reuses it.
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                     }                    
                     break;
                 default:
@@ -102,7 +102,7 @@ namespace BririBex
             }
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             string url;
             int version;
@@ -131,9 +131,9 @@ namespace BririBex
                 {
                     ViewComponent = new RALREVANLoadingVController(RALREVANEntry.getpath+"/speui/HK_sceneloadi_ng", "sceneloading",-1);
                 }
-                ViewComponent.loadFinish += Prog_LoadFinish;//添加完成回调用于 在加载创建uiloading界面完成的时候传递message.name =LOAD 给当前的containInstance的路由回调
-                ViewComponent.Prog_Show();
-                base.Prog_Init();
+                ViewComponent.loadFinish += LoadFinish;//添加完成回调用于 在加载创建uiloading界面完成的时候传递message.name =LOAD 给当前的containInstance的路由回调
+                ViewComponent.Show();
+                base.Init();
             }
            
             

@@ -80,29 +80,29 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANLobbyVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.LobbyUIResource));
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.function += Prog_Function;
-            base.Prog_Init();
-            ViewComponent.Prog_Show();
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.function += Function;
+            base.Init();
+            ViewComponent.Show();
         }
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.function -= Prog_Function;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.function -= Function;
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (m_loadFinish != null)
             {
                 m_loadFinish();
             }
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         public override IList<string> ListNotificationInterests()
@@ -116,109 +116,109 @@ namespace BririBex
         public override void HandleNotification(INotification notification)
         {
             if (waiting && notification.Name.Equals(LOAD))
-                Prog_Init();
+                Init();
             if (ViewComponent == null)
                 return;
             switch (notification.Name)
             {
                 case LOAD:
-                    ViewComponent.Prog_Show(false);
+                    ViewComponent.Show(false);
                     break;
                 case SHOW:
-                    ViewComponent.Prog_ShowUI();
-                    SSWYUILoading.Instance.Prog_Hide("back lobby");
-                    SSWYUIMask.Instance.Prog_UnLock("back lobby");
+                    ViewComponent.ShowUI();
+                    SSWYUILoading.Instance.Hide("back lobby");
+                    SSWYUIMask.Instance.UnLock("back lobby");
                     SendNotification("update role info");
                     SendNotification(SETTICKETTASKHIDE);
                     break;
                 case CLOSE:
                     break;
                 case HIDE:
-                    ViewComponent.Prog_Hide();
+                    ViewComponent.Hide();
                     break;
                 case UPDATE_ROLE_INFO:
                     if (ViewComponent != null)
                     {
                         var playerProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-                        ViewComponent.Prog_UpdateRoleInfo(playerProxy.MyInfo);
+                        ViewComponent.UpdateRoleInfo(playerProxy.MyInfo);
                         var monthCardProxy = GameFacade.Instance.RetrieveProxy("MonthCardProxy") as RALREVANMonthCardPController;
-                        ViewComponent.Prog_SetMonthCardShow();
+                        ViewComponent.SetMonthCardShow();
                     }
                     break;
                 case SHOW_BACKGROUND:
                     break;
                 case TOPMENU_ACTIVE1:
                     bool value = (bool)notification.Body;
-                    ViewComponent.Prog_TopMenuActive(value);
+                    ViewComponent.TopMenuActive(value);
                     break;
                 case DESTROY:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_DectroyUpdateEvent();
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.DectroyUpdateEvent();
+                        ViewComponent.Destroy();
                         ViewComponent = null;
                     }
                     break;
                 case GETPUPMSGCOUNT:
-                    ViewComponent.Prog_RefreshPupMsgCount();
+                    ViewComponent.RefreshPupMsgCount();
                     SendNotification("CommonLobbyMediatorgetpupmsgcount");
                     break;
                 case UPDATELOBBYBTN:
-                    Prog_UpdateLobbyBtn((bool)notification.Body);
+                    UpdateLobbyBtn((bool)notification.Body);
                     break;
                 case UPDATEPHONEBILLMATCHBTN:
                     break;
                 case UPDATEPHONEBILLMATCH:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_UpdatePhoneBillMatch((Recharge_Match_Task)notification.Body);
+                        ViewComponent.UpdatePhoneBillMatch((Recharge_Match_Task)notification.Body);
                     }
                     break;
                 case SETBTNSTARTHIDE:
-                    ViewComponent.Prog_SetBtnStartHide();
+                    ViewComponent.SetBtnStartHide();
                     break;
                 case SETBTNSTARTSHOW:
-                    ViewComponent.Prog_SetBtnStartShow();
+                    ViewComponent.SetBtnStartShow();
                     break;
                 case SETTICKETTASKSHOW:
                     break;
                 case SETTICKETTASKHIDE:
-                    ViewComponent.Prog_SetTicketTaskHide();
+                    ViewComponent.SetTicketTaskHide();
                     break;
                 case SETMAJHONGHELPSHOW:
                     ViewComponent.SetMajhongShow();
                     break;
                 case SETMAJHONGHELPHIDE:
-                    ViewComponent.Prog_SetMajhongHide();
+                    ViewComponent.SetMajhongHide();
                     break;
                 case ACTIVE:
-                    ViewComponent.Prog_Active((bool)notification.Body);
+                    ViewComponent.Active((bool)notification.Body);
                     break;
                 case SHOWMALLTIPS:
-                    Main.instance.StartCoroutine(ViewComponent.Prog_SetReceiveTips((bool)notification.Body));
+                    Main.instance.StartCoroutine(ViewComponent.SetReceiveTips((bool)notification.Body));
                     break;
                 case SHOWAWARDTIPS:
-                    Main.instance.StartCoroutine(ViewComponent.Prog_SetAwradTips());
+                    Main.instance.StartCoroutine(ViewComponent.SetAwradTips());
                     break;
                 case SHOWRANKTIP:
-                    Main.instance.StartCoroutine(ViewComponent.Prog_SetRankTips());
+                    Main.instance.StartCoroutine(ViewComponent.SetRankTips());
                     break;
                 case SETTIPSTIMEHIDE:
-                    ViewComponent.Prog_SetTipsTimeHide();
+                    ViewComponent.SetTipsTimeHide();
                     break;
                 case REFRESHPACKAGEGIFT:
-                    ViewComponent.Prog_RefreshPackageGift();
+                    ViewComponent.RefreshPackageGift();
                     break;
                 case SHOWVIPGRADE:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_SetVIPGrade();
+                        ViewComponent.SetVIPGrade();
                     }
                     break;
         case SHOWADDRESS:
            if (ViewComponent != null)
            {
-              ViewComponent.Prog_ShowAddress();
+              ViewComponent.ShowAddress();
            }
            break;
         default:
@@ -237,7 +237,7 @@ namespace BririBex
                 m_viewComponent = value;
             }
         }
-        private void Prog_Function(string name)
+        private void Function(string name)
         {
             switch (name)
             {
@@ -253,7 +253,7 @@ namespace BririBex
                 case "btn_gift":
                     if (RALREVANTextManager.Instance.GetByID("260019").Equals("1"))
                     {
-                        SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("120108"), RALREVANTextManager.Instance.GetByID("120109"), RALREVANTextManager.Instance.GetByID("120111"), RALREVANTextManager.Instance.GetByID("120110"),Prog_Cancle,Prog_ConfirmEXPxToDou, BtnColor.red,BtnColor.green, false));
+                        SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("120108"), RALREVANTextManager.Instance.GetByID("120109"), RALREVANTextManager.Instance.GetByID("120111"), RALREVANTextManager.Instance.GetByID("120110"),Cancle,ConfirmEXPxToDou, BtnColor.red,BtnColor.green, false));
                     }
                     else
                     {
@@ -333,8 +333,8 @@ namespace BririBex
                     SendNotification("openphonebillmatch");
                     break;
                 case "btnFlush":
-                    Prog_FlushBeanInStore();
-                    ViewComponent.Prog_UpDateFlushBtnView(false);
+                    FlushBeanInStore();
+                    ViewComponent.UpDateFlushBtnView(false);
                     break;
                 case "month_card":
                     SendNotification("openmonthcard");
@@ -358,23 +358,23 @@ namespace BririBex
                     break;
             }
         }
-        private void Prog_Cancle()
+        private void Cancle()
         {
             
         }
-        private void Prog_ConfirmEXPxToDou()
+        private void ConfirmEXPxToDou()
         {
             RALREVANMallPController mallProxy = GameFacade.Instance.RetrieveProxy("MallProxy") as RALREVANMallPController;
             mallProxy.Send_EXm_PxToDou("0");
         }
-        private void Prog_UpdateLobbyBtn(bool show)
+        private void UpdateLobbyBtn(bool show)
         {
             if(ViewComponent != null)
             {
-                ViewComponent.Prog_UpdateReliefBtn(show);
+                ViewComponent.UpdateReliefBtn(show);
             }
         }
-        private void Prog_FlushBeanInStore()
+        private void FlushBeanInStore()
         {
             var storeProxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
             storeProxy.flushPlayerDou();

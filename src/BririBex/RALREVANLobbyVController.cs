@@ -176,7 +176,7 @@ namespace BririBex
             _view.GetComponent<UIPanel>().renderQueue = UIPanel.RenderQueue.StartAt;
             _view.GetComponent<UIPanel>().startingRenderQueue = 101;
             //刚开模块加载后刷新一次
-            Prog_RefreshPackageGift();
+            RefreshPackageGift();
             //交易市场
             var btnTrade = _view.transform.Find("PackageGift/btn_Trade");
             _btnTrade = RALREVANPackageGiftMController.GetBtnTrade(btnTrade);
@@ -206,40 +206,40 @@ namespace BririBex
                SetShareBtnActive(true);
             }
 
-            _bottomLeft.Find("bill/bg_billbk").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            _bottomLeft.Find("bill/bg_billbk").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 
             // Runs after _bgPhoto and the bottom-left transform are found, because
-            // Prog_UpdateRoleInfo reads both.
-            Prog_UpdateRoleInfo(pproxy.MyInfo);
+            // UpdateRoleInfo reads both.
+            UpdateRoleInfo(pproxy.MyInfo);
 
             rankTip = _view.transform.Find("bottomcenter/btn_rank/Tip").gameObject;
             rankTip.SetActive(false);
 
-            // These handlers stay subscribed until Prog_DectroyUpdateEvent removes them. Each
+            // These handlers stay subscribed until DectroyUpdateEvent removes them. Each
             // subscription adds one more call per frame, so running Prog_InitView again without
             // removing them doubles the calls.
-            Main.updateEvent += Prog_TimeAwardUpdata;
-            Main.updateEvent += Prog_TimeReceiveUpdata;
+            Main.updateEvent += TimeAwardUpdata;
+            Main.updateEvent += TimeReceiveUpdata;
 
             //【请求数据】刷新一次
-            Prog_SetRank();
-            Prog_SetVIPGrade();
+            SetRank();
+            SetVIPGrade();
             RALREVANAlertPController proxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             // The rank reminder is only started once the alert message queue reports complete.
             if (proxy.MessageQueueComplete)
             {
                 
-                Main.instance.StartCoroutine(Prog_SetRankTips());
+                Main.instance.StartCoroutine(SetRankTips());
                 
             }
             lableAddress = _bottomLeft.Find("Label_address");
             UIEventListener.Get(lableAddress.gameObject).onClick += onPress;
-            Prog_ShowAddress();
+            ShowAddress();
 
-            Prog_Receive_StartBtnState();
+            Receive_StartBtnState();
         }
 
-        public void Prog_ShowAddress()
+        public void ShowAddress()
         {
             #region 麻将不显示地址
 
@@ -280,7 +280,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_UpdatePhoneBillMatchBtn(bool show)
+        public void UpdatePhoneBillMatchBtn(bool show)
         {
             if (_view != null)
             {
@@ -288,20 +288,20 @@ namespace BririBex
             }
         }
 
-        public void Prog_DectroyUpdateEvent()
+        public void DectroyUpdateEvent()
         {
-            Main.updateEvent -= Prog_TimeAwardUpdata;
-            Main.updateEvent -= Prog_TimeReceiveUpdata;
+            Main.updateEvent -= TimeAwardUpdata;
+            Main.updateEvent -= TimeReceiveUpdata;
         }
 
-        public void Prog_UpdatePhoneBillMatch(Recharge_Match_Task rmatch_task)
+        public void UpdatePhoneBillMatch(Recharge_Match_Task rmatch_task)
         {
         }
 
         /// <summary>
         /// 显示大厅
         /// </summary>
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             if (_view == null)
                 return;
@@ -309,19 +309,19 @@ namespace BririBex
             _isInit = true;
             _view.SetActive(true);
 
-            Prog_SetTicketTaskHide();
-            base.Prog_Show();
+            SetTicketTaskHide();
+            base.Show();
         }
 
         /// <summary>
         /// Text entry 260051 shows the VIP icon only when it is "1". When the entry is empty, the
         /// icon keeps its current active state.
         /// </summary>
-        public void Prog_SetVIPGrade()
+        public void SetVIPGrade()
         {
             var proxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
             UITexture _VIPLV = _bottomLeft.Find("player/Lab_vip").GetComponent<UITexture>();
-            _VIPLV.mainTexture = proxy.Prog_GetVipIcon();
+            _VIPLV.mainTexture = proxy.GetVipIcon();
             var spState = RALREVANTextManager.Instance.GetByID("260051");
             if (!string.IsNullOrEmpty(spState))
             {
@@ -329,7 +329,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_SetRank()
+        public void SetRank()
         {
             // Convert.ToInt32 returns 0 for a null string but throws on non-numeric text. With a
             // limit of 0, any player level of 0 or more shows the rank button.
@@ -347,7 +347,7 @@ namespace BririBex
         /// <summary>
         /// 刷新大礼包
         /// </summary>
-        public void Prog_RefreshPackageGift()
+        public void RefreshPackageGift()
         {
             if (RechargeItem_Yh.pup_window)
             {
@@ -399,7 +399,7 @@ namespace BririBex
         /// "btn" child of every other entry under _gameType. A chosen "btn" without a
         /// TweenScale throws here.
         /// </summary>
-        private void Prog_SelectType(GameObject go)
+        private void SelectType(GameObject go)
         {
             var btn = go.transform.Find("btn");
             if (btn != null)
@@ -423,7 +423,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_SelectGame(GameObject go)
+        private void SelectGame(GameObject go)
         {
         }
 
@@ -431,13 +431,13 @@ namespace BririBex
         /// Re-checks the rank and VIP visibility each time, because level and VIP can change with
         /// the player info.
         /// </summary>
-        public void Prog_UpdateRoleInfo(RALREVANPlayer info)
+        public void UpdateRoleInfo(RALREVANPlayer info)
         {
             if (_view == null)
                 return;
 
-            Prog_SetRank();
-            Prog_SetVIPGrade();
+            SetRank();
+            SetVIPGrade();
 
             UILabel _Label_acname;
             _Label_acname = _bottomLeft.Find("player/Label_name").GetComponent<UILabel>();
@@ -454,7 +454,7 @@ namespace BririBex
             {
                 _Label_gold.text = "0";
                 _Label_bill.text = "0";
-                _bgPhoto.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID("-1");
+                _bgPhoto.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID("-1");
                 _bgPhoto.GetComponent<UISprite>().spriteName = "-1";
             }
             else
@@ -470,19 +470,19 @@ namespace BririBex
                 if (info.HeadID.Length == 8)
                 {
                     sSprite = "0" + info.HeadID;
-                    _bgPhoto.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(sSprite);
+                    _bgPhoto.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID(sSprite);
                     _bgPhoto.GetComponent<UISprite>().spriteName = info.HeadID.Substring(info.HeadID.Length - 1, 1);
                 }
                 if (info.HeadID == "0")
                 {
-                    _bgPhoto.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID("-1");
+                    _bgPhoto.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID("-1");
                     _bgPhoto.GetComponent<UISprite>().spriteName = "-1";
                 }
             }
         }
 
         //控制顶部菜单显示和隐藏
-        public void Prog_TopMenuActive(bool flag)
+        public void TopMenuActive(bool flag)
         {
             if (_view != null)
             {
@@ -500,7 +500,7 @@ namespace BririBex
                 // flags instead of being forced on.
                 if (flag)
                 {
-                    Prog_RefreshPackageGift();
+                    RefreshPackageGift();
                     RefreshTrade();
                 }
                 else
@@ -516,7 +516,7 @@ namespace BririBex
         /// entries. Slot 0 is messages, slot 1 is the store, and slot 4 is settings. Slots 2 and 3
         /// are ignored.
         /// </summary>
-        public void Prog_RefreshPupMsgCount()
+        public void RefreshPupMsgCount()
         {
             Int32[] msgcount = MyTableInfo.pup_msgcount;
             for (int sys = 0; sys < 5; sys++)
@@ -531,7 +531,7 @@ namespace BririBex
                             if (count > 0)
                             {
                                 _topRight.Find("btn_msg").Find("tip").gameObject.SetActive(true);
-                                Prog_SetTtpText(_topRight.Find("btn_msg"), count + string.Empty);
+                                SetTtpText(_topRight.Find("btn_msg"), count + string.Empty);
                             }
                             else
                             {
@@ -550,14 +550,14 @@ namespace BririBex
                                 ishowAwardTips = true;
                                 GameFacade.Instance.SendNotification("deal lobby messagebox", null);
                                 _topRight.Find("btn_gold").Find("tip").gameObject.SetActive(true);
-                                Prog_SetTtpText(_topRight.Find("btn_gold"), count + string.Empty);
+                                SetTtpText(_topRight.Find("btn_gold"), count + string.Empty);
                             }
                             else
                             {
                                 ishowAwardTips = false;
-                                // Prog_SetAwradTips reads ishowAwardTips, which is false at this
+                                // SetAwradTips reads ishowAwardTips, which is false at this
                                 // point, so the coroutine never shows the gold tip from here.
-                                Main.instance.StartCoroutine(Prog_SetAwradTips());
+                                Main.instance.StartCoroutine(SetAwradTips());
                                 _topRight.Find("btn_gold").Find("tip").gameObject.SetActive(false);
                             }
 
@@ -579,7 +579,7 @@ namespace BririBex
                             if (count > 0)
                             {
                                 _topRight.Find("btn_set").Find("tip").gameObject.SetActive(true);
-                                Prog_SetTtpText(_topRight.Find("btn_set"), count + string.Empty);
+                                SetTtpText(_topRight.Find("btn_set"), count + string.Empty);
                             }
                             else
                             {
@@ -595,7 +595,7 @@ namespace BririBex
         /// Counts above 99 are shown as "99". The text must be an integer string, or int.Parse
         /// throws.
         /// </summary>
-        private void Prog_SetTtpText(Transform go, string text)
+        private void SetTtpText(Transform go, string text)
         {
             go.Find("tip").gameObject.SetActive(true);
             if (int.Parse(text) > 99)
@@ -605,33 +605,33 @@ namespace BririBex
             go.Find("tip/Label").GetComponent<UILabel>().text = text;
         }
 
-        public void Prog_UpdateReliefBtn(bool show)
+        public void UpdateReliefBtn(bool show)
         {
             if (_view != null)
                 _bottomLeft.Find("relief").gameObject.SetActive(show);
         }
 
-        public void Prog_SetBtnStartShow()
+        public void SetBtnStartShow()
         {
             _btnShareAward.SetActive(false);
-            Prog_Receive_StartBtnState();
+            Receive_StartBtnState();
         }
 
-        public void Prog_SetBtnStartHide()
+        public void SetBtnStartHide()
         {
-            Prog_Receive_StartBtnState();
+            Receive_StartBtnState();
         }
 
         /// <summary>
         /// 任务话费充值返利结算类
         /// </summary>
-        public void Prog_SetTicketTaskHide()
+        public void SetTicketTaskHide()
         {
             if (_view == null)
             {
                 return;
             }
-            Prog_SetBtnStartHide();
+            SetBtnStartHide();
             if (_sharebtn == null)
             {
                 return;
@@ -659,14 +659,14 @@ namespace BririBex
         /// <summary>
         /// 隐藏麻将场按钮
         /// </summary>
-        public void Prog_SetMajhongHide()
+        public void SetMajhongHide()
         {
             _topRight.Find("btn_mahjong").GetComponent<UISprite>().MakePixelPerfect();
             _topRight.gameObject.SetActive(false);
             _topRight.Find("btn_mahjong").gameObject.SetActive(false);
         }
 
-        public void Prog_Active(bool bactive)
+        public void Active(bool bactive)
         {
             _view.SetActive(bactive);
         }
@@ -674,7 +674,7 @@ namespace BririBex
         /// <summary>
         /// Both branches hide the share-award button, so it always ends up hidden.
         /// </summary>
-        public void Prog_Receive_StartBtnState()
+        public void Receive_StartBtnState()
         {
             if (GameClient.hall_userinfo[9] == 1)
             {
@@ -692,7 +692,7 @@ namespace BririBex
         /// The gold tip and rank tip stay visible only until the timer reaches awardplay.
         /// After that they are switched off on every frame.
         /// </summary>
-        void Prog_TimeAwardUpdata()
+        void TimeAwardUpdata()
         {
             if (awardtimer >= awardplay)
             {
@@ -708,7 +708,7 @@ namespace BririBex
             awardtimer += Time.deltaTime;
         }
 
-        void Prog_TimeReceiveUpdata()
+        void TimeReceiveUpdata()
         {
             if (receivetimer >= awardplay)
             {
@@ -718,7 +718,7 @@ namespace BririBex
             receivetimer += Time.deltaTime;
         }
 
-        public void Prog_SetTipsTimeHide()
+        public void SetTipsTimeHide()
         {
             awardtimer = 20f;
             receivetimer = 20f;
@@ -727,9 +727,9 @@ namespace BririBex
         /// <summary>
         /// The reward tip is shown at most once per 24 hours, tracked by the "ReceiveTipsTime" key
         /// in PlayerPrefs. If the award tip is also due, the reward tip is delayed 5 seconds
-        /// through Prog_AnimationTime so the two do not appear together.
+        /// through AnimationTime so the two do not appear together.
         /// </summary>
-        public IEnumerator Prog_SetReceiveTips(bool bshow)
+        public IEnumerator SetReceiveTips(bool bshow)
         {
             if (bshow)
             {
@@ -748,7 +748,7 @@ namespace BririBex
                         // with the same current culture. Changing the device culture between the
                         // write and the read can make this throw.
                         DateTime time = System.Convert.ToDateTime(PlayerPrefs.GetString("ReceiveTipsTime"));
-                        canplay = Prog_DateDiff(time, DateTime.Now);
+                        canplay = DateDiff(time, DateTime.Now);
                     }
                     DateTime tdatetime = DateTime.Now;
                     DateTime dtime = DateTime.Now;
@@ -766,7 +766,7 @@ namespace BririBex
                     else
                     {
                        dtime  = System.Convert.ToDateTime(awardstr);
-                        awardcanplay = Prog_DateDiff(dtime,tdatetime);
+                        awardcanplay = DateDiff(dtime,tdatetime);
                     }
 
                     if (bshow && canplay)
@@ -774,7 +774,7 @@ namespace BririBex
                         receivetimer = 0f;
                         if (awardcanplay)
                         {
-                            Main.instance.StartCoroutine(Prog_AnimationTime());
+                            Main.instance.StartCoroutine(AnimationTime());
                         }
                         else
                         {
@@ -794,7 +794,7 @@ namespace BririBex
         /// Text entry 260022 must be "0" for the rank reminder to run. The 0.15 s wait lets the
         /// view finish activating before its state is checked.
         /// </summary>
-        public IEnumerator Prog_SetRankTips()
+        public IEnumerator SetRankTips()
         {
             //不显示排行榜小红点
             if (RALREVANTextManager.Instance.GetByID("260022") != "0")
@@ -812,7 +812,7 @@ namespace BririBex
                 else
                 {
                     DateTime time = Convert.ToDateTime(PlayerPrefs.GetString("RankTipsTime"));
-                    canplay = Prog_DateDiff(time, DateTime.Now);
+                    canplay = DateDiff(time, DateTime.Now);
                 }
                 if (canplay)
                 {
@@ -831,7 +831,7 @@ namespace BririBex
             }
         }
 
-        public IEnumerator Prog_SetAwradTips()
+        public IEnumerator SetAwradTips()
         {
             bool bshow = ishowAwardTips;
 
@@ -847,7 +847,7 @@ namespace BririBex
                 else
                 {
                     DateTime time = System.Convert.ToDateTime(timeString);
-                    canplay = Prog_DateDiff(time,DateTime.Now);
+                    canplay = DateDiff(time,DateTime.Now);
                 }
                 if (bshow && canplay)
                 {
@@ -864,7 +864,7 @@ namespace BririBex
             }
         }
 
-        public IEnumerator Prog_AnimationTime()
+        public IEnumerator AnimationTime()
         {
             yield return new WaitForSeconds(5.0f);
             receivetimer = 0f;
@@ -881,7 +881,7 @@ namespace BririBex
 
         #endregion
 
-        public void Prog_UpDateFlushBtnView(bool isClick)
+        public void UpDateFlushBtnView(bool isClick)
         {
             if (_view == null)
                 return;
@@ -894,31 +894,31 @@ namespace BririBex
             {
                 _bottomLeft.Find("btnFlush").GetComponent<Collider>().enabled = false;
                 _bottomLeft.Find("btnFlush").GetComponent<UISprite>().spriteName = "store_33";
-                Prog_UpdateFlushBtn();
+                UpdateFlushBtn();
             }
         }
 
-        public void Prog_UpdateFlushBtn()
+        public void UpdateFlushBtn()
         {
             // A countdown of 1 second. Convert.ToInt32(1) has no effect on the value.
-            Main.instance.StartCoroutine(Prog_UpdateEvent(Convert.ToInt32(1)));
+            Main.instance.StartCoroutine(UpdateEvent(Convert.ToInt32(1)));
         }
 
         //延迟1s执行刷新按钮为可以点的状态
-        public IEnumerator Prog_UpdateEvent(int dut)
+        public IEnumerator UpdateEvent(int dut)
         {
             while (_view != null && dut != 0)
             {
                 yield return new WaitForSeconds(1f);
                 dut -= 1;
             }
-            Prog_UpDateFlushBtnView(true);
+            UpDateFlushBtnView(true);
         }
 
         /// <summary>
         /// 秒杀间隔方法
         /// </summary>
-        public bool Prog_DateDiff(DateTime DateTime1, DateTime DateTime2)
+        public bool DateDiff(DateTime DateTime1, DateTime DateTime2)
         {
             TimeSpan ts1 = new TimeSpan(DateTime1.Ticks);
             TimeSpan ts2 = new TimeSpan(DateTime2.Ticks);
@@ -930,7 +930,7 @@ namespace BririBex
             return false;
         }
 
-        public void Prog_SetMonthCardShow()
+        public void SetMonthCardShow()
         {
             VipMonthCard vipmonthCard = GameClient.GetVipMonthCard();
             // The month card is hidden first, so it ends up visible only when GetVipMonthCard
@@ -950,8 +950,8 @@ namespace BririBex
             // failure.
             try
             {
-                Prog_SetBottomSidebar(true);
-                Prog_SetTopSidebar(true);
+                SetBottomSidebar(true);
+                SetTopSidebar(true);
             }
             catch
             {
@@ -959,7 +959,7 @@ namespace BririBex
             }
         }
 
-        public static void Prog_SetBottomSidebar(bool bshow)
+        public static void SetBottomSidebar(bool bshow)
         {
             if (_bottomRight != null)
             {
@@ -975,7 +975,7 @@ namespace BririBex
             }
         }
 
-        public static void Prog_SetTopSidebar(bool bshow)
+        public static void SetTopSidebar(bool bshow)
         {
             if (_topRight != null)
             {
@@ -993,7 +993,7 @@ namespace BririBex
         /// </summary>
         public static void SetUIHideBySecondUI()
         {
-            Prog_SetTopSidebar(false);
+            SetTopSidebar(false);
             if (_bottomRight != null)
             {
                 _bottomRight.gameObject.SetActive(false);

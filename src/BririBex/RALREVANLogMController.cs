@@ -35,35 +35,35 @@ namespace BririBex
         {
         }
 
-        #region Framework Prog_Hook
+        #region Framework Hook
 
         public override void OnRegister()
         {
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent =
                     new RALREVANLogVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Log));
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.Prog_Show();
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.Show();
 
             // Closing the view destroys it and releases the input mask, so SHOW always rebuilds
             // it.
             ViewComponent.close += Destroy;
 
-            base.Prog_Init();
+            base.Init();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (loadFinish != null)
             {
                 loadFinish();
             }
 
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         public new RALREVANLogVController ViewComponent
@@ -96,10 +96,10 @@ namespace BririBex
                 // while waiting; the queued SHOW then runs after loading.
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
 
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
 
@@ -108,28 +108,28 @@ namespace BririBex
                 case LOAD:
                     // A LOAD after the view is ready builds a second view object and replaces the
                     // first without destroying it.
-                    Prog_Init();
+                    Init();
                     break;
                 case SHOW:
-                    ViewComponent.Prog_ShowUI();
+                    ViewComponent.ShowUI();
                     // Locks input behind the dialog at depth 49 under this mediator's name;
                     // Destroy releases the same name.
-                    SSWYUIMask.Instance.Prog_Lock(NAME, 49);
+                    SSWYUIMask.Instance.Lock(NAME, 49);
                     break;
                 case DESTROY:
                     Destroy();
                     break;
                 case INITRECHAREGEDATA:
-                    ViewComponent.Prog_SetPanelShow("RechargePanel");
-                    ViewComponent.Prog_SetTitelText("充值日志");
+                    ViewComponent.SetPanelShow("RechargePanel");
+                    ViewComponent.SetTitelText("充值日志");
                     // The body must be a List of RechargeData; any other type throws
                     // InvalidCastException.
-                    ViewComponent.Prog_InitRecharegUIList((List<RALREVANLogPController.RechargeData>)notification.Body);
+                    ViewComponent.InitRecharegUIList((List<RALREVANLogPController.RechargeData>)notification.Body);
                     break;
                 case INITBACKPACKDATA:
-                    ViewComponent.Prog_SetPanelShow("BackPackPanel");
-                    ViewComponent.Prog_SetTitelText(RALREVANLogPController.titel);
-                    ViewComponent.Prog_InitBackPackLogUIList((List<RALREVANLogPController.BackPackLogData>)notification.Body);
+                    ViewComponent.SetPanelShow("BackPackPanel");
+                    ViewComponent.SetTitelText(RALREVANLogPController.titel);
+                    ViewComponent.InitBackPackLogUIList((List<RALREVANLogPController.BackPackLogData>)notification.Body);
                     break;
             }
         }
@@ -139,13 +139,13 @@ namespace BririBex
             if (ViewComponent != null)
             {
                 // Update events are removed before the view is destroyed.
-                ViewComponent.Prog_DectroyUpdateEvent();
-                ViewComponent.Prog_Destroy();
+                ViewComponent.DectroyUpdateEvent();
+                ViewComponent.Destroy();
                 ViewComponent = null;
             }
             // Runs even when the view is already null, so a repeated DESTROY still releases the
             // mask.
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
         }
 
         #endregion

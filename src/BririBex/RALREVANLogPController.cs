@@ -84,8 +84,8 @@ namespace BririBex
         /// </summary>
         public void Send_Log_Reco_Message(LogType type)
         {
-            SSWYUIMask.Instance.Prog_Lock(RALREVANLogPController.NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(RALREVANLogPController.NAME);
+            SSWYUIMask.Instance.Lock(RALREVANLogPController.NAME, 99);
+            SSWYUILoading.Instance.Show(RALREVANLogPController.NAME);
             currentid = (int)type;
             ReceivesMessageType(type);
         }
@@ -146,8 +146,8 @@ namespace BririBex
         /// </summary>
         public void SendBuYuDaoJuLog(string id)
         {
-            SSWYUIMask.Instance.Prog_Lock(RALREVANLogPController.NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(RALREVANLogPController.NAME);
+            SSWYUIMask.Instance.Lock(RALREVANLogPController.NAME, 99);
+            SSWYUILoading.Instance.Show(RALREVANLogPController.NAME);
             //发送服交互
             List<string> pxie_param = new List<string>();
             pxie_param.Add("9");
@@ -163,8 +163,8 @@ namespace BririBex
         /// </summary>
         public void GetSendBackPack_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(RALREVANLogPController.NAME);
-            SSWYUILoading.Instance.Prog_Hide(RALREVANLogPController.NAME);
+            SSWYUIMask.Instance.UnLock(RALREVANLogPController.NAME);
+            SSWYUILoading.Instance.Hide(RALREVANLogPController.NAME);
             // Cleared before the result check, so a reply other than '1' leaves an empty list and
             // sends no notification.
             backpackloglist.Clear();
@@ -203,8 +203,8 @@ namespace BririBex
         /// </summary>
         public void GetLogRechargeMsg_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(RALREVANLogPController.NAME);
-            SSWYUILoading.Instance.Prog_Hide(RALREVANLogPController.NAME);
+            SSWYUIMask.Instance.UnLock(RALREVANLogPController.NAME);
+            SSWYUILoading.Instance.Hide(RALREVANLogPController.NAME);
             rechargelist.Clear();
             if (re_result == '1')
             {
@@ -239,8 +239,8 @@ namespace BririBex
         /// </summary>
         public void GetLogGameMsg_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(RALREVANLogPController.NAME);
-            SSWYUILoading.Instance.Prog_Hide(RALREVANLogPController.NAME);
+            SSWYUIMask.Instance.UnLock(RALREVANLogPController.NAME);
+            SSWYUILoading.Instance.Hide(RALREVANLogPController.NAME);
             backpackloglist.Clear();
             if (re_result == '1')
             {
@@ -251,8 +251,8 @@ namespace BririBex
         }
         public void GetLogPhoneMsg_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(RALREVANLogPController.NAME);
-            SSWYUILoading.Instance.Prog_Hide(RALREVANLogPController.NAME);
+            SSWYUIMask.Instance.UnLock(RALREVANLogPController.NAME);
+            SSWYUILoading.Instance.Hide(RALREVANLogPController.NAME);
 
             if (re_result == '1')
             {

@@ -64,16 +64,16 @@ namespace BririBex
 
             CloseBtn = _panel.Find("CloseBtn");
             EffectButtonEvent.Get(CloseBtn.gameObject).SetTarget(CloseBtn.gameObject);
-            EffectButtonEvent.Get(CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CloseLogPanel);
+            EffectButtonEvent.Get(CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(CloseLogPanel);
             EffectButtonEvent.Get(CloseBtn.gameObject).IsPressTruePlaySound = false;
 
-            RechargeScrollView.GetComponent<UIScrollView>().onDragFinished += Prog_RechargeItemDragFinished;
-            RechargeScrollView.GetComponent<UIScrollView>().onDragStarted += Prog_RechargeItemDragStarted;
-            BackPackScrollView.GetComponent<UIScrollView>().onDragFinished += Prog_BackPackItemDragFinished;
-            BackPackScrollView.GetComponent<UIScrollView>().onDragStarted += Prog_BackPackItemDragStarted;
-            // Subscribed here and removed in Prog_DectroyUpdateEvent; the two lists of handlers
+            RechargeScrollView.GetComponent<UIScrollView>().onDragFinished += RechargeItemDragFinished;
+            RechargeScrollView.GetComponent<UIScrollView>().onDragStarted += RechargeItemDragStarted;
+            BackPackScrollView.GetComponent<UIScrollView>().onDragFinished += BackPackItemDragFinished;
+            BackPackScrollView.GetComponent<UIScrollView>().onDragStarted += BackPackItemDragStarted;
+            // Subscribed here and removed in DectroyUpdateEvent; the two lists of handlers
             // must stay paired.
-            Main.updateEvent += Prog_AddData;
+            Main.updateEvent += AddData;
             currmainpageindex = 1;
         }
 
@@ -81,7 +81,7 @@ namespace BririBex
         /// <summary>
         /// Before the view is built, only the flag is set, so showing is deferred.
         /// </summary>
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             if (_view == null)
             {
@@ -94,20 +94,20 @@ namespace BririBex
         }
 
 
-        void Prog_RechargeItemDragFinished()
+        void RechargeItemDragFinished()
         {
 
         }
 
-        void Prog_RechargeItemDragStarted()
+        void RechargeItemDragStarted()
         {
 
         }
-        void Prog_BackPackItemDragFinished()
+        void BackPackItemDragFinished()
         {
         }
 
-        void Prog_BackPackItemDragStarted()
+        void BackPackItemDragStarted()
         {
         }
 
@@ -115,16 +115,16 @@ namespace BririBex
         /// Registers the close handler on every call, including for an empty list. An empty list
         /// shows the "no records" tip and builds no rows.
         /// </summary>
-        public void Prog_InitRecharegUIList(List<RALREVANLogPController.RechargeData> list)
+        public void InitRecharegUIList(List<RALREVANLogPController.RechargeData> list)
         {
-            Prog_DectoryLogList();
-            RALREVANInputMng.instance.Add(CloseBtn.gameObject, Prog_CloseLogPanel);
+            DectoryLogList();
+            RALREVANInputMng.instance.Add(CloseBtn.gameObject, CloseLogPanel);
             if(list.Count <= 0)
             {
-                Prog_SetTipsText(RALREVANTextManager.Instance.GetByID("110048"));
+                SetTipsText(RALREVANTextManager.Instance.GetByID("110048"));
                 return;
             }
-            Prog_SetTipsText(string.Empty);
+            SetTipsText(string.Empty);
 
             for (int i = 0; i < list.Count; i++)
             {
@@ -134,7 +134,7 @@ namespace BririBex
                 go.transform.Find("OrderInfo/OrderTime/text").GetComponent<UILabel>().text = list[i].timer;
                 // dou must parse as a number and state as an integer, otherwise Parse throws
                 // partway through building the rows.
-                go.transform.Find("Denomination").GetComponent<UILabel>().text = "[ffd700]"+Prog_TransformTextUnit((double.Parse(list[i].dou)));
+                go.transform.Find("Denomination").GetComponent<UILabel>().text = "[ffd700]"+TransformTextUnit((double.Parse(list[i].dou)));
                 go.transform.Find("PayState").GetComponent<UISprite>().MakePixelPerfect();
                 switch (int.Parse(list[i].state))
                 {
@@ -177,10 +177,10 @@ namespace BririBex
             // delayed.
             RechargeScrollView.Find("Table").GetComponent<UITable>().repositionNow = true;
 
-            Main.instance.StartCoroutine(Prog_SetScrollBar(RechargeScrollBar.gameObject));
+            Main.instance.StartCoroutine(SetScrollBar(RechargeScrollBar.gameObject));
         }
 
-        IEnumerator Prog_SetScrollBar(GameObject go)
+        IEnumerator SetScrollBar(GameObject go)
         {
             // The short wait lets the table reposition first; value 0 then puts the scroll bar at
             // the top of the new content.
@@ -191,16 +191,16 @@ namespace BririBex
             }
         }
 
-        public void Prog_InitBackPackLogUIList(List<RALREVANLogPController.BackPackLogData> list)
+        public void InitBackPackLogUIList(List<RALREVANLogPController.BackPackLogData> list)
         {
-            Prog_DectoryLogList();
-            RALREVANInputMng.instance.Add(CloseBtn.gameObject, Prog_CloseLogPanel);
+            DectoryLogList();
+            RALREVANInputMng.instance.Add(CloseBtn.gameObject, CloseLogPanel);
             if (list.Count <= 0)
             {
-                Prog_SetTipsText(RALREVANTextManager.Instance.GetByID("100071"));
+                SetTipsText(RALREVANTextManager.Instance.GetByID("100071"));
                 return;
             }
-            Prog_SetTipsText(string.Empty);
+            SetTipsText(string.Empty);
 
             for (int i = 0; i < list.Count; i++)
             {
@@ -236,11 +236,11 @@ namespace BririBex
             }
             BackPackScrollView.Find("Table").GetComponent<UITable>().repositionNow = true;
 
-            Main.instance.StartCoroutine(Prog_SetScrollBar(BackPackScrollBar.gameObject));
+            Main.instance.StartCoroutine(SetScrollBar(BackPackScrollBar.gameObject));
         }
 
 
-        public void Prog_CloseLogPanel(GameObject go)
+        public void CloseLogPanel(GameObject go)
         {
             if (close != null)
             {
@@ -248,7 +248,7 @@ namespace BririBex
             }
         }
 
-        void Prog_DectoryLogList()
+        void DectoryLogList()
         {
             for (int i = 0; i < gameobjectlist.Count; i++)
             {
@@ -263,7 +263,7 @@ namespace BririBex
         /// "1.23456789" plus text 260004, and 1234.5 (six characters) gives "0.12345" plus text
         /// 260003.
         /// </summary>
-        string Prog_TransformTextUnit(double var)
+        string TransformTextUnit(double var)
         {
             int lenth = var.ToString().Length;
             if (lenth < 5)
@@ -285,7 +285,7 @@ namespace BririBex
         /// <summary>
         /// Exactly the named panel is activated; an unknown name hides every panel.
         /// </summary>
-        public void Prog_SetPanelShow(string panelname)
+        public void SetPanelShow(string panelname)
         {
             foreach (var item in _panellist)
             {
@@ -300,29 +300,29 @@ namespace BririBex
             }
         }
 
-        public void Prog_SetTitelText(string text)
+        public void SetTitelText(string text)
         {
             Titel.GetComponent<UILabel>().text = text;
         }
 
-        public void Prog_SetTipsText(string text)
+        public void SetTipsText(string text)
         {
             tips.GetComponent<UILabel>().text = text;
         }
 
         /// <summary>
-        /// Must run before the view is discarded, or Main.updateEvent keeps calling Prog_AddData.
+        /// Must run before the view is discarded, or Main.updateEvent keeps calling AddData.
         /// </summary>
-        public void Prog_DectroyUpdateEvent()
+        public void DectroyUpdateEvent()
         {
-            RechargeScrollView.GetComponent<UIScrollView>().onDragFinished -= Prog_RechargeItemDragFinished;
-            RechargeScrollView.GetComponent<UIScrollView>().onDragStarted -= Prog_RechargeItemDragStarted;
-            BackPackScrollView.GetComponent<UIScrollView>().onDragFinished -= Prog_BackPackItemDragFinished;
-            BackPackScrollView.GetComponent<UIScrollView>().onDragStarted -= Prog_BackPackItemDragStarted;
-            Main.updateEvent -= Prog_AddData;
+            RechargeScrollView.GetComponent<UIScrollView>().onDragFinished -= RechargeItemDragFinished;
+            RechargeScrollView.GetComponent<UIScrollView>().onDragStarted -= RechargeItemDragStarted;
+            BackPackScrollView.GetComponent<UIScrollView>().onDragFinished -= BackPackItemDragFinished;
+            BackPackScrollView.GetComponent<UIScrollView>().onDragStarted -= BackPackItemDragStarted;
+            Main.updateEvent -= AddData;
         }
 
-        void Prog_AddData()
+        void AddData()
         {
             if (_view == null)
             {

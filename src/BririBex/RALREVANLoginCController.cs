@@ -47,7 +47,7 @@ namespace BririBex
 			login_data.os_type = RALREVANEntry.SystemType;
 			login_data.device_type = (int)RALREVANEntry.MobileType;
 			// Carries any pending friend-table room number into the login.
-			login_data.login_friend_roomnum = roomp.Prog_FriendTableRoomId;
+			login_data.login_friend_roomnum = roomp.FriendTableRoomId;
 			string str;
 			str = null;
 			string str2;
@@ -78,8 +78,8 @@ namespace BririBex
 			}
 			ElteNo.GameHall.ClientMessageEvent.InitComplete = true;
 			XDataMessage.StartLoginGameHall (logindata);
-			SSWYUIMask.Instance.Prog_Lock ("elteno login", 99);
-			SSWYUILoading.Instance.Prog_Show ("elteno login");
+			SSWYUIMask.Instance.Lock ("elteno login", 99);
+			SSWYUILoading.Instance.Show ("elteno login");
 			Main.instance.isServerOn = true;
 		}
 		/// <summary>

@@ -74,8 +74,8 @@ namespace BririBex
         /// </summary>
         private void ReconneConnectHall(int err_code)
         {
-            SSWYUIMask.Instance.Prog_UnLock("friend table server try again");
-            SSWYUILoading.Instance.Prog_Hide("friend table server try again");
+            SSWYUIMask.Instance.UnLock("friend table server try again");
+            SSWYUILoading.Instance.Hide("friend table server try again");
             //来大厅
             if (Main.instance.scene == null)
             {
@@ -140,8 +140,8 @@ namespace BririBex
                         RALREVANPlayBackPController proxy = GameFacade.Instance.RetrieveProxy("PlayBackProxy") as RALREVANPlayBackPController;
                         if (!string.IsNullOrEmpty(proxy.extern_video_code))
                         {
-                            SSWYUIMask.Instance.Prog_Lock("fast start playback");
-                            SSWYUILoading.Instance.Prog_Show("fast start playback");
+                            SSWYUIMask.Instance.Lock("fast start playback");
+                            SSWYUILoading.Instance.Show("fast start playback");
 
                             int cmd = FrdGameRecList.StartGetGameRecPartVideo(proxy.extern_video_code);
                             GameFacade.Instance.SendNotification("AlertMediatorexitalertpublic");
@@ -154,8 +154,8 @@ namespace BririBex
                 }
                 else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.GetCreateRoomClubList)
                 {
-                    SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
-                    SSWYUILoading.Instance.Prog_Hide("openfriendclub");
+                    SSWYUIMask.Instance.UnLock("openfriendclub");
+                    SSWYUILoading.Instance.Hide("openfriendclub");
 
                     if (err_code == 0)
                     {
@@ -168,8 +168,8 @@ namespace BririBex
                 }
                 else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.OpenClub)
                 {
-                    SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
-                    SSWYUILoading.Instance.Prog_Hide("openfriendclub");
+                    SSWYUIMask.Instance.UnLock("openfriendclub");
+                    SSWYUILoading.Instance.Hide("openfriendclub");
 
                     // State 6 treats zero and negative codes as success, whereas the other states
                     // check for exactly 0.
@@ -184,15 +184,15 @@ namespace BririBex
                 }
                 else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.ExitClub)
                 {
-                    SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
-                    SSWYUILoading.Instance.Prog_Hide("openfriendclub");
+                    SSWYUIMask.Instance.UnLock("openfriendclub");
+                    SSWYUILoading.Instance.Hide("openfriendclub");
 
                     if (err_code == 0)
                     {
                         // State 7 locks the mask again before calling the club-exit request, so
                         // the spinner stays up while that request runs.
-                        SSWYUIMask.Instance.Prog_Lock("openfriendclub", 99);
-                        SSWYUILoading.Instance.Prog_Show("openfriendclub");
+                        SSWYUIMask.Instance.Lock("openfriendclub", 99);
+                        SSWYUILoading.Instance.Show("openfriendclub");
                         int result = FrdClub.ClickExitClub(RALREVANRoomPController.iCurrentClubId);
                     }
                     else
@@ -271,11 +271,11 @@ namespace BririBex
             }
             else
             {
-                SSWYUIMask.Instance.Prog_Lock("friend table server try again", 99);
-                SSWYUILoading.Instance.Prog_Show("friend table server try again");
+                SSWYUIMask.Instance.Lock("friend table server try again", 99);
+                SSWYUILoading.Instance.Show("friend table server try again");
 
                 RALREVANRoomPController roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                roomProxy.Prog_LoginFriendRoomHall();
+                roomProxy.LoginFriendRoomHall();
             }
         }
 
@@ -298,30 +298,30 @@ namespace BririBex
         {
             GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("330022"), RALREVANTextManager.Instance.GetByID("130080"), RALREVANTextManager.Instance.GetByID("260006"), RALREVANTextManager.Instance.GetByID("130003"), doNotTryAgain, networkTryAgain, BtnColor.red, BtnColor.green, false));
 
-            SSWYUIMask.Instance.Prog_UnLock("fast start playback");
-            SSWYUILoading.Instance.Prog_Hide("fast start playback");
-            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediator");
-            SSWYUILoading.Instance.Prog_Hide("FriendClubMediator");
-            SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget all record");
-            SSWYUILoading.Instance.Prog_Hide("RecordMediatorget all record");
-            SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget detail record");
-            SSWYUILoading.Instance.Prog_Hide("RecordMediatorget detail record");
-            SSWYUIMask.Instance.Prog_UnLock("RecordMediatorshow record by video code");
-            SSWYUILoading.Instance.Prog_Hide("RecordMediatorshow record by video code");
+            SSWYUIMask.Instance.UnLock("fast start playback");
+            SSWYUILoading.Instance.Hide("fast start playback");
+            SSWYUIMask.Instance.UnLock("FriendClubMediator");
+            SSWYUILoading.Instance.Hide("FriendClubMediator");
+            SSWYUIMask.Instance.UnLock("RecordMediatorget all record");
+            SSWYUILoading.Instance.Hide("RecordMediatorget all record");
+            SSWYUIMask.Instance.UnLock("RecordMediatorget detail record");
+            SSWYUILoading.Instance.Hide("RecordMediatorget detail record");
+            SSWYUIMask.Instance.UnLock("RecordMediatorshow record by video code");
+            SSWYUILoading.Instance.Hide("RecordMediatorshow record by video code");
 
-            SSWYUIMask.Instance.Prog_UnLock("friend table server try again");
-            SSWYUILoading.Instance.Prog_Hide("friend table server try again");
-            SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
-            SSWYUILoading.Instance.Prog_Hide("openfriendclub");
+            SSWYUIMask.Instance.UnLock("friend table server try again");
+            SSWYUILoading.Instance.Hide("friend table server try again");
+            SSWYUIMask.Instance.UnLock("openfriendclub");
+            SSWYUILoading.Instance.Hide("openfriendclub");
             //俱乐部
-            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorcancerroom");
-            SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorcancerroom");
-            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorRunTimeScore");
-            SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorRunTimeScore");
-            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorleave");
-            SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorleave");
-            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorchangclub");
-            SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorchangclub");
+            SSWYUIMask.Instance.UnLock("FriendClubMediatorcancerroom");
+            SSWYUILoading.Instance.Hide("FriendClubMediatorcancerroom");
+            SSWYUIMask.Instance.UnLock("FriendClubMediatorRunTimeScore");
+            SSWYUILoading.Instance.Hide("FriendClubMediatorRunTimeScore");
+            SSWYUIMask.Instance.UnLock("FriendClubMediatorleave");
+            SSWYUILoading.Instance.Hide("FriendClubMediatorleave");
+            SSWYUIMask.Instance.UnLock("FriendClubMediatorchangclub");
+            SSWYUILoading.Instance.Hide("FriendClubMediatorchangclub");
         }
 
         /// <summary>
@@ -337,17 +337,17 @@ namespace BririBex
             RALREVANRoomPController.iGetRecordID = 0;
             RALREVANRoomPController.sVideoCode = string.Empty;
 
-            SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget all record");
-            SSWYUILoading.Instance.Prog_Hide("RecordMediatorget all record");
+            SSWYUIMask.Instance.UnLock("RecordMediatorget all record");
+            SSWYUILoading.Instance.Hide("RecordMediatorget all record");
 
-            SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget detail record");
-            SSWYUILoading.Instance.Prog_Hide("RecordMediatorget detail record");
+            SSWYUIMask.Instance.UnLock("RecordMediatorget detail record");
+            SSWYUILoading.Instance.Hide("RecordMediatorget detail record");
 
-            SSWYUIMask.Instance.Prog_UnLock("RecordMediatorshow record by video code");
-            SSWYUILoading.Instance.Prog_Hide("RecordMediatorshow record by video code");
+            SSWYUIMask.Instance.UnLock("RecordMediatorshow record by video code");
+            SSWYUILoading.Instance.Hide("RecordMediatorshow record by video code");
 
-            SSWYUIMask.Instance.Prog_UnLock("friend table server try again");
-            SSWYUILoading.Instance.Prog_Hide("friend table server try again");
+            SSWYUIMask.Instance.UnLock("friend table server try again");
+            SSWYUILoading.Instance.Hide("friend table server try again");
         }
     }
 

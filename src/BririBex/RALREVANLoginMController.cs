@@ -33,7 +33,7 @@ namespace BririBex
         public const string SHOWMULTIPLEACCOUNT = "LoginMediatorshowmultipleaccount";
         public const string PAUSEHIDEUSERLIST = "LoginMediatorpause hide userlist";
         /// <summary>
-        /// Set by each account login and exposed through Prog_KeyPassword. The multiple-account and
+        /// Set by each account login and exposed through KeyPassword. The multiple-account and
         /// fast-login paths leave it unchanged.
         /// </summary>
         private bool _keepPwd;
@@ -57,7 +57,7 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             // Looked up on every Init; the login paths dereference _loading.ViewComponent without
             // a null check, so the loading mediator must already be registered.
@@ -65,44 +65,44 @@ namespace BririBex
             this.ViewComponent = new RALREVANLoginVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Login));
             // Every handler added here except loadFinish is removed in OnRemove; keep the two
             // lists matched when adding events.
-            this.ViewComponent.exit += new Action<bool>(this.Prog_ExitApp);
-            this.ViewComponent.onClickFastLogin += new Action(this.Prog_OnClickFastLogin);
-            this.ViewComponent.getPwd += new Action(this.Prog_GetClick);
-            this.ViewComponent.login += new Action<string, string, bool>(this.Prog_OnLogin);
-            this.ViewComponent.onRegist += new Action<RegisterBody>(this.Prog_OnRegist);
-            this.ViewComponent.loadFinish += new Action(this.Prog_LoadFinish);
-            this.ViewComponent.onRegFinishToStartGame += new Action(this.Prog_OnRegFinishToStartGame);
-            this.ViewComponent.onCheckName += new Action<string>(this.Prog_OnCheckName);
-            this.ViewComponent.registByWechat += new Action(this.Prog_RegistByWechat);
-            this.ViewComponent.btnClickSeltMultAccount += new Action<string, string>(this.Prog_BtnClickSeltMultAccount);
-            this.ViewComponent.Prog_Show();
+            this.ViewComponent.exit += new Action<bool>(this.ExitApp);
+            this.ViewComponent.onClickFastLogin += new Action(this.OnClickFastLogin);
+            this.ViewComponent.getPwd += new Action(this.GetClick);
+            this.ViewComponent.login += new Action<string, string, bool>(this.OnLogin);
+            this.ViewComponent.onRegist += new Action<RegisterBody>(this.OnRegist);
+            this.ViewComponent.loadFinish += new Action(this.LoadFinish);
+            this.ViewComponent.onRegFinishToStartGame += new Action(this.OnRegFinishToStartGame);
+            this.ViewComponent.onCheckName += new Action<string>(this.OnCheckName);
+            this.ViewComponent.registByWechat += new Action(this.RegistByWechat);
+            this.ViewComponent.btnClickSeltMultAccount += new Action<string, string>(this.BtnClickSeltMultAccount);
+            this.ViewComponent.Show();
             // The base Init is called only after the view is built and shown, so base logic sees a
             // live ViewComponent.
-            base.Prog_Init();
+            base.Init();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (this.loadFinish != null)
             {
                 this.loadFinish();
             }
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         public override void OnRemove()
         {
-            // OnRemove dereferences ViewComponent, but Prog_GoToLoginAndExit sets it to null.
+            // OnRemove dereferences ViewComponent, but GoToLoginAndExit sets it to null.
             // Removing the mediator after a login or exit will throw here.
-            this.ViewComponent.exit -= new Action<bool>(this.Prog_ExitApp);
-            this.ViewComponent.onClickFastLogin -= new Action(this.Prog_OnClickFastLogin);
-            this.ViewComponent.getPwd -= new Action(this.Prog_GetClick);
-            this.ViewComponent.login -= new Action<string, string, bool>(this.Prog_OnLogin);
-            this.ViewComponent.onRegist -= new Action<RegisterBody>(this.Prog_OnRegist);
-            this.ViewComponent.onCheckName -= new Action<string>(this.Prog_OnCheckName);
-            this.ViewComponent.onRegFinishToStartGame -= new Action(this.Prog_OnRegFinishToStartGame);
-            this.ViewComponent.registByWechat -= new Action(this.Prog_RegistByWechat);
-            this.ViewComponent.btnClickSeltMultAccount -= new Action<string, string>(this.Prog_BtnClickSeltMultAccount);
+            this.ViewComponent.exit -= new Action<bool>(this.ExitApp);
+            this.ViewComponent.onClickFastLogin -= new Action(this.OnClickFastLogin);
+            this.ViewComponent.getPwd -= new Action(this.GetClick);
+            this.ViewComponent.login -= new Action<string, string, bool>(this.OnLogin);
+            this.ViewComponent.onRegist -= new Action<RegisterBody>(this.OnRegist);
+            this.ViewComponent.onCheckName -= new Action<string>(this.OnCheckName);
+            this.ViewComponent.onRegFinishToStartGame -= new Action(this.OnRegFinishToStartGame);
+            this.ViewComponent.registByWechat -= new Action(this.RegistByWechat);
+            this.ViewComponent.btnClickSeltMultAccount -= new Action<string, string>(this.BtnClickSeltMultAccount);
             base.OnRemove();
         }
 
@@ -119,9 +119,9 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    this.Prog_Init();
+                    this.Init();
                 }
-                base.Prog_Enqueue(notification);
+                base.Enqueue(notification);
             }
             else
             {
@@ -138,23 +138,23 @@ namespace BririBex
                             // Switching to interface 0 must come before the account list is shown.
                             Main.instance.SetCurUiInterFace(0);
                             controller = Facade.RetrieveProxy("AccountProxy") as RALREVANAccountPController;
-                            this.ViewComponent.Prog_ShowUI(controller.Accounts);
+                            this.ViewComponent.ShowUI(controller.Accounts);
                             // Showing the login screen also tears down hall state, alerts and the
                             // loading screen, so SHOW acts as a full return to login.
-                            this.Prog_LoadFinishSucess();
+                            this.LoadFinishSucess();
                         }
                         else if (name == HIDE)
                         {
-                            this.ViewComponent.Prog_Hide();
+                            this.ViewComponent.Hide();
                         }
                         else if (name == SHOW_MESSAGE)
                         {
                             message = (string) notification.Body;
-                            this.Prog_ShowMessage(message);
+                            this.ShowMessage(message);
                         }
                         else if (name == DESTROY)
                         {
-                            this.Prog_ExitApp(true);
+                            this.ExitApp(true);
                         }
                         else if (name == LOGINMSG)
                         {
@@ -165,57 +165,57 @@ namespace BririBex
                             {
                                 // Unlike the later branches, this one and SHOW/HIDE dereference
                                 // ViewComponent without a null check.
-                                this.ViewComponent.Prog_ShowLogin(null);
+                                this.ViewComponent.ShowLogin(null);
                             }
                             else if (name == UPDATEUSERNAMEERRORMSG)
                             {
                                 if (this.ViewComponent != null)
                                 {
-                                    this.ViewComponent.Prog_UpdateCheckUserNameMsg(notification.Body.ToString());
+                                    this.ViewComponent.UpdateCheckUserNameMsg(notification.Body.ToString());
                                 }
                             }
                             else if (name == LOGINGAME)
                             {
                                 // The body must be a list of at least two strings, name then
                                 // password. A non-list body becomes null and throws in
-                                // Prog_OnLogin.
+                                // OnLogin.
                                 ac = notification.Body as List<string>;
-                                this.Prog_OnLogin(ac);
+                                this.OnLogin(ac);
                             }
                             else if (name == SHOWREGFINISH)
                             {
                                 if (this.ViewComponent != null)
                                 {
-                                    this.ViewComponent.Prog_ShowRegFinsh((bool) notification.Body);
+                                    this.ViewComponent.ShowRegFinsh((bool) notification.Body);
                                 }
                             }
                             else if (name == HIDEREGVIEW)
                             {
                                 if (this.ViewComponent != null)
                                 {
-                                    this.ViewComponent.Prog_HideRegView();
+                                    this.ViewComponent.HideRegView();
                                 }
                             }
                             else if (name == SHOWMULTIPLEACCOUNT)
                             {
                                 if (this.ViewComponent != null)
                                 {
-                                    this.ViewComponent.Prog_ShowMultipleAccount();
+                                    this.ViewComponent.ShowMultipleAccount();
                                 }
                             }
                             else if ((name == PAUSEHIDEUSERLIST) && (this.ViewComponent != null))
                             {
-                                this.ViewComponent.Prog_PauseHideUserlist();
+                                this.ViewComponent.PauseHideUserlist();
                             }
                         }
                         else if (this.ViewComponent != null)
                         {
-                            SSWYUIMask.Instance.Prog_Lock(NAME, 9);
+                            SSWYUIMask.Instance.Lock(NAME, 9);
                         }
                     }
                     else
                     {
-                        this.Prog_Init();
+                        this.Init();
                     }
                 }
             }
@@ -225,18 +225,18 @@ namespace BririBex
         /// The login view is torn down first, so the alert's OK callback must rebuild the account
         /// list on a fresh show.
         /// </summary>
-        private void Prog_ShowMessage(string msg)
+        private void ShowMessage(string msg)
         {
             // The alert text with ID 260008 is the title, and msg is the body.
-            this.Prog_ExitApp(true);
-            this.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg, new Action(this.Prog_OkClick)));
+            this.ExitApp(true);
+            this.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg, new Action(this.OkClick)));
         }
 
         /// <summary>
-        /// ViewComponent may already be null here after Prog_ExitApp; the screen is then shown
+        /// ViewComponent may already be null here after ExitApp; the screen is then shown
         /// afresh through SHOW, which builds the view and shows the accounts once it has loaded.
         /// </summary>
-        private void Prog_OkClick()
+        private void OkClick()
         {
             RALREVANAccountPController controller = Facade.RetrieveProxy("AccountProxy") as RALREVANAccountPController;
             if (this.ViewComponent == null)
@@ -244,7 +244,7 @@ namespace BririBex
                 this.SendNotification(SHOW);
                 return;
             }
-            this.ViewComponent.Prog_ShowUI(controller.Accounts);
+            this.ViewComponent.ShowUI(controller.Accounts);
         }
 
         public RALREVANLoginVController ViewComponent
@@ -262,11 +262,11 @@ namespace BririBex
         /// <summary>
         /// Empty; the flag is ignored.
         /// </summary>
-        private void Prog_Loading(bool flag)
+        private void Loading(bool flag)
         {
         }
 
-        private void Prog_OnLogin(string name, string pwd, bool keepPwd)
+        private void OnLogin(string name, string pwd, bool keepPwd)
         {
             this._keepPwd = keepPwd;
             // Matches the typed name case-insensitively against remembered accounts and adopts the
@@ -287,20 +287,20 @@ namespace BririBex
             // The third element is always "0" on this path.
             this.login = new string[] { name, pwd, "0" };
             GameFacade.Instance.SendNotification("LoadingMediatorshow");
-            this.Prog_Login();
+            this.Login();
         }
 
-        public void Prog_OnLogin(List<string> ac)
+        public void OnLogin(List<string> ac)
         {
-            this.Prog_OnLogin(ac[0], ac[1], false);
+            this.OnLogin(ac[0], ac[1], false);
         }
 
         /// <summary>
         /// The order matters: the loading text is set, then the view is destroyed, then the login
-        /// request is sent. Prog_ExitApp nulls ViewComponent, so nothing after it may touch the
+        /// request is sent. ExitApp nulls ViewComponent, so nothing after it may touch the
         /// view.
         /// </summary>
-        private void Prog_Login()
+        private void Login()
         {
             this._loading.ViewComponent.NothingStr("正在登录");
             RALREVANRoomMController controller = GameFacade.Instance.RetrieveMediator("RoomMediator") as RALREVANRoomMController;
@@ -310,7 +310,7 @@ namespace BririBex
             {
                 this._loading.ViewComponent.SetProgressValue(1f);
             }
-            this.Prog_ExitApp(true);
+            this.ExitApp(true);
             this.SendNotification("elteno login", this.login);
         }
 
@@ -318,9 +318,9 @@ namespace BririBex
         /// The finish event fires at most once, because it is cleared after invoking. The view is
         /// destroyed only once, since a second call finds ViewComponent null and skips.
         /// </summary>
-        private void Prog_GoToLoginAndExit()
+        private void GoToLoginAndExit()
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
             if (this.finish != null)
             {
                 this.finish(true);
@@ -328,7 +328,7 @@ namespace BririBex
             }
             if (this.ViewComponent != null)
             {
-                this.ViewComponent.Prog_Destroy();
+                this.ViewComponent.Destroy();
                 this.ViewComponent = null;
                 // Input handling for "LoginReg" starts only when a view was actually torn down.
                 RALREVANInputMng.instance.Start("LoginReg");
@@ -338,23 +338,23 @@ namespace BririBex
         /// <summary>
         /// The success flag is ignored, and every caller ends up at the same teardown.
         /// </summary>
-        private void Prog_ExitApp(bool success)
+        private void ExitApp(bool success)
         {
-            this.Prog_GoToLoginAndExit();
+            this.GoToLoginAndExit();
         }
 
-        private void Prog_BackClick()
+        private void BackClick()
         {
-            this.Prog_ExitApp(true);
+            this.ExitApp(true);
             this.SendNotification("LoginMediatorshow");
         }
 
-        private void Prog_GetClick()
+        private void GetClick()
         {
             this.SendNotification("open get password");
         }
 
-        private void Prog_LoadFinishSucess()
+        private void LoadFinishSucess()
         {
             // Must run on every return to the login screen. It logs out of the hall, drops pending
             // messages and alerts, closes the loading screen, then marks init complete last.
@@ -367,17 +367,17 @@ namespace BririBex
             ElteNo.GameHall.ClientMessageEvent.InitComplete = true;
         }
 
-        private void Prog_OnClickFastLogin()
+        private void OnClickFastLogin()
         {
             GameFacade.Instance.SendNotification("LoadingMediatorshow");
-            this.Prog_CallBackFastlogin();
+            this.CallBackFastlogin();
         }
 
         /// <summary>
-        /// This mirrors Prog_Login, but with an empty loading text and no credentials in the
+        /// This mirrors Login, but with an empty loading text and no credentials in the
         /// notification.
         /// </summary>
-        private void Prog_CallBackFastlogin()
+        private void CallBackFastlogin()
         {
             this._loading.ViewComponent.NothingStr();
             RALREVANRoomMController controller = GameFacade.Instance.RetrieveMediator("RoomMediator") as RALREVANRoomMController;
@@ -385,11 +385,11 @@ namespace BririBex
             {
                 this._loading.ViewComponent.SetProgressValue(1f);
             }
-            this.Prog_ExitApp(true);
+            this.ExitApp(true);
             this.SendNotification("fast_login");
         }
 
-        public bool Prog_KeyPassword
+        public bool KeyPassword
         {
             get
             {
@@ -397,27 +397,27 @@ namespace BririBex
             }
         }
 
-        public void Prog_OnRegist(RegisterBody body)
+        public void OnRegist(RegisterBody body)
         {
             RALREVANLoginPController controller = (RALREVANLoginPController) GameFacade.Instance.RetrieveProxy("LoginProxy");
             controller.Regist(body);
         }
 
-        private void Prog_OnCheckName(string uname)
+        private void OnCheckName(string uname)
         {
             RALREVANLoginPController controller = (RALREVANLoginPController) GameFacade.Instance.RetrieveProxy("LoginProxy");
             controller.CheckUserNameFromServer(uname);
         }
 
-        private void Prog_OnRegFinishToStartGame()
+        private void OnRegFinishToStartGame()
         {
             RALREVANLoginPController controller = (RALREVANLoginPController) GameFacade.Instance.RetrieveProxy("LoginProxy");
             // Uses the name and password stored by the registration callback. If registration
             // never succeeded, the list is empty and the ac[0] lookup throws.
-            this.Prog_OnLogin(controller.regFinishMsg);
+            this.OnLogin(controller.regFinishMsg);
         }
 
-        private void Prog_RegistByWechat()
+        private void RegistByWechat()
         {
             if (Main.instance.IsInstallWechat())
             {
@@ -425,11 +425,11 @@ namespace BririBex
             }
             else
             {
-                this.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("330031"), RALREVANTextManager.Instance.GetByID("330032"), RALREVANTextManager.Instance.GetByID("330033"), new Action(this.Prog_Clicknown), false));
+                this.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("330031"), RALREVANTextManager.Instance.GetByID("330032"), RALREVANTextManager.Instance.GetByID("330033"), new Action(this.Clicknown), false));
             }
         }
 
-        private void Prog_Clicknown()
+        private void Clicknown()
         {
         }
 
@@ -437,7 +437,7 @@ namespace BririBex
         /// The index is a decimal string and throws on anything non-numeric. A negative value
         /// passes the bounds check and then throws on the list lookup.
         /// </summary>
-        private void Prog_BtnClickSeltMultAccount(string index, string type)
+        private void BtnClickSeltMultAccount(string index, string type)
         {
             int num = Convert.ToInt32(index);
             List<string> accountList = ElteNo.CBase.WxLoginAccount.accountList;

@@ -40,8 +40,8 @@ namespace BririBex
         {
             // Locks the UI and shows loading under NAME; OnRegCallBack releases both under the
             // same key.
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             List<string> param = new List<string> {
                 body.account,
                 body.pwd,
@@ -69,8 +69,8 @@ namespace BririBex
         /// </summary>
         private void OnRegCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1')
             {
                 // A comma at index 0 is treated as no comma. Success needs at least three fields,

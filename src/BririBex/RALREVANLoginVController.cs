@@ -59,7 +59,7 @@ namespace BririBex
 			_register = _panel.Find("Panel_reg");
 			_registerFinish = _panel.Find("PanelRegFinish");
 			_forget_account = _panel.Find("forget_account");
-			UIEventListener.Get(_forget_account.gameObject).onClick += Prog_GetClick;
+			UIEventListener.Get(_forget_account.gameObject).onClick += GetClick;
 
 			_remember = _win.Find("btn_rem").GetComponent<UIToggle>();
 			
@@ -77,18 +77,18 @@ namespace BririBex
 			_userlist = _win.Find("list_user").GetComponent<UIPopupList>();
 			_userlist.fontSize = 24;
 			
-			UIEventListener.Get(_remember.gameObject).onActivate += Prog_OnUIToggleChange;
+			UIEventListener.Get(_remember.gameObject).onActivate += OnUIToggleChange;
 			InitRegister();
-			UIEventListener.Get(_win.Find("btn_getpwd").gameObject).onClick += Prog_GetClick;
-			UIEventListener.Get(_phone.Find("login/btn_getpwd").gameObject).onClick += Prog_GetClick;
+			UIEventListener.Get(_win.Find("btn_getpwd").gameObject).onClick += GetClick;
+			UIEventListener.Get(_phone.Find("login/btn_getpwd").gameObject).onClick += GetClick;
 
 			GameObject goLogin = _win.Find("btn_login").gameObject;
 			EffectButtonEvent.Get(goLogin).SetTarget(goLogin, goLogin);
-			EffectButtonEvent.Get(goLogin).SetPlayTweenFinishCallBackWithObj(Prog_LoginClick);
+			EffectButtonEvent.Get(goLogin).SetPlayTweenFinishCallBackWithObj(LoginClick);
 
 			GameObject phoneLogin = _phone.Find("login/btn_login").gameObject;
 			EffectButtonEvent.Get(phoneLogin).SetTarget(phoneLogin, phoneLogin);
-			EffectButtonEvent.Get(phoneLogin).SetPlayTweenFinishCallBackWithObj(Prog_LoginClick);
+			EffectButtonEvent.Get(phoneLogin).SetPlayTweenFinishCallBackWithObj(LoginClick);
 			// Down-navigation from the name field to the password field is set only when the
 			// component is newly added. An existing component keeps its own setting.
 			UIKeyNavigation _loginNamekey = _loginName.GetComponent<UIKeyNavigation>();
@@ -97,14 +97,14 @@ namespace BririBex
 				_loginNamekey = _loginName.gameObject.AddComponent<UIKeyNavigation>();
 				_loginNamekey.onDown = _loginPwd.gameObject;
 			}
-			UIEventListener.Get(_loginName.gameObject).onSelect += Prog_OnSelectName;
-			UIEventListener.Get(_loginPwd.gameObject).onSelect += Prog_OnSelectPwd;
+			UIEventListener.Get(_loginName.gameObject).onSelect += OnSelectName;
+			UIEventListener.Get(_loginPwd.gameObject).onSelect += OnSelectPwd;
 
-			EventDelegate.Add(_loginName.onChange, Prog_OnValueChange);
+			EventDelegate.Add(_loginName.onChange, OnValueChange);
 
-			EventDelegate.Add(_loginPwd.onChange, Prog_OnPasswordValueChange);
+			EventDelegate.Add(_loginPwd.onChange, OnPasswordValueChange);
 
-			EventDelegate.Add(_userlist.onChange, Prog_PopListCallBack);
+			EventDelegate.Add(_userlist.onChange, PopListCallBack);
 
 			if (_isShow)
 				_view.SetActive(true);
@@ -113,13 +113,13 @@ namespace BririBex
 
 			GameObject btnLoginShow = _phone.Find("btn_Show").gameObject;
 			EffectButtonEvent.Get(btnLoginShow).SetTarget(btnLoginShow, btnLoginShow);
-			EffectButtonEvent.Get(btnLoginShow).SetPlayTweenFinishCallBackWithObj(Prog_ShowLogin);
+			EffectButtonEvent.Get(btnLoginShow).SetPlayTweenFinishCallBackWithObj(ShowLogin);
 
 			//快速登录按钮
 			quickStart = _phone.Find("btn_quickstart").gameObject;
 
 			EffectButtonEvent.Get(quickStart).SetTarget(quickStart, quickStart);
-			EffectButtonEvent.Get(quickStart).SetPlayTweenFinishCallBackWithObj(Prog_QuickStart);
+			EffectButtonEvent.Get(quickStart).SetPlayTweenFinishCallBackWithObj(QuickStart);
 
 			btnregistByWechat = _phone.Find("btn_WX");
 			panel_SelectAccount = _panel.Find("Panel_SelectAccount");
@@ -140,10 +140,10 @@ namespace BririBex
 			UILabel version_phonenum_lable = _panel.Find("Label_phonenum").GetComponent<UILabel>();
 			version_phonenum_lable.text = RALREVANTextManager.Instance.GetByID("220054");
 
-			SSWYUIMask.Instance.Prog_UnLock("elteno login");
-			SSWYUILoading.Instance.Prog_Hide("elteno login");
+			SSWYUIMask.Instance.UnLock("elteno login");
+			SSWYUILoading.Instance.Hide("elteno login");
 
-			SSWYUIMask.Instance.Prog_Lock("LoginMediator", 9);
+			SSWYUIMask.Instance.Lock("LoginMediator", 9);
 		}
 
 		#region 注册
@@ -152,16 +152,16 @@ namespace BririBex
 		public Action onRegFinishToStartGame;
 		private void InitRegister()
 		{
-			UIEventListener.Get(_win.Find("btn_reg").gameObject).onClick += Prog_ShowRegister;
-			UIEventListener.Get(_register.Find("btn_exit").gameObject).onClick += Prog_ExitRegister;
-			UIEventListener.Get(_register.Find("btn_protocol").gameObject).onClick += Prog_ShowProtocol;
+			UIEventListener.Get(_win.Find("btn_reg").gameObject).onClick += ShowRegister;
+			UIEventListener.Get(_register.Find("btn_exit").gameObject).onClick += ExitRegister;
+			UIEventListener.Get(_register.Find("btn_protocol").gameObject).onClick += ShowProtocol;
 			_read = _register.Find("btn_read").GetComponent<UIToggle>();
 			_read.startsActive = true;
 			_registerFinish.gameObject.SetActive(false);
 			
 			GameObject btnRegister = _registerFinish.Find("bg/btnStartGame").gameObject;
 			EffectButtonEvent.Get(btnRegister).SetTarget(btnRegister, btnRegister);
-			EffectButtonEvent.Get(btnRegister).SetPlayTweenFinishCallBackWithObj(Prog_StartGame);
+			EffectButtonEvent.Get(btnRegister).SetPlayTweenFinishCallBackWithObj(StartGame);
 
 			_register.Find("background/title").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130095");
 			_register.Find("Label_zc").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130097");
@@ -190,32 +190,32 @@ namespace BririBex
 		
 			#region 注册名称输入框
 			_nick = _register.Find("input_account").GetComponent<UIInput>();
-			UIEventListener.Get(_nick.gameObject).onSelect += Prog_OnRegisterName;
+			UIEventListener.Get(_nick.gameObject).onSelect += OnRegisterName;
 			#endregion
 
 
 			#region 密码输入框
 			_password = _register.Find("input_pwd").GetComponent<UIInput>();
-			UIEventListener.Get(_password.gameObject).onSelect += Prog_OnRegisterPwd;
-			EventDelegate.Add(_password.onChange, Prog_OnPasswordChange);
+			UIEventListener.Get(_password.gameObject).onSelect += OnRegisterPwd;
+			EventDelegate.Add(_password.onChange, OnPasswordChange);
 			#endregion
 
 
 			#region 重复密码输入框
 			_cpwd = _register.Find("input_cpwd").GetComponent<UIInput>();
-			UIEventListener.Get(_cpwd.gameObject).onSelect += Prog_OnRegisterConfirm;
+			UIEventListener.Get(_cpwd.gameObject).onSelect += OnRegisterConfirm;
 			#endregion
 
 
 			#region 姓名输入框
 			_name = _register.Find("input_name").GetComponent<UIInput>();
-			UIEventListener.Get(_name.gameObject).onSelect += Prog_OnRegisterNick;
+			UIEventListener.Get(_name.gameObject).onSelect += OnRegisterNick;
 			#endregion
 
 
 			#region 身份证输入框
 			_id = _register.Find("input_id").GetComponent<UIInput>();
-			UIEventListener.Get(_id.gameObject).onSelect += Prog_OnRegisterID;
+			UIEventListener.Get(_id.gameObject).onSelect += OnRegisterID;
 			#endregion
 
 
@@ -223,50 +223,50 @@ namespace BririBex
 			_phoneNum = _register.Find("input_phone").GetComponent<UIInput>();
 			#endregion
 			
-			Prog_OnPasswordChange();
+			OnPasswordChange();
 			
 			GameObject btnReg = _register.Find("btn_register").gameObject;
 			EffectButtonEvent.Get(btnReg).SetTarget(btnReg, btnReg);
-			EffectButtonEvent.Get(btnReg).SetPlayTweenFinishCallBackWithObj(Prog_OnRegister);
+			EffectButtonEvent.Get(btnReg).SetPlayTweenFinishCallBackWithObj(OnRegister);
 		}
 
-		public void Prog_HideRegView()
+		public void HideRegView()
 		{
 			_register.gameObject.SetActive(false);
-			SSWYUIMask.Instance.Prog_UnLock("LoginMediator");
+			SSWYUIMask.Instance.UnLock("LoginMediator");
 		}
 
 		/// <summary>
 		/// The finish panel locks the mask and stops "LoginReg" input while shown. Hiding it
 		/// reverses both.
 		/// </summary>
-		public void Prog_ShowRegFinsh(bool flag)
+		public void ShowRegFinsh(bool flag)
 		{
 			if (flag==true)
 			{
-				SSWYUIMask.Instance.Prog_Lock("LoginMediator", 13);
+				SSWYUIMask.Instance.Lock("LoginMediator", 13);
 				RALREVANInputMng.instance.Stop("LoginReg");
 			}
 			else
 			{
-				SSWYUIMask.Instance.Prog_UnLock("LoginMediator");
+				SSWYUIMask.Instance.UnLock("LoginMediator");
 				RALREVANInputMng.instance.Start("LoginReg");
 			}
 			
 			_registerFinish.gameObject.SetActive(flag);
 		}
 		
-		private void Prog_StartGame(GameObject go)
+		private void StartGame(GameObject go)
 		{
 			onRegFinishToStartGame();
 		}
 		#endregion 注册
 
-		private void Prog_OnSelectName(GameObject go, bool state)
+		private void OnSelectName(GameObject go, bool state)
 		{
 			if (state == false)
 			{
-				Prog_CheckeName();
+				CheckeName();
 			}
 			else
 			{
@@ -275,11 +275,11 @@ namespace BririBex
 			}
 		}
 		
-		private void Prog_OnSelectPwd(GameObject go, bool state)
+		private void OnSelectPwd(GameObject go, bool state)
 		{
 			if (state == false)
 			{
-				Prog_CheckPwd();
+				CheckPwd();
 			}
 			else
 			{
@@ -291,7 +291,7 @@ namespace BririBex
 			}
 		}
 		
-		void Prog_PopListCallBack()
+		void PopListCallBack()
 		{
 			_loginName.value = _userlist.value;
 			_loginName.transform.Find("message").GetComponent<UILabel>().text = string.Empty;
@@ -307,7 +307,7 @@ namespace BririBex
 				_remember.value = abc.Contains(_loginName.value);
 			}
 
-			Prog_CheckeName();
+			CheckeName();
 			// A password is filled only when the chosen name is a saved account and is also in the
 			// remembered-names list in PlayerPrefs. The plain password wins when present, and the
 			// stored hash is used when it is empty.
@@ -321,7 +321,7 @@ namespace BririBex
 				{
 					_loginPwd.value = _accounts[_loginName.value].PSW;
 				}
-				Prog_CheckPwd();
+				CheckPwd();
 			}
 			else
 			{
@@ -337,7 +337,7 @@ namespace BririBex
 	        }
 		}
 
-		public void Prog_ShowUI(Dictionary<string, RALREVANAccount> accounts)
+		public void ShowUI(Dictionary<string, RALREVANAccount> accounts)
 		{
 			_accounts = accounts;
 			_view.SetActive(true);
@@ -416,7 +416,7 @@ namespace BririBex
 				_remember.value = input_rember_me.ToLower().Contains("true");
 			}
 
-			Prog_Change(_loginName.value);
+			Change(_loginName.value);
 			// The drop-down is shown only when there are at least two names to choose from.
 			if(_userlist.items.Count>1)
 			{
@@ -448,7 +448,7 @@ namespace BririBex
 		/// but an input name is stored, that preference is deleted so it is not reused next time.
 		/// The password is always blanked when remember is off.
 		/// </summary>
-		public void Prog_Change(string name)
+		public void Change(string name)
 		{
 			foreach (string key in _accounts.Keys)
 			{
@@ -497,15 +497,15 @@ namespace BririBex
 			}
 		}
 		
-		private void Prog_LoginClick(GameObject go)
+		private void LoginClick(GameObject go)
 		{
 			UIInput.selection = null;
-			Prog_LoginClick();
+			LoginClick();
 		}
 
-		private void Prog_LoginClick()
+		private void LoginClick()
 		{
-			if (Prog_CheckeName() && Prog_CheckPwd())
+			if (CheckeName() && CheckPwd())
 			{
 				string userName = _loginName.value;
 				string pwd = _loginPwd.value;
@@ -522,7 +522,7 @@ namespace BririBex
 				}
 				
 				if (login != null)
-					login(Prog_namechange(userName), pwd, _remember.value);
+					login(namechange(userName), pwd, _remember.value);
 			}
 		}
 		
@@ -530,7 +530,7 @@ namespace BririBex
 		/// Maps the typed name to the saved account's exact casing. With no match, the name is
 		/// returned unchanged.
 		/// </summary>
-		private string Prog_namechange(string name)
+		private string namechange(string name)
 		{
 			foreach (RALREVANAccount acc in _accounts.Values)
 			{
@@ -547,30 +547,30 @@ namespace BririBex
 		/// The mask alpha is changed only when the click came from the main login panel. The phone
 		/// panel and the forget-account button leave it as it is.
 		/// </summary>
-		private void Prog_GetClick(GameObject go)
+		private void GetClick(GameObject go)
 		{
 			if (getPwd != null)
 			{
 				if(go.transform.parent.name.Equals("Panel_win"))
 				{
-					SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
+					SSWYUIMask.Instance.SetMaskAlpha(200);
 				}
 				getPwd();
 			}
 		}
 
-		public override void Prog_Hide()
+		public override void Hide()
 		{
 			_isShow = false;
-			Prog_SetLoginState(_isShow);
-			base.Prog_Hide();
+			SetLoginState(_isShow);
+			base.Hide();
 		}
-		private void Prog_InitLogin()
+		private void InitLogin()
 		{
 			_loginPwd.value = string.Empty;
 		}
 		
-		private bool Prog_CheckeName()
+		private bool CheckeName()
 		{
 			bool flag = false;
 			GameObject alert = _loginName.transform.Find("alert").gameObject;
@@ -593,7 +593,7 @@ namespace BririBex
 			return flag;
 		}
 		
-		private bool Prog_CheckPwd()
+		private bool CheckPwd()
 		{
 			bool flag = false;
 			GameObject alert = _loginPwd.transform.Find("alert").gameObject;
@@ -638,7 +638,7 @@ namespace BririBex
 		/// <summary>
 		/// 用户名输入框中有换行，删除换行部分；未记住的账号清空密码输入框
 		/// </summary>
-		private void Prog_OnValueChange()
+		private void OnValueChange()
 		{
 			string name = _loginName.value;
 			if (PlayerPrefs.HasKey("loginname"))
@@ -671,7 +671,7 @@ namespace BririBex
 			}
 		}
 
-		public void Prog_HideBackAndExitBtn()
+		public void HideBackAndExitBtn()
 		{
 			if (_view != null)
 			{
@@ -679,12 +679,12 @@ namespace BririBex
 			}
 		}
 
-		public void Prog_ShowLogin(GameObject go)
+		public void ShowLogin(GameObject go)
 		{
-			Prog_SetLoginState(true);
+			SetLoginState(true);
 		}
 				
-		public void Prog_SetLoginState(bool flag)
+		public void SetLoginState(bool flag)
 		{
 			GameObject btnLoginShow = _phone.Find("btn_Show").gameObject;
 			btnLoginShow.gameObject.SetActive(!flag);
@@ -696,7 +696,7 @@ namespace BririBex
 		/// Unticking remember removes the current name from the stored list and rewrites the list
 		/// with a trailing comma after each item. Ticking it adds nothing here.
 		/// </summary>
-		private void Prog_OnUIToggleChange(GameObject go, bool state)
+		private void OnUIToggleChange(GameObject go, bool state)
 		{
 			if (!state && PlayerPrefs.HasKey("loginname"))
 			{
@@ -721,7 +721,7 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_QuickStart(GameObject go)
+		private void QuickStart(GameObject go)
 		{
 			if (go != null)
 			{
@@ -745,7 +745,7 @@ namespace BririBex
 		/// classes used: digits, lowercase, uppercase, and other. For example, "abc123XY" gives 3
 		/// and "abcdefg" gives 1.
 		/// </summary>
-		private int Prog_CheckPasswordSafe(string pwd)
+		private int CheckPasswordSafe(string pwd)
 		{
 			int cnt = 0;
 			if (pwd.Length <= 6)
@@ -782,13 +782,13 @@ namespace BririBex
 			return cnt;
 		}
 
-		private void Prog_ShowProtocol(GameObject go)
+		private void ShowProtocol(GameObject go)
 		{
 			RALREVANAssetsManager.Asset asset = RALREVANAssetsManager.Instance.SvrConfig [100100021];
 			Application.OpenURL (asset.url);
 		}
 
-		private bool Prog_CheckRegularMessage(string msg, string regularstr)
+		private bool CheckRegularMessage(string msg, string regularstr)
 		{
 			Match m = Regex.Match(msg, regularstr);
 			
@@ -801,7 +801,7 @@ namespace BririBex
 		/// limit. Returns an error text, or null on success. Only on success is the name handed to
 		/// onCheckName for a further check.
 		/// </summary>
-		public string Prog_CheckUserName(string str)
+		public string CheckUserName(string str)
 		{
 			// This raw-length check runs before weighting. A 2-character name like "ab" passes,
 			// and 8 CJK characters fail in the loop at the 8th.
@@ -815,15 +815,15 @@ namespace BririBex
 			for (int i = 0; i < str.Length; i++)
 			{
 				string strtmp = str.Substring(i, 1);
-				if (Prog_CheckRegularMessage(strtmp, "^[0-9a-zA-Z_]+$"))
+				if (CheckRegularMessage(strtmp, "^[0-9a-zA-Z_]+$"))
 				{
 					num += 1;
 				}
-				else if (Prog_CheckRegularMessage(strtmp, "^[一-龥]+$"))
+				else if (CheckRegularMessage(strtmp, "^[一-龥]+$"))
 				{
 					num += 2;
 				}
-				else if (Prog_CheckRegularMessage(strtmp, "^[豈-鶴]+$"))
+				else if (CheckRegularMessage(strtmp, "^[豈-鶴]+$"))
 				{
 					num += 2;
 				}
@@ -850,7 +850,7 @@ namespace BririBex
 		/// Expects state "0", "1" or "2". "2" clears the alert. Any other value leaves the field as
 		/// it is.
 		/// </summary>
-		public void Prog_UpdateCheckUserNameMsg(string state)
+		public void UpdateCheckUserNameMsg(string state)
 		{
 			GameObject alert = _nick.transform.Find("alert").gameObject;
 			UILabel message = _nick.transform.Find("message").GetComponent<UILabel>();
@@ -881,7 +881,7 @@ namespace BririBex
 		/// Registration allows 7 to 12 characters, stricter than the login limit of 16. The
 		/// punctuation check runs last, so its message replaces any length message.
 		/// </summary>
-		private string Prog_CheckPwd(string pwd)
+		private string CheckPwd(string pwd)
 		{
 			string tip = string.Empty;
 			
@@ -901,7 +901,7 @@ namespace BririBex
 			return tip;
 		}
 
-		private void Prog_OnPasswordValueChange()
+		private void OnPasswordValueChange()
 		{
 			string name = _loginPwd.value;
 			if (name.Length > 0)
@@ -926,13 +926,13 @@ namespace BririBex
 		/// Level 0 and level 1 both show the low marker, so an empty or short password still
 		/// displays low.
 		/// </summary>
-		private void Prog_OnPasswordChange()
+		private void OnPasswordChange()
 		{
 			Transform trans = _register.Find("safelevel");
 			GameObject low = trans.Find("1").gameObject;
 			GameObject middle = trans.Find("2").gameObject;
 			GameObject high = trans.Find("3").gameObject;
-			int state = Prog_CheckPasswordSafe(_password.value);
+			int state = CheckPasswordSafe(_password.value);
 			
 			
 			low.gameObject.SetActive(state <= 1);
@@ -941,13 +941,13 @@ namespace BririBex
 		}
 		#endregion
 
-		private void Prog_OnRegisterName(GameObject go, bool state)
+		private void OnRegisterName(GameObject go, bool state)
 		{
 			GameObject alert = _nick.transform.Find("alert").gameObject;
 			UILabel message = _nick.transform.Find("message").GetComponent<UILabel>();
 			if (state == false)
 			{
-				string msg = Prog_CheckUserName(_nick.value);
+				string msg = CheckUserName(_nick.value);
 				
 				if (!string.IsNullOrEmpty(msg))
 				{
@@ -971,7 +971,7 @@ namespace BririBex
 			
 		}
 
-		private void Prog_CheckRegisterName()
+		private void CheckRegisterName()
 		{
 			GameObject alert = _nick.transform.Find("alert").gameObject;
 			UILabel message = _nick.transform.Find("message").GetComponent<UILabel>();
@@ -983,13 +983,13 @@ namespace BririBex
 			}
 		}
 		
-		private void Prog_OnRegisterPwd(GameObject go, bool state)
+		private void OnRegisterPwd(GameObject go, bool state)
 		{
 			GameObject alert = _password.transform.Find("alert").gameObject;
 			UILabel message = _password.transform.Find("message").GetComponent<UILabel>();
 			if (state == false)
 			{
-				string msg = Prog_CheckPwd(_password.value);
+				string msg = CheckPwd(_password.value);
 				
 				if (string.Empty.Equals(msg))
 				{
@@ -1013,7 +1013,7 @@ namespace BririBex
 			
 		}
 		
-		private void Prog_OnRegisterConfirm(GameObject go, bool state)
+		private void OnRegisterConfirm(GameObject go, bool state)
 		{
 			GameObject alert = _cpwd.transform.Find("alert").gameObject;
 			UILabel message = _cpwd.transform.Find("message").GetComponent<UILabel>();
@@ -1041,7 +1041,7 @@ namespace BririBex
 			
 		}
 		
-		private void Prog_OnRegisterNick(GameObject go, bool state)
+		private void OnRegisterNick(GameObject go, bool state)
 		{
 			GameObject alert = _name.transform.Find("alert").gameObject;
 			UILabel message = _name.transform.Find("message").GetComponent<UILabel>();
@@ -1074,7 +1074,7 @@ namespace BririBex
 			}
 		}
 		
-		private void Prog_OnRegisterID(GameObject go, bool state)
+		private void OnRegisterID(GameObject go, bool state)
 		{
 			GameObject alert = _id.transform.Find("alert").gameObject;
 			UILabel message = _id.transform.Find("message").GetComponent<UILabel>();
@@ -1111,7 +1111,7 @@ namespace BririBex
 			}
 		}
 		
-		private void Prog_OnRegisterPhone(GameObject go, bool state)
+		private void OnRegisterPhone(GameObject go, bool state)
 		{
 			GameObject alert = _phoneNum.transform.Find("alert").gameObject;
 			UILabel message = _phoneNum.transform.Find("message").GetComponent<UILabel>();
@@ -1153,13 +1153,13 @@ namespace BririBex
 		/// ahead only when the required fields are filled, the agreement is ticked, and no required
 		/// field shows a message. The phone number is sent but not validated here.
 		/// </summary>
-		private void Prog_OnRegister(GameObject go)
+		private void OnRegister(GameObject go)
 		{
-			Prog_CheckRegisterName();
-			Prog_OnRegisterPwd(_password.gameObject, false);
-			Prog_OnRegisterConfirm(_cpwd.gameObject, false);
-			Prog_OnRegisterNick(_name.gameObject, false);
-			Prog_OnRegisterID(_id.gameObject, false);
+			CheckRegisterName();
+			OnRegisterPwd(_password.gameObject, false);
+			OnRegisterConfirm(_cpwd.gameObject, false);
+			OnRegisterNick(_name.gameObject, false);
+			OnRegisterID(_id.gameObject, false);
 			
 			if (!string.IsNullOrEmpty(_nick.value) && !string.IsNullOrEmpty(_password.value) &&
 			    !string.IsNullOrEmpty(_cpwd.value) && !string.IsNullOrEmpty(_name.value) &&
@@ -1201,7 +1201,7 @@ namespace BririBex
 		}
 
 		//NGUI版本4.6.3及其以下版本，EventTrigger对象上挂上BoxCollider和UIKeyNavigation组件后报错， 遂加此方法
-		private void Prog_AddUIKeyNavigation(UIInput obj) {
+		private void AddUIKeyNavigation(UIInput obj) {
 			if (!obj.GetComponent<UIKeyNavigation>())
 			{
 				obj.gameObject.AddComponent<UIKeyNavigation>();
@@ -1212,7 +1212,7 @@ namespace BririBex
 		/// Clears the value and hides the alert but leaves the message object active with empty
 		/// text.
 		/// </summary>
-		public void Prog_CancleInput(UIInput inputText)
+		public void CancleInput(UIInput inputText)
 		{
 			inputText.value = string.Empty;
 			
@@ -1224,23 +1224,23 @@ namespace BririBex
 			message.text = string.Empty;
 		}
 
-		private void Prog_ShowRegister(GameObject go)
+		private void ShowRegister(GameObject go)
 		{
 			_register.gameObject.SetActive(true);
-			Prog_CancleInput(_nick);
-			Prog_CancleInput(_password);
-			Prog_CancleInput(_cpwd);
-			Prog_CancleInput(_name);
-			Prog_CancleInput(_id);
-			Prog_CancleInput(_phoneNum);
-			Prog_OnPasswordChange();
+			CancleInput(_nick);
+			CancleInput(_password);
+			CancleInput(_cpwd);
+			CancleInput(_name);
+			CancleInput(_id);
+			CancleInput(_phoneNum);
+			OnPasswordChange();
 			//添加键盘右下按键；
-			Prog_AddUIKeyNavigation(_nick);
-			Prog_AddUIKeyNavigation(_password);
-			Prog_AddUIKeyNavigation(_cpwd);
-			Prog_AddUIKeyNavigation(_name);
-			Prog_AddUIKeyNavigation(_id);
-			Prog_AddUIKeyNavigation(_phoneNum);
+			AddUIKeyNavigation(_nick);
+			AddUIKeyNavigation(_password);
+			AddUIKeyNavigation(_cpwd);
+			AddUIKeyNavigation(_name);
+			AddUIKeyNavigation(_id);
+			AddUIKeyNavigation(_phoneNum);
 			// Tab moves through the fields in a ring: account, password, confirm, name, ID, phone,
 			// and back to account.
 			_nick.GetComponent<UIKeyNavigation>().onTab = _password.gameObject;
@@ -1252,19 +1252,19 @@ namespace BririBex
 
 			// The mask is locked under "LoginMediator". The exit and hide paths unlock it with the
 			// same key.
-			SSWYUIMask.Instance.Prog_Lock("LoginMediator", 12);
-			SSWYUIMask.Instance.Prog_SetMaskAlpha(180);
+			SSWYUIMask.Instance.Lock("LoginMediator", 12);
+			SSWYUIMask.Instance.SetMaskAlpha(180);
 
-			RALREVANInputMng.instance.Add (_register.Find("btn_exit").gameObject, Prog_ExitRegister);
+			RALREVANInputMng.instance.Add (_register.Find("btn_exit").gameObject, ExitRegister);
 		}
 
-		private void Prog_ExitRegister(GameObject go)
+		private void ExitRegister(GameObject go)
 		{
 			_register.gameObject.SetActive(false);
-			SSWYUIMask.Instance.Prog_UnLock("LoginMediator");
+			SSWYUIMask.Instance.UnLock("LoginMediator");
 		}
 
-		public void Prog_ShowRelogin(string name)
+		public void ShowRelogin(string name)
 		{
 			_loginName.value = name;
 		}
@@ -1273,7 +1273,7 @@ namespace BririBex
 		/// <summary>
 		/// Destroys the open drop-down object, if any, so it does not remain on screen.
 		/// </summary>
-		public void Prog_PauseHideUserlist()
+		public void PauseHideUserlist()
 		{
 			if (_view != null && _userlist != null)
 			{
@@ -1294,10 +1294,10 @@ namespace BririBex
 		/// <summary>
 		///微信授权：显示多账号界面
 		/// </summary>
-		public void Prog_ShowMultipleAccount()
+		public void ShowMultipleAccount()
 		{	//一定要显示
-			SSWYUIMask.Instance.Prog_UnLock("registByWechat");	
-			SSWYUILoading.Instance.Prog_Hide ("registByWechat");
+			SSWYUIMask.Instance.UnLock("registByWechat");	
+			SSWYUILoading.Instance.Hide ("registByWechat");
 
 			RALREVANAccountPController accountProxy = GameFacade.Instance.RetrieveProxy("AccountProxy") as RALREVANAccountPController;
 
@@ -1343,7 +1343,7 @@ namespace BririBex
 						// when there are exactly two.
 						goAccount.transform.Find ("id").GetComponent<UILabel> ().text = i + "_" + WxLoginAccount.login_type;
 
-						EffectButtonEvent.SetButtonCallBack (goAccount, true, Prog_OnClickFastLoginSeltAccount, true);
+						EffectButtonEvent.SetButtonCallBack (goAccount, true, OnClickFastLoginSeltAccount, true);
 
 
 						tmpParent.Find ("Account_" + i).gameObject.SetActive (true);
@@ -1356,10 +1356,10 @@ namespace BririBex
 					}
 				}
 				if (WxLoginAccount.login_type == 6) {
-					Prog_ShowUI(accountProxy.Accounts);
+					ShowUI(accountProxy.Accounts);
 				}
 
-				EffectButtonEvent.SetButtonCallBack (panel_SelectAccount.Find ("btn_backoff").gameObject, false, Prog_OnCloseMultAcountUi, true);
+				EffectButtonEvent.SetButtonCallBack (panel_SelectAccount.Find ("btn_backoff").gameObject, false, OnCloseMultAcountUi, true);
 				panel_SelectAccount.Find ("btn_backoff");
 				panel_SelectAccount.gameObject.SetActive(true);
 			}
@@ -1374,7 +1374,7 @@ namespace BririBex
 			// list was empty.
 			loginPCtr.isShowWeChatAccount = panel_SelectAccount.gameObject.activeSelf;
 		}
-		private void Prog_OnCloseMultAcountUi(GameObject go)
+		private void OnCloseMultAcountUi(GameObject go)
 		{
 			if (_view != null && panel_SelectAccount != null)
 			{
@@ -1382,7 +1382,7 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_OnClickFastLoginSeltAccount(GameObject go)
+		private void OnClickFastLoginSeltAccount(GameObject go)
 		{
 			if (btnClickSeltMultAccount != null) 
 			{
@@ -1394,7 +1394,7 @@ namespace BririBex
 				panel_SelectAccount.gameObject.SetActive (false);
 			}
 		}
-		private void Prog_OnClickregistByWechat(GameObject go)
+		private void OnClickregistByWechat(GameObject go)
 		{
 			if (registByWechat != null) 
 			{

@@ -27,25 +27,25 @@ namespace BririBex
         public string UIname { get { return _uiname; } }
         public string ResourcePath { get { return _resourcepath; } }
 
-        protected override void Prog_Init()
+        protected override void Init()
         {
             _downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, _name, _url_locVr, _version_locVr, ThreadPriority.Low, null);
         }
             
-        protected override void Prog_ReInit()
+        protected override void ReInit()
         {
-            UniProg_LoadTextRes();
+            LoadTextRes();
         }
 
-        protected override void Prog_PostProcess()
+        protected override void PostProcess()
         {
-            UniProg_LoadTextRes();
+            LoadTextRes();
         }
 
         /// <summary>
         /// Unis the load text resource.
         /// </summary>
-        private void UniProg_LoadTextRes()
+        private void LoadTextRes()
         {
             // The text is taken from the bundle only once; later re-inits reuse it but still raise
             // the finish callback.
@@ -82,7 +82,7 @@ namespace BririBex
         /// Unis the unload.
         /// </summary>
         /// <param name="val">If set to <c>true</c> value.</param>
-        public void UniProg_Unload(bool val)
+        public void Unload(bool val)
         {
             if (luaenv != null)
             {

@@ -38,7 +38,7 @@ namespace BririBex
         /// Unis the start loading.
         /// </summary>
         /// <param name="callBack">Call back.</param>
-        public void UniProg_StartLoading(Action<bool> callBack)
+        public void StartLoading(Action<bool> callBack)
         {
             // With no resources registered the callback fires at once with true and no download
             // starts.
@@ -85,7 +85,7 @@ namespace BririBex
         /// Unis the init.
         /// </summary>
         /// <value>The uni prog.</value>
-        public List<RALREVANUpdateAsset> UniProg_Init()
+        public List<RALREVANUpdateAsset> Init()
         {
             // Clears earlier entries and resets the expected count before reparsing, so calling
             // this again rebuilds the list.

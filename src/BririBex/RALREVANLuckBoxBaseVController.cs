@@ -53,7 +53,7 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Hides every prize icon so that only the one picked in Prog_UpdateRward stays visible.
+        /// Hides every prize icon so that only the one picked in UpdateRward stays visible.
         /// </summary>
         public void InitReward()
         {
@@ -94,12 +94,12 @@ namespace BririBex
             this._btnPanel = this._panel.Find("right/panelBtn");
             this._btnPanel.gameObject.SetActive(true);
             this._boxpanel = this._panel.Find("panelBox");
-            this._boxpanel.Find("text/huafeiquan").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
-            this._boxpanel.Find("text/dou").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_03");
+            this._boxpanel.Find("text/huafeiquan").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
+            this._boxpanel.Find("text/dou").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_03");
             this._boxpanel.transform.Find("text/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("290015");
             this._boxpanelAnimalRun = this._panel.Find("panelBoxAnimalRun");
-            this._boxpanelAnimalRun.Find("text/huafeiquan").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
-            this._boxpanelAnimalRun.Find("text/dou").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_03");
+            this._boxpanelAnimalRun.Find("text/huafeiquan").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
+            this._boxpanelAnimalRun.Find("text/dou").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_03");
             // Positions specific to the animal-run panel. The regular box panel keeps the
             // positions from the prefab.
             this._boxpanelAnimalRun.Find("text/huafeiquan").transform.localPosition = new Vector3(50f, 18f, 0f);
@@ -109,7 +109,7 @@ namespace BririBex
             this._btnBox = this._btnPanel.Find("BtnBox").gameObject;
             this._ftableBtnBox = this._btnPanel.Find("ftableBtnBox").gameObject;
             this._ftableBtnBox.gameObject.SetActive(false);
-            UIEventListener.Get(this._btnBox).onPress += new UIEventListener.BoolDelegate(this.Prog_PressBtnBoxEvent);
+            UIEventListener.Get(this._btnBox).onPress += new UIEventListener.BoolDelegate(this.PressBtnBoxEvent);
             this._progressinfo = this._btnBox.transform.Find("info").GetComponent<UILabel>();
             this._rewardlable = this._endpanel.Find("chest/chest_ui/Reward/count").GetComponent<UILabel>();
             this._rewardPx = this._endpanel.Find("chest/chest_ui/Reward/pangxie").gameObject;
@@ -117,7 +117,7 @@ namespace BririBex
             this._rewardbisaipai = this._endpanel.Find("chest/chest_ui/Reward/bisaiquan").gameObject;
             this._rewardLpA = this._endpanel.Find("chest/chest_ui/Reward/lpA").gameObject;
             this._rewardLpB = this._endpanel.Find("chest/chest_ui/Reward/lpB").gameObject;
-            this._rewardPx.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            this._rewardPx.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
             this._rewardRedDiamond = this._endpanel.Find("chest/chest_ui/Reward/reddiam").gameObject;
             this._rewardBlueDiamond = this._endpanel.Find("chest/chest_ui/Reward/bluediam").gameObject;
             this._rewardShiwu = this._endpanel.Find("chest/chest_ui/Reward/shiwuAward").gameObject;
@@ -135,7 +135,7 @@ namespace BririBex
             this._effectLpB = this._endpanel.Find("chest/chest_ui/Reward_partical/lpB").gameObject;
             this._effectBlueDiamond = this._endpanel.Find("chest/chest_ui/Reward_partical/bluedia").gameObject;
             this._effectRedDiamond = this._endpanel.Find("chest/chest_ui/Reward_partical/reddia").gameObject;
-            this._effectPangxie.GetComponent<ParticleSystem>().GetComponent<Renderer>().material.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            this._effectPangxie.GetComponent<ParticleSystem>().GetComponent<Renderer>().material.mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
             this._effectcoin.SetActive(false);
             this._effectPangxie.SetActive(false);
             this._effectBisaipai.SetActive(false);
@@ -145,11 +145,11 @@ namespace BririBex
             this._effectLpB.SetActive(false);
             this._endpanel.gameObject.SetActive(false);
             // The button panel is hidden at the end even though it was enabled above, so only a
-            // later call such as Prog_ShowUI reveals it.
+            // later call such as ShowUI reveals it.
             this._btnPanel.gameObject.SetActive(false);
         }
 
-        protected void Prog_PressBtnBoxEvent(GameObject go, bool press)
+        protected void PressBtnBoxEvent(GameObject go, bool press)
         {
             if (go != null)
             {
@@ -157,7 +157,7 @@ namespace BririBex
             }
         }
 
-        public virtual void Prog_ShowBoxPanel(bool flag)
+        public virtual void ShowBoxPanel(bool flag)
         {
             if (this._view != null)
             {
@@ -170,21 +170,21 @@ namespace BririBex
         /// Resets to the idle state with the button panel shown and the end panel closed, and then
         /// hides the whole view.
         /// </summary>
-        public void Prog_HideEffect()
+        public void HideEffect()
         {
-            this.Prog_ShowBoxPanel(false);
+            this.ShowBoxPanel(false);
             this._btnPanel.gameObject.SetActive(true);
             this._effectbox.SetActive(false);
             this._effectbg.SetActive(false);
             this._endpanel.gameObject.SetActive(false);
-            this.Prog_Hide();
+            this.Hide();
         }
 
-        public virtual void Prog_InitSet()
+        public virtual void InitSet()
         {
         }
 
-        public virtual void Prog_LuckBoxMisson(LuckWheel luckwheel, bool isGame)
+        public virtual void LuckBoxMisson(LuckWheel luckwheel, bool isGame)
         {
             this._btnBox.gameObject.SetActive(true);
             this._progressinfo.gameObject.SetActive(true);
@@ -216,7 +216,7 @@ namespace BririBex
         /// Same layout as the overload above, but the caller supplies the remaining count and texts
         /// 270005 to 270008 are used.
         /// </summary>
-        public virtual void Prog_LuckBoxMisson(LuckWheel luckwheel, int lastCount, bool isGame)
+        public virtual void LuckBoxMisson(LuckWheel luckwheel, int lastCount, bool isGame)
         {
             this._btnBox.gameObject.SetActive(true);
             this._progressinfo.gameObject.SetActive(true);
@@ -245,14 +245,14 @@ namespace BririBex
         /// Both coroutines run on Main.instance, so they keep going even if this view is hidden.
         /// Nothing happens when there is no luck wheel.
         /// </summary>
-        public virtual void Prog_PlayEffect()
+        public virtual void PlayEffect()
         {
             try
             {
                 LuckWheel luckWheel = GameClient.GetLuckWheel();
                 if (luckWheel != null)
                 {
-                    this.Prog_ShowBoxPanel(false);
+                    this.ShowBoxPanel(false);
                     this._btnPanel.gameObject.SetActive(false);
                     Main.instance.StartCoroutine(this.WaitForFirstOver());
                     Main.instance.StartCoroutine(this.PlayLuckBoxSound());
@@ -263,7 +263,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_PlayNext()
+        public void PlayNext()
         {
             Main.instance.StartCoroutine(this.WaitForSecondOver());
         }
@@ -272,13 +272,13 @@ namespace BririBex
         /// A disabled button is dimmed to 40% alpha and its collider is turned off so it cannot be
         /// pressed. Disabling it also closes the box panel.
         /// </summary>
-        public virtual void Prog_SetBtnBoxAlpha(bool isCanClick)
+        public virtual void SetBtnBoxAlpha(bool isCanClick)
         {
             float num = 1f;
             if (!isCanClick)
             {
                 num = 0.4f;
-                this.Prog_ShowBoxPanel(false);
+                this.ShowBoxPanel(false);
             }
             // Alpha is set on the whole button panel, so dimming one button also dims the exchange
             // button that shares the panel.
@@ -286,24 +286,24 @@ namespace BririBex
             this._btnBox.GetComponent<Collider>().enabled = isCanClick;
         }
 
-        public virtual void Prog_SetBtnDuihuanHuafeiAlpha(bool isCanClick)
+        public virtual void SetBtnDuihuanHuafeiAlpha(bool isCanClick)
         {
             float num = 1f;
             if (!isCanClick)
             {
                 num = 0.4f;
-                this.Prog_SetDuiHuaFeiPopActive(false);
+                this.SetDuiHuaFeiPopActive(false);
             }
             this._btnPanel.GetComponent<UIWidget>().alpha = num;
-            this.Prog_SetBtnDuihuanHuafeiEnable(isCanClick);
+            this.SetBtnDuihuanHuafeiEnable(isCanClick);
         }
 
-        public virtual void Prog_SetBtnDuihuanHuafeiEnable(bool isCanClick)
+        public virtual void SetBtnDuihuanHuafeiEnable(bool isCanClick)
         {
             this._btnDuihuan.GetComponent<Collider>().enabled = isCanClick;
         }
 
-        public virtual void Prog_SetDuiHuaFeiPopActive(bool isactive)
+        public virtual void SetDuiHuaFeiPopActive(bool isactive)
         {
             if (this._view != null)
             {
@@ -315,19 +315,19 @@ namespace BririBex
                 {
                     this._pop.GetComponent<Animation>().Play("btnDuihuan_pop_appear");
                 }
-                this.Prog_UpdateHuafeiPopLabel();
+                this.UpdateHuafeiPopLabel();
             }
         }
 
-        public virtual void Prog_SetDuiHuanHuafeiPanelActive(bool active)
+        public virtual void SetDuiHuanHuafeiPanelActive(bool active)
         {
         }
 
-        public virtual void Prog_SetFtableBtnBox(Transform par)
+        public virtual void SetFtableBtnBox(Transform par)
         {
         }
 
-        public virtual void Prog_SetHuafeiAchorData()
+        public virtual void SetHuafeiAchorData()
         {
             if (this._view != null)
             {
@@ -341,21 +341,21 @@ namespace BririBex
             }
         }
 
-        public virtual void Prog_SetLuckBoxButtonPanelDepth(int depth)
+        public virtual void SetLuckBoxButtonPanelDepth(int depth)
         {
             this._panel.Find("right").GetComponent<UIPanel>().depth = depth;
         }
 
-        public virtual void Prog_SetLuckBoxButtonRenderQ(int renderQ)
+        public virtual void SetLuckBoxButtonRenderQ(int renderQ)
         {
             this._panel.Find("right").GetComponent<UIPanel>().startingRenderQueue = renderQ;
         }
 
-        public virtual void Prog_SetNextValue(int val)
+        public virtual void SetNextValue(int val)
         {
         }
 
-        public virtual void Prog_SetRewardpartical(AwardKinds kinds)
+        public virtual void SetRewardpartical(AwardKinds kinds)
         {
             this.InitRewardPartial();
             switch (kinds)
@@ -385,7 +385,7 @@ namespace BririBex
             }
         }
 
-        public virtual void Prog_ShowBoxPanelAnimalRun(bool flag)
+        public virtual void ShowBoxPanelAnimalRun(bool flag)
         {
             if (this._view != null)
             {
@@ -394,7 +394,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             this._btnPanel.gameObject.SetActive(true);
         }
@@ -402,14 +402,14 @@ namespace BririBex
         /// <summary>
         /// With no luck wheel, the button is always hidden whatever the flag is.
         /// </summary>
-        public virtual void Prog_UpdateButton(bool flag)
+        public virtual void UpdateButton(bool flag)
         {
             if (this._view != null)
             {
                 LuckWheel luckWheel = GameClient.GetLuckWheel();
                 if (luckWheel == null)
                 {
-                    this.Prog_ShowBoxPanel(false);
+                    this.ShowBoxPanel(false);
                     this._btnBox.gameObject.SetActive(false);
                 }
                 else
@@ -419,7 +419,7 @@ namespace BririBex
             }
         }
 
-        public virtual void Prog_UpdateHuafeiPopLabel()
+        public virtual void UpdateHuafeiPopLabel()
         {
             if (this._view != null)
             {
@@ -428,7 +428,7 @@ namespace BririBex
             }
         }
 
-        public virtual void Prog_UpdateHuafeiProgress()
+        public virtual void UpdateHuafeiProgress()
         {
             if (this._view != null)
             {
@@ -449,7 +449,7 @@ namespace BririBex
             }
         }
 
-        public virtual void Prog_UpdateProcess()
+        public virtual void UpdateProcess()
         {
             if (this._view != null)
             {
@@ -465,19 +465,19 @@ namespace BririBex
                     int lastCount = luckWheel.gamecount - luckWheel.cur_value;
                     if (luckWheel.wh_type == 0)
                     {
-                        this.Prog_LuckBoxMisson(luckWheel, lastCount, false);
+                        this.LuckBoxMisson(luckWheel, lastCount, false);
                     }
                     else if (luckWheel.wh_type == 1)
                     {
-                        this.Prog_LuckBoxMisson(luckWheel, false);
+                        this.LuckBoxMisson(luckWheel, false);
                     }
                     else if (luckWheel.wh_type == 2)
                     {
-                        this.Prog_LuckBoxMisson(luckWheel, lastCount, true);
+                        this.LuckBoxMisson(luckWheel, lastCount, true);
                     }
                     else if (luckWheel.wh_type == 3)
                     {
-                        this.Prog_LuckBoxMisson(luckWheel, true);
+                        this.LuckBoxMisson(luckWheel, true);
                     }
                 }
                 else
@@ -492,7 +492,7 @@ namespace BririBex
         /// LuckBoxProxy, while the particle effect uses the luck wheel's award_type, so both
         /// sources must agree for the icon and the effect to match.
         /// </summary>
-        public virtual void Prog_UpdateRward()
+        public virtual void UpdateRward()
         {
             LuckWheel luckWheel = GameClient.GetLuckWheel();
             RALREVANLuckBoxPController controller = GameFacade.Instance.RetrieveProxy("LuckBoxProxy") as RALREVANLuckBoxPController;
@@ -560,7 +560,7 @@ namespace BririBex
             RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(musicName4), false);
         }
 
-        public virtual void Prog_PopFtableBoxTips(bool active)
+        public virtual void PopFtableBoxTips(bool active)
         {
         }
 
@@ -576,7 +576,7 @@ namespace BririBex
             try
             {
                 LuckWheel luckWheel = GameClient.GetLuckWheel();
-                this.Prog_SetRewardpartical((AwardKinds) luckWheel.award_type);
+                this.SetRewardpartical((AwardKinds) luckWheel.award_type);
                 this._endpanel.gameObject.SetActive(true);
                 this._endpanel.transform.Find("chest").gameObject.SetActive(true);
                 this._effectbox.SetActive(true);
@@ -592,7 +592,7 @@ namespace BririBex
             float time = 0f;
             try
             {
-                this.Prog_ShowBoxPanel(false);
+                this.ShowBoxPanel(false);
                 // The wait below lasts one full length of the current state on layer 0. If the
                 // Animator lookup throws, time stays 0 and the sequence moves straight on to the
                 // second stage.
@@ -604,7 +604,7 @@ namespace BririBex
             yield return new WaitForSeconds(time);
             try
             {
-                this.Prog_ShowBoxPanel(false);
+                this.ShowBoxPanel(false);
                 this._btnPanel.gameObject.SetActive(false);
             }
             catch
@@ -612,7 +612,7 @@ namespace BririBex
             }
             // Starts the second stage as a separate coroutine, so this coroutine ends here and the
             // two stages never overlap.
-            this.Prog_PlayNext();
+            this.PlayNext();
         }
 
         /// <summary>
@@ -636,11 +636,11 @@ namespace BririBex
             float time = 0f;
             try
             {
-                this.Prog_ShowBoxPanel(false);
+                this.ShowBoxPanel(false);
                 time = this._effectbg.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
                 // Reward labels are filled in while the background animation plays, so the prize
                 // is visible before PlayBoxEffectFinish is raised.
-                this.Prog_UpdateRward();
+                this.UpdateRward();
             }
             catch
             {
@@ -648,7 +648,7 @@ namespace BririBex
             yield return new WaitForSeconds(time);
             try
             {
-                this.Prog_ShowBoxPanel(false);
+                this.ShowBoxPanel(false);
                 if (this.PlayBoxEffectFinish != null)
                 {
                     this.PlayBoxEffectFinish();

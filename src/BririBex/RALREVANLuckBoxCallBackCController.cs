@@ -25,12 +25,12 @@ namespace BririBex
 				else if (game.CurGame != null)
 				{
 					base.SendNotification("ChallengTaskMediatorsettaskbaractive", false, null);
-					game.CurGame.Prog_End();
+					game.CurGame.End();
 				}
 			}
 			else if (game.CurGame != null)
 			{
-				game.CurGame.Prog_End();
+				game.CurGame.End();
 			}
 			base.SendNotification("LuckBoxMediatorupdatehuafeiprogress", null, null);
 		}

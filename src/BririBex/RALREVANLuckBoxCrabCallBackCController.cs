@@ -10,7 +10,7 @@ namespace BririBex
 			RALREVANGamePController game = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 			if (game.CurGame != null)
 			{
-				game.CurGame.Prog_LuckBoxAwardCallBack();
+				game.CurGame.LuckBoxAwardCallBack();
 			}
 		}
 	}

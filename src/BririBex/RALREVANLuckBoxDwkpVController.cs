@@ -38,7 +38,7 @@ namespace BririBex
             _btnBox.GetComponent<UIPanel>().startingRenderQueue = 500;
             _btnBox.transform.Find("end").localPosition=new Vector3(420f,20f,0f);
             end = _btnBox.transform.Find("end").gameObject;
-            UIEventListener.Get(_btnBox).onPress += Prog_PressBtnBoxEvent;
+            UIEventListener.Get(_btnBox).onPress += PressBtnBoxEvent;
             progressObj = _btnBox.transform.Find("Progress Bar").gameObject;
             progressSlider = progressObj.GetComponent<UISlider>();
             lbProgressLeftNumber = _btnBox.transform.Find("Progress Bar/left").GetComponent<UILabel>();
@@ -46,17 +46,17 @@ namespace BririBex
             _effectbox = _endpanel.Find("chest/chest_effect_animalrun").gameObject;
             _effectbox.SetActive(false);
             countTarget = _btnBox.transform.Find("count").gameObject;
-            // Ten count labels are pre-created; Prog_GetCountObj adds more only when all are
+            // Ten count labels are pre-created; GetCountObj adds more only when all are
             // active.
-            Prog_CreateCounts();
-            Prog_InitSet();
+            CreateCounts();
+            InitSet();
         }
         /// <summary>
         /// 进度条显示初始化
         /// </summary>
-        public override void Prog_InitSet()
+        public override void InitSet()
         {
-            base.Prog_InitSet();
+            base.InitSet();
             LuckWheel luckwheel = GameClient.GetLuckWheel();
             if (luckwheel != null)
             {
@@ -70,14 +70,14 @@ namespace BririBex
         /// <summary>
         /// 创建进度条中的  几
         /// </summary>
-        void Prog_CreateCounts()
+        void CreateCounts()
         {
             for (int i = 0; i < 10; i++)
             {
-                Prog_Create();
+                Create();
             }
         }
-        GameObject Prog_Create()
+        GameObject Create()
         {
             // Clones are hidden and reused, never destroyed here, so the pool only grows.
             GameObject g = GameObject.Instantiate(countTarget);
@@ -92,7 +92,7 @@ namespace BririBex
         /// 获取可以可以复用的对象
         /// </summary>
         /// <returns>The count object.</returns>
-        GameObject Prog_GetCountObj()
+        GameObject GetCountObj()
         {
             for (int i = 0; i < countObjs.Count; i++)
             {
@@ -101,7 +101,7 @@ namespace BririBex
                     return countObjs[i];
                 }
             }
-            return Prog_Create();
+            return Create();
         }
         /// <summary>
         /// 播放动画
@@ -118,7 +118,7 @@ namespace BririBex
             anim["luckbox_num"].normalizedTime = 0;
             anim.Play("luckbox_num");
             // The object is hidden only after the clip's full length, which frees it for reuse by
-            // Prog_GetCountObj.
+            // GetCountObj.
             yield return new WaitForSeconds(waitTime);
             // The null check covers the object being destroyed during the wait.
             if (g != null)
@@ -129,7 +129,7 @@ namespace BririBex
         /// <summary>
         /// 进度条更新
         /// </summary>
-        public override void Prog_UpdateProcess()
+        public override void UpdateProcess()
         {
             if (_view == null)
             {
@@ -150,7 +150,7 @@ namespace BririBex
                 int addValue = luckwheel.cur_value + nextValue - preValue;
                 if (addValue > 0)
                 {
-                    Main.instance.StartCoroutine(Play(Prog_GetCountObj(), addValue));
+                    Main.instance.StartCoroutine(Play(GetCountObj(), addValue));
                 }
 
                 progressSlider.value = (luckwheel.cur_value+nextValue) * 1f / luckwheel.gamecount;
@@ -184,7 +184,7 @@ namespace BririBex
         /// <summary>
         /// 因为多局时后台一次传的是和，所以前端为了实现动画效果自己处理了该值
         /// </summary>
-        public override void Prog_SetNextValue(int val)
+        public override void SetNextValue(int val)
         {
             // Passing 0 resets the pending rounds; any other value adds to them, so several deltas
             // add up before the server total catches up.
@@ -196,7 +196,7 @@ namespace BririBex
             {
                 nextValue += val;
             }
-            Prog_UpdateProcess();
+            UpdateProcess();
         }
     }
 }

@@ -30,7 +30,7 @@ namespace BririBex
             // The base button is hidden and replaced by this game's own BtnBox_hhdz button.
             _btnBox = _btnPanel.Find("BtnBox_hhdz").gameObject;
             end = _btnBox.transform.Find("end").gameObject;
-            UIEventListener.Get(_btnBox).onPress += Prog_PressBtnBoxEvent;
+            UIEventListener.Get(_btnBox).onPress += PressBtnBoxEvent;
             progressObj = _btnBox.transform.Find("Progress Bar").gameObject;
             progressSlider = progressObj.GetComponent<UISlider>();
             lbProgressLeftNumber = _btnBox.transform.Find("Progress Bar/left").GetComponent<UILabel>();
@@ -39,39 +39,39 @@ namespace BririBex
             _effectbox.SetActive(false);
             countTarget = _btnBox.transform.Find("count").gameObject;
             // Ten count labels are pre-created for reuse.
-            Prog_CreateCounts();
-            Prog_InitSet();
+            CreateCounts();
+            InitSet();
         }
         /// <summary>
         /// 进度条显示初始化
         /// </summary>
-        public override void Prog_InitSet()
+        public override void InitSet()
         {
-            base.Prog_InitSet();
+            base.InitSet();
             LuckWheel luckwheel = GameClient.GetLuckWheel();
             if (luckwheel != null)
             {
                 // The starting value comes from the current wheel, or is 0 outside a game, so the
                 // first update has a baseline.
-                Prog_SetPreValue(luckwheel.cur_value);
+                SetPreValue(luckwheel.cur_value);
                 
             }
             else
             {
-                Prog_SetPreValue(0); //不在牌局中
+                SetPreValue(0); //不在牌局中
             }
         }
         /// <summary>
         /// 创建进度条中的  几
         /// </summary>
-        void Prog_CreateCounts()
+        void CreateCounts()
         {
             for (int i = 0; i < 10; i++)
             {
-                Prog_Create();
+                Create();
             }
         }
-        GameObject Prog_Create()
+        GameObject Create()
         {
             // Pool objects are created under the button with unit scale and zero offset, so every
             // label starts at the same spot.
@@ -87,7 +87,7 @@ namespace BririBex
         /// 获取可以可以复用的对象
         /// </summary>
         /// <returns>The count object.</returns>
-        GameObject Prog_GetCountObj()
+        GameObject GetCountObj()
         {
             // The first inactive label is reused; a new one is created only when all are busy.
             for (int i = 0; i < countObjs.Count; i++)
@@ -97,7 +97,7 @@ namespace BririBex
                     return countObjs[i];
                 }
             }
-            return Prog_Create();
+            return Create();
         }
         /// <summary>
         /// 播放动画
@@ -124,7 +124,7 @@ namespace BririBex
         /// <summary>
         /// 进度条更新
         /// </summary>
-        public override void Prog_UpdateProcess()
+        public override void UpdateProcess()
         {
             if (_view == null)
             {
@@ -158,14 +158,14 @@ namespace BririBex
                 }
                 // preValue only records the value here; this class has no "+n" animation in its
                 // update.
-                Prog_SetPreValue(luckwheel.cur_value);
+                SetPreValue(luckwheel.cur_value);
             }
             else
             {
                 _btnBox.gameObject.SetActive(false);
             }
         }
-        private void Prog_SetPreValue(int val)
+        private void SetPreValue(int val)
         {
             preValue = val;
         }

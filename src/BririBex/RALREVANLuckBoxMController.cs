@@ -58,7 +58,7 @@ namespace BririBex
 		}
 
 		// 界面显示初始化
-		public override void Prog_Init()
+		public override void Init()
 		{
 			GameRoom game_room = GameClient.GetCurGameRoom ();
 			// Room type 5 takes the friend-table box view ahead of any game-type choice.
@@ -66,7 +66,7 @@ namespace BririBex
 				//好友桌的宝箱
 				ViewComponent = new RALREVANFtableLuckBoxVController (RALREVANAssetsManager.Instance.GetUIAsset (SSWYUILib.LuckBox));
 			} else {
-				// Here the view is chosen from the global game id, while Prog_PressBtnBox reads
+				// Here the view is chosen from the global game id, while PressBtnBox reads
 				// the current room's gameid.
 				GameId_Type gameIdType = GlobalVar.GetGameIdType (GlobalVar.GAME_ID);
 				switch (gameIdType) {
@@ -88,35 +88,35 @@ namespace BririBex
 
 			// These three handlers must be removed again in OnRemove with the same view, or the
 			// old view keeps calling into this mediator.
-			ViewComponent.loadFinish += Prog_LoadFinish;
-			ViewComponent.pressBtnBox += Prog_PressBtnBox;
-			ViewComponent.PlayBoxEffectFinish += Prog_PlayBoxEffectFinish;
+			ViewComponent.loadFinish += LoadFinish;
+			ViewComponent.pressBtnBox += PressBtnBox;
+			ViewComponent.PlayBoxEffectFinish += PlayBoxEffectFinish;
 			//初始化显示
-			ViewComponent.Prog_Show(false);
-			base.Prog_Init();
+			ViewComponent.Show(false);
+			base.Init();
 		}
 
 		// 界面移除初始化
 		public override void OnRemove()
 		{
-			ViewComponent.loadFinish -= Prog_LoadFinish;
-			ViewComponent.pressBtnBox -= Prog_PressBtnBox;
-			ViewComponent.PlayBoxEffectFinish -= Prog_PlayBoxEffectFinish;
+			ViewComponent.loadFinish -= LoadFinish;
+			ViewComponent.pressBtnBox -= PressBtnBox;
+			ViewComponent.PlayBoxEffectFinish -= PlayBoxEffectFinish;
 			base.OnRemove();
 		}
 
 		/// <summary>
 		/// UI加载完成回调
 		/// </summary>
-		protected override void Prog_LoadFinish()
+		protected override void LoadFinish()
 		{
 			if (loadFinish != null) {
 				loadFinish ();
 			}
-			base.Prog_LoadFinish();
-			// Progress is drawn only after the view has loaded, since Prog_UpdateProgress needs a
+			base.LoadFinish();
+			// Progress is drawn only after the view has loaded, since UpdateProgress needs a
 			// view and a lucky wheel.
-			Prog_UpdateProgress();
+			UpdateProgress();
 		}
             
 
@@ -155,84 +155,84 @@ namespace BririBex
 		public override void HandleNotification(INotification notification)
 		{
 			// While waiting, notifications are queued for later; LOAD also builds the view first,
-			// so Prog_Init runs for each LOAD received in this state.
+			// so Init runs for each LOAD received in this state.
 			if (waiting)
 			{
 				if (notification.Name.Equals(LOAD)) {
-					Prog_Init ();
+					Init ();
 				}
-				Prog_Enqueue(notification);
+				Enqueue(notification);
 				return;
 			}
 
 			switch (notification.Name)
 			{
 			case LOAD://加载界面
-				ViewComponent.Prog_Show (false);
+				ViewComponent.Show (false);
 				break;
 			case SHOW:
 				// This call is made before the null check below, so SHOW needs a view to exist.
-				ViewComponent.Prog_Show();
+				ViewComponent.Show();
 				if (ViewComponent!=null) {
-					ViewComponent.Prog_ShowUI();
+					ViewComponent.ShowUI();
 				}
 				break;
 			case UPDATEPROGRESS://更新显示
-				Prog_UpdateProgress();
+				UpdateProgress();
 				break;
 			case UPDATEPROGRESSLOCAL:
 				// The body must be a boxed int; any other type throws on the cast.
 				int val = (int)notification.Body;
 
-				Prog_UpdateProgressLocal (val);
+				UpdateProgressLocal (val);
 				break;
 			case CLOSE://关闭界面
 				break;
 			case HIDE://隐藏界面
 				// Closes the box panel before hiding, so the panel does not stay open over a
 				// hidden view.
-				Prog_PressBtnBox(null,false);
-				Prog_Exit();
+				PressBtnBox(null,false);
+				Exit();
 				break;
 			case DESTROY://销毁当前类对象
 				if (ViewComponent != null)
 				{
 					// Releases the "FtableBox" mask lock before the view is destroyed; after this,
 					// any handler that reaches ViewComponent without a null check will throw.
-					SSWYUIMask.Instance.Prog_UnLock("FtableBox");
-					ViewComponent.Prog_Destroy();
+					SSWYUIMask.Instance.UnLock("FtableBox");
+					ViewComponent.Destroy();
 					ViewComponent = null;
 				}
 				break;
 			case INITSET:
 				// No null check here, so INITSET after DESTROY throws.
-				ViewComponent.Prog_InitSet();
+				ViewComponent.InitSet();
                 break;
             case PLAYBOXEFFECT:
 
 				if (ViewComponent != null)
 				{
 				    //关闭电视购物界面
-					Prog_PressBtnBox(null,false);
+					PressBtnBox(null,false);
 					//播放摇奖特效
-					ViewComponent.Prog_PlayEffect();
+					ViewComponent.PlayEffect();
                 }
                 break;
 			case UPDATE_BUTTOTN: //通知更新界面
 				bool isShow = (bool)notification.Body;
 				if (ViewComponent != null)
 				{
-					ViewComponent.Prog_UpdateButton(isShow);
+					ViewComponent.UpdateButton(isShow);
 				}
 				break;
 
 			case HIDEPRESSBOX:
-				Prog_PressBtnBox(null,false);
+				PressBtnBox(null,false);
 				break;
 			case SETBTNBOXENABLE:
 				if (ViewComponent != null)
 				{
-					ViewComponent.Prog_SetBtnBoxAlpha((bool)notification.Body);
+					ViewComponent.SetBtnBoxAlpha((bool)notification.Body);
 				}
 				break;
 
@@ -248,36 +248,36 @@ namespace BririBex
 						RALREVANChallengTaskPController proxy = GameFacade.Instance.RetrieveProxy ("ChallengTaskProxy") as RALREVANChallengTaskPController;
 						//进入了挑战任务,并且是已经领取了话费的情况下需要隐藏兑换话费按钮
 						if (proxy.LpChallengReWu != null && (proxy.LpChallengReWu.rw_state > 0 && proxy.IsGetChallenTaskIng)) {
-							ViewComponent.Prog_SetDuiHuanHuafeiPanelActive (false);
+							ViewComponent.SetDuiHuanHuafeiPanelActive (false);
 						} else {
-							ViewComponent.Prog_SetDuiHuanHuafeiPanelActive (true);
+							ViewComponent.SetDuiHuanHuafeiPanelActive (true);
 						}
 					} else {
-						ViewComponent.Prog_SetDuiHuanHuafeiPanelActive(false);
+						ViewComponent.SetDuiHuanHuafeiPanelActive(false);
 					}
 				}
 				break;
 				case UPDATEHUAFEIPROGRESS:
 				if(ViewComponent!=null)
 					{
-					ViewComponent.Prog_UpdateHuafeiProgress();
+					ViewComponent.UpdateHuafeiProgress();
 					}
 				break;
 			case SETDUIHUAFEIPOPACTIVE:
 				if (ViewComponent != null) {
-					ViewComponent.Prog_SetDuiHuaFeiPopActive ((bool)notification.Body);
+					ViewComponent.SetDuiHuaFeiPopActive ((bool)notification.Body);
 				}
 				break;
 			case SETBTNDUIHUANHUAFEIALPHA:
 				if (ViewComponent != null) {
-                    ViewComponent.Prog_SetBtnDuihuanHuafeiAlpha((bool)notification.Body);
+                    ViewComponent.SetBtnDuihuanHuafeiAlpha((bool)notification.Body);
 				}
 				break;
 			case SETLUCKBOXBUTTONRENDERQ:
 				if (ViewComponent != null) {
 					// Convert.ToInt32 accepts any convertible body, unlike the direct int casts
 					// used for the other notifications.
-					ViewComponent.Prog_SetLuckBoxButtonRenderQ (Convert.ToInt32 (notification.Body));
+					ViewComponent.SetLuckBoxButtonRenderQ (Convert.ToInt32 (notification.Body));
 				}
 				break;
 			case SHOWFRIENDTABLELUCKBOX:
@@ -292,18 +292,18 @@ namespace BririBex
 				break;
 			case SETFTABLEBTNBOXPOSITION:
 				if (ViewComponent != null) {
-					ViewComponent.Prog_SetFtableBtnBox ((Transform)notification.Body);
+					ViewComponent.SetFtableBtnBox ((Transform)notification.Body);
 				}
 				break;
 			case SETFTABLEPOPTIPS:
 				if (ViewComponent != null) {
-					ViewComponent.Prog_PopFtableBoxTips ((bool)notification.Body);
+					ViewComponent.PopFtableBoxTips ((bool)notification.Body);
 				}
 				break;
 			case SETLUCKBOXBUTTONPANELDEPTH:
 				if (ViewComponent != null) {
 					// Unlike the render queue case, this body must be a boxed int.
-					ViewComponent.Prog_SetLuckBoxButtonPanelDepth ((int)notification.Body);
+					ViewComponent.SetLuckBoxButtonPanelDepth ((int)notification.Body);
 				}
 				break;
 			
@@ -328,18 +328,18 @@ namespace BririBex
 
 
 		//退出界面
-		private void Prog_Exit()
+		private void Exit()
 		{
 			// Releases the mask lock held under this mediator's NAME before hiding.
-			SSWYUIMask.Instance.Prog_UnLock(NAME);
+			SSWYUIMask.Instance.UnLock(NAME);
 
-			ViewComponent.Prog_Hide();
+			ViewComponent.Hide();
 		}
 
 		/// <summary>
 		/// 加载类型按钮监听
 		/// </summary>
-		private void Prog_PressBtnBox(GameObject go, bool press)
+		private void PressBtnBox(GameObject go, bool press)
 		{
 			if (ViewComponent != null)
 			{
@@ -352,9 +352,9 @@ namespace BririBex
 				gameIdType = GlobalVar.GetGameIdType (game_room.gameid);
 				if (gameIdType == GameId_Type.DWKP) {
 					//打碗客满需要相关动画处理
-					ViewComponent.Prog_ShowBoxPanelAnimalRun (press);
+					ViewComponent.ShowBoxPanelAnimalRun (press);
 				} else {
-					ViewComponent.Prog_ShowBoxPanel (press);
+					ViewComponent.ShowBoxPanel (press);
 				}
 			}
 		}
@@ -363,7 +363,7 @@ namespace BririBex
 		/// <summary>
 		/// 更新进度显示
 		/// </summary>
-		private void Prog_UpdateProgress()
+		private void UpdateProgress()
 		{
 			// Progress is only redrawn when lucky wheel data exists; otherwise the call does
 			// nothing.
@@ -371,32 +371,32 @@ namespace BririBex
 			if (ViewComponent != null && game_lucky != null)
 			{
 				//更新进度显示
-				ViewComponent.Prog_UpdateProcess();
+				ViewComponent.UpdateProcess();
 			}
 		}
 
 		/// <summary>
 		/// 更新本地资源的进度显示
 		/// </summary>
-		private void Prog_UpdateProgressLocal(int val)
+		private void UpdateProgressLocal(int val)
 		{
 			LuckWheel game_lucky = GameClient.GetLuckWheel();
 			if (ViewComponent != null && game_lucky != null) {
 				//更新进度显示
-				ViewComponent.Prog_SetNextValue (val);
+				ViewComponent.SetNextValue (val);
 			}
 		}
 		/// <summary>
 		/// 开箱子特效播放完成
 		/// </summary>
-		private void Prog_PlayBoxEffectFinish()
+		private void PlayBoxEffectFinish()
 		{
 			// Any exception from hiding the effect or sending the notification is swallowed, so a
 			// failure here skips the "openluckybox" callback without notice.
 			try
 			{
 				//关闭开箱子特效容器
-				ViewComponent.Prog_HideEffect();
+				ViewComponent.HideEffect();
 				SendNotification("openluckybox", LuckyType.AnmitionFinishCallBack);
 			}
 			catch (Exception)

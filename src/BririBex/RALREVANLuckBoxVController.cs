@@ -10,7 +10,7 @@ namespace BririBex
 		}
 
 		/// <summary>
-		/// The exchange button starts hidden; only Prog_SetDuiHuanHuafeiPanelActive shows it.
+		/// The exchange button starts hidden; only SetDuiHuanHuafeiPanelActive shows it.
 		/// </summary>
 		protected override void Prog_InitView ()
 		{
@@ -21,30 +21,30 @@ namespace BririBex
 			_ProgressBar = _btnDuihuan.transform.Find ("Progress Bar");
 
 			_pop = _btnDuihuan.transform.Find ("popRoot");
-			Prog_UpdateHuafeiProgress ();
-			Prog_SetHuafeiAchorData();
-			Prog_UpdateHuafeiPopLabel ();
+			UpdateHuafeiProgress ();
+			SetHuafeiAchorData();
+			UpdateHuafeiPopLabel ();
 			// Removing before adding keeps a single handler when the view is set up again.
-			UIEventListener.Get (_btnDuihuan).onPress -= Prog_OnpressBtnDuiHuafei;
-			UIEventListener.Get (_btnDuihuan).onPress += Prog_OnpressBtnDuiHuafei;
+			UIEventListener.Get (_btnDuihuan).onPress -= OnpressBtnDuiHuafei;
+			UIEventListener.Get (_btnDuihuan).onPress += OnpressBtnDuiHuafei;
 			_btnDuihuan.SetActive (false);
 		}
 
-		public void Prog_OnpressBtnDuiHuafei(GameObject go,bool flag)
+		public void OnpressBtnDuiHuafei(GameObject go,bool flag)
 		{
 			if (_view != null)
 			{
 				// The popup follows the press state: shown while held, hidden on release.
-				Prog_SetDuiHuaFeiPopActive (flag);
+				SetDuiHuaFeiPopActive (flag);
 			}
 		}
 
 		/// <summary>
 		/// 设置兑换话费按钮是否可用
 		/// </summary>
-		public override void Prog_SetDuiHuanHuafeiPanelActive(bool active)
+		public override void SetDuiHuanHuafeiPanelActive(bool active)
 		{
-			base.Prog_SetDuiHuanHuafeiPanelActive (active);
+			base.SetDuiHuanHuafeiPanelActive (active);
 
 			if (_view != null) {
 				// The button shows only when active and GameClient.has_exchange_reco is false; its

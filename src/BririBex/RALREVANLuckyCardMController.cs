@@ -42,25 +42,25 @@ namespace BririBex
 			base.OnRegister();
 		}
 
-		public override void Prog_Init()
+		public override void Init()
 		{
 			this.ViewComponent = new RALREVANLuckyCardVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.LuckyCard));
-			this.ViewComponent.loadFinish += new Action(base.Prog_LoadFinish);
+			this.ViewComponent.loadFinish += new Action(base.LoadFinish);
 			this.ViewComponent.closeView += new Action<GameObject>(this.CloseView);
-			this.ViewComponent.Prog_Show(false);
-			base.Prog_Init();
+			this.ViewComponent.Show(false);
+			base.Init();
 		}
 
 		public override void OnRemove()
 		{
-			this.ViewComponent.loadFinish -= new Action(base.Prog_LoadFinish);
+			this.ViewComponent.loadFinish -= new Action(base.LoadFinish);
 			this.ViewComponent.closeView -= new Action<GameObject>(this.CloseView);
 			base.OnRemove();
 		}
 
 		private void CloseView(GameObject go)
 		{
-			this.Prog_DestroyView();
+			this.DestroyView();
 		}
 
 		public override IList<string> ListNotificationInterests()
@@ -82,21 +82,21 @@ namespace BririBex
 			{
 				if (notification.Name.Equals("LuckyCardMediatorshow"))
 				{
-					this.Prog_Init();
+					this.Init();
 				}
-				base.Prog_Enqueue(notification);
+				base.Enqueue(notification);
 				return;
 			}
 			string name;
 			switch (name = notification.Name)
 			{
 			case "LuckyCardMediatorload":
-				this.Prog_Init();
+				this.Init();
 				break;
 			case "LuckyCardMediatorshow":
 				// The view is dereferenced before the null check below, so a show arriving after
 				// destroy fails here.
-				this.ViewComponent.Prog_Show(true);
+				this.ViewComponent.Show(true);
 				if (this.ViewComponent != null)
 				{
 					string inputMsg = notification.Body.ToString();
@@ -104,7 +104,7 @@ namespace BririBex
 					// The body is converted with Convert.ToInt32 on its string form; a non-numeric
 					// body throws a FormatException.
 					LuckCardItem luckCardItemById = LuckCard.GetLuckCardItemById(Convert.ToInt32(inputMsg));
-					this.ViewComponent.Prog_initData(luckCardItemList, luckCardItemById, new Action(LuckCard.OnGetLuckCardOk));
+					this.ViewComponent.initData(luckCardItemList, luckCardItemById, new Action(LuckCard.OnGetLuckCardOk));
 					// The won-card callback is also handed to the view, so it may run a second
 					// time from the view.
 					LuckCard.OnGetLuckCardOk();
@@ -113,9 +113,9 @@ namespace BririBex
 			case "LuckyCardMediatordestroy":
 				if (this.ViewComponent != null)
 				{
-					this.ViewComponent.Prog_RemoveAllUpdateEventAndCoroutine();
+					this.ViewComponent.RemoveAllUpdateEventAndCoroutine();
 				}
-				this.Prog_DestroyView();
+				this.DestroyView();
 				break;
 			case "LuckyCardMediatorShowA":
 			{
@@ -128,17 +128,17 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_DestroyView()
+		private void DestroyView()
 		{
 			// Null after a first destroy, so a second destroy or close leaves the mask untouched.
 			if (this.ViewComponent != null)
 			{
-				this.ViewComponent.Prog_Destroy();
+				this.ViewComponent.Destroy();
 				this.ViewComponent = null;
 				// The mask is reset and unlocked under this mediator's NAME, which must match the
 				// key used to lock it.
-				SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
-				SSWYUIMask.Instance.Prog_UnLock("LuckyCardMediator");
+				SSWYUIMask.Instance.SetMaskAlpha(200);
+				SSWYUIMask.Instance.UnLock("LuckyCardMediator");
 			}
 		}
 	}

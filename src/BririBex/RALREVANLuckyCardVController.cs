@@ -80,8 +80,8 @@ namespace BririBex
             closeBtn.SetActive(false);
             gotoGetAwardBtn = alertResultRoot.transform.Find("others/gotoGetAwardBtn").gameObject;
             gotoGetAwardBtn.SetActive(true);
-            UIEventListener.Get(closeBtn).onClick = Prog_onCloseBtnClick;
-            EffectButtonEvent.SetButtonCallBack(gotoGetAwardBtn, true, Prog_onGotoGetAwardBtnClick);
+            UIEventListener.Get(closeBtn).onClick = onCloseBtnClick;
+            EffectButtonEvent.SetButtonCallBack(gotoGetAwardBtn, true, onGotoGetAwardBtnClick);
             // Twenty lanterns: indexes 0 to 9 are the left column and 10 to 19 the right column of
             // the same number.
             lanternArr = new GameObject[20];
@@ -93,49 +93,49 @@ namespace BririBex
                 lanternSetOff(lanternArr[i]);
                 lanternSetOff(lanternArr[i + 10]);
             }
-            _view.transform.Find("cardRoot/item/card/item/pangxie/icon0").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
-            _view.transform.Find("cardRoot/item/card/item/pangxie/icon1").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_06");
-            _view.transform.Find("cardRoot/item/card/item/pangxie/icon2").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_07");
-            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon0").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
+            _view.transform.Find("cardRoot/item/card/item/pangxie/icon0").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_05");
+            _view.transform.Find("cardRoot/item/card/item/pangxie/icon1").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_06");
+            _view.transform.Find("cardRoot/item/card/item/pangxie/icon2").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_07");
+            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon0").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_05");
   
-            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon1").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_06");
-            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon2").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_07");
-            SSWYUIMask.Instance.Prog_Lock("LuckyCardMediator", 29);
+            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon1").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_06");
+            _view.transform.Find("alertResultRoot/jiangpin/iconbk/item/pangxie/icon2").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_07");
+            SSWYUIMask.Instance.Lock("LuckyCardMediator", 29);
             _hasClicked = false;
         }
         /// <summary>
         /// Slots 0 to 9 read luckcardList through itemStrArr, so the list needs at least ten
         /// entries. The card animation starts only after the hall reports its init is complete.
         /// </summary>
-        public void Prog_initData(List<LuckCardItem> luckcardList, LuckCardItem itemSelected, Action callBack)
+        public void initData(List<LuckCardItem> luckcardList, LuckCardItem itemSelected, Action callBack)
         {
             onAlertMediatorFinish = callBack;
             var itemStrList = new List<string>();
             foreach (var item in luckcardList)
             {
-                string itemStr = Prog_analyseAwardStr(item);
+                string itemStr = analyseAwardStr(item);
                 itemStrList.Add(itemStr);
             }
             itemStrArr = itemStrList.ToArray();
-            itemStrSelected = Prog_analyseAwardStr(itemSelected);
+            itemStrSelected = analyseAwardStr(itemSelected);
             setAwardUI(getAwardInfo(itemStrSelected));
-            Prog_initCardEventArr();
+            initCardEventArr();
             // Removing before adding keeps repeated calls from subscribing twice, which would
             // start the draw twice.
-            Main.updateEvent -= Prog_checkIsGameHallInitComplete;
-            Main.updateEvent += Prog_checkIsGameHallInitComplete;
+            Main.updateEvent -= checkIsGameHallInitComplete;
+            Main.updateEvent += checkIsGameHallInitComplete;
         }
 
         /// <summary>
         /// Polled every frame until ClientMessageEvent.InitComplete is true. It then starts the
         /// draw once and unsubscribes itself.
         /// </summary>
-        private void Prog_checkIsGameHallInitComplete()
+        private void checkIsGameHallInitComplete()
         {
             if (ClientMessageEvent.InitComplete)
             {
-                Prog_LuckyCardStart();
-                Main.updateEvent -= Prog_checkIsGameHallInitComplete;
+                LuckyCardStart();
+                Main.updateEvent -= checkIsGameHallInitComplete;
             }
         }
 
@@ -143,7 +143,7 @@ namespace BririBex
         /// Builds the "type_value" key that getAwardInfo parses. For example, type 2 with value 30
         /// gives "pangxie_30". Type 3 is always shown as zero beans whatever its value.
         /// </summary>
-        private string Prog_analyseAwardStr(LuckCardItem item)
+        private string analyseAwardStr(LuckCardItem item)
         {
             var itemStr = string.Empty;
             switch (item.item_type)
@@ -178,7 +178,7 @@ namespace BririBex
         /// The template card is hidden and cloned under each slot, cardRoot/card0 to card9. Clones
         /// are set active because the copy keeps the template's inactive state.
         /// </summary>
-        private void Prog_initCardEventArr()
+        private void initCardEventArr()
         {
             cardEventArr = new RALREVANLuckyCardEvent[10];
             var eventer = _view.transform.Find("cardRoot/item/card").gameObject;
@@ -190,9 +190,9 @@ namespace BririBex
                 card.name = "card" + i.ToString();
                 card.SetActive(true);
                 card.AddComponent<UIEventListener>();
-                UIEventListener.Get(card).onClick = Prog_cardOnClick;
+                UIEventListener.Get(card).onClick = cardOnClick;
                 cardEventArr[i] = new RALREVANLuckyCardEvent(card);
-                // Stored negated. Prog_cardOnClick negates it back to get the slot position.
+                // Stored negated. cardOnClick negates it back to get the slot position.
                 cardEventArr[i].shufflePosition = -1 * cardtransform.transform.localPosition;
                 cardEventArr[i].SetAwardUI(getAwardInfo(itemStrArr[i]));
                 cardEventArr[i].EnableAward();
@@ -202,7 +202,7 @@ namespace BririBex
 
         #region UI控件回调处理
 
-        private void Prog_onCloseBtnClick(GameObject go)
+        private void onCloseBtnClick(GameObject go)
         {
             if (go != null)
             {
@@ -213,7 +213,7 @@ namespace BririBex
             RALREVANAudioClipManager.Instance.PlayBKSoundStart(49000001, true);
         }
 
-        private void Prog_onGotoGetAwardBtnClick(GameObject go)
+        private void onGotoGetAwardBtnClick(GameObject go)
         {
             if (go != null)
             {
@@ -222,8 +222,8 @@ namespace BririBex
             // Removing before adding keeps repeated clicks from stacking finish handlers on the
             // shared mediator.
             var awardMediator = GameFacade.Instance.RetrieveMediator("AwardMediator") as RALREVANAwardMController;
-            awardMediator.finish -= Prog_DealCallBack;
-            awardMediator.finish += Prog_DealCallBack;
+            awardMediator.finish -= DealCallBack;
+            awardMediator.finish += DealCallBack;
             GameFacade.Instance.SendNotification("opengetaward");
             
             RALREVANAudioClipManager.Instance.StopSound(49000202);
@@ -231,7 +231,7 @@ namespace BririBex
 
         }
 
-        private void Prog_DealCallBack(bool flag)
+        private void DealCallBack(bool flag)
         {
             GameFacade.Instance.SendNotification("AlertMediatordealfinishcallback");
         }
@@ -243,7 +243,7 @@ namespace BririBex
         /// <summary>
         /// 移除所有反复执行的动画和update,防止计时器2次执行紊乱
         /// </summary>
-        public void Prog_RemoveAllUpdateEventAndCoroutine()
+        public void RemoveAllUpdateEventAndCoroutine()
         {
             Main.updateEvent -= timeCountDown;
             luckyCardScript.StopAllCoroutines();
@@ -251,11 +251,11 @@ namespace BririBex
         /// <summary>
         /// 发牌开始的动画
         /// </summary>
-        public void Prog_LuckyCardStart()
+        public void LuckyCardStart()
         {
             // The first timer's callback also stops the timer, because timeCountDown does not
             // unsubscribe itself.
-            onTimeFinishCallBack = Prog_showAwardsAtFirst;
+            onTimeFinishCallBack = showAwardsAtFirst;
             onTimeFinishCallBack += stopTimeCountDown;
             // Cards show their prizes for 6 seconds before being turned face down.
             startTimeCountDown(6);
@@ -263,7 +263,7 @@ namespace BririBex
         /// <summary>
         /// 发牌之后立即执行效果
         /// </summary>
-        private void Prog_showAwardsAtFirst()
+        private void showAwardsAtFirst()
         {
             LanternFlash();
 
@@ -289,7 +289,7 @@ namespace BririBex
                 };
                 // Each card turns face down, then shuffles, then reports to the ready counter.
                 item.SetCallBackOnTurnFinish(item.Shuffle);
-                item.SetCallBackOnShuffleFinish(Prog_clickRandomCardAfterTenSec);
+                item.SetCallBackOnShuffleFinish(clickRandomCardAfterTenSec);
                 item.TurnBack();
             }
             RALREVANAudioClipManager.Instance.PlaySoundStart(49000205);
@@ -302,33 +302,33 @@ namespace BririBex
         /// <summary>
         /// 十秒后随机点击牌之后执行效果
         /// </summary>
-        private void Prog_clickRandomCardAfterTenSec()
+        private void clickRandomCardAfterTenSec()
         {
             readyCardCount++;
             if (readyCardCount == cardEventArr.Length)
             {
                 msgTexture.SetActive(true);
                 // Timer callbacks are replaced here rather than added, so only the random pick is
-                // left for this phase. The timer is stopped later by Prog_cardOnClick.
-                onTimeFinishCallBack = Prog_clickRandomCard;
+                // left for this phase. The timer is stopped later by cardOnClick.
+                onTimeFinishCallBack = clickRandomCard;
                 startTimeCountDown(10);
                 readyCardCount = 0;
             }
 
         }
 
-        private void Prog_clickRandomCard()
+        private void clickRandomCard()
         {
             // The integer overload excludes the upper bound, so the index is always 0 to Length-1.
             var id = UnityEngine.Random.Range(0, cardEventArr.Length);
-            Prog_cardOnClick(cardEventArr[id].card);
+            cardOnClick(cardEventArr[id].card);
         }
 
         /// <summary>
         /// 玩家点击牌之后事件
         /// </summary>
         /// <param name="card"></param>
-        private void Prog_cardOnClick(GameObject card)
+        private void cardOnClick(GameObject card)
         {
             if (_hasClicked)
             {
@@ -344,10 +344,10 @@ namespace BririBex
             foreach (var item in cardEventArr)
             {
                 // Matching is by name. This relies on the clones being named card0 to card9 in
-                // Prog_initCardEventArr, so each name must stay unique.
+                // initCardEventArr, so each name must stay unique.
                 if (item.card.name == card.name)
                 {
-                    item.SetCallBackOnTurnFinish(Prog_turnFrontOtherCards);
+                    item.SetCallBackOnTurnFinish(turnFrontOtherCards);
                     // Whichever card is picked, it is given the selected prize before it flips. So
                     // the revealed prize is always itemStrSelected, not the prize that card
                     // showed earlier.
@@ -371,7 +371,7 @@ namespace BririBex
         /// <summary>
         /// 翻转其他卡牌
         /// </summary>
-        private void Prog_turnFrontOtherCards()
+        private void turnFrontOtherCards()
         {
             luckyCardScript.TurnFrontOtherCards();
         }

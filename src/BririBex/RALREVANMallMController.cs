@@ -94,51 +94,51 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             // The proxy must already be registered under "MallProxy". The view is built from the
-            // mall UI asset, and every view event is wired before Prog_Show.
+            // mall UI asset, and every view event is wired before Show.
             proxy = GameFacade.Instance.RetrieveProxy("MallProxy") as RALREVANMallPController;
             ViewComponent = new RALREVANMallVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Mall));
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.setcategory += Prog_SetCategorySelectedEvent;
-            ViewComponent.setsorting += Prog_SetSortingSelectedEvent;
-            ViewComponent.selectitem += Prog_SelectItemEvent;
-            ViewComponent.secondsubmit += Prog_Second_SubmitEvent;
-            ViewComponent.newaddresssubmit += Prog_SendNewAddress_SubmitEvent;
-            ViewComponent.modifyaddresssubmit += Prog_SendModifAddress_SubmitEvent;
-            ViewComponent.sendmainpagerequest += Prog_Send_MainPage_RequestDragEvent;
-            ViewComponent.close += new RALREVANMallVController.ClosePanel(Prog_ClosePanel);
-            ViewComponent.deleteaddress += new RALREVANMallVController.DeleteAddressBtnEvent(Prog_Send_DeleteAddressEvent);
-            ViewComponent.selectaddress += new RALREVANMallVController.SelectAddressEvent(Prog_SelectAddressEvent);
-            ViewComponent.ordersubimt += Prog_OrderSubimtEvent;
-            ViewComponent.scanning += Prog_ScanningEvent;
-            ViewComponent.qqsubimt += Prog_QQSubimtEvent;
-            ViewComponent.paysubimt += Prog_PaySubimtEvent;
-            ViewComponent.phonesubimt += Prog_PhoneSubimtEvent;
-            ViewComponent.generateordersevent += new RALREVANMallVController.GenerateOrdersEvent(Prog_GenerateOrdersEvent);
-            ViewComponent.selectorder += Prog_SelectOrdersEvent;
-            ViewComponent.flicjingsubmit += Prog_FlickingSubmitEvent;
-            ViewComponent.getaddresslist += Prog_Send_Goods_Address_List;
-            ViewComponent.shownewaddress += Prog_ShowNewAddress;
-            ViewComponent.sharecircle += Prog_ShareCircleBtn;
-            ViewComponent.sharefriends += Prog_ShareFriendsBtn;
-            ViewComponent.beantocard += Prog_Beantocard;
-            ViewComponent.beantodiamond += Prog_BeanToDiamond;
-            ViewComponent.selectexpxtodou += Prog_SelectEXPxToDou;
-            ViewComponent.selectexpxtodiamond += Prog_SelectEXPxToDiamond;
-            ViewComponent.getverification += Prog_GetverCodeEvent;
-            ViewComponent.choicelandmark += Prog_ChoiceLandMarkEvent;
-            ViewComponent.selectshop += Prog_SelectShopEvent;
-            ViewComponent.callphone += Prog_CallPhone;
-            ViewComponent.shopaddr_select += Prog_Shopaddr_Select;
-            ViewComponent.sharepastqq += Prog_SharePasteQQ;
-            ViewComponent.sharesavephoto += Prog_ShareSavePhoto;
-            ViewComponent.sharesavepicture += Prog_ShareSavePicture;
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.setcategory += SetCategorySelectedEvent;
+            ViewComponent.setsorting += SetSortingSelectedEvent;
+            ViewComponent.selectitem += SelectItemEvent;
+            ViewComponent.secondsubmit += Second_SubmitEvent;
+            ViewComponent.newaddresssubmit += SendNewAddress_SubmitEvent;
+            ViewComponent.modifyaddresssubmit += SendModifAddress_SubmitEvent;
+            ViewComponent.sendmainpagerequest += Send_MainPage_RequestDragEvent;
+            ViewComponent.close += new RALREVANMallVController.ClosePanel(ClosePanel);
+            ViewComponent.deleteaddress += new RALREVANMallVController.DeleteAddressBtnEvent(Send_DeleteAddressEvent);
+            ViewComponent.selectaddress += new RALREVANMallVController.SelectAddressEvent(SelectAddressEvent);
+            ViewComponent.ordersubimt += OrderSubimtEvent;
+            ViewComponent.scanning += ScanningEvent;
+            ViewComponent.qqsubimt += QQSubimtEvent;
+            ViewComponent.paysubimt += PaySubimtEvent;
+            ViewComponent.phonesubimt += PhoneSubimtEvent;
+            ViewComponent.generateordersevent += new RALREVANMallVController.GenerateOrdersEvent(GenerateOrdersEvent);
+            ViewComponent.selectorder += SelectOrdersEvent;
+            ViewComponent.flicjingsubmit += FlickingSubmitEvent;
+            ViewComponent.getaddresslist += Send_Goods_Address_List;
+            ViewComponent.shownewaddress += ShowNewAddress;
+            ViewComponent.sharecircle += ShareCircleBtn;
+            ViewComponent.sharefriends += ShareFriendsBtn;
+            ViewComponent.beantocard += Beantocard;
+            ViewComponent.beantodiamond += BeanToDiamond;
+            ViewComponent.selectexpxtodou += SelectEXPxToDou;
+            ViewComponent.selectexpxtodiamond += SelectEXPxToDiamond;
+            ViewComponent.getverification += GetverCodeEvent;
+            ViewComponent.choicelandmark += ChoiceLandMarkEvent;
+            ViewComponent.selectshop += SelectShopEvent;
+            ViewComponent.callphone += CallPhone;
+            ViewComponent.shopaddr_select += Shopaddr_Select;
+            ViewComponent.sharepastqq += SharePasteQQ;
+            ViewComponent.sharesavephoto += ShareSavePhoto;
+            ViewComponent.sharesavepicture += ShareSavePicture;
 
-            ViewComponent.Prog_Show();
+            ViewComponent.Show();
             // The base init runs after the view is shown and its events are hooked.
-            base.Prog_Init();
+            base.Init();
         }
 
         public override IList<string> ListNotificationInterests()
@@ -208,19 +208,19 @@ namespace BririBex
             }
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (loadFinish != null)
             {
                 loadFinish();
             }
 
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         /// <summary>
         /// While the view is still loading, every notification is queued and replayed once loading
-        /// ends. SHOW and SHOWDETAIL also start Prog_Init first, so a show request made before
+        /// ends. SHOW and SHOWDETAIL also start Init first, so a show request made before
         /// loading starts the load and is handled afterwards.
         /// </summary>
         public override void HandleNotification(PureMVC.Interfaces.INotification notification)
@@ -229,37 +229,37 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW) || notification.Name.Equals(SHOWDETAIL))
                 {
-                    Prog_Init();
+                    Init();
                 }
 
-                Prog_Enqueue(notification);
+                Enqueue(notification);
             }
             else
             {
                 switch (notification.Name)
                 {
                     case LOAD:
-                        Prog_Init();
+                        Init();
                         break;
                     case INITMAINDATA:
                         // The view's page index is copied from the proxy before items are added,
                         // so the restored list shows the page the proxy last loaded.
                         ViewComponent.currmainpageindex = proxy.currindex;
                         ViewComponent.ShowMallPanel();
-                        ViewComponent.Prog_InitMainUI();
-                        ViewComponent.Prog_AddMallItem(RALREVANMallPController.GoodList);
+                        ViewComponent.InitMainUI();
+                        ViewComponent.AddMallItem(RALREVANMallPController.GoodList);
                         break;
                     case SHOW:
                         // A plain SHOW resets the gold-exchange flag. It requests data and the
                         // address list and starts at page 1 with category "0" and sorting "0".
                         IsByGoldExchange = false;
-                        ViewComponent.Prog_Show();
+                        ViewComponent.Show();
                         proxy.Get();
 
                         if (ViewComponent != null)
                         {
                             proxy.Send_Goods_Address_List();
-                            RALREVANGameCamera.Instance.Prog_LoacUICamera(1.0f);
+                            RALREVANGameCamera.Instance.LoacUICamera(1.0f);
                             ViewComponent.currmainpageindex = 1;
                             ViewComponent.currcategory = "0";
                             ViewComponent.currsorting = "0";
@@ -270,8 +270,8 @@ namespace BririBex
                         // SHOWDETAIL opens straight onto a goods detail taken from the body and
                         // marks the entry as a gold exchange.
                         IsByGoldExchange = true;
-                        ViewComponent.Prog_Show();
-                        ViewComponent.Prog_InitSencondUI(notification.Body as Detail, true);
+                        ViewComponent.Show();
+                        ViewComponent.InitSencondUI(notification.Body as Detail, true);
                         proxy.Send_Goods_Address_List();
                         break;
                     // Teardown runs only once. After ViewComponent is set to null, a second
@@ -281,11 +281,11 @@ namespace BririBex
                         if (ViewComponent != null)
                         {
                             proxy.pagelist.Clear();
-                            ViewComponent.Prog_DectroyUpdateEvent();
-                            ViewComponent.Prog_Destroy();
+                            ViewComponent.DectroyUpdateEvent();
+                            ViewComponent.Destroy();
                             ViewComponent = null;
-                            SSWYUIMask.Instance.Prog_UnLock(NAME);
-                            RALREVANLoadWebTexture.Instance.Prog_Unload();
+                            SSWYUIMask.Instance.UnLock(NAME);
+                            RALREVANLoadWebTexture.Instance.Unload();
                             SendNotification("LobbyMediatorupdate role info");
                             var AlertProxy = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
                             // The award panel is reopened only when the mall was entered for an
@@ -301,13 +301,13 @@ namespace BririBex
                         ViewComponent.ShowMallPanel();
                         break;
                     case GETGOODSLIST:
-                        ViewComponent.Prog_AddMallItem(notification.Body as List<Goods>);
+                        ViewComponent.AddMallItem(notification.Body as List<Goods>);
                         break;
                     case DETAIL:
-                        ViewComponent.Prog_InitSencondUI(notification.Body as Detail, false);
+                        ViewComponent.InitSencondUI(notification.Body as Detail, false);
                         break;
                     case SHOWNULLPANEL:
-                        ViewComponent.Prog_SetPanelShow(string.Empty);
+                        ViewComponent.SetPanelShow(string.Empty);
                         break;
                     case SHOWUIBANGDING:
                         break;
@@ -333,18 +333,18 @@ namespace BririBex
                         ViewComponent.ShowConsigneeInfoPanel();
                         break;
                     case GETADRESSLIST:
-                        ViewComponent.Prog_receivinflist = notification.Body as List<ReceivingInfo>;
+                        ViewComponent.receivinflist = notification.Body as List<ReceivingInfo>;
                         break;
                     case DELETEADDRESS:
                         ViewComponent.ShowConsigneeInfoPanel();
-                        ViewComponent.Prog_RefreshAddressList(notification.Body as string);
+                        ViewComponent.RefreshAddressList(notification.Body as string);
                         break;
                     case NEWADDRESS:
-                        ViewComponent.Prog_NewAddressAddList(notification.Body as ReceivingInfo);
+                        ViewComponent.NewAddressAddList(notification.Body as ReceivingInfo);
                         ViewComponent.ShowOrderPanel();
                         break;
                     case MODIFYADDRESS:
-                        ViewComponent.Prog_ModifyAddressList(notification.Body as ReceivingInfo);
+                        ViewComponent.ModifyAddressList(notification.Body as ReceivingInfo);
                         ViewComponent.ShowOrderPanel();
                         break;
                     case SHOWSCANNINGPANEL:
@@ -354,7 +354,7 @@ namespace BririBex
                         ViewComponent.ShowFlickingSuccessfulPanel();
                         break;
                     case GETGOODSEXCHANGE:
-                        Prog_ShowVirtual();
+                        ShowVirtual();
                         break;
                     case SHOWORDERCONFIRMPANEL:
                         // The body carries the exchange type as text, for example "2", "4", "5",
@@ -381,12 +381,12 @@ namespace BririBex
                         // After an order is generated, the list goes back to all categories ("-1")
                         // with sorting "0" on the current page, and then the order list is
                         // requested.
-                        ViewComponent.Prog_Show();
+                        ViewComponent.Show();
                         proxy.currindex = ViewComponent.currmainpageindex;
                         proxy.sorting = "0";
                         proxy.category = "-1";
                         proxy.Send_Goods_List_Message("-1", "0");
-                        Prog_GenerateOrdersEvent();
+                        GenerateOrdersEvent();
                         break;
                     case REFRESHINVENTORY:
                         // The body is a ';'-separated string whose first field is the goods id.
@@ -395,7 +395,7 @@ namespace BririBex
                         string[] data = notification.Body.ToString().Split(';');
                         if (RALREVANMallPController.detail.PrizeVirtual == "1" || RALREVANMallPController.detail.PrizeVirtual == "3")
                         {
-                            Prog_SelectItemEvent(data[0]);
+                            SelectItemEvent(data[0]);
                         }
                         break;
                     case GETINVENTORY:
@@ -404,11 +404,11 @@ namespace BririBex
                         // exchange id. The body must parse as an integer.
                         if (int.Parse(notification.Body.ToString()) > 0)
                         {
-                            Prog_SendGoods_Exchange();
+                            SendGoods_Exchange();
                         }
                         else
                         {
-                            SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), "下手慢了，道具已经被兑换走啦。", RALREVANTextManager.Instance.GetByID("260005"), Prog_callCancel, true));
+                            SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), "下手慢了，道具已经被兑换走啦。", RALREVANTextManager.Instance.GetByID("260005"), callCancel, true));
                         }
 
                         break;
@@ -417,46 +417,46 @@ namespace BririBex
                         ViewComponent.sendingData = false;
                         break;
                     case HIDE:
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                         break;
                     case BEANTOCARD:
-                        ViewComponent.Prog_InitBeanToCardUI(notification.Body.ToString());
+                        ViewComponent.InitBeanToCardUI(notification.Body.ToString());
                         break;
                     case BEANTODIAMOND:
-                        ViewComponent.Prog_InitBeanToDiamondUI(notification.Body.ToString());
+                        ViewComponent.InitBeanToDiamondUI(notification.Body.ToString());
                         break;
                     case SHOWENTITYSHOPCONFIRMPANEL:
-                        ViewComponent.Prog_InitEntityShopConfirmUI();
+                        ViewComponent.InitEntityShopConfirmUI();
                         break;
                     case SHOWCHOICELATELYSHOPPAGE:
-                        ViewComponent.Prog_ShowChoiceLatelyShopPage();
+                        ViewComponent.ShowChoiceLatelyShopPage();
                         break;
                     case SHOWCHOICELISTSHOPPAGE:
-                        ViewComponent.Prog_ShowChoiceListShopPage();
+                        ViewComponent.ShowChoiceListShopPage();
                         break;
                     case SHOWCHOICELANDMARKLIST1PAGE:
-                        ViewComponent.Prog_ShowChoicelandmarkList1Page();
+                        ViewComponent.ShowChoicelandmarkList1Page();
                         break;
                     case SHOWCHOICELANDMARKLIST2PAGE:
-                        ViewComponent.Prog_ShowChoicelandmarkList2Page();
+                        ViewComponent.ShowChoicelandmarkList2Page();
                         break;
 
                     case CALLPHONE:
                         break;
                     case SHOPADDRCALLBACK:
-                        // shoplevel is set in Prog_Shopaddr_Select before the request is sent, so
+                        // shoplevel is set in Shopaddr_Select before the request is sent, so
                         // the reply is routed by the level that was asked for. Levels "3" to "5"
                         // and any other value change nothing.
                         switch (RALREVANMallPController.shoplevel)
                         {
                             case "0":
-                                ViewComponent.Prog_ShowChoiceAreaList1Page(notification.Body.ToString());
+                                ViewComponent.ShowChoiceAreaList1Page(notification.Body.ToString());
                                 break;
                             case "1":
-                                ViewComponent.Prog_CreatNaerList2(notification.Body.ToString(), null);
+                                ViewComponent.CreatNaerList2(notification.Body.ToString(), null);
                                 break;
                             case "2":
-                                ViewComponent.Prog_InitChoiceLandMark1(notification.Body.ToString());
+                                ViewComponent.InitChoiceLandMark1(notification.Body.ToString());
                                 break;
                             case "3":
                                 break;
@@ -468,19 +468,19 @@ namespace BririBex
                         }
                         break;
                     case AWARDINITDATA:
-                        Prog_SendGoods_Exchange();
+                        SendGoods_Exchange();
                         break;
                     case CLOSESHARETIPS:
                         if (null != ViewComponent)
                         {
-                            ViewComponent.Prog_CloseCircleTips();
+                            ViewComponent.CloseCircleTips();
                         }
                         break;
                     case SETCURRPAGE:
-                        Prog_SetCurrPage();
+                        SetCurrPage();
                         break;
                     case REFRESHCARBEXUSERINFO:
-                        ViewComponent.Prog_RefreshCarbExUserInfo();
+                        ViewComponent.RefreshCarbExUserInfo();
                         break;
                     default:
                         break;
@@ -490,12 +490,12 @@ namespace BririBex
 
         public event Action<bool> finish;
 
-        void Prog_CloseAlertPanel()
+        void CloseAlertPanel()
         {
 
         }
 
-        public void Prog_CallPhone(string num)
+        public void CallPhone(string num)
         {
             SendNotification("call Phone num", num);
         }
@@ -504,11 +504,11 @@ namespace BririBex
         /// Rebuilds the list by fetching pages 1 up to lastcurrindex with all categories and
         /// sorting "0". The view's page index follows each request.
         /// </summary>
-        public void Prog_ceshi()
+        public void ceshi()
         {
             proxy.currindex = 1;
             proxy.isrefresh = true;
-            ViewComponent.Prog_DestroyItemList();
+            ViewComponent.DestroyItemList();
             for (int i = 0; i < proxy.lastcurrindex; i++)
             {
                 proxy.currindex = 1 + i;
@@ -517,15 +517,15 @@ namespace BririBex
             }
         }
 
-        private void Prog_callCancel()
+        private void callCancel()
         {
-            Prog_SelectItemEvent(RALREVANMallPController.goodsexchange.id);
+            SelectItemEvent(RALREVANMallPController.goodsexchange.id);
         }
 
-        private void Prog_ClosePanel(bool success)
+        private void ClosePanel(bool success)
         {
-            ViewComponent.Prog_DectroyUpdateEvent();
-            ViewComponent.Prog_SetPanelShow(string.Empty);
+            ViewComponent.DectroyUpdateEvent();
+            ViewComponent.SetPanelShow(string.Empty);
 
             // finish is fired at most once per subscription. It is cleared after the call so a
             // later close does not report again.
@@ -539,29 +539,29 @@ namespace BririBex
             SendNotification(DESTROY);
         }
 
-        private void Prog_SetCategorySelectedEvent(string name)
+        private void SetCategorySelectedEvent(string name)
         {
             // Changing the category restarts at page 1 so the list is not appended to a stale
             // page.
             ViewComponent.currmainpageindex = 1;
-            Prog_Send_Goods_List(name, ViewComponent.sorting, ViewComponent.currmainpageindex);
+            Send_Goods_List(name, ViewComponent.sorting, ViewComponent.currmainpageindex);
         }
-        private void Prog_Send_Goods_Address_List()
+        private void Send_Goods_Address_List()
         {
             proxy.Send_Goods_Address_List();
         }
-        private void Prog_SetSortingSelectedEvent(string name)
+        private void SetSortingSelectedEvent(string name)
         {
             // Changing the sorting also restarts at page 1 for the same reason.
             ViewComponent.currmainpageindex = 1;
-            Prog_Send_Goods_List(ViewComponent.category, name, ViewComponent.currmainpageindex);
+            Send_Goods_List(ViewComponent.category, name, ViewComponent.currmainpageindex);
         }
         /// <summary>
         /// The view's category index is one higher than the server's. For example, view "0" is sent
         /// as "-1" and view "2" as "1". The category must be a decimal integer, or int.Parse
         /// throws. The page number is taken from the view, not from index.
         /// </summary>
-        private void Prog_Send_Goods_List(string category, string sorting, int index)
+        private void Send_Goods_List(string category, string sorting, int index)
         {
             proxy.currindex = ViewComponent.currmainpageindex;
             proxy.sorting = sorting;
@@ -572,12 +572,12 @@ namespace BririBex
             proxy.Send_Goods_List_Message(proxy.category, proxy.sorting);
         }
 
-        private void Prog_SelectItemEvent(string id)
+        private void SelectItemEvent(string id)
         {
             proxy.Send_Goods_Detail_Message(id);
         }
 
-        public void Prog_SendGoods_Exchange()
+        public void SendGoods_Exchange()
         {
             string prizeVirtual = RALREVANMallPController.detail.PrizeVirtual;
             if (prizeVirtual != null)
@@ -605,7 +605,7 @@ namespace BririBex
                             // Physical goods take their quantity from the entity-shop count in the
                             // view. The other branches that open an input panel fix the quantity
                             // at "1".
-                            RALREVANMallPController.goodsexchange.num = ViewComponent.Prog_GetEntityShopNum().ToString();
+                            RALREVANMallPController.goodsexchange.num = ViewComponent.GetEntityShopNum().ToString();
                             proxy.Send_Goods_Exchange();
                             break;
                         case 1:
@@ -650,7 +650,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_Second_SubmitEvent()
+        private void Second_SubmitEvent()
         {
             RALREVANPlayerPController pp = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             RALREVANPlayer myInfo = pp.MyInfo;
@@ -659,57 +659,57 @@ namespace BririBex
             // flow and no exchange is sent.
             if (myInfo.IsBindingPhone == false)
             {
-                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("120138"), "返回", "去绑定", Prog_CloseAlert, Prog_ShwoBangding, BtnColor.red, BtnColor.green, true));
+                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("120138"), "返回", "去绑定", CloseAlert, ShwoBangding, BtnColor.red, BtnColor.green, true));
             }
             else
             {
-                Prog_SendGoods_Exchange();
+                SendGoods_Exchange();
             }
         }
 
         /// <summary>
         /// 发送 选择地址请求
         /// </summary>
-        private void Prog_ChoiceLandMarkEvent()
+        private void ChoiceLandMarkEvent()
         {
             proxy.Send_Goods_LandMarkChoice_Exchange();
         }
         /// <summary>
         /// 新增一个领取信息
         /// </summary>
-        private void Prog_ShowNewAddress()
+        private void ShowNewAddress()
         {
             // At most six receiving addresses are allowed. With six or more, an alert is shown and
             // the panel is not opened.
-            if (ViewComponent.Prog_receivinflist.Count >= 6)
+            if (ViewComponent.receivinflist.Count >= 6)
             {
-                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("120075"), RALREVANTextManager.Instance.GetByID("260005"), Prog_CloseAlertPanel, true));
+                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("120075"), RALREVANTextManager.Instance.GetByID("260005"), CloseAlertPanel, true));
                 return;
             }
 
             ViewComponent.ShowNewAddressPanel();
         }
 
-        void Prog_CloseAlert()
+        void CloseAlert()
         {
 
         }
         /// <summary>
         /// 绑定手机
         /// </summary>
-        void Prog_ShwoBangding()
+        void ShwoBangding()
         {
             SendNotification("BindingNumMediatorshow binding", "P");
 
             var m = GameFacade.Instance.RetrieveMediator("BindingNumMediator") as RALREVANBindingNumMController;
             // Removing before adding keeps a single subscription when the bind prompt is opened
             // more than once.
-            m.finish -= Prog_BindingResult;
-            m.finish += Prog_BindingResult;
+            m.finish -= BindingResult;
+            m.finish += BindingResult;
 
         }
 
-        void Prog_BindingResult(bool success)
+        void BindingResult(bool success)
         {
             if (success)
             {
@@ -720,56 +720,56 @@ namespace BririBex
         /// <summary>
         /// 发送QQ
         /// </summary>
-        private void Prog_QQSubimtEvent()
+        private void QQSubimtEvent()
         {
             proxy.Send_Goods_Exchange();
         }
         /// <summary>
         /// 发送pay资料
         /// </summary>
-        private void Prog_PaySubimtEvent()
+        private void PaySubimtEvent()
         {
             proxy.Send_Goods_Exchange();
         }
         /// <summary>
         /// 发送phone资料
         /// </summary>
-        private void Prog_PhoneSubimtEvent()
+        private void PhoneSubimtEvent()
         {
             proxy.Send_Goods_Exchange();
         }
         /// <summary>
         /// 向服务端发送订单生成请求
         /// </summary>
-        private void Prog_GenerateOrdersEvent()
+        private void GenerateOrdersEvent()
         {
             proxy.Send_Goods_Order_List();
         }
         /// <summary>
         /// 选中某个地址
         /// </summary>
-        private void Prog_SelectAddressEvent(string id)
+        private void SelectAddressEvent(string id)
         {
             ReceivingInfo receivinginfo = new ReceivingInfo();
             // The chosen address is moved to the front of the list, so it becomes the first entry
             // when the list is rebuilt. If the id is not found, the order stays unchanged.
-            for (int i = 0; i < ViewComponent.Prog_receivinflist.Count; i++)
+            for (int i = 0; i < ViewComponent.receivinflist.Count; i++)
             {
-                if (ViewComponent.Prog_receivinflist[i].id == id)
+                if (ViewComponent.receivinflist[i].id == id)
                 {
-                    receivinginfo = ViewComponent.Prog_receivinflist[i];
-                    ViewComponent.Prog_receivinflist.Remove(ViewComponent.Prog_receivinflist[i]);
-                    ViewComponent.Prog_receivinflist.Insert(0, receivinginfo);
+                    receivinginfo = ViewComponent.receivinflist[i];
+                    ViewComponent.receivinflist.Remove(ViewComponent.receivinflist[i]);
+                    ViewComponent.receivinflist.Insert(0, receivinginfo);
                 }
             }
 
-            ViewComponent.Prog_CreatAddressList(ViewComponent.Prog_receivinflist);
+            ViewComponent.CreatAddressList(ViewComponent.receivinflist);
             ViewComponent.ShowOrderPanel();
         }
         /// <summary>
         /// 向服务器发送订单提交请求
         /// </summary>
-        private void Prog_OrderSubimtEvent()
+        private void OrderSubimtEvent()
         {
             proxy.Send_Goods_Exchange_Check();
         }
@@ -777,7 +777,7 @@ namespace BririBex
         /// <summary>
         /// 扫描事件请求
         /// </summary>
-        private void Prog_ScanningEvent()
+        private void ScanningEvent()
         {
 
         }
@@ -787,9 +787,9 @@ namespace BririBex
         /// <param name="category"></param>
         /// <param name="sorting"></param>
         /// <param name="index"></param>
-        private void Prog_Send_MainPage_RequestDragEvent(string category, string sorting, string index)
+        private void Send_MainPage_RequestDragEvent(string category, string sorting, string index)
         {
-            // Same category offset as Prog_Send_Goods_List: view "1" is sent as "0". The page
+            // Same category offset as Send_Goods_List: view "1" is sent as "0". The page
             // comes from the view's current page index, not from the index argument.
             proxy.currindex = ViewComponent.currmainpageindex;
             proxy.Send_Goods_List_Message((int.Parse(category) - 1).ToString(), sorting);
@@ -799,50 +799,50 @@ namespace BririBex
         /// 点击删除地址按钮 弹出删除框
         /// </summary>
         /// <param name="id"></param>
-        private void Prog_Send_DeleteAddressEvent(string id)
+        private void Send_DeleteAddressEvent(string id)
         {
-            // The id is kept until the player confirms, and Prog_deleteaddress sends whatever id
+            // The id is kept until the player confirms, and deleteaddress sends whatever id
             // was stored last.
             Address_ID = id;
-            SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("120086"), RALREVANTextManager.Instance.GetByID("260005"), Prog_deleteaddress, true));
+            SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("120086"), RALREVANTextManager.Instance.GetByID("260005"), deleteaddress, true));
 
         }
         string Address_ID;
-        void Prog_deleteaddress()
+        void deleteaddress()
         {
             proxy.Send_Goods_Address_Delete(Address_ID);
         }
         /// <summary>
         /// 发送修改后的地址
         /// </summary>
-        private void Prog_SendModifAddress_SubmitEvent(string id, string provinces,string city, string area, string street, string name,string phone )
+        private void SendModifAddress_SubmitEvent(string id, string provinces,string city, string area, string street, string name,string phone )
         {
             proxy.Send_Goods_Address_Modify(id,provinces, city, area, street, name, phone);
         }
 
-        private void Prog_SendNewAddress_SubmitEvent(string id, string provinces, string city, string area, string street, string name, string phone)
+        private void SendNewAddress_SubmitEvent(string id, string provinces, string city, string area, string street, string name, string phone)
         {
             proxy.Send_Goods_Address_Modify(id, provinces,  city,  area,  street,  name, phone);
         }
         /// <summary>
         /// 发送快递物流请求
         /// </summary>
-        private void Prog_SelectOrdersEvent(string id)
+        private void SelectOrdersEvent(string id)
         {
             proxy.Send_Goods_Express_Info(id);
         }
         /// <summary>
         /// 发送物品超市信息
         /// </summary>
-        private void Prog_FlickingSubmitEvent(string SupermarketID, string PrizeID, string num)
+        private void FlickingSubmitEvent(string SupermarketID, string PrizeID, string num)
         {
             proxy.Send_Goods_Scan_Exchange(SupermarketID, PrizeID, num);
         }
-        private void Prog_Send_QRCODE(string id)
+        private void Send_QRCODE(string id)
         {
         }
 
-        public void Prog_ShowVirtual()
+        public void ShowVirtual()
         {
             string prizeVirtual = RALREVANMallPController.goodsexchange.style;
             switch (prizeVirtual)
@@ -854,7 +854,7 @@ namespace BririBex
                     if (RALREVANMallPController.goodsexchange.inputvalues.Substring(1, 2) == "~-")
                     {
                         ViewComponent.nearshop = 0;
-                        Prog_Shopaddr_Select("0", "1");
+                        Shopaddr_Select("0", "1");
                     }
                     else
                     {
@@ -918,7 +918,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_ShareCircleBtn(byte[] bb)
+        private void ShareCircleBtn(byte[] bb)
         {
             SendNotification("open wechat share", bb);
 
@@ -928,24 +928,24 @@ namespace BririBex
             proxy.SetShareParam(Shareobjective.MallShare, RALREVANMallPController.goodsexchange.id, 1);
         }
 
-        private void Prog_ShareFriendsBtn(byte[] bb)
+        private void ShareFriendsBtn(byte[] bb)
         {
             SendNotification("open wechat share to friend", bb);
         }
 
-        private void Prog_Beantocard()
+        private void Beantocard()
         {
             // An empty argument loads the bean-to-card page, and "1" loads the bean-to-diamond
             // page.
             proxy.Send_EXm_Main(string.Empty);
         }
 
-        private void Prog_BeanToDiamond()
+        private void BeanToDiamond()
         {
             proxy.Send_EXm_Main("1");
         }
 
-        private void Prog_SelectEXPxToDou(GameObject go)
+        private void SelectEXPxToDou(GameObject go)
         {
             string message = string.Empty;
             if (go.transform.parent.name.Equals("0"))
@@ -965,19 +965,19 @@ namespace BririBex
                 string crabvalue = go.transform.FindChild("Exchange/Crabvalue").GetComponent<UILabel>().text;
                 string beanvalue = go.transform.FindChild("Exchange/Beanvalue").GetComponent<UILabel>().text;
 
-                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("120108"), message, RALREVANTextManager.Instance.GetByID("120111"), RALREVANTextManager.Instance.GetByID("120110"), Prog_CloseAlertPanel, Prog_ConfirmEXPxToDou, BtnColor.red, BtnColor.green,false));
+                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("120108"), message, RALREVANTextManager.Instance.GetByID("120111"), RALREVANTextManager.Instance.GetByID("120110"), CloseAlertPanel, ConfirmEXPxToDou, BtnColor.red, BtnColor.green,false));
                 // The id is stored for the confirm callback, which sends only the target type.
                 RALREVANMallPController.EXPxToDouID = go.transform.parent.name;
             }
         }
 
-        private void Prog_ConfirmEXPxToDou()
+        private void ConfirmEXPxToDou()
         {
             // "0" asks for conversion to beans.
             proxy.Send_EXm_PxToDou("0");
         }
 
-        private void Prog_SelectEXPxToDiamond(GameObject go)
+        private void SelectEXPxToDiamond(GameObject go)
         {
             // Same rule as the bean conversion: the value must be above 100, and the parent name
             // is the stored id.
@@ -997,28 +997,28 @@ namespace BririBex
                 string crabvalue = go.transform.FindChild("Exchange/Crabvalue").GetComponent<UILabel>().text;
                 string beanvalue = go.transform.FindChild("Exchange/Beanvalue").GetComponent<UILabel>().text;
 
-                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("120108"), message, RALREVANTextManager.Instance.GetByID("120111"), RALREVANTextManager.Instance.GetByID("120110"), Prog_CloseAlertPanel, Prog_ConfirmEXPxToDiamond, BtnColor.red, BtnColor.green,false));
+                SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("120108"), message, RALREVANTextManager.Instance.GetByID("120111"), RALREVANTextManager.Instance.GetByID("120110"), CloseAlertPanel, ConfirmEXPxToDiamond, BtnColor.red, BtnColor.green,false));
                 RALREVANMallPController.EXPxToDouID = go.transform.parent.name;
             }
         }
 
-        private void Prog_ConfirmEXPxToDiamond()
+        private void ConfirmEXPxToDiamond()
         {
             // "1" asks for conversion to diamonds. It shares the stored id with the bean
             // conversion.
             proxy.Send_EXm_PxToDou("1");
         }
-        private void Prog_GetverCodeEvent()
+        private void GetverCodeEvent()
         {
             proxy.ResendVerificationCode();
         }
 
-        private void Prog_SelectShopEvent()
+        private void SelectShopEvent()
         {
             proxy.Send_Goods_ShopChoice_Exchange();
         }
 
-        void Prog_Shopaddr_Select(string level,string id)
+        void Shopaddr_Select(string level,string id)
         {
             // The level has to be stored before the request goes out, because the SHOPADDRCALLBACK
             // reply is dispatched on it.
@@ -1033,22 +1033,22 @@ namespace BririBex
         /// 粘贴板
         /// </summary>
         /// <param name="data"></param>
-        void Prog_SharePasteQQ(byte[] data)
+        void SharePasteQQ(byte[] data)
         {
             // The callback reports whether the picture reached the clipboard and picks the success
             // or failure text.
-            SendNotification("save picture to clipboard", new PictureInfo(Prog_SharePasteQQCallBack, data));
+            SendNotification("save picture to clipboard", new PictureInfo(SharePasteQQCallBack, data));
         }
 
-        void Prog_SharePasteQQCallBack(bool state)
+        void SharePasteQQCallBack(bool state)
         {
             if (state)
             {
-                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160014"), RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertMatchEnd_CallBack));
+                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160014"), RALREVANTextManager.Instance.GetByID("160018"), AlertMatchEnd_CallBack));
             }
             else
             {
-                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160033"), RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertMatchEnd_CallBack));
+                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160033"), RALREVANTextManager.Instance.GetByID("160018"), AlertMatchEnd_CallBack));
             }
         }
 
@@ -1056,36 +1056,36 @@ namespace BririBex
         /// 保存微信分享图
         /// </summary>
         /// <param name="data"></param>
-        void Prog_ShareSavePicture(byte[] data)
+        void ShareSavePicture(byte[] data)
         {
             // The callback reports whether the save succeeded and picks the matching message.
-            SendNotification("save picture to desktop", new PictureInfo(Prog_ShareSavePictureCallBack, data));
+            SendNotification("save picture to desktop", new PictureInfo(ShareSavePictureCallBack, data));
         }
 
-        void Prog_ShareSavePictureCallBack(bool state)
+        void ShareSavePictureCallBack(bool state)
         {
             if (state)
             {
-                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160017"), RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertMatchEnd_CallBack));
+                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160017"), RALREVANTextManager.Instance.GetByID("160018"), AlertMatchEnd_CallBack));
             }
             else
             {
-                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160034"), RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertMatchEnd_CallBack));
+                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160034"), RALREVANTextManager.Instance.GetByID("160018"), AlertMatchEnd_CallBack));
             }
         }
 
-        void Prog_ShareSavePhoto(byte[] data)
+        void ShareSavePhoto(byte[] data)
         {
             //保存
             SendNotification("opensaveimagetogallery", data);
         }
 
-        void Prog_AlertMatchEnd_CallBack()
+        void AlertMatchEnd_CallBack()
         {
 
         }
 
-        public void Prog_SetCurrPage()
+        public void SetCurrPage()
         {
             // Resets the view to the first page without sending a request.
             ViewComponent.currmainpageindex = 1;

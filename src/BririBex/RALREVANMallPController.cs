@@ -129,8 +129,8 @@ namespace BririBex
         {
             // The lock and loading display are keyed by NAME. The callback must release the same
             // key, or the mask stays up.
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
 
             List<string> m_send_data = new List<string>();
             SupportConnect.SendToSupportServer(DataCommand.user_spot_can, m_send_data, OpenTradeCallBack);
@@ -142,8 +142,8 @@ namespace BririBex
         /// </summary>
         public void OpenTradeCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -158,8 +158,8 @@ namespace BririBex
 
         public void Open_GoodsDetail(string ItemID)
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
             List<string> m_send_data = new List<string>();
 
             _currDetailID = ItemID;
@@ -170,8 +170,8 @@ namespace BririBex
 
         public void OpenGoodsDetailCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -236,8 +236,8 @@ namespace BririBex
         /// </summary>
         public void InitMall()
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             award_id = string.Empty;
             currindex = 1;
             sorting = "0";
@@ -260,8 +260,8 @@ namespace BririBex
             pagelist.Clear();
             GoodList.Clear();
 
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -367,8 +367,8 @@ namespace BririBex
         /// </summary>
         public void Send_Goods_Detail_Message(string ItemID)
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -380,8 +380,8 @@ namespace BririBex
 
         public void GetGoods_DetailCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -491,8 +491,8 @@ namespace BririBex
         /// </summary>
         public void Send_Goods_Address_Modify(string id, string p, string city, string area, string street, string name, string phone)
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
             recinfo = new ReceivingInfo();
@@ -527,8 +527,8 @@ namespace BririBex
 
         public void Send_Goods_Address_Delete(string id)
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -538,8 +538,8 @@ namespace BririBex
 
         public void Send_Goods_Exchange()
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -567,8 +567,8 @@ namespace BririBex
 
         public void Send_Goods_LandMarkChoice_Exchange()
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -591,8 +591,8 @@ namespace BririBex
 
         public void Get_Goods_LandMarkChoice_Exchange_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -637,8 +637,8 @@ namespace BririBex
         /// </summary>
         public void Send_Goods_ShopChoice_Exchange()
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -656,8 +656,8 @@ namespace BririBex
 
         public void Get_Goods_ShopChoice_Exchange_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -686,8 +686,8 @@ namespace BririBex
         /// </summary>
         public void Send_Goods_Exchange_Check()
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -727,16 +727,16 @@ namespace BririBex
 
         public void Send_Goods_Order_List()
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
 
             SupportConnect.SendToSupportServer(DataCommand.exchange_history_inquiry, null, Get_Goods_Order_List_CallBack);
         }
 
         public void Send_Goods_Express_Info(string id)
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -753,8 +753,8 @@ namespace BririBex
 
         public void Send_Goods_Scan_Exchange(string SupermarketID, string PrizeID, string num)
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
 
@@ -771,8 +771,8 @@ namespace BririBex
         /// </summary>
         public void Send_EXm_Main(string param= "")
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
             List<string> m_send_data = null;
             if (param != string.Empty)
             {
@@ -788,8 +788,8 @@ namespace BririBex
 
         public void Send_EXm_PxToDou(string typeCode)
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
             List<string> m_send_data = new List<string>();
             m_send_data.Add(typeCode);
             // EXPxToDouID is static and must be set before this call. It is sent as-is, even when
@@ -810,8 +810,8 @@ namespace BririBex
 
         public void GetGoods_Goods_Address_ModifyCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -838,8 +838,8 @@ namespace BririBex
 
         public void GetGoods_Address_DeleteCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -857,8 +857,8 @@ namespace BririBex
         /// </summary>
         public void GetInit_Address_ListCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -980,8 +980,8 @@ namespace BririBex
 
         public void Get_Goods_Exchange_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1012,8 +1012,8 @@ namespace BririBex
 
         public void Get_Goods_Exchange_Check_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1103,8 +1103,8 @@ namespace BririBex
 
         public void Get_Goods_Order_List_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1154,8 +1154,8 @@ namespace BririBex
 
         public void Get_Goods_Express_Info_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1179,8 +1179,8 @@ namespace BririBex
 
         public void Get_Send_QRCODE_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1241,8 +1241,8 @@ namespace BririBex
 
         public void Get_Goods_Scan_Exchange_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1268,8 +1268,8 @@ namespace BririBex
         #region EXm
         public void GetEXm_Main_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1284,8 +1284,8 @@ namespace BririBex
 
         public void GetEXm_Main_Diamond_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1300,8 +1300,8 @@ namespace BririBex
 
         public void GetEXm_PxToDou_CallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1344,8 +1344,8 @@ namespace BririBex
         public void InitRewards(string goodsid)
         {
             isAward = true;
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
             // Only the first comma-separated id is used. Any other ids in the string are ignored.
             string[] bag_goodsid_items = goodsid.Split(',');
             List<string> m_send_data = new List<string>();
@@ -1358,8 +1358,8 @@ namespace BririBex
 
         private void GetInitRewardsCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             if (re_result == '1')
             {
@@ -1419,8 +1419,8 @@ namespace BririBex
         {
             // Uses the "FlickingProxy" key rather than "MallProxy", so this lock is separate and
             // must be released under the same key.
-            SSWYUIMask.Instance.Prog_Lock("FlickingProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("FlickingProxy");
+            SSWYUIMask.Instance.Lock("FlickingProxy", 99);
+            SSWYUILoading.Instance.Show("FlickingProxy");
 
             // The list is sized for the single order id it carries.
             List<string> m_send_data = new List<string>(1);
@@ -1430,8 +1430,8 @@ namespace BririBex
 
         private void ResendVerificationCodeCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("FlickingProxy");
-            SSWYUILoading.Instance.Prog_Hide("FlickingProxy");
+            SSWYUIMask.Instance.UnLock("FlickingProxy");
+            SSWYUILoading.Instance.Hide("FlickingProxy");
 
             if (re_result == '1')
             {
@@ -1452,8 +1452,8 @@ namespace BririBex
         /// </summary>
         public void FlickInitMall(string id)
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
             currindex = 1;
             sorting = "0";
             category = "-1";
@@ -1473,8 +1473,8 @@ namespace BririBex
         /// </summary>
         public void FlickInitData(string id)
         {
-            SSWYUIMask.Instance.Prog_Lock("MallProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("MallProxy");
+            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUILoading.Instance.Show("MallProxy");
             List<string> m_send_data = new List<string>();
             m_send_data.Add(id);
             SupportConnect.SendToSupportServer(DataCommand.scan_qr_code, m_send_data, Get_Send_QRCODE_CallBack);
@@ -1507,8 +1507,8 @@ namespace BririBex
 
         public void FlickGetInitGoods_ListCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("MallProxy");
-            SSWYUILoading.Instance.Prog_Hide("MallProxy");
+            SSWYUIMask.Instance.UnLock("MallProxy");
+            SSWYUILoading.Instance.Hide("MallProxy");
 
             // Cleared before the result check, the same as the normal init, but isAward and
             // isFlick are left unchanged here.

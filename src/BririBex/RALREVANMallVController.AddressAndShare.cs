@@ -16,16 +16,16 @@ namespace BririBex
         /// 修改购物收货地址
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_ShowModifyAddressEvent(UnityEngine.GameObject go)
+        private void ShowModifyAddressEvent(UnityEngine.GameObject go)
         {
             // Each row's button sits under a row whose sibling "id" label holds that address's id,
             // and the list is searched by that id rather than by row position.
-            for(int i=0;i< Prog_receivinflist.Count;i++)
+            for(int i=0;i< receivinflist.Count;i++)
             {
-                if(Prog_receivinflist[i].id== go.transform.parent.Find("id").GetComponent<UILabel>().text)
+                if(receivinflist[i].id== go.transform.parent.Find("id").GetComponent<UILabel>().text)
                 {
                     ShowModifyAddressPanel();
-                    Prog_InitModifyAddressUI(Prog_receivinflist[i]);
+                    InitModifyAddressUI(receivinflist[i]);
                     // Index 0 is the front of the list, where new and edited addresses are
                     // inserted. That entry gets only the plain submit button with no delete; every
                     // other entry gets submit and delete.
@@ -50,12 +50,12 @@ namespace BririBex
         /// 删除购物收货地址
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_DeleteAddressEvent(UnityEngine.GameObject go)
+        private void DeleteAddressEvent(UnityEngine.GameObject go)
         {
             if(deleteaddress != null)
             { 
                 // Deletion is handed to whoever subscribed to deleteaddress. The local list
-                // is only changed later, through Prog_RefreshAddressList, with the same id.
+                // is only changed later, through RefreshAddressList, with the same id.
                 deleteaddress(go.transform.parent.Find("id").GetComponent<UILabel>().text);
             }
         }
@@ -64,30 +64,30 @@ namespace BririBex
         /// 刷新收货地址列表
         /// </summary>
         /// <param name="id"></param>
-        public void Prog_RefreshAddressList(string id)
+        public void RefreshAddressList(string id)
         {
-            for(int i=0;i< Prog_receivinflist.Count;i++)
+            for(int i=0;i< receivinflist.Count;i++)
             {
-                if(Prog_receivinflist[i].id==id)
+                if(receivinflist[i].id==id)
                 {
-                    Prog_receivinflist.Remove(Prog_receivinflist[i]);
+                    receivinflist.Remove(receivinflist[i]);
                 }
             }
             // The list UI is rebuilt from the whole list, so row order follows list order.
-            Prog_CreatAddressList(Prog_receivinflist);
+            CreatAddressList(receivinflist);
         }
 
-        public void Prog_NewAddressAddList(ReceivingInfo info)
+        public void NewAddressAddList(ReceivingInfo info)
         {
             // New addresses go to the front, so the newest one becomes index 0 and is shown
             // without a delete button.
-            Prog_receivinflist.Insert(0, info);
+            receivinflist.Insert(0, info);
         }
 
         /// <summary>
         /// 用于存储当前的地址列表 用于修改显示
         /// </summary>
-        public List<ReceivingInfo> Prog_receivinflist
+        public List<ReceivingInfo> receivinflist
         {
             get { return Receivinflist; }
             set { Receivinflist = value; }
@@ -97,26 +97,26 @@ namespace BririBex
         /// 修改收货地址列表
         /// </summary>
         /// <param name="reinfo"></param>
-        public void Prog_ModifyAddressList(ReceivingInfo reinfo)
+        public void ModifyAddressList(ReceivingInfo reinfo)
         {
             // Holds the index of the last entry whose id equals reinfo.id.
             int count=0;
-            for (int i = 0; i < Prog_receivinflist.Count; i++)
+            for (int i = 0; i < receivinflist.Count; i++)
             {
-                if (reinfo.id == Prog_receivinflist[i].id)
+                if (reinfo.id == receivinflist[i].id)
                 {
                     count = i;
                 }
             }
             // The old entry is taken out and the edited one is put at the front, so an edit also
             // moves the address to index 0.
-            Prog_receivinflist.Remove(Prog_receivinflist[count]);
-            Prog_receivinflist.Insert(0, reinfo);
+            receivinflist.Remove(receivinflist[count]);
+            receivinflist.Insert(0, reinfo);
         }
         /// <summary>
         /// 收货地址拼接
         /// </summary>
-        private string Prog_Integration(string name,string phone, string provinces, string city, string area, string address)
+        private string Integration(string name,string phone, string provinces, string city, string area, string address)
         {
             string str;
             // The fields are joined with commas in a fixed order: name, phone, province, city,
@@ -129,7 +129,7 @@ namespace BririBex
         /// 新增地址上姓名输入验证
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_NewAddress_NameInput_OnValueChange(GameObject go, bool state)
+        public void NewAddress_NameInput_OnValueChange(GameObject go, bool state)
         {
             // A false state means the input has lost focus, so the check runs only when the user
             // leaves the field.
@@ -158,7 +158,7 @@ namespace BririBex
         /// 新增地址上详细地址验证
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_NewAddress_AddressInput_OnValueChange(GameObject go, bool state)
+        public void NewAddress_AddressInput_OnValueChange(GameObject go, bool state)
         {
             if (state == false)
             {
@@ -183,7 +183,7 @@ namespace BririBex
         /// 新增地址上电话输入验证
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_NewAddress_PhoneInput_OnValueChange(GameObject go, bool state)
+        public void NewAddress_PhoneInput_OnValueChange(GameObject go, bool state)
         {
             if (state == false)
             {
@@ -211,7 +211,7 @@ namespace BririBex
         /// 修改收货地址上姓名输入验证
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_ModifyAddress_NameInput_OnValueChange(GameObject go, bool state)
+        public void ModifyAddress_NameInput_OnValueChange(GameObject go, bool state)
         {
             if (state == false)
             {
@@ -236,7 +236,7 @@ namespace BririBex
         /// 修改收货地址上详细地址验证
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_ModifyAddress_AddressInput_OnValueChange(GameObject go, bool state)
+        public void ModifyAddress_AddressInput_OnValueChange(GameObject go, bool state)
         {
             if (state == false)
             {
@@ -261,7 +261,7 @@ namespace BririBex
         /// 修改收货地址上电话输入验证
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_ModifyAddress_PhoneInput_OnValueChange(GameObject go,bool state)
+        public void ModifyAddress_PhoneInput_OnValueChange(GameObject go,bool state)
         {
             if(state==false)
             {
@@ -286,7 +286,7 @@ namespace BririBex
         /// 抵用卷输入验证
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_PayInput_OnValueChange(GameObject go,bool state)
+        public void PayInput_OnValueChange(GameObject go,bool state)
         {
             if (state == false)
             {
@@ -310,7 +310,7 @@ namespace BririBex
         /// 
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_PhoneInput_OnValueChange(GameObject go,bool state)
+        public void PhoneInput_OnValueChange(GameObject go,bool state)
         {
             // Unlike the other checks, any focus gain here clears the error through the else
             // branch, not just isSelected.
@@ -337,7 +337,7 @@ namespace BririBex
         /// 配送填写地址QQ验证
         /// </summary>
         /// <param name="go"></param>
-        public void Prog_QQInput_OnValueChange(GameObject go,bool state)
+        public void QQInput_OnValueChange(GameObject go,bool state)
         {
             if (state == false)
             {
@@ -360,7 +360,7 @@ namespace BririBex
         /// </summary>
         /// <param name="num"></param>
         /// <returns></returns>
-        private string Prog_FN(string num)
+        private string FN(string num)
         {
             string newStr_1 = string.Empty;
             // Group 1 is a lazy leading run of digits. Group 2 repeats once for each following
@@ -389,9 +389,9 @@ namespace BririBex
         /// 
         /// </summary>
         /// <returns></returns>
-        private IEnumerator Prog_CaptureScreenFriendsToPNG()
+        private IEnumerator CaptureScreenFriendsToPNG()
         {
-            Prog_CreatShareTexture();
+            CreatShareTexture();
             // Waits until the frame has finished rendering before the share call, so the texture
             // just assigned is in place first.
             yield return new WaitForEndOfFrame();
@@ -407,9 +407,9 @@ namespace BririBex
         /// 
         /// </summary>
         /// <returns></returns>
-        private IEnumerator Prog_CaptureScreenCircleToPNG()
+        private IEnumerator CaptureScreenCircleToPNG()
         {
-            Prog_CreatShareTexture();
+            CreatShareTexture();
             yield return new WaitForEndOfFrame();
             jssdkmodel templetype1 = new jssdkmodel("BririBex.RALREVANFriendsVController", "RALREVANFriendsVController", "OpenPnael", "circle");
             string jsonstr1 = JsonMapper.ToJson(templetype1);
@@ -422,16 +422,16 @@ namespace BririBex
         /// </summary>
         /// <param name="go"></param>
         /// <returns></returns>
-        private void Prog_ShareFriendsBtn(UnityEngine.GameObject go)
+        private void ShareFriendsBtn(UnityEngine.GameObject go)
         {
             // Sharing starts only when the coroutine field for this button is set.
             if (sharefriends != null)
             {
                 ShowSharePageToWeiChatPanel();
-                Prog_CreatShareTexture();
+                CreatShareTexture();
                 // The coroutine runs on Main.instance, so it keeps running even if this view's
                 // object is inactive.
-                Main.instance.StartCoroutine(Prog_Showsharefriends());
+                Main.instance.StartCoroutine(Showsharefriends());
             }
         }
 
@@ -440,27 +440,27 @@ namespace BririBex
         /// </summary>
         /// <param name="go"></param>
         /// <returns></returns>
-        private void Prog_ShareCircleBtn(UnityEngine.GameObject go)
+        private void ShareCircleBtn(UnityEngine.GameObject go)
         {
             if (sharecircle != null)
             {
                 ShowSharePageToWeiChatPanel();
-                Main.instance.StartCoroutine(Prog_Showsharecircle());
+                Main.instance.StartCoroutine(Showsharecircle());
             }
         }
 
-        private IEnumerator Prog_Showsharefriends()
+        private IEnumerator Showsharefriends()
         {
-            Prog_CreatShareTexture();
+            CreatShareTexture();
             yield return new WaitForEndOfFrame();
             jssdkmodel templetype1 = new jssdkmodel("BririBex.RALREVANFriendsVController", "RALREVANFriendsVController", "OpenPnael", "main");
             string jsonstr1 = JsonMapper.ToJson(templetype1);
             Main.instance.OpenPageUrl(jsonstr1);
         }
 
-        private IEnumerator Prog_Showsharecircle()
+        private IEnumerator Showsharecircle()
         {
-            Prog_CreatShareTexture();
+            CreatShareTexture();
             yield return new WaitForEndOfFrame();
             jssdkmodel templetype1 = new jssdkmodel("BririBex.RALREVANFriendsVController", "RALREVANFriendsVController", "OpenPnael", "circle");
             string jsonstr1 = JsonMapper.ToJson(templetype1);
@@ -472,7 +472,7 @@ namespace BririBex
         /// </summary>
         /// <param name="camera"></param>
         /// <returns></returns>
-        private Texture2D Prog_CaptureCamera(Camera camera)
+        private Texture2D CaptureCamera(Camera camera)
         {
             // 创建一个RenderTexture对象  
             Rect rect = new Rect(0, 0, 1024, 1024);
@@ -508,18 +508,18 @@ namespace BririBex
         /// 创建分享用的截图
         /// </summary>
         /// <returns></returns>
-        private void Prog_CreatShareTexture()
+        private void CreatShareTexture()
         {
             UnityEngine.GameObject gameObject = SharePageToWeiChatPanel.Find("TopBorder/iconbk/ShareTexture").gameObject;
             // A new Texture2D is created on every call and replaces the previous mainTexture.
-            gameObject.GetComponent<UITexture>().mainTexture = Prog_CaptureCamera(SharePageToWeiChatPanel.Find("TopBorder/iconbk/ShareCamera").GetComponent<Camera>());
+            gameObject.GetComponent<UITexture>().mainTexture = CaptureCamera(SharePageToWeiChatPanel.Find("TopBorder/iconbk/ShareCamera").GetComponent<Camera>());
         }
 
         /// <summary>返回关闭分享界面
         /// 
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_CloseSharePanel(UnityEngine.GameObject go)
+        private void CloseSharePanel(UnityEngine.GameObject go)
         {
             SharePanel.gameObject.SetActive(false);
         }
@@ -530,7 +530,7 @@ namespace BririBex
         /// 
         /// </summary>
         /// <param name="bshow"></param>
-        private void Prog_AddressInputPage(bool bshow)
+        private void AddressInputPage(bool bshow)
         {
             AddressInputPanel.gameObject.SetActive(bshow);
         }
@@ -539,14 +539,14 @@ namespace BririBex
         /// 
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_InitAddressInputPage(UnityEngine.GameObject go)
+        private void InitAddressInputPage(UnityEngine.GameObject go)
         {
             // Registers the back button so it closes this panel.
-            RALREVANInputMng.instance.Add(AddressInputPage_Back.gameObject, Prog_CloseAddressInputPanel);
-            Prog_SetAddressInputPanel(true);
+            RALREVANInputMng.instance.Add(AddressInputPage_Back.gameObject, CloseAddressInputPanel);
+            SetAddressInputPanel(true);
             // The address text is built up by appending, so it is cleared before a new province is
             // chosen.
-            Prog_ClearAddressText();
+            ClearAddressText();
             addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
             Dictionary<string, RALREVANAddressInfo> dict = addressproxy.Provinces;
             List<string> list = new List<string>();
@@ -558,7 +558,7 @@ namespace BririBex
                 list.Add(info.Name);
                 listid.Add(info.ID);
             }
-            Prog_CreatAddressSelectList(list, listid, Prog_SelectProvincesbtn);
+            CreatAddressSelectList(list, listid, SelectProvincesbtn);
         }
         #endregion
 
@@ -567,19 +567,19 @@ namespace BririBex
         /// <summary>
         /// 初始化界面最近领取的奖品收货地址情况
         /// </summary>
-        private void Prog_InitChoiceLatelyShop()
+        private void InitChoiceLatelyShop()
         {
             // For a prize redemption, the back button is hidden and closing returns to the lobby.
             // Otherwise the back button returns to the previous panel.
             if (RALREVANMallPController.isAward)
             {
                 ChoiceLatelyShopPage_Back.gameObject.SetActive(false);
-                RALREVANInputMng.instance.Add(ChoiceLatelyShopPage_Close.gameObject, Prog_BackOff_LobbyPanel);
+                RALREVANInputMng.instance.Add(ChoiceLatelyShopPage_Close.gameObject, BackOff_LobbyPanel);
             }
             else
             {
                 ChoiceLatelyShopPage_Back.gameObject.SetActive(true);
-                RALREVANInputMng.instance.Add(ChoiceLatelyShopPage_Back.gameObject, Prog_BackOff_SecondPanel);
+                RALREVANInputMng.instance.Add(ChoiceLatelyShopPage_Back.gameObject, BackOff_SecondPanel);
             }
 
             // The first two characters are a prefix and are dropped. The rest is a list of shops
@@ -607,8 +607,8 @@ namespace BririBex
                     ChoiceLatelyShopPanel.Find("Information/Shop" + (i + 1) + "/shopanme").GetComponent<UILabel>().text = strinfo[1];
                     UnityEngine.GameObject goTel = ChoiceLatelyShopPanel.Find("Information/Shop" + (i + 1) + "/tel").gameObject;
                     UnityEngine.GameObject goIcon = ChoiceLatelyShopPanel.Find("Information/Shop" + (i + 1) + "/icon").gameObject;
-                    // A tap on the phone label calls Prog_CallPhone.
-                    UIEventListener.Get(goTel).onClick += Prog_CallPhone;
+                    // A tap on the phone label calls CallPhone.
+                    UIEventListener.Get(goTel).onClick += CallPhone;
                     goIcon.GetComponent<UITexture>().mainTexture = loading;
                     // An icon code of "-" means there is no image, so the loading texture stays in
                     // place.
@@ -635,7 +635,7 @@ namespace BririBex
                         }
                         // The image is fetched by shop id from the icon host's hall_img/shop
                         // folder.
-                        RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(goIcon, RALREVANEntry.getIconPath + "/hall_img/shop/" + strinfo[0] + "." + iconface
+                        RALREVANLoadWebTexture.Instance.LoadTexture2D(goIcon, RALREVANEntry.getIconPath + "/hall_img/shop/" + strinfo[0] + "." + iconface
                         , iconfacenumber, null, null);
                     }
                     else
@@ -663,7 +663,7 @@ namespace BririBex
                 ChoiceLatelyShopPanel.Find("Information/Shop1/shopanme").GetComponent<UILabel>().text = strinfo[1];
                 UnityEngine.GameObject goTel = ChoiceLatelyShopPanel.Find("Information/Shop1/tel").gameObject;
                 UnityEngine.GameObject goIcon = ChoiceLatelyShopPanel.Find("Information/Shop1/icon").gameObject;
-                UIEventListener.Get(goTel).onClick += Prog_CallPhone;
+                UIEventListener.Get(goTel).onClick += CallPhone;
                 goIcon.GetComponent<UITexture>().mainTexture = loading;
                 if (strinfo[4] != "-")
                 {
@@ -681,7 +681,7 @@ namespace BririBex
                     {
                         iconface = "png";
                     }
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(goIcon, RALREVANEntry.getIconPath + "/hall_img/shop/" + strinfo[0] + "." + iconface
+                    RALREVANLoadWebTexture.Instance.LoadTexture2D(goIcon, RALREVANEntry.getIconPath + "/hall_img/shop/" + strinfo[0] + "." + iconface
                     , iconfacenumber, null, null);
                 }
                 else
@@ -700,16 +700,16 @@ namespace BririBex
         /// 
         /// </summary>
         /// <param name="str"></param>
-        private void Prog_SetAddressText(string str)
+        private void SetAddressText(string str)
         {
             // Appends to the current text, so picking province, then city, then area builds the
             // full address step by step.
-            AddressInputPanel.Find("TopBorder/addresstext/text").GetComponent<UILabel>().text = Prog_GetAddressText() + str;
+            AddressInputPanel.Find("TopBorder/addresstext/text").GetComponent<UILabel>().text = GetAddressText() + str;
         }
         /// <summary>清除地址Text的值
         /// 
         /// </summary>
-        private void Prog_ClearAddressText()
+        private void ClearAddressText()
         {
             AddressInputPanel.Find("TopBorder/addresstext/text").GetComponent<UILabel>().text = string.Empty;
         }
@@ -718,7 +718,7 @@ namespace BririBex
         /// 
         /// </summary>
         /// <returns></returns>
-        private string Prog_GetAddressText()
+        private string GetAddressText()
         {
             string str = AddressInputPanel.Find("TopBorder/addresstext/text").GetComponent<UILabel>().text;
             return str;
@@ -729,16 +729,16 @@ namespace BririBex
         /// 
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_CloseAddressInputPanel(UnityEngine.GameObject go)
+        private void CloseAddressInputPanel(UnityEngine.GameObject go)
         {
             // When closing, the edit form is reset to the front address, if there is one, and the
             // selection progress goes back to zero.
-            if (Prog_receivinflist.Count > 0)
+            if (receivinflist.Count > 0)
             {
-                Prog_InitModifyAddressUI(Prog_receivinflist[0]);
+                InitModifyAddressUI(receivinflist[0]);
             }
             AddressInputPanel.Find("AddressProgressBar").GetComponent<UISlider>().value = 0;
-            Prog_SetAddressInputPanel(false);
+            SetAddressInputPanel(false);
         }
         #endregion
 

@@ -10,9 +10,9 @@ namespace BririBex
 		/// Clears the old items, then builds one clickable row per entry. list and list1 run in
 		/// parallel: list1 must have at least as many entries as list, or indexing list1[i] throws.
 		/// </summary>
-		private void Prog_CreatAddressSelectList(List<string> list, List<string> list1, UIEventListener.VoidDelegate function)
+		private void CreatAddressSelectList(List<string> list, List<string> list1, UIEventListener.VoidDelegate function)
 		{
-            Prog_DectoryAdreeItem();
+            DectoryAdreeItem();
             for (int i = 0; i < list.Count; i++)
             {
                 Transform _works = GameObject.Instantiate(AddressInputPanel.Find("Item"));
@@ -47,7 +47,7 @@ namespace BririBex
         /// 选择省份
         /// </summary>
         /// <param name="go"></param>
-		private void Prog_SelectProvincesbtn(GameObject go)
+		private void SelectProvincesbtn(GameObject go)
 		{
             addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
             Dictionary<string, RALREVANAddressInfo> cityr = addressproxy.GetCitys(go.transform.Find("id").GetComponent<UILabel>().text.Trim());
@@ -64,7 +64,7 @@ namespace BririBex
             if (ModifyAddressPanel.gameObject.activeSelf)
                 ModifyAddress_ProvincesList.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
             string idstr = go.transform.Find("id").GetComponent<UILabel>().text;
-            Prog_SetAddressText(go.transform.Find("address").GetComponent<UILabel>().text.Trim());
+            SetAddressText(go.transform.Find("address").GetComponent<UILabel>().text.Trim());
             // For these three ids, picking the province finishes the selection: city and area ids
             // are set to "0" and the panel closes without showing a city list.
             if (idstr == "820000" || idstr == "810000" || idstr == "710000")
@@ -73,16 +73,16 @@ namespace BririBex
                 {
                     NewAddress_CityList.Find("id").GetComponent<UILabel>().text = "0";
                     NewAddress_AreaList.Find("id").GetComponent<UILabel>().text = "0";
-                    NewAddress_RegionInput.GetComponent<UIInput>().value = Prog_GetAddressText();
+                    NewAddress_RegionInput.GetComponent<UIInput>().value = GetAddressText();
                 }
                 if (ModifyAddressPanel.gameObject.activeSelf)
                 {
 					ModifyAddress_CityList.Find("id").GetComponent<UILabel>().text = "0";
 					ModifyAddress_AreaList.Find("id").GetComponent<UILabel>().text = "0";
-                    ModifyAddress_RegionInput.GetComponent<UIInput>().value = Prog_GetAddressText();
+                    ModifyAddress_RegionInput.GetComponent<UIInput>().value = GetAddressText();
 				}
                 AddressInputPanel.Find("AddressProgressBar").GetComponent<UISlider>().value = 0f;
-                Prog_SetAddressInputPanel(false);
+                SetAddressInputPanel(false);
             }
             else if (idstr == "110000" || idstr == "120000" || idstr == "310000" || idstr == "500000")
             {
@@ -107,22 +107,22 @@ namespace BririBex
 				}
                 // Only the city id is reset to "0" here; the area id is set later, when an area is
                 // picked.
-                Prog_AddressListRefresh(list2, list3, Prog_SelectArea);
+                AddressListRefresh(list2, list3, SelectArea);
             }
             else
             {
-                Prog_AddressListRefresh(list, list1, Prog_SelectCitybtn);
+                AddressListRefresh(list, list1, SelectCitybtn);
             }
 		}
         /// <summary>
         /// 选择市
         /// </summary>
         /// <param name="go"></param>
-		private void Prog_SelectCitybtn(GameObject go)
+		private void SelectCitybtn(GameObject go)
 		{
             addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
             Dictionary<string, RALREVANAddressInfo> cityr = addressproxy.GetAreas(go.transform.Find("id").GetComponent<UILabel>().text.Trim());
-            Prog_SetAddressText(go.transform.Find("address").GetComponent<UILabel>().text.Trim());
+            SetAddressText(go.transform.Find("address").GetComponent<UILabel>().text.Trim());
             if (cityr.Count > 0)
             {
                 List<string> list = new List<string>();
@@ -132,22 +132,22 @@ namespace BririBex
                     list.Add(item.Name);
                     list1.Add(item.ID);
                 }
-                Prog_AddressListRefresh(list, list1, Prog_SelectArea);
+                AddressListRefresh(list, list1, SelectArea);
             }
             else
             {
                 if (NewAddressPanel.gameObject.activeSelf)
                 {
                     NewAddress_AreaList.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
-                    NewAddress_RegionInput.GetComponent<UIInput>().value = Prog_GetAddressText();
+                    NewAddress_RegionInput.GetComponent<UIInput>().value = GetAddressText();
                 }
                 if (ModifyAddressPanel.gameObject.activeSelf)
                 {
                     ModifyAddress_AreaList.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
-					ModifyAddress_RegionInput.GetComponent<UIInput>().value = Prog_GetAddressText();
+					ModifyAddress_RegionInput.GetComponent<UIInput>().value = GetAddressText();
 				}
                 AddressInputPanel.Find("AddressProgressBar").GetComponent<UISlider>().value = 0f;
-                Prog_SetAddressInputPanel(false);
+                SetAddressInputPanel(false);
             }
             //地址管理-地址界面的城市选择列表
             if (NewAddressPanel.gameObject.activeSelf)
@@ -159,29 +159,29 @@ namespace BririBex
         /// 选择市区
         /// </summary>
         /// <param name="go"></param>
-		private void Prog_SelectArea(GameObject go)
+		private void SelectArea(GameObject go)
 		{
-            Prog_SetAddressText(go.transform.Find("address").GetComponent<UILabel>().text.Trim());
+            SetAddressText(go.transform.Find("address").GetComponent<UILabel>().text.Trim());
             if (NewAddressPanel.gameObject.activeSelf)
             {
                 NewAddress_AreaList.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
-                NewAddress_RegionInput.GetComponent<UIInput>().value = Prog_GetAddressText();
+                NewAddress_RegionInput.GetComponent<UIInput>().value = GetAddressText();
             }
             if (ModifyAddressPanel.gameObject.activeSelf)
             {
 			    ModifyAddress_AreaList.Find("id").GetComponent<UILabel>().text = go.transform.Find("id").GetComponent<UILabel>().text.Trim();
-			    ModifyAddress_RegionInput.GetComponent<UIInput>().value = Prog_GetAddressText();
+			    ModifyAddress_RegionInput.GetComponent<UIInput>().value = GetAddressText();
             }
 			// The progress bar is reset at every point where the panel closes, so the next
 			// selection starts from zero.
 			AddressInputPanel.Find("AddressProgressBar").GetComponent<UISlider>().value = 0f;
-            Prog_SetAddressInputPanel(false);
+            SetAddressInputPanel(false);
 		}
         /// <summary>
         /// 选择附近
         /// </summary>
         /// <param name="go"></param>
-		private void Prog_SelectNear(GameObject go)
+		private void SelectNear(GameObject go)
 		{
             if (shopaddr_select != null)
             {
@@ -198,7 +198,7 @@ namespace BririBex
         /// 选择商圈
         /// </summary>
         /// <param name="go"></param>
-		private void Prog_SelectShopArea(GameObject go)
+		private void SelectShopArea(GameObject go)
 		{
             if (shopaddr_select != null)
             {
@@ -217,7 +217,7 @@ namespace BririBex
         /// 选择地标
         /// </summary>
         /// <param name="go"></param>
-		private void Prog_SelectLandMark(GameObject go)
+		private void SelectLandMark(GameObject go)
 		{
             if (choicelandmark!=null)
             {
@@ -249,9 +249,9 @@ namespace BririBex
         /// <param name="list"></param>
         /// <param name="list1"></param>
         /// <param name="function"></param>
-		private void Prog_AddressListRefresh(List<string> list, List<string> list1, UIEventListener.VoidDelegate function)
+		private void AddressListRefresh(List<string> list, List<string> list1, UIEventListener.VoidDelegate function)
 		{
-            Prog_DectoryAdreeItem();
+            DectoryAdreeItem();
             for (int i = 0; i < list.Count; i++)
             {
                 Transform _works = GameObject.Instantiate(AddressInputPanel.Find("Item"));
@@ -277,7 +277,7 @@ namespace BririBex
             AddressInputPanel.Find("AddressScrollView").GetComponent<UIScrollView>().Scroll(0f);
 		}
 		
-		private void Prog_SetAddressInputPanel(bool bshow)
+		private void SetAddressInputPanel(bool bshow)
 		{
             AddressInputPanel.gameObject.SetActive(bshow);
 		}
@@ -286,7 +286,7 @@ namespace BririBex
 		/// Destroys every row this view created and empties the list, so rows never pile up across
 		/// refreshes.
 		/// </summary>
-		private void Prog_DectoryAdreeItem()
+		private void DectoryAdreeItem()
 		{
             for (int i = 0; i < addresslist.Count; i++)
             {
@@ -294,7 +294,7 @@ namespace BririBex
             }
             addresslist.Clear();
 		}
-        private void Prog_DectoryOrderListItem()
+        private void DectoryOrderListItem()
         {
             for (int i = 0; i < OrderList.Count; i++)
             {
@@ -303,7 +303,7 @@ namespace BririBex
             }
             OrderList.Clear();
         }
-        private void Prog_DectoryNearItem()
+        private void DectoryNearItem()
         {
             for (int i = 0; i < nearlist1.Count; i++)
             {
@@ -311,7 +311,7 @@ namespace BririBex
             }
             nearlist1.Clear();
         }
-        private void Prog_DectorLandMark1Item() 
+        private void DectorLandMark1Item() 
         {
             for (int i = 0; i < landmark1.Count; i++)
             {
@@ -319,7 +319,7 @@ namespace BririBex
             }
             landmark1.Clear();
         }
-        private void Prog_DectorLandMark2Item() 
+        private void DectorLandMark2Item() 
         {
             for (int i = 0; i < landmark2.Count; i++)
             {
@@ -330,7 +330,7 @@ namespace BririBex
 		/// <summary>
 		/// 将数字变为文字如9万，9亿
 		/// </summary>
-		private string Prog_TransformTextUnit(double var)
+		private string TransformTextUnit(double var)
 		{
             int varlen = var.ToString().Length;
             if (varlen < 5)
@@ -352,14 +352,14 @@ namespace BririBex
         /// 实物商品加减
         /// </summary>
         /// <param name="go"></param>
-		private void Prog_EntityShopAdd(GameObject go)
+		private void EntityShopAdd(GameObject go)
 		{
             int result = int.Parse(Second_EntityShop.Find("Amount/text").GetComponent<UILabel>().text);
             int len = 0;
             // Checks the cost of one more item against PangXie. With amount 2 and price 100,
             // it needs 300.
-            len = (1 + result) * Prog_GetPrizeValue();
-            if (len > Prog_GetPlayerInfo().PangXie)
+            len = (1 + result) * GetPrizeValue();
+            if (len > GetPlayerInfo().PangXie)
             {
                 shoplimittimer = 0f;
                 Second_EntityShop.Find("errortips").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120213");
@@ -382,8 +382,8 @@ namespace BririBex
             result++;
             // After the increase, looks one step further ahead: if the next item could not be
             // bought, the active add button is swapped for its disabled twin.
-            len = (1 + result) * Prog_GetPrizeValue();
-            if (int.Parse(RALREVANMallPController.detail.Inventory) <= result || len > Prog_GetPlayerInfo().PangXie)
+            len = (1 + result) * GetPrizeValue();
+            if (int.Parse(RALREVANMallPController.detail.Inventory) <= result || len > GetPlayerInfo().PangXie)
             {
                 Second_EntityShop.Find("AddBtn").gameObject.SetActive(false);
                 Second_EntityShop.Find("AddBtn1").gameObject.SetActive(true);
@@ -396,7 +396,7 @@ namespace BririBex
         /// 实物商品加减
         /// </summary>
         /// <param name="go"></param>
-		private void Prog_EntityShopReduce(GameObject go)
+		private void EntityShopReduce(GameObject go)
 		{
             int result = int.Parse(Second_EntityShop.Find("Amount/text").GetComponent<UILabel>().text);
             if (result <= 1)
@@ -424,7 +424,7 @@ namespace BririBex
         /// <summary>
         /// 实物商品错误提示计时器
         /// </summary>
-        private void Prog_SetEntityShopTime()
+        private void SetEntityShopTime()
         {
             if (shoplimittimer > 2f)
             {
@@ -438,7 +438,7 @@ namespace BririBex
         /// <summary>
         /// 发送验证码计时器
         /// </summary>
-        private void Prog_SetGetverCodeTimer()
+        private void SetGetverCodeTimer()
         {
             if (getvercodetime > 60f)
             {
@@ -457,7 +457,7 @@ namespace BririBex
         /// 获取购买实物商品的数量
         /// </summary>
         /// <returns></returns>
-		public int Prog_GetEntityShopNum()
+		public int GetEntityShopNum()
 		{
             int result = 1;
             result = int.Parse(Second_EntityShop.Find("Amount/text").GetComponent<UILabel>().text);
@@ -475,7 +475,7 @@ namespace BririBex
 		/// Uses SalesValue when it is positive and falls back to PrizeValue otherwise; both must
 		/// parse as integers.
 		/// </summary>
-		private int Prog_GetPrizeValue()
+		private int GetPrizeValue()
 		{
             int result = 0;
             if (int.Parse(_currdetail.SalesValue) > 0)
@@ -489,7 +489,7 @@ namespace BririBex
             return result;
 		}
 		
-		private RALREVANPlayer Prog_GetPlayerInfo()
+		private RALREVANPlayer GetPlayerInfo()
 		{
             playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 			return playerproxy.MyInfo;
@@ -498,7 +498,7 @@ namespace BririBex
         /// 实物商品订单确认获取验证码
         /// </summary>
         /// <param name="go"></param>
-		private void Prog_GetverCodeEvent(GameObject go)
+		private void GetverCodeEvent(GameObject go)
 		{
             // Resets the countdown only when the callback exists, so the button cannot restart the
             // timer without a request being sent.
@@ -512,17 +512,17 @@ namespace BririBex
         /// 粘贴分享原文至QQ
         /// </summary>
         /// <param name="go"></param>
-		public void Prog_SharePasteQQ(GameObject go)
+		public void SharePasteQQ(GameObject go)
 		{
             // The share page is shown and the texture created before the coroutine starts, so it
             // can use them.
             if (sharepastqqHandler != null)
             {
                 ShowSharePageToWeiChatPanel();
-                Prog_CreatShareTexture();
+                CreatShareTexture();
                 // Main.instance runs the coroutine so it does not depend on this view's
                 // GameObject.
-                Main.instance.StartCoroutine(Prog_SharePasteQQXieCheng());
+                Main.instance.StartCoroutine(SharePasteQQXieCheng());
             }
 		}
 
@@ -530,47 +530,47 @@ namespace BririBex
 		/// 分享保存图片至手机相册截图
 		/// </summary>
 		/// <param name="go"></param>
-		public void Prog_ShareSavePhoto(GameObject go)
+		public void ShareSavePhoto(GameObject go)
 		{
             if (sharesavephotoHandler != null)
             {
 				ShowSharePageToWeiChatPanel();
-				Prog_CreatShareTexture();
-				Main.instance.StartCoroutine(Prog_ShareSavePhotoXieCheng());
+				CreatShareTexture();
+				Main.instance.StartCoroutine(ShareSavePhotoXieCheng());
             }
 		}
         /// <summary>
         /// 分享保存图片至相册
         /// </summary>
         /// <param name="go"></param>
-		public void Prog_ShareSavePicture(GameObject go)
+		public void ShareSavePicture(GameObject go)
 		{
             if (sharesavepictureHandler != null)
             {
                 ShowSharePageToWeiChatPanel();
-                Prog_CreatShareTexture();
-                Main.instance.StartCoroutine(Prog_ShareSavePictureXieCheng());
+                CreatShareTexture();
+                Main.instance.StartCoroutine(ShareSavePictureXieCheng());
             }
 		}
 		
-		private void Prog_TestShare(GameObject go)
+		private void TestShare(GameObject go)
 		{
             SharePanel.gameObject.SetActive(false);
             SharePageToWeiChatPanel.gameObject.SetActive(true);
 
-            Main.instance.StartCoroutine(Prog_Showsharefriends());
+            Main.instance.StartCoroutine(Showsharefriends());
 		}
         /// <summary>
         /// 关闭微信逛逛界面
         /// </summary>
-		public void Prog_CloseSharePageToWeiChatPanel()
+		public void CloseSharePageToWeiChatPanel()
 		{
 		}
 		
 		/// <summary>
 		/// The entity-shop panel and the four detail panels always show the opposite way.
 		/// </summary>
-		private void Prog_SetEntityShop(bool b)
+		private void SetEntityShop(bool b)
 		{
             Second_EntityShop.gameObject.SetActive(b);
             Second_Inventory.gameObject.SetActive(!b);
@@ -582,7 +582,7 @@ namespace BririBex
         /// 按钮事件注册
         /// </summary>
         /// <param name="go"></param>
-		private void Prog_SetBtnNor(GameObject go, ButtonEvent.VoidDelegatePressFinish action)
+		private void SetBtnNor(GameObject go, ButtonEvent.VoidDelegatePressFinish action)
 		{
             // Turns off the press sound for this button.
             EffectButtonEvent.Get(go).SetTarget(go);
@@ -592,26 +592,26 @@ namespace BririBex
         /// <summary>
         /// 显示近期逛逛界面
         /// </summary>
-		public void Prog_ShowChoiceLatelyShopPage()
+		public void ShowChoiceLatelyShopPage()
 		{
-            Prog_SetPanelShow("ChoiceLatelyShopPanel");
-            Prog_InitChoiceLatelyShop();
+            SetPanelShow("ChoiceLatelyShopPanel");
+            InitChoiceLatelyShop();
 		}
         /// <summary>
         /// 近期逛逛界面按钮
         /// </summary>
         /// <param name="go"></param>
-		private void Prog_BackOfChoiceLatelyShopPage(GameObject go)
+		private void BackOfChoiceLatelyShopPage(GameObject go)
 		{
-            Prog_SetPanelShow("ChoiceLatelyShopPanel");
+            SetPanelShow("ChoiceLatelyShopPanel");
 		}
         /// <summary>
         /// 显示全部逛逛界面
         /// </summary>
-		public void Prog_ShowChoiceListShopPage()
+		public void ShowChoiceListShopPage()
 		{
-            Prog_SetPanelShow("ChoiceListShopPanel");
-            Prog_InitChoiceListShop();
+            SetPanelShow("ChoiceListShopPanel");
+            InitChoiceListShop();
 		}
         #endregion
     }

@@ -7,13 +7,13 @@ namespace BririBex
     public partial class RALREVANMallVController : RALREVANViewBase
     {
         #region 对豆兑换
-        public void Prog_InitBeanToCardUI(string msg)
+        public void InitBeanToCardUI(string msg)
         {
-            RALREVANInputMng.instance.Add(BeanToCard_BackOff.gameObject, Prog_BackOff_MainPanel);
-            Prog_RefreshCarbExUserInfo();
+            RALREVANInputMng.instance.Add(BeanToCard_BackOff.gameObject, BackOff_MainPanel);
+            RefreshCarbExUserInfo();
             string[] msgv = msg.Split(',');
             int num = msgv.Length;
-            Prog_SetPanelShow("BeanToCardPanel");
+            SetPanelShow("BeanToCardPanel");
             // msg is comma-separated: field 2 is the item count, field 3 is the index of the item
             // that gets the tick, and each item i then uses a pair at fields 4+2i (currency cost)
             // and 5+2i (beans given). For example, i = 1 reads fields 6 and 7. A short message
@@ -31,15 +31,15 @@ namespace BririBex
                 // The rate is beans divided by cost, rounded up, so the tip never understates the
                 // rate. For example, a cost of 3 for 1000 beans shows 334.
                 BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/tips").GetComponent<UILabel>().text = "[555555]1" + RALREVANTextManager.Instance.GetByID("260009") + "=" + Math.Ceiling(double.Parse(msgv[5 + i * 2]) / double.Parse(msgv[4 + i * 2])).ToString() + "快乐豆";
-                BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[4 + i * 2]));
+                BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text = TransformTextUnit(double.Parse(msgv[4 + i * 2]));
                 BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260009");
-                BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[5 + i * 2]));
+                BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue").GetComponent<UILabel>().text = TransformTextUnit(double.Parse(msgv[5 + i * 2]));
 
                 GameObject btn = BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject;
                 EffectButtonEvent.Get(btn).SetTarget(btn, btn);
-                EffectButtonEvent.Get(btn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SelectEXPxToDou);
+                EffectButtonEvent.Get(btn.gameObject).SetPlayTweenFinishCallBackWithObj(SelectEXPxToDou);
                 // The comparison parses the label text written just above, not the raw field. It
-                // only works while Prog_TransformTextUnit returns a plain integer string; any unit
+                // only works while TransformTextUnit returns a plain integer string; any unit
                 // suffix makes int.Parse throw.
                 if (int.Parse(BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text) > player.PangXie)
                 {
@@ -59,8 +59,8 @@ namespace BririBex
                 }  
                 // These writes repeat the label values after the affordability check, so the
                 // labels end up showing the same text either way.
-                BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[4 + i * 2]));
-                BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[5 + i * 2]));
+                BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text = TransformTextUnit(double.Parse(msgv[4 + i * 2]));
+                BeanToCardPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue").GetComponent<UILabel>().text = TransformTextUnit(double.Parse(msgv[5 + i * 2]));
 
             }
         }
@@ -70,27 +70,27 @@ namespace BririBex
         /// <summary>
         /// 刷新钱包粉和贝壳数
         /// </summary>
-        public void Prog_RefreshCarbExUserInfo()
+        public void RefreshCarbExUserInfo()
         {
             RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             player = playerProxy.MyInfo;
 
             BeanToCardPanel.Find("TopBorder/CrabWallet/ID/text").GetComponent<UILabel>().text = player.Nick;
-            BeanToCardPanel.Find("TopBorder/CrabWallet/Wallet").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
-            BeanToCardPanel.Find("TopBorder/CrabWallet/Wallet/text").GetComponent<UILabel>().text = Prog_FN(player.PangXie.ToString());
+            BeanToCardPanel.Find("TopBorder/CrabWallet/Wallet").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
+            BeanToCardPanel.Find("TopBorder/CrabWallet/Wallet/text").GetComponent<UILabel>().text = FN(player.PangXie.ToString());
 
             BeanToDiamondPanel.Find("TopBorder/CrabWallet/ID/text").GetComponent<UILabel>().text = player.Nick;
-            BeanToDiamondPanel.Find("TopBorder/CrabWallet/Wallet").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
-            BeanToDiamondPanel.Find("TopBorder/CrabWallet/Wallet/text").GetComponent<UILabel>().text = Prog_FN(player.PangXie.ToString());
+            BeanToDiamondPanel.Find("TopBorder/CrabWallet/Wallet").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
+            BeanToDiamondPanel.Find("TopBorder/CrabWallet/Wallet/text").GetComponent<UILabel>().text = FN(player.PangXie.ToString());
 
         }
-        public void Prog_InitBeanToDiamondUI(string msg)
+        public void InitBeanToDiamondUI(string msg)
         {
-            RALREVANInputMng.instance.Add(BeanToDiamond_BackOff.gameObject, Prog_BackOff_MainPanel);
-            Prog_RefreshCarbExUserInfo();
+            RALREVANInputMng.instance.Add(BeanToDiamond_BackOff.gameObject, BackOff_MainPanel);
+            RefreshCarbExUserInfo();
             string[] msgv = msg.Split(',');
             int num = msgv.Length;
-            Prog_SetPanelShow("BeanToDiamondPanel");
+            SetPanelShow("BeanToDiamondPanel");
             // This uses the same field layout as the bean panel, but here field 4+2i is the cost
             // and field 5+2i is the number of diamonds.
             for (int i = 0; i < int.Parse(msgv[2]); i++)
@@ -106,14 +106,14 @@ namespace BririBex
                 // The rate is cost divided by diamonds, rounded up. For example, a cost of 10 for
                 // 3 diamonds shows 4 per diamond.
                 BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/tips").GetComponent<UILabel>().text = "[555555]" + Math.Ceiling(double.Parse(msgv[4 + i * 2]) / double.Parse(msgv[5 + i * 2])).ToString() + RALREVANTextManager.Instance.GetByID("260009") + "=1钻石";
-                BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[4 + i * 2]));
+                BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text = TransformTextUnit(double.Parse(msgv[4 + i * 2]));
                 BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("260009");
-                BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(msgv[5 + i * 2]));
+                BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue").GetComponent<UILabel>().text = TransformTextUnit(double.Parse(msgv[5 + i * 2]));
                 BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Beanvalue/text").GetComponent<UILabel>().text = "钻石";
 
                 GameObject btn = BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn").gameObject;
                 EffectButtonEvent.Get(btn).SetTarget(btn, btn);
-                EffectButtonEvent.Get(btn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SelectEXPxToDiamond);
+                EffectButtonEvent.Get(btn.gameObject).SetPlayTweenFinishCallBackWithObj(SelectEXPxToDiamond);
                 // This has the same rule as the bean panel: the parsed label must be a plain
                 // integer, or int.Parse throws.
                 if (int.Parse(BeanToDiamondPanel.Find("ItemScrollView/Grid/" + i.ToString() + "/Btn/Exchange/Crabvalue").GetComponent<UILabel>().text) > player.PangXie)
@@ -135,7 +135,7 @@ namespace BririBex
         #endregion
         #region 分享到微信界面
 
-        private void Prog_InitPageToWeiChat()
+        private void InitPageToWeiChat()
         {
             string Postfix = string.Empty;
             int version = 0;
@@ -171,7 +171,7 @@ namespace BririBex
             // A placeholder is shown first, and the real image loads afterwards into the icon
             // object.
             Order_Commodityicon.GetComponent<UITexture>().mainTexture = loading;
-            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(join.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + Postfix, version);
+            RALREVANLoadWebTexture.Instance.LoadTexture2D(join.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + Postfix, version);
 
             SharePageToWeiChatPanel.Find("TopBorder/iconbk/name").GetComponent<UILabel>().text = RALREVANMallPController.detail.PrizeName;
             SharePageToWeiChatPanel.Find("TopBorder/iconbk/icon/table").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120104");
@@ -181,14 +181,14 @@ namespace BririBex
         #endregion
 
         #region
-        private void Prog_ShowEntityShopConfirmPanel()
+        private void ShowEntityShopConfirmPanel()
         {
         }
 
-        public void Prog_InitEntityShopConfirmUI()
+        public void InitEntityShopConfirmUI()
         {
-            Prog_SetPanelShow("EntityShopConfirmPanel");    //显示奖品信息页面
-            EntityShopConfirm_name.GetComponent<UILabel>().text = Prog_ChangeTheTextcolor(RALREVANMallPController.goodsexchange.name);    //奖品名字
+            SetPanelShow("EntityShopConfirmPanel");    //显示奖品信息页面
+            EntityShopConfirm_name.GetComponent<UILabel>().text = ChangeTheTextcolor(RALREVANMallPController.goodsexchange.name);    //奖品名字
             // _currdetail must be set before the image lookup below, because the share page
             // reads the same field.
             _currdetail = RALREVANMallPController.detail;
@@ -209,7 +209,7 @@ namespace BririBex
                 Postfix = "png";
             }
             EntityShopConfirm_icon.GetComponent<UITexture>().mainTexture = loading;
-            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(EntityShopConfirm_icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + Postfix, version);
+            RALREVANLoadWebTexture.Instance.LoadTexture2D(EntityShopConfirm_icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + Postfix, version);
 
             playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             player = playerproxy.MyInfo;
@@ -278,7 +278,7 @@ namespace BririBex
                 }
                 // The shop image is named after the shop id, and its version field is decoded like
                 // LImageVersion.
-                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(EntityShopConfirm_shopicon.gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + shopSumsg[0] + "." + Postfix123, version123);
+                RALREVANLoadWebTexture.Instance.LoadTexture2D(EntityShopConfirm_shopicon.gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + shopSumsg[0] + "." + Postfix123, version123);
             }
             else
             {
@@ -291,7 +291,7 @@ namespace BririBex
 
         #endregion
         #region 钻石兑换快乐豆
-        private void Prog_SelectEXPxToDou(GameObject go)
+        private void SelectEXPxToDou(GameObject go)
         {
             // The player info is refreshed before the event is raised, so handlers read the
             // current balance rather than the one from when the panel was built.
@@ -300,7 +300,7 @@ namespace BririBex
             if (selectexpxtodouHandler != null)
                 selectexpxtodouHandler(go);
         }
-        private void Prog_SelectEXPxToDiamond(GameObject go)
+        private void SelectEXPxToDiamond(GameObject go)
         {
             // This refreshes the player info for the same reason as the bean handler, before the
             // diamond event is raised.
@@ -315,7 +315,7 @@ namespace BririBex
         /// <summary>
         /// 设置地区
         /// </summary>
-        private void Prog_SetNewAddress_AreaList(string text)
+        private void SetNewAddress_AreaList(string text)
         {
             addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
             // The text is trimmed because it comes from a label that may carry whitespace.
@@ -340,7 +340,7 @@ namespace BririBex
         /// 设置市
         /// </summary>
         /// <param name="text"></param>
-        private void Prog_SetNewAddress_CityList(string text)
+        private void SetNewAddress_CityList(string text)
         {
             addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
             Dictionary<string, RALREVANAddressInfo> comelist = addressproxy.GetCitys(text);
@@ -361,7 +361,7 @@ namespace BririBex
         /// <summary>
         /// 选中省执行的事件
         /// </summary>
-        private void Prog_NewAddressProvincesEvent()
+        private void NewAddressProvincesEvent()
         {
             addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
@@ -383,13 +383,13 @@ namespace BririBex
             }
             // Changing the province reloads the cities, and that also resets the city's default
             // selection and id.
-            Prog_SetNewAddress_CityList(NewAddress_ProvincesList.transform.Find("id").GetComponent<UILabel>().text);
+            SetNewAddress_CityList(NewAddress_ProvincesList.transform.Find("id").GetComponent<UILabel>().text);
         }
 
         /// <summary>
         /// 选中市执行的事件
         /// </summary>
-        private void Prog_NewAddressCityEvent()
+        private void NewAddressCityEvent()
         {
             addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
@@ -408,14 +408,14 @@ namespace BririBex
                 }
             }
             // Changing the city reloads the areas, so the area selection follows the new city.
-            Prog_SetNewAddress_AreaList(NewAddress_CityList.transform.Find("id").GetComponent<UILabel>().text);
+            SetNewAddress_AreaList(NewAddress_CityList.transform.Find("id").GetComponent<UILabel>().text);
 
         }
 
         /// <summary>
         /// 选中区执行的事件
         /// </summary>
-        private void Prog_NewAddressAreaEvent()
+        private void NewAddressAreaEvent()
         {
             addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
@@ -440,7 +440,7 @@ namespace BririBex
         /// <summary>
         /// 选中省执行的事件
         /// </summary>
-        private void Prog_ModifyAddressProvincesEvent()
+        private void ModifyAddressProvincesEvent()
         {
             addressproxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
@@ -468,14 +468,14 @@ namespace BririBex
             }
             else
             {
-                Prog_SetModifyAddress_CityList(ModifyAddress_ProvincesList.transform.Find("id").GetComponent<UILabel>().text);
+                SetModifyAddress_CityList(ModifyAddress_ProvincesList.transform.Find("id").GetComponent<UILabel>().text);
             }
         }
 
         /// <summary>
         /// 选中市执行的事件
         /// </summary>
-        private void Prog_ModifyAddressCityEvent()
+        private void ModifyAddressCityEvent()
         {
             // An id of "0" in the province label means no province is resolved, so no city lookup
             // is made.
@@ -499,12 +499,12 @@ namespace BririBex
                 }
             }
             // Changing the city reloads the areas, as on the new-address page.
-            Prog_SetModifyAddress_AreaList(ModifyAddress_CityList.transform.Find("id").GetComponent<UILabel>().text);
+            SetModifyAddress_AreaList(ModifyAddress_CityList.transform.Find("id").GetComponent<UILabel>().text);
         }
         /// <summary>
         /// 选中区执行的事件
         /// </summary>
-        private void Prog_ModifyAddressAreaEvent()
+        private void ModifyAddressAreaEvent()
         {
             // An id of "0" in the city label means no city is resolved, so no area lookup is made.
             if (ModifyAddress_CityList.transform.Find("id").GetComponent<UILabel>().text == "0")

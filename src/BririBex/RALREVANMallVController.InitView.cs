@@ -150,7 +150,7 @@ namespace BririBex
             EffectButtonEvent.Get(Main_HeadIconBtn.gameObject).SetTarget(Main_HeadIconBtn.gameObject);
             // The callback fires when the press tween finishes, not on touch down. The action
             // therefore waits for the button animation.
-            EffectButtonEvent.Get(Main_HeadIconBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_GenerateOrdersBtnEvent);
+            EffectButtonEvent.Get(Main_HeadIconBtn.gameObject).SetPlayTweenFinishCallBackWithObj(GenerateOrdersBtnEvent);
             //标题
             MainPanel.Find("TopBorder/Titel").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120000");
             // The apple tips child under the title is always hidden when the view is built.
@@ -164,10 +164,10 @@ namespace BririBex
             //主界面顶部分类子列表显示时背景
             Main_BlackBG = MainPanel.Find("ScreeningPanel/BlackBG");
             // The dimmer behind the top sorting sub-list starts hidden. Tapping it closes the
-            // sub-list through Prog_CloseBlackBGEvent.
+            // sub-list through CloseBlackBGEvent.
             Main_BlackBG.gameObject.SetActive(false);
             EffectButtonEvent.Get(Main_BlackBG.gameObject).SetTarget(Main_BlackBG.gameObject);
-            EffectButtonEvent.Get(Main_BlackBG.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CloseBlackBGEvent);
+            EffectButtonEvent.Get(Main_BlackBG.gameObject).SetPlayTweenFinishCallBackWithObj(CloseBlackBGEvent);
             // No press sound on the dimmer, because tapping it only dismisses an overlay.
             EffectButtonEvent.Get(Main_BlackBG.gameObject).IsPressTruePlaySound = false;
             //商店itemScrollView
@@ -244,7 +244,7 @@ namespace BririBex
             // Close on a sub-page returns straight to the lobby, skipping the intermediate pages.
             // Every CloseBtn below does the same.
             EffectButtonEvent.Get(Second_CloseBtn.gameObject).SetTarget(Second_CloseBtn.gameObject);
-            EffectButtonEvent.Get(Second_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(Second_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             //normal按钮Submit组件
             Second_NorSubmit = SecondPanel.Find("TopBorder/exchange/Normal/Submit");
             //sale按钮Submit组件
@@ -253,26 +253,26 @@ namespace BririBex
             // The Normal and Sals submit buttons share one handler, so it must work out from the
             // current item which state applies.
             EffectButtonEvent.Get(Second_NorSubmit.gameObject).SetTarget(Second_NorSubmit.gameObject, Second_NorSubmit.gameObject);
-            EffectButtonEvent.Get(Second_NorSubmit.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Second_SubmitBtnEvent);
+            EffectButtonEvent.Get(Second_NorSubmit.gameObject).SetPlayTweenFinishCallBackWithObj(Second_SubmitBtnEvent);
             // This is the same wiring as the Normal submit, applied to the sale variant of the
             // button.
             EffectButtonEvent.Get(Second_SalsSubmit.gameObject).SetTarget(Second_SalsSubmit.gameObject, Second_SalsSubmit.gameObject);
-            EffectButtonEvent.Get(Second_SalsSubmit.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Second_SubmitBtnEvent);
+            EffectButtonEvent.Get(Second_SalsSubmit.gameObject).SetPlayTweenFinishCallBackWithObj(Second_SubmitBtnEvent);
 
             //商品数量加减按钮事件
             EffectButtonEvent.Get(Second_EntityShop.Find("AddBtn").gameObject).SetTarget(Second_EntityShop.Find("AddBtn").gameObject);
             // The plus and minus buttons step the entity item quantity through the tween-finish
             // callback.
-            EffectButtonEvent.Get(Second_EntityShop.Find("AddBtn").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_EntityShopAdd);
+            EffectButtonEvent.Get(Second_EntityShop.Find("AddBtn").gameObject).SetPlayTweenFinishCallBackWithObj(EntityShopAdd);
 
             // This minus button uses the same tween-finish path as the plus button above.
             EffectButtonEvent.Get(Second_EntityShop.Find("ReduceBtn").gameObject).SetTarget(Second_EntityShop.Find("ReduceBtn").gameObject);
-            EffectButtonEvent.Get(Second_EntityShop.Find("ReduceBtn").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_EntityShopReduce);
+            EffectButtonEvent.Get(Second_EntityShop.Find("ReduceBtn").gameObject).SetPlayTweenFinishCallBackWithObj(EntityShopReduce);
 
             // AddBtn1 and ReduceBtn1 call the same add and reduce handlers through plain NGUI
             // clicks, with no tween delay. Both routes change the same quantity.
-            UIEventListener.Get(Second_EntityShop.Find("AddBtn1").gameObject).onClick += Prog_EntityShopAdd;
-            UIEventListener.Get(Second_EntityShop.Find("ReduceBtn1").gameObject).onClick += Prog_EntityShopReduce;
+            UIEventListener.Get(Second_EntityShop.Find("AddBtn1").gameObject).onClick += EntityShopAdd;
+            UIEventListener.Get(Second_EntityShop.Find("ReduceBtn1").gameObject).onClick += EntityShopReduce;
             //商品名称
             Second_Name = SecondPanel.Find("TopBorder/Name");
 
@@ -292,7 +292,7 @@ namespace BririBex
             Second_Details_Submit = SecondPanel.Find("TopBorder/Details/Submit");
             // Opens the graphic details page for the current item.
             EffectButtonEvent.Get(Second_Details_Submit.gameObject).SetTarget(Second_Details_Submit.gameObject, Second_Details_Submit.gameObject);
-            EffectButtonEvent.Get(Second_Details_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_GraphicDetails_SubmitBtnEvent);
+            EffectButtonEvent.Get(Second_Details_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(GraphicDetails_SubmitBtnEvent);
 
             //ItemScrollView
             Second_Table = SecondPanel.Find("ItemScrollView/UITable");
@@ -328,7 +328,7 @@ namespace BririBex
             GraphicDetails_CloseBtn = GraphicDetailsPanel.Find("TopBorder/CloseBtn");
 
             EffectButtonEvent.Get(GraphicDetails_CloseBtn.gameObject).SetTarget(GraphicDetails_CloseBtn.gameObject);
-            EffectButtonEvent.Get(GraphicDetails_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(GraphicDetails_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             // Close buttons skip the press sound, and this holds for every close button below.
             EffectButtonEvent.Get(GraphicDetails_CloseBtn.gameObject).IsPressTruePlaySound = false;
             #region 下单组件包含
@@ -364,14 +364,14 @@ namespace BririBex
             Order_NextBtn = OrderPanel.Find("Information/ConsigneeInfo/NextBtn");
             // Opens the consignee list so the receiver can be changed before the order is placed.
             EffectButtonEvent.Get(Order_NextBtn.gameObject).SetTarget(Order_NextBtn.gameObject, Order_NextBtn.gameObject);
-            EffectButtonEvent.Get(Order_NextBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowConsigneeInfoEvent);
+            EffectButtonEvent.Get(Order_NextBtn.gameObject).SetPlayTweenFinishCallBackWithObj(ShowConsigneeInfoEvent);
 
             //提交订单按钮组件
             Order_Submit = OrderPanel.Find("Information/SettlementInfo/Submit");
-            // Submit, the Get button and the confirm pages all end in Prog_OrderSubimtBtnEvent, so
+            // Submit, the Get button and the confirm pages all end in OrderSubimtBtnEvent, so
             // that handler serves every order path.
             EffectButtonEvent.Get(Order_Submit.gameObject).SetTarget(Order_Submit.gameObject, Order_Submit.gameObject);
-            EffectButtonEvent.Get(Order_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OrderSubimtBtnEvent);
+            EffectButtonEvent.Get(Order_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(OrderSubimtBtnEvent);
 
             //领取按钮组件
             Order_Get = OrderPanel.Find("Information/Get");
@@ -385,14 +385,14 @@ namespace BririBex
             Order_tips.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120113");
             // The Get button places the order through the same handler as Submit.
             EffectButtonEvent.Get(Order_Get.gameObject).SetTarget(Order_Get.gameObject, Order_Get.gameObject);
-            EffectButtonEvent.Get(Order_Get.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OrderSubimtBtnEvent);
+            EffectButtonEvent.Get(Order_Get.gameObject).SetPlayTweenFinishCallBackWithObj(OrderSubimtBtnEvent);
 
             //关闭按钮组件
             Order_CloseBtn = OrderPanel.Find("TopBorder/CloseBtn");
 
             // Returns to the lobby from the order page.
             EffectButtonEvent.Get(Order_CloseBtn.gameObject).SetTarget(Order_CloseBtn.gameObject);
-            EffectButtonEvent.Get(Order_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(Order_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(Order_CloseBtn.gameObject).IsPressTruePlaySound = false;
             #endregion
 
@@ -406,17 +406,17 @@ namespace BririBex
             NewAddress_NameInput = NewAddressPanel.Find("Information/NameInput");
             // NGUI onSelect fires both when an input gains focus and when it loses it. The handler
             // therefore runs on both edges, not on each keystroke.
-            UIEventListener.Get(NewAddress_NameInput.gameObject).onSelect += Prog_NewAddress_NameInput_OnValueChange;
+            UIEventListener.Get(NewAddress_NameInput.gameObject).onSelect += NewAddress_NameInput_OnValueChange;
 
             //电话输入组件
             NewAddress_PhoneInput = NewAddressPanel.Find("Information/PhoneInput");
             // This follows the same focus-edge rule as the name input.
-            UIEventListener.Get(NewAddress_PhoneInput.gameObject).onSelect += Prog_NewAddress_PhoneInput_OnValueChange;
+            UIEventListener.Get(NewAddress_PhoneInput.gameObject).onSelect += NewAddress_PhoneInput_OnValueChange;
 
             //地址输入组件
             NewAddress_AddressInput = NewAddressPanel.Find("Information/AddressInput");
             // This follows the same focus-edge rule as the name input.
-            UIEventListener.Get(NewAddress_AddressInput.gameObject).onSelect += Prog_NewAddress_AddressInput_OnValueChange;
+            UIEventListener.Get(NewAddress_AddressInput.gameObject).onSelect += NewAddress_AddressInput_OnValueChange;
 
             // City, area and province popups are bound to change handlers in the dropdown region
             // below. Cascading between them happens there.
@@ -428,14 +428,14 @@ namespace BririBex
             NewAddress_Submit = NewAddressPanel.Find("Submit");
             // Sends the new address.
             EffectButtonEvent.Get(NewAddress_Submit.gameObject).SetTarget(NewAddress_Submit.gameObject, NewAddress_Submit.gameObject);
-            EffectButtonEvent.Get(NewAddress_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SendNewAddress_SubmitBtnEvent);
+            EffectButtonEvent.Get(NewAddress_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(SendNewAddress_SubmitBtnEvent);
 
             //关闭按钮组件
             NewAddress_CloseBtn = NewAddressPanel.Find("TopBorder/CloseBtn");
 
             // Closes the new address page and returns to the lobby.
             EffectButtonEvent.Get(NewAddress_CloseBtn.gameObject).SetTarget(NewAddress_CloseBtn.gameObject);
-            EffectButtonEvent.Get(NewAddress_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(NewAddress_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(NewAddress_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
             // Region input container. The triangle child below opens region selection.
@@ -443,9 +443,9 @@ namespace BririBex
 
             //地区选择三角按钮组件
             NewAddress_sanjiao = NewAddressPanel.Find("Information/RegionInput/sanjiao");
-            // The new and modify pages share Prog_InitAddressInputPage, so it must not assume
+            // The new and modify pages share InitAddressInputPage, so it must not assume
             // which page opened it.
-            UIEventListener.Get(NewAddress_sanjiao.gameObject).onClick += Prog_InitAddressInputPage;
+            UIEventListener.Get(NewAddress_sanjiao.gameObject).onClick += InitAddressInputPage;
             #endregion
 
             #region 修改地址界面组件包含
@@ -457,24 +457,24 @@ namespace BririBex
             ModifyAddress_NameInput = ModifyAddressPanel.Find("Information/NameInput");
             // The modify page inputs follow the same focus-edge onSelect rule as the new address
             // inputs.
-            UIEventListener.Get(ModifyAddress_NameInput.gameObject).onSelect += Prog_ModifyAddress_NameInput_OnValueChange;
+            UIEventListener.Get(ModifyAddress_NameInput.gameObject).onSelect += ModifyAddress_NameInput_OnValueChange;
 
             //电话输入组件
             ModifyAddress_PhoneInput = ModifyAddressPanel.Find("Information/PhoneInput");
             // Same rule as the name input above.
-            UIEventListener.Get(ModifyAddress_PhoneInput.gameObject).onSelect += Prog_ModifyAddress_PhoneInput_OnValueChange;
+            UIEventListener.Get(ModifyAddress_PhoneInput.gameObject).onSelect += ModifyAddress_PhoneInput_OnValueChange;
 
             //地址输入组件
             ModifyAddress_AddressInput = ModifyAddressPanel.Find("Information/AddressInput");
             // Same rule as the name input above.
-            UIEventListener.Get(ModifyAddress_AddressInput.gameObject).onSelect += Prog_ModifyAddress_AddressInput_OnValueChange;
+            UIEventListener.Get(ModifyAddress_AddressInput.gameObject).onSelect += ModifyAddress_AddressInput_OnValueChange;
 
             //关闭按钮组件
             ModifyAddress_CloseBtn = ModifyAddressPanel.Find("TopBorder/CloseBtn");
 
             // Closes the modify address page and returns to the lobby.
             EffectButtonEvent.Get(ModifyAddress_CloseBtn.gameObject).SetTarget(ModifyAddress_CloseBtn.gameObject);
-            EffectButtonEvent.Get(ModifyAddress_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(ModifyAddress_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(ModifyAddress_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
             // Popups for the modify page, bound in the dropdown region below.
@@ -492,15 +492,15 @@ namespace BririBex
 
             // Delete is wired through the tween-finish callback like the submit buttons.
             EffectButtonEvent.Get(ModifyAddress_Delete.gameObject).SetTarget(ModifyAddress_Delete.gameObject, ModifyAddress_Delete.gameObject);
-            EffectButtonEvent.Get(ModifyAddress_Delete.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_DeleteAddressEvent);
+            EffectButtonEvent.Get(ModifyAddress_Delete.gameObject).SetPlayTweenFinishCallBackWithObj(DeleteAddressEvent);
 
             // SubmitNor and Submit both send the modify request.
             EffectButtonEvent.Get(ModifyAddress_SubmitNor.gameObject).SetTarget(ModifyAddress_SubmitNor.gameObject, ModifyAddress_SubmitNor.gameObject);
-            EffectButtonEvent.Get(ModifyAddress_SubmitNor.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SendModifyAddress_SubmitBtnEvent);
+            EffectButtonEvent.Get(ModifyAddress_SubmitNor.gameObject).SetPlayTweenFinishCallBackWithObj(SendModifyAddress_SubmitBtnEvent);
 
             // Same handler as SubmitNor.
             EffectButtonEvent.Get(ModifyAddress_Submit.gameObject).SetTarget(ModifyAddress_Submit.gameObject, ModifyAddress_Submit.gameObject);
-            EffectButtonEvent.Get(ModifyAddress_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SendModifyAddress_SubmitBtnEvent);
+            EffectButtonEvent.Get(ModifyAddress_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(SendModifyAddress_SubmitBtnEvent);
 
             //ID组件
             ModifyAddress_ID = ModifyAddressPanel.Find("id");
@@ -510,7 +510,7 @@ namespace BririBex
             //地区选择三角按钮组件
             ModifyAddress_sanjiao = ModifyAddressPanel.Find("Information/RegionInput/sanjiao");
             // Shares the region picker entry with the new address page.
-            UIEventListener.Get(ModifyAddress_sanjiao.gameObject).onClick += Prog_InitAddressInputPage;
+            UIEventListener.Get(ModifyAddress_sanjiao.gameObject).onClick += InitAddressInputPage;
             #endregion
 
             #region 选择收货人界面组件包含
@@ -529,14 +529,14 @@ namespace BririBex
 
             // Opens the new address page from the consignee list.
             EffectButtonEvent.Get(ConsigneeInfo_NewAddressbtn.gameObject).SetTarget(ConsigneeInfo_NewAddressbtn.gameObject, ConsigneeInfo_NewAddressbtn.gameObject);
-            EffectButtonEvent.Get(ConsigneeInfo_NewAddressbtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowNewAddressEvent);
+            EffectButtonEvent.Get(ConsigneeInfo_NewAddressbtn.gameObject).SetPlayTweenFinishCallBackWithObj(ShowNewAddressEvent);
 
             //关闭按钮组件
             ConsigneeInfo_CloseBtn = ConsigneeInfoPanel.Find("TopBorder/CloseBtn");
 
             // Closes the consignee page and returns to the lobby.
             EffectButtonEvent.Get(ConsigneeInfo_CloseBtn.gameObject).SetTarget(ConsigneeInfo_CloseBtn.gameObject);
-            EffectButtonEvent.Get(ConsigneeInfo_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(ConsigneeInfo_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(ConsigneeInfo_CloseBtn.gameObject).IsPressTruePlaySound = false;
             #endregion
 
@@ -553,19 +553,19 @@ namespace BririBex
 
             // Submits the entered QQ number for a virtual item.
             EffectButtonEvent.Get(QQInput_Submit.gameObject).SetTarget(QQInput_Submit.gameObject, QQInput_Submit.gameObject);
-            EffectButtonEvent.Get(QQInput_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_QQSubimtBtnEvent);
+            EffectButtonEvent.Get(QQInput_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(QQSubimtBtnEvent);
 
             //输入组件
             QQInput_Input = QQInputPanel.Find("TopBorder/Input");
             // Focus-edge onSelect, as with the address inputs.
-            UIEventListener.Get(QQInput_Input.gameObject).onSelect += Prog_QQInput_OnValueChange;
+            UIEventListener.Get(QQInput_Input.gameObject).onSelect += QQInput_OnValueChange;
 
             //关闭按钮组件
             QQInput_CloseBtn = QQInputPanel.Find("TopBorder/CloseBtn");
 
             // Closes the QQ page and returns to the lobby.
             EffectButtonEvent.Get(QQInput_CloseBtn.gameObject).SetTarget(QQInput_CloseBtn.gameObject);
-            EffectButtonEvent.Get(QQInput_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(QQInput_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(QQInput_CloseBtn.gameObject).IsPressTruePlaySound = false;
             #endregion
 
@@ -579,12 +579,12 @@ namespace BririBex
 
             // Submits the entered payment account.
             EffectButtonEvent.Get(PayInput_Submit.gameObject).SetTarget(PayInput_Submit.gameObject, PayInput_Submit.gameObject);
-            EffectButtonEvent.Get(PayInput_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_PaySubimtBtnEvent);
+            EffectButtonEvent.Get(PayInput_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(PaySubimtBtnEvent);
 
             //输入组件
             PayInput_Input = PayInputPanel.Find("TopBorder/Input");
             // Focus-edge onSelect, as with the address inputs.
-            UIEventListener.Get(PayInput_Input.gameObject).onSelect += Prog_PayInput_OnValueChange;
+            UIEventListener.Get(PayInput_Input.gameObject).onSelect += PayInput_OnValueChange;
 
             //关闭按钮组件
             PayInput_CloseBtn = PayInputPanel.Find("TopBorder/CloseBtn");
@@ -593,7 +593,7 @@ namespace BririBex
 
             // Closes the payment account page and returns to the lobby.
             EffectButtonEvent.Get(PayInput_CloseBtn.gameObject).SetTarget(PayInput_CloseBtn.gameObject);
-            EffectButtonEvent.Get(PayInput_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(PayInput_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(PayInput_CloseBtn.gameObject).IsPressTruePlaySound = false;
             #endregion
 
@@ -607,12 +607,12 @@ namespace BririBex
 
             // Submits the entered phone number for a top-up item.
             EffectButtonEvent.Get(PhoneInput_Submit.gameObject).SetTarget(PhoneInput_Submit.gameObject, PhoneInput_Submit.gameObject);
-            EffectButtonEvent.Get(PhoneInput_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_PhoneSubimtBtnEvent);
+            EffectButtonEvent.Get(PhoneInput_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(PhoneSubimtBtnEvent);
 
             //输入组件
             PhoneInput_Input = PhoneInputPanel.Find("TopBorder/Input");
             // Focus-edge onSelect, as with the address inputs.
-            UIEventListener.Get(PhoneInput_Input.gameObject).onSelect += Prog_PhoneInput_OnValueChange;
+            UIEventListener.Get(PhoneInput_Input.gameObject).onSelect += PhoneInput_OnValueChange;
 
             //手机号输入提示
             PhoneInput_ticp = PhoneInputPanel.Find("ticp");
@@ -622,7 +622,7 @@ namespace BririBex
 
             // Closes the phone input page and returns to the lobby.
             EffectButtonEvent.Get(PhoneInput_CloseBtn.gameObject).SetTarget(PhoneInput_CloseBtn.gameObject);
-            EffectButtonEvent.Get(PhoneInput_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(PhoneInput_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(PhoneInput_CloseBtn.gameObject).IsPressTruePlaySound = false;
             #endregion
 
@@ -636,7 +636,7 @@ namespace BririBex
 
             // Confirming places the order through the shared order handler.
             EffectButtonEvent.Get(OrderConfirm_Submit.gameObject).SetTarget(OrderConfirm_Submit.gameObject, OrderConfirm_Submit.gameObject);
-            EffectButtonEvent.Get(OrderConfirm_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OrderSubimtBtnEvent);
+            EffectButtonEvent.Get(OrderConfirm_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(OrderSubimtBtnEvent);
 
             //商品详细信息
             OrderConfirm_account = OrderConfirmPanel.Find("Goods/account");
@@ -668,7 +668,7 @@ namespace BririBex
 
             // Closes the order confirmation page and returns to the lobby.
             EffectButtonEvent.Get(OrderConfirm_CloseBtn.gameObject).SetTarget(OrderConfirm_CloseBtn.gameObject);
-            EffectButtonEvent.Get(OrderConfirm_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(OrderConfirm_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(OrderConfirm_CloseBtn.gameObject).IsPressTruePlaySound = false;
             #endregion
 
@@ -682,7 +682,7 @@ namespace BririBex
 
             // Confirming an entity shop exchange also uses the shared order handler.
             EffectButtonEvent.Get(EntityShopConfirm_Submit.gameObject).SetTarget(EntityShopConfirm_Submit.gameObject, EntityShopConfirm_Submit.gameObject);
-            EffectButtonEvent.Get(EntityShopConfirm_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OrderSubimtBtnEvent);
+            EffectButtonEvent.Get(EntityShopConfirm_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(OrderSubimtBtnEvent);
 
             //名字
             EntityShopConfirm_name = EntityShopConfirmPanel.Find("Goods/name");
@@ -698,7 +698,7 @@ namespace BririBex
 
             // Closes the entity shop confirmation page and returns to the lobby.
             EffectButtonEvent.Get(EntityShopConfirm_CloseBtn.gameObject).SetTarget(EntityShopConfirm_CloseBtn.gameObject);
-            EffectButtonEvent.Get(EntityShopConfirm_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(EntityShopConfirm_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(EntityShopConfirm_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
             //价格
@@ -740,10 +740,10 @@ namespace BririBex
             // The verify code button label comes from entry "140014".
             EntityShopSuccessful_GetverCodeT.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("140014");
             // Requests the verification code for the pickup order. A per-frame timer,
-            // Prog_SetGetverCodeTimer, is hooked up at the end of init.
+            // SetGetverCodeTimer, is hooked up at the end of init.
             EffectButtonEvent.Get(EntityShopSuccessful_GetverCodeT.gameObject).SetTarget(EntityShopSuccessful_GetverCodeT.gameObject, EntityShopSuccessful_GetverCodeT.gameObject);
             // Fires after the press tween, like the other effect buttons.
-            EffectButtonEvent.Get(EntityShopSuccessful_GetverCodeT.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_GetverCodeEvent);
+            EffectButtonEvent.Get(EntityShopSuccessful_GetverCodeT.gameObject).SetPlayTweenFinishCallBackWithObj(GetverCodeEvent);
 
             //获取验证码失败
             EntityShopSuccessful_GetverCodeF = EntityShopSuccessfulPanel.Find("GetverCodeF");
@@ -757,7 +757,7 @@ namespace BririBex
 
             // Closes the entity shop success page and returns to the lobby.
             EffectButtonEvent.Get(EntityShopSuccessful_Close.gameObject).SetTarget(EntityShopSuccessful_Close.gameObject);
-            EffectButtonEvent.Get(EntityShopSuccessful_Close.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(EntityShopSuccessful_Close.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(EntityShopSuccessful_Close.gameObject).IsPressTruePlaySound = false;
 
             // The success tips label is cached here. Its text is set per order.
@@ -777,7 +777,7 @@ namespace BririBex
 
             // All three success pages and the generate-orders page open the same share panel.
             EffectButtonEvent.Get(EntityShopSuccessful_Submit.gameObject).SetTarget(EntityShopSuccessful_Submit.gameObject, EntityShopSuccessful_Submit.gameObject);
-            EffectButtonEvent.Get(EntityShopSuccessful_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowSharePanel);
+            EffectButtonEvent.Get(EntityShopSuccessful_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(ShowSharePanel);
             #endregion
 
 
@@ -794,7 +794,7 @@ namespace BririBex
 
             // Opens the share panel from the generate-orders page.
             EffectButtonEvent.Get(GenerateOrders_Submit.gameObject).SetTarget(GenerateOrders_Submit.gameObject, GenerateOrders_Submit.gameObject);
-            EffectButtonEvent.Get(GenerateOrders_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowSharePanel);
+            EffectButtonEvent.Get(GenerateOrders_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(ShowSharePanel);
 
             //订单号
             GenerateOrders_ordernumber = GenerateOrdersPanel.Find("Orders/ordernumber");
@@ -809,7 +809,7 @@ namespace BririBex
 
             // Closes the generate-orders page and returns to the lobby.
             EffectButtonEvent.Get(GenerateOrders_CloseBtn.gameObject).SetTarget(GenerateOrders_CloseBtn.gameObject);
-            EffectButtonEvent.Get(GenerateOrders_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(GenerateOrders_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(GenerateOrders_CloseBtn.gameObject).IsPressTruePlaySound = false;
             #endregion
 
@@ -823,7 +823,7 @@ namespace BririBex
 
             // Opens the share panel from the virtual success page.
             EffectButtonEvent.Get(VirtualSuccessful_Submit.gameObject).SetTarget(VirtualSuccessful_Submit.gameObject, VirtualSuccessful_Submit.gameObject);
-            EffectButtonEvent.Get(VirtualSuccessful_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowSharePanel);
+            EffectButtonEvent.Get(VirtualSuccessful_Submit.gameObject).SetPlayTweenFinishCallBackWithObj(ShowSharePanel);
 
             //icon
             VirtualSuccessful_Icon = VirtualSuccessfulPanel.Find("Goods/Icon");
@@ -849,7 +849,7 @@ namespace BririBex
 
             // Closes the virtual success page and returns to the lobby.
             EffectButtonEvent.Get(VirtualSuccessful_CloseBtn.gameObject).SetTarget(VirtualSuccessful_CloseBtn.gameObject);
-            EffectButtonEvent.Get(VirtualSuccessful_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(VirtualSuccessful_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(VirtualSuccessful_CloseBtn.gameObject).IsPressTruePlaySound = false;
             #endregion
 
@@ -880,7 +880,7 @@ namespace BririBex
 
             // Closes the order list and returns to the lobby.
             EffectButtonEvent.Get(OrderList_CloseBtn.gameObject).SetTarget(OrderList_CloseBtn.gameObject);
-            EffectButtonEvent.Get(OrderList_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(OrderList_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(OrderList_CloseBtn.gameObject).IsPressTruePlaySound = false;
             #endregion
 
@@ -896,21 +896,21 @@ namespace BririBex
             // Closing share uses its own handler instead of going to the lobby, so the page under
             // it stays in place.
             EffectButtonEvent.Get(Share_Close.gameObject).SetTarget(Share_Close.gameObject);
-            EffectButtonEvent.Get(Share_Close.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CloseSharePanel);
+            EffectButtonEvent.Get(Share_Close.gameObject).SetPlayTweenFinishCallBackWithObj(CloseSharePanel);
             EffectButtonEvent.Get(Share_Close.gameObject).IsPressTruePlaySound = false;
 
             //保存图片按钮组件
             SavePhotoBtn = SharePanel.Find("BottomBorder/SavePhotoBtn");
             // Wires the save photo button, which is hidden by default below.
             EffectButtonEvent.Get(SavePhotoBtn.gameObject).SetTarget(SavePhotoBtn.gameObject);
-            EffectButtonEvent.Get(SavePhotoBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShareSavePhoto);
+            EffectButtonEvent.Get(SavePhotoBtn.gameObject).SetPlayTweenFinishCallBackWithObj(ShareSavePhoto);
             EffectButtonEvent.Get(SavePhotoBtn.gameObject).IsPressTruePlaySound = false;
 
             //复制兑换号按钮组件
             PasteQQBtn = SharePanel.Find("BottomBorder/PasteQQBtn");
             // Wires the paste button, which is shown by default below.
             EffectButtonEvent.Get(PasteQQBtn.gameObject).SetTarget(PasteQQBtn.gameObject);
-            EffectButtonEvent.Get(PasteQQBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SharePasteQQ);
+            EffectButtonEvent.Get(PasteQQBtn.gameObject).SetPlayTweenFinishCallBackWithObj(SharePasteQQ);
             EffectButtonEvent.Get(PasteQQBtn.gameObject).IsPressTruePlaySound = false;
 
             //微信好友按钮组件
@@ -918,19 +918,19 @@ namespace BririBex
 
             // Wires the friends share button, which is hidden by default below.
             EffectButtonEvent.Get(Share_FriendsBtn.gameObject).SetTarget(Share_FriendsBtn.gameObject, Share_FriendsBtn.gameObject);
-            EffectButtonEvent.Get(Share_FriendsBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShareFriendsBtn);
+            EffectButtonEvent.Get(Share_FriendsBtn.gameObject).SetPlayTweenFinishCallBackWithObj(ShareFriendsBtn);
             //微信朋友圈按钮组件
             Share_CircleBtn = SharePanel.Find("BottomBorder/CircleBtn");
 
             // Wires the circle share button, which is hidden by default below.
             EffectButtonEvent.Get(Share_CircleBtn.gameObject).SetTarget(Share_CircleBtn.gameObject, Share_CircleBtn.gameObject);
-            EffectButtonEvent.Get(Share_CircleBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShareCircleBtn);
+            EffectButtonEvent.Get(Share_CircleBtn.gameObject).SetPlayTweenFinishCallBackWithObj(ShareCircleBtn);
             //保存图片按钮组件
             SavePictureBtn = SharePanel.Find("BottomBorder/SavePictureBtn");
 
             // Wires the save picture button, which is shown by default below.
             EffectButtonEvent.Get(SavePictureBtn.gameObject).SetTarget(SavePictureBtn.gameObject);
-            EffectButtonEvent.Get(SavePictureBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShareSavePicture);
+            EffectButtonEvent.Get(SavePictureBtn.gameObject).SetPlayTweenFinishCallBackWithObj(ShareSavePicture);
             EffectButtonEvent.Get(SavePictureBtn.gameObject).IsPressTruePlaySound = false;
 
 
@@ -950,7 +950,7 @@ namespace BririBex
 
             // Closes the card conversion page and returns to the lobby.
             EffectButtonEvent.Get(BeanToCard_Close.gameObject).SetTarget(BeanToCard_Close.gameObject);
-            EffectButtonEvent.Get(BeanToCard_Close.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(BeanToCard_Close.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(BeanToCard_Close.gameObject).IsPressTruePlaySound = false;
 
 
@@ -959,7 +959,7 @@ namespace BririBex
 
             // Back on both conversion pages returns to the main page, not the lobby.
             EffectButtonEvent.Get(BeanToCard_BackOff.gameObject).SetTarget(BeanToCard_BackOff.gameObject);
-            EffectButtonEvent.Get(BeanToCard_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_MainPanel);
+            EffectButtonEvent.Get(BeanToCard_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_MainPanel);
             EffectButtonEvent.Get(BeanToCard_BackOff.gameObject).IsPressTruePlaySound = false;
 
             //兑换按钮
@@ -976,7 +976,7 @@ namespace BririBex
 
             // Closes the diamond conversion page and returns to the lobby.
             EffectButtonEvent.Get(BeanToDiamond_Close.gameObject).SetTarget(BeanToDiamond_Close.gameObject);
-            EffectButtonEvent.Get(BeanToDiamond_Close.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(BeanToDiamond_Close.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(BeanToDiamond_Close.gameObject).IsPressTruePlaySound = false;
 
 
@@ -985,7 +985,7 @@ namespace BririBex
 
             // Returns from the diamond conversion page to the main page.
             EffectButtonEvent.Get(BeanToDiamond_BackOff.gameObject).SetTarget(BeanToDiamond_BackOff.gameObject);
-            EffectButtonEvent.Get(BeanToDiamond_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_MainPanel);
+            EffectButtonEvent.Get(BeanToDiamond_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_MainPanel);
             EffectButtonEvent.Get(BeanToDiamond_BackOff.gameObject).IsPressTruePlaySound = false;
 
             //提示文本
@@ -998,7 +998,7 @@ namespace BririBex
 
             // Back on the address input page closes only that overlay through its own handler.
             EffectButtonEvent.Get(AddressInputPage_Back.gameObject).SetTarget(AddressInputPage_Back.gameObject);
-            EffectButtonEvent.Get(AddressInputPage_Back.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CloseAddressInputPanel);
+            EffectButtonEvent.Get(AddressInputPage_Back.gameObject).SetPlayTweenFinishCallBackWithObj(CloseAddressInputPanel);
             EffectButtonEvent.Get(AddressInputPage_Back.gameObject).IsPressTruePlaySound = false;
 
             //关闭按钮组件
@@ -1006,7 +1006,7 @@ namespace BririBex
 
             // Close on the address input page returns to the lobby.
             EffectButtonEvent.Get(AddressInputPage_Close.gameObject).SetTarget(AddressInputPage_Close.gameObject);
-            EffectButtonEvent.Get(AddressInputPage_Close.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(AddressInputPage_Close.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(AddressInputPage_Close.gameObject).IsPressTruePlaySound = false;
 
             #endregion
@@ -1018,7 +1018,7 @@ namespace BririBex
 
             // Back from the nearest-shop page returns to the item page.
             EffectButtonEvent.Get(ChoiceLatelyShopPage_Back.gameObject).SetTarget(ChoiceLatelyShopPage_Back.gameObject);
-            EffectButtonEvent.Get(ChoiceLatelyShopPage_Back.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_SecondPanel);
+            EffectButtonEvent.Get(ChoiceLatelyShopPage_Back.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_SecondPanel);
             EffectButtonEvent.Get(ChoiceLatelyShopPage_Back.gameObject).IsPressTruePlaySound = false;
 
             //关闭按钮组件
@@ -1026,35 +1026,35 @@ namespace BririBex
 
             // Closes the nearest-shop page and returns to the lobby.
             EffectButtonEvent.Get(ChoiceLatelyShopPage_Close.gameObject).SetTarget(ChoiceLatelyShopPage_Close.gameObject);
-            EffectButtonEvent.Get(ChoiceLatelyShopPage_Close.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(ChoiceLatelyShopPage_Close.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             EffectButtonEvent.Get(ChoiceLatelyShopPage_Close.gameObject).IsPressTruePlaySound = false;
             //其他店铺按钮
             ChoiceLatelyShopPage_Other = ChoiceLatelyShopPanel.Find("Other");
 
             // Opens the shop list when neither nearby shop is wanted.
             EffectButtonEvent.Get(ChoiceLatelyShopPage_Other.gameObject).SetTarget(ChoiceLatelyShopPage_Other.gameObject, ChoiceLatelyShopPage_Other.gameObject);
-            EffectButtonEvent.Get(ChoiceLatelyShopPage_Other.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ChoiceOtherShop);
+            EffectButtonEvent.Get(ChoiceLatelyShopPage_Other.gameObject).SetPlayTweenFinishCallBackWithObj(ChoiceOtherShop);
 
             //下一步按钮
             ChoiceLatelyShopPage_Next = ChoiceLatelyShopPanel.Find("Next");
 
             // Next continues with the currently selected nearby shop.
             EffectButtonEvent.Get(ChoiceLatelyShopPage_Next.gameObject).SetTarget(ChoiceLatelyShopPage_Next.gameObject, ChoiceLatelyShopPage_Next.gameObject);
-            EffectButtonEvent.Get(ChoiceLatelyShopPage_Next.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SelectShop1);
+            EffectButtonEvent.Get(ChoiceLatelyShopPage_Next.gameObject).SetPlayTweenFinishCallBackWithObj(SelectShop1);
 
             //第一家商店
             ChoiceLatelyShopPage_shop1 = ChoiceLatelyShopPanel.Find("Information/Shop1");
 
             // Both nearby shop entries share one handler, so it must tell them apart by the
             // clicked object.
-            UIEventListener.Get(ChoiceLatelyShopPage_shop1.gameObject).onClick += Prog_SelectLately;
+            UIEventListener.Get(ChoiceLatelyShopPage_shop1.gameObject).onClick += SelectLately;
 
 
             //第二家商店
             ChoiceLatelyShopPage_shop2 = ChoiceLatelyShopPanel.Find("Information/Shop2");
 
             // Same handler as the first shop entry.
-            UIEventListener.Get(ChoiceLatelyShopPage_shop2.gameObject).onClick += Prog_SelectLately;
+            UIEventListener.Get(ChoiceLatelyShopPage_shop2.gameObject).onClick += SelectLately;
             #endregion
 
             #region 实体商品选择区域界面
@@ -1067,14 +1067,14 @@ namespace BririBex
             // returns to landmark list 1.
             EffectButtonEvent.Get(ChoiceAreaList1Page_Back.gameObject).SetTarget(ChoiceAreaList1Page_Back.gameObject);
             // Back from area list 1 goes to the nearest-shop page.
-            EffectButtonEvent.Get(ChoiceAreaList1Page_Back.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOfChoiceLatelyShopPage);
+            EffectButtonEvent.Get(ChoiceAreaList1Page_Back.gameObject).SetPlayTweenFinishCallBackWithObj(BackOfChoiceLatelyShopPage);
 
             //关闭按钮组件
             ChoiceAreaList1Page_Close = ChoiceAreaList1Panel.Find("TopBorder/CloseBtn");
 
             // Closes area list 1 and returns to the lobby.
             EffectButtonEvent.Get(ChoiceAreaList1Page_Close.gameObject).SetTarget(ChoiceAreaList1Page_Close.gameObject);
-            EffectButtonEvent.Get(ChoiceAreaList1Page_Close.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(ChoiceAreaList1Page_Close.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             //标题标签
             ChoiceAreaList1Page_titel = ChoiceAreaList1Panel.Find("Information/titel");
             // Only area list 1 gets a fixed title, from entry "150009". The other picker titles
@@ -1089,14 +1089,14 @@ namespace BririBex
 
             // Back from area list 2 goes to area list 1.
             EffectButtonEvent.Get(ChoiceAreaList2Page_Back.gameObject).SetTarget(ChoiceAreaList2Page_Back.gameObject);
-            EffectButtonEvent.Get(ChoiceAreaList2Page_Back.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOfChoiceAreaList1Page);
+            EffectButtonEvent.Get(ChoiceAreaList2Page_Back.gameObject).SetPlayTweenFinishCallBackWithObj(BackOfChoiceAreaList1Page);
 
             //关闭按钮组件
             ChoiceAreaList2Page_Close = ChoiceAreaList2Panel.Find("TopBorder/CloseBtn");
 
             // Closes area list 2 and returns to the lobby.
             EffectButtonEvent.Get(ChoiceAreaList2Page_Close.gameObject).SetTarget(ChoiceAreaList2Page_Close.gameObject);
-            EffectButtonEvent.Get(ChoiceAreaList2Page_Close.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(ChoiceAreaList2Page_Close.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             //标题标签
             ChoiceAreaList2Page_titel = ChoiceAreaList2Panel.Find("Information/titel");
 
@@ -1109,14 +1109,14 @@ namespace BririBex
 
             // Back from landmark list 1 goes to area list 2.
             EffectButtonEvent.Get(ChoicelandmarkList1Panel_Back.gameObject).SetTarget(ChoicelandmarkList1Panel_Back.gameObject);
-            EffectButtonEvent.Get(ChoicelandmarkList1Panel_Back.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOfChoiceAreaList2Page);
+            EffectButtonEvent.Get(ChoicelandmarkList1Panel_Back.gameObject).SetPlayTweenFinishCallBackWithObj(BackOfChoiceAreaList2Page);
 
             //关闭按钮组件
             ChoicelandmarkList1Panel_Close = ChoicelandmarkList1Panel.Find("TopBorder/CloseBtn");
 
             // Closes landmark list 1 and returns to the lobby.
             EffectButtonEvent.Get(ChoicelandmarkList1Panel_Close.gameObject).SetTarget(ChoicelandmarkList1Panel_Close.gameObject);
-            EffectButtonEvent.Get(ChoicelandmarkList1Panel_Close.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(ChoicelandmarkList1Panel_Close.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             //标题标签
             ChoicelandmarkList1Panel_titel = ChoicelandmarkList1Panel.Find("Information/titel");
 
@@ -1129,14 +1129,14 @@ namespace BririBex
 
             // Landmark list 2 goes back to area list 1, skipping area list 2.
             EffectButtonEvent.Get(ChoicelandmarkList2Panel_Back.gameObject).SetTarget(ChoicelandmarkList2Panel_Back.gameObject);
-            EffectButtonEvent.Get(ChoicelandmarkList2Panel_Back.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOfChoiceAreaList1Page);
+            EffectButtonEvent.Get(ChoicelandmarkList2Panel_Back.gameObject).SetPlayTweenFinishCallBackWithObj(BackOfChoiceAreaList1Page);
 
             //关闭按钮组件
             ChoicelandmarkList2Panel_Close = ChoicelandmarkList2Panel.Find("TopBorder/CloseBtn");
 
             // Closes landmark list 2 and returns to the lobby.
             EffectButtonEvent.Get(ChoicelandmarkList2Panel_Close.gameObject).SetTarget(ChoicelandmarkList2Panel_Close.gameObject);
-            EffectButtonEvent.Get(ChoicelandmarkList2Panel_Close.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(ChoicelandmarkList2Panel_Close.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             //标题标签
             ChoicelandmarkList2Panel_titel = ChoicelandmarkList2Panel.Find("Information/titel");
 
@@ -1148,14 +1148,14 @@ namespace BririBex
 
             // Back from the shop list goes to landmark list 1.
             EffectButtonEvent.Get(ChoiceListShopPage_Back.gameObject).SetTarget(ChoiceListShopPage_Back.gameObject);
-            EffectButtonEvent.Get(ChoiceListShopPage_Back.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOfChoicelandmarkList1Page);
+            EffectButtonEvent.Get(ChoiceListShopPage_Back.gameObject).SetPlayTweenFinishCallBackWithObj(BackOfChoicelandmarkList1Page);
 
             //关闭按钮组件
             ChoiceListShopPage_Close = ChoiceListShopPanel.Find("TopBorder/CloseBtn");
 
             // Closes the shop list and returns to the lobby.
             EffectButtonEvent.Get(ChoiceListShopPage_Close.gameObject).SetTarget(ChoiceListShopPage_Close.gameObject);
-            EffectButtonEvent.Get(ChoiceListShopPage_Close.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_LobbyPanel);
+            EffectButtonEvent.Get(ChoiceListShopPage_Close.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_LobbyPanel);
             //标题标签
             ChoiceListShopPage_titel = ChoiceListShopPanel.Find("Information/titel");
 
@@ -1163,80 +1163,80 @@ namespace BririBex
 
             #region 下拉按钮响应
             // 省
-            EventDelegate.Add(NewAddress_ProvincesList.GetComponent<UIPopupList>().onChange, new EventDelegate.Callback(Prog_NewAddressProvincesEvent));
+            EventDelegate.Add(NewAddress_ProvincesList.GetComponent<UIPopupList>().onChange, new EventDelegate.Callback(NewAddressProvincesEvent));
 
             // 市
-            EventDelegate.Add(NewAddress_CityList.GetComponent<UIPopupList>().onChange, new EventDelegate.Callback(Prog_NewAddressCityEvent));
+            EventDelegate.Add(NewAddress_CityList.GetComponent<UIPopupList>().onChange, new EventDelegate.Callback(NewAddressCityEvent));
 
             // 区
-            EventDelegate.Add(NewAddress_AreaList.GetComponent<UIPopupList>().onChange, new EventDelegate.Callback(Prog_NewAddressAreaEvent));
+            EventDelegate.Add(NewAddress_AreaList.GetComponent<UIPopupList>().onChange, new EventDelegate.Callback(NewAddressAreaEvent));
 
             // 省
-            EventDelegate.Add(ModifyAddress_ProvincesList.GetComponent<UIPopupList>().onChange, new EventDelegate.Callback(Prog_ModifyAddressProvincesEvent));
+            EventDelegate.Add(ModifyAddress_ProvincesList.GetComponent<UIPopupList>().onChange, new EventDelegate.Callback(ModifyAddressProvincesEvent));
 
             // 市
-            EventDelegate.Add(ModifyAddress_CityList.GetComponent<UIPopupList>().onChange, new EventDelegate.Callback(Prog_ModifyAddressCityEvent));
+            EventDelegate.Add(ModifyAddress_CityList.GetComponent<UIPopupList>().onChange, new EventDelegate.Callback(ModifyAddressCityEvent));
 
             // 区
-            EventDelegate.Add(ModifyAddress_AreaList.GetComponent<UIPopupList>().onChange, new EventDelegate.Callback(Prog_ModifyAddressAreaEvent));
+            EventDelegate.Add(ModifyAddress_AreaList.GetComponent<UIPopupList>().onChange, new EventDelegate.Callback(ModifyAddressAreaEvent));
   
             #endregion
 
 
             // Back from the order list goes to the main page.
-            Prog_SetBtnNor(OrderList_Back.gameObject, Prog_BackOff_MainPanel);
+            SetBtnNor(OrderList_Back.gameObject, BackOff_MainPanel);
 
             // Back from the virtual success, generate-orders and entity success pages runs the
             // order-generation handler instead of a plain back, so leaving a result page moves on
             // through the order flow.
-            Prog_SetBtnNor(VirtualSuccessful_Back.gameObject, Prog_GenerateOrdersBtnEvent);
+            SetBtnNor(VirtualSuccessful_Back.gameObject, GenerateOrdersBtnEvent);
 
             // Same as the virtual success page above.
-            Prog_SetBtnNor(GenerateOrders_Back.gameObject, Prog_GenerateOrdersBtnEvent);
+            SetBtnNor(GenerateOrders_Back.gameObject, GenerateOrdersBtnEvent);
 
             // Same as the virtual success page above.
-            Prog_SetBtnNor(EntityShopSuccessful_Back.gameObject, Prog_GenerateOrdersBtnEvent);
+            SetBtnNor(EntityShopSuccessful_Back.gameObject, GenerateOrdersBtnEvent);
 
             //下级界面返回按钮
-            Prog_SetBtnNor(Second_Back.gameObject, Prog_BackOff_MainPanel);
+            SetBtnNor(Second_Back.gameObject, BackOff_MainPanel);
 
             //话费输入界面返回按钮
-            Prog_SetBtnNor(PhoneInput_Back.gameObject, Prog_BackOff_SecondPanel);
+            SetBtnNor(PhoneInput_Back.gameObject, BackOff_SecondPanel);
 
             //支付宝账号输入界面返回按钮
-            Prog_SetBtnNor(PayInput_Back.gameObject, Prog_BackOff_SecondPanel);
+            SetBtnNor(PayInput_Back.gameObject, BackOff_SecondPanel);
             //QQ账号输入界面返回按钮
-            Prog_SetBtnNor(QQInput_Back.gameObject, Prog_BackOff_SecondPanel);
+            SetBtnNor(QQInput_Back.gameObject, BackOff_SecondPanel);
 
             //订单下级界面返回按钮
-            Prog_SetBtnNor(Order_Back.gameObject, Prog_BackOff_SecondPanel);
+            SetBtnNor(Order_Back.gameObject, BackOff_SecondPanel);
 
             //图文详情下级界面返回按钮
-            Prog_SetBtnNor(GraphicDetails_Back.gameObject, Prog_BackOff_SecondPanel);
+            SetBtnNor(GraphicDetails_Back.gameObject, BackOff_SecondPanel);
 
             //选择地址界面返回按钮
-            Prog_SetBtnNor(ConsigneeInfo_Back.gameObject, Prog_BackOff_OrderPanel);
+            SetBtnNor(ConsigneeInfo_Back.gameObject, BackOff_OrderPanel);
 
             //修改地址界面返回按钮
-            Prog_SetBtnNor(ModifyAddress_Back.gameObject, Prog_BackOff_ConsigneeInfoEvent);
+            SetBtnNor(ModifyAddress_Back.gameObject, BackOff_ConsigneeInfoEvent);
 
             //新增地址界面返回按钮
-            Prog_SetBtnNor(NewAddress_Back.gameObject, Prog_NewAddressBtn_Back);
+            SetBtnNor(NewAddress_Back.gameObject, NewAddressBtn_Back);
 
             // The main close button is also registered with the input manager, so the lobby return
             // is reachable from that input path as well.
-            Prog_SetBtnNor(Main_Back.gameObject, Prog_BackOff_LobbyPanel);
+            SetBtnNor(Main_Back.gameObject, BackOff_LobbyPanel);
             // This registers the same lobby-return handler used by the main close button.
-            RALREVANInputMng.instance.Add(Main_Back.gameObject, Prog_BackOff_LobbyPanel);
+            RALREVANInputMng.instance.Add(Main_Back.gameObject, BackOff_LobbyPanel);
 
             // These are added with += on every run of this method. If init runs twice without a
             // matching removal, each per-frame handler fires twice per frame. The same holds for
             // the onClick and onSelect subscriptions above.
-            Main.updateEvent += Prog_AddData;
+            Main.updateEvent += AddData;
             // Drives the entity shop countdown each frame.
-            Main.updateEvent += Prog_SetEntityShopTime;
+            Main.updateEvent += SetEntityShopTime;
             // Drives the verification code timer each frame.
-            Main.updateEvent += Prog_SetGetverCodeTimer;
+            Main.updateEvent += SetGetverCodeTimer;
 
 
             // Image lists are cleared before being refilled below, so a repeated init does not
@@ -1289,7 +1289,7 @@ namespace BririBex
                 EffectButtonEvent.Get(topSortingList[i].gameObject).SetTarget(topSortingList[i].gameObject);
                 // All sorting tabs share one handler, which tells them apart by the object passed
                 // in.
-                EffectButtonEvent.Get(topSortingList[i].gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SetSortingSelectedEvent);
+                EffectButtonEvent.Get(topSortingList[i].gameObject).SetPlayTweenFinishCallBackWithObj(SetSortingSelectedEvent);
             }
 
 
@@ -1303,7 +1303,7 @@ namespace BririBex
                 EffectButtonEvent.Get(leftCategoryList[i].gameObject).SetTarget(leftCategoryList[i].gameObject);
                 // All left categories share one handler, which tells them apart by the object
                 // passed in.
-                EffectButtonEvent.Get(leftCategoryList[i].gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SetCategorySelectedEvent);
+                EffectButtonEvent.Get(leftCategoryList[i].gameObject).SetPlayTweenFinishCallBackWithObj(SetCategorySelectedEvent);
             }
             //收货人列表赋值
             for (int i = 0; i < 6; i++)
@@ -1312,8 +1312,8 @@ namespace BririBex
 
                 // Clicking a slot picks that address. The nested modify child gets its own
                 // handler, so tapping it opens the edit page instead.
-                UIEventListener.Get(_obj.gameObject).onClick += Prog_SelectAddressBtnEvent;
-                UIEventListener.Get(_obj.Find("modify").gameObject).onClick += Prog_ShowModifyAddressEvent;
+                UIEventListener.Get(_obj.gameObject).onClick += SelectAddressBtnEvent;
+                UIEventListener.Get(_obj.Find("modify").gameObject).onClick += ShowModifyAddressEvent;
 
                 // Slots are stored in name order 0 to 5, and the list was cleared at the top of
                 // init so it never holds more than six.
@@ -1322,8 +1322,8 @@ namespace BririBex
 
 
             //滚动条触底监听
-            ItemScrollView.GetComponent<UIScrollView>().onDragFinished += Prog_ItemDragFinished;
-            ItemScrollView.GetComponent<UIScrollView>().onDragStarted += Prog_ItemDragStarted;
+            ItemScrollView.GetComponent<UIScrollView>().onDragFinished += ItemDragFinished;
+            ItemScrollView.GetComponent<UIScrollView>().onDragStarted += ItemDragStarted;
 
             // The view object is only activated here if a show was requested earlier. Otherwise it
             // stays in whatever active state it had.
@@ -1333,20 +1333,20 @@ namespace BririBex
             }
             // Wallet icons on the main and second pages share the "common_01" texture. Both pages
             // therefore change together if that resource changes.
-            Second_Wallet.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            Second_Wallet.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 
-            MainPanel.transform.Find("TopBorder/Wallet").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            MainPanel.transform.Find("TopBorder/Wallet").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 
             // Each conversion page has two fixed grid entries, "0" and "1", and each gets its own
             // mall texture by name.
-            BeanToCardPanel.Find("ItemScrollView/Grid/0/blue/pangxie").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("mall_01");
+            BeanToCardPanel.Find("ItemScrollView/Grid/0/blue/pangxie").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("mall_01");
 
-            BeanToCardPanel.Find("ItemScrollView/Grid/1/blue/pangxie").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("mall_02");
+            BeanToCardPanel.Find("ItemScrollView/Grid/1/blue/pangxie").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("mall_02");
 
 
-            BeanToDiamondPanel.Find("ItemScrollView/Grid/0/blue/pangxie").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("mall_03");
+            BeanToDiamondPanel.Find("ItemScrollView/Grid/0/blue/pangxie").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("mall_03");
 
-            BeanToDiamondPanel.Find("ItemScrollView/Grid/1/blue/pangxie").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("mall_04");
+            BeanToDiamondPanel.Find("ItemScrollView/Grid/1/blue/pangxie").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("mall_04");
 
             // When text entry "260019" is exactly "0", category 0 stays visible but no longer
             // receives clicks, and categories named 11 to 14 are hidden. Those named children must

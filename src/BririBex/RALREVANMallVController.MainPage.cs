@@ -7,12 +7,12 @@ namespace BririBex
 {
     public partial class RALREVANMallVController : RALREVANViewBase
     {
-        public void Prog_DectroyUpdateEvent()
+        public void DectroyUpdateEvent()
         {
           
             // When a Lua hotfix is installed, it replaces the whole body below; the same pattern
             // repeats in every method of this class.
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_DectroyUpdateEvent;
+            XLua.DelegateBridge _gen_test = __Hotfix0_DectroyUpdateEvent;
             if (_gen_test != null)
             {
                 _gen_test.__Gen_Delegate_Imp2(this);
@@ -24,22 +24,22 @@ namespace BririBex
 
 
             // Removing a handler that was never added is a no-op, so this can run more than once.
-            Main.updateEvent -= this.Prog_AddData;
-            Main.updateEvent -= this.Prog_SetEntityShopTime;
-            Main.updateEvent -= this.Prog_SetGetverCodeTimer;
+            Main.updateEvent -= this.AddData;
+            Main.updateEvent -= this.SetEntityShopTime;
+            Main.updateEvent -= this.SetGetverCodeTimer;
 
             // Must be detached along with the update handlers, or the scroll view keeps calling
             // this controller after teardown.
-            ItemScrollView.GetComponent<UIScrollView>().onDragFinished -= this.Prog_ItemDragFinished;
+            ItemScrollView.GetComponent<UIScrollView>().onDragFinished -= this.ItemDragFinished;
 
-            ItemScrollView.GetComponent<UIScrollView>().onDragStarted -= this.Prog_ItemDragStarted;
+            ItemScrollView.GetComponent<UIScrollView>().onDragStarted -= this.ItemDragStarted;
 
 
         }
 
-        public void Prog_ItemDragFinished()
+        public void ItemDragFinished()
         {
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_ItemDragFinished;
+            XLua.DelegateBridge _gen_test = __Hotfix0_ItemDragFinished;
             if (_gen_test != null)
             {
                 _gen_test.__Gen_Delegate_Imp2(this);
@@ -55,9 +55,9 @@ namespace BririBex
             }
         }
 
-        public void Prog_ItemDragStarted()
+        public void ItemDragStarted()
         {
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_ItemDragStarted;
+            XLua.DelegateBridge _gen_test = __Hotfix0_ItemDragStarted;
             if (_gen_test != null)
             {
                 _gen_test.__Gen_Delegate_Imp2(this);
@@ -77,10 +77,10 @@ namespace BririBex
 
         }
 
-        private void Prog_AddData()
+        private void AddData()
         {
            
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_AddData;
+            XLua.DelegateBridge _gen_test = __Hotfix0_AddData;
             if (_gen_test != null)
             {
                 _gen_test.__Gen_Delegate_Imp2(this);
@@ -109,8 +109,8 @@ namespace BririBex
                     // 0.999` branch below.
                     _canSpring = false;
                     currmainpageindex = currmainpageindex + 1;
-                    Prog_Send_MainPage_RequestDragEvent();
-                    Prog_SetItemUITableReposition();
+                    Send_MainPage_RequestDragEvent();
+                    SetItemUITableReposition();
 
 
                 }
@@ -151,10 +151,10 @@ namespace BririBex
                
         }
 
-        private void Prog_Send_MainPage_RequestDragEvent()
+        private void Send_MainPage_RequestDragEvent()
         {
           
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_Send_MainPage_RequestDragEvent;
+            XLua.DelegateBridge _gen_test = __Hotfix0_Send_MainPage_RequestDragEvent;
             if (_gen_test != null)
             {
                 _gen_test.__Gen_Delegate_Imp2(this);
@@ -172,10 +172,10 @@ namespace BririBex
             }
         }
 
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
            
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_ShowUI;
+            XLua.DelegateBridge _gen_test = __Hotfix0_ShowUI;
             if (_gen_test != null)
             {
                 _gen_test.__Gen_Delegate_Imp2(this);
@@ -195,10 +195,10 @@ namespace BririBex
             }
         }
 
-        public void Prog_Close()
+        public void Close()
         {
            
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_Close;
+            XLua.DelegateBridge _gen_test = __Hotfix0_Close;
             if (_gen_test != null)
             {
                 _gen_test.__Gen_Delegate_Imp2(this);
@@ -209,10 +209,10 @@ namespace BririBex
             if (close != null) close(true);
         }
 
-        public void Prog_AddMallItem(List<Goods> goodslist)
+        public void AddMallItem(List<Goods> goodslist)
         {
             
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_AddMallItem;
+            XLua.DelegateBridge _gen_test = __Hotfix0_AddMallItem;
             if (_gen_test != null)
             {
                 _gen_test.__Gen_Delegate_Imp25(this, goodslist);
@@ -236,7 +236,7 @@ namespace BririBex
             // those rows are dropped before the new goods are placed.
             if (GoodsListInfo.Count < 10 && GoodsListInfo.Count != 0)
             {
-                Prog_DestroyItemList();
+                DestroyItemList();
 
             }
             // Appends when the incoming page reaches past the rows already built, otherwise
@@ -245,7 +245,7 @@ namespace BririBex
             // 0 = 10, so the list is destroyed and recreated.
             if (goodslist.Count + (currmainpageindex - 1) * 10 > GoodsListInfo.Count)
             {
-                Prog_CreatItem(goodslist);
+                CreatItem(goodslist);
                 if (currmainpageindex == 1)
                 {
                     // The view is only reset on the first page, so appending later pages keeps the
@@ -258,12 +258,12 @@ namespace BririBex
             }
             else
             {
-                Prog_DestroyItemList();
-                Prog_CreatItem(goodslist);
+                DestroyItemList();
+                CreatItem(goodslist);
                 ItemScrollView.GetComponent<UIScrollView>().ResetPosition();
                 ItemScrollView.GetComponent<UIScrollView>().Scroll(0);
             }
-            Prog_SetItemUITableReposition();
+            SetItemUITableReposition();
 
 
             //关闭话费商城
@@ -279,18 +279,18 @@ namespace BririBex
 
         }
 
-        private IEnumerator Prog_SnapIcon(Transform obj)
+        private IEnumerator SnapIcon(Transform obj)
         {
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_SnapIcon;
+            XLua.DelegateBridge _gen_test = __Hotfix0_SnapIcon;
             if (_gen_test != null)
             {
                return _gen_test.__Gen_Delegate_Imp442(this, obj);
             }
 
-            return Prog_SnapIconRoutine(obj);
+            return SnapIconRoutine(obj);
         }
 
-        private IEnumerator Prog_SnapIconRoutine(Transform obj)
+        private IEnumerator SnapIconRoutine(Transform obj)
         {
             // Only waits one frame and does nothing with obj.
             yield return new WaitForEndOfFrame();
@@ -298,10 +298,10 @@ namespace BririBex
 
 
         //待添加表格中显示的物品列表
-        private void Prog_CreatItem(List<Goods> goodslist)
+        private void CreatItem(List<Goods> goodslist)
         {
           
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_CreatItem;
+            XLua.DelegateBridge _gen_test = __Hotfix0_CreatItem;
             if (_gen_test != null)
             {
                 _gen_test.__Gen_Delegate_Imp25(this, goodslist);
@@ -350,7 +350,7 @@ namespace BririBex
                     go.transform.localPosition = Vector3.zero;
                     // Each new row opens the item on click. Reused rows keep the handler they were
                     // given when created.
-                    UIEventListener.Get(go).onClick += Prog_SelectMallItem;
+                    UIEventListener.Get(go).onClick += SelectMallItem;
                     GoodsListInfo.Add(go);
                 }
 
@@ -398,7 +398,7 @@ namespace BririBex
                 // "-" means the item has no icon, so the loading texture stays.
                 if (goods.PrizeIcon != "-")
                 {
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, goods.url + goods.PrizeID + "/s_0." + imageExt, imageScale);
+                    RALREVANLoadWebTexture.Instance.LoadTexture2D(go.transform.Find("Icon").gameObject, goods.url + goods.PrizeID + "/s_0." + imageExt, imageScale);
                 }
 
                 string goodsmoney = RALREVANTextManager.Instance.GetByID("260009");
@@ -466,7 +466,7 @@ namespace BririBex
                     // The price text is moved to y = 15 to make room for the timer bar. The else
                     // branch does not move it back.
                     go.transform.Find("Price").Find("text").localPosition = new Vector3(go.transform.Find("Price").Find("text").localPosition.x, 15, go.transform.Find("Price").Find("text").localPosition.z);
-                    go.transform.Find("TitleBarIcon").Find("timer").GetComponent<UILabel>().text = "限时抢购" + Prog_ChangeTheMinutesToDay(goods.SalesTimer);
+                    go.transform.Find("TitleBarIcon").Find("timer").GetComponent<UILabel>().text = "限时抢购" + ChangeTheMinutesToDay(goods.SalesTimer);
                    
 
                 }
@@ -505,7 +505,7 @@ namespace BririBex
                     if (goods.SalesValue != string.Empty)
                     {
 
-                        Main.instance.StartCoroutine(Prog_SnapIcon(go.transform.Find("RecommendedIcon")));
+                        Main.instance.StartCoroutine(SnapIcon(go.transform.Find("RecommendedIcon")));
 
                         go.transform.Find("ActivityPrice").gameObject.SetActive(true);
                         go.transform.Find("ActivityPrice/text").GetComponent<UILabel>().text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(goods.SalesValue)) + RALREVANTextManager.Instance.GetByID("260009");
@@ -523,7 +523,7 @@ namespace BririBex
                     go.transform.Find("Praise").GetComponent<UILabel>().text = goods.Frequency;
 
                 }
-                Main.instance.StartCoroutine(Prog_SnapIcon(go.transform.Find("RecommendedIcon")));
+                Main.instance.StartCoroutine(SnapIcon(go.transform.Find("RecommendedIcon")));
 
 
 
@@ -534,10 +534,10 @@ namespace BririBex
         }
 
 
-        public void Prog_DestroyItemList()
+        public void DestroyItemList()
         {
           
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_DestroyItemList;
+            XLua.DelegateBridge _gen_test = __Hotfix0_DestroyItemList;
             if (_gen_test != null)
             {
                 _gen_test.__Gen_Delegate_Imp2(this);
@@ -559,10 +559,10 @@ namespace BririBex
 
             GoodsListInfo.Clear();
         }
-        public void Prog_DsstoryBImageList()
+        public void DsstoryBImageList()
         {
            
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_DsstoryBImageList;
+            XLua.DelegateBridge _gen_test = __Hotfix0_DsstoryBImageList;
             if (_gen_test != null)
             {
                 _gen_test.__Gen_Delegate_Imp2(this);
@@ -586,10 +586,10 @@ namespace BririBex
 
 
 
-        private void Prog_SetItemUITableReposition()
+        private void SetItemUITableReposition()
         {
             
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_SetItemUITableReposition;
+            XLua.DelegateBridge _gen_test = __Hotfix0_SetItemUITableReposition;
             if (_gen_test != null)
             {
                 _gen_test.__Gen_Delegate_Imp2(this);
@@ -606,10 +606,10 @@ namespace BririBex
 
 
 
-        public void Prog_InitMainUI()
+        public void InitMainUI()
         {
           
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_InitMainUI;
+            XLua.DelegateBridge _gen_test = __Hotfix0_InitMainUI;
             if (_gen_test != null)
             {
                 _gen_test.__Gen_Delegate_Imp2(this);
@@ -621,14 +621,14 @@ namespace BririBex
             player = playerproxy.MyInfo;
 
 
-            Main_Wallet.Find("text").GetComponent<UILabel>().text = Prog_FN(player.PangXie.ToString());
+            Main_Wallet.Find("text").GetComponent<UILabel>().text = FN(player.PangXie.ToString());
 
             Main_PlayerID.Find("text").GetComponent<UILabel>().text = player.Nick;
             for (int i = 0; i < topSortingList.Length; i++)
             {
                 topSortingList[i].Find("selecticon").GetComponent<UISprite>().enabled = false;
                 // Each sort tab is unselected and recoloured to [010101].
-                string param = Prog_ChangeTheTextcolor(topSortingList[i].Find("text").GetComponent<UILabel>().text);
+                string param = ChangeTheTextcolor(topSortingList[i].Find("text").GetComponent<UILabel>().text);
 
                 topSortingList[i].Find("text").GetComponent<UILabel>().text = "[010101]" + param;
             }
@@ -657,18 +657,18 @@ namespace BririBex
         }
 
 
-        private IEnumerator Prog_ItemProgressBar_ProgressBarSetVal()
+        private IEnumerator ItemProgressBar_ProgressBarSetVal()
         {
-            XLua.DelegateBridge _gen_test = __Hotfix0_Prog_ItemProgressBar_ProgressBarSetVal;
+            XLua.DelegateBridge _gen_test = __Hotfix0_ItemProgressBar_ProgressBarSetVal;
             if (_gen_test != null)
             {
                 return _gen_test.__Gen_Delegate_Imp60(this);
             }
 
-            return Prog_ItemProgressBar_ProgressBarSetValRoutine();
+            return ItemProgressBar_ProgressBarSetValRoutine();
         }
 
-        private IEnumerator Prog_ItemProgressBar_ProgressBarSetValRoutine()
+        private IEnumerator ItemProgressBar_ProgressBarSetValRoutine()
         {
             // Waits for end of frame so the scroll view has updated the bar before it is adjusted.
             yield return new WaitForEndOfFrame();

@@ -8,7 +8,7 @@ namespace BririBex
 	{
 		#region OrderConfirmPanel订单确认界面
         //初始化修改地址界面
-        void Prog_InitModifyAddressUI(ReceivingInfo rinfo)
+        void InitModifyAddressUI(ReceivingInfo rinfo)
         {
             ModifyAddress_NameInput.Find("error").gameObject.SetActive(false);
             ModifyAddress_PhoneInput.Find("error").gameObject.SetActive(false);
@@ -41,20 +41,20 @@ namespace BririBex
             // Province must be set before city and city before area. Each name lookup takes the
             // parent code, and setting a popup value may fire its change handler, which rebuilds
             // the child list.
-            ModifyAddress_ProvincesList.GetComponent<UIPopupList>().value = Prog_GetProvinces(rinfo.provinces);
+            ModifyAddress_ProvincesList.GetComponent<UIPopupList>().value = GetProvinces(rinfo.provinces);
 
             ModifyAddress_CityList.transform.Find("id").GetComponent<UILabel>().text = rinfo.city;
-            ModifyAddress_CityList.GetComponent<UIPopupList>().value = Prog_GetCity(rinfo.city,rinfo.provinces);
+            ModifyAddress_CityList.GetComponent<UIPopupList>().value = GetCity(rinfo.city,rinfo.provinces);
 
             ModifyAddress_AreaList.transform.Find("id").GetComponent<UILabel>().text = rinfo.area;
-            ModifyAddress_AreaList.GetComponent<UIPopupList>().value = Prog_GetArea(rinfo.area,rinfo.city);
+            ModifyAddress_AreaList.GetComponent<UIPopupList>().value = GetArea(rinfo.area,rinfo.city);
 
             // The summary field is just province, city and area names joined with no separator.
-            ModifyAddress_RegionInput.GetComponent<UIInput>().value = Prog_GetProvinces(rinfo.provinces) + Prog_GetCity(rinfo.city,rinfo.provinces) + Prog_GetArea(rinfo.area,rinfo.city); 
+            ModifyAddress_RegionInput.GetComponent<UIInput>().value = GetProvinces(rinfo.provinces) + GetCity(rinfo.city,rinfo.provinces) + GetArea(rinfo.area,rinfo.city); 
 
         }
 
-        void Prog_SetModifyAddress_AreaList(string text)
+        void SetModifyAddress_AreaList(string text)
         {
             // "0" means no selection. Returning early keeps the area label from being overwritten
             // and avoids indexing an empty list.
@@ -90,7 +90,7 @@ namespace BririBex
             
         }
 
-        void Prog_SetModifyAddress_CityList(string text)
+        void SetModifyAddress_CityList(string text)
         {
             if (text == "0")
             {
@@ -124,7 +124,7 @@ namespace BririBex
 		/// <summary>
 		/// 账户错误提示面板  
 		/// </summary>
-		void Prog_InitQQInputUI()
+		void InitQQInputUI()
 		{
             // An award claim has no previous mall panel to go back to. So the back button is
             // hidden and the close button returns to the lobby. A normal exchange goes back to the
@@ -132,12 +132,12 @@ namespace BririBex
             if (RALREVANMallPController.isAward)
             {
                 QQInput_Back.gameObject.SetActive(false);
-                RALREVANInputMng.instance.Add(QQInput_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
+                RALREVANInputMng.instance.Add(QQInput_CloseBtn.gameObject, BackOff_LobbyPanel);
             }
             else
             {
                 QQInput_Back.gameObject.SetActive(true);
-                RALREVANInputMng.instance.Add(QQInput_Back.gameObject, Prog_BackOff_SecondPanel);
+                RALREVANInputMng.instance.Add(QQInput_Back.gameObject, BackOff_SecondPanel);
             }
             
 			QQInput_tips.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120115");
@@ -145,17 +145,17 @@ namespace BririBex
 		}
 
         //初始化账户界面
-        void Prog_InitPayInputUI()
+        void InitPayInputUI()
         {
             if (RALREVANMallPController.isAward)
             {
                 PayInput_Back.gameObject.SetActive(false);
-                RALREVANInputMng.instance.Add(PayInput_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
+                RALREVANInputMng.instance.Add(PayInput_CloseBtn.gameObject, BackOff_LobbyPanel);
             }
             else
             {
                 PayInput_Back.gameObject.SetActive(true);
-                RALREVANInputMng.instance.Add(PayInput_Back.gameObject, Prog_BackOff_SecondPanel);
+                RALREVANInputMng.instance.Add(PayInput_Back.gameObject, BackOff_SecondPanel);
             }
             PayInput_tips.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120118");
             PayInput_Input.Find("error").gameObject.SetActive(false);
@@ -164,19 +164,19 @@ namespace BririBex
 		/// <summary>
 		/// 电话输入错误提示面板
 		/// </summary>
-		void Prog_InitPhoneInputUI()
+		void InitPhoneInputUI()
 		{
             RALREVANPlayerPController playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             RALREVANPlayer player = playerproxy.MyInfo;
             if (RALREVANMallPController.isAward)
             {
                 PhoneInput_Back.gameObject.SetActive(false);
-                RALREVANInputMng.instance.Add(PhoneInput_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
+                RALREVANInputMng.instance.Add(PhoneInput_CloseBtn.gameObject, BackOff_LobbyPanel);
             }
             else
             {
                 PhoneInput_Back.gameObject.SetActive(true);
-                RALREVANInputMng.instance.Add(PhoneInput_Back.gameObject, Prog_BackOff_SecondPanel);
+                RALREVANInputMng.instance.Add(PhoneInput_Back.gameObject, BackOff_SecondPanel);
             }
             // Styles 5 and 2 each swap in their own prompt. For any other style the label keeps
             // whatever text it had before.
@@ -207,7 +207,7 @@ namespace BririBex
         /// <summary>
         /// 虚拟兑换成功
         /// </summary>
-        public void Prog_InitVirtualSuccessful()
+        public void InitVirtualSuccessful()
         {
             string name = _currdetail.PrizeName;
             // Style 9 adds the red-packet amount from the order to the prize name through a
@@ -280,7 +280,7 @@ namespace BririBex
             // The prize image URL is the detail url, then PrizeID, then "/s_0." and the extension.
             // The cache version is passed so the loader can tell a changed image from a cached
             // one.
-            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(VirtualSuccessful_Icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + kuozhanming, ImageCacheList);//加载奖品图片
+            RALREVANLoadWebTexture.Instance.LoadTexture2D(VirtualSuccessful_Icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + kuozhanming, ImageCacheList);//加载奖品图片
 
             // exchange separates a points purchase from an award claim. Award claims get a fixed
             // title and no back button.
@@ -299,7 +299,7 @@ namespace BririBex
         /// <summary>
         /// 订单确认
         /// </summary>
-        void Prog_InitOrderConfirmUI()
+        void InitOrderConfirmUI()
         {
             // The current detail is cached here. The success and generate-order panels read
             // _currdetail later, so this panel must be initialised first.
@@ -354,7 +354,7 @@ namespace BririBex
                     // are shown instead of a typed account.
                     OrderConfirm_account.transform.parent.Find("MicroMsg/name").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetWxUserName();
                     OrderConfirm_account.transform.parent.Find("MicroMsg").gameObject.SetActive(true);
-                    Prog_SetWxHeadIcon(OrderConfirm_account.transform.parent.Find("MicroMsg/Texture").gameObject, OrderConfirm_account.transform.parent.Find("MicroMsg/Texture").GetComponent<UITexture>().mainTexture, ElteNo.CBase.FriendTable.GetWxUserImage());
+                    SetWxHeadIcon(OrderConfirm_account.transform.parent.Find("MicroMsg/Texture").gameObject, OrderConfirm_account.transform.parent.Find("MicroMsg/Texture").GetComponent<UITexture>().mainTexture, ElteNo.CBase.FriendTable.GetWxUserImage());
                     break;
             }
 
@@ -385,7 +385,7 @@ namespace BririBex
                 kuozhanming = "png";
             }
             OrderConfirm_icon.GetComponent<UITexture>().mainTexture = loading;
-            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(OrderConfirm_icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + kuozhanming, ImageCacheList);//加载奖品图片
+            RALREVANLoadWebTexture.Instance.LoadTexture2D(OrderConfirm_icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + kuozhanming, ImageCacheList);//加载奖品图片
             // A positive SalesValue means a discount. The list price and sale price are both shown
             // and the plain original-price row is hidden. A non-numeric SalesValue throws.
             if (int.Parse(_currdetail.SalesValue) > 0)
@@ -438,7 +438,7 @@ namespace BririBex
             OrderConfirm_Supplier.Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("1209" + supplier);
         }
 
-        void Prog_SetWxHeadIcon(GameObject go, Texture t, string sUrl)
+        void SetWxHeadIcon(GameObject go, Texture t, string sUrl)
         {
             string url = sUrl;
 
@@ -449,13 +449,13 @@ namespace BririBex
                 go.GetComponent<UITexture>().mainTexture = t;
             }
             if(url != null && !url.Equals("-")){
-                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(go, url, -1);
+                RALREVANLoadWebTexture.Instance.LoadTexture2D(go, url, -1);
             }
         }
         /// <summary>
         /// 生成订单
         /// </summary>
-        void Prog_InitGenerateOrdersUI()
+        void InitGenerateOrdersUI()
         {
             if (_currdetail.ShareNote != "-")
             {
@@ -480,7 +480,7 @@ namespace BririBex
                 kuozhanming = "png";
             }
             GenerateOrders_icon.GetComponent<UITexture>().mainTexture = loading;
-            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(GenerateOrders_icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + kuozhanming,ImageCacheList);//加载奖品图片
+            RALREVANLoadWebTexture.Instance.LoadTexture2D(GenerateOrders_icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + kuozhanming,ImageCacheList);//加载奖品图片
             // The bracketed hex prefixes are NGUI colour codes for the label text.
             GenerateOrders_name.GetComponent<UILabel>().text = "[909090]" + _currdetail.PrizeName;
             GenerateOrders_ordernumber.Find("text").GetComponent<UILabel>().text = "[333333]" + RALREVANMallPController.ordersinfo.ordernumber;
@@ -491,7 +491,7 @@ namespace BririBex
         /// <summary>
         /// 实体兑换成功
         /// </summary>
-        void Prog_InitEntityShopSuccessfulUI()
+        void InitEntityShopSuccessfulUI()
         {
             if(_currdetail.ShareNote != "-")
             {
@@ -521,7 +521,7 @@ namespace BririBex
             RALREVANPlayerPController playerPro = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             player = playerPro.MyInfo;
             EntityShopSuccessful_Icon.GetComponent<UITexture>().mainTexture = loading;
-            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(EntityShopSuccessful_Icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + kuozhanming, ImageCacheList);//加载奖品图片
+            RALREVANLoadWebTexture.Instance.LoadTexture2D(EntityShopSuccessful_Icon.gameObject, _currdetail.url + _currdetail.PrizeID + "/s_0." + kuozhanming, ImageCacheList);//加载奖品图片
             EntityShopSuccessful_Name.GetComponent<UILabel>().text = _currdetail.PrizeName;
 
             // Masks the stored phone as first three digits, six asterisks, then the two characters
@@ -560,7 +560,7 @@ namespace BririBex
                 // The shop picture URL is the icon root, then "/hall_img/shop/", then field 0, a
                 // dot and the extension. If the first character is neither 0 nor 1, the extension
                 // is empty and the URL ends in a bare dot.
-                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(EntityShopSuccessful_shopicon.gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + shopdata[0] + "." + kuozhanming2, ImageCacheList2);//加载店铺图片
+                RALREVANLoadWebTexture.Instance.LoadTexture2D(EntityShopSuccessful_shopicon.gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + shopdata[0] + "." + kuozhanming2, ImageCacheList2);//加载店铺图片
             }
             else
             {

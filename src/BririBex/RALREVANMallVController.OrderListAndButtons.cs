@@ -6,11 +6,11 @@ namespace BririBex
 
     public partial class RALREVANMallVController : RALREVANViewBase
     {
-        private void Prog_InitOrderListUI()
+        private void InitOrderListUI()
         {
             // Earlier order rows are destroyed first so a repeated call does not stack duplicate
             // rows under the table.
-            this.Prog_DectoryOrderListItem();
+            this.DectoryOrderListItem();
             // An empty order list shows the tips label in place of the header row.
             if (this._orderitemlist.Count > 0)
             {
@@ -26,9 +26,9 @@ namespace BririBex
             this.player = proxy.MyInfo;
             UILabel component = this.OrderList_Wallet.Find("text").GetComponent<UILabel>();
             int gB_Money = this.player.PangXie;
-            // The wallet balance is formatted through Prog_FN and followed by the currency text
+            // The wallet balance is formatted through FN and followed by the currency text
             // with ID 260009.
-            component.text = this.Prog_FN(gB_Money.ToString()) + RALREVANTextManager.Instance.GetByID("260009");
+            component.text = this.FN(gB_Money.ToString()) + RALREVANTextManager.Instance.GetByID("260009");
             this.OrderList_PlayerID.Find("text").GetComponent<UILabel>().text = this.player.Nick;
             for (int i = 0; i < this._orderitemlist.Count; i++)
             {
@@ -72,7 +72,7 @@ namespace BririBex
                 // Icon URL is built from the icon path, the prize ID and "s_0." plus the suffix.
                 // If OrdersIcon starts with anything other than "0" or "1", the suffix stays empty
                 // and the URL ends in a bare dot.
-                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(item.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/jpImg/" + this._orderitemlist[i].PrizeID + "/s_0." + suffix, versionNum2, null, null);
+                RALREVANLoadWebTexture.Instance.LoadTexture2D(item.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/jpImg/" + this._orderitemlist[i].PrizeID + "/s_0." + suffix, versionNum2, null, null);
                 item.Find("amount").Find("text").GetComponent<UILabel>().text = this._orderitemlist[i].PrizeValue + RALREVANTextManager.Instance.GetByID("260009");
                 if (int.Parse(this._orderitemlist[i].PrizeValue) > 0)
                 {
@@ -117,7 +117,7 @@ namespace BririBex
                         item.Find("orderstate").Find("text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("120096");
                     }
                 }
-                // Each instantiated row is tracked in OrderList so Prog_DectoryOrderListItem can
+                // Each instantiated row is tracked in OrderList so DectoryOrderListItem can
                 // remove it later.
                 this.OrderList.Add(item);
             }
@@ -133,19 +133,19 @@ namespace BririBex
         /// currently selected prize. With no saved address it opens the new-address panel instead
         /// and touches no order data.
         /// </summary>
-        private void Prog_InitOrderUI()
+        private void InitOrderUI()
         {
-            if (this.Prog_receivinflist.Count == 0)
+            if (this.receivinflist.Count == 0)
             {
                 this.ShowNewAddressPanel();
             }
             else
             {
-                ReceivingInfo info = this.Prog_receivinflist[0];
+                ReceivingInfo info = this.receivinflist[0];
                 this._currdetail = RALREVANMallPController.detail;
                 this.Order_Name.GetComponent<UILabel>().text = info.name;
                 this.Order_Phone.GetComponent<UILabel>().text = info.phone;
-                this.Order_Address.GetComponent<UILabel>().text = this.Prog_GetProvinces(info.provinces) + this.Prog_GetCity(info.city, info.provinces) + this.Prog_GetArea(info.area, info.city) + info.address;
+                this.Order_Address.GetComponent<UILabel>().text = this.GetProvinces(info.provinces) + this.GetCity(info.city, info.provinces) + this.GetArea(info.area, info.city) + info.address;
                 this.Order_Commodityname.GetComponent<UILabel>().text = this._currdetail.PrizeName;
                 string suffix = string.Empty;
                 int versionNum = 0;
@@ -164,7 +164,7 @@ namespace BririBex
                     suffix = "png";
                 }
                 this.Order_Commodityicon.GetComponent<UITexture>().mainTexture = this.loading;
-                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(this.Order_Commodityicon.gameObject, this._currdetail.url + this._currdetail.PrizeID + "/s_0." + suffix, versionNum, null, null);
+                RALREVANLoadWebTexture.Instance.LoadTexture2D(this.Order_Commodityicon.gameObject, this._currdetail.url + this._currdetail.PrizeID + "/s_0." + suffix, versionNum, null, null);
                 // A positive SalesValue means a sale price applies. The sale label is shown, and
                 // the original price is hidden. Otherwise the original price is shown unless the
                 // prize is an award, in which case both price and quantity are hidden. int.Parse
@@ -242,16 +242,16 @@ namespace BririBex
             }
         }
 
-        public void Prog_CloseCircleTips()
+        public void CloseCircleTips()
         {
             this.SharePanel.Find("BottomBorder/CircleBtn/tips").gameObject.SetActive(false);
         }
 
         /// <summary>
         /// This fills the share panel with the prize name and share reward. It reads _currdetail,
-        /// so Prog_InitOrderUI must have run first to set it.
+        /// so InitOrderUI must have run first to set it.
         /// </summary>
-        private void Prog_InitShareUI()
+        private void InitShareUI()
         {
             GameObject g;
             this.SharePanel.Find("TopBorder/iconbk/text").GetComponent<UILabel>().text = RALREVANMallPController.detail.PrizeName;
@@ -284,26 +284,26 @@ namespace BririBex
             // The loading placeholder is set on the order icon, while the real image loads into
             // the share panel icon g.
             this.Order_Commodityicon.GetComponent<UITexture>().mainTexture = this.loading;
-            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(g, this._currdetail.url + this._currdetail.PrizeID + "/s_0." + suffix, versionNum, null, null);
+            RALREVANLoadWebTexture.Instance.LoadTexture2D(g, this._currdetail.url + this._currdetail.PrizeID + "/s_0." + suffix, versionNum, null, null);
         }
 
-        private void Prog_InitFlickingUI()
+        private void InitFlickingUI()
         {
         }
 
-        private void Prog_InitFlickingSuccessfulUI()
+        private void InitFlickingSuccessfulUI()
         {
         }
 
         /// <summary>
         /// Opening the category panel only closes the sort panel here.
         /// </summary>
-        private void Prog_LeftCategoryPanelOpen(GameObject go)
+        private void LeftCategoryPanelOpen(GameObject go)
         {
-            this.Prog_TopSortingPanelClose(go);
+            this.TopSortingPanelClose(go);
         }
 
-        private void Prog_LeftCategoryPanelClose(GameObject go)
+        private void LeftCategoryPanelClose(GameObject go)
         {
         }
 
@@ -311,7 +311,7 @@ namespace BririBex
         /// This toggles the sort panel. The first press plays the slide-in tween forward and shows
         /// the black backdrop. A second press while open goes through the backdrop close handler.
         /// </summary>
-        private void Prog_TopSortingPanelOpen(GameObject go)
+        private void TopSortingPanelOpen(GameObject go)
         {
             string suffix;
             if (!this._bTopSortingPanelOpen)
@@ -319,32 +319,32 @@ namespace BririBex
                 this._bTopSortingPanelOpen = true;
                 this.Main_TopSortingPanel.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
                 this.Main_TopSortingPanel.GetComponent<UIPlayTween>().Play(true);
-                this.Prog_SetMain_BlackBG_Open();
-                suffix = this.Prog_ChangeTheTextcolor(this.Main_TypeOfBtn.Find("text").GetComponent<UILabel>().text);
+                this.SetMain_BlackBG_Open();
+                suffix = this.ChangeTheTextcolor(this.Main_TypeOfBtn.Find("text").GetComponent<UILabel>().text);
             }
             else
             {
-                this.Prog_CloseBlackBGEvent(go);
+                this.CloseBlackBGEvent(go);
             }
         }
 
-        private void Prog_TopSortingPanelClose(GameObject go)
+        private void TopSortingPanelClose(GameObject go)
         {
             this.Main_TopSortingPanel.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Reverse;
             this.Main_TopSortingPanel.GetComponent<UIPlayTween>().Play(true);
         }
 
-        private void Prog_SetMain_BlackBG_Open()
+        private void SetMain_BlackBG_Open()
         {
             this.Main_BlackBG.gameObject.SetActive(true);
         }
 
-        private void Prog_SetMain_BlackBG_Close()
+        private void SetMain_BlackBG_Close()
         {
             this.Main_BlackBG.gameObject.SetActive(false);
         }
 
-        private void Prog_InitCategoryData()
+        private void InitCategoryData()
         {
         }
 
@@ -352,18 +352,18 @@ namespace BririBex
         /// This does nothing unless a category listener is attached. It then shows the loading
         /// indicator and remembers the category name, which is the button's GameObject name.
         /// </summary>
-        private void Prog_SetCategorySelectedEvent(GameObject go)
+        private void SetCategorySelectedEvent(GameObject go)
         {
             if (this.setcategory != null)
             {
                 this.setcategory(go.name);
                 this.Main_Loading.gameObject.SetActive(true);
                 this.currcategory = go.name;
-                this.Prog_SelectCategoryBtnEvent(go);
+                this.SelectCategoryBtnEvent(go);
             }
         }
 
-        private void Prog_SetSortingSelectedEvent(GameObject go)
+        private void SetSortingSelectedEvent(GameObject go)
         {
             if (this.setsorting != null)
             {
@@ -371,22 +371,22 @@ namespace BririBex
                 this.Main_Loading.gameObject.SetActive(true);
                 // UI input is locked under "MallMediator" with value 20 while the sorted list
                 // loads.
-                SSWYUIMask.Instance.Prog_Lock("MallMediator", 20);
+                SSWYUIMask.Instance.Lock("MallMediator", 20);
                 this.currsorting = go.name;
-                this.Prog_TopSortingPanelClose(go);
-                this.Prog_CloseBlackBG();
-                this.Prog_SelectSortingBtnEvent(go);
+                this.TopSortingPanelClose(go);
+                this.CloseBlackBG();
+                this.SelectSortingBtnEvent(go);
             }
         }
 
         /// <summary>
         /// The backdrop is closed before leaving, so it is not left active when the lobby is shown.
         /// </summary>
-        private void Prog_BackOff_LobbyPanel(GameObject go)
+        private void BackOff_LobbyPanel(GameObject go)
         {
             if (this.close != null)
             {
-                this.Prog_CloseBlackBGEvent(go);
+                this.CloseBlackBGEvent(go);
                 this.close(true);
             }
         }
@@ -395,18 +395,18 @@ namespace BririBex
         /// All mall panels are hidden through the empty panel name before the scanning handler
         /// runs.
         /// </summary>
-        private void Prog_ScanningBtnEvent(GameObject go)
+        private void ScanningBtnEvent(GameObject go)
         {
             if (this.scanning != null)
             {
-                this.Prog_SetPanelShow(string.Empty);
+                this.SetPanelShow(string.Empty);
                 this.scanning();
             }
         }
 
-        private void Prog_BackOff_OrderPanel(GameObject go)
+        private void BackOff_OrderPanel(GameObject go)
         {
-            this.Prog_SetPanelShow("OrderPanel");
+            this.SetPanelShow("OrderPanel");
         }
 
         /// <summary>
@@ -414,22 +414,22 @@ namespace BririBex
         /// registers the back button with the input manager so the next back press goes to the
         /// lobby.
         /// </summary>
-        private void Prog_BackOff_MainPanel(GameObject go)
+        private void BackOff_MainPanel(GameObject go)
         {
-            this.Prog_SetPanelShow("MainPanel");
+            this.SetPanelShow("MainPanel");
             RALREVANPlayerPController proxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             this.player = proxy.MyInfo;
             UILabel component = this.Main_Wallet.Find("text").GetComponent<UILabel>();
             int gB_Money = this.player.PangXie;
-            component.text = this.Prog_FN(gB_Money.ToString());
-            RALREVANInputMng.instance.Add(this.Main_Back.gameObject, new Action<GameObject>(this.Prog_BackOff_LobbyPanel));
+            component.text = this.FN(gB_Money.ToString());
+            RALREVANInputMng.instance.Add(this.Main_Back.gameObject, new Action<GameObject>(this.BackOff_LobbyPanel));
         }
 
         /// <summary>
         /// The three submit/result buttons are hidden before the share panel slides in. The share
         /// close button is then registered with the input manager.
         /// </summary>
-        private void Prog_ShowSharePanel(GameObject go)
+        private void ShowSharePanel(GameObject go)
         {
             this.VirtualSuccessful_Submit.gameObject.SetActive(false);
             this.GenerateOrders_Submit.gameObject.SetActive(false);
@@ -437,26 +437,26 @@ namespace BririBex
             this.SharePanel.gameObject.SetActive(true);
             this.SharePanel.GetComponent<UIPlayTween>().playDirection = AnimationOrTween.Direction.Forward;
             this.SharePanel.GetComponent<UIPlayTween>().Play(true);
-            this.Prog_InitShareUI();
-            this.Prog_InitPageToWeiChat();
-            RALREVANInputMng.instance.Add(this.Share_Close.gameObject, new Action<GameObject>(this.Prog_CloseSharePanel));
+            this.InitShareUI();
+            this.InitPageToWeiChat();
+            RALREVANInputMng.instance.Add(this.Share_Close.gameObject, new Action<GameObject>(this.CloseSharePanel));
         }
 
-        private void Prog_BackOff_OrderListPanel(GameObject go)
+        private void BackOff_OrderListPanel(GameObject go)
         {
-            this.Prog_SetPanelShow("OrderListPanel");
+            this.SetPanelShow("OrderListPanel");
         }
 
         /// <summary>
         /// The detail progress bar is reset to 0 so the second panel starts fresh.
         /// </summary>
-        private void Prog_BackOff_SecondPanel(GameObject go)
+        private void BackOff_SecondPanel(GameObject go)
         {
             this.GraphicDetails_ProgressBar.GetComponent<UIProgressBar>().value = 0f;
             this.ShowSecondPanel();
         }
 
-        private void Prog_BackOff_ConsigneeInfoEvent(GameObject go)
+        private void BackOff_ConsigneeInfoEvent(GameObject go)
         {
             this.ShowConsigneeInfoPanel();
         }
@@ -465,19 +465,19 @@ namespace BririBex
         /// Back from the new-address page goes to the address list if one exists. Otherwise it goes
         /// to the prize panel, since there is no list to return to.
         /// </summary>
-        private void Prog_NewAddressBtn_Back(GameObject go)
+        private void NewAddressBtn_Back(GameObject go)
         {
-            if (this.Prog_receivinflist.Count > 0)
+            if (this.receivinflist.Count > 0)
             {
                 this.ShowConsigneeInfoPanel();
             }
             else
             {
-                this.Prog_BackOff_SecondPanel(go);
+                this.BackOff_SecondPanel(go);
             }
         }
 
-        private void Prog_OrderSubimtBtnEvent(GameObject go)
+        private void OrderSubimtBtnEvent(GameObject go)
         {
             if (this.ordersubimt != null)
             {
@@ -485,7 +485,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_GenerateOrdersBtnEvent(GameObject go)
+        private void GenerateOrdersBtnEvent(GameObject go)
         {
             if (this.generateordersevent != null)
             {
@@ -493,11 +493,11 @@ namespace BririBex
             }
         }
 
-        private void Prog_FlickingAddBtnEvent(GameObject go)
+        private void FlickingAddBtnEvent(GameObject go)
         {
         }
 
-        private void Prog_FlickingReductionBtnEvent(GameObject go)
+        private void FlickingReductionBtnEvent(GameObject go)
         {
         }
 
@@ -505,7 +505,7 @@ namespace BririBex
         /// The QQ, pay and phone submits all fix the quantity at "1" and pass the typed field as
         /// inputvalues. They differ only in which input is read.
         /// </summary>
-        private void Prog_QQSubimtBtnEvent(GameObject go)
+        private void QQSubimtBtnEvent(GameObject go)
         {
             if (this.qqsubimt != null)
             {
@@ -515,7 +515,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_PaySubimtBtnEvent(GameObject go)
+        private void PaySubimtBtnEvent(GameObject go)
         {
             if (this.paysubimt != null)
             {
@@ -525,7 +525,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_PhoneSubimtBtnEvent(GameObject go)
+        private void PhoneSubimtBtnEvent(GameObject go)
         {
             if (this.phonesubimt != null)
             {
@@ -535,7 +535,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_SendNewAddress_SubmitBtnEvent(GameObject go)
+        private void SendNewAddress_SubmitBtnEvent(GameObject go)
         {
             if (this.newaddresssubmit != null)
             {
@@ -565,7 +565,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_FlickingSubmitBtnEvent(GameObject go)
+        private void FlickingSubmitBtnEvent(GameObject go)
         {
         }
 
@@ -573,7 +573,7 @@ namespace BririBex
         /// Editing follows the same rules as adding. The record ID comes from the hidden
         /// ModifyAddress_ID label instead of the type.
         /// </summary>
-        private void Prog_SendModifyAddress_SubmitBtnEvent(GameObject go)
+        private void SendModifyAddress_SubmitBtnEvent(GameObject go)
         {
             if (this.modifyaddresssubmit != null)
             {
@@ -597,9 +597,9 @@ namespace BririBex
             }
         }
 
-        private void Prog_CloseBlackBG()
+        private void CloseBlackBG()
         {
-            this.Prog_SetMain_BlackBG_Close();
+            this.SetMain_BlackBG_Close();
         }
     }
 }

@@ -8,7 +8,7 @@ namespace BririBex
 {
     public partial class RALREVANMallVController : RALREVANViewBase
     {
-        public void Prog_InitSencondUI(Detail msg, bool forceGoldPay = false)
+        public void InitSencondUI(Detail msg, bool forceGoldPay = false)
         {
             // PrizeType "4" leaves early and opens no detail page; only the two names below open a
             // panel. Nothing after this runs, so no order information is saved for these items.
@@ -30,7 +30,7 @@ namespace BririBex
 
             _currdetail = msg;
 
-            Second_Wallet.Find("text").GetComponent<UILabel>().text = Prog_FN(player.PangXie.ToString());
+            Second_Wallet.Find("text").GetComponent<UILabel>().text = FN(player.PangXie.ToString());
 
             //物品价格，分为有优惠价格和无优惠价格两种显示方式
 
@@ -69,7 +69,7 @@ namespace BririBex
             }
             // Price used for the affordability checks. A positive SalesValue wins over PrizeValue:
             // SalesValue "0" and PrizeValue "500" gives 500, while SalesValue "400" gives 400.
-            // Prog_SetOrderInformation picks the price by the same rule, so change both together.
+            // SetOrderInformation picks the price by the same rule, so change both together.
             int PScore = 0;
             if (int.Parse(msg.SalesValue) > 0)
             {
@@ -80,7 +80,7 @@ namespace BririBex
                 PScore = int.Parse(msg.PrizeValue);
             }
             //实物商品——商品操作块相关
-            Prog_SetEntityShop(false);
+            SetEntityShop(false);
             // The flag is reset on every call so a previous item's limit does not carry over.
             _bLimitOfdays = false;
             if (msg.LimitOfdays != "0")
@@ -100,7 +100,7 @@ namespace BririBex
                 Second_EntityShop.Find("Amount/text").GetComponent<UILabel>().text = "1";
                 Second_Limit.gameObject.SetActive(true);
                 Second_Marks.gameObject.SetActive(false);
-                Prog_SetEntityShop(true);
+                SetEntityShop(true);
 
                 Second_Sals.gameObject.SetActive(false);
                 Second_Normal.gameObject.SetActive(true);
@@ -162,7 +162,7 @@ namespace BririBex
                     Second_Limit.gameObject.SetActive(true);
                     Second_Sals.gameObject.SetActive(false);
                     Second_Normal.gameObject.SetActive(false);
-                    Second_Limit.Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(msg.SalesRemainingTimer, string.Empty, string.Empty) + RALREVANTextManager.Instance.GetByID("120026");//倒计时结束上架
+                    Second_Limit.Find("text").GetComponent<UILabel>().text = ChangeTheMinutesToDay(msg.SalesRemainingTimer, string.Empty, string.Empty) + RALREVANTextManager.Instance.GetByID("120026");//倒计时结束上架
                 }
                 else if (player.MyBean < PScore && !msg.PrizeVirtual.Equals("8"))
                 {
@@ -218,7 +218,7 @@ namespace BririBex
                     Second_Limit.gameObject.SetActive(true);
                     Second_Sals.gameObject.SetActive(false);
                     Second_Normal.gameObject.SetActive(false);
-                    Second_Limit.Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(msg.SalesRemainingTimer, string.Empty, string.Empty) + RALREVANTextManager.Instance.GetByID("120026");//倒计时结束上架
+                    Second_Limit.Find("text").GetComponent<UILabel>().text = ChangeTheMinutesToDay(msg.SalesRemainingTimer, string.Empty, string.Empty) + RALREVANTextManager.Instance.GetByID("120026");//倒计时结束上架
                 }
                 else if (player.PangXie < PScore && !msg.PrizeVirtual.Equals("8"))
                 {
@@ -314,9 +314,9 @@ namespace BririBex
                         Second_SalesIcon.Find("text").gameObject.SetActive(true);
                         Second_SalesIcon.Find("Icon").gameObject.SetActive(true);
                         Second_Salstitel.gameObject.SetActive(true);
-                        // SalesTimer is passed to Prog_ChangeTheMinutesToDay with white colour
+                        // SalesTimer is passed to ChangeTheMinutesToDay with white colour
                         // tags for both parts.
-                        Second_Salstitel.Find("text").GetComponent<UILabel>().text = Prog_ChangeTheMinutesToDay(msg.SalesTimer, "[ffffff]", "[ffffff]");
+                        Second_Salstitel.Find("text").GetComponent<UILabel>().text = ChangeTheMinutesToDay(msg.SalesTimer, "[ffffff]", "[ffffff]");
                         Second_EntityShop.Find("Inventory").gameObject.SetActive(true);
                         Second_EntityShop.Find("Inventory1").gameObject.SetActive(false);
 
@@ -336,7 +336,7 @@ namespace BririBex
             //Image显示区——Begin
             string[] imgstr = msg.BImageVersion.Split(new char[] { ':' });
             //BImage区域需要通过此列表对象传值  用于西线关闭子界面时的显示控制
-            Prog_DsstoryBImageList();
+            DsstoryBImageList();
             // Each ':'-separated entry stands for one picture slot; "-" means the slot is empty.
             // The first character picks the suffix ("0" gives .jpg, "1" gives .png, any other
             // gives none). Characters from index 2 onward are parsed as the load type, so "1x2"
@@ -370,9 +370,9 @@ namespace BririBex
                         suffix = ".png";
                     }
                     image.transform.Find("Icon").gameObject.GetComponent<UITexture>().mainTexture = this.loading;
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(image.transform.Find("Icon").gameObject, msg.url + msg.PrizeID + "/b_" + i + suffix, loadtype);
+                    RALREVANLoadWebTexture.Instance.LoadTexture2D(image.transform.Find("Icon").gameObject, msg.url + msg.PrizeID + "/b_" + i + suffix, loadtype);
 
-                    // Tracked so Prog_DsstoryBImageList can remove these clones the next time the
+                    // Tracked so DsstoryBImageList can remove these clones the next time the
                     // page is filled.
                     BImageList.Add(image);
                 }
@@ -382,7 +382,7 @@ namespace BririBex
 
             // The progress bar restarts at zero before the icon coroutine runs.
             Second_ProgressBar.GetComponent<UIProgressBar>().value = 0.0f;
-            Main.instance.StartCoroutine(Prog_SnapIcon(Second_SalesIcon.Find("Icon1")));
+            Main.instance.StartCoroutine(SnapIcon(Second_SalesIcon.Find("Icon1")));
 
             Second_Name.GetComponent<UILabel>().text = "[333333]" + msg.PrizeName;
             Second_Note.GetComponent<UILabel>().text = msg.Note;
@@ -412,7 +412,7 @@ namespace BririBex
             if (RALREVANMallPController.isFlick)
             {
                 SetSecondUIBackoff(false);
-                RALREVANInputMng.instance.Add(Second_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
+                RALREVANInputMng.instance.Add(Second_CloseBtn.gameObject, BackOff_LobbyPanel);
             }
             else
             {
@@ -420,17 +420,17 @@ namespace BririBex
             }
             if (forceGoldPay)
             {
-                RALREVANInputMng.instance.Add(Second_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);//不闪购的返回到商店列表界面
+                RALREVANInputMng.instance.Add(Second_CloseBtn.gameObject, BackOff_LobbyPanel);//不闪购的返回到商店列表界面
             }
             //数据保存
-            Prog_SetOrderInformation();
+            SetOrderInformation();
         }
 
         /// <summary>
         /// Writes the pending order into the shared static goodsexchange. num is always "1" here,
         /// whatever amount the entity widgets show.
         /// </summary>
-        void Prog_SetOrderInformation()
+        void SetOrderInformation()
         {
             RALREVANMallPController.goodsexchange.id = _currdetail.PrizeID;
             RALREVANMallPController.goodsexchange.style = _currdetail.PrizeVirtual;
@@ -450,7 +450,7 @@ namespace BririBex
         /// images but with "d_" URLs. DImageList needs at least as many entries as there are
         /// ':'-separated parts, or the index goes out of range.
         /// </summary>
-        void Prog_InitGraphicDetailsUI()
+        void InitGraphicDetailsUI()
         {
             string[] imgstr = _currdetail.DImageVersion.Split(new char[] { ':' });
             int hasImgCount = 0;
@@ -479,7 +479,7 @@ namespace BririBex
                     ((Transform)DImageList[i]).gameObject.SetActive(true);
                     ((Transform)DImageList[i]).Find("Icon").gameObject.GetComponent<UITexture>().mainTexture = this.loading;
 
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(((Transform)DImageList[i]).Find("Icon").gameObject, urlpath, loadtype);
+                    RALREVANLoadWebTexture.Instance.LoadTexture2D(((Transform)DImageList[i]).Find("Icon").gameObject, urlpath, loadtype);
                     // The first slot that has a picture becomes centerItem.
                     if (hasImgCount == 0)
                     {
@@ -518,7 +518,7 @@ namespace BririBex
         /// Polls once per frame until the mall mediator is registered, and only then starts the
         /// icon coroutine on the facade's update host.
         /// </summary>
-        IEnumerator Prog_GraphicDetails_ProgressBarSetVal()
+        IEnumerator GraphicDetails_ProgressBarSetVal()
         {
             while (!GameFacade.Instance.HasMediator("RALREVANMallVMediator"))
             {
@@ -526,14 +526,14 @@ namespace BririBex
             }
 
             //进度条动态赋值
-            Main.instance.StartCoroutine(Prog_SnapIcon(Second_SalesIcon.Find("Icon1")));
+            Main.instance.StartCoroutine(SnapIcon(Second_SalesIcon.Find("Icon1")));
         }
 
         /// <summary>
         /// Clears the form and error marks each time it is opened; only the phone is prefilled from
         /// the player.
         /// </summary>
-        void Prog_InitNewAddressUI()
+        void InitNewAddressUI()
         {
             NewAddress_NameInput.Find("error").gameObject.SetActive(false);
             NewAddress_PhoneInput.Find("error").gameObject.SetActive(false);

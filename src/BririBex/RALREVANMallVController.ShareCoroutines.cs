@@ -9,7 +9,7 @@ namespace BririBex
         /// <summary>
         /// The share picture as PNG bytes, taken once the frame that drew it has ended.
         /// </summary>
-        private byte[] Prog_GetSharePng()
+        private byte[] GetSharePng()
         {
             UITexture texture = SharePageToWeiChatPanel.Find("TopBorder/iconbk/ShareTexture").GetComponent<UITexture>();
             Texture2D tex = texture.mainTexture as Texture2D;
@@ -17,27 +17,27 @@ namespace BririBex
         }
 
         //粘贴分享原文至QQ
-        private IEnumerator Prog_SharePasteQQXieCheng()
+        private IEnumerator SharePasteQQXieCheng()
         {
             yield return new WaitForEndOfFrame();
             if (sharepastqqHandler != null)
-                sharepastqqHandler(Prog_GetSharePng());
+                sharepastqqHandler(GetSharePng());
         }
 
         //分享保存图片至手机相册
-        private IEnumerator Prog_ShareSavePhotoXieCheng()
+        private IEnumerator ShareSavePhotoXieCheng()
         {
             yield return new WaitForEndOfFrame();
             if (sharesavephotoHandler != null)
-                sharesavephotoHandler(Prog_GetSharePng());
+                sharesavephotoHandler(GetSharePng());
         }
 
         //分享保存图片
-        private IEnumerator Prog_ShareSavePictureXieCheng()
+        private IEnumerator ShareSavePictureXieCheng()
         {
             yield return new WaitForEndOfFrame();
             if (sharesavepictureHandler != null)
-                sharesavepictureHandler(Prog_GetSharePng());
+                sharesavepictureHandler(GetSharePng());
         }
     }
 }

@@ -13,15 +13,15 @@ namespace BririBex
         /// <summary>
         /// 退出选择最近商铺
         /// </summary>
-        void Prog_BackOfChoiceListShopPage(GameObject go)
+        void BackOfChoiceListShopPage(GameObject go)
         {
-			Prog_SetPanelShow("ChoiceListShopPanel");
+			SetPanelShow("ChoiceListShopPanel");
 		}
 
 		/// <summary>
 		/// 展示商铺区域页面
 		/// </summary>
-		public void Prog_ShowChoiceAreaList1Page(string msg)
+		public void ShowChoiceAreaList1Page(string msg)
         {
             // In award mode the back button is hidden and the close button returns to the lobby.
             // Otherwise back depends on nearshop. With 1 it returns to the recent-shop page.
@@ -30,67 +30,67 @@ namespace BririBex
             if (RALREVANMallPController.isAward)
             {
                 ChoiceAreaList1Page_Back.gameObject.SetActive(false);
-                RALREVANInputMng.instance.Add(ChoiceAreaList1Page_Close.gameObject, Prog_BackOff_LobbyPanel);
+                RALREVANInputMng.instance.Add(ChoiceAreaList1Page_Close.gameObject, BackOff_LobbyPanel);
             }
             else
             {
                 ChoiceAreaList1Page_Back.gameObject.SetActive(true);
                 if (nearshop == 1)
                 {
-                    RALREVANInputMng.instance.Add(ChoiceAreaList1Page_Back.gameObject, Prog_BackOfChoiceLatelyShopPage);
+                    RALREVANInputMng.instance.Add(ChoiceAreaList1Page_Back.gameObject, BackOfChoiceLatelyShopPage);
                 }
                 if (nearshop == 0)
                 {
-                    RALREVANInputMng.instance.Add(ChoiceAreaList1Page_Back.gameObject, Prog_BackOff_SecondPanel);
+                    RALREVANInputMng.instance.Add(ChoiceAreaList1Page_Back.gameObject, BackOff_SecondPanel);
                     EffectButtonEvent.Get(ChoiceAreaList1Page_Back.gameObject).SetTarget(ChoiceAreaList1Page_Back.gameObject);
-                    EffectButtonEvent.Get(ChoiceAreaList1Page_Back.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOff_SecondPanel);
+                    EffectButtonEvent.Get(ChoiceAreaList1Page_Back.gameObject).SetPlayTweenFinishCallBackWithObj(BackOff_SecondPanel);
                 }
             }
             // The panel is shown before the list is built, so the rows are filled while the panel
             // is active.
-            Prog_SetPanelShow("ChoiceAreaList1Panel");
-            Prog_InitChoiceNear(msg);
+            SetPanelShow("ChoiceAreaList1Panel");
+            InitChoiceNear(msg);
         }
 
-        void Prog_BackOfChoiceAreaList1Page(GameObject go)
+        void BackOfChoiceAreaList1Page(GameObject go)
         {
-            Prog_SetPanelShow("ChoiceAreaList1Panel");
+            SetPanelShow("ChoiceAreaList1Panel");
         }
 
-        public void Prog_ShowChoiceAreaList2Page()
+        public void ShowChoiceAreaList2Page()
         {
-            Prog_SetPanelShow("ChoiceAreaList2Panel");
+            SetPanelShow("ChoiceAreaList2Panel");
         }
 
-        void Prog_BackOfChoiceAreaList2Page(GameObject go)
+        void BackOfChoiceAreaList2Page(GameObject go)
         {
-            Prog_SetPanelShow("ChoiceAreaList2Panel");
+            SetPanelShow("ChoiceAreaList2Panel");
         }
 
 		/// <summary>
 		/// 展示地标区域页面
 		/// </summary>
-		public void Prog_ShowChoicelandmarkList1Page()
+		public void ShowChoicelandmarkList1Page()
         {
-            Prog_SetPanelShow("ChoicelandmarkList1Panel");
+            SetPanelShow("ChoicelandmarkList1Panel");
         }
 
-        void Prog_BackOfChoicelandmarkList1Page(GameObject go)
+        void BackOfChoicelandmarkList1Page(GameObject go)
         {
-            Prog_SetPanelShow("ChoicelandmarkList1Panel");
+            SetPanelShow("ChoicelandmarkList1Panel");
         }
 
-        public void Prog_ShowChoicelandmarkList2Page()
+        public void ShowChoicelandmarkList2Page()
         {
-            Prog_SetPanelShow("ChoicelandmarkList2Panel");
+            SetPanelShow("ChoicelandmarkList2Panel");
         }
 
-        void Prog_BackOfChoicelandmarkList2Page(GameObject go)
+        void BackOfChoicelandmarkList2Page(GameObject go)
         {
-            Prog_SetPanelShow("ChoicelandmarkList2Panel");
+            SetPanelShow("ChoicelandmarkList2Panel");
         }
 
-		void Prog_ChoiceOtherShop(GameObject go)
+		void ChoiceOtherShop(GameObject go)
 		{
 			if (shopaddr_select != null)
 			{
@@ -102,14 +102,14 @@ namespace BririBex
 		/// <summary>
 		/// 初始化地区列表
 		/// </summary>
-		void Prog_InitChoiceNear(string ss)
+		void InitChoiceNear(string ss)
         {
-            Prog_CreatNaerList1(ss, Prog_SelectNear);
+            CreatNaerList1(ss, SelectNear);
         }
 
-        public void Prog_CreatNaerList1(string msg, UIEventListener.VoidDelegate function)
+        public void CreatNaerList1(string msg, UIEventListener.VoidDelegate function)
         {
-            List<string> value = Prog_ChangeArray(msg.Split(';'));
+            List<string> value = ChangeArray(msg.Split(';'));
 
             #region 可复用
             // Rows are pooled. If the pool is smaller than the data, existing rows are refilled
@@ -191,15 +191,15 @@ namespace BririBex
             ChoiceAreaList1Panel.Find("ItemScrollView").GetComponent<UIScrollView>().ResetPosition();
         }
 
-        public void Prog_CreatNaerList2(string msg, UIEventListener.VoidDelegate function = null)
+        public void CreatNaerList2(string msg, UIEventListener.VoidDelegate function = null)
         {
-            List<string> value = Prog_ChangeArray(msg.Split(';'));
+            List<string> value = ChangeArray(msg.Split(';'));
 
             // Each page points its back button at the page before it. Area list 2 goes back to
             // area list 1, landmark list 1 goes back to area list 2, and the shop list goes back
             // to landmark list 1.
-            RALREVANInputMng.instance.Add(ChoiceAreaList2Page_Back.gameObject, Prog_BackOfChoiceAreaList1Page);
-            Prog_ShowChoiceAreaList2Page();
+            RALREVANInputMng.instance.Add(ChoiceAreaList2Page_Back.gameObject, BackOfChoiceAreaList1Page);
+            ShowChoiceAreaList2Page();
 
             #region  可复用
             if (nearlist2.Count < value.Count)
@@ -212,7 +212,7 @@ namespace BririBex
                     if (i < ret)
                     {
                         Transform prefab = nearlist2[i];
-                        UIEventListener.Get(prefab.gameObject).onClick = Prog_SelectShopArea;
+                        UIEventListener.Get(prefab.gameObject).onClick = SelectShopArea;
                         prefab.gameObject.SetActive(true);
                         prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
                         prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
@@ -238,7 +238,7 @@ namespace BririBex
                             prefab.name = i.ToString();
                         }
 
-                        UIEventListener.Get(prefab.gameObject).onClick += Prog_SelectShopArea;
+                        UIEventListener.Get(prefab.gameObject).onClick += SelectShopArea;
 
                         prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
                         prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
@@ -256,7 +256,7 @@ namespace BririBex
                     if (i < value.Count)
                     {
                         string[] strtemp = value[i].Split(',');
-                        UIEventListener.Get(prefab.gameObject).onClick = Prog_SelectShopArea;
+                        UIEventListener.Get(prefab.gameObject).onClick = SelectShopArea;
 
                         prefab.Find("near").GetComponent<UILabel>().text = strtemp[1];
                         prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
@@ -270,19 +270,19 @@ namespace BririBex
 
             // The coroutine runs on Main.instance rather than this controller, so it is driven by
             // that object's lifetime. The _view checks inside it guard against the view closing.
-            Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal(ChoiceAreaList2Panel.Find("UiSlider")));
+            Main.instance.StartCoroutine(ItemProgressBar_ProgressBarSetVal(ChoiceAreaList2Panel.Find("UiSlider")));
         }
 
         /// <summary>
         /// 初始化地标列表
         /// </summary>
-        public void Prog_InitChoiceLandMark1(string msg)
+        public void InitChoiceLandMark1(string msg)
         {
-            RALREVANInputMng.instance.Add(ChoicelandmarkList1Panel_Back.gameObject, Prog_BackOfChoiceAreaList2Page);
-			Prog_ShowChoicelandmarkList1Page();
+            RALREVANInputMng.instance.Add(ChoicelandmarkList1Panel_Back.gameObject, BackOfChoiceAreaList2Page);
+			ShowChoicelandmarkList1Page();
 
             #region 可复用
-            List<string> value = Prog_ChangeArray(msg.Split(';'));
+            List<string> value = ChangeArray(msg.Split(';'));
             if (landmark1.Count < value.Count)
             {
                 int ret = landmark1.Count;
@@ -292,7 +292,7 @@ namespace BririBex
                     if (i < ret)
                     {
                         Transform prefab = landmark1[i];
-                        UIEventListener.Get(prefab.gameObject).onClick = Prog_SelectLandMark;
+                        UIEventListener.Get(prefab.gameObject).onClick = SelectLandMark;
                         prefab.gameObject.SetActive(true);
 
                         prefab.Find("name").GetComponent<UILabel>().text = strtemp[1];
@@ -318,7 +318,7 @@ namespace BririBex
                             prefab.name = i.ToString();
                         }
 
-                        UIEventListener.Get(prefab.gameObject).onClick += Prog_SelectLandMark;
+                        UIEventListener.Get(prefab.gameObject).onClick += SelectLandMark;
 
                         prefab.Find("name").GetComponent<UILabel>().text = strtemp[1];
                         prefab.Find("id").GetComponent<UILabel>().text = strtemp[0];
@@ -348,7 +348,7 @@ namespace BririBex
             #endregion
 
             ChoicelandmarkList1Panel.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
-            Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal(ChoicelandmarkList1Panel.Find("UiSlider")));
+            Main.instance.StartCoroutine(ItemProgressBar_ProgressBarSetVal(ChoicelandmarkList1Panel.Find("UiSlider")));
         }
 
 		#endregion
@@ -359,7 +359,7 @@ namespace BririBex
 		/// forced to 1, and any child of its foreground named "mask1" is made pixel perfect one
 		/// more frame later.
 		/// </summary>
-		IEnumerator Prog_ItemProgressBar_ProgressBarSetVal(Transform str)
+		IEnumerator ItemProgressBar_ProgressBarSetVal(Transform str)
 		{
 			yield return new WaitForEndOfFrame();
 			if (_view != null) {
@@ -383,7 +383,7 @@ namespace BririBex
 		/// <summary>
 		/// Intentionally empty. Kept as a spare second landmark page.
 		/// </summary>
-		public void Prog_InitChoiceLandMark2(List<string> list, List<string> list1, UIEventListener.VoidDelegate function)
+		public void InitChoiceLandMark2(List<string> list, List<string> list1, UIEventListener.VoidDelegate function)
         {
             //选择地标2页面，备用
         }
@@ -391,9 +391,9 @@ namespace BririBex
         /// <summary>
         /// 初始化商铺选择
         /// </summary>
-        public void Prog_InitChoiceListShop()
+        public void InitChoiceListShop()
         {
-            RALREVANInputMng.instance.Add(ChoiceListShopPage_Back.gameObject, Prog_BackOfChoicelandmarkList1Page);
+            RALREVANInputMng.instance.Add(ChoiceListShopPage_Back.gameObject, BackOfChoicelandmarkList1Page);
 
             // The first two characters of inputvalues are stripped, then the rest is split into
             // one record per shop on '~'. Each record is "id,name,tel,address,pic" and needs all
@@ -441,7 +441,7 @@ namespace BririBex
                         prefab.Find("tel").GetComponent<UILabel>().text = "[u]电话：" + strtemp[2];
 
                         GameObject im = prefab.transform.Find("tel").gameObject;
-                        UIEventListener.Get(im).onClick = Prog_CallPhone;
+                        UIEventListener.Get(im).onClick = CallPhone;
 
                         // The loading texture goes in first so the row shows a placeholder until
                         // the web texture replaces it.
@@ -470,7 +470,7 @@ namespace BririBex
                             }
                             // The image file is named after the shop id, under hall_img/shop on
                             // the icon path.
-                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
+                            RALREVANLoadWebTexture.Instance.LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
                         }
                     }
                     else
@@ -499,7 +499,7 @@ namespace BririBex
                         prefab.Find("tel").GetComponent<UILabel>().text = "[u]电话：" + strtemp[2];
 
                         GameObject im = prefab.transform.Find("tel").gameObject;
-                        UIEventListener.Get(im).onClick += Prog_CallPhone;
+                        UIEventListener.Get(im).onClick += CallPhone;
 
                         prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture = loading;
                         if (strtemp[4] != "-")
@@ -518,16 +518,16 @@ namespace BririBex
                             {
                                 pic = "png";
                             }
-                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
+                            RALREVANLoadWebTexture.Instance.LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
                         }
                         else
                         {
                             prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture=loading;
                         }
 
-                        // The click sits on the "Next" child. Prog_SelectShop reads the shop id
+                        // The click sits on the "Next" child. SelectShop reads the shop id
                         // from that child's parent row.
-                        UIEventListener.Get(prefab.transform.Find("Next").gameObject).onClick += Prog_SelectShop;
+                        UIEventListener.Get(prefab.transform.Find("Next").gameObject).onClick += SelectShop;
                         shoplist.Add(prefab);
                     }
                 }
@@ -547,7 +547,7 @@ namespace BririBex
                         prefab.Find("shopid").GetComponent<UILabel>().text = strtemp[0];
 
                         GameObject im = prefab.transform.Find("tel").gameObject;
-                        UIEventListener.Get(im).onClick = Prog_CallPhone;
+                        UIEventListener.Get(im).onClick = CallPhone;
 
                         prefab.Find("shopid").GetComponent<UILabel>().text = strtemp[0];
 
@@ -569,14 +569,14 @@ namespace BririBex
                                 pic = "png";
                             }
                             //文件名为店铺ID
-                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
+                            RALREVANLoadWebTexture.Instance.LoadTexture2D(prefab.Find("icon").gameObject, RALREVANEntry.getIconPath + "/hall_img/shop/" + strtemp[0] + "." + pic, width);
                         }
                         else
                         {
                             prefab.Find("icon").gameObject.GetComponent<UITexture>().mainTexture = loading;
                         }
 
-                        UIEventListener.Get(prefab.transform.Find("Next").gameObject).onClick = Prog_SelectShop;
+                        UIEventListener.Get(prefab.transform.Find("Next").gameObject).onClick = SelectShop;
                         prefab.gameObject.SetActive(true);
                     }
                 }
@@ -585,20 +585,20 @@ namespace BririBex
 
             ChoiceListShopPanel.Find("ItemScrollView/UITable").GetComponent<UITable>().repositionNow = true;
 
-            Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal(ChoiceListShopPanel.Find("UiSlider")));
+            Main.instance.StartCoroutine(ItemProgressBar_ProgressBarSetVal(ChoiceListShopPanel.Find("UiSlider")));
         }
 
         /// <summary>
         /// 选择商铺跳转页面
         /// </summary>
-        public void Prog_SelectShop(GameObject go)
+        public void SelectShop(GameObject go)
         {
             // Nothing happens unless a selection callback is set. The back button is pointed at
             // the shop list before the callback runs, so the confirm page can return to it.
             if (selectshop != null)
             {
-				Prog_SetBtnNor(EntityShopConfirm_Back.gameObject, Prog_BackOfChoiceListShopPage);
-				RALREVANInputMng.instance.Add(EntityShopConfirm_Back.gameObject, Prog_BackOfChoiceListShopPage);
+				SetBtnNor(EntityShopConfirm_Back.gameObject, BackOfChoiceListShopPage);
+				RALREVANInputMng.instance.Add(EntityShopConfirm_Back.gameObject, BackOfChoiceListShopPage);
 
                 // The id shown in the row's hidden "shopid" label becomes the exchange's ShopID.
                 string value = go.transform.parent.Find("shopid").GetComponent<UILabel>().text;
@@ -608,14 +608,14 @@ namespace BririBex
             }
         }
 
-        public void Prog_SelectShop1(GameObject go)
+        public void SelectShop1(GameObject go)
         {
             if (selectshop != null)
             {
-				Prog_SetBtnNor(EntityShopConfirm_Back.gameObject, Prog_BackOfChoiceLatelyShopPage);
-				RALREVANInputMng.instance.Add(EntityShopConfirm_Back.gameObject, Prog_BackOfChoiceLatelyShopPage);
+				SetBtnNor(EntityShopConfirm_Back.gameObject, BackOfChoiceLatelyShopPage);
+				RALREVANInputMng.instance.Add(EntityShopConfirm_Back.gameObject, BackOfChoiceLatelyShopPage);
 
-				// Uses the id last stored by Prog_SelectLately rather than reading it from the
+				// Uses the id last stored by SelectLately rather than reading it from the
 				// clicked row.
 				string value = shopid;
                 RALREVANMallPController.goodsexchange.ShopID = value;
@@ -624,7 +624,7 @@ namespace BririBex
             }
         }
 
-        void Prog_CallPhone(GameObject go)
+        void CallPhone(GameObject go)
         {
             // Strips the six characters of the "[u]电话：" prefix added when the row was filled
             // ("[u]" is 3, "电话" is 2, "：" is 1), which leaves only the number. That prefix and
@@ -636,7 +636,7 @@ namespace BririBex
             }
         }
 
-        void Prog_SelectLately(GameObject go)
+        void SelectLately(GameObject go)
         {
             // If the row has no "shopid" child, the exception is swallowed and shopid keeps
             // its previous value.
@@ -656,7 +656,7 @@ namespace BririBex
         /// start at the third ';' segment. For "a;b;1,North;2,South" the result is ["1,North",
         /// "2,South"]. With two or fewer segments the result is empty.
         /// </summary>
-        List<string> Prog_ChangeArray(string[] str)
+        List<string> ChangeArray(string[] str)
         {
             List<string> ret = new List<string>();
 

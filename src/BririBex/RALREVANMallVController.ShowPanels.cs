@@ -12,18 +12,18 @@ namespace BririBex
     {
         #region*********Prog***********
         //遮罩
-        private void Prog_CloseBlackBGEvent(GameObject go)
+        private void CloseBlackBGEvent(GameObject go)
         {
             // Closes the backdrop, then the sorting panel, then applies the sort using the clicked
             // object's name. A backdrop name that matches no sort button leaves every sort entry
             // unselected.
-            Prog_CloseBlackBG();
-            Prog_TopSortingPanelClose(go);
-            Prog_SelectSortingBtnEvent(go);
+            CloseBlackBG();
+            TopSortingPanelClose(go);
+            SelectSortingBtnEvent(go);
 
         }
         //选择左侧分类按钮
-        private void Prog_SelectCategoryBtnEvent(GameObject go)
+        private void SelectCategoryBtnEvent(GameObject go)
         {
             for (int i = 0; i < leftCategoryList.Length; i++)
             {
@@ -41,7 +41,7 @@ namespace BririBex
             }
         }
         //选择排序按钮
-        private void Prog_SelectSortingBtnEvent(GameObject go)
+        private void SelectSortingBtnEvent(GameObject go)
         {
             _bTopSortingPanelOpen = false;
             for (int i = 0; i < topSortingList.Length; i++)
@@ -51,7 +51,7 @@ namespace BririBex
                     topSortingList[i].Find("selecticon").GetComponent<UISprite>().enabled = true;
                     // The old colour prefix is stripped before the new one is added, so tags never
                     // pile up when the same button is selected again and again.
-                    string str = Prog_ChangeTheTextcolor(topSortingList[i].Find("text").GetComponent<UILabel>().text);
+                    string str = ChangeTheTextcolor(topSortingList[i].Find("text").GetComponent<UILabel>().text);
                     // Only the selected entry gets the orange tag and a visible icon. Every other
                     // entry is reset to dark text.
                     topSortingList[i].Find("text").GetComponent<UILabel>().text = "[fd4e02]" + str;
@@ -62,14 +62,14 @@ namespace BririBex
                 else
                 {
                     topSortingList[i].Find("selecticon").GetComponent<UISprite>().enabled = false;
-                    string str = Prog_ChangeTheTextcolor(topSortingList[i].Find("text").GetComponent<UILabel>().text);
+                    string str = ChangeTheTextcolor(topSortingList[i].Find("text").GetComponent<UILabel>().text);
                     topSortingList[i].Find("text").GetComponent<UILabel>().text = "[010101]" + str;
                 }
             }
-            Prog_SetMain_BlackBG_Close();
+            SetMain_BlackBG_Close();
         }
         //更改文本颜色
-        private string Prog_ChangeTheTextcolor(string str)
+        private string ChangeTheTextcolor(string str)
         {
             if (str != string.Empty)
             {
@@ -97,7 +97,7 @@ namespace BririBex
             }        
         }
         //选择地址按钮
-        private void Prog_SelectAddressBtnEvent(GameObject go)
+        private void SelectAddressBtnEvent(GameObject go)
         {
             if (null != selectaddress)
             {
@@ -106,7 +106,7 @@ namespace BririBex
             }
         }
         //分钟转天
-        private string Prog_ChangeTheMinutesToDay(string str,string color = "",string cc = "")
+        private string ChangeTheMinutesToDay(string str,string color = "",string cc = "")
         {
             // Throws if str is not an integer.
             int day = int.Parse(str);
@@ -158,14 +158,14 @@ namespace BririBex
             return str;
         }
         //图文详情提交按钮
-        private void Prog_GraphicDetails_SubmitBtnEvent(GameObject go)
+        private void GraphicDetails_SubmitBtnEvent(GameObject go)
         {
             ShowGraphicDetailsPanel();
             // The panel is shown before its UI is initialised.
-            Prog_InitGraphicDetailsUI();
+            InitGraphicDetailsUI();
         }
         //选择商品
-        private void Prog_SelectMallItem(GameObject go)
+        private void SelectMallItem(GameObject go)
         {
             string goodsname = go.transform.Find("Describing").GetComponent<UILabel>().text;
             // Two goods are matched by substrings of their displayed description rather than by
@@ -185,7 +185,7 @@ namespace BririBex
             RALREVANMallPController.goodsexchange.name = go.transform.Find("Describing").GetComponent<UILabel>().text;
         }
         //选择订单
-        private void Prog_SelectOrdersBtnEvent(GameObject go)
+        private void SelectOrdersBtnEvent(GameObject go)
         {
             if (null != selectorder)
             {
@@ -213,8 +213,8 @@ namespace BririBex
                 player = playerproxy.MyInfo;
                 // The proxy is fetched again on each call, so the wallet shows the latest currency
                 // total.
-                Main_Wallet.Find("text").GetComponent<UILabel>().text = Prog_FN(player.PangXie.ToString());           
-                Prog_SetPanelShow("MainPanel");
+                Main_Wallet.Find("text").GetComponent<UILabel>().text = FN(player.PangXie.ToString());           
+                SetPanelShow("MainPanel");
             }
         }
         /// <summary>
@@ -245,8 +245,8 @@ namespace BririBex
             }
             // Each Show method registers its own back or close handler, so the target of the back
             // key follows whichever panel was opened last.
-            RALREVANInputMng.instance.Add(Second_Back.gameObject, Prog_BackOff_MainPanel);
-            Prog_SetPanelShow("SecondPanel");
+            RALREVANInputMng.instance.Add(Second_Back.gameObject, BackOff_MainPanel);
+            SetPanelShow("SecondPanel");
         }
         /// <summary>
         /// 显示图片详情页面
@@ -254,33 +254,33 @@ namespace BririBex
         public void ShowGraphicDetailsPanel()
         {
             // The panel is shown first, then its back target is registered.
-            Prog_SetPanelShow("GraphicDetailsPanel");
-            RALREVANInputMng.instance.Add(GraphicDetails_Back.gameObject, Prog_BackOff_SecondPanel);
+            SetPanelShow("GraphicDetailsPanel");
+            RALREVANInputMng.instance.Add(GraphicDetails_Back.gameObject, BackOff_SecondPanel);
         }
         /// <summary>
         /// 显示新地址页面
         /// </summary>
         public void ShowNewAddressPanel()
         {
-            Prog_SetPanelShow("NewAddressPanel");
-            Prog_InitNewAddressUI();
+            SetPanelShow("NewAddressPanel");
+            InitNewAddressUI();
             // With no saved addresses in award mode, back is hidden and only close to the lobby is
-            // offered. Otherwise back returns through Prog_NewAddressBtn_Back.
-            if (Prog_receivinflist.Count > 0)
+            // offered. Otherwise back returns through NewAddressBtn_Back.
+            if (receivinflist.Count > 0)
             {
                 NewAddress_Back.gameObject.SetActive(true);
-                RALREVANInputMng.instance.Add(NewAddress_Back.gameObject, Prog_NewAddressBtn_Back);
+                RALREVANInputMng.instance.Add(NewAddress_Back.gameObject, NewAddressBtn_Back);
             }
             else
             {
                 if (!RALREVANMallPController.isAward)
                 {
                     NewAddress_Back.gameObject.SetActive(true);
-                    RALREVANInputMng.instance.Add(NewAddress_Back.gameObject, Prog_NewAddressBtn_Back);
+                    RALREVANInputMng.instance.Add(NewAddress_Back.gameObject, NewAddressBtn_Back);
                 }
                 else {
                     NewAddress_Back.gameObject.SetActive(false);
-                    RALREVANInputMng.instance.Add(NewAddress_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
+                    RALREVANInputMng.instance.Add(NewAddress_CloseBtn.gameObject, BackOff_LobbyPanel);
                 }
             }            
         }
@@ -296,32 +296,32 @@ namespace BririBex
         /// </summary>
         public void ShowBeanToCardPanel()
         {
-            Prog_SetPanelShow("BeanToCardPanel");
+            SetPanelShow("BeanToCardPanel");
         }
         /// <summary>
         /// 显示修改地址页面
         /// </summary>
         public void ShowModifyAddressPanel()
         {
-            Prog_SetPanelShow("ModifyAddressPanel");
-            RALREVANInputMng.instance.Add(ModifyAddress_Back.gameObject, Prog_BackOff_ConsigneeInfoEvent);
+            SetPanelShow("ModifyAddressPanel");
+            RALREVANInputMng.instance.Add(ModifyAddress_Back.gameObject, BackOff_ConsigneeInfoEvent);
         }
         /// <summary>
         /// 显示收货信息页面
         /// </summary>
         public void ShowConsigneeInfoPanel()
         {
-            Prog_SetPanelShow("ConsigneeInfoPanel");
-            Prog_CreatAddressList(Prog_receivinflist);
-            RALREVANInputMng.instance.Add(ConsigneeInfo_Back.gameObject, Prog_BackOff_OrderPanel);
+            SetPanelShow("ConsigneeInfoPanel");
+            CreatAddressList(receivinflist);
+            RALREVANInputMng.instance.Add(ConsigneeInfo_Back.gameObject, BackOff_OrderPanel);
         }
         /// <summary>
         /// 显示订单页面
         /// </summary>
         public void ShowOrderPanel()
         {
-            Prog_SetPanelShow("OrderPanel");
-            Prog_InitOrderUI();
+            SetPanelShow("OrderPanel");
+            InitOrderUI();
             if (RALREVANMallPController.exchange)
             {
                 OrderPanel.Find("Information/SettlementInfo").gameObject.SetActive(true);
@@ -335,12 +335,12 @@ namespace BririBex
             if (RALREVANMallPController.isAward)
             {
                 Order_Back.gameObject.SetActive(false);
-                RALREVANInputMng.instance.Add(Order_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
+                RALREVANInputMng.instance.Add(Order_CloseBtn.gameObject, BackOff_LobbyPanel);
             }
             else
             {
                 Order_Back.gameObject.SetActive(true);
-                RALREVANInputMng.instance.Add(Order_Back.gameObject, Prog_BackOff_SecondPanel);
+                RALREVANInputMng.instance.Add(Order_Back.gameObject, BackOff_SecondPanel);
             }
         }
         /// <summary>
@@ -348,8 +348,8 @@ namespace BririBex
         /// </summary>
         public void ShowOrderConfirmPanel(int type)
         {
-            Prog_SetPanelShow("OrderConfirmPanel");
-            Prog_InitOrderConfirmUI();
+            SetPanelShow("OrderConfirmPanel");
+            InitOrderConfirmUI();
             // Cases 0, 1 and 3 register no back handler, so the previous registration stays in
             // effect.
             switch (type){
@@ -359,13 +359,13 @@ namespace BririBex
                     break;
                 case 2:
                     RALREVANInputMng.instance.Add(OrderConfirm_Back.gameObject, BackOfPhoneInputPage);
-                    Prog_SetBtnNor(OrderConfirm_Back.gameObject, BackOfPhoneInputPage);
+                    SetBtnNor(OrderConfirm_Back.gameObject, BackOfPhoneInputPage);
                     break;
                 case 3:
                     break;
                 case 4:
                     RALREVANInputMng.instance.Add(OrderConfirm_Back.gameObject, BackOfQQInputPage);
-                    Prog_SetBtnNor(OrderConfirm_Back.gameObject, BackOfQQInputPage);                  
+                    SetBtnNor(OrderConfirm_Back.gameObject, BackOfQQInputPage);                  
                     break;
                 // In award mode the back button is hidden and close leads to the lobby. Otherwise
                 // back returns to the second panel.
@@ -373,19 +373,19 @@ namespace BririBex
                     if (RALREVANMallPController.isAward)
                     {
                         OrderConfirm_Back.gameObject.SetActive(false);
-                        RALREVANInputMng.instance.Add(OrderConfirm_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
-                        Prog_SetBtnNor(OrderConfirm_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
+                        RALREVANInputMng.instance.Add(OrderConfirm_CloseBtn.gameObject, BackOff_LobbyPanel);
+                        SetBtnNor(OrderConfirm_CloseBtn.gameObject, BackOff_LobbyPanel);
                     }
                     else
                     {
                         OrderConfirm_Back.gameObject.SetActive(true);
-                        RALREVANInputMng.instance.Add(OrderConfirm_Back.gameObject, Prog_BackOff_SecondPanel);
-                        Prog_SetBtnNor(OrderConfirm_Back.gameObject, Prog_BackOff_SecondPanel);
+                        RALREVANInputMng.instance.Add(OrderConfirm_Back.gameObject, BackOff_SecondPanel);
+                        SetBtnNor(OrderConfirm_Back.gameObject, BackOff_SecondPanel);
                     }
                     break;
                 case 6:
                     RALREVANInputMng.instance.Add(OrderConfirm_Back.gameObject, BackOfPayInputPage);
-                    Prog_SetBtnNor(OrderConfirm_Back.gameObject, BackOfPayInputPage);
+                    SetBtnNor(OrderConfirm_Back.gameObject, BackOfPayInputPage);
                     break;
                 // In both branches the input manager returns to the phone input page while the
                 // button's own handler goes to the second panel, so the back key and the click
@@ -395,13 +395,13 @@ namespace BririBex
                     {
                         OrderConfirm_Back.gameObject.SetActive(false);
                         RALREVANInputMng.instance.Add(OrderConfirm_Back.gameObject, BackOfPhoneInputPage);
-                        Prog_SetBtnNor(OrderConfirm_Back.gameObject, Prog_BackOff_SecondPanel);
+                        SetBtnNor(OrderConfirm_Back.gameObject, BackOff_SecondPanel);
                     }
                     else
                     {
                         OrderConfirm_Back.gameObject.SetActive(true);
                         RALREVANInputMng.instance.Add(OrderConfirm_Back.gameObject, BackOfPhoneInputPage);
-                        Prog_SetBtnNor(OrderConfirm_Back.gameObject, Prog_BackOff_SecondPanel);
+                        SetBtnNor(OrderConfirm_Back.gameObject, BackOff_SecondPanel);
                     }
                     break;
             }      
@@ -411,28 +411,28 @@ namespace BririBex
         /// </summary>
         public void ShowGenerateOrdersPanel()
         {
-            Prog_SetPanelShow("GenerateOrdersPanel");
-            Prog_InitGenerateOrdersUI();
-            RALREVANInputMng.instance.Add(GenerateOrders_Back.gameObject, Prog_GenerateOrdersBtnEvent);
+            SetPanelShow("GenerateOrdersPanel");
+            InitGenerateOrdersUI();
+            RALREVANInputMng.instance.Add(GenerateOrders_Back.gameObject, GenerateOrdersBtnEvent);
         }
         /// <summary>
         /// 显示实物商城兑换成功页面
         /// </summary>
         public void ShowEntityShopSuccessfulPanel()
         {
-            Prog_SetPanelShow("EntityShopSuccessfulPanel");
-            Prog_InitEntityShopSuccessfulUI();
+            SetPanelShow("EntityShopSuccessfulPanel");
+            InitEntityShopSuccessfulUI();
             // Flows started from isFlick or isAward end at the lobby, and other flows go back to
             // order generation.
             if (RALREVANMallPController.isFlick || RALREVANMallPController.isAward)
             {
                 EntityShopSuccessful_Back.gameObject.SetActive(false);
-                RALREVANInputMng.instance.Add(EntityShopSuccessful_Close.gameObject, Prog_BackOff_LobbyPanel);
+                RALREVANInputMng.instance.Add(EntityShopSuccessful_Close.gameObject, BackOff_LobbyPanel);
             }
             else
             {
                 EntityShopSuccessful_Back.gameObject.SetActive(true);
-                RALREVANInputMng.instance.Add(EntityShopSuccessful_Back.gameObject, Prog_GenerateOrdersBtnEvent);
+                RALREVANInputMng.instance.Add(EntityShopSuccessful_Back.gameObject, GenerateOrdersBtnEvent);
             }
         }
         /// <summary>
@@ -440,17 +440,17 @@ namespace BririBex
         /// </summary>
         public void ShowOrderListPanel()
         {
-            Prog_SetPanelShow("OrderListPanel");
-            Prog_InitOrderListUI();
+            SetPanelShow("OrderListPanel");
+            InitOrderListUI();
             if (RALREVANMallPController.isAward)
             {
                 SetOrderListBackOff(false);
-                RALREVANInputMng.instance.Add(OrderList_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
+                RALREVANInputMng.instance.Add(OrderList_CloseBtn.gameObject, BackOff_LobbyPanel);
             }
             else
             {
                 SetOrderListBackOff(true);
-                RALREVANInputMng.instance.Add(OrderList_Back.gameObject, Prog_BackOff_MainPanel);
+                RALREVANInputMng.instance.Add(OrderList_Back.gameObject, BackOff_MainPanel);
             }
         }
         /// <summary>
@@ -480,55 +480,55 @@ namespace BririBex
         /// </summary>
         public void ShowQQInputPanel()
         {
-            Prog_SetPanelShow("QQInputPanel");
-            Prog_InitQQInputUI();
+            SetPanelShow("QQInputPanel");
+            InitQQInputUI();
         }
         /// <summary>
         /// 显示机票充值页面
         /// </summary>
         public void ShowFlickingPanel()
         {
-            Prog_SetPanelShow("FlickingPanel");
-            Prog_InitFlickingUI();
+            SetPanelShow("FlickingPanel");
+            InitFlickingUI();
         }
         /// <summary>
         /// 显示机票充值成功页面
         /// </summary>
         public void ShowFlickingSuccessfulPanel()
         {
-            Prog_SetPanelShow("FlickingSuccessfulPanel");
-            Prog_InitFlickingSuccessfulUI();
+            SetPanelShow("FlickingSuccessfulPanel");
+            InitFlickingSuccessfulUI();
         }
         /// <summary>
         /// 显示充值输入界面
         /// </summary>
         public void ShowPayInputPanel()
         {
-            Prog_SetPanelShow("PayInputPanel");
-            Prog_InitPayInputUI();
+            SetPanelShow("PayInputPanel");
+            InitPayInputUI();
         }
         /// <summary>
         /// 显示手机话费充值界面
         /// </summary>
         public void ShowPhoneInputPanel()
         {
-            Prog_SetPanelShow("PhoneInputPanel");
-            Prog_InitPhoneInputUI();
+            SetPanelShow("PhoneInputPanel");
+            InitPhoneInputUI();
         }
         /// <summary>
         /// 显示虚拟商品充值成功页面(话费充值成功页面、Q币充值成功页面)
         /// </summary>
         public void ShowVirtualSuccessfulPanel()
         {
-            Prog_SetPanelShow("VirtualSuccessfulPanel");
-            Prog_InitVirtualSuccessful();
+            SetPanelShow("VirtualSuccessfulPanel");
+            InitVirtualSuccessful();
             if (RALREVANMallPController.isAward || RALREVANMallPController.isFlick)
             {
-                RALREVANInputMng.instance.Add(VirtualSuccessful_CloseBtn.gameObject, Prog_BackOff_LobbyPanel);
+                RALREVANInputMng.instance.Add(VirtualSuccessful_CloseBtn.gameObject, BackOff_LobbyPanel);
             }
             else
             {
-                RALREVANInputMng.instance.Add(VirtualSuccessful_Back.gameObject, Prog_GenerateOrdersBtnEvent);
+                RALREVANInputMng.instance.Add(VirtualSuccessful_Back.gameObject, GenerateOrdersBtnEvent);
             }
         }
         #endregion
@@ -558,7 +558,7 @@ namespace BririBex
         /// <summary>
         /// 提交按钮 事件
         /// </summary>
-        public void Prog_Second_SubmitBtnEvent(GameObject go)
+        public void Second_SubmitBtnEvent(GameObject go)
         {
             if (secondsubmit != null)
             {
@@ -568,7 +568,7 @@ namespace BririBex
         /// <summary>
         /// 设置面板显示隐藏状态
         /// </summary>
-        public void Prog_SetPanelShow(string panelname)
+        public void SetPanelShow(string panelname)
         {
             // Exactly one panel stays active, the one whose key equals panelname. A name that is
             // not in the dictionary hides all of them.
@@ -587,7 +587,7 @@ namespace BririBex
         /// <summary>
         /// 补全地址信息
         /// </summary>
-        public void Prog_CreatAddressList(List<ReceivingInfo> list)
+        public void CreatAddressList(List<ReceivingInfo> list)
         {
             // The number of address slots is fixed by ConsigneeInfoObjList. Entries beyond
             // it are not shown, and unused slots are hidden.
@@ -602,7 +602,7 @@ namespace BririBex
                     // The address text is the province, city and area names joined together,
                     // followed by the street address. Any code that is not found adds an empty
                     // string.
-                    trans.Find("address").GetComponent<UILabel>().text = Prog_GetProvinces(info.provinces) + Prog_GetCity(info.city, info.provinces) + Prog_GetArea(info.area, info.city) + info.address;
+                    trans.Find("address").GetComponent<UILabel>().text = GetProvinces(info.provinces) + GetCity(info.city, info.provinces) + GetArea(info.area, info.city) + info.address;
                     trans.Find("phone").GetComponent<UILabel>().text = info.phone;
                     trans.Find("name").GetComponent<UILabel>().text = info.name;
                 }
@@ -617,14 +617,14 @@ namespace BririBex
         /// <summary>
         /// 设置新地址进度条值
         /// </summary>
-        IEnumerator Prog_SetConsigneeInfoProgressBar()
+        IEnumerator SetConsigneeInfoProgressBar()
         {
             yield return 0;
         }
         /// <summary>
         /// 获取省份
         /// </summary>
-        private string Prog_GetProvinces(string id)
+        private string GetProvinces(string id)
         {
             RALREVANAddressPController ps = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
             Dictionary<string, RALREVANAddressInfo> dic = ps.Provinces;
@@ -643,7 +643,7 @@ namespace BririBex
         /// <summary>
         /// 获取城市
         /// </summary>
-        private string Prog_GetCity(string cityid, string pid)
+        private string GetCity(string cityid, string pid)
         {
             // A city code of "0" is derived from the province code by replacing its last digit
             // with 0. For example, "110001" becomes "110000".
@@ -666,7 +666,7 @@ namespace BririBex
         /// <summary>
         /// 获取城市地区
         /// </summary>
-        private string Prog_GetArea(string areaid, string cityid)
+        private string GetArea(string areaid, string cityid)
         {
             // When both city and area are "0" there is no area text. When only the city is "0", it
             // is derived from the area code by setting the last digit to 0.
@@ -715,7 +715,7 @@ namespace BririBex
         /// <summary>
         /// 显示新地址输入页面
         /// </summary>
-        private void Prog_ShowNewAddressEvent(GameObject go)
+        private void ShowNewAddressEvent(GameObject go)
         {
             if (null != shownewaddress)
             {
@@ -726,7 +726,7 @@ namespace BririBex
         /// <summary>
         /// 显示收货信息页面
         /// </summary>
-        private void Prog_ShowConsigneeInfoEvent(GameObject go)
+        private void ShowConsigneeInfoEvent(GameObject go)
         {
             // This checks for a subscriber but opens the panel directly, and it does not invoke
             // the event.

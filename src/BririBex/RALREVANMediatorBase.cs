@@ -47,14 +47,14 @@ namespace BririBex
 		{
 		}
 
-		public static void Prog_SetMediatorCallBack( string mediatorName, Action<RALREVANMediatorBase> callback )
+		public static void SetMediatorCallBack( string mediatorName, Action<RALREVANMediatorBase> callback )
 		{
 			RALREVANMediatorBase mediator = GameFacade.Instance.RetrieveMediator( mediatorName ) as RALREVANMediatorBase;
 			// The cast yields null if the name is unregistered or not of this type, and the next
 			// line then throws.
 			mediator.loadFinishWithMediator += callback;
 		}
-		public static void Prog_SetMediatorCallBack( string mediatorName, IMediator mediator, Action<RALREVANMediatorBase> callback )
+		public static void SetMediatorCallBack( string mediatorName, IMediator mediator, Action<RALREVANMediatorBase> callback )
 		{
 			// The mediator must be registered before retrieval, or the lookup by name finds
 			// nothing.
@@ -76,52 +76,52 @@ namespace BririBex
 		/// Replays the head of the queue; when it is empty, the lock and overlay keyed by this
 		/// mediator's name are released.
 		/// </summary>
-		private void Prog_Call()
+		private void Call()
 		{
 			if( notificationQueue.Count > 0 )
 			{
 				INotification note = notificationQueue.Peek();
-				Prog_Call( note );
+				Call( note );
 			}
 			else
 			{
-				SSWYUIMask.Instance.Prog_UnLock( MediatorName + "loading" );
-				SSWYUILoading.Instance.Prog_Hide( MediatorName + "loading" );
+				SSWYUIMask.Instance.UnLock( MediatorName + "loading" );
+				SSWYUILoading.Instance.Hide( MediatorName + "loading" );
 			}
 		}
-		private void Prog_Call( INotification notification )
+		private void Call( INotification notification )
 		{
 			// Dequeued only after sending, so the note stays at the head while its own handling
-			// runs and can be recognised by Prog_Enqueue.
+			// runs and can be recognised by Enqueue.
 			SendNotification( notification.Name, notification.Body, notification.Type );
 			notificationQueue.Dequeue();
-			Prog_Call();
+			Call();
 		}
 
 		/// <summary>
-		/// Lock and overlay share the key MediatorName + "loading", which Prog_Call and
-		/// Prog_LoadFinish use to release them.
+		/// Lock and overlay share the key MediatorName + "loading", which Call and
+		/// LoadFinish use to release them.
 		/// </summary>
-		public virtual void Prog_Init()
+		public virtual void Init()
 		{
-			SSWYUIMask.Instance.Prog_Lock( MediatorName + "loading", 99 );
+			SSWYUIMask.Instance.Lock( MediatorName + "loading", 99 );
 
-			SSWYUILoading.Instance.Prog_Show( MediatorName + "loading" );
+			SSWYUILoading.Instance.Show( MediatorName + "loading" );
 			isLoading = true;
 		}
-		protected virtual void Prog_LoadFinish()
+		protected virtual void LoadFinish()
 		{
 			// Replays only if a load was started; otherwise just makes sure the overlay is gone.
 			if( isLoading == true )
 			{
 				// Cleared before replaying so re-sent notifications are handled, not queued again.
 				isLoading = false;
-				Prog_Call();
+				Call();
 			}
 			else
 			{
-				SSWYUIMask.Instance.Prog_UnLock( MediatorName + "loading" );
-				SSWYUILoading.Instance.Prog_Hide( MediatorName + "loading" );
+				SSWYUIMask.Instance.UnLock( MediatorName + "loading" );
+				SSWYUILoading.Instance.Hide( MediatorName + "loading" );
 			}
 
 			if( loadFinishWithName != null )
@@ -133,7 +133,7 @@ namespace BririBex
 				loadFinishWithMediator( this );
 			}
 		}
-		protected void Prog_Enqueue( INotification notification )
+		protected void Enqueue( INotification notification )
 		{
 			if( isLoading == true )
 			{
@@ -148,16 +148,16 @@ namespace BririBex
 		}
 
 		//------------------ All_Extend --------------------
-		public virtual void Prog_InitViewComponent()
+		public virtual void InitViewComponent()
 		{
 		}
-		public virtual void Prog_InitExtend()
+		public virtual void InitExtend()
 		{
 		}
-		public virtual void Prog_OnRemoveExtend()
+		public virtual void OnRemoveExtend()
 		{
 		}
-		public virtual IList<string> Prog_ListNotificationInterestsExtend( IList<string> list )
+		public virtual IList<string> ListNotificationInterestsExtend( IList<string> list )
 		{
             return list;
         }

@@ -14,26 +14,26 @@ namespace BririBex
 
     }
 
-    public virtual void Prog_InitViewComponent()
+    public virtual void InitViewComponent()
     {
     }
 
-    public virtual void Prog_InitViewComponent( UnityEngine.Transform root )
+    public virtual void InitViewComponent( UnityEngine.Transform root )
     {
     }
 
 
     //------------------ All_Extend --------------------
-    public virtual void Prog_InitExtend()
+    public virtual void InitExtend()
     {
     }
-    public virtual void Prog_OnRemoveExtend()
+    public virtual void OnRemoveExtend()
     {
     }
     /// <summary>
     /// Returns the same list by default, so overrides can add names to it and pass it on.
     /// </summary>
-    public virtual IList<string> Prog_ListNotificationInterestsExtend( IList<string> list )
+    public virtual IList<string> ListNotificationInterestsExtend( IList<string> list )
     {
       return list;
     }

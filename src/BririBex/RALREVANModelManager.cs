@@ -53,7 +53,7 @@ namespace BririBex {
     /// <summary>
     /// 加载所有的模型资源
     /// </summary>
-    public List<RALREVANUpdateAsset> Prog_Init() {
+    public List<RALREVANUpdateAsset> Init() {
       //清理
       _models.Clear();
       _modelLoadList.Clear();
@@ -90,7 +90,7 @@ namespace BririBex {
     /// <summary>
     /// 加载所有的模型资源
     /// </summary>
-    public List<RALREVANUpdateAsset> Prog_Init(List<string> list) {
+    public List<RALREVANUpdateAsset> Init(List<string> list) {
       //清理
       _models.Clear();
       _modelLoadList.Clear();
@@ -123,7 +123,7 @@ namespace BririBex {
     /// <summary>
     /// 加载模型
     /// </summary>
-    public void Prog_LoadModel(Action finish, Action allFinish) {
+    public void LoadModel(Action finish, Action allFinish) {
       _modelLoadFinish = finish;
       _modelLoadAllFinish = allFinish;
       _modelLoadList.Clear();
@@ -145,9 +145,9 @@ namespace BririBex {
 
       _modelLoadIndex = 0;
       if (_modelLoadList.Count > 0) {
-        // Each download's completion starts the next one through Prog_LoadModelFinish, so only one
+        // Each download's completion starts the next one through LoadModelFinish, so only one
         // runs at a time.
-        _modelLoadList[_modelLoadIndex].StartDownload(Prog_LoadModelFinish, false);
+        _modelLoadList[_modelLoadIndex].StartDownload(LoadModelFinish, false);
         if (_modelLoadIndex < _modelLoadList.Count) {
           // Keeps progress tied to the model now downloading.
           _curDownloader = _modelLoadList[_modelLoadIndex].DownLoader;
@@ -167,7 +167,7 @@ namespace BririBex {
       }
     }
 
-    private void Prog_LoadModelFinish(string name) {
+    private void LoadModelFinish(string name) {
       // Advance first; reaching the list's end means all queued downloads finished.
       _modelLoadIndex++;
 
@@ -178,7 +178,7 @@ namespace BririBex {
         }
       }
       else {
-        _modelLoadList[_modelLoadIndex].StartDownload(Prog_LoadModelFinish, false);
+        _modelLoadList[_modelLoadIndex].StartDownload(LoadModelFinish, false);
 
         //下载当前的
         if (_modelLoadIndex < _modelLoadList.Count) {
@@ -201,7 +201,7 @@ namespace BririBex {
       }
     }
 
-    public void Prog_GetModelByID(int id, Action<GameObject> callBack) {
+    public void GetModelByID(int id, Action<GameObject> callBack) {
       List<RALREVANModelResource> listRes = new List<RALREVANModelResource>();
       foreach (var item in _models.Values) {
         if (item.ID == id) {
@@ -220,17 +220,17 @@ namespace BririBex {
     /// 获取模型，异步
     /// </summary>
     /// <param name="type">模型类型</param>
-    public void Prog_GetModelByType(RALREVANModelType type, Action<List<GameObject>> callBack) {
+    public void GetModelByType(RALREVANModelType type, Action<List<GameObject>> callBack) {
       List<RALREVANModelResource> listRes = new List<RALREVANModelResource>();
       foreach (var item in _models.Values) {
         if (item.Type == type) {
           listRes.Add(item);
         }
       }
-      Main.instance.StartCoroutine(Prog_LoadModels(listRes, callBack));
+      Main.instance.StartCoroutine(LoadModels(listRes, callBack));
     }
 
-    private IEnumerator Prog_LoadModels(List<RALREVANModelResource> listRes, Action<List<GameObject>> callBack) {
+    private IEnumerator LoadModels(List<RALREVANModelResource> listRes, Action<List<GameObject>> callBack) {
       var listModels = new List<GameObject>();
       foreach (var item in listRes) {
         // Models load one after another; null results are dropped, so the list may be shorter than
@@ -251,7 +251,7 @@ namespace BririBex {
     /// <summary>
     /// 加载后的回调打个标记
     /// </summary>
-    private void Prog_LoadMark(string name) {
+    private void LoadMark(string name) {
       _loadMark = true;
     }
 
@@ -272,7 +272,7 @@ namespace BririBex {
     }
 
 
-    public GameObject Prog_GetMahjong(string key) {
+    public GameObject GetMahjong(string key) {
       // Null or missing keys give null instead of throwing.
       if (Mahjongs != null && Mahjongs.Count != 0) {
         if (Mahjongs.ContainsKey(key)) {
@@ -286,7 +286,7 @@ namespace BririBex {
     /// <summary>
     /// 释放可销毁的
     /// </summary>
-    public void Prog_UnLoadModels() {
+    public void UnLoadModels() {
       // Passes true to every model; what is released is up to each resource.
       foreach (var item in _models.Values) {
         item.Unload(true);

@@ -36,14 +36,14 @@ namespace BririBex
 
         #region override
 
-        protected override void Prog_Init()
+        protected override void Init()
         {
             _goDownloader = RALREVANDownloadManager.instance.NewGameObjectDownload(RALREVANDownloadManager.Pipe.P2, _name, _url, _version);
 
             _downloader = _goDownloader;
         }
 
-        protected override void Prog_ReInit()
+        protected override void ReInit()
         {
             if (isDone == false)
                 return;
@@ -57,7 +57,7 @@ namespace BririBex
                 _finish(_name);
         }
         public GameObject Object { get { return _go; } }
-        protected override void Prog_PostProcess()
+        protected override void PostProcess()
         {
             if (_isStatic || _load == true)
             {

@@ -33,22 +33,22 @@ namespace BririBex
         {
             base.OnRegister();
         }
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANMonthCardVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.MonthCard));
-            // The handlers are attached before Prog_Show, so they are in place when showing
+            // The handlers are attached before Show, so they are in place when showing
             // begins.
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.function += Prog_Function;
-            ViewComponent.Prog_Show();
-            base.Prog_Init();
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.function += Function;
+            ViewComponent.Show();
+            base.Init();
         }
 
         public override void OnRemove()
         {
-            // This removes the same two handlers that Prog_Init attached.
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.function -= Prog_Function;
+            // This removes the same two handlers that Init attached.
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.function -= Function;
             base.OnRemove();
         }
         public override System.Collections.Generic.IList<string> ListNotificationInterests()
@@ -65,62 +65,62 @@ namespace BririBex
         /// <summary>
         /// 加载结束 
         /// </summary>
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (loadFinish != null) loadFinish();
-            base.Prog_LoadFinish();
+            base.LoadFinish();
             if (ViewComponent != null)
             {
-                // The mask is locked under NAME with argument 10. Prog_DestroyUI unlocks under the
+                // The mask is locked under NAME with argument 10. DestroyUI unlocks under the
                 // same NAME, so every path that closes the screen must go through it.
-                SSWYUIMask.Instance.Prog_Lock(NAME, 10);
+                SSWYUIMask.Instance.Lock(NAME, 10);
                 RALREVANMonthCardPController monthcardpxy = GameFacade.Instance.RetrieveProxy(RALREVANMonthCardPController.NAME) as RALREVANMonthCardPController;
                 // The purchase panel shows only when a card exists with 0 days left. A null card
                 // falls to the claim panel, whose show method then does nothing.
                 if (monthcardpxy.Vipcard != null && monthcardpxy.Vipcard.left_day == 0)
                 {
-                    ViewComponent.Prog_ShowMonthCardCz();
+                    ViewComponent.ShowMonthCardCz();
                 }
                 else
                 {
-                    ViewComponent.Prog_ShowMonthCardGetMoney();
+                    ViewComponent.ShowMonthCardGetMoney();
                 }
             }
         }
 
         public override void HandleNotification(PureMVC.Interfaces.INotification notification)
         {
-            // While waiting, a SHOW still runs Prog_Init. Every notification is queued rather than
+            // While waiting, a SHOW still runs Init. Every notification is queued rather than
             // dropped.
             if (waiting)
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 case LOAD:
-                    Prog_Init();
+                    Init();
                     break;
                 case SHOW:
                     {
                         // SHOW uses the view without a null check, so the view must already exist,
                         // through LOAD or the waiting branch above.
-                        ViewComponent.Prog_Show();
+                        ViewComponent.Show();
                         break;
                     }
                 case HIDE:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                     }
                     break;
                 case DESTROY:
-                    Prog_DestroyUI();
+                    DestroyUI();
                     break;
                 default:
                     break;
@@ -130,14 +130,14 @@ namespace BririBex
         /// <summary>
         /// 销毁游戏界面
         /// </summary>
-        private void Prog_DestroyUI()
+        private void DestroyUI()
         {
             if (ViewComponent != null)
             {
                 // The lock is released before the view is destroyed and nulled, and only when a
                 // view exists, so a second destroy call does nothing.
-                SSWYUIMask.Instance.Prog_UnLock(NAME);
-                ViewComponent.Prog_Destroy();
+                SSWYUIMask.Instance.UnLock(NAME);
+                ViewComponent.Destroy();
                 ViewComponent = null;
             }
         }
@@ -148,7 +148,7 @@ namespace BririBex
         }
 
 
-        private void Prog_Function(UnityEngine.GameObject go)
+        private void Function(UnityEngine.GameObject go)
         {
 
             // Dispatch is by GameObject name, so these strings must match the button names in the
@@ -158,7 +158,7 @@ namespace BririBex
                 case "btnCz":
                     {
                         // The card screen and its mask lock go away before the store opens.
-                        Prog_DestroyUI();
+                        DestroyUI();
                         RALREVANStorePController storepxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
                         storepxy.OpenStoreWithMonthCard();
                     }
@@ -167,15 +167,15 @@ namespace BririBex
                     {
                         // finish(true) is raised while the view still exists, then the screen is
                         // destroyed.
-                        Prog_CallBackFinish();
-                        Prog_DestroyUI();
+                        CallBackFinish();
+                        DestroyUI();
                     }
                     break;
                 case "btnget":
                     {
                         // The screen closes first. The proxy then holds its own mask and loading
                         // indicator while the request runs.
-                        Prog_DestroyUI();
+                        DestroyUI();
                         RALREVANMonthCardPController monthcardpxy = GameFacade.Instance.RetrieveProxy(RALREVANMonthCardPController.NAME) as RALREVANMonthCardPController;
                         monthcardpxy.GetEveryDayMoney();
                     }
@@ -183,7 +183,7 @@ namespace BririBex
 
             }
         }
-        private void Prog_CallBackFinish()
+        private void CallBackFinish()
         {
             if (finish != null)
             {

@@ -38,8 +38,8 @@ namespace BririBex
         {
             // The lock argument is 99. Both the mask and the loading indicator are released in the
             // callback, whatever the result.
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             System.Collections.Generic.List<string> strs = new System.Collections.Generic.List<string>();
             // The single argument "2" selects the daily claim. The open command sends "0" with the
             // same command id.
@@ -49,8 +49,8 @@ namespace BririBex
         void OnGetVipMonthCardEdayMoney(char result, string msg)
         {
 
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             // '0' means failure and shows the server message. '1' means success. Any other
             // character only unlocks the UI.
             if (result == '0')

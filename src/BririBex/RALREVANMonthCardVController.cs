@@ -42,7 +42,7 @@ namespace BririBex
         }
 
 
-        public void Prog_ShowMonthCardCz()
+        public void ShowMonthCardCz()
         {
             // Without card data the screen stays as it is and no button is wired.
             if (mProxy.Vipcard != null)
@@ -68,14 +68,14 @@ namespace BririBex
                 // The purchase button reports after its tween finishes and forwards to function,
                 // which dispatches by the name btnCz.
                 EffectButtonEvent.Get(btncz).SetTarget(btncz, btncz);
-                EffectButtonEvent.Get(btncz).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnChange);
+                EffectButtonEvent.Get(btncz).SetPlayTweenFinishCallBackWithObj(PressBtnChange);
 
                 GameObject btnExit = mMonthcardCz.Find("btnExit").gameObject;
 
                 // Clearing onPress first stops handlers from stacking when the panel is shown more
                 // than once.
                 UIEventListener.Get(btnExit).onPress = null;
-                UIEventListener.Get(btnExit).onPress += Prog_PressExit;
+                UIEventListener.Get(btnExit).onPress += PressExit;
                 // The exit button is also registered with the input manager, which receives the
                 // same function delegate.
                 RALREVANInputMng.instance.Add(btnExit, function);
@@ -83,13 +83,13 @@ namespace BririBex
             }
         }
 
-        private void Prog_PressBtnChange(GameObject go)
+        private void PressBtnChange(GameObject go)
         {
                 // function must be assigned before any button fires. The mediator assigns it in
-                // Prog_Init.
+                // Init.
                 function(go);
         }
-        private void Prog_PressExit(GameObject go, bool flag)
+        private void PressExit(GameObject go, bool flag)
         {
             // NGUI passes true on press-down and false on release, so exit fires only on
             // press-down.
@@ -98,7 +98,7 @@ namespace BririBex
                 function(go);
             }
         }
-        public void Prog_ShowMonthCardGetMoney()
+        public void ShowMonthCardGetMoney()
         {
             if (mProxy.Vipcard != null)
             {
@@ -119,13 +119,13 @@ namespace BririBex
 
                 GameObject btnExit = mMonthcardget.Find("btnExit").gameObject;
                 UIEventListener.Get(btnExit).onPress = null;
-                UIEventListener.Get(btnExit).onPress += Prog_PressExit;
+                UIEventListener.Get(btnExit).onPress += PressExit;
                 RALREVANInputMng.instance.Add(btnExit, function);
 
                 GameObject btnget = mMonthcardget.Find("btnget").gameObject;
                 GameObject backmask = mMonthcardget.Find("getIcon").gameObject;
                 EffectButtonEvent.Get(btnget).SetTarget(btnget, btnget);
-                EffectButtonEvent.Get(btnget).SetPlayTweenFinishCallBackWithObj(Prog_PressBtnGet);
+                EffectButtonEvent.Get(btnget).SetPlayTweenFinishCallBackWithObj(PressBtnGet);
                 // When today_money is 0 the getIcon shows and btnget is hidden. When it is nonzero
                 // only the button shows.
                 backmask.SetActive(mProxy.Vipcard.today_money == 0);
@@ -133,7 +133,7 @@ namespace BririBex
 
             }
         }
-        private void Prog_PressBtnGet(GameObject go)
+        private void PressBtnGet(GameObject go)
         {
                 function(go);
         }

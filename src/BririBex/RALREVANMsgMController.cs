@@ -36,19 +36,19 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            // The view is built fresh on each init and dropped again in Prog_DestroyMsg, so
+            // The view is built fresh on each init and dropped again in DestroyMsg, so
             // handlers below are attached to a new view every time.
             ViewComponent = new RALREVANMsgVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.MsgActivity));
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.function += Prog_Function;
-            ViewComponent.onClickMsgItems += Prog_OnClickMsgItems;
-            ViewComponent.Prog_Show();
-            base.Prog_Init();
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.function += Function;
+            ViewComponent.onClickMsgItems += OnClickMsgItems;
+            ViewComponent.Show();
+            base.Init();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             // External listeners run before the base finishes loading, then the view is switched
             // to panel 1, the message list.
@@ -56,20 +56,20 @@ namespace BririBex
             {
                 this.loadFinish();
             }
-            base.Prog_LoadFinish();
+            base.LoadFinish();
 
             if (ViewComponent != null)
             {
-                ViewComponent.Prog_showWhichpanel(1);
+                ViewComponent.showWhichpanel(1);
             }
         }
 
-        void Prog_OnClickMsgItems(GameObject go)
+        void OnClickMsgItems(GameObject go)
         {
-            Prog_ShowMsgBody(go);
+            ShowMsgBody(go);
         }
 
-        public void Prog_ShowMsgBody(GameObject go)
+        public void ShowMsgBody(GameObject go)
         {
             RALREVANMsgPController proxy = GameFacade.Instance.RetrieveProxy(RALREVANMsgPController.NAME) as RALREVANMsgPController;
             // The clicked item's parent object name must be the numeric message id; int.Parse
@@ -112,71 +112,71 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 case LOAD:
-                    Prog_Init();
+                    Init();
                     break;
                 case SHOW:
-                    ViewComponent.Prog_Show();
+                    ViewComponent.Show();
                     break;
                 case HIDE:
                     // HIDE is the only case that checks for a missing view; the other view cases
-                    // assume Prog_Init has already run.
+                    // assume Init has already run.
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                     }
                     break;
                 case DESTROY:
-                    Prog_DestroyMsg();
+                    DestroyMsg();
                     break;
                 case SHOWMSGPAGE:
-                    ViewComponent.Prog_showWhichpanel(1);
+                    ViewComponent.showWhichpanel(1);
                     break;
                 
                 case FLUSHMSGLISTVIEW:
                     // Body must be a boxed int (the message id), otherwise the cast throws.
-                    ViewComponent.Prog_UpdateMsgListView((int)notification.Body);
+                    ViewComponent.UpdateMsgListView((int)notification.Body);
                     break;
                 case OPENMSGBODY:
-                    ViewComponent.Prog_OpenMsgBody((int)notification.Body);
+                    ViewComponent.OpenMsgBody((int)notification.Body);
                     break;
                 case FLUSHPANEL:
-                    ViewComponent.Prog_ShowMsgitem();
+                    ViewComponent.ShowMsgitem();
                     break;
             }
         }
-        void Prog_Function(string name)
+        void Function(string name)
         {
             var proxy = GameFacade.Instance.RetrieveProxy(RALREVANMsgPController.NAME) as RALREVANMsgPController;
             switch (name)
             {
                 // A click on the "Sprite" control closes the panel.
                 case "Sprite":
-                    Prog_DestroyMsg();
+                    DestroyMsg();
                     break;
             }
         }
-        void Prog_DestroyMsg()
+        void DestroyMsg()
         {
             // Setting the view to null after destroying it lets a later LOAD build a new one and
             // makes HIDE a no-op until then.
             if (ViewComponent != null)
             {
-                this.ViewComponent.Prog_Destroy();
+                this.ViewComponent.Destroy();
                 this.ViewComponent = null;
 
             }
             // Both lock keys are released so the mask held for this panel and for the lobby is
             // lifted.
-            SSWYUIMask.Instance.Prog_UnLock(RALREVANMsgMController.NAME);
-            SSWYUIMask.Instance.Prog_UnLock("LobbyMediator");
+            SSWYUIMask.Instance.UnLock(RALREVANMsgMController.NAME);
+            SSWYUIMask.Instance.UnLock("LobbyMediator");
             this.SendNotification("FriendLobbyMediatorsend pup msg count");
         }
     }

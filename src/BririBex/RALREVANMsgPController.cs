@@ -32,16 +32,16 @@ namespace BririBex
 
             // Lock and loading keys must match the ones released in OnGetHallMessageBody, or the
             // mask stays on.
-            SSWYUIMask.Instance.Prog_Lock(RALREVANMsgMController.NAME + "LoadMsgListDataBody", 99);
-            SSWYUILoading.Instance.Prog_Show(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
+            SSWYUIMask.Instance.Lock(RALREVANMsgMController.NAME + "LoadMsgListDataBody", 99);
+            SSWYUILoading.Instance.Show(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
         }
 
         public void OnGetHallMessageBody(char result, string msg)
         {
             // Mask and spinner are released before the result check so a failed reply does not
             // leave the UI locked.
-            SSWYUIMask.Instance.Prog_UnLock(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
-            SSWYUILoading.Instance.Prog_Hide(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
+            SSWYUIMask.Instance.UnLock(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
+            SSWYUILoading.Instance.Hide(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
 
             // A '0' result is dropped without any alert, unlike the read report below.
             if (result == '0')
@@ -76,14 +76,14 @@ namespace BririBex
 
             SupportConnect.SendToSupportServer(DataCommand.GET_HALLMESSAGE_HASREAD, strArray,
             OnGetHallMessageHasRead);
-            SSWYUIMask.Instance.Prog_Lock(RALREVANMsgMController.NAME + "SendMsgHasRead", 99);
-            SSWYUILoading.Instance.Prog_Show(RALREVANMsgMController.NAME + "SendMsgHasRead");
+            SSWYUIMask.Instance.Lock(RALREVANMsgMController.NAME + "SendMsgHasRead", 99);
+            SSWYUILoading.Instance.Show(RALREVANMsgMController.NAME + "SendMsgHasRead");
         }
 
         public void OnGetHallMessageHasRead(char result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(RALREVANMsgMController.NAME + "SendMsgHasRead");
-            SSWYUILoading.Instance.Prog_Hide(RALREVANMsgMController.NAME + "SendMsgHasRead");
+            SSWYUIMask.Instance.UnLock(RALREVANMsgMController.NAME + "SendMsgHasRead");
+            SSWYUILoading.Instance.Hide(RALREVANMsgMController.NAME + "SendMsgHasRead");
 
             if (result == '0')
             {

@@ -46,19 +46,19 @@ namespace BririBex
             backBtn = bodyPanel.Find("BackBtn");
 
             EffectButtonEvent.Get(closeBtn.gameObject).SetTarget(closeBtn.gameObject);
-            EffectButtonEvent.Get(closeBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Close);
+            EffectButtonEvent.Get(closeBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Close);
             EffectButtonEvent.Get(backBtn.gameObject).SetTarget(backBtn.gameObject);
-            EffectButtonEvent.Get(backBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Back);
-            RALREVANInputMng.instance.Add(closeBtn.gameObject, Prog_Close);
-            RALREVANInputMng.instance.Add(backBtn.gameObject, Prog_Back);
+            EffectButtonEvent.Get(backBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Back);
+            RALREVANInputMng.instance.Add(closeBtn.gameObject, Close);
+            RALREVANInputMng.instance.Add(backBtn.gameObject, Back);
 
-            SSWYUIMask.Instance.Prog_Lock(RALREVANMsgMController.NAME, 20);
+            SSWYUIMask.Instance.Lock(RALREVANMsgMController.NAME, 20);
         }
 
         /// <summary>
         /// 1 the message list (built again from the proxy), 2 the open message.
         /// </summary>
-        public void Prog_showWhichpanel(int index)
+        public void showWhichpanel(int index)
         {
             showPanel = index;
             if (_view == null)
@@ -66,20 +66,20 @@ namespace BririBex
             listPanel.gameObject.SetActive(index == 1);
             bodyPanel.gameObject.SetActive(index == 2);
             if (index == 1)
-                Prog_ShowMsgitem();
+                ShowMsgitem();
         }
 
         /// <summary>
         /// One row per message: title, time, and the unread mark.
         /// </summary>
-        public void Prog_ShowMsgitem()
+        public void ShowMsgitem()
         {
             if (_view == null)
                 return;
             foreach (GameObject go in items.Values)
                 UnityEngine.Object.Destroy(go);
             items.Clear();
-            Dictionary<int, RALREVANMsgItem> msgs = Prog_Proxy().dict_Msg;
+            Dictionary<int, RALREVANMsgItem> msgs = Proxy().dict_Msg;
             nothing.gameObject.SetActive(msgs.Count == 0);
             foreach (RALREVANMsgItem msg in msgs.Values)
             {
@@ -90,9 +90,9 @@ namespace BririBex
                 go.transform.Find("time").GetComponent<UILabel>().text = msg.MsgTime;
                 GameObject bg = go.transform.Find("bg").gameObject;
                 EffectButtonEvent.Get(bg).SetTarget(bg);
-                EffectButtonEvent.Get(bg).SetPlayTweenFinishCallBackWithObj(Prog_ClickItem);
+                EffectButtonEvent.Get(bg).SetPlayTweenFinishCallBackWithObj(ClickItem);
                 items[msg.Id] = go;
-                Prog_SetRead(go, msg.Iread);
+                SetRead(go, msg.Iread);
             }
             UIGrid grid = table.GetComponent<UIGrid>();
             if (grid != null)
@@ -102,56 +102,56 @@ namespace BririBex
         /// <summary>
         /// Shows the read state of the message id on its row.
         /// </summary>
-        public void Prog_UpdateMsgListView(int id)
+        public void UpdateMsgListView(int id)
         {
             GameObject go;
             RALREVANMsgItem msg;
-            if (items.TryGetValue(id, out go) && Prog_Proxy().dict_Msg.TryGetValue(id, out msg))
-                Prog_SetRead(go, msg.Iread);
+            if (items.TryGetValue(id, out go) && Proxy().dict_Msg.TryGetValue(id, out msg))
+                SetRead(go, msg.Iread);
         }
 
         /// <summary>
         /// Shows the message id on panel 2 and reports it read to the server.
         /// </summary>
-        public void Prog_OpenMsgBody(int id)
+        public void OpenMsgBody(int id)
         {
-            RALREVANMsgPController proxy = Prog_Proxy();
+            RALREVANMsgPController proxy = Proxy();
             RALREVANMsgItem msg;
             if (_view == null || !proxy.dict_Msg.TryGetValue(id, out msg))
                 return;
             bodyPanel.Find("title").GetComponent<UILabel>().text = msg.MsgTitle;
             bodyPanel.Find("time").GetComponent<UILabel>().text = msg.MsgTime;
             bodyPanel.Find("content").GetComponent<UILabel>().text = msg.MsgBody;
-            Prog_showWhichpanel(2);
+            showWhichpanel(2);
             proxy.SendMsgHasRead(id.ToString());
         }
 
-        private void Prog_SetRead(GameObject item, int iread)
+        private void SetRead(GameObject item, int iread)
         {
             item.transform.Find("unread").gameObject.SetActive(iread == 0);
         }
 
-        private void Prog_ClickItem(GameObject go)
+        private void ClickItem(GameObject go)
         {
             if (onClickMsgItems != null)
                 onClickMsgItems(go);
         }
 
-        private void Prog_Back(GameObject go)
+        private void Back(GameObject go)
         {
             if (showPanel == 2)
-                Prog_showWhichpanel(1);
+                showWhichpanel(1);
             else
-                Prog_Close(closeBtn.gameObject);
+                Close(closeBtn.gameObject);
         }
 
-        private void Prog_Close(GameObject go)
+        private void Close(GameObject go)
         {
             if (function != null)
                 function(go.name);
         }
 
-        private RALREVANMsgPController Prog_Proxy()
+        private RALREVANMsgPController Proxy()
         {
             return GameFacade.Instance.RetrieveProxy(RALREVANMsgPController.NAME) as RALREVANMsgPController;
         }

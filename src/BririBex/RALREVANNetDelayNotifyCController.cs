@@ -25,7 +25,7 @@ namespace BririBex
                 {
                     return;
                 }
-                mProxy.CurGame.Prog_NetWorkDelayNotify(notification.Body.ToString());
+                mProxy.CurGame.NetWorkDelayNotify(notification.Body.ToString());
             }
         }
     }

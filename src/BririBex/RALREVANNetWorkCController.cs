@@ -17,7 +17,7 @@ namespace BririBex
             RALREVANGamePController mProxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
             if (mProxy.CurGame != null)
             {
-                mProxy.CurGame.Prog_NetWork(notification.Body.ToString());
+                mProxy.CurGame.NetWork(notification.Body.ToString());
             }
         }
     }

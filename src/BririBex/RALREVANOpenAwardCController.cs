@@ -15,14 +15,14 @@ namespace BririBex {
             ElteNo.GameHall.SupportConnect.SendToSupportServer(ElteNo.CBase.DataCommand.查看兑换奖励申请_物品, para, On_GetAwardList);
             // The "opengetaward" key must match the one in On_GetAwardList, or the mask and
             // loading spinner stay up.
-            SSWYUIMask.Instance.Prog_Lock("opengetaward", 99);
-            SSWYUILoading.Instance.Prog_Show("opengetaward");
+            SSWYUIMask.Instance.Lock("opengetaward", 99);
+            SSWYUILoading.Instance.Show("opengetaward");
         }
 
         private void On_GetAwardList(char result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("opengetaward");
-            SSWYUILoading.Instance.Prog_Hide("opengetaward");
+            SSWYUIMask.Instance.UnLock("opengetaward");
+            SSWYUILoading.Instance.Hide("opengetaward");
             // '0' means failure and msg is shown as the alert text. Any result other than '0' or
             // '1' only removes the mask.
             if (result == '0') {

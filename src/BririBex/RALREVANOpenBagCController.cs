@@ -13,14 +13,14 @@ namespace BririBex {
             // The proxy is kept in a field because the callback runs later and needs it.
             backproxy = GameFacade.Instance.RetrieveProxy("BackPackProxy") as RALREVANBackPackPController;
             // The "BackPackProxy" lock key must match the unlock in GetInitDataCallBack.
-            SSWYUIMask.Instance.Prog_Lock("BackPackProxy", 99);
-            SSWYUILoading.Instance.Prog_Show("BackPackProxy");
+            SSWYUIMask.Instance.Lock("BackPackProxy", 99);
+            SSWYUILoading.Instance.Show("BackPackProxy");
             ElteNo.GameHall.SupportConnect.SendToSupportServer(ElteNo.CBase.DataCommand.F_下载背包, null, GetInitDataCallBack);
         }
 
         private void GetInitDataCallBack(char re_result, string msg) {
-            SSWYUIMask.Instance.Prog_UnLock("BackPackProxy");
-            SSWYUILoading.Instance.Prog_Hide("BackPackProxy");
+            SSWYUIMask.Instance.UnLock("BackPackProxy");
+            SSWYUILoading.Instance.Hide("BackPackProxy");
             // ParsingData runs before both notifications so that _items holds the new data when
             // the panel initialises. A result other than '0' or '1' only removes the mask.
             if (re_result == '1') {

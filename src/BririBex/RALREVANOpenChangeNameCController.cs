@@ -15,8 +15,8 @@ namespace BririBex
         /// </summary>
         private void OnGetUserNameCallback(char result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("open change name");
-            SSWYUILoading.Instance.Prog_Hide("open change name");
+            SSWYUIMask.Instance.UnLock("open change name");
+            SSWYUILoading.Instance.Hide("open change name");
             if (result == '0')
             {
                 List<string> bodies = new List<string> {
@@ -42,8 +42,8 @@ namespace BririBex
                 "0"
             };
             SupportConnect.SendToSupportServer(DataCommand.cfGetUserNick, body, new SupportConnCallBack(this.OnGetUserNameCallback));
-            SSWYUIMask.Instance.Prog_Lock("open change name", 0x63);
-            SSWYUILoading.Instance.Prog_Show("open change name");
+            SSWYUIMask.Instance.Lock("open change name", 0x63);
+            SSWYUILoading.Instance.Show("open change name");
         }
     }
 }

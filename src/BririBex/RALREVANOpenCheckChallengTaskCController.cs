@@ -16,7 +16,7 @@ namespace BririBex
                 // way.
                 if (gameProxy.CurGame != null)
                 {
-                    gameProxy.CurGame.Prog_ShowEmptyDesk();
+                    gameProxy.CurGame.ShowEmptyDesk();
                 }
                 SendNotification(RALREVANChallengTaskMController.SHOWCHALLENGTASKBEGIN, lpTask);
             }

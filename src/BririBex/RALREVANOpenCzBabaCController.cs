@@ -14,8 +14,8 @@ namespace BririBex
 				// Skips the first two characters of the returned data, so the data must be at
 				// least two characters long.
 				string jsonData = retData.Substring(2);
-				SSWYUIMask.Instance.Prog_Lock ("StoreMediatorAlipaysdk",99);
-				SSWYUILoading.Instance.Prog_Show ("StoreMediatorAlipaysdk");
+				SSWYUIMask.Instance.Lock ("StoreMediatorAlipaysdk",99);
+				SSWYUILoading.Instance.Show ("StoreMediatorAlipaysdk");
 			}
 		}
 	}

@@ -27,16 +27,16 @@ namespace BririBex
 
         private void GetMonthCardData()
         {
-            SSWYUIMask.Instance.Prog_Lock("openmonthcard", 99);
-            SSWYUILoading.Instance.Prog_Show("openmonthcard");
+            SSWYUIMask.Instance.Lock("openmonthcard", 99);
+            SSWYUILoading.Instance.Show("openmonthcard");
             System.Collections.Generic.List<string> strs = new System.Collections.Generic.List<string>();
             strs.Add("0");
             ElteNo.GameHall.SupportConnect.SendToSupportServer((ElteNo.CBase.DataCommand)ElteNo.CBase.SupportCommand.GET_VIP_MONTH_CARD, strs, OnFluchVipMonthCard);
         }
         void OnFluchVipMonthCard(char result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("openmonthcard");
-            SSWYUILoading.Instance.Prog_Hide("openmonthcard");
+            SSWYUIMask.Instance.UnLock("openmonthcard");
+            SSWYUILoading.Instance.Hide("openmonthcard");
             if (result == '0')
             {
                 /// 获取数据－失败
@@ -83,8 +83,8 @@ namespace BririBex
             storepxy.isBuyVipMonthCard = false;
             // Input stays locked for the whole 5-second wait. GetMonthCardData locks again and its
             // callback unlocks.
-            SSWYUIMask.Instance.Prog_Lock("openmonthcard", 99);
-            SSWYUILoading.Instance.Prog_Show("openmonthcard");
+            SSWYUIMask.Instance.Lock("openmonthcard", 99);
+            SSWYUILoading.Instance.Show("openmonthcard");
             yield return new UnityEngine.WaitForSeconds(5f);
             GetMonthCardData();
         }

@@ -18,17 +18,17 @@ namespace BririBex {
 
         void LoadMsgData()
         {
-            SSWYUIMask.Instance.Prog_Lock("MsgMediatorGetData",99);
-            SSWYUILoading.Instance.Prog_Show("MsgMediatorGetData");
+            SSWYUIMask.Instance.Lock("MsgMediatorGetData",99);
+            SSWYUILoading.Instance.Show("MsgMediatorGetData");
             ElteNo.GameHall.SupportConnect.SendToSupportServer(ElteNo.CBase.DataCommand.消息内容, null, OnGetHallMessage);
         }
         public void OnGetHallMessage(char result, string msg)
         {
             // Also removes the "LobbyMediator" lock, so the lobby mask is cleared together with
             // this request's own mask.
-            SSWYUIMask.Instance.Prog_UnLock("LobbyMediator");
-            SSWYUIMask.Instance.Prog_UnLock("MsgMediatorGetData");
-            SSWYUILoading.Instance.Prog_Hide("MsgMediatorGetData");
+            SSWYUIMask.Instance.UnLock("LobbyMediator");
+            SSWYUIMask.Instance.UnLock("MsgMediatorGetData");
+            SSWYUILoading.Instance.Hide("MsgMediatorGetData");
             if (result == '0')
             {
                 mProxy.popAlertMessage(RALREVANTextManager.Instance.GetByID("260008"), msg);

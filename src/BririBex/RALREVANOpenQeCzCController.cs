@@ -13,8 +13,8 @@ namespace BririBex
 				string text = notification.Body.ToString ();
 				RALREVANStorePController roomByID = Facade.RetrieveProxy ("StoreProxy") as RALREVANStorePController;
 				if (!string.IsNullOrEmpty (text)) {
-					SSWYUIMask.Instance.Prog_Lock ("StoreProxy", 99);
-					SSWYUILoading.Instance.Prog_Show ("StoreProxy");
+					SSWYUIMask.Instance.Lock ("StoreProxy", 99);
+					SSWYUILoading.Instance.Show ("StoreProxy");
 				}
 			}
 		}

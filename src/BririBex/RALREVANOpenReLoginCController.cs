@@ -32,7 +32,7 @@ namespace BririBex
                 SendNotification(RALREVANFriendClubMController.DESTROY);
 
                 // Scenes are unloaded after every hall mediator has been told to destroy itself.
-                RALREVANHallSceneManager.Instance.Prog_UnLoadScenes();
+                RALREVANHallSceneManager.Instance.UnLoadScenes();
 
                 SendNotification("destorygamereresource");
 
@@ -45,7 +45,7 @@ namespace BririBex
                 SendNotification(RALREVANAlertMController.EXITALERT);
 
                 RALREVANAudioClipManager.Instance.StopBKSound();
-                SSWYUIMask.Instance.Prog_SetMaskAlpha(255);
+                SSWYUIMask.Instance.SetMaskAlpha(255);
                 Main.instance.IsLoadIngGameResouse = false;
                 RALREVANDownloadManager.instance.UnLoadAll();
                 // Startup runs only after downloads are unloaded; the flags after it put the

@@ -27,15 +27,15 @@ namespace BririBex
 			private void Close()
 			{
 				RALREVANInputMng.instance.Start ("open android scaner");
-				SSWYUIMask.Instance.Prog_UnLock ("open android scaner");
-				SSWYUILoading.Instance.Prog_Hide ("open android scaner");
+				SSWYUIMask.Instance.UnLock ("open android scaner");
+				SSWYUILoading.Instance.Hide ("open android scaner");
 			}
 
 			private bool HasCameraPermisson()
 			{
 				bool result = false;
-				SSWYUIMask.Instance.Prog_Lock ("open android scaner", 99);
-				SSWYUILoading.Instance.Prog_Show ("open android scaner");
+				SSWYUIMask.Instance.Lock ("open android scaner", 99);
+				SSWYUILoading.Instance.Show ("open android scaner");
 				RALREVANInputMng.instance.Stop ("open android scaner");
 				return result;
 			}

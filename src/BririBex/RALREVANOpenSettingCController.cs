@@ -31,7 +31,7 @@ namespace BririBex
 			roomp = (RALREVANRoomPController)GameFacade.Instance.RetrieveProxy ("RoomProxy");
 			// This runs before the login screen is shown, so the server already has the login mode
 			// when that screen appears.
-			roomp.Prog_SendToServerLoginMode ();
+			roomp.SendToServerLoginMode ();
 			TordaTia.RALREVANGamePController.IsOpenClubRoom = false;
 			SendNotification ("LoginMediatorshow");
 		}

@@ -13,8 +13,8 @@ namespace BririBex
 			{
 				RALREVANShareWxData ralrevanShareWxData = (RALREVANShareWxData)notification.Body;
 				if (ralrevanShareWxData != null) {
-					SSWYUIMask.Instance.Prog_Lock ("wechat share", 99);
-					SSWYUILoading.Instance.Prog_Show ("wechat share");
+					SSWYUIMask.Instance.Lock ("wechat share", 99);
+					SSWYUILoading.Instance.Show ("wechat share");
 					this.GotoShare (ralrevanShareWxData.Url, ralrevanShareWxData.Title, ralrevanShareWxData.Description, 1, ralrevanShareWxData.Iconarr);
 				}
 			}

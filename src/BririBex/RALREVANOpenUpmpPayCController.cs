@@ -13,8 +13,8 @@ namespace BririBex
 				string text = "00";
 				if (ralrevanStoreOrder != null) {
 					if (!string.IsNullOrEmpty (ralrevanStoreOrder.Upmptn) && ralrevanStoreOrder.Upmptn != "-") {
-						SSWYUIMask.Instance.Prog_Lock ("StoreMediatorUpmpPaysdk", 99);
-						SSWYUILoading.Instance.Prog_Show ("StoreMediatorUpmpPaysdk");
+						SSWYUIMask.Instance.Lock ("StoreMediatorUpmpPaysdk", 99);
+						SSWYUILoading.Instance.Show ("StoreMediatorUpmpPaysdk");
 					}
 				}
 			}

@@ -40,8 +40,8 @@ namespace BririBex
 			SupportConnect.SendToSupportServer (DataCommand.GET_USERINFO, (List<string>)null, CallBack);
 			// The mask and the spinner share the key "UserInfoMediatoropen", and CallBack releases
 			// them with that same key.
-			SSWYUIMask.Instance.Prog_Lock ("UserInfoMediatoropen", 99);
-			SSWYUILoading.Instance.Prog_Show ("UserInfoMediatoropen");
+			SSWYUIMask.Instance.Lock ("UserInfoMediatoropen", 99);
+			SSWYUILoading.Instance.Show ("UserInfoMediatoropen");
 		}
 		private void CallBack (char ch, string str)
 		{
@@ -51,8 +51,8 @@ namespace BririBex
 				return;
 			}
 			// Unlock and hide come first, so the screen does not stay locked on either result.
-			SSWYUIMask.Instance.Prog_UnLock ("UserInfoMediatoropen");
-			SSWYUILoading.Instance.Prog_Hide ("UserInfoMediatoropen");
+			SSWYUIMask.Instance.UnLock ("UserInfoMediatoropen");
+			SSWYUILoading.Instance.Hide ("UserInfoMediatoropen");
 			// The code '0' means failure, and str holds the message shown in the alert.
 			if (ch == '0') {
 				SendNotification ("AlertMediatorshow_message_public", new RALREVANAlertInfo (RALREVANTextManager.Instance.GetByID ("260008"), str));
@@ -61,7 +61,7 @@ namespace BririBex
 				RALREVANPlayer myinfo;
 				player = (RALREVANPlayerPController)base.Facade.RetrieveProxy ("PlayerProxy");
 				myinfo = player.MyInfo;
-				SSWYUIMask.Instance.Prog_UnLock ("UserInfoMediatoropen");
+				SSWYUIMask.Instance.UnLock ("UserInfoMediatoropen");
 				// The reply is comma-separated and must have at least 14 fields (index 13 is
 				// read). Field 14 is read only when it is present. A field of "1" sets a flag, and
 				// any other value clears it.

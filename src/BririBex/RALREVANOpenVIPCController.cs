@@ -9,16 +9,16 @@ namespace BririBex
 	{
 		public override void Execute (INotification notification)
 		{
-			SSWYUILoading.Instance.Prog_Show("OpenVIPCmd");
-			SSWYUIMask.Instance.Prog_Lock("OpenVIPCmd",99);
+			SSWYUILoading.Instance.Show("OpenVIPCmd");
+			SSWYUIMask.Instance.Lock("OpenVIPCmd",99);
 			// The query is sent with no parameters, and the overlay stays locked under
 			// "OpenVIPCmd" until the callback runs.
 			SupportConnect.SendToSupportServer (DataCommand.GAMEHALL_VIPRIGHT_QUERY_COMMAND,null, OnGetHallMessage);
 		}
 		// 游戏大厅备注接口回调
 		public void OnGetHallMessage(char result, string msg) {
-			SSWYUILoading.Instance.Prog_Hide("OpenVIPCmd");
-			SSWYUIMask.Instance.Prog_UnLock("OpenVIPCmd");
+			SSWYUILoading.Instance.Hide("OpenVIPCmd");
+			SSWYUIMask.Instance.UnLock("OpenVIPCmd");
 			// '0' shows the server's message. Every other result opens the VIP view.
 			if (result == '0' ) { 
 				SendNotification ("AlertMediatorshow_message_public", new RALREVANAlertInfo (RALREVANTextManager.Instance.GetByID ("260008"), msg));

@@ -31,7 +31,7 @@ namespace BririBex
 						if (this._state == "login" || this._state == "enterhallorroom") {
 							if (RALREVANRoomPController.fromWhichChatplatform == (int)Sdk.WX) {
                                        RALREVANRoomPController ralrevanRoomPController = GameFacade.Instance.RetrieveProxy ("RoomProxy") as RALREVANRoomPController;
-								ralrevanRoomPController.Prog_FriendTableRoomId = string.Empty;
+								ralrevanRoomPController.FriendTableRoomId = string.Empty;
 							}
 							this.roomproxy.CheckCanEnterLobby ();
 						}
@@ -64,14 +64,14 @@ namespace BririBex
 				RALREVANHttpPacket packet = new RALREVANHttpPacket (requestUrl, new Action<string> (this.CallBackToken));
 				RALREVANHttpPController ssswyHttpPController = Facade.RetrieveProxy (RALREVANHttpPController.NAME) as RALREVANHttpPController;
 				ssswyHttpPController.GetCall (packet);
-				SSWYUIMask.Instance.Prog_Lock ("wechatlogin", 99);
-				SSWYUILoading.Instance.Prog_Show ("wechatlogin");
+				SSWYUIMask.Instance.Lock ("wechatlogin", 99);
+				SSWYUILoading.Instance.Show ("wechatlogin");
 			}
 
 			private void CallBackToken (string msg)
 			{
-				SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
-				SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
+				SSWYUIMask.Instance.UnLock ("wechatlogin");
+				SSWYUILoading.Instance.Hide ("wechatlogin");
 				JsonData jsonData = JsonMapper.ToObject (msg);
 				string text = jsonData [0].ToString ();
 				if (text == "40001" || text == "40029") {
@@ -94,14 +94,14 @@ namespace BririBex
 				RALREVANHttpPacket packet = new RALREVANHttpPacket (requestUrl, new Action<string> (this.CallBackRefreshToken));
 				RALREVANHttpPController ssswyHttpPController = Facade.RetrieveProxy (RALREVANHttpPController.NAME) as RALREVANHttpPController;
 				ssswyHttpPController.GetCall (packet);
-				SSWYUIMask.Instance.Prog_Lock ("wechatlogin", 99);
-				SSWYUILoading.Instance.Prog_Show ("wechatlogin");
+				SSWYUIMask.Instance.Lock ("wechatlogin", 99);
+				SSWYUILoading.Instance.Show ("wechatlogin");
 			}
 
 			private void CallBackRefreshToken (string msg)
 			{
-				SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
-				SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
+				SSWYUIMask.Instance.UnLock ("wechatlogin");
+				SSWYUILoading.Instance.Hide ("wechatlogin");
 				JsonData jsonData = JsonMapper.ToObject (msg);
 				string text = jsonData [0].ToString ();
 				if (text == "40030") {
@@ -126,14 +126,14 @@ namespace BririBex
 				RALREVANHttpPacket packet = new RALREVANHttpPacket (requestUrl, new Action<string> (this.CallBackCheckToken));
 				RALREVANHttpPController ssswyHttpPController = Facade.RetrieveProxy (RALREVANHttpPController.NAME) as RALREVANHttpPController;
 				ssswyHttpPController.GetCall (packet);
-				SSWYUIMask.Instance.Prog_Lock ("wechatlogin", 99);
-				SSWYUILoading.Instance.Prog_Show ("wechatlogin");
+				SSWYUIMask.Instance.Lock ("wechatlogin", 99);
+				SSWYUILoading.Instance.Show ("wechatlogin");
 			}
 
 			private void CallBackCheckToken (string msg)
 			{
-				SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
-				SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
+				SSWYUIMask.Instance.UnLock ("wechatlogin");
+				SSWYUILoading.Instance.Hide ("wechatlogin");
 				JsonData jsonData = JsonMapper.ToObject (msg);
 				string text = jsonData [0].ToString ();
 				if (text == "40003") {
@@ -150,14 +150,14 @@ namespace BririBex
 				RALREVANHttpPController ssswyHttpPController = Facade.RetrieveProxy (RALREVANHttpPController.NAME) as RALREVANHttpPController;
 				ssswyHttpPController.GetCall (packet);
 				GameFacade.Instance.RetrieveProxy (RALREVANHttpPController.NAME);
-				SSWYUIMask.Instance.Prog_Lock ("wechatlogin", 99);
-				SSWYUILoading.Instance.Prog_Show ("wechatlogin");
+				SSWYUIMask.Instance.Lock ("wechatlogin", 99);
+				SSWYUILoading.Instance.Show ("wechatlogin");
 			}
 
 			private void CallBackGetWxUserinfo (string msg)
 			{
-				SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
-				SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
+				SSWYUIMask.Instance.UnLock ("wechatlogin");
+				SSWYUILoading.Instance.Hide ("wechatlogin");
 				JsonData jsonData = JsonMapper.ToObject (msg);
 				string text = jsonData [0].ToString ();
 				if (text == "40003") {
@@ -180,10 +180,10 @@ namespace BririBex
 					if (this._state == "RegistByWechatToLogin") {
 						this.UseWxUserInfoToLoginGame (instance.wxopenId, instance.wxnick, instance.wxheadimg, instance.wxSex, text5);
 					} else {
-						SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
-						SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
-						SSWYUIMask.Instance.Prog_Lock ("OpenWxLoginCmd", 99);
-						SSWYUILoading.Instance.Prog_Show ("OpenWxLoginCmd");
+						SSWYUIMask.Instance.UnLock ("wechatlogin");
+						SSWYUILoading.Instance.Hide ("wechatlogin");
+						SSWYUIMask.Instance.Lock ("OpenWxLoginCmd", 99);
+						SSWYUILoading.Instance.Show ("OpenWxLoginCmd");
 						List<string> list = new List<string> ();
 						list.Add (text3);
 						list.Add (text4);
@@ -198,8 +198,8 @@ namespace BririBex
 
 			private void OnSendWxUserinfo (char result, string msg)
 			{
-				SSWYUIMask.Instance.Prog_UnLock ("OpenWxLoginCmd");
-				SSWYUILoading.Instance.Prog_Hide ("OpenWxLoginCmd");
+				SSWYUIMask.Instance.UnLock ("OpenWxLoginCmd");
+				SSWYUILoading.Instance.Hide ("OpenWxLoginCmd");
 				if (result == '0') {
 					if (!string.IsNullOrEmpty (this._state) && this._state.Equals ("refreshWxInfo")) {
 						SendNotification ("AlertMediatorshow_message_public", new RALREVANAlertInfo (RALREVANTextManager.Instance.GetByID ("260008"), msg, RALREVANTextManager.Instance.GetByID ("260007")));
@@ -213,7 +213,7 @@ namespace BririBex
 					}
 					if (!string.IsNullOrEmpty (this._state) && this._state.Contains ("enterhallorroom")) {
 						RALREVANRoomPController ralrevanRoomPController = GameFacade.Instance.RetrieveProxy ("RoomProxy") as RALREVANRoomPController;
-						ralrevanRoomPController.Prog_LoginFriendHallOrRoom ();
+						ralrevanRoomPController.LoginFriendHallOrRoom ();
 						SendNotification ("setchatplatform");
 					} else if (!string.IsNullOrEmpty (this._state) && this._state.Contains ("createfrdroom")) {
 						RALREVANRoomPController ralrevanRoomPController = GameFacade.Instance.RetrieveProxy ("RoomProxy") as RALREVANRoomPController;
@@ -229,8 +229,8 @@ namespace BririBex
 
 			private void UseWxUserInfoToLoginGame (string openid, string nick, string headurl, int sex, string unionid)
 			{
-				SSWYUIMask.Instance.Prog_Lock ("registByWechat", 99);
-				SSWYUILoading.Instance.Prog_Show ("registByWechat");
+				SSWYUIMask.Instance.Lock ("registByWechat", 99);
+				SSWYUILoading.Instance.Show ("registByWechat");
 				LoginData loginData = new LoginData ();
 				loginData.server_ip = GameSdkConfig.LoginSvr_Ip;
 				loginData.server_port = GameSdkConfig.LoginSvr_Port;

@@ -54,8 +54,8 @@ namespace BririBex
             // until something else clears them.
             try
             {
-                SSWYUIMask.Instance.Prog_Lock("wechat share", 100);//弹出微信界面时锁住
-                SSWYUILoading.Instance.Prog_Show("wechat share", 101);//弹出微信界面时显示进度条
+                SSWYUIMask.Instance.Lock("wechat share", 100);//弹出微信界面时锁住
+                SSWYUILoading.Instance.Show("wechat share", 101);//弹出微信界面时显示进度条
                 byte[] thumData = Main.instance.GetImage(data, RALREVANConstant.baseThumbSize);
                 byte[] midData = Main.instance.GetImage(data, RALREVANConstant.baseSize);
             }

@@ -50,7 +50,7 @@ namespace BririBex
                     curShareProxy.InitData();
                 }
                 if (curGameProxy.CurGame != null)
-                    curGameProxy.CurGame.Prog_ShareFinish();
+                    curGameProxy.CurGame.ShareFinish();
                 this.SendNotification("ChampionshipMediatorshare finish");
             }
             else
@@ -58,7 +58,7 @@ namespace BririBex
                 // On cancel, share data is reset only while a game is running.
                 if (curGameProxy.CurGame != null)
                 {
-                    curGameProxy.CurGame.Prog_ShareFinish();
+                    curGameProxy.CurGame.ShareFinish();
                     curShareProxy.InitData();
                 }
                 this.SendNotification("ChampionshipMediatorshare finish");

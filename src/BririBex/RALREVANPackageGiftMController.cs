@@ -28,7 +28,7 @@ namespace BririBex
         private static DelegateBridge __Hotfix0_add_loadFinish;
         private static DelegateBridge __Hotfix0_remove_loadFinish;
         private static DelegateBridge __Hotfix0_OnRegister;
-        private static DelegateBridge __Hotfix0_Prog_Init;
+        private static DelegateBridge __Hotfix0_Init;
         private static DelegateBridge __Hotfix0_OnRemove;
         private static DelegateBridge __Hotfix0_get_ViewComponent;
         private static DelegateBridge __Hotfix0_set_ViewComponent;
@@ -182,9 +182,9 @@ namespace BririBex
             base.OnRegister();
         }
 
-        private void BaseProg_Init()
+        private void BaseInit()
         {
-            base.Prog_Init();
+            base.Init();
         }
 
         private void BaseOnRemove()
@@ -210,13 +210,13 @@ namespace BririBex
             }
             else if (base.waiting)
             {
-                // Only show and load trigger Prog_Init; hide or destroy arriving first are just
+                // Only show and load trigger Init; hide or destroy arriving first are just
                 // queued.
                 if (notification.Name.Equals("PackageGiftMediatorshow") || notification.Name.Equals("PackageGiftMediatorload"))
                 {
-                    this.Prog_Init();
+                    this.Init();
                 }
-                base.Prog_Enqueue(notification);
+                base.Enqueue(notification);
             }
             else
             {
@@ -225,7 +225,7 @@ namespace BririBex
                     case "PackageGiftMediatorload":
                         // SHOW is listed as an interest but has no case here, so once loaded a
                         // show notification does nothing; only load redisplays the view.
-                        this.ViewComponent.Prog_Show(false);
+                        this.ViewComponent.Show(false);
                         return;
 
                     case "PackageGiftMediatordestroy":
@@ -233,15 +233,15 @@ namespace BririBex
                         // harmless, while load and hide assume the view exists.
                         if (this.ViewComponent != null)
                         {
-                            this.ViewComponent.Prog_Destroy();
+                            this.ViewComponent.Destroy();
                             // Clearing the reference means a later load or hide would dereference
-                            // null unless Prog_Init runs again.
+                            // null unless Init runs again.
                             this.ViewComponent = null;
                         }
                         return;
 
                     case "PackageGiftMediatorHide":
-                        this.ViewComponent.Prog_Hide();
+                        this.ViewComponent.Hide();
                         return;
                 }
             }
@@ -274,29 +274,29 @@ namespace BririBex
             }
             else
             {
-                // Unsubscribes from the view created in Prog_Init; throws if the view was already
+                // Unsubscribes from the view created in Init; throws if the view was already
                 // cleared by a destroy notification.
-                this.ViewComponent.loadFinish -= new Action(this.Prog_LoadFinish);
+                this.ViewComponent.loadFinish -= new Action(this.LoadFinish);
                 base.OnRemove();
             }
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            if (__Hotfix0_Prog_Init != null)
+            if (__Hotfix0_Init != null)
             {
-                __Hotfix0_Prog_Init.__Gen_Delegate_Imp2(this);
+                __Hotfix0_Init.__Gen_Delegate_Imp2(this);
             }
             else
             {
                 // Each call builds a new view, so the subscription below must be matched by the
                 // removal in OnRemove.
                 this.ViewComponent = new RALREVANPackageGiftVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.PackageGift));
-                // Subscribe before Prog_Show so a load that finishes immediately still reaches
-                // Prog_LoadFinish.
-                this.ViewComponent.loadFinish += new Action(this.Prog_LoadFinish);
-                this.ViewComponent.Prog_Show();
-                base.Prog_Init();
+                // Subscribe before Show so a load that finishes immediately still reaches
+                // LoadFinish.
+                this.ViewComponent.loadFinish += new Action(this.LoadFinish);
+                this.ViewComponent.Show();
+                base.Init();
             }
         }
 

@@ -52,7 +52,7 @@ namespace BririBex
             }
         }
 
-        private void BaseProg_InitView()
+        private void BaseInitView()
         {
             base.Prog_InitView();
         }

@@ -18,7 +18,7 @@ namespace BririBex
             this._url = path;
             this._version = version;
         }
-        protected override void Prog_Init()
+        protected override void Init()
         {
 
             _downloader = RALREVANDownloadManager.instance.NewDownload(
@@ -27,11 +27,11 @@ namespace BririBex
                 ThreadPriority.Low, 
                 null);
         }
-        protected override void Prog_ReInit()
+        protected override void ReInit()
         {
             LoadTextureRes();
         }
-        protected override void Prog_PostProcess()
+        protected override void PostProcess()
         {
             LoadTextureRes();
         }

@@ -12,7 +12,7 @@ namespace BririBex
         {
             string cardStr = (string)notification.Body;
             TordaTia.RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-            gameProxy.CurGame.Prog_PlayCard(cardStr);
+            gameProxy.CurGame.PlayCard(cardStr);
             // Every play also updates the lucky box.
             SendNotification("openluckybox", LuckyType.Update);
         }

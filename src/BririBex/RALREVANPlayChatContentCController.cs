@@ -33,7 +33,7 @@ namespace BririBex
 						var clip = AudioClipCompressor.DecompressAudioClip(chatProxy.myData[0], chatProxy.sample, 1, false, BandMode.Narrow, chatProxy.outputGain);
 						List<AudioClip> list = new List<AudioClip>();
 						list.Add(clip);
-						   Prog_Play(uid, list);
+						   Play(uid, list);
 						chatProxy.myData.Clear();
 					}
 				}
@@ -48,7 +48,7 @@ namespace BririBex
 																			
 					if (chatProxy.audioclipList.Count != 0)
 					{
-						Prog_Play(uid, chatProxy.audioclipList);                       
+						Play(uid, chatProxy.audioclipList);                       
 					}
 				}
 			}
@@ -56,7 +56,7 @@ namespace BririBex
 		
 
 		
-		private void Prog_Play(int uid, List<AudioClip> audiolist)
+		private void Play(int uid, List<AudioClip> audiolist)
 		{
 			var gameproxy = (RALREVANGamePController)Facade.RetrieveProxy("GameProxy");
 			GameTable gameTable = TableMessageEvent.m_gameTable;
@@ -64,7 +64,7 @@ namespace BririBex
 			
 			if (dirSite != -1)
 			{
-				AudioSource sd = chatProxy.lAudio[Prog_GetAudioResouceSite(dirSite)];
+				AudioSource sd = chatProxy.lAudio[GetAudioResouceSite(dirSite)];
 				sd.clip = audiolist[0];
 				int dut = (int)sd.clip.length;
 				if (chatProxy.CanplayVoice.Count > 0 && chatProxy.CanplayVoice.ContainsKey(uid))
@@ -72,17 +72,17 @@ namespace BririBex
 					if (chatProxy.CanplayVoice[uid])
 					{
 						sd.Play();
-						gameproxy.CurGame.Prog_PlayVoice(uid.ToString(), dut);
+						gameproxy.CurGame.PlayVoice(uid.ToString(), dut);
 						
-						Main.instance.StartCoroutine(Prog_ResetOtherVoice(dut));
+						Main.instance.StartCoroutine(ResetOtherVoice(dut));
 					}
 				}
 				else
 				{
 					sd.Play();
-					gameproxy.CurGame.Prog_PlayVoice(uid.ToString(), dut);
+					gameproxy.CurGame.PlayVoice(uid.ToString(), dut);
 					
-					Main.instance.StartCoroutine(Prog_ResetOtherVoice(dut));
+					Main.instance.StartCoroutine(ResetOtherVoice(dut));
 				}
 				audiolist.RemoveAt(0);
 			}
@@ -90,15 +90,15 @@ namespace BririBex
 		
 
 		
-		private IEnumerator Prog_ResetOtherVoice(float dut)
+		private IEnumerator ResetOtherVoice(float dut)
 		{
-			chatProxy.Prog_SetOtherSoundEnable(false);
+			chatProxy.SetOtherSoundEnable(false);
 			yield return new WaitForSeconds(dut);
-			chatProxy.Prog_SetOtherSoundEnable(true);
+			chatProxy.SetOtherSoundEnable(true);
 		}
 
 
-		private int Prog_GetAudioResouceSite(int site)
+		private int GetAudioResouceSite(int site)
 		{
 			int realSite = site;
 			switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))

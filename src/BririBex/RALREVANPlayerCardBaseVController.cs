@@ -339,7 +339,7 @@ namespace BririBex
                     {
                         // chatState comes from the "Chatproxy" lookup; the card relies on that
                         // proxy being present whenever the seat is filled.
-                        canSpeak = chatState.Prog_GetCanSpeak(cur_tableSite.m_player.iUserID); ;
+                        canSpeak = chatState.GetCanSpeak(cur_tableSite.m_player.iUserID); ;
                     }
                 }
                 tsite.Find("btn_banned").gameObject.SetActive(canSpeak);
@@ -427,13 +427,13 @@ namespace BririBex
         {
             this.listPropPos = transPos;
         }
-        public override void Prog_Hide()
+        public override void Hide()
         {
             if (_friendCard != null)
             {
                 this.CloseCard(null);
             }
-            base.Prog_Hide();
+            base.Hide();
         }
 
         public void HideCard()
@@ -560,7 +560,7 @@ namespace BririBex
                     {
                         dizhu = "0" + dizhu;
                     }
-                    var headIcon = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(dizhu);
+                    var headIcon = RALREVANHeadPortraitVController.FindHeadIconToID(dizhu);
                     icon.mainTexture = headIcon;
                 }
             }

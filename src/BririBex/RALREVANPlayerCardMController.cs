@@ -52,7 +52,7 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             // Card actions convert the view's site index into a table seat through this proxy, so
             // it must be fetched before any handler runs.
@@ -72,25 +72,25 @@ namespace BririBex
 
             // Each handler attached here is detached again in OnRemove; add and remove them as a
             // pair.
-            this.ViewComponent.kickUser += Prog_KickOut;
-            this.ViewComponent.usedProp += Prog_UsedProp;
-            this.ViewComponent.loadFinish += Prog_LoadFinish;
-            this.ViewComponent.setbanned += Prog_SetBanned;
-            this.ViewComponent.unAblePropTips += Prog_UnAblePropTips;
+            this.ViewComponent.kickUser += KickOut;
+            this.ViewComponent.usedProp += UsedProp;
+            this.ViewComponent.loadFinish += LoadFinish;
+            this.ViewComponent.setbanned += SetBanned;
+            this.ViewComponent.unAblePropTips += UnAblePropTips;
 
             // The card is built hidden and only appears when a SHOW notification arrives.
-            this.ViewComponent.Prog_Show(false);
+            this.ViewComponent.Show(false);
 
-            base.Prog_Init();
+            base.Init();
         }
 
         public override void OnRemove()
         {
-            this.ViewComponent.kickUser -= Prog_KickOut;
-            this.ViewComponent.usedProp -= Prog_UsedProp;
-            this.ViewComponent.loadFinish -= Prog_LoadFinish;
-            this.ViewComponent.setbanned -= Prog_SetBanned;
-            this.ViewComponent.unAblePropTips -= Prog_UnAblePropTips;
+            this.ViewComponent.kickUser -= KickOut;
+            this.ViewComponent.usedProp -= UsedProp;
+            this.ViewComponent.loadFinish -= LoadFinish;
+            this.ViewComponent.setbanned -= SetBanned;
+            this.ViewComponent.unAblePropTips -= UnAblePropTips;
             base.OnRemove();
         }
 
@@ -108,16 +108,16 @@ namespace BririBex
             if (waiting)
             {
                 if (notification.Name.Equals(LOAD))
-                    Prog_Init();
+                    Init();
 
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 case LOAD:
                     {
-                        this.ViewComponent.Prog_Show(false);
+                        this.ViewComponent.Show(false);
                         break;
                     }
                 case SHOW:
@@ -139,14 +139,14 @@ namespace BririBex
                     this.ViewComponent.ShowCard(_site, _player);
                     break;
                 case HIDE:
-                    this.ViewComponent.Prog_Hide();
+                    this.ViewComponent.Hide();
                     break;
                 case DESTROY:
                     // After DESTROY the view is null, and every other case here dereferences it
                     // without a check.
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_Destroy();
+                        this.ViewComponent.Destroy();
                         this.ViewComponent = null;
                     }
                     break;
@@ -195,20 +195,20 @@ namespace BririBex
             set { this.m_viewComponent = value; }
         }
 
-        void Prog_KickOut(int site)
+        void KickOut(int site)
         {
-            // The seat is converted here, so Prog_ConfirmKickOut sends a table seat, not a view
+            // The seat is converted here, so ConfirmKickOut sends a table seat, not a view
             // index.
             kickSite = this.gProxy.GetSeat(site);
-            SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("280014"), RALREVANTextManager.Instance.GetByID("260006"), RALREVANTextManager.Instance.GetByID("260005"), Prog_Cancel, Prog_ConfirmKickOut, BtnColor.red, BtnColor.green, false));
+            SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("280014"), RALREVANTextManager.Instance.GetByID("260006"), RALREVANTextManager.Instance.GetByID("260005"), Cancel, ConfirmKickOut, BtnColor.red, BtnColor.green, false));
         }
 
-        void Prog_Cancel()
+        void Cancel()
         {
 
         }
 
-        void Prog_SetBanned(int site, bool state)
+        void SetBanned(int site, bool state)
         {
             int _site = this.gProxy.GetSeat(site);
             GameTable _table = TableMessageEvent.m_gameTable;
@@ -223,12 +223,12 @@ namespace BririBex
                 }
             }
         }
-        void Prog_ConfirmKickOut()
+        void ConfirmKickOut()
         {
             FriendTable.click_kick_user(kickSite);
         }
 
-        void Prog_UsedProp(int toSite, int itemIndex, int count)
+        void UsedProp(int toSite, int itemIndex, int count)
         {
             int site_id = this.gProxy.GetSeat(toSite);
             // The table call returns a status code; only 1 is acted on, and 0 and 2 do nothing
@@ -257,7 +257,7 @@ namespace BririBex
             }
         }
 
-        void Prog_UnAblePropTips()
+        void UnAblePropTips()
         {
             // Brief tween alert that closes itself after 2 seconds.
             GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("332009"), 2.0f, MsgType.Nomal));

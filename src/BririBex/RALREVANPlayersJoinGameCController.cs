@@ -14,7 +14,7 @@ namespace BririBex
 			if(gamepro.CurGame != null)
 			{
 				// The body is converted to an int; it does nothing when no game is active.
-				gamepro.CurGame.Prog_PlayersJoinGame(System.Convert.ToInt32(notification.Body));
+				gamepro.CurGame.PlayersJoinGame(System.Convert.ToInt32(notification.Body));
 			}
 		}
 	}

@@ -24,7 +24,7 @@ namespace BririBex
         }
 
         // 初始化
-        public override void Prog_Init()
+        public override void Init()
         {
             // The game view is chosen by the record's game id. The view is only built if none
             // exists yet; DESTROY sets it to null, so a later LOAD builds a new one for the next
@@ -66,10 +66,10 @@ namespace BririBex
 
             // If the record is missing or its game id has no case, ViewComponent stays null and
             // this line throws.
-            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.loadFinish += LoadFinish;
             ViewComponent.function += Function;
-            ViewComponent.Prog_Show();
-            base.Prog_Init();
+            ViewComponent.Show();
+            base.Init();
         }
  
         public override void OnRegister()
@@ -84,13 +84,13 @@ namespace BririBex
         public override void OnRemove()
         {
             ViewComponent.function -= Function;
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
  
         public new RALREVANPokerPlayeBackVController ViewComponent
@@ -119,16 +119,16 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
 
             switch (notification.Name)
             {
                 case LOAD:
-                    Prog_Init();
+                    Init();
                     break;
 
                 case SHOW:
@@ -154,7 +154,7 @@ namespace BririBex
                     break;
 
                 case HIDE:
-                    ViewComponent.Prog_Hide();
+                    ViewComponent.Hide();
                     break;
 
                 case DESTROY:
@@ -164,7 +164,7 @@ namespace BririBex
                         // so no timer keeps stepping a view that is gone.
                         RALREVANInputMng.instance.Start();
                         ViewComponent.StopAutoPlay();
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.Destroy();
                         ViewComponent = null;
                     }
                     break;

@@ -853,7 +853,7 @@ namespace BririBex {
 						// An avatar value of "-" is treated like an empty one and no texture is
 						// loaded.
 						if (!string.IsNullOrEmpty(view_player_image[i])&&!view_player_image[i].Equals("-")) {
-							RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(userInfo[i].Find("wxImg").gameObject, view_player_image[i], -1);
+							RALREVANLoadWebTexture.Instance.LoadTexture2D(userInfo[i].Find("wxImg").gameObject, view_player_image[i], -1);
 						}
 					}
 				}

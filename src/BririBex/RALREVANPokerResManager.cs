@@ -39,7 +39,7 @@ namespace BririBex
 
 
         //更新texture资源
-        public void Prog_StartLoading(Action<bool> callBack)
+        public void StartLoading(Action<bool> callBack)
         {
             // Assigning replaces any handler added through finish, so only this callback
             // fires for this run.
@@ -58,16 +58,16 @@ namespace BririBex
             RALREVANDownloadManager.instance.block = true;
             foreach (RALREVANTextureResObject texture in _textureDic.Values)
             {
-                texture.StartDownload(Prog_TextureResLoadFinish);
+                texture.StartDownload(TextureResLoadFinish);
             }
             RALREVANDownloadManager.instance.block = false;
         }
 
-        private void Prog_TextureResLoadFinish(string name)
+        private void TextureResLoadFinish(string name)
         {
             _iCurrtindex += 1;
-            // Completion is counted against the number of list lines from the last Prog_Init; an
-            // empty list is reported finished by Prog_StartLoading. A second finish past the count
+            // Completion is counted against the number of list lines from the last Init; an
+            // empty list is reported finished by StartLoading. A second finish past the count
             // never fires it again.
             if (_iCurrtindex == _staticCount && _finish != null)
             {
@@ -78,7 +78,7 @@ namespace BririBex
         /// <summary>
         /// 初始化配置
         /// </summary>
-        public List<RALREVANUpdateAsset> Prog_Init()
+        public List<RALREVANUpdateAsset> Init()
         {
             // Each call rebuilds the table, so textures loaded earlier are dropped from it.
             _textureDic.Clear();
@@ -119,9 +119,9 @@ namespace BririBex
         /// </summary>
         /// <param name="name"></param>
         /// <returns></returns>
-        public Texture Prog_GetCurTextureByName(string name)
+        public Texture GetCurTextureByName(string name)
         {
-            // Returns null for an unknown name or before Prog_Init. It also returns null when the
+            // Returns null for an unknown name or before Init. It also returns null when the
             // entry exists but its texture has not loaded yet.
             Texture res = null;
             if (_textureDic != null && _textureDic.Count > 0 && _textureDic.ContainsKey(name))

@@ -32,10 +32,10 @@ namespace BririBex
 			}
 			// Releases the locks left by login and by the room screen, so the loading view is not
 			// blocked.
-			SSWYUIMask.Instance.Prog_UnLock ("elteno login");
-			SSWYUILoading.Instance.Prog_Hide ("elteno login");
-			SSWYUIMask.Instance.Prog_UnLock ("RoomMediator");
-			SSWYUILoading.Instance.Prog_Hide ("RoomMediator");
+			SSWYUIMask.Instance.UnLock ("elteno login");
+			SSWYUILoading.Instance.Hide ("elteno login");
+			SSWYUIMask.Instance.UnLock ("RoomMediator");
+			SSWYUILoading.Instance.Hide ("RoomMediator");
 			ClientMessageEvent.InitComplete = false;
 			TableMessageEvent.InitTableComplete = true;
 			RALREVANInputMng.instance.Stop ("quick start");
@@ -58,24 +58,24 @@ namespace BririBex
 				a.__Gen_Delegate_Imp2 (this);
 				return;
 			}
-			SSWYUILoading.Instance.Prog_Hide ("login match");
-			SSWYUIMask.Instance.Prog_UnLock ("login match");
-			SSWYUILoading.Instance.Prog_Hide ("LoginFriendTable");
-			SSWYUIMask.Instance.Prog_UnLock ("LoginFriendTable");
+			SSWYUILoading.Instance.Hide ("login match");
+			SSWYUIMask.Instance.UnLock ("login match");
+			SSWYUILoading.Instance.Hide ("LoginFriendTable");
+			SSWYUIMask.Instance.UnLock ("LoginFriendTable");
 			RALREVANTopPriceMatchMController topPriceMatchMediator;
 			topPriceMatchMediator = (RALREVANTopPriceMatchMController)GameFacade.Instance.RetrieveMediator ("TopPriceMatchMediator");
 			topPriceMatchMediator.ClearJoinMatchState ();
-			SSWYUIMask.Instance.Prog_SetMaskAlpha (255);
+			SSWYUIMask.Instance.SetMaskAlpha (255);
 			RALREVANGamePController g;
 			g = (RALREVANGamePController)GameFacade.Instance.RetrieveProxy ("GameProxy");
 			// The game object is built only when no scene exists yet. Init and Load run every
 			// time.
 			if ((Main.instance.scene == null))
-				g.CurGame.Prog_Constructor ();
-			g.CurGame.Prog_InitLoadList ();
-			g.CurGame.Prog_Load ();
-			SSWYUILoading.Instance.Prog_Hide ("newwork");
-			SSWYUIMask.Instance.Prog_UnLock ("newwork");
+				g.CurGame.Constructor ();
+			g.CurGame.InitLoadList ();
+			g.CurGame.Load ();
+			SSWYUILoading.Instance.Hide ("newwork");
+			SSWYUIMask.Instance.UnLock ("newwork");
 			// The emoji panel is shown only at friend tables.
 			if (((g).IsFriendTable == true))
 				GameFacade.Instance.SendNotification ("EmoJiMediatorshow");

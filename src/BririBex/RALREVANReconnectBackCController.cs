@@ -17,7 +17,7 @@ namespace BririBex
 				// buttons are enabled again.
 				SendNotification("AlertMediatorexitalert");
 				
-				gamepro.CurGame.Prog_ReConnectCallBack(System.Convert.ToInt32(notification.Body));
+				gamepro.CurGame.ReConnectCallBack(System.Convert.ToInt32(notification.Body));
 				
 				SendNotification("ChallengTaskMediatorsetbuttonstate", true);
 			}

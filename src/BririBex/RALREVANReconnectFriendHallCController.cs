@@ -25,8 +25,8 @@ namespace BririBex
 
 			// The retry mask and loader are released first, so a new lock taken by a branch below
 			// is the only one left.
-			SSWYUIMask.Instance.Prog_UnLock("friend table server try again");
-			SSWYUILoading.Instance.Prog_Hide("friend table server try again");
+			SSWYUIMask.Instance.UnLock("friend table server try again");
+			SSWYUILoading.Instance.Hide("friend table server try again");
 
 			// Pending requests resume only outside a game scene; inside one, nothing here runs,
 			// including the club reconnect at the end.
@@ -85,8 +85,8 @@ namespace BririBex
 						RALREVANPlayBackPController playbackproxy = GameFacade.Instance.RetrieveProxy("PlayBackProxy") as RALREVANPlayBackPController;
 						if (!string.IsNullOrEmpty(playbackproxy.extern_video_code))
 						{
-							SSWYUIMask.Instance.Prog_Lock("fast start playback");
-							SSWYUILoading.Instance.Prog_Show("fast start playback");
+							SSWYUIMask.Instance.Lock("fast start playback");
+							SSWYUILoading.Instance.Show("fast start playback");
 							int ret = FrdGameRecList.StartGetGameRecPartVideo(playbackproxy.extern_video_code);
 							GameFacade.Instance.SendNotification("AlertMediatorexitalertpublic");
 						}
@@ -98,8 +98,8 @@ namespace BririBex
 				}
 				else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.GetCreateRoomClubList)
 				{
-					SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
-					SSWYUILoading.Instance.Prog_Hide("openfriendclub");
+					SSWYUIMask.Instance.UnLock("openfriendclub");
+					SSWYUILoading.Instance.Hide("openfriendclub");
 					if (err_code==0)
 					{
 						SendNotification("RoomMediatorrefresh club data");
@@ -111,8 +111,8 @@ namespace BririBex
 				}
 				else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.OpenClub)
 				{
-					SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
-					SSWYUILoading.Instance.Prog_Hide("openfriendclub");
+					SSWYUIMask.Instance.UnLock("openfriendclub");
+					SSWYUILoading.Instance.Hide("openfriendclub");
 					// Unlike the other branches, this one tests err_code > 0, so a negative code
 					// is treated as success and opens the club.
 					if (err_code > 0)
@@ -126,14 +126,14 @@ namespace BririBex
 				}
 				else if (RALREVANRoomPController.iReconnectFriendHallState == (int)PureFriendHallNetWorkState.ExitClub)
 				{
-					SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
-					SSWYUILoading.Instance.Prog_Hide("openfriendclub");
+					SSWYUIMask.Instance.UnLock("openfriendclub");
+					SSWYUILoading.Instance.Hide("openfriendclub");
 					if (err_code == 0)
 					{
 						// The mask is locked again right after being unlocked above, so it stays
 						// up while the exit-club request is in flight.
-						SSWYUIMask.Instance.Prog_Lock("openfriendclub",99);
-						SSWYUILoading.Instance.Prog_Show("openfriendclub");
+						SSWYUIMask.Instance.Lock("openfriendclub",99);
+						SSWYUILoading.Instance.Show("openfriendclub");
 						int i = FrdClub.ClickExitClub(RALREVANRoomPController.iCurrentClubId);
 					}
 					else
@@ -172,8 +172,8 @@ namespace BririBex
 
 		void FriendClubError()
 		{
-			SSWYUIMask.Instance.Prog_UnLock("FriendClubMediator");
-			SSWYUILoading.Instance.Prog_Hide("FriendClubMediator");
+			SSWYUIMask.Instance.UnLock("FriendClubMediator");
+			SSWYUILoading.Instance.Hide("FriendClubMediator");
 			RALREVANFriendClubPController proxy = GameFacade.Instance.RetrieveProxy("FriendClubProxy")as RALREVANFriendClubPController;
 			if (proxy.isActive)
 			{
@@ -195,10 +195,10 @@ namespace BririBex
 
 		void networkTryAgain()
 		{
-			SSWYUIMask.Instance.Prog_Lock("friend table server try again",99);
-			SSWYUILoading.Instance.Prog_Show("friend table server try again");
+			SSWYUIMask.Instance.Lock("friend table server try again",99);
+			SSWYUILoading.Instance.Show("friend table server try again");
 			RALREVANRoomPController roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-			roomproxy.Prog_LoginFriendRoomHall();
+			roomproxy.LoginFriendRoomHall();
 		}
 
 		/// <summary>
@@ -212,20 +212,20 @@ namespace BririBex
 					RALREVANTextManager.Instance.GetByID("260006"), RALREVANTextManager.Instance.GetByID("130003"),
 					doNotTryAgain, networkTryAgain, BtnColor.red, BtnColor.green, false));
 
-			SSWYUIMask.Instance.Prog_UnLock("fast start playback");
-			SSWYUILoading.Instance.Prog_Hide("fast start playback");
-			SSWYUIMask.Instance.Prog_UnLock("FriendClubMediator");
-			SSWYUILoading.Instance.Prog_Hide("FriendClubMediator");
-			SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget all record");
-			SSWYUILoading.Instance.Prog_Hide("RecordMediatorget all record");
-			SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget detail record");
-			SSWYUILoading.Instance.Prog_Hide("RecordMediatorget detail record");
-			SSWYUIMask.Instance.Prog_UnLock("RecordMediatorshow record by video code");
-			SSWYUILoading.Instance.Prog_Hide("RecordMediatorshow record by video code");
-			SSWYUIMask.Instance.Prog_UnLock("friend table server try again");
-			SSWYUILoading.Instance.Prog_Hide("friend table server try again");
-			SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
-			SSWYUILoading.Instance.Prog_Hide("openfriendclub");
+			SSWYUIMask.Instance.UnLock("fast start playback");
+			SSWYUILoading.Instance.Hide("fast start playback");
+			SSWYUIMask.Instance.UnLock("FriendClubMediator");
+			SSWYUILoading.Instance.Hide("FriendClubMediator");
+			SSWYUIMask.Instance.UnLock("RecordMediatorget all record");
+			SSWYUILoading.Instance.Hide("RecordMediatorget all record");
+			SSWYUIMask.Instance.UnLock("RecordMediatorget detail record");
+			SSWYUILoading.Instance.Hide("RecordMediatorget detail record");
+			SSWYUIMask.Instance.UnLock("RecordMediatorshow record by video code");
+			SSWYUILoading.Instance.Hide("RecordMediatorshow record by video code");
+			SSWYUIMask.Instance.UnLock("friend table server try again");
+			SSWYUILoading.Instance.Hide("friend table server try again");
+			SSWYUIMask.Instance.UnLock("openfriendclub");
+			SSWYUILoading.Instance.Hide("openfriendclub");
 
 		}
 
@@ -240,14 +240,14 @@ namespace BririBex
 			playbackproxy.extern_video_code = string.Empty;
 			RALREVANRoomPController.iGetRecordID = 0;
 			RALREVANRoomPController.sVideoCode = string.Empty;
-			SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget all record");
-			SSWYUILoading.Instance.Prog_Hide("RecordMediatorget all record");
-			SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget detail record");
-			SSWYUILoading.Instance.Prog_Hide("RecordMediatorget detail record");
-			SSWYUIMask.Instance.Prog_UnLock("RecordMediatorshow record by video code");
-			SSWYUILoading.Instance.Prog_Hide("RecordMediatorshow record by video code");
-			SSWYUIMask.Instance.Prog_UnLock("friend table server try again");
-			SSWYUILoading.Instance.Prog_Hide("friend table server try again");
+			SSWYUIMask.Instance.UnLock("RecordMediatorget all record");
+			SSWYUILoading.Instance.Hide("RecordMediatorget all record");
+			SSWYUIMask.Instance.UnLock("RecordMediatorget detail record");
+			SSWYUILoading.Instance.Hide("RecordMediatorget detail record");
+			SSWYUIMask.Instance.UnLock("RecordMediatorshow record by video code");
+			SSWYUILoading.Instance.Hide("RecordMediatorshow record by video code");
+			SSWYUIMask.Instance.UnLock("friend table server try again");
+			SSWYUILoading.Instance.Hide("friend table server try again");
 
 		}
 	}

@@ -39,16 +39,16 @@ namespace BririBex
 
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             this.ViewComponent = new RALREVANRecordVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Record));
-            this.ViewComponent.loadFinish += Prog_LoadFinish;
+            this.ViewComponent.loadFinish += LoadFinish;
             this.ViewComponent.RefreshList += RefreshList;
-            this.ViewComponent.exit += Prog_Exit;
+            this.ViewComponent.exit += Exit;
             this.ViewComponent.Close += Close;
-            this.ViewComponent.Prog_Show();
+            this.ViewComponent.Show();
 
-            base.Prog_Init();
+            base.Init();
         }
 
         public override void OnRegister()
@@ -58,16 +58,16 @@ namespace BririBex
 
         public override void OnRemove()
         {
-            this.ViewComponent.loadFinish -= Prog_LoadFinish;
-            this.ViewComponent.exit -= Prog_Exit;
+            this.ViewComponent.loadFinish -= LoadFinish;
+            this.ViewComponent.exit -= Exit;
             this.ViewComponent.RefreshList -= RefreshList;
             this.ViewComponent.Close -= Close;
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         public RALREVANRecordVController ViewComponent
@@ -91,9 +91,9 @@ namespace BririBex
                 if (notification.Name.Equals(SHOW)
                     || notification.Name.Equals(SHOWCLUBRECORD))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             // Anything that arrives during loading is dropped, not queued.
@@ -105,12 +105,12 @@ namespace BririBex
             {
                 case LOAD:
                     {
-                        Prog_Init();
+                        Init();
                         break;
                     }
                 case SHOW:
                     {
-                        this.ViewComponent.Prog_Show();
+                        this.ViewComponent.Show();
                         // Personal history comes from the stored friend-game list; club history
                         // arrives in the notification body.
                         this.ViewComponent.ShowRecord(FrdGameRecList.GetFrdGameRecList());
@@ -119,7 +119,7 @@ namespace BririBex
                     }
                 case SHOWCLUBRECORD:
                     {
-                        this.ViewComponent.Prog_Show();
+                        this.ViewComponent.Show();
                         List<FrdGameRecObj> RecordList = null;
                         if (notification.Body != null)
                         {
@@ -133,14 +133,14 @@ namespace BririBex
                     }
                 case HIDE:
                     {
-                        this.ViewComponent.Prog_Hide();
+                        this.ViewComponent.Hide();
                         break;
                     }
                 case SHOWDETAILRECORD:
                     {
                         if (this.ViewComponent != null)
                         {
-                            this.ViewComponent.Prog_ShowDetailRecord();
+                            this.ViewComponent.ShowDetailRecord();
                         }
                         break;
                     }
@@ -148,7 +148,7 @@ namespace BririBex
                     {
                         if (this.ViewComponent != null)
                         {
-                            this.ViewComponent.Prog_ShowAllRecord();
+                            this.ViewComponent.ShowAllRecord();
                         }                        
                         break;
                     }
@@ -162,7 +162,7 @@ namespace BririBex
                         if(this.ViewComponent!=null)
                         {
                             // The body is passed on as text, so it must not be null.
-                            this.ViewComponent.Prog_startGetGameRecordVideo(notification.Body.ToString());
+                            this.ViewComponent.startGetGameRecordVideo(notification.Body.ToString());
                         }                                        
                     }
                     break;
@@ -185,7 +185,7 @@ namespace BririBex
                 RALREVANFriendClubPController proxy = (RALREVANFriendClubPController)GameFacade.Instance.RetrieveProxy("FriendClubProxy");
                 proxy.currentPageRecord = 0;
                 SendNotification("ShareMediatorcloseshareui");
-                this.ViewComponent.Prog_Destroy();
+                this.ViewComponent.Destroy();
                 this.ViewComponent = null;
             }
         }
@@ -198,7 +198,7 @@ namespace BririBex
             
         }
        
-        private void Prog_Exit(GameObject go)
+        private void Exit(GameObject go)
         {
             SendNotification(DESTROY);
         }

@@ -76,11 +76,11 @@ namespace BririBex
 			EffectButtonEvent.SetButtonCallBack(this.clubBtn_PageDown.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.OnPageDown), false);
 			this._btnLook = this._panelDetailRecord.Find("Btn_OtherRecord");
 			EffectButtonEvent.Get(this._btnLook.gameObject).SetTarget(this._btnLook.gameObject);
-			EffectButtonEvent.Get(this._btnLook.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_openLook));
+			EffectButtonEvent.Get(this._btnLook.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.openLook));
 			this._btnLook.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130246");
 			this._btnBack = this._panelDetailRecord.Find("BtnClose");
 			EffectButtonEvent.Get(this._btnBack.gameObject).SetTarget(this._btnBack.gameObject);
-			EffectButtonEvent.Get(this._btnBack.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_Back));
+			EffectButtonEvent.Get(this._btnBack.gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Back));
 			this.goDetailItem = this._panelDetailRecord.Find("PlayList/baseitem").gameObject;
 			this.goDetailItem.gameObject.SetActive(false);
 			this._panelDetailRecord.Find("PlayList").GetComponent<UIScrollView>().disableDragIfFits = true;
@@ -172,15 +172,15 @@ namespace BririBex
 			this.uilTip = t.Find("lab_tip").GetComponent<UILabel>();
 			this.uilTip.text = RALREVANTextManager.Instance.GetByID("130213");
 			transform = t.Find("BtnClose");
-			EffectButtonEvent.SetButtonCallBack(transform.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_Exit), false);
+			EffectButtonEvent.SetButtonCallBack(transform.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.Exit), false);
 			transform2 = t.Find("Btn_OtherRecord");
-			EffectButtonEvent.SetButtonCallBack(transform2.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_openLook), false);
+			EffectButtonEvent.SetButtonCallBack(transform2.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.openLook), false);
 			transform2.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("130246");
 			t.Find("RecordList").GetComponent<UIScrollView>().disableDragIfFits = true;
 			t.Find("RecordList/Grid").GetComponent<UIGrid>().sorting = UIGrid.Sorting.Custom;
 			// The close button is also registered with the input manager, using the same exit
 			// handler.
-			RALREVANInputMng.instance.Add(transform.gameObject, new Action<GameObject>(this.Prog_Exit));
+			RALREVANInputMng.instance.Add(transform.gameObject, new Action<GameObject>(this.Exit));
 		}
 
 		public void InitList(Transform t)
@@ -239,11 +239,11 @@ namespace BririBex
 				obj2.name = string.Empty + num3;
 				obj2.transform.Find("GlassMask").GetComponent<UIDragScrollView>().scrollView = component;
 				obj4 = obj2.transform.Find("Btn_Record").gameObject;
-				EffectButtonEvent.SetButtonCallBack(obj4, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_openDetail), false);
+				EffectButtonEvent.SetButtonCallBack(obj4, false, new ButtonEvent.VoidDelegatePressFinish(this.openDetail), false);
 				obj5 = this.lAllRecordList[num3];
 				obj2.transform.Find("Lab_GameType").GetComponent<UILabel>().text = this.createProxy.GetGameName(obj5.gameid) + "（" + obj5.gamecount + "/" + obj5.part_num + "局）";
 				obj2.transform.Find("Lab_RoomNum").GetComponent<UILabel>().text = obj5.roomnum;
-				obj2.transform.Find("Lab_Time").GetComponent<UILabel>().text = this.Prog_changeTimeFormat(obj5.game_time);
+				obj2.transform.Find("Lab_Time").GetComponent<UILabel>().text = this.changeTimeFormat(obj5.game_time);
 				num4 = obj5.site_count;
 				num5 = 0;
 				// Every row has five player slots, Player0 to Player4. All five are hidden first,
@@ -276,7 +276,7 @@ namespace BririBex
 					}
 					obj2.transform.Find("Player" + num6 + "/Lab_Name").GetComponent<UILabel>().text = obj5.player_uname[num6];
 					obj2.transform.Find("Player" + num6 + "/Lab_PlayerId").GetComponent<UILabel>().text = "ID:" + obj5.player_uid[num6];
-					this.Prog_SetWxHeadIcon(obj2.transform.Find("Player" + num6 + "/HeadIcon/headimg").gameObject, obj5.player_image[num6]);
+					this.SetWxHeadIcon(obj2.transform.Find("Player" + num6 + "/HeadIcon/headimg").gameObject, obj5.player_image[num6]);
 					// Scores are colour-tagged with an NGUI colour prefix: a positive score gets a
 					// green tag and a plus sign, zero gets white, and a negative score gets red.
 					if (obj5.player_score[num6] > 0)
@@ -388,7 +388,7 @@ namespace BririBex
 		/// today, and "yyyy-MM-dd HH:mm" for anything else. For example, a record from 23:10 of the
 		/// previous day shows as "昨天 23:10". Convert.ToDateTime throws on text it cannot parse.
 		/// </summary>
-		private string Prog_changeTimeFormat(string date)
+		private string changeTimeFormat(string date)
 		{
 			DateTime time = DateTime.Now;
 			DateTime time2 = Convert.ToDateTime(date);
@@ -410,13 +410,13 @@ namespace BririBex
 			return str;
 		}
 
-		private void Prog_SetWxHeadIcon(GameObject go, string sURL)
+		private void SetWxHeadIcon(GameObject go, string sURL)
 		{
 			string sHeadImgUrl = sURL;
 			PureSingleton<TordaTia.RALREVANUtilityTools>.Instance.LoadHeadImg(sHeadImgUrl, go, TordaTia.IMGSIZE.Small);
 		}
 
-		private void Prog_Exit(GameObject go)
+		private void Exit(GameObject go)
 		{
 			this._panelAllRecord.gameObject.SetActive(false);
 			this._panelAllClubRecord.gameObject.SetActive(false);
@@ -428,7 +428,7 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_openDetail(GameObject go)
+		private void openDetail(GameObject go)
 		{
 			int num;
 			RALREVANRoomPController controller;
@@ -436,31 +436,31 @@ namespace BririBex
 			// the record's position in lAllRecordList. Renaming rows, or parenting
 			// Btn_Record elsewhere, breaks this parse.
 			this.iAllRecordIndex = Convert.ToInt32(go.transform.parent.name);
-			SSWYUIMask.Instance.Prog_Lock("RecordMediatorget detail record", 0x63);
-			SSWYUILoading.Instance.Prog_Show("RecordMediatorget detail record");
+			SSWYUIMask.Instance.Lock("RecordMediatorget detail record", 0x63);
+			SSWYUILoading.Instance.Show("RecordMediatorget detail record");
 			// The static fields below are set whether or not the request starts. The friend hall
 			// login runs only when StartGetGameRecPartInfo returns a positive value.
 			num = FrdGameRecList.StartGetGameRecPartInfo(this.lAllRecordList[this.iAllRecordIndex].recid);
 			// State 2 goes with a record id, for opening per-round details.
-			// Prog_startGetGameRecordVideo uses state 3 with a replay code.
+			// startGetGameRecordVideo uses state 3 with a replay code.
 			RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.GetGameRecPartInfo;
 			RALREVANRoomPController.iGetRecordID = this.lAllRecordList[this.iAllRecordIndex].recid;
 			if (num > 0)
 			{
 				controller = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-				controller.Prog_LoginFriendRoomHall();
+				controller.LoginFriendRoomHall();
 			}
 		}
 
-		private void Prog_openShare(GameObject go)
+		private void openShare(GameObject go)
 		{
 			RALREVANSharePController controller;
 			string str;
 			int num;
 			int num2;
-			// The round index is parsed from the detail row's name, set in Prog_InitDetailRecord.
+			// The round index is parsed from the detail row's name, set in InitDetailRecord.
 			// The room data comes from iAllRecordIndex, which was set by the last
-			// Prog_openDetail.
+			// openDetail.
 			this.iDetailRecordIndex = Convert.ToInt32(go.transform.parent.name);
 			controller = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
 			str = string.Empty;
@@ -478,38 +478,38 @@ namespace BririBex
 				num2++;
 			}
 			controller.copyType = (int)SharePokerVideoType.Btn_CopyText;
-			controller.setData(this.lDetailRecordList[this.iDetailRecordIndex].part_reconum, this.createProxy.GetGameName(this.lAllRecordList[this.iAllRecordIndex].gameid), this.lAllRecordList[this.iAllRecordIndex].roomnum, this.Prog_changeTimeFormat(this.lAllRecordList[this.iAllRecordIndex].game_time), str, this.lAllRecordList[this.iAllRecordIndex].recid.ToString());
+			controller.setData(this.lDetailRecordList[this.iDetailRecordIndex].part_reconum, this.createProxy.GetGameName(this.lAllRecordList[this.iAllRecordIndex].gameid), this.lAllRecordList[this.iAllRecordIndex].roomnum, this.changeTimeFormat(this.lAllRecordList[this.iAllRecordIndex].game_time), str, this.lAllRecordList[this.iAllRecordIndex].recid.ToString());
 			controller.InitShareVedioCode();
 		}
 
-		private void Prog_openLook(GameObject go)
+		private void openLook(GameObject go)
 		{
 			this._panel_Look.gameObject.SetActive(true);
-			this.Prog_InitLook();
+			this.InitLook();
 		}
 
-		private void Prog_closeLook(GameObject go)
+		private void closeLook(GameObject go)
 		{
 			this._panel_Look.gameObject.SetActive(false);
 		}
 
-		private void Prog_openReplay(GameObject go)
+		private void openReplay(GameObject go)
 		{
-			// Reads the round index from the detail row's name, like Prog_openShare does.
+			// Reads the round index from the detail row's name, like openShare does.
 			this.iDetailRecordIndex = Convert.ToInt32(go.transform.parent.name);
 			string sVideoCode = this.lDetailRecordList[this.iDetailRecordIndex].part_reconum;
-			this.Prog_startGetGameRecordVideo(sVideoCode);
+			this.startGetGameRecordVideo(sVideoCode);
 		}
 
-		private void Prog_Back(GameObject go)
+		private void Back(GameObject go)
 		{
-			this.Prog_ShowAllRecord();
+			this.ShowAllRecord();
 		}
 
-		public void Prog_ShowAllRecord()
+		public void ShowAllRecord()
 		{
 			// Destroys any existing PlayListClone before the list panel is shown again.
-			this.Prog_HideDetailRecord();
+			this.HideDetailRecord();
 			if (this.isFromClub)
 			{
 				this._panelAllClubRecord.gameObject.SetActive(true);
@@ -520,16 +520,16 @@ namespace BririBex
 			}
 		}
 
-		public void Prog_ShowDetailRecord()
+		public void ShowDetailRecord()
 		{
 			// The old clone is destroyed before a new one is built, so repeat calls do not stack
 			// lists.
-			this.Prog_HideDetailRecord();
-			this.Prog_InitDetailRecord();
+			this.HideDetailRecord();
+			this.InitDetailRecord();
 			this._panelDetailRecord.gameObject.SetActive(true);
 		}
 
-		private void Prog_HideDetailRecord()
+		private void HideDetailRecord()
 		{
 			Transform transform;
 			if (this._view != null)
@@ -554,7 +554,7 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_InitDetailRecord()
+		private void InitDetailRecord()
 		{
 			int num;
 			GameObject obj2;
@@ -587,12 +587,12 @@ namespace BririBex
 			obj3 = this.lAllRecordList[this.iAllRecordIndex];
 			this._panelDetailRecord.Find("RoomInfo/Lab_RoomNum").GetComponent<UILabel>().text = obj3.roomnum;
 			this._panelDetailRecord.Find("RoomInfo/Lab_GameType").GetComponent<UILabel>().text = this.createProxy.GetGameName(obj3.gameid) + "（" + obj3.gamecount + "/" + obj3.part_num + "局）";
-			this._panelDetailRecord.Find("RoomInfo/Lab_Time").GetComponent<UILabel>().text = this.Prog_changeTimeFormat(obj3.game_time);
+			this._panelDetailRecord.Find("RoomInfo/Lab_Time").GetComponent<UILabel>().text = this.changeTimeFormat(obj3.game_time);
 			num2 = 0;
 			while (num2 < num)
 			{
 				this.goTemp = UnityEngine.Object.Instantiate<GameObject>(this.goDetailItem);
-				// The row name is the round index, which Prog_openShare and Prog_openReplay parse
+				// The row name is the round index, which openShare and openReplay parse
 				// back.
 				this.goTemp.name = string.Empty + num2;
 				this.goTemp.transform.parent = obj2.transform.Find("Grid");
@@ -602,7 +602,7 @@ namespace BririBex
 				this.goTemp.transform.Find("GlassMask").GetComponent<UIDragScrollView>().scrollView = scrollView;
 				obj4 = this.goTemp.transform.Find("Btn_Share").gameObject;
 				EffectButtonEvent.Get(obj4).SetTarget(obj4);
-				EffectButtonEvent.Get(obj4).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_openShare));
+				EffectButtonEvent.Get(obj4).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.openShare));
 				if (obj3.gameid.Equals("lrmj"))
 				{
 					obj4.gameObject.SetActive(false);
@@ -610,7 +610,7 @@ namespace BririBex
 				obj4.gameObject.SetActive(false);
 				obj4 = this.goTemp.transform.Find("Btn_Replay").gameObject;
 				EffectButtonEvent.Get(obj4).SetTarget(obj4);
-				EffectButtonEvent.Get(obj4).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_openReplay));
+				EffectButtonEvent.Get(obj4).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.openReplay));
 				if (obj3.gameid.Equals("lrmj"))
 				{
 					obj4.gameObject.SetActive(false);
@@ -637,7 +637,7 @@ namespace BririBex
 					this.goTemp.transform.Find("Player" + num5).gameObject.SetActive(true);
 					this.goTemp.transform.Find("Player" + num5 + "/Lab_Name").GetComponent<UILabel>().text = obj3.player_uname[num5];
 					this.goTemp.transform.Find("Player" + num5 + "/Lab_PlayerId").GetComponent<UILabel>().text = "ID:" + obj3.player_uid[num5];
-					this.Prog_SetWxHeadIcon(this.goTemp.transform.Find("Player" + num5 + "/HeadIcon/headimg").gameObject, obj3.player_image[num5]);
+					this.SetWxHeadIcon(this.goTemp.transform.Find("Player" + num5 + "/HeadIcon/headimg").gameObject, obj3.player_image[num5]);
 					if (item.part_score[num5] > 0)
 					{
 						this.goTemp.transform.Find("Player" + num5 + "/Lab_Score").gameObject.SetActive(true);
@@ -666,11 +666,11 @@ namespace BririBex
 				num2++;
 			}
 			// Registers the back handler with the input manager each time the details are built.
-			RALREVANInputMng.instance.Add(this._btnBack.gameObject, new Action<GameObject>(this.Prog_Back));
+			RALREVANInputMng.instance.Add(this._btnBack.gameObject, new Action<GameObject>(this.Back));
 			obj2.SetActive(true);
 		}
 
-		private void Prog_InitLook()
+		private void InitLook()
 		{
 			int num;
 			Transform transform;
@@ -684,28 +684,28 @@ namespace BririBex
 			while (num < 0xc)
 			{
 				transform = this._panel_Look.Find("keyboard").GetChild(num);
-				UIEventListener.Get(transform.gameObject).onClick = new UIEventListener.VoidDelegate(this.Prog_KeyCodeBtnEvent);
+				UIEventListener.Get(transform.gameObject).onClick = new UIEventListener.VoidDelegate(this.KeyCodeBtnEvent);
 				num++;
 			}
 			obj2 = this._panel_Look.transform.Find("keyCode/Btn_Replay").gameObject;
 			EffectButtonEvent.Get(obj2).SetTarget(obj2);
-			EffectButtonEvent.Get(obj2).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_LookReplay));
+			EffectButtonEvent.Get(obj2).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.LookReplay));
 			obj2 = this._panel_Look.transform.Find("BtnClose").gameObject;
 			EffectButtonEvent.Get(obj2).SetTarget(obj2);
-			EffectButtonEvent.Get(obj2).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_closeLook));
-			RALREVANInputMng.instance.Add(obj2.gameObject, new Action<GameObject>(this.Prog_closeLook));
+			EffectButtonEvent.Get(obj2).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.closeLook));
+			RALREVANInputMng.instance.Add(obj2.gameObject, new Action<GameObject>(this.closeLook));
 			// Removing the handler before adding it keeps one subscription, because this method
 			// runs on every open of the code panel.
-			UIEventListener.Get(this._panel_Look.transform.Find("keyCode/Input").gameObject).onSelect -= new UIEventListener.BoolDelegate(this.Prog_SelectInput);
-			UIEventListener.Get(this._panel_Look.transform.Find("keyCode/Input").gameObject).onSelect += new UIEventListener.BoolDelegate(this.Prog_SelectInput);
+			UIEventListener.Get(this._panel_Look.transform.Find("keyCode/Input").gameObject).onSelect -= new UIEventListener.BoolDelegate(this.SelectInput);
+			UIEventListener.Get(this._panel_Look.transform.Find("keyCode/Input").gameObject).onSelect += new UIEventListener.BoolDelegate(this.SelectInput);
 			this._panel_Look.transform.Find("keyCode/Input").GetComponent<UIInput>().value = string.Empty;
 			this.uilVideoCode.transform.parent.Find("Label").gameObject.SetActive(true);
-			// Input is capped at 10 characters, the same limit Prog_InputKeyCodeNum applies to the
+			// Input is capped at 10 characters, the same limit InputKeyCodeNum applies to the
 			// label.
 			this._panel_Look.transform.Find("keyCode/Input").GetComponent<UIInput>().characterLimit = 10;
 		}
 
-		private void Prog_KeyCodeBtnEvent(GameObject go)
+		private void KeyCodeBtnEvent(GameObject go)
 		{
 			string name = go.transform.name;
 			// The eighth character is taken from every button name before the name is checked. For
@@ -719,21 +719,21 @@ namespace BririBex
 				{
 					if (str2 == "Btn_delete")
 					{
-						this.Prog_InputKeyCodeDelete();
+						this.InputKeyCodeDelete();
 					}
 					else if (str2 == "Btn_reinput")
 					{
-						this.Prog_InputKeyCodeReinput();
+						this.InputKeyCodeReinput();
 					}
 				}
 				else
 				{
-					this.Prog_InputKeyCodeNum(num);
+					this.InputKeyCodeNum(num);
 				}
 			}
 		}
 
-		private void Prog_InputKeyCodeNum(string num)
+		private void InputKeyCodeNum(string num)
 		{
 			// Further digits are ignored once the code reaches 10 characters. The hidden UIInput
 			// mirrors the label text.
@@ -749,7 +749,7 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_InputKeyCodeDelete()
+		private void InputKeyCodeDelete()
 		{
 			if (this.uilVideoCode.text.Length > 0)
 			{
@@ -763,18 +763,18 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_InputKeyCodeReinput()
+		private void InputKeyCodeReinput()
 		{
 			this.uilVideoCode.text = string.Empty;
 			this.uilVideoCode.transform.parent.Find("Label").gameObject.SetActive(true);
 			this._panel_Look.transform.Find("keyCode/Input").GetComponent<UIInput>().value = this.uilVideoCode.text;
 		}
 
-		private void Prog_ShareToWX(GameObject go)
+		private void ShareToWX(GameObject go)
 		{
 			string str2;
 			string str3;
-			if (!this.Prog_isCanShare())
+			if (!this.isCanShare())
 			{
 				RALREVANAlertInfo data = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350082"), RALREVANTextManager.Instance.GetByID("350083"), RALREVANTextManager.Instance.GetByID("350084"));
 				GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", data);
@@ -782,7 +782,7 @@ namespace BririBex
 			else
 			{
 				string str5;
-				Texture2D tex = (Texture2D) RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_10");
+				Texture2D tex = (Texture2D) RALREVANShareIconResManager.Instance.GetCurTextureByName("share_10");
 				GameRoom curGameRoom = GameClient.GetCurGameRoom();
 				string str = string.Empty;
 				string tg_code = FriendYhCode.tg_code;
@@ -798,14 +798,14 @@ namespace BririBex
 			}
 		}
 
-		private bool Prog_isCanShare()
+		private bool isCanShare()
 		{
 			return false;
 		}
 
-		private void Prog_CopyCode(GameObject go)
+		private void CopyCode(GameObject go)
 		{
-			if (!this.Prog_isCanShare())
+			if (!this.isCanShare())
 			{
 				RALREVANAlertInfo data = new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350082"), RALREVANTextManager.Instance.GetByID("350083"), RALREVANTextManager.Instance.GetByID("350084"));
 				GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", data);
@@ -821,24 +821,24 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_LookReplay(GameObject go)
+		private void LookReplay(GameObject go)
 		{
 			// Nothing happens on an empty code.
 			if (!string.IsNullOrEmpty(this.uilVideoCode.text))
 			{
-				this.Prog_startGetGameRecordVideo(this.uilVideoCode.text);
+				this.startGetGameRecordVideo(this.uilVideoCode.text);
 			}
 		}
 
-		public void Prog_startGetGameRecordVideo(string videoCode)
+		public void startGetGameRecordVideo(string videoCode)
 		{
 			int num;
 			RALREVANRoomPController controller;
 			if (!string.IsNullOrEmpty(videoCode))
 			{
 				// The mask and the loading indicator are shown under the same key string.
-				SSWYUIMask.Instance.Prog_Lock("RecordMediatorshow record by video code", 0x63);
-				SSWYUILoading.Instance.Prog_Show("RecordMediatorshow record by video code");
+				SSWYUIMask.Instance.Lock("RecordMediatorshow record by video code", 0x63);
+				SSWYUILoading.Instance.Show("RecordMediatorshow record by video code");
 				num = FrdGameRecList.StartGetGameRecPartVideo(videoCode);
 				// State 3 goes with a replay code in sVideoCode. The login runs only when
 				// StartGetGameRecPartVideo returns a positive value.
@@ -847,12 +847,12 @@ namespace BririBex
 				if (num > 0)
 				{
 					controller = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-					controller.Prog_LoginFriendRoomHall();
+					controller.LoginFriendRoomHall();
 				}
 			}
 		}
 
-		private void Prog_SelectInput(GameObject go, bool state)
+		private void SelectInput(GameObject go, bool state)
 		{
 			// While the input field is selected the placeholder stays hidden. On deselect, the
 			// placeholder is shown only if the label is empty.

@@ -44,12 +44,12 @@ namespace BririBex
 
 						if (_GameRoom != null && _GameRoom.IsMatchRoom())
 						{
-							gamepro.CurGame.Prog_ReInitPlayerInfo();
+							gamepro.CurGame.ReInitPlayerInfo();
 
 							SendNotification("ChampionshipMediatorhide");
 						}
 						
-						gamepro.CurGame.Prog_RecoveryGame();
+						gamepro.CurGame.RecoveryGame();
 						
 						SendNotification("ChallengTaskMediatorupdatetaskbar");
 					}
@@ -65,13 +65,13 @@ namespace BririBex
 							// Room type 4 clears the table instead of showing the hand-end result.
 							if (_GameRoom.room_Type != (int)RALREVANGameRoomType.Championship)
 							{
-								gamepro.CurGame.Prog_RecoveryGameAtEnd(array);
+								gamepro.CurGame.RecoveryGameAtEnd(array);
 
 								var _ChallengTaskProxy = GameFacade.Instance.RetrieveProxy("ChallengTaskProxy") as RALREVANChallengTaskPController;
 								
 								if (_ChallengTaskProxy.IsGetChallenTaskIng)
 								{
-									gamepro.CurGame.Prog_ShowEmptyDesk();
+									gamepro.CurGame.ShowEmptyDesk();
 								}
 								
 								// Room type 5 also reopens the lucky box, filling the final award
@@ -90,13 +90,13 @@ namespace BririBex
 									SendNotification("openluckybox", LuckyType.Update);
 								}
 								
-								gamepro.CurGame.Prog_BackGameException();
+								gamepro.CurGame.BackGameException();
 							}
 							else
 							{
-								gamepro.CurGame.Prog_CleatTable();
+								gamepro.CurGame.CleatTable();
 								
-								gamepro.CurGame.Prog_CanInitToBankTable();
+								gamepro.CurGame.CanInitToBankTable();
 								
 								var _GamePro = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 								

@@ -28,19 +28,19 @@ namespace BririBex
             // path, at the given version.
             this._isCached = RALREVANCachingMng.IsVersionCached(RALREVANEntry.getpath + this._url, version);
         }
-        protected override void Prog_Init()
+        protected override void Init()
         {
             this._downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, this.name, this._url, this._version, UnityEngine.ThreadPriority.Low, null);
         }
-        protected override void Prog_ReInit()
+        protected override void ReInit()
         {
-            this.Prog_LoadClip();
+            this.LoadClip();
         }
-        protected override void Prog_PostProcess()
+        protected override void PostProcess()
         {
-            this.Prog_LoadClip();
+            this.LoadClip();
         }
-        private void Prog_LoadClip()
+        private void LoadClip()
         {
             // Loads the clip only once, then signals completion by name. Failures are swallowed,
             // so _finish may never fire.
@@ -85,29 +85,29 @@ namespace BririBex
                 this.Clear();
             UnityEngine.Resources.UnloadUnusedAssets();
         }
-        public void Prog_PlayBKSoundStart(bool isloop = true)
+        public void PlayBKSoundStart(bool isloop = true)
         {
-            RALREVANUnitySound.Prog_AudioPlayBkSound(this._audioClip, isloop);
+            RALREVANUnitySound.AudioPlayBkSound(this._audioClip, isloop);
         }
-        public void Prog_StopBKSound()
+        public void StopBKSound()
         {
-            RALREVANUnitySound.Prog_AudioStopBkSound();
+            RALREVANUnitySound.AudioStopBkSound();
         }
-        public void Prog_PlayBKSoundPause()
+        public void PlayBKSoundPause()
         {
-            RALREVANUnitySound.Prog_AudioPauseBkSound();
+            RALREVANUnitySound.AudioPauseBkSound();
         }
-        public void Prog_PlaySoundStart(bool isloop)
+        public void PlaySoundStart(bool isloop)
         {
-            RALREVANUnitySound.Prog_AudioPlaySound(this._audioClip, isloop);
+            RALREVANUnitySound.AudioPlaySound(this._audioClip, isloop);
         }
-        public void Prog_PlaySoundStop()
+        public void PlaySoundStop()
         {
-            RALREVANUnitySound.Prog_AudioPlayStop(this._audioClip);
+            RALREVANUnitySound.AudioPlayStop(this._audioClip);
         }
-        public void Prog_PlaySoundPause()
+        public void PlaySoundPause()
         {
-            RALREVANUnitySound.Prog_AudioPlayPause(this._audioClip);
+            RALREVANUnitySound.AudioPlayPause(this._audioClip);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace BririBex
 			// The loading view is finished one frame after all alerts close.
 			yield return new WaitForEndOfFrame();
 			
-			SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
+			SSWYUIMask.Instance.SetMaskAlpha(200);
 			
 			var loadmed = Facade.RetrieveMediator("LoadingMediator") as RALREVANLoadingMController;
 			
@@ -44,7 +44,7 @@ namespace BririBex
 			
 			if (gamepro.CurGame != null)
 			{
-				gamepro.CurGame.Prog_LoadComplete();
+				gamepro.CurGame.LoadComplete();
 			}
 			
 			// Set only after the game handles load completion, so deferred replay waits until this
@@ -62,9 +62,9 @@ namespace BririBex
 			_AlertProxy.ClearQuenevent();
 			_AlertProxy.bCanPushToMessageQuene = true;
 			
-			SSWYUIMask.Instance.Prog_UnLock("OpenWxLoginCmd");
+			SSWYUIMask.Instance.UnLock("OpenWxLoginCmd");
 			
-			SSWYUILoading.Instance.Prog_Hide("OpenWxLoginCmd");
+			SSWYUILoading.Instance.Hide("OpenWxLoginCmd");
 		}
 	}
 }

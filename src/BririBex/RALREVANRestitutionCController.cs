@@ -14,7 +14,7 @@ namespace BririBex
             
             TordaTia.RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
             // The body is sent as text, so a null body throws.
-            gameProxy.CurGame.Prog_Restitution(notification.Body.ToString());
+            gameProxy.CurGame.Restitution(notification.Body.ToString());
             ElteNo.CBase.GameRoom curRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
             //私人房竞技赛，断线重连恢复牌局后关闭GPS和分享面板
             if (curRoom.room_Type == (int)RALREVANGameRoomType.Friend)

@@ -27,21 +27,21 @@ namespace BririBex
 			base.OnRegister();
 		}
 
-		public override void Prog_Init()
+		public override void Init()
 		{
 			this.mProxy =  Facade.RetrieveProxy("RALREVANRollingBallPController") as RALREVANRollingBallPController;
 			this.ViewComponent = new RALREVANRollingBallVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.PoolBall));
-			this.ViewComponent.Prog_Show(false);
-			// Subscribed after Prog_Show(false) so completion is reported only once the view
+			this.ViewComponent.Show(false);
+			// Subscribed after Show(false) so completion is reported only once the view
 			// starts hidden.
-			this.ViewComponent.loadFinish += this.Prog_LoadFinish;
-			base.Prog_Init();
+			this.ViewComponent.loadFinish += this.LoadFinish;
+			base.Init();
 		}
 
 		public override void OnRemove()
 		{
-			// Unsubscribes the handler added in Prog_Init.
-			this.ViewComponent.loadFinish -= this.Prog_LoadFinish;
+			// Unsubscribes the handler added in Init.
+			this.ViewComponent.loadFinish -= this.LoadFinish;
 			base.OnRemove();
 		}
 
@@ -65,16 +65,16 @@ namespace BririBex
 			{
 				if (notification.Name.Equals(LOAD) || notification.Name.Equals(SHOW))
 				{
-					this.Prog_Init();
+					this.Init();
 				}
-				this.Prog_Enqueue(notification);
+				this.Enqueue(notification);
 				return;
 			}
 			switch (notification.Name)
 			{
 				case LOAD:
 				{
-					this.ViewComponent.Prog_Show(false);
+					this.ViewComponent.Show(false);
 				}
 				break;
 				case SHOW:
@@ -90,7 +90,7 @@ namespace BririBex
 				break;
 				case DESTROY:
 				{
-					this.ViewComponent.Prog_Destroy();
+					this.ViewComponent.Destroy();
 					// Cleared so IsShow reports false after destruction.
 					this.ViewComponent = null;
 				}

@@ -40,8 +40,8 @@ namespace BririBex
 				num = Convert.ToInt32(RALREVANTextManager.Instance.GetByID("2600550"));
 			}
 			PoolBall.LoginGameServer("203.0.113.10", num);
-			SSWYUILoading.Instance.Prog_Show("RALREVANRollingBallPController");
-			SSWYUIMask.Instance.Prog_Lock("RALREVANRollingBallPController", 99);
+			SSWYUILoading.Instance.Show("RALREVANRollingBallPController");
+			SSWYUIMask.Instance.Lock("RALREVANRollingBallPController", 99);
 		}
 
 		public void SendRefreshUserData()
@@ -57,8 +57,8 @@ namespace BririBex
 		public void LoginToServerResult(int op_code, int failcode, string err_msg)
 		{
 			this.SendNotification("RoomMediatorclosexyxmenu");
-			SSWYUILoading.Instance.Prog_Hide("RALREVANRollingBallPController");
-			SSWYUIMask.Instance.Prog_UnLock("RALREVANRollingBallPController");
+			SSWYUILoading.Instance.Hide("RALREVANRollingBallPController");
+			SSWYUIMask.Instance.UnLock("RALREVANRollingBallPController");
 			// op_code 0 = logged in, 1 = login failed (failcode picks the message, 2 offers the
 			// store), 2 = disconnected, 3 with failcode 1 = reconnect, 4 = exit.
 			if (op_code == 0)
@@ -66,8 +66,8 @@ namespace BririBex
 				// Input is stopped under this key here and started again in Exit.
 				RALREVANInputMng.instance.Stop("RALREVANRollingBallPController");
 				this.SendNotification("RollingBallMediatorshow");
-				SSWYUILoading.Instance.Prog_Hide("newwork");
-				SSWYUIMask.Instance.Prog_UnLock("newwork");
+				SSWYUILoading.Instance.Hide("newwork");
+				SSWYUIMask.Instance.UnLock("newwork");
 			}
 			else if (op_code == 1)
 			{
@@ -107,9 +107,9 @@ namespace BririBex
 						this.Reset();
 					}
 					this.SendNotification("RALREVANTipBoxMControllerdestroy");
-					SSWYUILoading.Instance.Prog_Show("newwork");
-					SSWYUIMask.Instance.Prog_Lock("newwork", 99);
-					SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
+					SSWYUILoading.Instance.Show("newwork");
+					SSWYUIMask.Instance.Lock("newwork", 99);
+					SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
 					PoolBall.ReConnectGameServer();
 				}
 			}
@@ -133,16 +133,16 @@ namespace BririBex
 
 		public void ConfirmCallBack()
 		{
-			SSWYUILoading.Instance.Prog_Show("RALREVANRollingBallPController");
-			SSWYUIMask.Instance.Prog_Lock("RALREVANRollingBallPController", 99);
+			SSWYUILoading.Instance.Show("RALREVANRollingBallPController");
+			SSWYUIMask.Instance.Lock("RALREVANRollingBallPController", 99);
 			PoolBall.ReConnectGameServer();
 		}
 
 		public void BackLobby()
 		{
 			PoolBall.LogoutGameRoom();
-			SSWYUILoading.Instance.Prog_Show("DelayUnLuck");
-			SSWYUIMask.Instance.Prog_Lock("DelayUnLuck", 99);
+			SSWYUILoading.Instance.Show("DelayUnLuck");
+			SSWYUIMask.Instance.Lock("DelayUnLuck", 99);
 			// The loading lock stays for 2 s; DelayUnLuck then calls Exit, which clears it, but
 			// only if Reset is still set.
 			Main.instance.StartCoroutine(this.DelayUnLuck());
@@ -170,13 +170,13 @@ namespace BririBex
 				return;
 			}
 			RALREVANInputMng.instance.Start("RALREVANRollingBallPController");
-			SSWYUILoading.Instance.Prog_Hide("newwork");
-			SSWYUIMask.Instance.Prog_UnLock("newwork");
+			SSWYUILoading.Instance.Hide("newwork");
+			SSWYUIMask.Instance.UnLock("newwork");
 			this.SendNotification("RollingBallMediatordestroy");
 			this.SendNotification("update role info");
 			RALREVANAudioClipManager.Instance.PlayBKSoundStart(RALREVANAudioClipManager.Instance.PrePlayBackground, true);
-			SSWYUILoading.Instance.Prog_Hide("DelayUnLuck");
-			SSWYUIMask.Instance.Prog_UnLock("DelayUnLuck");
+			SSWYUILoading.Instance.Hide("DelayUnLuck");
+			SSWYUIMask.Instance.UnLock("DelayUnLuck");
 		}
 
 		public int GetMyGoldEgg()

@@ -60,41 +60,41 @@ namespace BririBex
 			base.OnRegister ();
 		}
 
-		public override void Prog_Init()
+		public override void Init()
 		{
 			ViewComponent = new RALREVANRoomVController (RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.RoomUIResource));
-			ViewComponent.loadFinish += Prog_LoadFinish;
-			ViewComponent.enterroom += Prog_EnterRoomEvent;
-			ViewComponent.backoffmainpanel += Prog_BackOffMainPanel;
-			ViewComponent.roomtypeselect += Prog_RoomTypeSelectBtnEvent;
-			ViewComponent.showregistrationPanel+=Prog_ShowRegistration;
-			ViewComponent.showtask_and_tickets += Prog_ShowTask_And_Tickets;
-			ViewComponent.openstore += Prog_OpenStore;
-			ViewComponent.creatfriendtableinfo += Prog_CreatFriendTableInfo;
+			ViewComponent.loadFinish += LoadFinish;
+			ViewComponent.enterroom += EnterRoomEvent;
+			ViewComponent.backoffmainpanel += BackOffMainPanel;
+			ViewComponent.roomtypeselect += RoomTypeSelectBtnEvent;
+			ViewComponent.showregistrationPanel+=ShowRegistration;
+			ViewComponent.showtask_and_tickets += ShowTask_And_Tickets;
+			ViewComponent.openstore += OpenStore;
+			ViewComponent.creatfriendtableinfo += CreatFriendTableInfo;
 			ViewComponent.openPollBall += GotoPollBall;
-			// base.Prog_Init runs after the handlers are wired, so a load that finishes during it
-			// still reaches Prog_LoadFinish.
-			base.Prog_Init ();
-			ViewComponent.Prog_Show ();
+			// base.Init runs after the handlers are wired, so a load that finishes during it
+			// still reaches LoadFinish.
+			base.Init ();
+			ViewComponent.Show ();
 		}
 
 		public override void OnRemove()
 		{
-			// Each handler is taken off the same view it was added to in Prog_Init, so the view
+			// Each handler is taken off the same view it was added to in Init, so the view
 			// does not keep this mediator alive.
-			ViewComponent.loadFinish -= Prog_LoadFinish;
-			ViewComponent.enterroom -= Prog_EnterRoomEvent;
-			ViewComponent.backoffmainpanel -= Prog_BackOffMainPanel;
-			ViewComponent.roomtypeselect -= Prog_RoomTypeSelectBtnEvent;
-			ViewComponent.showregistrationPanel-=Prog_ShowRegistration;
-			ViewComponent.showtask_and_tickets -= Prog_ShowTask_And_Tickets;
-			ViewComponent.openstore -= Prog_OpenStore;
-			ViewComponent.creatfriendtableinfo -= Prog_CreatFriendTableInfo;
+			ViewComponent.loadFinish -= LoadFinish;
+			ViewComponent.enterroom -= EnterRoomEvent;
+			ViewComponent.backoffmainpanel -= BackOffMainPanel;
+			ViewComponent.roomtypeselect -= RoomTypeSelectBtnEvent;
+			ViewComponent.showregistrationPanel-=ShowRegistration;
+			ViewComponent.showtask_and_tickets -= ShowTask_And_Tickets;
+			ViewComponent.openstore -= OpenStore;
+			ViewComponent.creatfriendtableinfo -= CreatFriendTableInfo;
 			ViewComponent.openPollBall -= GotoPollBall;
 			base.OnRemove ();
 		}
 
-		protected override void Prog_LoadFinish()
+		protected override void LoadFinish()
 		{
 			// The outside loadFinish listeners are told before the base class finishes its own
 			// load handling.
@@ -102,7 +102,7 @@ namespace BririBex
 			{
 				loadFinish();
 			}
-			base.Prog_LoadFinish ();
+			base.LoadFinish ();
 		}
 
 		public override IList<string> ListNotificationInterests () {
@@ -148,17 +148,17 @@ namespace BririBex
 			// check below then stops everything else until a view exists.
 			if (waiting && notification.Name.Equals (LOAD))
             {
-				Prog_Init ();
+				Init ();
 			}
 			if (ViewComponent == null)return;
             switch(notification.Name) {
 			case LOAD:
                 //比赛列表进来需要初始化视图
-				ViewComponent.Prog_Show (false);
+				ViewComponent.Show (false);
            		break;
 			case SHOW:
 				//显示界面
-				ViewComponent.Prog_ShowUI ();
+				ViewComponent.ShowUI ();
                 //监听键盘事件
                 RALREVANInputMng.instance.Startlistener();
                 this.SendNotification("start get system clipboard");
@@ -170,10 +170,10 @@ namespace BririBex
 				//销毁界面
 				if (ViewComponent != null)
                 {
-					ViewComponent.Prog_RemoveEvent ();
-					ViewComponent.Prog_Destroy ();
+					ViewComponent.RemoveEvent ();
+					ViewComponent.Destroy ();
 					// Setting the view to null makes every later message except LOAD, after a new
-					// Prog_Init, return early.
+					// Init, return early.
 					ViewComponent = null;
 					// The shared friend game record list is static, so it is cleared here or it
 					// would outlive the destroyed view.
@@ -182,7 +182,7 @@ namespace BririBex
            		break;
 			case INITROOMTYPE:
 				//每次显示普通房间,竞技存储数据
-				ViewComponent.Prog_ShowMainPanel ();
+				ViewComponent.ShowMainPanel ();
            		break;
 			case INITWHEELROOMDATA:
 				//进入轮盘房间，配置轮盘信息数据；
@@ -190,11 +190,11 @@ namespace BririBex
                 GameId_Type gtype = GlobalVar.GetGameIdType(wheelmsg [1]);
 				// The game type name must already be a key in the room proxy's room list, or this
 				// lookup throws.
-				ViewComponent.Prog_SetConfig (RALREVANRoomPController.gameroomList [gtype.ToString()].game_csv, wheelmsg [1]);
-				ViewComponent.Prog_ShowWheelPanel ();
+				ViewComponent.SetConfig (RALREVANRoomPController.gameroomList [gtype.ToString()].game_csv, wheelmsg [1]);
+				ViewComponent.ShowWheelPanel ();
 				break;
 			case HIDE:
-                ViewComponent.Prog_Hide();
+                ViewComponent.Hide();
             	break;
 			case ENTERROOM:
 				//友情场进入房间
@@ -206,12 +206,12 @@ namespace BririBex
                     GameRoom room = GameRoomList.GetRoomById(strInfos[1], int.Parse(strInfos[0]));
                         
  					//友情场兑换码进来，选择房间后，进入房间
-					ViewComponent.Prog_EnterRoom(room.room_Type.ToString(), room.site_count.ToString());
+					ViewComponent.EnterRoom(room.room_Type.ToString(), room.site_count.ToString());
                 }
                 break;
 			case SETROOMID:
 				//友情场兑换码进来，选择房间后，进入房间
-				ViewComponent.Prog_TicketEventToWhell (notification.Body.ToString());
+				ViewComponent.TicketEventToWhell (notification.Body.ToString());
            		break;
 			case QUICKSTART:
                 if (ViewComponent.gameroomlist != null)
@@ -239,14 +239,14 @@ namespace BririBex
                     {
                         // Room type "2" opens sign-up for the recommended room's tile instead of
                         // entering the game, so no lock or loading screen is shown.
-                        Prog_ShowRegistration(ViewComponent.Prog_GetRoomObj(_roomproxy.roomid).gameObject);
+                        ShowRegistration(ViewComponent.GetRoomObj(_roomproxy.roomid).gameObject);
                     }
                     else
                     {
                         // The mask and loading screen are keyed by NAME, so whatever clears them
                         // after "select game" must use the same key.
-                        SSWYUIMask.Instance.Prog_Lock(NAME,99);
-                        SSWYUILoading.Instance.Prog_Show(NAME);
+                        SSWYUIMask.Instance.Lock(NAME,99);
+                        SSWYUILoading.Instance.Show(NAME);
                         //请求游戏切换接口
                         SendNotification("select game");
                     }
@@ -256,20 +256,20 @@ namespace BririBex
            		break;
 			case SHOWGAMELIST:
 				//选择阵营,显示游戏列表
-				ViewComponent.Prog_ShowGameListPanel ();
+				ViewComponent.ShowGameListPanel ();
            		break;
 			case BACKGAMELIST:
 				//选择阵营,隐藏游戏列表
-				ViewComponent.Prog_BackOffGameListPanel (null);
+				ViewComponent.BackOffGameListPanel (null);
            		break;
 			case CLOSEWINDOWS:
 				//关闭界面的打开窗口
-				ViewComponent.Prog_CloseInvitationPanel (null);
-				ViewComponent.Prog_HideWheel_Rules (null);
+				ViewComponent.CloseInvitationPanel (null);
+				ViewComponent.HideWheel_Rules (null);
            		break;
 			case ACTIVE:
 				// The body must be a boxed bool, or the cast throws.
-				ViewComponent.Prog_Active((bool)notification.Body);
+				ViewComponent.Active((bool)notification.Body);
 				break;
 			case HIDEUI:
 				break;
@@ -279,7 +279,7 @@ namespace BririBex
                 break;
 			case SELECTGAMECALLBACK:
 				if (ViewComponent != null) {
-					ViewComponent.Prog_SelectGameCallBack ();
+					ViewComponent.SelectGameCallBack ();
 				}
 				break;
             case CLOSEXYXMENU:
@@ -303,29 +303,29 @@ namespace BririBex
 		/// <summary>
 		/// This returns false when there is no view.
 		/// </summary>
-		public bool Prog_isFirstMenu()
+		public bool isFirstMenu()
 		{
 			bool first = false;
 			if (ViewComponent != null) {
-				first = ViewComponent.Prog_isFirstMenu ();
+				first = ViewComponent.isFirstMenu ();
 			}
 			return first;
 		}
 
-		private void Prog_BackOffMainPanel()
+		private void BackOffMainPanel()
 		{
 			{
 				SendNotification("LobbyMediatorSetBtnStartHide");
 			}
 		}
 
-		private void Prog_EnterRoomEvent (string roomid, string gameid, string match_signup)
+		private void EnterRoomEvent (string roomid, string gameid, string match_signup)
 		{
 			_roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-			_roomproxy.Prog_Send_EnterRoom_Info(roomid, gameid, match_signup, string.Empty);
+			_roomproxy.Send_EnterRoom_Info(roomid, gameid, match_signup, string.Empty);
 		}
 
-		private void Prog_RoomTypeSelectBtnEvent()
+		private void RoomTypeSelectBtnEvent()
 		{
 			//点击扩展，需要敞开轮播图按钮
 			SendNotification("LobbyMediatorSetBtnStartShow");
@@ -335,7 +335,7 @@ namespace BririBex
 		/// The tile must have child labels at these paths ("roomtitles", "gameid", "roomid",
 		/// "tickets/text", "score/text", "text1"), or Find returns null and GetComponent throws.
 		/// </summary>
-		private void Prog_ShowRegistration (GameObject go)
+		private void ShowRegistration (GameObject go)
 		{
 			RALREVANWheelToSignUpPController.whelldata.titel = go.transform.Find ("roomtitles").GetComponent<UILabel> ().text;
 			RALREVANWheelToSignUpPController.whelldata.gameid = go.transform.Find ("gameid").GetComponent<UILabel> ().text;
@@ -348,7 +348,7 @@ namespace BririBex
 			SendNotification ("WheelToSignUpMediatorShowUI");
 		}
 
-		private void Prog_ShowTask_And_Tickets (bool bshow)
+		private void ShowTask_And_Tickets (bool bshow)
 		{
 			if (bshow) {
 				SendNotification ("LobbyMediatorSetTicketTaskShow");
@@ -358,26 +358,26 @@ namespace BririBex
 
 		}
 
-		private void Prog_HideTask_And_Tickets()
+		private void HideTask_And_Tickets()
 		{
 		}
 
-		private void Prog_OpenStore()
+		private void OpenStore()
 		{
 			// The store is opened with -11 as its message body.
 			SendNotification("open store",-11);
 		}
 
 		//退出房间，恢复普通大厅的界面
-		public void Prog_LeaveFriendHallToNormalHall()
+		public void LeaveFriendHallToNormalHall()
 		{
 			{
-				ViewComponent.Prog_ShowGameListPanel ();
+				ViewComponent.ShowGameListPanel ();
 			}
 		}
 
 		//创建房间
-		public void Prog_CreatFriendTableInfo()
+		public void CreatFriendTableInfo()
 		{                   
 			{
                 // The club-room flag is cleared first, so the table created next is taken as a

@@ -28,7 +28,7 @@ namespace BririBex
             get
             {
                 RALREVANRoomMController controller = Facade.RetrieveMediator("RoomMediator") as RALREVANRoomMController;
-                return !isFriendTableView && !controller.Prog_isFirstMenu();
+                return !isFriendTableView && !controller.isFirstMenu();
             }
         }
         public static SSWYFTabelSvrInfo ftablesvrinfo = new SSWYFTabelSvrInfo();
@@ -66,7 +66,7 @@ namespace BririBex
         /// <summary>
         /// loginmode is fixed at 0, so only the first branch runs.
         /// </summary>
-        public void Prog_SendToServerLoginMode()
+        public void SendToServerLoginMode()
         {
             int loginmode = 0;
             if (loginmode == 0)
@@ -78,7 +78,7 @@ namespace BririBex
                 GameClient.SetLoginHallToPlatform(1);
             }
         }
-        public string Prog_GetLoginHallMode()
+        public string GetLoginHallMode()
         {
             string modeInfo = "login to hall";
             int loginmode = 0;
@@ -94,9 +94,9 @@ namespace BririBex
         }
         /// <summary>
         /// Records the hall the player used. Mode 0 is stored as the main-hall label and any other
-        /// value as the friends'-hall label, so that Prog_GetSaveLoginHallMode can weigh it later.
+        /// value as the friends'-hall label, so that GetSaveLoginHallMode can weigh it later.
         /// </summary>
-        public void Prog_SetSaveLoginHallMode(int mode)
+        public void SetSaveLoginHallMode(int mode)
         {
             string modetxt = string.Empty;
             if(mode == 0)
@@ -107,13 +107,13 @@ namespace BririBex
             {
                 modetxt = "login to friend hall";
             }
-            Prog_SaveHallMode(modetxt);
+            SaveHallMode(modetxt);
         }
         /// <summary>
         /// Appends one mode label to the "Login mode" history in PlayerPrefs and saves it to disk
         /// immediately.
         /// </summary>
-        private void Prog_SaveHallMode(string data)
+        private void SaveHallMode(string data)
         {
             string llmsave = PlayerPrefs.GetString("Login mode", string.Empty);
             // The history is stored as one comma-separated string of mode labels, oldest first. An
@@ -159,7 +159,7 @@ namespace BririBex
         /// each hall appears in the saved history, falling back to the server default when the
         /// history is empty.
         /// </summary>
-        public int Prog_GetSaveLoginHallMode()
+        public int GetSaveLoginHallMode()
         {
             string save_llmjson = PlayerPrefs.GetString("Login mode", string.Empty);
             string save_llm = "login to hall";
@@ -235,11 +235,11 @@ namespace BririBex
             else
                 return 1;
         }
-        public void Prog_SendPupMsgCount()
+        public void SendPupMsgCount()
         {
-            SupportConnect.SendToSupportServer(DataCommand.COMMAND_SERVER_GAMESWITCH, null, Prog_OnPupMsgCount);
+            SupportConnect.SendToSupportServer(DataCommand.COMMAND_SERVER_GAMESWITCH, null, OnPupMsgCount);
         }
-        public void Prog_OnPupMsgCount(char result, string msg)
+        public void OnPupMsgCount(char result, string msg)
         {
             if (result == '1')
             {
@@ -247,29 +247,29 @@ namespace BririBex
             }
         }
 
-        public int Prog_GetNextVipNeedMoney
+        public int GetNextVipNeedMoney
         {
             get
             {
                 return RechargeItemList.next_vipgrade_cznum;
             }
         }
-        public int Prog_GetMyVipGrade
+        public int GetMyVipGrade
         {
             get
             {
                 return GameClient.GetMyVipGrade();
             }
         }
-        public Texture Prog_GetVipIcon()
+        public Texture GetVipIcon()
         {
-            return Prog_GetVipIcon(Prog_GetMyVipGrade);
+            return GetVipIcon(GetMyVipGrade);
         }
         /// <summary>
         /// Grades are clamped to 0..7, because only textures "vip0" through "vip7" are requested.
         /// For example, grade 9 shows "vip7" and grade -1 shows "vip0".
         /// </summary>
-        public Texture Prog_GetVipIcon(int grade)
+        public Texture GetVipIcon(int grade)
         {
             if (grade < 0)
             {
@@ -279,9 +279,9 @@ namespace BririBex
             {
                 grade = 7;
             }
-            return RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("vip" + grade);
+            return RALREVANTextureResManager.Instance.GetCurTextureByName("vip" + grade);
         }
-        public string Prog_FriendTableRoomId
+        public string FriendTableRoomId
         {
             get
             {
@@ -297,7 +297,7 @@ namespace BririBex
         /// loading screen shown here are keyed to "RoomMediator", so that key has to release them
         /// later.
         /// </summary>
-        public void Prog_Send_EnterRoom_Info(string _roomid, string _gameid, string _match_signup = "", string _code = "")
+        public void Send_EnterRoom_Info(string _roomid, string _gameid, string _match_signup = "", string _code = "")
         {
             roomid = _roomid;
             gameid = _gameid;
@@ -319,8 +319,8 @@ namespace BririBex
             }
 
             TordaTia.Console.LogWarning("进到这来了：：：：：：：：：Send_EnterRoom_Info");
-            SSWYUIMask.Instance.Prog_Lock("RoomMediator", 99);
-            SSWYUILoading.Instance.Prog_Show("RoomMediator");
+            SSWYUIMask.Instance.Lock("RoomMediator", 99);
+            SSWYUILoading.Instance.Show("RoomMediator");
             SendNotification("select game");
             TordaTia.Console.LogWarning("进到这来了：：：：：：：：：Commands.SELECT_GAME完事");
 
@@ -329,7 +329,7 @@ namespace BririBex
         /// Rebuilds gameroomList from the game_list config rows. The dictionary is static, so
         /// every instance of this proxy sees the result.
         /// </summary>
-        public void Prog_InitGameInfo()
+        public void InitGameInfo()
         {
             List<string> roominfolist = RALREVANConfigManager.instance.Parse(RALREVANConfigManager.ConfigLib.game_list);
 
@@ -386,7 +386,7 @@ namespace BririBex
         /// Rebuilds roomconfiglist from the roomtype_list config rows. The key is gameid
         /// followed by csv_name. Only the first row for each key is kept.
         /// </summary>
-        public void Prog_InitRoomConfig()
+        public void InitRoomConfig()
         {
             List<string> roominfolist = RALREVANConfigManager.instance.Parse(RALREVANConfigManager.ConfigLib.roomtype_list);
 
@@ -417,44 +417,44 @@ namespace BririBex
         /// refreshes the view, with no server request, so the data loaded the first time is reused
         /// for the rest of the session.
         /// </summary>
-        public void Prog_SendFriendGameReco(string gameid)
+        public void SendFriendGameReco(string gameid)
         {
-            SSWYUIMask.Instance.Prog_Lock("RoomMediator", 99);
-            SSWYUILoading.Instance.Prog_Show("RoomMediator");
+            SSWYUIMask.Instance.Lock("RoomMediator", 99);
+            SSWYUILoading.Instance.Show("RoomMediator");
             if (friendgamereco != null && friendgamereco.ContainsKey(gameid))
             {
-                SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
-                SSWYUILoading.Instance.Prog_Hide("RoomMediator");
+                SSWYUIMask.Instance.UnLock("RoomMediator");
+                SSWYUILoading.Instance.Hide("RoomMediator");
                 SendNotification("FriendLobbyMediatorCreatFriendRecordLits");
                 return;
             }
             List<string> slist = new List<string>();
             slist.Add(gameid);
-            SupportConnect.SendToSupportServer(DataCommand.COMMAND_SERVER_FRIENDTABLERECORD, slist, Prog_GetFriendGameRecoCallBack);
+            SupportConnect.SendToSupportServer(DataCommand.COMMAND_SERVER_FRIENDTABLERECORD, slist, GetFriendGameRecoCallBack);
         }
         /// <summary>
-        /// Works the same way as Prog_SendFriendGameReco, but notifies the initial-record view
+        /// Works the same way as SendFriendGameReco, but notifies the initial-record view
         /// instead of the record-list view.
         /// </summary>
-        public void Prog_SenFriendGameRecoInit(string gameid)
+        public void SenFriendGameRecoInit(string gameid)
         {
-            SSWYUIMask.Instance.Prog_Lock("RoomMediator", 99);
-            SSWYUILoading.Instance.Prog_Show("RoomMediator");
+            SSWYUIMask.Instance.Lock("RoomMediator", 99);
+            SSWYUILoading.Instance.Show("RoomMediator");
             if (friendgamereco != null && friendgamereco.ContainsKey(gameid))
             {
-                SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
-                SSWYUILoading.Instance.Prog_Hide("RoomMediator");
+                SSWYUIMask.Instance.UnLock("RoomMediator");
+                SSWYUILoading.Instance.Hide("RoomMediator");
                 SendNotification("FriendLobbyMediatorInitFriendRecord");
                 return;
             }
             List<string> slist = new List<string>();
             slist.Add(gameid);
-            SupportConnect.SendToSupportServer(DataCommand.COMMAND_SERVER_FRIENDTABLERECORD, slist, Prog_GetInitFriendGameRecoCallBack);
+            SupportConnect.SendToSupportServer(DataCommand.COMMAND_SERVER_FRIENDTABLERECORD, slist, GetInitFriendGameRecoCallBack);
         }
-        public void Prog_GetInitFriendGameRecoCallBack(char re_result, string msg)
+        public void GetInitFriendGameRecoCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
-            SSWYUILoading.Instance.Prog_Hide("RoomMediator");
+            SSWYUIMask.Instance.UnLock("RoomMediator");
+            SSWYUILoading.Instance.Hide("RoomMediator");
             if (re_result == '0')
             {
                 return;
@@ -471,10 +471,10 @@ namespace BririBex
                 SendNotification("FriendLobbyMediatorInitFriendRecord");
             }
         }
-        public void Prog_GetFriendGameRecoCallBack(char re_result, string msg)
+        public void GetFriendGameRecoCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
-            SSWYUILoading.Instance.Prog_Hide("RoomMediator");
+            SSWYUIMask.Instance.UnLock("RoomMediator");
+            SSWYUILoading.Instance.Hide("RoomMediator");
             if (re_result == '0')
             {
                 // On failure, the records for the game id already current are cached and shown.
@@ -497,7 +497,7 @@ namespace BririBex
 
             }
         }
-        public void Prog_SendFriendTableInfo()
+        public void SendFriendTableInfo()
         {
 
             // Initialises the friend room settings from the FriendRoom config. Platform 0 is the
@@ -571,7 +571,7 @@ namespace BririBex
                 // tested before "joinfrdroom". Checking "joinfrdroom" first would also match the
                 // club state.
                 if (!string.IsNullOrEmpty(state) && state.Contains("enterhallorroom"))
-                    Prog_LoginFriendHallOrRoom();
+                    LoginFriendHallOrRoom();
                 else if (!string.IsNullOrEmpty(state) && state.Contains("createfrdroom"))
                     CreateFriendTableContinue();
                 else if (!string.IsNullOrEmpty(state) && state.Contains("joinfrdclubroom"))
@@ -652,21 +652,21 @@ namespace BririBex
         /// A pending friend table room id takes priority: the player joins that room directly.
         /// Without one, the player logs in to the friend room hall.
         /// </summary>
-        public void Prog_LoginFriendHallOrRoom()
+        public void LoginFriendHallOrRoom()
         {
-            if (!string.IsNullOrEmpty(Prog_FriendTableRoomId))
+            if (!string.IsNullOrEmpty(FriendTableRoomId))
             {
                 GPSManager.Instance.SendBeforeJoin();
-                Prog_JoinInFriendTable(Prog_FriendTableRoomId);
+                JoinInFriendTable(FriendTableRoomId);
             }
             else
             {
-                Prog_LoginFriendRoomHall();
+                LoginFriendRoomHall();
                 SendNotification("FriendLobbyMediatorFriendTableSvrInfo");
                 SendNotification("FriendLobbyMediatorrefresh msg tip");
             }
         }
-        public void Prog_SaveWxAuthTime()
+        public void SaveWxAuthTime()
         {
             RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // The key is built per user id, so each account keeps its own last authorisation time.
@@ -674,7 +674,7 @@ namespace BririBex
             PlayerPrefs.SetString(idname, DateTime.Now.ToString());
             PlayerPrefs.Save();
         }
-        void Prog_ToUpdateWxAuth()
+        void ToUpdateWxAuth()
         {
             string wxname = XDataMessage.m_GameClient.GetMyUserName();
             RALREVANAlertPController controllrt = Facade.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
@@ -682,14 +682,14 @@ namespace BririBex
                 return;
             if (Main.instance.IsInstallWechat())
             {
-                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("2800000"), RALREVANTextManager.Instance.GetByID("260005"), Prog_WxSyncCall, true));
+                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("2800000"), RALREVANTextManager.Instance.GetByID("260005"), WxSyncCall, true));
             }
             else
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("280054"), RALREVANTextManager.Instance.GetByID("280055"), RALREVANTextManager.Instance.GetByID("280056"), true));
             }
         }
-        void Prog_ToGetWxAuth()
+        void ToGetWxAuth()
         {
             string wxname = XDataMessage.m_GameClient.GetMyUserName();
             RALREVANAlertPController controllrt = Facade.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
@@ -697,7 +697,7 @@ namespace BririBex
                 return;
             GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("280057"), RALREVANTextManager.Instance.GetByID("280058"), RALREVANTextManager.Instance.GetByID("280059")));
         }
-        public void Prog_LoginFriendRoomHall()
+        public void LoginFriendRoomHall()
         {
             RALREVANAlertPController controllrt = GameFacade.Instance.RetrieveProxy("AlertProxy") as RALREVANAlertPController;
             TordaTia.RALREVANGamePController gamecontroller = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
@@ -720,17 +720,17 @@ namespace BririBex
             // The mask and loading screen are keyed to CONNECTFRIENDTABLE, so the code that
             // handles the connection result has to unlock using that same key.
             bPersistentConnection = false;
-            SSWYUIMask.Instance.Prog_Lock(CONNECTFRIENDTABLE, 99);
-            SSWYUILoading.Instance.Prog_Show(CONNECTFRIENDTABLE);
+            SSWYUIMask.Instance.Lock(CONNECTFRIENDTABLE, 99);
+            SSWYUILoading.Instance.Show(CONNECTFRIENDTABLE);
         }
-        public void Prog_LogoutFriendRoomHall()
+        public void LogoutFriendRoomHall()
         {
             GameClient.ChangeHallToPlatform((int)HallType.Hall);
         }
-        void Prog_WxChatAuthCancle()
+        void WxChatAuthCancle()
         {
         }
-        void Prog_WxSyncCall()
+        void WxSyncCall()
         {
             GameFacade.Instance.SendNotification("openwechatauth");
         }
@@ -738,7 +738,7 @@ namespace BririBex
         /// The error text follows the table's platform. For a club table (iClubID &gt; 0), the
         /// selected club's chat platform is authorised instead of the table's own platform.
         /// </summary>
-        public void Prog_CreatFriendTable()
+        public void CreatFriendTable()
         {
             string sErrorInfo = string.Empty;
             switch (ftablesvrinfo.iPlatform)
@@ -769,108 +769,108 @@ namespace BririBex
         }
         /// <summary>
         /// Game assets are updated before the room is created. The creation itself runs in
-        /// Prog_UpdateFinish, after the update completes.
+        /// UpdateFinish, after the update completes.
         /// </summary>
         public void CreateFriendTableContinue()
         {
             ElteNo.GameHall.XDataMessage.InitGameID(ftablesvrinfo.game_id);
 
-            SendNotification("startupdategameassets", new UpdateAssetsInfo(Prog_UpdateFinish));
+            SendNotification("startupdategameassets", new UpdateAssetsInfo(UpdateFinish));
 
-            SSWYUIMask.Instance.Prog_Lock("RoomMediator", 99);
-            SSWYUILoading.Instance.Prog_Show("RoomMediator");
+            SSWYUIMask.Instance.Lock("RoomMediator", 99);
+            SSWYUILoading.Instance.Show("RoomMediator");
         }
-        private void Prog_UpdateFinish()
+        private void UpdateFinish()
         {
             int iret = FriendTable.CreateFriendRoom(ftablesvrinfo.server_id, ftablesvrinfo.part_select, ftablesvrinfo.di_select, ftablesvrinfo.costway_select, ftablesvrinfo.playway_select, ftablesvrinfo.disable_daoju, ftablesvrinfo.isReqMobile,ftablesvrinfo.isRegGps, ftablesvrinfo.iClubID);
             // Any positive result releases the mask here. Result 0 keeps it locked while the game
             // starts. Results not listed below, such as 4 or values over 9, show no message.
             if (iret > 0)
             {
-                SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
-                SSWYUILoading.Instance.Prog_Hide("RoomMediator");
+                SSWYUIMask.Instance.UnLock("RoomMediator");
+                SSWYUILoading.Instance.Hide("RoomMediator");
             }
             switch (iret)
             {
                 case 0:
                     SendNotification("FriendLobbyMediatorFriendTableSvrInfo");
                     TordaTia.RALREVANGamePController game = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-                    game.Prog_InitGame(ftablesvrinfo.game_id, ElteNo.SurpportServers.Core.Order.EnterGameModeFriendTable);
+                    game.InitGame(ftablesvrinfo.game_id, ElteNo.SurpportServers.Core.Order.EnterGameModeFriendTable);
                     break;
                 case 1:
-                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("260008"), Prog_CreatFriendRoomCallBack));
+                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("260008"), CreatFriendRoomCallBack));
                     break;
                 case 2:
-                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("260008"), Prog_CreatFriendRoomCallBack));
+                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("260008"), CreatFriendRoomCallBack));
                     break;
                 case 3:
-                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("260008"), Prog_CreatFriendRoomCallBack));
+                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("260008"), CreatFriendRoomCallBack));
                     break;
                 case 5:
-                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("1302182"), Prog_CreatFriendRoomCallBack));
+                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("1302182"), CreatFriendRoomCallBack));
                     break;
                 case 6:
-                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), string.Format("授权登录异常，请重试"), Prog_CreatFriendRoomCallBack));
+                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), string.Format("授权登录异常，请重试"), CreatFriendRoomCallBack));
                     break;
                 case 7:
-                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("1302219"), Prog_CreatFriendRoomCallBack));
+                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("1302219"), CreatFriendRoomCallBack));
                     break;
                 case 8:
-                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("1302220"), Prog_CreatFriendRoomCallBack));
+                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("1302220"), CreatFriendRoomCallBack));
                     break;
                 case 9:
-                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("1302221"), Prog_CreatFriendRoomCallBack));
+                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("1302221"), CreatFriendRoomCallBack));
                     break;
             }
         }
-        void Prog_CreatFriendRoomCallBack()
+        void CreatFriendRoomCallBack()
         {
             SendNotification("FriendLobbyMediatorFriendTableSvrInfo");
-            SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
-            SSWYUILoading.Instance.Prog_Hide("RoomMediator");
+            SSWYUIMask.Instance.UnLock("RoomMediator");
+            SSWYUILoading.Instance.Hide("RoomMediator");
         }
   
-        public void Prog_JoinInFriendTable(string room_num)
+        public void JoinInFriendTable(string room_num)
         {
             GameFacade.Instance.SendNotification("clean system clipboard");  //清除剪切板
 
             GPSManager.Instance.SendBeforeJoin();
 
-            // The room id is stored so that Prog_JoinUpdateFinish can read it after the asset
+            // The room id is stored so that JoinUpdateFinish can read it after the asset
             // update. It is cleared there whatever the result.
-            Prog_FriendTableRoomId = room_num;
+            FriendTableRoomId = room_num;
             ftablesvrinfo.game_id = ElteNo.CBase.FriendTable.GetFriendGameId(room_num);
             XDataMessage.InitGameID(ftablesvrinfo.game_id);
 
-            SendNotification("startupdategameassets", new UpdateAssetsInfo(Prog_JoinUpdateFinish));
+            SendNotification("startupdategameassets", new UpdateAssetsInfo(JoinUpdateFinish));
 
-            SSWYUIMask.Instance.Prog_Lock("RoomMediator", 99);
-            SSWYUILoading.Instance.Prog_Show("RoomMediator");
+            SSWYUIMask.Instance.Lock("RoomMediator", 99);
+            SSWYUILoading.Instance.Show("RoomMediator");
         }
-        private void Prog_JoinUpdateFinish()
+        private void JoinUpdateFinish()
         {
             // -1 covers the case where there was no room id, so no branch runs. Only results 2 and
             // 4 show an alert. Other non-zero results leave the mask locked.
             int iret = -1;
-            if (!string.IsNullOrEmpty(Prog_FriendTableRoomId))
+            if (!string.IsNullOrEmpty(FriendTableRoomId))
             {
-                iret = FriendTable.LoginFriendRoom(Prog_FriendTableRoomId);
-                joinedRoomNum = Prog_FriendTableRoomId;
+                iret = FriendTable.LoginFriendRoom(FriendTableRoomId);
+                joinedRoomNum = FriendTableRoomId;
             }
-            Prog_FriendTableRoomId = string.Empty;
+            FriendTableRoomId = string.Empty;
             switch (iret)
             {
                 case 0:
                     TordaTia.RALREVANGamePController gameController = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-                    gameController.Prog_InitGame(ftablesvrinfo.game_id, ElteNo.SurpportServers.Core.Order.EnterGameModeFriendTable);
-                    Main.updateEvent -= Prog_WaitJoinedRoomGame;
-                    Main.updateEvent += Prog_WaitJoinedRoomGame;
+                    gameController.InitGame(ftablesvrinfo.game_id, ElteNo.SurpportServers.Core.Order.EnterGameModeFriendTable);
+                    Main.updateEvent -= WaitJoinedRoomGame;
+                    Main.updateEvent += WaitJoinedRoomGame;
                     break;
                 case 2:
-                    SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("280058"), RALREVANTextManager.Instance.GetByID("280059"), Prog_JoinInFriendCallBack));
+                    SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("280058"), RALREVANTextManager.Instance.GetByID("280059"), JoinInFriendCallBack));
                     break;
                 case 4:
-                    SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("280005"), RALREVANTextManager.Instance.GetByID("260007"), Prog_JoinInFriendCallBack));
+                    SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("280005"), RALREVANTextManager.Instance.GetByID("260007"), JoinInFriendCallBack));
                     break;
             }
         }
@@ -880,11 +880,11 @@ namespace BririBex
         /// The server's answer to the join (Svr_FriendTable) names the room and its game before the room's login ends; a room
         /// that no list held gets its own game started in place of the one the join guessed.
         /// </summary>
-        private void Prog_WaitJoinedRoomGame()
+        private void WaitJoinedRoomGame()
         {
             if (FriendTable.GetCurFriendTableId() != joinedRoomNum)
                 return;
-            Main.updateEvent -= Prog_WaitJoinedRoomGame;
+            Main.updateEvent -= WaitJoinedRoomGame;
             string gameid = FriendTable.GetFriendGameId(joinedRoomNum);
             if (gameid == ftablesvrinfo.game_id)
                 return;
@@ -892,20 +892,20 @@ namespace BririBex
             ClientMessageEvent.InitComplete = false;
             ftablesvrinfo.game_id = gameid;
             XDataMessage.InitGameID(gameid);
-            SendNotification("startupdategameassets", new UpdateAssetsInfo(Prog_JoinedRoomGameUpdateFinish));
+            SendNotification("startupdategameassets", new UpdateAssetsInfo(JoinedRoomGameUpdateFinish));
         }
-        private void Prog_JoinedRoomGameUpdateFinish()
+        private void JoinedRoomGameUpdateFinish()
         {
             TordaTia.RALREVANGamePController gameController = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-            gameController.Prog_InitGame(ftablesvrinfo.game_id, ElteNo.SurpportServers.Core.Order.EnterGameModeFriendTable);
+            gameController.InitGame(ftablesvrinfo.game_id, ElteNo.SurpportServers.Core.Order.EnterGameModeFriendTable);
         }
-        void Prog_JoinInFriendCallBack()
+        void JoinInFriendCallBack()
         {
             // The mask is made fully opaque before returning to the lobby, then unlocked.
-            SSWYUIMask.Instance.Prog_SetMaskAlpha(255);
+            SSWYUIMask.Instance.SetMaskAlpha(255);
             SendNotification("enter lobby");
-            SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
-            SSWYUILoading.Instance.Prog_Hide("RoomMediator");
+            SSWYUIMask.Instance.UnLock("RoomMediator");
+            SSWYUILoading.Instance.Hide("RoomMediator");
         }
 	}
 }

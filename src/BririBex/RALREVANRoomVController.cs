@@ -221,7 +221,7 @@ namespace BririBex
 
         /// <summary>
         /// Maps a panel key ("GamePanel", "MainPanel", "NormalPanel", "WheelPanel") to its root.
-        /// Prog_SetPanelShow activates exactly one of these and deactivates the rest.
+        /// SetPanelShow activates exactly one of these and deactivates the rest.
         /// </summary>
         public Dictionary<string, Transform> _panel;
 		
@@ -339,16 +339,16 @@ namespace BririBex
             RedDiamond = RoomPanel.Find("RoomPanel/FriendPage/Red_Diamond");
 
             EffectButtonEvent.Get(GameUpdateCloseBtn.gameObject).SetTarget(GameUpdateCloseBtn.gameObject);
-            EffectButtonEvent.Get(GameUpdateCloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CloseUpdatePanel);
+            EffectButtonEvent.Get(GameUpdateCloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(CloseUpdatePanel);
             EffectButtonEvent.Get(GameUpdateCloseBtn.gameObject).IsPressTruePlaySound = false;
 
             GameUpdateDownBtn = GamePanel.Find("Updatetips/DownLoadBtn");
             EffectButtonEvent.Get(GameUpdateDownBtn.gameObject).SetTarget(GameUpdateDownBtn.gameObject);
-            EffectButtonEvent.Get(GameUpdateDownBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_DownLoadStart);
+            EffectButtonEvent.Get(GameUpdateDownBtn.gameObject).SetPlayTweenFinishCallBackWithObj(DownLoadStart);
 
             FriendBtn = RoomPanel.Find("RoomPanel/Friend");
             EffectButtonEvent.Get(FriendBtn.gameObject).SetTarget(FriendBtn.gameObject, FriendBtn.gameObject, ButtonEvent.Trigger.OnClick);
-            EffectButtonEvent.Get(FriendBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowFriendPanel);
+            EffectButtonEvent.Get(FriendBtn.gameObject).SetPlayTweenFinishCallBackWithObj(ShowFriendPanel);
             EffectButtonEvent.Get(FriendBtn.gameObject).ToggleHuXiEffect(false);
 
             string friend_code = RALREVANTextManager.Instance.GetByID("260036");
@@ -359,13 +359,13 @@ namespace BririBex
             MainPanel_Slider = MainPanel.Find("Slider");
             MainPanel_BackOff = MainPanel.Find("BackOff");
             EffectButtonEvent.Get(MainPanel_BackOff.gameObject).SetTarget(MainPanel_BackOff.gameObject);
-            EffectButtonEvent.Get(MainPanel_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffGameListPanel);
+            EffectButtonEvent.Get(MainPanel_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(BackOffGameListPanel);
             EffectButtonEvent.Get(MainPanel_BackOff.gameObject).IsPressTruePlaySound = false;
 
             SecondPanel_Slider = NormalPanel.Find("Slider");
             SecondPanel_BackOff = NormalPanel.Find("BackOff");
             EffectButtonEvent.Get(SecondPanel_BackOff.gameObject).SetTarget(SecondPanel_BackOff.gameObject);
-            EffectButtonEvent.Get(SecondPanel_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffMainPanel);
+            EffectButtonEvent.Get(SecondPanel_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(BackOffMainPanel);
             EffectButtonEvent.Get(SecondPanel_BackOff.gameObject).IsPressTruePlaySound = false;
             SecondPanel_UiTable = NormalPanel.Find("SelectRoomScroll/UiGrid");
             SecondPanel_UiTable1 = NormalPanel.Find("SelectRoomScroll1/UiGrid");
@@ -374,19 +374,19 @@ namespace BririBex
             Wheel_Slider = WheelPanel.Find("Slider");
             Wheel_BackOff = WheelPanel.Find("BackOff");
             EffectButtonEvent.Get(Wheel_BackOff.gameObject).SetTarget(Wheel_BackOff.gameObject);
-            EffectButtonEvent.Get(Wheel_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffMainPanel);
+            EffectButtonEvent.Get(Wheel_BackOff.gameObject).SetPlayTweenFinishCallBackWithObj(BackOffMainPanel);
             EffectButtonEvent.Get(Wheel_BackOff.gameObject).IsPressTruePlaySound = false;
 
             Wheel_Rules = WheelPanel.Find("btn_rules");
             Wheel_RulesClose = WheelPanel.Find("center/Panel/CloseBtn");
             EffectButtonEvent.Get(Wheel_RulesClose.gameObject).SetTarget(Wheel_RulesClose.gameObject);
-            EffectButtonEvent.Get(Wheel_RulesClose.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_HideWheel_Rules);
+            EffectButtonEvent.Get(Wheel_RulesClose.gameObject).SetPlayTweenFinishCallBackWithObj(HideWheel_Rules);
             EffectButtonEvent.Get(Wheel_RulesClose.gameObject).IsPressTruePlaySound = false;
 
             Wheel_bk2 = WheelPanel.Find("center/Panel/bk/bk2");
 
             EffectButtonEvent.Get(Wheel_Rules.gameObject).SetTarget(Wheel_Rules.gameObject);
-            EffectButtonEvent.Get(Wheel_Rules.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowWheel_Rules);
+            EffectButtonEvent.Get(Wheel_Rules.gameObject).SetPlayTweenFinishCallBackWithObj(ShowWheel_Rules);
 
             Wheel_UiTable = WheelPanel.Find("SelectRoomScroll/UiGrid");
 
@@ -399,7 +399,7 @@ namespace BririBex
             MainPanel_titel = MainPanel.Find("titel");
             NormalPanel_titel = NormalPanel.Find("titel");
             WheelPanel_titel = WheelPanel.Find("titel");
-            GamePanel_titel.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("打牌吧titel");
+            GamePanel_titel.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("打牌吧titel");
             GamePanel_titel.GetComponent<UITexture>().MakePixelPerfect();
             #endregion
 
@@ -408,7 +408,7 @@ namespace BririBex
 			{
 				Transform gameroomtype = MainPanel.Find("SelectRoomScroll/Table/" + i.ToString());
                 EffectButtonEvent.Get(gameroomtype.gameObject).SetTarget(gameroomtype.gameObject, gameroomtype.gameObject, ButtonEvent.Trigger.OnClick);
-                EffectButtonEvent.Get(gameroomtype.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_RoomTypeSelectBtnEvent);
+                EffectButtonEvent.Get(gameroomtype.gameObject).SetPlayTweenFinishCallBackWithObj(RoomTypeSelectBtnEvent);
                 EffectButtonEvent.Get(gameroomtype.gameObject).ToggleHuXiEffect(false);
                 _roomtypelist.Add(gameroomtype);
 			}
@@ -416,7 +416,7 @@ namespace BririBex
 			EffectButtonEvent.SetButtonCallBack(GamePanel.Find("xyx/other/close").gameObject, false, CLoseXyxMenu, false);
 
             // gamelist is filled in the same order this dictionary is enumerated.
-            // Prog_InitGameTypeListUI indexes it by that order, so every entry must have
+            // InitGameTypeListUI indexes it by that order, so every entry must have
             // resParentPoint "nomal" or "xyx". An entry with any other value adds nothing and
             // shifts all later indices.
             foreach (var gameobj in RALREVANRoomPController.gameroomList)
@@ -458,7 +458,7 @@ namespace BririBex
 			{
 				Transform room = WheelPanel.Find("SelectRoomScroll/UiGrid/" + (i + 1));
                 EffectButtonEvent.Get(room.gameObject).SetTarget(room.gameObject, room.gameObject, ButtonEvent.Trigger.OnClick);
-                EffectButtonEvent.Get(room.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ShowRegistrationPanel);
+                EffectButtonEvent.Get(room.gameObject).SetPlayTweenFinishCallBackWithObj(ShowRegistrationPanel);
                 EffectButtonEvent.Get(room.gameObject).ToggleHuXiEffect(false);
                 _wheelroomlist.Add(room);
 
@@ -501,7 +501,7 @@ namespace BririBex
 		/// Returns true only when the absolute gap is at least one whole day. For example, 23 hours
 		/// apart gives Days 0 and returns false; 25 hours gives Days 1 and returns true.
 		/// </summary>
-		public bool Prog_DateDiff(DateTime DateTime1, DateTime DateTime2)
+		public bool DateDiff(DateTime DateTime1, DateTime DateTime2)
 		{
 			DateTime _d1 = new DateTime(DateTime1.Ticks);
 
@@ -515,7 +515,7 @@ namespace BririBex
 			return false;
 		}
 
-		private void Prog_SetTtpText(Transform go, string text)
+		private void SetTtpText(Transform go, string text)
 		{
 			go.Find("tip").gameObject.SetActive(true);
 			// Caps the badge at 99. The text must be an integer string, or int.Parse throws.
@@ -526,42 +526,42 @@ namespace BririBex
 			go.Find("tip/Label").GetComponent<UILabel>().text = text;
 		}
 
-		public void Prog_RemoveEvent()
+		public void RemoveEvent()
 		{
-			Main.updateEvent-=Prog_UpdateProgress;
+			Main.updateEvent-=UpdateProgress;
 		}
 
-		public void Prog_ShowUI()
+		public void ShowUI()
 		{
 			if(_view==null)
 				return;
 			
 			_view.SetActive(true);
-			Prog_ShowGameListPanel();
-			Prog_InitGameTypeListUI();
+			ShowGameListPanel();
+			InitGameTypeListUI();
 			
-			base.Prog_Show();
+			base.Show();
 		}
         /// <summary>
         /// 返回大厅
         /// </summary>
         /// <param name="go"></param>
-		private void Prog_BackOffMainPanel(GameObject go)
+		private void BackOffMainPanel(GameObject go)
 		{
 			if(_backoffmainpanelEvt!=null)
 				_backoffmainpanelEvt();
 
             // A game with a single room type skips the room-type page (see
-            // Prog_InitRoomTypeListUI), so going back returns straight to the game list.
+            // InitRoomTypeListUI), so going back returns straight to the game list.
             if (gameroomtypelist.Count == 1)
             {
-                Prog_ShowGameListPanel();
+                ShowGameListPanel();
             }
             else
             {
-                Prog_ShowMainPanel();
+                ShowMainPanel();
                 // These game types also show the mahjong helper on the room-type page. The same
-                // list appears in Prog_UpdateFinish, and both must stay in step.
+                // list appears in UpdateFinish, and both must stay in step.
                 if (gametype == GameId_Type.huazhongmajiang.ToString() ||
                     gametype == GameId_Type.chaozhou_mahjong.ToString() ||
                     gametype == GameId_Type.spzhajh.ToString() ||
@@ -578,71 +578,71 @@ namespace BririBex
             }
         }
 
-        public void Prog_BackOffGameListPanel(GameObject go)
+        public void BackOffGameListPanel(GameObject go)
         {
-            Prog_ShowGameListPanel();
+            ShowGameListPanel();
         }
 
-        private void Prog_Show_RulesPanel(GameObject go)
+        private void Show_RulesPanel(GameObject go)
 		{
 			string key = go.transform.Find("text").GetComponent<UILabel>().text;
 
-			Prog_SetRulesPanel(key);
+			SetRulesPanel(key);
 		}
-		private void Prog_SetRulesPanel(string key)
+		private void SetRulesPanel(string key)
 		{
 		}
 
-        private void Prog_ShowWheel_Rules(GameObject go)
+        private void ShowWheel_Rules(GameObject go)
         {
             // Registers the close button with the input manager so the back input also closes the
             // rules.
-            RALREVANInputMng.instance.Add(Wheel_RulesClose.gameObject, Prog_HideWheel_Rules);
+            RALREVANInputMng.instance.Add(Wheel_RulesClose.gameObject, HideWheel_Rules);
 
             WheelPanel.Find("center/Panel/text").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("230110");
             WheelPanel.Find("center").gameObject.SetActive(true);
         }
 
         #region 游戏界面方法
-        private void Prog_CloseUpdatePanel(GameObject go)
+        private void CloseUpdatePanel(GameObject go)
 		{
 			// Restarts input and removes the "RoomMediator" mask lock taken while checking or
 			// prompting for an update.
 			RALREVANInputMng.instance.Start();
 			GamePanel.Find("Updatetips").gameObject.SetActive(false);
-			SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
+			SSWYUIMask.Instance.UnLock("RoomMediator");
 		}
-		private void Prog_DownLoadStart(GameObject go)
+		private void DownLoadStart(GameObject go)
 		{
             //只有在更新时才有这个操作
 			isUpdate = true;
-			// StartUpdate gets Prog_UpdateFinish as its completion callback. The flag set above
+			// StartUpdate gets UpdateFinish as its completion callback. The flag set above
 			// makes that callback show the closing alert.
-			RALREVANAssetsManager.Instance.StartUpdate(Prog_UpdateFinish);
-			Prog_CloseUpdatePanel(go);
+			RALREVANAssetsManager.Instance.StartUpdate(UpdateFinish);
+			CloseUpdatePanel(go);
 			
 			// Removing before adding keeps exactly one progress handler even if a download is
 			// started twice.
-			Main.updateEvent-=Prog_UpdateProgress;
-			Main.updateEvent+=Prog_UpdateProgress;
+			Main.updateEvent-=UpdateProgress;
+			Main.updateEvent+=UpdateProgress;
             GameFacade.Instance.SendNotification("AlertMediatorshowmanualtweenalert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("130028"), true));
         }
 
-		public void Prog_HideWheel_Rules(GameObject go)
+		public void HideWheel_Rules(GameObject go)
 		{
 			WheelPanel.Find("center").gameObject.SetActive(false);
 		}
-		public void Prog_HideRulesPanel(GameObject go)
+		public void HideRulesPanel(GameObject go)
 		{
 		}
 
-		private void Prog_ShowRegistrationPanel(GameObject go)
+		private void ShowRegistrationPanel(GameObject go)
 		{
 			if (_showregistrationPanelEvt != null)
 				_showregistrationPanelEvt(go);
 		}
 		
-		public void Prog_InitGameTypeListUI()
+		public void InitGameTypeListUI()
 		{
 			if(_view==null)
 				return;
@@ -721,7 +721,7 @@ namespace BririBex
                         gamelist[i].gameObject.SetActive(false);
                     }
 
-                    Prog_SetGameItem(gamelist[i].gameObject, item.Value);
+                    SetGameItem(gamelist[i].gameObject, item.Value);
                 }
                 else
                 {
@@ -780,7 +780,7 @@ namespace BririBex
         /// Fills one game button from its data. The hidden labels type, game_csv and bkname are
         /// read back later by the click handlers.
         /// </summary>
-        private void Prog_SetGameItem(GameObject go, RALREVANGameItemData data)
+        private void SetGameItem(GameObject go, RALREVANGameItemData data)
 		{
 			if(data.game_state=="0")
 			{
@@ -796,7 +796,7 @@ namespace BririBex
                 go.transform.Find("game_icon/SharkeEffect").gameObject.SetActive(true);
             }
 
-			go.transform.Find("game_icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName(data.game_icon);
+			go.transform.Find("game_icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName(data.game_icon);
 			go.transform.Find("game_icon").GetComponent<UITexture>().MakePixelPerfect();
 			go.transform.Find("progress").gameObject.SetActive(false);
 			go.transform.Find("game_icon/loading_icon").gameObject.SetActive(false);
@@ -830,7 +830,7 @@ namespace BririBex
             //按钮事件推送
             var obj = go.transform.Find("game_icon").gameObject;
             EffectButtonEvent.Get(obj).SetTarget(obj, obj, (ButtonEvent.Trigger.OnClick));
-            EffectButtonEvent.Get(obj).SetPlayTweenFinishCallBackWithObj(Prog_SelectGameEvent);
+            EffectButtonEvent.Get(obj).SetPlayTweenFinishCallBackWithObj(SelectGameEvent);
         }
 
         /// <summary>
@@ -955,7 +955,7 @@ namespace BririBex
         /// <summary>
         /// Clicking a game zeroes its tip budget, so the tip does not reappear.
         /// </summary>
-        private void Prog_SelectGameEvent(GameObject go)
+        private void SelectGameEvent(GameObject go)
 		{
 			//小喇叭
 			var satr = go.transform.Find("Tip");
@@ -969,7 +969,7 @@ namespace BririBex
 			// "wangsan" opens the friend room panel instead of the version check.
 			if (go.transform.Find("type").GetComponent<UILabel>().text.Equals("wangsan"))
 			{
-				Prog_ShowFriendPanel(null);
+				ShowFriendPanel(null);
 				return;
 			}
 			if (go.transform.parent.name.Equals("buyu"))
@@ -981,13 +981,13 @@ namespace BririBex
 				gameroomlist.Clear();
 			currgameitem = go.transform;
 			// The "check version" notification is expected to lead back to
-			// Prog_SelectGameCallBack, which reads currgameitem set just above.
+			// SelectGameCallBack, which reads currgameitem set just above.
 			GameFacade.Instance.SendNotification("check version", go);
 		}
-		public void Prog_SelectGameCallBack()
+		public void SelectGameCallBack()
 		{
-			// The UI camera stays locked until Prog_UpdateFinish unlocks it.
-			RALREVANGameCamera.Instance.Prog_LockUICamera();
+			// The UI camera stays locked until UpdateFinish unlocks it.
+			RALREVANGameCamera.Instance.LockUICamera();
 			var type = currgameitem.Find("game_csv").GetComponent<UILabel>().text;
 			if (type == "xyx")
 			{
@@ -1003,7 +1003,7 @@ namespace BririBex
 				RALREVANConfigManager.ConfigLib enumA = (RALREVANConfigManager.ConfigLib)Enum.Parse(typeof(RALREVANConfigManager.ConfigLib), type);
 				string gid_type = currgameitem.Find("type").GetComponent<UILabel>().text;
 				RALREVANRoomPController.SelectGameType=gid_type;
-				Prog_SetConfig(type, gid_type);
+				SetConfig(type, gid_type);
 			}
 		}
 
@@ -1027,7 +1027,7 @@ namespace BririBex
 		/// <summary>
 		///加载游戏
 		/// </summary>
-		public void Prog_SetConfig(string configlib, string gid_type)
+		public void SetConfig(string configlib, string gid_type)
 		{
 			string str =string.Empty;
 
@@ -1082,23 +1082,23 @@ namespace BririBex
 			gameid = GlobalVar.GetGameID(myEnumB);
 			XDataMessage.InitGameID(gameid);
 			
-			RALREVANAssetsManager.Instance.CheckUpdateList(Prog_CheckUpdateListCallback);
+			RALREVANAssetsManager.Instance.CheckUpdateList(CheckUpdateListCallback);
 			RALREVANInputMng.instance.Stop();
 			// Input is stopped and the UI is masked until the update check finishes and
-			// Prog_UpdateFinish or Prog_CloseUpdatePanel releases them.
-			SSWYUIMask.Instance.Prog_Lock("RoomMediator", 99);
-			SSWYUILoading.Instance.Prog_Show("RoomMediator");
+			// UpdateFinish or CloseUpdatePanel releases them.
+			SSWYUIMask.Instance.Lock("RoomMediator", 99);
+			SSWYUILoading.Instance.Show("RoomMediator");
 		}
-		private void Prog_CheckUpdateListCallback(bool update, int sizeSum)
+		private void CheckUpdateListCallback(bool update, int sizeSum)
 		{
-			SSWYUILoading.Instance.Prog_Hide("RoomMediator");
+			SSWYUILoading.Instance.Hide("RoomMediator");
 			if(update)
 			{
                 // A LAN connection (usually Wi-Fi) downloads at once without asking.
                 if (Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork)
                 {
 					//wifi环境
-                    Prog_DownLoadStart(GameUpdateDownBtn.gameObject);
+                    DownLoadStart(GameUpdateDownBtn.gameObject);
                 }
                 else
                 {
@@ -1109,17 +1109,17 @@ namespace BririBex
 
                     if (size > 2.5f)
                     {
-                        Prog_InitUpdatetips(size);
+                        InitUpdatetips(size);
                     }
                     else
                     {
-                        Prog_DownLoadStart(GameUpdateDownBtn.gameObject);
+                        DownLoadStart(GameUpdateDownBtn.gameObject);
                     }
                 }
 			}
 			else
 			{
-				// With no update needed, the room list is loaded here. Prog_UpdateFinish then
+				// With no update needed, the room list is loaded here. UpdateFinish then
 				// loads it again with the same arguments.
 				string room_type = RALREVANConfigManager.instance.GetCur((uint)myEnumA);
 
@@ -1128,14 +1128,14 @@ namespace BririBex
 				
 				isUpdate = false;
 
-				Prog_UpdateFinish();
+				UpdateFinish();
 			}
 		}
 		/// <summary>
 		/// Runs after a download or when none is needed. It rebuilds the room-type list, releases
 		/// input, the mask and the camera, and opens the next page.
 		/// </summary>
-		private void Prog_UpdateFinish()
+		private void UpdateFinish()
 		{
 			//游戏库初始化
 			string room_type = RALREVANConfigManager.instance.GetCur((uint)myEnumA);
@@ -1144,9 +1144,9 @@ namespace BririBex
 			gameroomtypelist = GameRoomList.GetRoomTypeList();
 			
 			RALREVANInputMng.instance.Start();
-			SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
-			RALREVANGameCamera.Instance.Prog_UnLockUICamera();
-			Main.updateEvent-=Prog_UpdateProgress;
+			SSWYUIMask.Instance.UnLock("RoomMediator");
+			RALREVANGameCamera.Instance.UnLockUICamera();
+			Main.updateEvent-=UpdateProgress;
 
             if (gameid == GameId_Type.nn.ToString() || gameid == GameId_Type.sg2.ToString())
             {
@@ -1165,8 +1165,8 @@ namespace BririBex
                 string bkname = currgameitem.transform.Find("bkname").GetComponent<UILabel>().text;
                 GameFacade.Instance.SendNotification("CommonLobbyMediatorset room background", bkname);
 
-                Prog_ShowMainPanel();
-                Prog_InitRoomTypeListUI();
+                ShowMainPanel();
+                InitRoomTypeListUI();
             }
 
 
@@ -1184,7 +1184,7 @@ namespace BririBex
                 GameFacade.Instance.SendNotification("LobbyMediatorSetMajhongHeloShow");
             }
 
-            // Moves the mask back under the game panel and hides it. Prog_UpdateProgress showed it
+            // Moves the mask back under the game panel and hides it. UpdateProgress showed it
             // while downloading.
             blackforce.parent = GamePanel;
             blackforce.localPosition = Vector3.zero;
@@ -1197,14 +1197,14 @@ namespace BririBex
         /// <summary>
         /// Lays out room-type buttons at the slots given by each type's ui_pos in the room config.
         /// </summary>
-        public void Prog_InitRoomTypeListUI()
+        public void InitRoomTypeListUI()
 		{
             //好友房去掉
             FriendBtn.gameObject.SetActive(false);
             GameFacade.Instance.SendNotification("LobbyMediatorSetTipsTimeHide");
 
             //事件
-            RALREVANInputMng.instance.Add(MainPanel_BackOff.gameObject, Prog_BackOffGameListPanel);
+            RALREVANInputMng.instance.Add(MainPanel_BackOff.gameObject, BackOffGameListPanel);
 
             //房间类型按钮管理
             int index=0;
@@ -1261,7 +1261,7 @@ namespace BririBex
 						
 						_roomtypelist[curindex].Find("icon1").GetComponent<UISprite>().spriteName = RALREVANRoomPController.roomconfiglist[game_key].iconbk;
 						_roomtypelist[curindex].Find("icon1").GetComponent<UISprite>().MakePixelPerfect();
-						_roomtypelist[curindex].Find("icon1/icon2").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName(RALREVANRoomPController.roomconfiglist[game_key].icon);
+						_roomtypelist[curindex].Find("icon1/icon2").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName(RALREVANRoomPController.roomconfiglist[game_key].icon);
 						_roomtypelist[curindex].Find("icon1/icon2").GetComponent<UITexture>().MakePixelPerfect();
 						_roomtypelist[curindex].Find("text").GetComponent<UILabel>().text = RALREVANRoomPController.roomconfiglist[game_key].game_name;
 						_roomtypelist[curindex].Find("text/text").GetComponent<UILabel>().text = RALREVANRoomPController.roomconfiglist[game_key].game_ticp;
@@ -1301,30 +1301,30 @@ namespace BririBex
 				suite_count = _roomtypelist[0].Find("site").GetComponent<UILabel>().text;
 
 				_roomtypeselectEvt();
-				Prog_GetGameRoomList();
-				Main.instance.StartCoroutine(Prog_tt());
+				GetGameRoomList();
+				Main.instance.StartCoroutine(tt());
 			}
             
             // gametype must be a key of gameroomList for the title lookup.
-            MainPanel_titel.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName(RALREVANRoomPController.gameroomList[gametype].game_titel); 
+            MainPanel_titel.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName(RALREVANRoomPController.gameroomList[gametype].game_titel); 
             MainPanel_titel.GetComponent<UITexture>().MakePixelPerfect();
-            Prog_SetUICamera(true);
+            SetUICamera(true);
 		}
 
-		private IEnumerator Prog_tt()
+		private IEnumerator tt()
 		{
 			// Waits one frame before building the room list, and skips it if the view was
 			// destroyed meanwhile.
 			yield return new WaitForEndOfFrame();
 			if(_view!=null)
-				Prog_InitNormalRoomListUI();
+				InitNormalRoomListUI();
 		}
 
 
 		/// <summary>
 		/// 初试化房间列表
 		/// </summary>
-		public void Prog_InitNormalRoomListUI()
+		public void InitNormalRoomListUI()
 		{
             int num = 0;
             int showIndex = 0;
@@ -1357,15 +1357,15 @@ namespace BririBex
                 return;
             }
 
-            Prog_ShowSecondPanel();
+            ShowSecondPanel();
             NormalScroll.gameObject.SetActive(true);
-            Prog_CreatFourNorRoom(num);
+            CreatFourNorRoom(num);
 
             if (room_type != String.Empty && suite_count != String.Empty)
             {
                 string keystr = suite_count + room_type + gamecsv;
                 
-                NormalPanel_titel.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName(RALREVANRoomPController.roomconfiglist[keystr].game_titel);
+                NormalPanel_titel.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName(RALREVANRoomPController.roomconfiglist[keystr].game_titel);
                 NormalPanel_titel.GetComponent<UITexture>().MakePixelPerfect();
 
                 if (RALREVANRoomPController.roomconfiglist[keystr].game_ticp.Contains("麻将挑战场"))
@@ -1384,7 +1384,7 @@ namespace BririBex
             refroomtimer = 0f;
 		}
 		
-        private IEnumerator Prog_ItemProgressBar_ProgressBarSetVal(GameObject go)
+        private IEnumerator ItemProgressBar_ProgressBarSetVal(GameObject go)
         {
             yield return new WaitForSeconds(0.1f);
             if (_view != null)
@@ -1402,7 +1402,7 @@ namespace BririBex
         /// 创建三人场桌子
         /// </summary>
         /// <param name="room"></param>
-		private void Prog_CreatThreeNorRoom(int room)
+		private void CreatThreeNorRoom(int room)
 		{
             int num = 0;
             for (int i = 0; i < gameroomlist.Count; i++)
@@ -1415,7 +1415,7 @@ namespace BririBex
 
 					obj.name = (i + 1).ToString();
 					EffectButtonEvent.Get(obj.transform.GetChild(0).gameObject).SetTarget(obj.transform.GetChild(0).gameObject, obj.transform.GetChild(0).gameObject, ButtonEvent.Trigger.OnClick);
-					EffectButtonEvent.Get(obj.transform.GetChild(0).gameObject).SetPlayTweenFinishCallBackWithObj(Prog_EnterRoomBtnEvent);
+					EffectButtonEvent.Get(obj.transform.GetChild(0).gameObject).SetPlayTweenFinishCallBackWithObj(EnterRoomBtnEvent);
                     EffectButtonEvent.Get(obj.transform.GetChild(0).gameObject).ToggleHuXiEffect(false);
 
 					obj.transform.Find("roomtitles").GetComponent<UILabel>().text = gameroomlist[i].match_award_desc;
@@ -1426,7 +1426,7 @@ namespace BririBex
 					if (gameroomlist[i].match_award_type == 1)
 					{
 						obj.transform.Find("awardicon").GetComponent<UISprite>().spriteName = string.Empty;
-						obj.transform.Find("tawardicon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+						obj.transform.Find("tawardicon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 					}
 					else if (gameroomlist[i].match_award_type == 0)
 					{
@@ -1480,15 +1480,15 @@ namespace BririBex
                     obj.transform.Find("gameid").GetComponent<UILabel>().text = gameroomlist[i].gameid;
 					obj.transform.Find("roomid").GetComponent<UILabel>().text = gameroomlist[i].room_id.ToString();
 					
-					obj.transform.Find("roomtitles").GetComponent<UILabel>().text = Prog_GetRoomGradeName(gameroomlist[i].room_grade);
+					obj.transform.Find("roomtitles").GetComponent<UILabel>().text = GetRoomGradeName(gameroomlist[i].room_grade);
 					switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
 					{
 						case GameId_Type.chaozhou_mahjong:
-						case GameId_Type.huazhongmajiang: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
-						case GameId_Type.nn: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
-						case GameId_Type.sg2: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
-						case GameId_Type.niuniu: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
-                        case GameId_Type.ebg: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
+						case GameId_Type.huazhongmajiang: obj.transform.Find("score").GetComponent<UILabel>().text = TransformTextUnit(gameroomlist[i].min_input_value); break;
+						case GameId_Type.nn: obj.transform.Find("score").GetComponent<UILabel>().text = TransformTextUnit(gameroomlist[i].min_input_value); break;
+						case GameId_Type.sg2: obj.transform.Find("score").GetComponent<UILabel>().text = TransformTextUnit(gameroomlist[i].min_input_value); break;
+						case GameId_Type.niuniu: obj.transform.Find("score").GetComponent<UILabel>().text = TransformTextUnit(gameroomlist[i].min_input_value); break;
+                        case GameId_Type.ebg: obj.transform.Find("score").GetComponent<UILabel>().text = TransformTextUnit(gameroomlist[i].min_input_value); break;
 					}
 					num++;
 				}
@@ -1499,7 +1499,7 @@ namespace BririBex
 		/// Grows the pool six copies at a time while it holds fewer than num. Items are never
 		/// removed here.
 		/// </summary>
-		private void Prog_CreatItemRoom(int num)
+		private void CreatItemRoom(int num)
 		{
 			while (_normalroomlist.Count < num)
 			{
@@ -1515,9 +1515,9 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_CreatFourNorRoom(int room)
+		private void CreatFourNorRoom(int room)
 		{
-			Prog_CreatItemRoom(gameroomlist.Count);
+			CreatItemRoom(gameroomlist.Count);
 			for (int i = 0; i < _normalroomlist.Count; i++)
 			{
                 _normalroomlist[i].SetActive(false);
@@ -1531,11 +1531,11 @@ namespace BririBex
 					GameObject obj = _normalroomlist[i];
                     obj.SetActive(true);
                     EffectButtonEvent.Get(obj.transform.GetChild(0).gameObject).SetTarget(obj.transform.GetChild(0).gameObject, obj.transform.GetChild(0).gameObject, ButtonEvent.Trigger.OnClick);
-                    EffectButtonEvent.Get(obj.transform.GetChild(0).gameObject).SetPlayTweenFinishCallBackWithObj(Prog_EnterRoomBtnEvent);
+                    EffectButtonEvent.Get(obj.transform.GetChild(0).gameObject).SetPlayTweenFinishCallBackWithObj(EnterRoomBtnEvent);
                     EffectButtonEvent.Get(obj.transform.GetChild(0).gameObject).ToggleHuXiEffect(false);
 
                     obj = obj.transform.GetChild(0).gameObject;
-                    obj.transform.Find("title").GetComponent<UILabel>().text = Prog_GetRoomGradeName(gameroomlist[i].room_grade);
+                    obj.transform.Find("title").GetComponent<UILabel>().text = GetRoomGradeName(gameroomlist[i].room_grade);
 
                     obj.transform.Find("roomtitles").GetComponent<UILabel>().text = gameroomlist[i].match_award_desc;
                     obj.transform.Find("awardicon").gameObject.SetActive(true);
@@ -1577,7 +1577,7 @@ namespace BririBex
 							}
 
 							UITexture goimage = go.transform.gameObject.AddComponent<UITexture>();
-							goimage.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName(imagename);
+							goimage.mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName(imagename);
 							go.transform.gameObject.GetComponent<UIWidget>().depth = 3;
 							go.transform.localPosition = new Vector3(5f, -22f, 0f);
 							goimage.MakePixelPerfect();
@@ -1595,7 +1595,7 @@ namespace BririBex
 					if (gameroomlist[i].match_award_type == 1)
 					{
 						obj.transform.Find("awardicon").GetComponent<UISprite>().spriteName = string.Empty;
-						obj.transform.Find("tawardicon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+						obj.transform.Find("tawardicon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 					}
 					else if (gameroomlist[i].match_award_type == 0)
 					{
@@ -1658,11 +1658,11 @@ namespace BririBex
 						case GameId_Type.tdh_mahjong:
 						case GameId_Type.yanshan_mahjong:
 						case GameId_Type.hainan_mahjong:
-						case GameId_Type.huanxianghazha: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
-						case GameId_Type.nn: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
-						case GameId_Type.sg2: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
-						case GameId_Type.niuniu: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
-                        case GameId_Type.ebg: obj.transform.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].min_input_value); break;
+						case GameId_Type.huanxianghazha: obj.transform.Find("score").GetComponent<UILabel>().text = TransformTextUnit(gameroomlist[i].min_input_value); break;
+						case GameId_Type.nn: obj.transform.Find("score").GetComponent<UILabel>().text = TransformTextUnit(gameroomlist[i].min_input_value); break;
+						case GameId_Type.sg2: obj.transform.Find("score").GetComponent<UILabel>().text = TransformTextUnit(gameroomlist[i].min_input_value); break;
+						case GameId_Type.niuniu: obj.transform.Find("score").GetComponent<UILabel>().text = TransformTextUnit(gameroomlist[i].min_input_value); break;
+                        case GameId_Type.ebg: obj.transform.Find("score").GetComponent<UILabel>().text = TransformTextUnit(gameroomlist[i].min_input_value); break;
                     }
 					// Rooms with open_lptask hide the score and show lp_room_name as the title.
 					if (gameroomlist[i].open_lptask == 1)
@@ -1684,7 +1684,7 @@ namespace BririBex
 		/// <summary>
 		/// Maps grade 0 to 4 to a name. Any other grade gives an empty string.
 		/// </summary>
-		private string Prog_GetRoomGradeName(int id)
+		private string GetRoomGradeName(int id)
 		{
 			string name = string.Empty;
 
@@ -1711,17 +1711,17 @@ namespace BririBex
 			return name;
 		}
 
-		private void Prog_DestroyNorList()
+		private void DestroyNorList()
 		{
 			for (int i = 0; i < _normalroomlist.Count; i++)
 			{
 				// Only the GameObjects are destroyed, then the list is cleared; a later
-				// Prog_CreatItemRoom rebuilds the pool.
+				// CreatItemRoom rebuilds the pool.
 				UnityEngine.Object.DestroyObject(_normalroomlist[i]);
 			}
 			_normalroomlist.Clear();
 		}
-		private void Prog_DestroyWheelList()
+		private void DestroyWheelList()
 		{
 			for (int i = 0; i < _wheelroomlist.Count; i++)
 			{
@@ -1733,7 +1733,7 @@ namespace BririBex
 		/// <summary>
 		/// If the string does not parse, newCol keeps the value TryParseHtmlString leaves in it.
 		/// </summary>
-		private Color Prog_GetColor(string htmlColor)
+		private Color GetColor(string htmlColor)
 		{
 
 			UnityEngine.Color newCol;
@@ -1745,7 +1745,7 @@ namespace BririBex
         /// <summary>
         /// 初始化赛事列表
         /// </summary>
-		public void Prog_InitWheelRoomListUI()
+		public void InitWheelRoomListUI()
 		{
 			if (gameroomlist.Count == 0)
 			{
@@ -1762,10 +1762,10 @@ namespace BririBex
 
                 if (i < gameroomlist.Count)
 				{
-                    Prog_WheelJackpotConversion(gameroomlist[i].match_award_max.ToString(), room.FindChild("reward_icon"), gameroomlist[i].match_award_type);
+                    WheelJackpotConversion(gameroomlist[i].match_award_max.ToString(), room.FindChild("reward_icon"), gameroomlist[i].match_award_type);
 
                     room.gameObject.SetActive(true);
-                    room.Find("score").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].match_award_max);
+                    room.Find("score").GetComponent<UILabel>().text = TransformTextUnit(gameroomlist[i].match_award_max);
                     room.Find("score/text").GetComponent<UILabel>().text = gameroomlist[i].match_award_max.ToString();
                     room.Find("gameid").GetComponent<UILabel>().text = gameroomlist[i].gameid;
                     room.Find("roomid").GetComponent<UILabel>().text = gameroomlist[i].room_id.ToString();
@@ -1775,9 +1775,9 @@ namespace BririBex
 					GameObject crab = room.Find("RoomName_crab").gameObject;
 					GameObject dia = room.Find("RoomName_zuan").gameObject;
 
-					dou.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("快乐豆场");
-					crab.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("螃蟹场");
-					dia.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("钻石场");
+					dou.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("快乐豆场");
+					crab.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("螃蟹场");
+					dia.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("钻石场");
                     dou.SetActive(false);
                     crab.SetActive(false);
                     dia.SetActive(false);
@@ -1825,7 +1825,7 @@ namespace BririBex
 					else
 					{
 						room.Find("roomtitles").gameObject.SetActive(true);
-						room.Find("roomtitles").GetComponent<UILabel>().text = Prog_TransformTextUnit(gameroomlist[i].match_join_cost) + "豆";
+						room.Find("roomtitles").GetComponent<UILabel>().text = TransformTextUnit(gameroomlist[i].match_join_cost) + "豆";
 						room.Find("tickets").gameObject.SetActive(false);
 						room.Find("tickets/text").GetComponent<UILabel>().text = "0";
 					}
@@ -1846,13 +1846,13 @@ namespace BririBex
 			}
 
             // Positions the slider one frame later, after the slot activations above take effect.
-            Main.instance.StartCoroutine(Prog_WheelSlider());
+            Main.instance.StartCoroutine(WheelSlider());
 
             if (room_type != string.Empty && suite_count != string.Empty)
             {
                 string keystr = suite_count + room_type + gamecsv;
 
-                WheelPanel_titel.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName(RALREVANRoomPController.roomconfiglist[keystr].game_titel);
+                WheelPanel_titel.GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName(RALREVANRoomPController.roomconfiglist[keystr].game_titel);
                 WheelPanel_titel.GetComponent<UITexture>().MakePixelPerfect();
 
                 //更新房间背景
@@ -1861,7 +1861,7 @@ namespace BririBex
         }
 
 
-        private IEnumerator Prog_WheelSlider()
+        private IEnumerator WheelSlider()
         {
             yield return new WaitForEndOfFrame();
             if (_view != null)
@@ -1898,12 +1898,12 @@ namespace BririBex
         /// Fills the update prompt for the current game type, which must be a key of
         /// gameroomList. Sizes of 0 or less show "0 M".
         /// </summary>
-        private void Prog_InitUpdatetips(float size)
+        private void InitUpdatetips(float size)
 		{
 			RALREVANGameItemData data = RALREVANRoomPController.gameroomList[gametype];
 
 			GamePanel.Find("Updatetips").gameObject.SetActive(true);
-			GamePanel.Find("Updatetips/Icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName(data.game_icon);
+			GamePanel.Find("Updatetips/Icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName(data.game_icon);
 			
 			//更新提示
 			GamePanel.Find("Updatetips/text/text").GetComponent<UILabel>().text = "【" + data.game_name + "】";
@@ -1916,7 +1916,7 @@ namespace BririBex
 				GamePanel.Find("Updatetips/text1/text").GetComponent<UILabel>().text = "0 M";
 			}
 			// Lock level 10 while the prompt is open; the check itself used 99.
-			SSWYUIMask.Instance.Prog_Lock("RoomMediator", 10);
+			SSWYUIMask.Instance.Lock("RoomMediator", 10);
 		}
 		/// <summary>
 		/// Chooses a unit by the length of the number's text. Under 5 characters it is shown as is.
@@ -1924,7 +1924,7 @@ namespace BririBex
 		/// From 9 up it is divided by 100000000 with "亿" appended. A decimal point counts toward
 		/// the length.
 		/// </summary>
-		private string Prog_TransformTextUnit(double var)
+		private string TransformTextUnit(double var)
 		{
 			int number = var.ToString().Length;
 
@@ -1943,25 +1943,25 @@ namespace BririBex
 			return textcrab.ToString() + "亿";
 		}
 
-		private void Prog_InitInvitationUI()
+		private void InitInvitationUI()
 		{
 		}
 
-		public void Prog_CloseInvitationPanel(GameObject go)
+		public void CloseInvitationPanel(GameObject go)
 		{
 
 		}
 
-		private void Prog_InvitationSubmitBtnEvent(GameObject go)
+		private void InvitationSubmitBtnEvent(GameObject go)
 		{
 		}
-		private void Prog_Invitation_PasteEvent(GameObject go)
+		private void Invitation_PasteEvent(GameObject go)
 		{
 		}
-		public void Prog_Set_Invitation_Paste(string str)
+		public void Set_Invitation_Paste(string str)
 		{
 		}
-		public void Prog_TicketEventToWhell(string roomid)
+		public void TicketEventToWhell(string roomid)
 		{
 			foreach (Transform room in _wheelroomlist)
 			{
@@ -1978,9 +1978,9 @@ namespace BririBex
 		/// unused slots show the dice sprite. For example, "1.5万" has 4 characters and fills slot 1
 		/// with the sprite and slots 2 to 5 with the characters.
 		/// </summary>
-		private void Prog_WheelJackpotConversion(string meoney, Transform tra, int awardType)
+		private void WheelJackpotConversion(string meoney, Transform tra, int awardType)
 		{
-			string numstr = Prog_TransformTextUnit(double.Parse(meoney));
+			string numstr = TransformTextUnit(double.Parse(meoney));
 			int lenght = numstr.Length;
 			int num = 5 - lenght;
 			int len = 0;
@@ -2023,7 +2023,7 @@ namespace BririBex
 						tagtext = tra.FindChild("6").gameObject.AddComponent<UITexture>();
 					tagtext.enabled = true;
 					tagtext.depth = 6;
-					tagtext.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
+					tagtext.mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_09");
 					tagtext.MakePixelPerfect();
 					tagsprite.enabled = false;
 					break;
@@ -2040,7 +2040,7 @@ namespace BririBex
 		/// Loads nothing and keeps the old list when either selection is empty. Both must be
 		/// integer strings.
 		/// </summary>
-		public void Prog_GetGameRoomList()
+		public void GetGameRoomList()
 		{
 			if (room_type != String.Empty && suite_count != String.Empty)
 			{
@@ -2048,17 +2048,17 @@ namespace BririBex
 			}
 		}
 
-        private void Prog_RoomTypeSelectBtnEvent(GameObject go)
+        private void RoomTypeSelectBtnEvent(GameObject go)
         {
             currroom = go.transform;
-            Prog_RoomTypeSelectBackCall();
+            RoomTypeSelectBackCall();
         }
 
-        private void Prog_RoomTypeSelectBackCall()
+        private void RoomTypeSelectBackCall()
         {
             room_type = currroom.Find("type").GetComponent<UILabel>().text;
             suite_count = currroom.Find("site").GetComponent<UILabel>().text;
-            Prog_EnterRoom(room_type, suite_count);
+            EnterRoom(room_type, suite_count);
         }
 
 
@@ -2067,12 +2067,12 @@ namespace BririBex
         /// </summary>
         /// <param name="roomtype"></param>
         /// <param name="suitecount"></param>
-        public void Prog_EnterRoom(string roomtype, string suitecount)
+        public void EnterRoom(string roomtype, string suitecount)
 		{
 			room_type = roomtype;
 			suite_count = suitecount;
 
-			Prog_GetGameRoomList();
+			GetGameRoomList();
             // The room-type event is skipped for room type "3", suite "0", and the "34" and "44"
             // top-prize keys.
             if (_roomtypeselectEvt != null && room_type != "3" && suite_count != "0" && suite_count + room_type != "34" && suite_count + room_type != "44")
@@ -2097,7 +2097,7 @@ namespace BririBex
 						gameroomlist.AddRange(GameRoomList.GetGameRoomList(gameid, int.Parse(room_type)));
 					}
 					GameFacade.Instance.SendNotification("LobbyMediatorSetMajhongHeloHide");
-					Prog_InitNormalRoomListUI();
+					InitNormalRoomListUI();
 					break;
 				case "50":
 				case "40":
@@ -2106,24 +2106,24 @@ namespace BririBex
 				case "31":
 				case "21":					
 					GameFacade.Instance.SendNotification("LobbyMediatorSetMajhongHeloHide");
-					Prog_InitNormalRoomListUI();
+					InitNormalRoomListUI();
 					break;
 				case "1":
 					break;
 				case "42":
 					GameFacade.Instance.SendNotification("LobbyMediatorSetMajhongHeloHide");
-					Prog_ShowWheelPanel();
+					ShowWheelPanel();
 					break;
 				case "43":
 					RALREVANPlayerPController playerproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 					if (playerproxy.MyInfo.IsBindingPhone)
 					{
-						Prog_ShowInvitationPanel();
-						Prog_InitInvitationUI();
+						ShowInvitationPanel();
+						InitInvitationUI();
 					}
 					else
 					{
-						GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), "为了您的帐号安全，请完善资料", "返回", "去绑定", Prog_CloseAlert, Prog_ShwoBangding, BtnColor.red, BtnColor.green, true));
+						GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), "为了您的帐号安全，请完善资料", "返回", "去绑定", CloseAlert, ShwoBangding, BtnColor.red, BtnColor.green, true));
 					}
 					break;
 				case "44":
@@ -2142,17 +2142,17 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_ShwoBangding()
+		private void ShwoBangding()
 		{
 			RALREVANBindingNumMController mediator = GameFacade.Instance.RetrieveMediator("BindingNumMediator") as RALREVANBindingNumMController;
 			GameFacade.Instance.SendNotification("BindingNumMediatorshow binding", "L");
 		}
 
-		private void Prog_CloseAlert()
+		private void CloseAlert()
 		{
 		}
 
-        private void Prog_EnterRoomBtnEvent(GameObject go)
+        private void EnterRoomBtnEvent(GameObject go)
         {
             if (_enterroomEvt != null)
             {
@@ -2174,9 +2174,9 @@ namespace BririBex
             }
         }
 
-		private void Prog_EnterRoomCallBack()
+		private void EnterRoomCallBack()
 		{
-			Prog_SetUICamera(true);
+			SetUICamera(true);
 
 			if (_enterroomEvt != null)
 			{
@@ -2196,7 +2196,7 @@ namespace BririBex
 			}
 		}
 
-        public void Prog_ShowMainPanel()
+        public void ShowMainPanel()
         {
             if (showtask_and_tickets != null)
             {
@@ -2208,7 +2208,7 @@ namespace BririBex
 
             GameFacade.Instance.SendNotification("LobbyMediatortop menu active1",false);//任务按钮
 
-            Prog_SetPanelShow("MainPanel");
+            SetPanelShow("MainPanel");
             if (MainPanel_Slider == null)
             {
                 return;
@@ -2216,10 +2216,10 @@ namespace BririBex
 
             // The slider is reset after 0.1 s, presumably once the newly shown scroll view has
             // laid out. It is skipped if the view or slider is gone by then.
-            Main.instance.StartCoroutine(Prog_MainPanel_SliderSetVal(MainPanel_Slider.gameObject));
+            Main.instance.StartCoroutine(MainPanel_SliderSetVal(MainPanel_Slider.gameObject));
         }
 
-        private IEnumerator Prog_MainPanel_SliderSetVal(GameObject go)
+        private IEnumerator MainPanel_SliderSetVal(GameObject go)
         {
             yield return new WaitForSeconds(0.1f);
             if (_view != null && go != null && go.GetComponent<UISlider>() != null)
@@ -2228,7 +2228,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_ShowGameListPanel()
+        public void ShowGameListPanel()
 		{
 			if(_view==null)
 				return;
@@ -2246,16 +2246,16 @@ namespace BririBex
             //设置麻将界面不显示
             GameFacade.Instance.SendNotification("LobbyMediatorSetMajhongHeloHide");
 
-            Main.instance.StartCoroutine(Prog_GamePanel_SliderSetVal(GamePanel_Slider.gameObject));
+            Main.instance.StartCoroutine(GamePanel_SliderSetVal(GamePanel_Slider.gameObject));
 
             //调用LobbyMediator接口在下次场景返回时显示下层ui
             RALREVANLobbyVController.SetTopAndBottomSideBarActive();
 
             GameFacade.Instance.SendNotification("CommonLobbyMediatorset lobby background");
-			Prog_SetPanelShow("GamePanel");
+			SetPanelShow("GamePanel");
 		}
 
-        private IEnumerator Prog_GamePanel_SliderSetVal(GameObject go)
+        private IEnumerator GamePanel_SliderSetVal(GameObject go)
         {
             yield return new WaitForSeconds(0.1f);
             if (_view != null && go != null && go.GetComponent<UISlider>() != null)
@@ -2264,30 +2264,30 @@ namespace BririBex
             }
         }
 
-        public void Prog_ShowSecondPanel()
+        public void ShowSecondPanel()
 		{
-			Prog_SetPanelShow("NormalPanel");
-			RALREVANInputMng.instance.Add(SecondPanel_BackOff.gameObject, Prog_BackOffMainPanel);
+			SetPanelShow("NormalPanel");
+			RALREVANInputMng.instance.Add(SecondPanel_BackOff.gameObject, BackOffMainPanel);
 		}
 
-		public void Prog_ShowWheelPanel()
+		public void ShowWheelPanel()
 		{
-			RALREVANInputMng.instance.Add(Wheel_BackOff.gameObject, Prog_BackOffMainPanel);
+			RALREVANInputMng.instance.Add(Wheel_BackOff.gameObject, BackOffMainPanel);
 			
 			//从第二次进入时起不显示规则界面
 			if (PlayerPrefs.GetFloat("RoomMediatorrules", 1f) > 0f)
 			{
-				Prog_ShowWheel_Rules(null);
+				ShowWheel_Rules(null);
 			}
 
-			Prog_InitWheelRoomListUI();
+			InitWheelRoomListUI();
             Wheel_Slider.GetComponent<UISlider>().value = 0f;
-            Prog_SetPanelShow("WheelPanel");
+            SetPanelShow("WheelPanel");
             PlayerPrefs.SetFloat("RoomMediatorrules", 0f);
 			PlayerPrefs.Save();
 		}
 
-		public void Prog_ShowInvitationPanel()
+		public void ShowInvitationPanel()
 		{
 
 		}
@@ -2297,7 +2297,7 @@ namespace BririBex
 		/// hidden ones drop back to momentum only. An unknown name, such as an empty string, hides
 		/// all panels.
 		/// </summary>
-		public void Prog_SetPanelShow(string panelname)
+		public void SetPanelShow(string panelname)
 		{
 			//遍历面板
 			if (_panel != null)
@@ -2326,7 +2326,7 @@ namespace BririBex
 			}
 		}
 		
-		private IEnumerator Prog_Yanshi(string name)
+		private IEnumerator Yanshi(string name)
 		{
 			yield return new WaitForEndOfFrame();
 			if(_view != null)
@@ -2350,7 +2350,7 @@ namespace BririBex
 		}
 
 
-		public Transform Prog_GetRoomObj(string roomid)
+		public Transform GetRoomObj(string roomid)
 		{
 			foreach (Transform room in _wheelroomlist)
 			{
@@ -2366,7 +2366,7 @@ namespace BririBex
 		/// Runs on each Main.updateEvent during a download. It shows progress as index + 1 over
 		/// total; for example, index 0 of 3 shows "1" and "3".
 		/// </summary>
-		private void Prog_UpdateProgress()
+		private void UpdateProgress()
 		{
 			currgameitem.parent.Find("progress").gameObject.SetActive(true);
 
@@ -2383,12 +2383,12 @@ namespace BririBex
 		/// Progs the active.
 		/// </summary>
 		/// <param name="bactive">If set to <c>true</c> bactive.</param>
-		public void Prog_Active(bool bactive)
+		public void Active(bool bactive)
 		{
             _view.SetActive(bactive);
 		}
 
-        public void Prog_Refresh_RoomList()
+        public void Refresh_RoomList()
         {
 			// The room-type page has no room list to refresh.
 			if (MainPanel.gameObject.activeSelf)
@@ -2396,7 +2396,7 @@ namespace BririBex
 				return;
 			}
 
-            Prog_GetGameRoomList();
+            GetGameRoomList();
             // Type "0" rebuilds the normal list only while its page is visible. Type "2" re-opens
             // the tournament page, which also re-runs the rules check.
             switch (this.room_type)
@@ -2404,28 +2404,28 @@ namespace BririBex
                 case "0":
                     if (NormalPanel.gameObject.activeSelf)
                     {
-                       Prog_InitNormalRoomListUI();
+                       InitNormalRoomListUI();
                     }
                     break;
                 case "1":
                     break;
                 case "2":
-                    Prog_ShowWheelPanel();
+                    ShowWheelPanel();
                     break;
                 default:
                     break;
             }
         }
 		
-		void Prog_SetUICamera(bool show)
+		void SetUICamera(bool show)
 		{
 			if(show)
-				RALREVANGameCamera.Instance.Prog_UnLockUICamera();
+				RALREVANGameCamera.Instance.UnLockUICamera();
 			else
-				RALREVANGameCamera.Instance.Prog_LockUICamera();
+				RALREVANGameCamera.Instance.LockUICamera();
 		}
 
-		public bool Prog_isFirstMenu()
+		public bool isFirstMenu()
 		{
 			bool value = false;
 			if (_view != null)
@@ -2453,7 +2453,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_ShowFriendPanel(GameObject go)
+        private void ShowFriendPanel(GameObject go)
 		{
 			if (creatfriendtableinfo != null)
 			{
@@ -2465,7 +2465,7 @@ namespace BririBex
 		{
             UnityEngine.Debug.Log("HideNormalHallUI----------------------------------");
 			this.FriendBtn.gameObject.SetActive(false);
-			this.Prog_SetPanelShow(string.Empty);
+			this.SetPanelShow(string.Empty);
 		}
         #endregion
 

@@ -133,38 +133,38 @@ namespace BririBex
 
         /// <summary>
         /// Builds the view from the SafeBox UI asset, wires each view event to its handler, then
-        /// runs the base init. Prog_Show is called before the remaining handlers are attached, so
-        /// any event the view raises during Prog_Show reaches only the first four handlers.
+        /// runs the base init. Show is called before the remaining handlers are attached, so
+        /// any event the view raises during Show reaches only the first four handlers.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANSafeBoxVController(RALREVANAssetsManager.Instance.
                 GetUIAsset(SSWYUILib.SafeBox));
-            ViewComponent.close += Prog_ClosePanel;///< 关闭界面事件
-            ViewComponent.take += Prog_Take;///< 取款
-            ViewComponent.deposit += Prog_Deposit;///< 存款
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.Prog_Show();
+            ViewComponent.close += ClosePanel;///< 关闭界面事件
+            ViewComponent.take += Take;///< 取款
+            ViewComponent.deposit += Deposit;///< 存款
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.Show();
 
-            ViewComponent.s_dou += Prog_ShowDouPanel;///<显示存兑界面
-            ViewComponent.s_pangxie += Prog_ShowPangXiePanel;///<显示胖协界面
-            ViewComponent.submit_security += Prog_SubmitSecurityCode;//回调安全码
-            ViewComponent.forgetcode += Prog_ForGetSecurityCode;
-            ViewComponent.getverification += Prog_GetverCodeEvent;
-            ViewComponent.setsecurity += Prog_SetsecurityEvent;
-            ViewComponent.binding += Prog_BindingEvent;
-            ViewComponent.rpnext += Prog_RP_NextBtnEvent;
-            ViewComponent.determinebtn += Prog_SetNewBankPswEvent;
-            base.Prog_Init();
+            ViewComponent.s_dou += ShowDouPanel;///<显示存兑界面
+            ViewComponent.s_pangxie += ShowPangXiePanel;///<显示胖协界面
+            ViewComponent.submit_security += SubmitSecurityCode;//回调安全码
+            ViewComponent.forgetcode += ForGetSecurityCode;
+            ViewComponent.getverification += GetverCodeEvent;
+            ViewComponent.setsecurity += SetsecurityEvent;
+            ViewComponent.binding += BindingEvent;
+            ViewComponent.rpnext += RP_NextBtnEvent;
+            ViewComponent.determinebtn += SetNewBankPswEvent;
+            base.Init();
         }
 
 
         /// <summary>   加载完成 </summary>
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             // Subscribers are told before the base class finishes its own load handling.
             if (loadFinish != null) loadFinish();
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
 
@@ -207,26 +207,26 @@ namespace BririBex
         public override void HandleNotification(INotification notification)
         {
             // While waiting, every notification is queued for later replay instead of handled;
-            // SHOW alone also triggers Prog_Init first, so the view gets built before the queued
+            // SHOW alone also triggers Init first, so the view gets built before the queued
             // SHOW is replayed.
             if (waiting)
             {
-                if (notification.Name.Equals(RALREVANSafeBoxMController.SHOW)) Prog_Init();
-                Prog_Enqueue(notification);
+                if (notification.Name.Equals(RALREVANSafeBoxMController.SHOW)) Init();
+                Enqueue(notification);
                 return;
             }
             
             switch (notification.Name)
             {
                 case LOAD:
-                    Prog_Init();
+                    Init();
                     break;
                 // The view must exist before this runs: ViewComponent is only created in
-                // Prog_Init, and after DESTROY it is null, so SHOW needs a LOAD or a waiting-state
+                // Init, and after DESTROY it is null, so SHOW needs a LOAD or a waiting-state
                 // SHOW first.
                 case SHOW:
                    
-                        ViewComponent.Prog_ShowUI();
+                        ViewComponent.ShowUI();
                         // The proxy is looked up again on every use rather than cached once, so
                         // the "SafeBoxProxy" registration is read at the moment of sending.
                         proxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
@@ -237,74 +237,74 @@ namespace BririBex
                 case DESTROY:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_DectroyUpdateEvent();
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.DectroyUpdateEvent();
+                        ViewComponent.Destroy();
                         // After this, every case below that calls ViewComponent will throw until
-                        // Prog_Init builds a new view.
+                        // Init builds a new view.
                         ViewComponent = null;
                     }
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
+                    SSWYUIMask.Instance.UnLock(NAME);
                     break;
                 case CLOSE:
-                    Prog_ClosePanel();
+                    ClosePanel();
                     break;
                 case SHOWBINDINGPANEL:
-                    ViewComponent.Prog_ShowBindingPanel();
+                    ViewComponent.ShowBindingPanel();
                     break;
                 case SHOWSELECTPANEL:
-                    ViewComponent.Prog_ShowSelectPenl();
+                    ViewComponent.ShowSelectPenl();
                     break;
                 case SHOWEXTRACTSTORAGEPANEL:
-                    ViewComponent.Prog_ShowExtractStoragePanel();
+                    ViewComponent.ShowExtractStoragePanel();
                     break;
                 case SHOWRETRIEVEPANEL:
-                    ViewComponent.Prog_ShowRetrievePanel();
+                    ViewComponent.ShowRetrievePanel();
                     break;
                 case SHOWSETNEWSECURITYPANEL:
-                    ViewComponent.Prog_ShowSetNewSecurityPanel();
+                    ViewComponent.ShowSetNewSecurityPanel();
                     break;
                 case SHOWINPUTSECURITYPANELL:
-                    ViewComponent.Prog_ShowInputSecurityPanel();
+                    ViewComponent.ShowInputSecurityPanel();
                     break;
                 case SHOWINPUTVERCODEPANEL:
-                    ViewComponent.Prog_ShowInputVerCodePanel();
+                    ViewComponent.ShowInputVerCodePanel();
                     break;
                 case SHOWSETSECURITYPANEL:
-                    ViewComponent.Prog_ShowSetSecurityPanel();
+                    ViewComponent.ShowSetSecurityPanel();
                     break;
                 case DOUDATAINIT:
                     // Body must be a List<string>; any other type fails the cast with an
                     // exception.
-                    ViewComponent.Prog_DouDataInit((List<string>)notification.Body);
+                    ViewComponent.DouDataInit((List<string>)notification.Body);
                     break;
                 case PANGXIEDATAINIT:
-                    ViewComponent.Prog_PangXieDataInit((List<string>)notification.Body);
+                    ViewComponent.PangXieDataInit((List<string>)notification.Body);
                     break;
                 case GETRETRIEVEINFO:
                     // The error and retrieve cases expect a string Body; a null Body casts to null
                     // and is passed on to the view.
-                    ViewComponent.Prog_GetRetrieveInfo((string)notification.Body);
+                    ViewComponent.GetRetrieveInfo((string)notification.Body);
                     break;
                 // Accepted but deliberately has no effect.
                 case INITSUCCESSFUPANEL:
                     break;
                 case ERRORRP_MSG:
-                    ViewComponent.Prog_ErrorRP((string)notification.Body);
+                    ViewComponent.ErrorRP((string)notification.Body);
                     break;
                 case ERRORSNS_MSG:
-                    ViewComponent.Prog_ErrorSNS((string)notification.Body);
+                    ViewComponent.ErrorSNS((string)notification.Body);
                     break;
                 case ERRORSS_MSG:
-                    ViewComponent.Prog_ErrorSS((string)notification.Body);
+                    ViewComponent.ErrorSS((string)notification.Body);
                     break;
                 case ERRORIS_MSG:
-                    ViewComponent.Prog_ErrorIS((string)notification.Body);
+                    ViewComponent.ErrorIS((string)notification.Body);
                     break;
                 case HIDE:
-                    ViewComponent.Prog_Hide();
+                    ViewComponent.Hide();
                     break;
                 case INPUTSECURITY:
-                    ViewComponent.Prog_InputSecurityClear();
+                    ViewComponent.InputSecurityClear();
                     break;
                 default:
                     break;
@@ -312,7 +312,7 @@ namespace BririBex
         }
 
         /// <summary>   销毁界面 </summary>
-        void Prog_ClosePanel()
+        void ClosePanel()
         {
             // The backpack refresh is sent before DESTROY, so that notification goes out while
             // this view is still alive.
@@ -320,7 +320,7 @@ namespace BririBex
             SendNotification(DESTROY);
         }
 
-        private void Prog_Deposit(int type, string vaule)
+        private void Deposit(int type, string vaule)
         {
             // type 0 deposits coins; any other value deposits the second currency. The amount text
             // goes to the proxy unparsed.
@@ -338,10 +338,10 @@ namespace BririBex
 
         /// <summary>
         /// Only the amount's sign is checked here; the withdrawal itself is sent later from
-        /// Prog_SubmitSecurityCode once the security code is entered. int.Parse throws on empty or
+        /// SubmitSecurityCode once the security code is entered. int.Parse throws on empty or
         /// non-numeric text, and on values outside the int range.
         /// </summary>
-        private void Prog_Take(int type, string vaule)
+        private void Take(int type, string vaule)
         {
             // Zero or negative amounts end the flow silently with no prompt.
             if (int.Parse(vaule) <= 0)
@@ -350,7 +350,7 @@ namespace BririBex
         }
 
         /// <summary>  显示存兑界面  </summary>
-        void Prog_ShowDouPanel()
+        void ShowDouPanel()
         {
             playerproxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             RALREVANPlayer playMe = playerproxy.MyInfo;
@@ -365,7 +365,7 @@ namespace BririBex
             }
         }
         /// <summary>  显示胖协界面 </summary>
-        void Prog_ShowPangXiePanel()
+        void ShowPangXiePanel()
         {
             playerproxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             var playMe = playerproxy.MyInfo;
@@ -380,7 +380,7 @@ namespace BririBex
             }
         }
         /// <summary>   回调安全码 </summary>
-        private void Prog_SubmitSecurityCode(string codevaule)
+        private void SubmitSecurityCode(string codevaule)
         {
             // The currency for the withdrawal comes from a static field on the view, set when the
             // player picked a panel, not from the take event. 0 means coins; anything else means
@@ -397,29 +397,29 @@ namespace BririBex
             }
         }
         /// <summary>   忘记安全码 </summary>
-        private void Prog_ForGetSecurityCode()
+        private void ForGetSecurityCode()
         {
             SendNotification(RALREVANSafeBoxMController.SHOWRETRIEVEPANEL);
         }
 
-        private void Prog_GetverCodeEvent()
+        private void GetverCodeEvent()
         {
-            // This overload takes no code and requests a reset. Prog_RP_NextBtnEvent calls the
+            // This overload takes no code and requests a reset. RP_NextBtnEvent calls the
             // overload with a code to continue the reset.
             proxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
             proxy.Send_ReSetBankPsw_Message();
         }
 
-        private void Prog_SetsecurityEvent(string code)
+        private void SetsecurityEvent(string code)
         {
             proxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
             proxy.Send_USet_SetBankPsw_Message(code);
         }
 
-        private void Prog_BindingEvent()
+        private void BindingEvent()
         {
             // The safe box is destroyed before the binding screen is shown. The box only comes
-            // back through Prog_BindingResult, which rebuilds the view before sending
+            // back through BindingResult, which rebuilds the view before sending
             // SHOWSELECTPANEL.
             SendNotification(RALREVANSafeBoxMController.DESTROY);
             SendNotification("BindingNumMediatorshow binding");
@@ -427,17 +427,17 @@ namespace BririBex
                 as RALREVANBindingNumMController;
             // Unsubscribing first keeps the handler attached only once when binding is opened
             // again. This throws if "BindingNumMediator" is not registered or is of another type.
-            dc.finish -= Prog_BindingResult;
-            dc.finish += Prog_BindingResult;
+            dc.finish -= BindingResult;
+            dc.finish += BindingResult;
         }
 
-        private void Prog_RP_NextBtnEvent(string code)
+        private void RP_NextBtnEvent(string code)
         {
             proxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
             proxy.Send_ReSetBankPsw_Message(code);
         }
 
-        private void Prog_SetNewBankPswEvent(string code)
+        private void SetNewBankPswEvent(string code)
         {
             proxy = GameFacade.Instance.RetrieveProxy("SafeBoxProxy") as RALREVANSafeBoxPController;
             proxy.Send_SetNewBankPsw_Message(code);
@@ -446,7 +446,7 @@ namespace BririBex
         /// <summary>
         /// A failed binding does nothing, and the player stays on the binding screen.
         /// </summary>
-        void Prog_BindingResult(bool success)
+        void BindingResult(bool success)
         {
             if (success)
             {

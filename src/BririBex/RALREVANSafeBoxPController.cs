@@ -37,8 +37,8 @@ namespace BririBex
         {
             // Each send locks input under NAME and shows loading; only the matching callback
             // unlocks it, so with no reply the screen stays locked.
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.Main_010, null, GetUSet_MainCallBack);
         }
 
@@ -50,8 +50,8 @@ namespace BririBex
         {
             // The mask and loading screen are released before the result is checked, so they clear
             // for any result code; a code other than '0' or '1' shows nothing more.
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1') //接口调用成功，带回成功信息
                 GameFacade.Instance.SendNotification("SafeBoxMediatorShowUI", msg);
             if (re_result == '0') //接口调用失败，带回失败信息
@@ -61,8 +61,8 @@ namespace BririBex
 
         public void Send_UBank_Main_Message()
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.Main_023, null, GetUBank_MainCallBack);
         }
 
@@ -72,8 +72,8 @@ namespace BririBex
         /// </summary>
         public void GetUBank_MainCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             // Splits the reply on commas before re_result is checked, so a failure reply is parsed
             // too; the read of index 5 below is skipped when there are fewer than six fields.
             _bankinfo = ParsingData(msg);
@@ -128,8 +128,8 @@ namespace BririBex
         /// </summary>
         public void Send_UBank_Save_Money_Message(string vaule)
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             // Kept so the success alert can show the amount; a second send before the reply
             // arrives overwrites it, and the alert then shows the later value.
             safeval = vaule;
@@ -143,8 +143,8 @@ namespace BririBex
         /// </summary>
         public void Send_UBank_Save_Pxie_Message(string vaule)
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             safeval = vaule;
             var list = new List<string>();
             list.Add(vaule);
@@ -156,8 +156,8 @@ namespace BririBex
         /// </summary>
         public void Send_UBank_Get_Money_Message(string vaule)
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             // A withdrawal sends and reports the static extractvalue as the amount, not the
             // argument; the argument goes second, so the amount must be set before this call.
             safeval = extractvalue;
@@ -172,8 +172,8 @@ namespace BririBex
         /// </summary>
         public void Send_UBank_Get_Pxie_Message(string vaule)
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             // As with money, the amount comes from extractvalue, and vaule is only the
             // second field.
             safeval = extractvalue;
@@ -188,8 +188,8 @@ namespace BririBex
         /// </summary>
         public void Send_USet_SetBankPsw_Message(string pw)
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             var list = new List<string>();
             list.Add(pw);
             SupportConnect.SendToSupportServer(DataCommand.Main_020, list, SetBankPswCallBack);
@@ -200,8 +200,8 @@ namespace BririBex
         /// </summary>
         public void Send_ReSetBankPsw_Message()
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             var list = new List<string>();
             // Main_022 has three steps chosen by the first field: "0" asks for recovery info, "1"
             // checks the code, "2" sets the new password.
@@ -211,8 +211,8 @@ namespace BririBex
 
         public void Send_ReSetBankPsw_Message(string code)
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             var list = new List<string>();
             list.Add("1");
             // Stored so step "2" can resend the same code; step "2" then sends "0" unless step "1"
@@ -224,8 +224,8 @@ namespace BririBex
 
         public void Send_SetNewBankPsw_Message(string code)
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             var list = new List<string>();
             list.Add("2");
             // Field order is step, earlier code, new password.
@@ -236,8 +236,8 @@ namespace BririBex
 
         public void GetReSetBankPswCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1') //接口调用成功，带回成功信息
                 SendNotification("SafeBoxMediatorGetRetrieveInfo", msg);
 
@@ -248,8 +248,8 @@ namespace BririBex
 
         public void SetBankCodeCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1') //接口调用成功，带回成功信息
                 SendNotification("SafeBoxMediatorShowSetNewSecurityPanel");
 
@@ -260,8 +260,8 @@ namespace BririBex
 
         public void SetNewBankPswCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             // On success the alert gets a close action, so confirming it closes the safe box
             // screen.
             if (re_result == '1') //接口调用成功，带回成功信息
@@ -282,8 +282,8 @@ namespace BririBex
 
         public void SetBankPswCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1') //接口调用成功，带回成功信息
             {
                 playerproxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
@@ -301,8 +301,8 @@ namespace BririBex
 
         public void GetBankMoneyCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1') //接口调用成功，带回成功信息
             {
                 playerproxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
@@ -322,8 +322,8 @@ namespace BririBex
 
         public void GetBankPxieCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             // Unlike the other callbacks, any result other than '0' counts as success here, so an
             // unexpected result code still shows the withdrawal alert.
             if (re_result == '0')
@@ -345,8 +345,8 @@ namespace BririBex
 
         public void SaveBankMoneyCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1') //接口调用成功，带回成功信息
             {
                 playerproxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
@@ -371,8 +371,8 @@ namespace BririBex
 
         public void SaveBankPxieCallBack(char re_result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1') //接口调用成功，带回成功信息
             {
                 SendNotification("update role info");

@@ -157,7 +157,7 @@ namespace BririBex
 		/// <summary>
 		/// Looks up every sub-panel and button by its hierarchy path. Each path must exist, or the
 		/// following Find or GetComponent call throws. Every sub-panel is registered in
-		/// _panel so that Prog_SetPanelShow can switch between them.
+		/// _panel so that SetPanelShow can switch between them.
 		/// </summary>
 		protected override void Prog_InitView ()
 		{
@@ -172,36 +172,36 @@ namespace BririBex
 			EffectButtonEvent.Get (this.BD_BindingBtn.gameObject).SetTarget (this.BD_BindingBtn.gameObject,
 				this.BD_BindingBtn.gameObject);
 
-			EffectButtonEvent.Get (this.BD_BindingBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_BindingEvent);
+			EffectButtonEvent.Get (this.BD_BindingBtn.gameObject).SetPlayTweenFinishCallBackWithObj (BindingEvent);
 			this.BD_BackBtn                                  = this.BindingPenl.Find("BackBtn");
 			EffectButtonEvent.Get (this.BD_BackBtn.gameObject).SetTarget (this.BD_BackBtn.gameObject,
 				this.BD_BackBtn.gameObject);
-			EffectButtonEvent.Get (this.BD_BackBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.BD_BackBtn.gameObject).SetPlayTweenFinishCallBackWithObj (CloseEvent);
 			EffectButtonEvent.Get (this.BD_BackBtn.gameObject).IsPressTruePlaySound = false;
 
 			this.BD_CloseBtn                                 = this.BindingPenl.Find("CloseBtn");
 			EffectButtonEvent.Get (this.BD_CloseBtn.gameObject).SetTarget (this.BD_CloseBtn.gameObject);
-			EffectButtonEvent.Get (this.BD_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.BD_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (CloseEvent);
 			EffectButtonEvent.Get (this.BD_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
 			this.SelectPenl                                  = this.SafeBoxPanel.transform.Find("SafeBoxPanel/SelectPenl");
-			this.SelectPenl.transform.Find ("liner1/icon").GetComponent<UITexture> ().mainTexture                 = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+			this.SelectPenl.transform.Find ("liner1/icon").GetComponent<UITexture> ().mainTexture                 = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 			this._panel.Add("SelectPenl",this.SelectPenl);
 			this.SEL_S_DouBtn                                = this.SelectPenl.Find("S_DouBtn");
 			this.SEL_S_DouBtn.Find ("text").GetComponent<UILabel> ().text         = RALREVANTextManager.Instance.GetByID ("100019");
 			EffectButtonEvent.Get (this.SEL_S_DouBtn.gameObject).SetTarget (this.SEL_S_DouBtn.gameObject,
 				this.SEL_S_DouBtn.gameObject);
-			EffectButtonEvent.Get (this.SEL_S_DouBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_S_Dou_Event);
+			EffectButtonEvent.Get (this.SEL_S_DouBtn.gameObject).SetPlayTweenFinishCallBackWithObj (S_Dou_Event);
 	
 			this.SEL_S_PangxieBtn                            = this.SelectPenl.Find("S_PangxieBtn");
 			this.SEL_S_PangxieBtn.Find ("text").GetComponent<UILabel> ().text      = RALREVANTextManager.Instance.GetByID ("100020");
 			EffectButtonEvent.Get (this.SEL_S_PangxieBtn.gameObject).SetTarget (this.SEL_S_PangxieBtn.gameObject,
 				this.SEL_S_PangxieBtn.gameObject);
-			EffectButtonEvent.Get (this.SEL_S_PangxieBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_S_PangXie_Event);
+			EffectButtonEvent.Get (this.SEL_S_PangxieBtn.gameObject).SetPlayTweenFinishCallBackWithObj (S_PangXie_Event);
 
 			this.SEL_CloseBtn                                = this.SelectPenl.Find("CloseBtn");
 			EffectButtonEvent.Get (this.SEL_CloseBtn.gameObject).SetTarget (this.SEL_CloseBtn.gameObject);
-			EffectButtonEvent.Get (this.SEL_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.SEL_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (CloseEvent);
 			EffectButtonEvent.Get (this.SEL_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
 			this.ExtractStoragePenl                          = this.SafeBoxPanel.transform.Find("SafeBoxPanel/ExtractStoragePenl");
@@ -210,41 +210,41 @@ namespace BririBex
 			this.ES_TakePage                                 = this.ExtractStoragePenl.Find("TakePage");
 			this.ES_CloseBtn                                 = this.ExtractStoragePenl.Find("CloseBtn");
 			EffectButtonEvent.Get (this.ES_CloseBtn.gameObject).SetTarget (this.ES_CloseBtn.gameObject);
-			EffectButtonEvent.Get (this.ES_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.ES_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (CloseEvent);
 			EffectButtonEvent.Get (this.ES_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
 			this.ES_BackOffBtn                               = this.ExtractStoragePenl.Find("BackOff");
 			EffectButtonEvent.Get (this.ES_BackOffBtn.gameObject).SetTarget (this.ES_BackOffBtn.gameObject);
-			EffectButtonEvent.Get (this.ES_BackOffBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_BackOff_SelectPenl);
+			EffectButtonEvent.Get (this.ES_BackOffBtn.gameObject).SetPlayTweenFinishCallBackWithObj (BackOff_SelectPenl);
 			EffectButtonEvent.Get (this.ES_BackOffBtn.gameObject).IsPressTruePlaySound = false;
 
 			this.DeposiAddbtn                                = this.ES_DepositPage.Find("Addbtn");
 			EffectButtonEvent.Get (this.DeposiAddbtn.gameObject).SetTarget (this.DeposiAddbtn.gameObject);
-			EffectButtonEvent.Get (this.DeposiAddbtn.gameObject).SetPressCallBackBool (Prog_DeposiAdd);
+			EffectButtonEvent.Get (this.DeposiAddbtn.gameObject).SetPressCallBackBool (DeposiAdd);
 
 			this.DeposiReductionbtn                          = this.ES_DepositPage.Find("Reductionbtn");
 			EffectButtonEvent.Get (this.DeposiReductionbtn.gameObject).SetTarget (this.DeposiReductionbtn.gameObject);
-			EffectButtonEvent.Get (this.DeposiReductionbtn.gameObject).SetPressCallBackBool (Prog_DeposiReduction);
+			EffectButtonEvent.Get (this.DeposiReductionbtn.gameObject).SetPressCallBackBool (DeposiReduction);
 
 			this.DeposiInput                                 = this.ES_DepositPage.Find("DeposiInput");
 			this.Depositbtn                                  = this.ES_DepositPage.Find("Depositbtn");
 			EffectButtonEvent.Get (this.Depositbtn.gameObject).SetTarget (this.Depositbtn.gameObject, this.Depositbtn.gameObject);
-			EffectButtonEvent.Get (this.Depositbtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_DepositEvent);
+			EffectButtonEvent.Get (this.Depositbtn.gameObject).SetPlayTweenFinishCallBackWithObj (DepositEvent);
 
 			this.DepositRemind                               = this.ES_DepositPage.Find("Remind");
 			this.DepositTab                                  = this.ExtractStoragePenl.Find("Table/Deposit");
 			this.TakeAddbtn                                  = this.ES_TakePage.Find("Addbtn");
 			EffectButtonEvent.Get (this.TakeAddbtn.gameObject).SetTarget (this.TakeAddbtn.gameObject);
-			EffectButtonEvent.Get (this.TakeAddbtn.gameObject).SetPressCallBackBool (Prog_TakeAdd);
+			EffectButtonEvent.Get (this.TakeAddbtn.gameObject).SetPressCallBackBool (TakeAdd);
 
 			this.TakeReductionbtn                            = this.ES_TakePage.Find("Reductionbtn");
 			EffectButtonEvent.Get (this.TakeReductionbtn.gameObject).SetTarget (this.TakeReductionbtn.gameObject);
-			EffectButtonEvent.Get (this.TakeReductionbtn.gameObject).SetPressCallBackBool (Prog_TakeReduction);
+			EffectButtonEvent.Get (this.TakeReductionbtn.gameObject).SetPressCallBackBool (TakeReduction);
 
 			this.TakeInput                                   = this.ES_TakePage.Find("TakeInput");
 			this.Takebtn                                     = this.ES_TakePage.Find("Takebtn");
 			EffectButtonEvent.Get (this.Takebtn.gameObject).SetTarget (this.Takebtn.gameObject, this.Takebtn.gameObject);
-			EffectButtonEvent.Get (this.Takebtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_TakeEvent);
+			EffectButtonEvent.Get (this.Takebtn.gameObject).SetPlayTweenFinishCallBackWithObj (TakeEvent);
 
 			this.TakeRemind                                  = this.ES_TakePage.Find("Remind");
 			this.TakeTab                                     = this.ExtractStoragePenl.Find("Table/Take");
@@ -252,23 +252,23 @@ namespace BririBex
 			this._panel.Add("RetrievePanel",this.RetrievePanel);
 			this.RP_CloseBtn                                 = this.RetrievePanel.Find("CloseBtn");
 			EffectButtonEvent.Get (this.RP_CloseBtn.gameObject).SetTarget (this.RP_CloseBtn.gameObject);
-			EffectButtonEvent.Get (this.RP_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.RP_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (CloseEvent);
 			EffectButtonEvent.Get (this.RP_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
 			this.RP_BackOffBtn                               = this.RetrievePanel.Find("BackOff");
 			EffectButtonEvent.Get (this.RP_BackOffBtn.gameObject).SetTarget (this.RP_BackOffBtn.gameObject);
-			EffectButtonEvent.Get (this.RP_BackOffBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_BackOff_ExtractStoragePenl);
+			EffectButtonEvent.Get (this.RP_BackOffBtn.gameObject).SetPlayTweenFinishCallBackWithObj (BackOff_ExtractStoragePenl);
 			EffectButtonEvent.Get (this.RP_BackOffBtn.gameObject).IsPressTruePlaySound = false;
 
 			this.RP_RetrieveInput                            = this.RetrievePanel.Find("RetrieveInput");
-			UIEventListener.Get (this.RP_RetrieveInput.gameObject).onSelect += this.Prog_RP_SetInput_OnValueChange;
+			UIEventListener.Get (this.RP_RetrieveInput.gameObject).onSelect += this.RP_SetInput_OnValueChange;
 			this.RP_NetBtn                                   = this.RetrievePanel.Find("NetBtn");
 			EffectButtonEvent.Get (this.RP_NetBtn.gameObject).SetTarget (this.RP_NetBtn.gameObject, this.RP_NetBtn.gameObject);
-			EffectButtonEvent.Get (this.RP_NetBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_RP_NextEvent);
+			EffectButtonEvent.Get (this.RP_NetBtn.gameObject).SetPlayTweenFinishCallBackWithObj (RP_NextEvent);
 
 			this.RP_GetverCodebtnT                           = this.RetrievePanel.Find("GetverCodebtnT");
 			EffectButtonEvent.Get (this.RP_GetverCodebtnT.gameObject).SetTarget (this.RP_GetverCodebtnT.gameObject, this.RP_GetverCodebtnT.gameObject);
-			EffectButtonEvent.Get (this.RP_GetverCodebtnT.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_GetverCodeEvent);
+			EffectButtonEvent.Get (this.RP_GetverCodebtnT.gameObject).SetPlayTweenFinishCallBackWithObj (GetverCodeEvent);
 
 			this.RP_ErrorBtn                                 = this.RetrievePanel.Find("Error");
 			this.RP_GetverCodebtnF                           = this.RetrievePanel.Find("GetverCodebtnF");
@@ -277,56 +277,56 @@ namespace BririBex
 			this._panel.Add("SetSecurityPanel",this.SetSecurityPanel);
 			this.SS_Determinebtn                             = this.SetSecurityPanel.Find("Determinebtn");
 			EffectButtonEvent.Get (this.SS_Determinebtn.gameObject).SetTarget (this.SS_Determinebtn.gameObject, this.SS_Determinebtn.gameObject);
-			EffectButtonEvent.Get (this.SS_Determinebtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_SetSecurityEvent);
+			EffectButtonEvent.Get (this.SS_Determinebtn.gameObject).SetPlayTweenFinishCallBackWithObj (SetSecurityEvent);
 
 			this.SS_CloseBtn                                 = this.SetSecurityPanel.Find("CloseBtn");
 			EffectButtonEvent.Get (this.SS_CloseBtn.gameObject).SetTarget (this.SS_CloseBtn.gameObject);
-			EffectButtonEvent.Get (this.SS_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_ShwoAlertInfo);
+			EffectButtonEvent.Get (this.SS_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (ShwoAlertInfo);
 			EffectButtonEvent.Get (this.SS_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
 			this.SS_SetSecurityInput                         = this.SetSecurityPanel.Find("SetSecurityPanelInput");
-			UIEventListener.Get (this.SS_SetSecurityInput.gameObject).onSelect += this.Prog_SS_SetSecurityInput_OnValueChange;
+			UIEventListener.Get (this.SS_SetSecurityInput.gameObject).onSelect += this.SS_SetSecurityInput_OnValueChange;
 			this.SS_ErrorBtn                                 = this.SetSecurityPanel.Find("Error");
 			this.SetNewSecurityPanel                         = this.SafeBoxPanel.transform.Find("SafeBoxPanel/SetNewSecurityPanel");
 			this._panel.Add("SetNewSecurityPanel",this.SetNewSecurityPanel);
 			this.SNS_Determinebtn                            = this.SetNewSecurityPanel.Find("Determinebtn");
 			EffectButtonEvent.Get (this.SNS_Determinebtn.gameObject).SetTarget (this.SNS_Determinebtn.gameObject, this.SNS_Determinebtn.gameObject);
-			EffectButtonEvent.Get (this.SNS_Determinebtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_SetNewBankPswEvent);
+			EffectButtonEvent.Get (this.SNS_Determinebtn.gameObject).SetPlayTweenFinishCallBackWithObj (SetNewBankPswEvent);
 
 			this.SNS_CloseBtn                                = this.SetNewSecurityPanel.Find("CloseBtn");
 			EffectButtonEvent.Get (this.SNS_CloseBtn.gameObject).SetTarget (this.SNS_CloseBtn.gameObject);
-			EffectButtonEvent.Get (this.SNS_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_ShwoAlertInfo);
+			EffectButtonEvent.Get (this.SNS_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (ShwoAlertInfo);
 			EffectButtonEvent.Get (this.SNS_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
 			this.SNS_SetNewSecurityInput                     = this.SetNewSecurityPanel.Find("SetNewSecurityInput");
-			UIEventListener.Get (this.SNS_SetNewSecurityInput.gameObject).onSelect += this.Prog_SNS_SetNewSecurityInput_OnValueChange;
+			UIEventListener.Get (this.SNS_SetNewSecurityInput.gameObject).onSelect += this.SNS_SetNewSecurityInput_OnValueChange;
 			this.SNS_ErrorBtn                                = this.SetNewSecurityPanel.Find("Error");
 			this.InputSecurityPanel                          = this.SafeBoxPanel.transform.Find("SafeBoxPanel/InputSecurityPanel");
 			this._panel.Add("InputSecurityPanel",this.InputSecurityPanel);
 			this.IS_Determinebtn                             = this.InputSecurityPanel.Find("Determinebtn");
 			EffectButtonEvent.Get (this.IS_Determinebtn.gameObject).SetTarget (this.IS_Determinebtn.gameObject, this.IS_Determinebtn.gameObject);
-			EffectButtonEvent.Get (this.IS_Determinebtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_SubmitInputSecurityCodeEvent);
+			EffectButtonEvent.Get (this.IS_Determinebtn.gameObject).SetPlayTweenFinishCallBackWithObj (SubmitInputSecurityCodeEvent);
 
 			this.IS_CloseBtn                                 = this.InputSecurityPanel.Find("CloseBtn");
 			// This close button is wired both through onClick and through the tween-finish
-			// callback, so a single press can invoke Prog_CloseEvent twice.
-			UIEventListener.Get (this.IS_CloseBtn.gameObject).onClick      += this.Prog_CloseEvent;
+			// callback, so a single press can invoke CloseEvent twice.
+			UIEventListener.Get (this.IS_CloseBtn.gameObject).onClick      += this.CloseEvent;
 			EffectButtonEvent.Get (this.IS_CloseBtn.gameObject).SetTarget (this.IS_CloseBtn.gameObject);
-			EffectButtonEvent.Get (this.IS_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.IS_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (CloseEvent);
 			EffectButtonEvent.Get (this.IS_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
 			this.IS_Forgetbtn                                = this.InputSecurityPanel.Find("Forgetbtn");
 			EffectButtonEvent.Get (this.IS_Forgetbtn.gameObject).SetTarget (this.IS_Forgetbtn.gameObject, this.IS_Forgetbtn.gameObject);
-			EffectButtonEvent.Get (this.IS_Forgetbtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_ForgetCoedEvent);
+			EffectButtonEvent.Get (this.IS_Forgetbtn.gameObject).SetPlayTweenFinishCallBackWithObj (ForgetCoedEvent);
 
 			this.IS_ErrorBtn                                 = this.InputSecurityPanel.Find("Error");
 			this.IS_InputSecurityInput                       = this.InputSecurityPanel.Find("InputSecurityInput");
-			UIEventListener.Get (this.IS_InputSecurityInput.gameObject).onSelect += this.Prog_SecurityInput_OnValueChange;
+			UIEventListener.Get (this.IS_InputSecurityInput.gameObject).onSelect += this.SecurityInput_OnValueChange;
 			this.InputVerCodePanel                           = this.SafeBoxPanel.transform.Find("SafeBoxPanel/InputVerCodePanel");
 			this._panel.Add("InputVerCodePanel",this.InputVerCodePanel);
 			this.IV_CloseBtn                                 = this.InputVerCodePanel.Find("CloseBtn");
 			EffectButtonEvent.Get (this.IV_CloseBtn.gameObject).SetTarget (this.IV_CloseBtn.gameObject);
-			EffectButtonEvent.Get (this.IV_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.IV_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (CloseEvent);
 			EffectButtonEvent.Get (this.IV_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
 			this.IV_VerPrompt                                = this.InputVerCodePanel.Find("VerPrompt");
@@ -339,28 +339,28 @@ namespace BririBex
 			this._panel.Add("SuccessfulPanel",this.SuccessfulPanel);
 			this.SF_CloseBtn                                 = this.SuccessfulPanel.Find("CloseBtn");
 			EffectButtonEvent.Get (this.SF_CloseBtn.gameObject).SetTarget (this.SF_CloseBtn.gameObject);
-			EffectButtonEvent.Get (this.SF_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (Prog_CloseEvent);
+			EffectButtonEvent.Get (this.SF_CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj (CloseEvent);
 			EffectButtonEvent.Get (this.SF_CloseBtn.gameObject).IsPressTruePlaySound = false;
 
 			this.SF_Tips                                     = this.SuccessfulPanel.Find("Tips");
 			this.SF_OkBtn                                    = this.SuccessfulPanel.Find("OK");
-			UIEventListener.Get (this.SF_OkBtn.gameObject).onClick         += this.Prog_CloseEvent;
-			// Applies a show request that arrived before the view existed (see Prog_ShowUI).
+			UIEventListener.Get (this.SF_OkBtn.gameObject).onClick         += this.CloseEvent;
+			// Applies a show request that arrived before the view existed (see ShowUI).
 			if(_isShow){
 				_view.SetActive(true);
 			}
-			// Drives the verification countdown every frame. Prog_DectroyUpdateEvent must remove
+			// Drives the verification countdown every frame. DectroyUpdateEvent must remove
 			// it when the screen closes, or the handler keeps running on a closed view.
-			Main.updateEvent += Prog_SetTime;
-			SSWYUIMask.Instance.Prog_Lock ("SafeBoxMediator" ,39);
+			Main.updateEvent += SetTime;
+			SSWYUIMask.Instance.Lock ("SafeBoxMediator" ,39);
 		}
 
 
 
 
-		public void Prog_DectroyUpdateEvent()
+		public void DectroyUpdateEvent()
 		{
-			Main.updateEvent -= Prog_SetTime;
+			Main.updateEvent -= SetTime;
 		}
 
 		#endregion
@@ -372,7 +372,7 @@ namespace BririBex
 		/// A request made before the view is built is only recorded, and Prog_InitView shows the
 		/// view once it exists.
 		/// </summary>
-		public void Prog_ShowUI()
+		public void ShowUI()
 		{
 			if (null == _view) {
 				_isShow = true;
@@ -386,9 +386,9 @@ namespace BririBex
 		/// 设置panel展示
 		/// </summary>
 		/// <param name="panelname"></param>
-		public void Prog_SetPanelShow(string panelname)
+		public void SetPanelShow(string panelname)
 		{
-			Prog_SetErrorClose();
+			SetErrorClose();
 			foreach (KeyValuePair<string, Transform> keyValue in this._panel)
 			{
 				if (keyValue.Key == panelname)
@@ -402,11 +402,11 @@ namespace BririBex
 		/// 关闭面板事件
 		/// </summary>
 		/// <param name="go"></param>
-		void Prog_CloseEvent(GameObject go)
+		void CloseEvent(GameObject go)
 		{
 			if (null != close)
 			{
-				Prog_DectroyUpdateEvent();
+				DectroyUpdateEvent();
 				close();
 			}
 		}
@@ -415,24 +415,24 @@ namespace BririBex
 		/// Handles the second alert button: it re-registers input for this screen and then closes
 		/// it.
 		/// </summary>
-		void Prog_CloseTip()
+		void CloseTip()
 		{
 			RALREVANInputMng.instance.Start("SafeBoxMediator");
-			RALREVANInputMng.instance.Add(this.SS_CloseBtn.gameObject,Prog_ShwoAlertInfo);
-			this.Prog_CloseEvent (null);
+			RALREVANInputMng.instance.Add(this.SS_CloseBtn.gameObject,ShwoAlertInfo);
+			this.CloseEvent (null);
 		}
 
 		/// <summary>
 		/// Asks for confirmation before leaving the password panels. Input for this screen is
-		/// paused while the alert is up; the first button resumes it through Prog_CloseAlertInfo,
-		/// and the second closes through Prog_CloseTip.
+		/// paused while the alert is up; the first button resumes it through CloseAlertInfo,
+		/// and the second closes through CloseTip.
 		/// </summary>
-		void Prog_ShwoAlertInfo(GameObject go)
+		void ShwoAlertInfo(GameObject go)
 		{
 			GameFacade.Instance.SendNotification ("AlertMediatorshow message",
 				new RALREVANAlertInfo (RALREVANTextManager.Instance.GetByID ("260008"),
 					RALREVANTextManager.Instance.GetByID("100060"), "再想想", 
-					"放弃", Prog_CloseAlertInfo, Prog_CloseTip,
+					"放弃", CloseAlertInfo, CloseTip,
 					BtnColor.red,BtnColor.green, false));
 			RALREVANInputMng.instance.Stop("SafeBoxMediator");
 		}
@@ -440,17 +440,17 @@ namespace BririBex
 		/// <summary>
 		/// Resumes input and re-binds the close button, so pressing it again brings the alert back.
 		/// </summary>
-		void Prog_CloseAlertInfo()
+		void CloseAlertInfo()
 		{
 			RALREVANInputMng.instance.Start("SafeBoxMediator");
-			RALREVANInputMng.instance.Add(this.SS_CloseBtn.gameObject,Prog_ShwoAlertInfo);
+			RALREVANInputMng.instance.Add(this.SS_CloseBtn.gameObject,ShwoAlertInfo);
 		}
 
 		/// <summary>
 		/// 绑定
 		/// </summary>
 		/// <param name="go"></param>
-		void Prog_BindingEvent(GameObject go)
+		void BindingEvent(GameObject go)
 		{
 			if (null != binding)
 			{
@@ -462,7 +462,7 @@ namespace BririBex
 		/// 提交输入安全码事件
 		/// </summary>
 		/// <param name="go"></param>
-		void Prog_SubmitInputSecurityCodeEvent(GameObject go)
+		void SubmitInputSecurityCodeEvent(GameObject go)
 		{
 			if (null != submit_security)
 			{
@@ -474,7 +474,7 @@ namespace BririBex
 					this.IS_ErrorBtn.gameObject.SetActive (false);
 				}
 				else{
-					Prog_ErrorIS(RALREVANTextManager.Instance.GetByID("100038"));
+					ErrorIS(RALREVANTextManager.Instance.GetByID("100038"));
 				}
 			}
 		}
@@ -483,7 +483,7 @@ namespace BririBex
 		/// </summary>
 		/// <param name="go"></param>
 		/// <param name="state"></param>
-		void Prog_SecurityInput_OnValueChange(GameObject go, bool state)
+		void SecurityInput_OnValueChange(GameObject go, bool state)
 		{
 			if (state)
 			{
@@ -493,7 +493,7 @@ namespace BririBex
 			else if (this.IS_InputSecurityInput.GetComponent<UIInput>().value == string.Empty)
 			{
 				this.IS_ErrorBtn.gameObject.SetActive(true);
-				Prog_ErrorIS(RALREVANTextManager.Instance.GetByID("100038"));
+				ErrorIS(RALREVANTextManager.Instance.GetByID("100038"));
 			}
 			else
 			{
@@ -501,7 +501,7 @@ namespace BririBex
 				this.IS_ErrorBtn.Find("text").GetComponent<UILabel>().text = string.Empty;
 			}
 		}
-		void Prog_SS_SetSecurityInput_OnValueChange(GameObject go, bool state)
+		void SS_SetSecurityInput_OnValueChange(GameObject go, bool state)
 		{
 			if (state)
 			{
@@ -510,7 +510,7 @@ namespace BririBex
 			else if (this.SS_SetSecurityInput.GetComponent<UIInput>().value == string.Empty)
 			{
 				this.SS_ErrorBtn.gameObject.SetActive(true);
-				Prog_ErrorSS(RALREVANTextManager.Instance.GetByID("100054VerPrompt"));
+				ErrorSS(RALREVANTextManager.Instance.GetByID("100054VerPrompt"));
 			}
 			else
 			{
@@ -518,7 +518,7 @@ namespace BririBex
 				this.SS_ErrorBtn.Find("text").GetComponent<UILabel>().text = string.Empty;
 			}
 		}
-		void Prog_SNS_SetNewSecurityInput_OnValueChange(GameObject go, bool state)
+		void SNS_SetNewSecurityInput_OnValueChange(GameObject go, bool state)
 		{
 			if (state)
 			{
@@ -528,7 +528,7 @@ namespace BririBex
 			else if (this.SNS_SetNewSecurityInput.GetComponent<UIInput>().value == string.Empty)
 			{
 				this.SNS_ErrorBtn.gameObject.SetActive(true);
-				Prog_ErrorSNS(RALREVANTextManager.Instance.GetByID("100053"));
+				ErrorSNS(RALREVANTextManager.Instance.GetByID("100053"));
 			}
 			else
 			{
@@ -536,7 +536,7 @@ namespace BririBex
 				this.SNS_ErrorBtn.Find("text").GetComponent<UILabel>().text = string.Empty;
 			}
 		}
-		void Prog_RP_SetInput_OnValueChange(GameObject go, bool state)
+		void RP_SetInput_OnValueChange(GameObject go, bool state)
 		{
 			if (state)
 			{
@@ -545,7 +545,7 @@ namespace BririBex
 			else if (this.RP_RetrieveInput.GetComponent<UIInput>().value == string.Empty)
 			{
 				this.RP_ErrorBtn.gameObject.SetActive(true);
-				Prog_ErrorRP(RALREVANTextManager.Instance.GetByID("100049"));
+				ErrorRP(RALREVANTextManager.Instance.GetByID("100049"));
 			}
 			else 
 			{
@@ -557,24 +557,24 @@ namespace BririBex
 		/// 点击保险箱取出面板的返回事件
 		/// </summary>
 		/// <param name="go"></param>
-		void Prog_BackOff_ExtractStoragePenl(GameObject go)
+		void BackOff_ExtractStoragePenl(GameObject go)
 		{
-			Prog_SetPanelShow("ExtractStoragePenl");
+			SetPanelShow("ExtractStoragePenl");
 		}
 		/// <summary>
 		/// 点击存储按钮返回事件
 		/// </summary>
 		/// <param name="go"></param>
-		void Prog_BackOff_SelectPenl(GameObject go)
+		void BackOff_SelectPenl(GameObject go)
 		{
-			Prog_SetPanelShow("SelectPenl");
+			SetPanelShow("SelectPenl");
 		}
 
 		/// <summary>
 		/// 点击斗地主保险箱事件
 		/// </summary>
 		/// <param name="go"></param>
-		void Prog_S_Dou_Event(GameObject go)
+		void S_Dou_Event(GameObject go)
 		{
 			// The player proxy must be registered, because its MyInfo is read without a null
 			// check. Without a box password, the player is sent to the set-password panel instead
@@ -590,13 +590,13 @@ namespace BririBex
 					// calls carry currency 0.
 					safeType = 0;
 					s_dou();
-					Prog_InitUI();
-					RALREVANInputMng.instance.Add(this.ES_BackOffBtn.gameObject,Prog_BackOff_SelectPenl);
+					InitUI();
+					RALREVANInputMng.instance.Add(this.ES_BackOffBtn.gameObject,BackOff_SelectPenl);
 				}
 			}else{//没有设置过密码，引导玩家先设置密码。
 	
-				RALREVANInputMng.instance.Add(this.SS_CloseBtn.gameObject,Prog_ShwoAlertInfo);
-				Prog_SetPanelShow("SetSecurityPanel");
+				RALREVANInputMng.instance.Add(this.SS_CloseBtn.gameObject,ShwoAlertInfo);
+				SetPanelShow("SetSecurityPanel");
 			}
 		}
 
@@ -604,7 +604,7 @@ namespace BririBex
 		/// 点击旁邪保险箱事件
 		/// </summary>
 		/// <param name="go"></param>
-		void Prog_S_PangXie_Event(GameObject go)
+		void S_PangXie_Event(GameObject go)
 		{
 			RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 			var myinfo        = playerProxy.MyInfo; 
@@ -615,23 +615,23 @@ namespace BririBex
 					// Same flow as S_Dou, with currency 1.
 					safeType = 1;
 					s_pangxie();
-					Prog_InitUI();
-					RALREVANInputMng.instance.Add(this.ES_BackOffBtn.gameObject,Prog_BackOff_SelectPenl);
+					InitUI();
+					RALREVANInputMng.instance.Add(this.ES_BackOffBtn.gameObject,BackOff_SelectPenl);
 				}
 			}else{//没有设置过密码，引导玩家先设置密码。
-				Prog_SetPanelShow("SetSecurityPanel");
-				RALREVANInputMng.instance.Add(this.SS_CloseBtn.gameObject,Prog_ShwoAlertInfo);
+				SetPanelShow("SetSecurityPanel");
+				RALREVANInputMng.instance.Add(this.SS_CloseBtn.gameObject,ShwoAlertInfo);
 			}
 
 		}
-		void Prog_GetverCodeEvent(GameObject go)
+		void GetverCodeEvent(GameObject go)
 		{
 			if (null != getverification)
 			{
 				getverification();
 			}
 		}
-		void Prog_RP_NextEvent(GameObject go)
+		void RP_NextEvent(GameObject go)
 		{
 			if (null != rpnext)
 			{
@@ -640,12 +640,12 @@ namespace BririBex
 					rpnext(this.RP_RetrieveInput.GetComponent<UIInput>().value);
 				}
 				else{
-					Prog_ErrorRP(RALREVANTextManager.Instance.GetByID("100049"));
+					ErrorRP(RALREVANTextManager.Instance.GetByID("100049"));
 					errortimer = 0f;
 				}
 			}
 		}
-		void Prog_SetNewBankPswEvent(GameObject go)
+		void SetNewBankPswEvent(GameObject go)
 		{
 			if (null != determinebtn)
 			{
@@ -656,24 +656,24 @@ namespace BririBex
 					determinebtn(this.SNS_SetNewSecurityInput.gameObject.GetComponent<UIInput> ().value);
 				}
 				else{
-					Prog_ErrorSNS(RALREVANTextManager.Instance.GetByID("100053"));
+					ErrorSNS(RALREVANTextManager.Instance.GetByID("100053"));
 				}
 			}
 		}
 		/// <summary>
 		/// The take amount is also stored in RALREVANSafeBoxPController.extractvalue, for use
-		/// after the password check. Prog_InitISPanel resets it to "0".
+		/// after the password check. InitISPanel resets it to "0".
 		/// </summary>
-		void Prog_TakeEvent(GameObject go)
+		void TakeEvent(GameObject go)
 		{
             if (null != take)
             {
-                RALREVANInputMng.instance.Add(IS_CloseBtn.gameObject,Prog_CloseEvent);
+                RALREVANInputMng.instance.Add(IS_CloseBtn.gameObject,CloseEvent);
                 take(safeType , TakeInput.Find("Label").GetComponent<UILabel>().text);
                 RALREVANSafeBoxPController.extractvalue = TakeInput.Find("Label").GetComponent<UILabel>().text;
             }    
 		}
-		void Prog_DepositEvent(GameObject go)
+		void DepositEvent(GameObject go)
 		{
 
 			if (null != deposit)
@@ -681,7 +681,7 @@ namespace BririBex
 				deposit(safeType , this.DeposiInput.Find("Label").GetComponent<UILabel>().text);
 			}
 		}
-		void Prog_SetSecurityEvent(GameObject go)
+		void SetSecurityEvent(GameObject go)
 		{
 			if (null != setsecurity)
 			{
@@ -691,15 +691,15 @@ namespace BririBex
 					this.SS_SetSecurityInput.GetComponent<UIInput>().value.Length >= 6) {
 					setsecurity(this.SS_SetSecurityInput.GetComponent<UIInput>().value);
 				} else {
-					Prog_ErrorSS (RALREVANTextManager.Instance.GetByID ("100016"));
+					ErrorSS (RALREVANTextManager.Instance.GetByID ("100016"));
 				}
 			}
 		}
-		void Prog_ForgetCoedEvent(GameObject go)
+		void ForgetCoedEvent(GameObject go)
 		{
 			if (null != forgetcode)
 			{
-				RALREVANInputMng.instance.Add(RP_BackOffBtn.gameObject,Prog_BackOff_ExtractStoragePenl);
+				RALREVANInputMng.instance.Add(RP_BackOffBtn.gameObject,BackOff_ExtractStoragePenl);
 				forgetcode();
 			}
 		}
@@ -707,7 +707,7 @@ namespace BririBex
 		/// 事件回调函数，添加事件
 		/// </summary>
 		/// <param name="speed"></param>
-		public void Prog_DeposiAddbtnEvent(int speed)
+		public void DeposiAddbtnEvent(int speed)
 		{
             int sum = 0;
            int suimoney = 0;
@@ -753,13 +753,13 @@ namespace BririBex
                 }
             }
             
-          // The label text must hold a plain integer. Prog_InitUI seeds it with "0", and int.Parse
+          // The label text must hold a plain integer. InitUI seeds it with "0", and int.Parse
           // throws on anything else.
           int money=(int.Parse(this.DeposiInput.Find("Label").GetComponent<UILabel>().text)+sum);
           this.DeposiInput.Find("Label").GetComponent<UILabel>().text = money.ToString();
           this.DepositRemind.gameObject.GetComponent<UILabel>().text = "[888888]随身携带的 :[11ff11][108801]"
-                                                                            + Prog_FN(suishen.ToString()) + " " + danwei;
-			Prog_SetBtnColor (true, this.Depositbtn);
+                                                                            + FN(suishen.ToString()) + " " + danwei;
+			SetBtnColor (true, this.Depositbtn);
             if (int.Parse(this.DeposiInput.Find("Label").GetComponent<UILabel>().text) < sum)
             {
                 this.DeposiReductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
@@ -797,7 +797,7 @@ namespace BririBex
 		/// Moves one step from the deposit amount back to the carried balance. When less than a
 		/// full step is pending, all of it returns.
 		/// </summary>
-		public void Prog_DeposiReductionbtnEvent(int speed)
+		public void DeposiReductionbtnEvent(int speed)
 		{
             int sum = 0;
 
@@ -839,12 +839,12 @@ namespace BririBex
            int money=(int.Parse(this.DeposiInput.Find("Label").GetComponent<UILabel>().text)-sum);
               this.DeposiInput.Find("Label").GetComponent<UILabel>().text = money.ToString();
               this.DepositRemind.gameObject.GetComponent<UILabel>().text = "[888888]随身携带的 :[11ff11][108801]"
-                                                                + Prog_FN(suishen.ToString())+" "+danwei;
+                                                                + FN(suishen.ToString())+" "+danwei;
        
 			// At zero the confirm button and the minus button are greyed out, and the repeat is
 			// stopped.
 			if (int.Parse (this.DeposiInput.Find ("Label").GetComponent<UILabel> ().text) <= 0) {
-				Prog_SetBtnColor (false, this.Depositbtn);
+				SetBtnColor (false, this.Depositbtn);
 			}
             if (int.Parse(this.DeposiInput.Find("Label").GetComponent<UILabel>().text) <= 0)
             {
@@ -878,7 +878,7 @@ namespace BririBex
 		/// Moves one step from the safe balance into the take amount. Unlike deposit, a partial
 		/// step takes the whole remaining safe balance, including a remainder below one unit.
 		/// </summary>
-		public void Prog_TakeAddbtnEvent(int speed)
+		public void TakeAddbtnEvent(int speed)
 		{
             int sum = 0;
             int baoxianmoney = 0;
@@ -917,9 +917,9 @@ namespace BririBex
             
            int money=int.Parse(this.TakeInput.Find("Label").GetComponent<UILabel>().text)+sum;
            this.TakeInput.Find("Label").GetComponent<UILabel>().text = money.ToString();
-            this.TakeRemind.gameObject.GetComponent<UILabel>().text = "[888888]保险箱里的 :[11ff11][108801]" + Prog_FN(baoxianx.ToString()) + " " + danwei;
+            this.TakeRemind.gameObject.GetComponent<UILabel>().text = "[888888]保险箱里的 :[11ff11][108801]" + FN(baoxianx.ToString()) + " " + danwei;
 
-			Prog_SetBtnColor (true, this.Takebtn);
+			SetBtnColor (true, this.Takebtn);
             if (int.Parse(this.TakeInput.Find("Label").GetComponent<UILabel>().text) < sum)
             {
                 this.TakeReductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
@@ -950,7 +950,7 @@ namespace BririBex
 		/// Moves one step from the take amount back to the safe. cankao is rewritten on every
 		/// call, so it keeps no state between calls.
 		/// </summary>
-		public void Prog_TakeReductionbtnEvent(int speed)
+		public void TakeReductionbtnEvent(int speed)
 		{
             int sum = 0;
             string danwei = string.Empty;
@@ -1016,13 +1016,13 @@ namespace BririBex
             }
            int money=(int.Parse(this.TakeInput.Find("Label").GetComponent<UILabel>().text)-sum);
            this.TakeInput.Find("Label").GetComponent<UILabel>().text = money.ToString();
-            this.TakeRemind.gameObject.GetComponent<UILabel>().text = "[888888]保险箱里的 :[11ff11][108801]" + Prog_FN(baoxianx.ToString()) + " " + danwei;
+            this.TakeRemind.gameObject.GetComponent<UILabel>().text = "[888888]保险箱里的 :[11ff11][108801]" + FN(baoxianx.ToString()) + " " + danwei;
         
 
 			// At zero the confirm button and the minus button are greyed out, and the repeat is
 			// stopped.
 			if (int.Parse (this.TakeInput.Find ("Label").GetComponent<UILabel> ().text) <= 0) {
-				Prog_SetBtnColor (false, this.Takebtn);
+				SetBtnColor (false, this.Takebtn);
 			}
             if (int.Parse(this.TakeInput.Find("Label").GetComponent<UILabel>().text) <= 0)
             {
@@ -1050,62 +1050,62 @@ namespace BririBex
 
         }
 
-		public void Prog_ShowBindingPanel()
+		public void ShowBindingPanel()
 		{
-			RALREVANInputMng.instance.Add(this.BD_CloseBtn.gameObject,Prog_CloseEvent);
-			Prog_SetPanelShow("BindingPenl");
+			RALREVANInputMng.instance.Add(this.BD_CloseBtn.gameObject,CloseEvent);
+			SetPanelShow("BindingPenl");
 		}
 
-		public void Prog_ShowSelectPenl()
+		public void ShowSelectPenl()
 		{
-			RALREVANInputMng.instance.Add(this.SEL_CloseBtn.gameObject,Prog_CloseEvent);
-			Prog_SetPanelShow("SelectPenl");
+			RALREVANInputMng.instance.Add(this.SEL_CloseBtn.gameObject,CloseEvent);
+			SetPanelShow("SelectPenl");
 		}
-		public void Prog_ShowExtractStoragePanel()
+		public void ShowExtractStoragePanel()
 		{
-			Prog_SetPanelShow("ExtractStoragePenl");
-		}
-
-		public void Prog_ShowRetrievePanel()
-		{
-			Prog_SetPanelShow("RetrievePanel");
-			Prog_InitRetrievePanel();
+			SetPanelShow("ExtractStoragePenl");
 		}
 
-		public void Prog_ShowSetSecurityPanel()
+		public void ShowRetrievePanel()
 		{
-			Prog_SetPanelShow("SetSecurityPanel");
-			Prog_InitSetsecurityPanel();
+			SetPanelShow("RetrievePanel");
+			InitRetrievePanel();
 		}
-		public void Prog_ShowSetNewSecurityPanel()
+
+		public void ShowSetSecurityPanel()
 		{
-			RALREVANInputMng.instance.Add(this.SNS_CloseBtn.gameObject,Prog_ShwoAlertInfo);
-			Prog_SetPanelShow("SetNewSecurityPanel");
+			SetPanelShow("SetSecurityPanel");
+			InitSetsecurityPanel();
 		}
-		public void Prog_ShowInputSecurityPanel()
+		public void ShowSetNewSecurityPanel()
 		{
-			Prog_InitISPanel();
-			Prog_SetPanelShow("InputSecurityPanel");
+			RALREVANInputMng.instance.Add(this.SNS_CloseBtn.gameObject,ShwoAlertInfo);
+			SetPanelShow("SetNewSecurityPanel");
 		}
-		public void Prog_ShowInputVerCodePanel()
+		public void ShowInputSecurityPanel()
 		{
-			Prog_SetPanelShow("InputVerCodePanel");
+			InitISPanel();
+			SetPanelShow("InputSecurityPanel");
 		}
-		public void Prog_ShowSuccessfulPanel()
+		public void ShowInputVerCodePanel()
 		{
-			Prog_SetPanelShow("SuccessfulPanel");
+			SetPanelShow("InputVerCodePanel");
+		}
+		public void ShowSuccessfulPanel()
+		{
+			SetPanelShow("SuccessfulPanel");
 		}
 
 
 
 		/// <summary>
 		/// Reads the balances by position in msg: index 0 is carried and index 2 is the safe for
-		/// this currency. Index 1 and index 3 belong to the other one (see Prog_PangXieDataInit).
+		/// this currency. Index 1 and index 3 belong to the other one (see PangXieDataInit).
 		/// The list must have at least 3 numeric entries.
 		/// </summary>
-		public void Prog_DouDataInit(List<string> msg)
+		public void DouDataInit(List<string> msg)
 		{
-			Prog_ShowExtractStoragePanel();
+			ShowExtractStoragePanel();
 			suishen=int.Parse(msg[0]);
 			baoxianx=int.Parse(msg[2]);
             this.DeposiReductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
@@ -1143,20 +1143,20 @@ namespace BririBex
 			this.ES_TakePage.Find ("BK/text").GetComponent<UILabel> ().text                     = string.Empty;
 			this.ES_DepositPage.Find ("BK/text").GetComponent<UILabel> ().text                  = RALREVANTextManager.Instance.GetByID("100027");
 			this.DepositRemind.gameObject.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("100023",
-				Prog_FN (suishen.ToString ()));
+				FN (suishen.ToString ()));
 			
 			this.TakeRemind.gameObject.GetComponent<UILabel>().text = "[888888]保险箱里的 :[108801]"
-				+ Prog_FN (baoxianx.ToString ()) + " 快乐豆";
+				+ FN (baoxianx.ToString ()) + " 快乐豆";
 		}
 
 		/// <summary>
 		/// Uses msg[1] for carried and msg[3] for the safe, with a unit of 100. The list must have
 		/// at least 4 numeric entries.
 		/// </summary>
-		public void Prog_PangXieDataInit(List<string> msg)
+		public void PangXieDataInit(List<string> msg)
 		{
             safetype = 1;
-            Prog_ShowExtractStoragePanel();
+            ShowExtractStoragePanel();
             suishen = int.Parse(msg[1]);
             baoxianx = int.Parse(msg[3]);
             this.DeposiReductionbtn.GetComponent<UISprite>().spriteName = "减号按下灰";
@@ -1188,16 +1188,16 @@ namespace BririBex
 			this.ES_TakePage.Find ("BK/text").GetComponent<UILabel> ().text                   = string.Empty;
 			this.ES_DepositPage.Find ("BK/text").GetComponent<UILabel> ().text                = RALREVANTextManager.Instance.GetByID("100030");
 			this.DepositRemind.gameObject.GetComponent<UILabel>().text = "[888888]随身携带的 :[108801]"
-				+ Prog_FN (suishen.ToString ()) + RALREVANTextManager.Instance.GetByID("260009");
+				+ FN (suishen.ToString ()) + RALREVANTextManager.Instance.GetByID("260009");
 			this.TakeRemind.gameObject.GetComponent<UILabel>().text = "[888888]保险箱里的 :[108801]"
-				+ Prog_FN (baoxianx.ToString ()) + RALREVANTextManager.Instance.GetByID("260009");
+				+ FN (baoxianx.ToString ()) + RALREVANTextManager.Instance.GetByID("260009");
 		}
 		/// <summary>
 		/// 设置存储取出等按钮是否变灰
 		/// </summary>
 		/// <param name="show"></param>
 		/// <param name="btn"></param>
-		private void Prog_SetBtnColor(bool show, Transform btn)
+		private void SetBtnColor(bool show, Transform btn)
 		{
 			if(show)
 			{
@@ -1219,17 +1219,17 @@ namespace BririBex
 		/// click on the Deposit tab so that the deposit page is shown first; DontRequireReceiver
 		/// avoids an error when no handler listens.
 		/// </summary>
-		void Prog_InitUI()
+		void InitUI()
 		{
 			this.DeposiInput.Find("Label").GetComponent<UILabel>().text = "0";
-			Prog_SetBtnColor(false,this.Depositbtn);
-			Prog_SetBtnColor(false,this.Takebtn);
+			SetBtnColor(false,this.Depositbtn);
+			SetBtnColor(false,this.Takebtn);
             this.TakeInput.Find("Label").GetComponent<UILabel>().text = "0";
 
 			this.DepositTab.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		}
 
-		void Prog_InitISPanel()
+		void InitISPanel()
 		{
 			this.IS_InputSecurityInput.gameObject.GetComponent<UIInput>().value = string.Empty;
 			RALREVANSafeBoxPController.extractvalue = "0";
@@ -1238,7 +1238,7 @@ namespace BririBex
 		/// <summary>
 		/// Resets the retrieve panel and restarts the countdown timer at 0.
 		/// </summary>
-		public void Prog_InitRetrievePanel()
+		public void InitRetrievePanel()
 		{
 
 			this.RP_RetrieveInput.GetComponent<UIInput>().value = string.Empty;
@@ -1257,12 +1257,12 @@ namespace BririBex
 			timer = 0;
 		}
 
-		void Prog_InitSetNewSecurityPanel()
+		void InitSetNewSecurityPanel()
 		{
 			this.SNS_SetNewSecurityInput.GetComponent<UIInput>().value = string.Empty;
 		}
 
-		void Prog_InitSetsecurityPanel()
+		void InitSetsecurityPanel()
 		{
 			this.SS_SetSecurityInput.GetComponent<UIInput>().value = string.Empty;
 		}
@@ -1270,7 +1270,7 @@ namespace BririBex
 		/// 获取验证信息
 		/// </summary>
 		/// <param name="msg"></param>
-		public void Prog_GetRetrieveInfo(string msg)
+		public void GetRetrieveInfo(string msg)
 		{
 			// array is never read after the split.
 			string[] array=msg.Split(',');
@@ -1282,12 +1282,12 @@ namespace BririBex
 					myinfo.Phone.Substring(0,3)+"******"+myinfo.Phone.Substring(9,2));
 				
 			}
-			Prog_GetverCodecountdown();
+			GetverCodecountdown();
 		}
 		/// <summary>
 		/// 获取验证码的倒计时
 		/// </summary>
-		public void Prog_GetverCodecountdown()
+		public void GetverCodecountdown()
 		{
 			this.RP_GetverCodebtnT.gameObject.SetActive(false);
 			this.RP_GetverCodebtnF.gameObject.SetActive(true);
@@ -1297,9 +1297,9 @@ namespace BririBex
 		/// <summary>
 		/// 显示交易成功界面
 		/// </summary>
-		public void Prog_InitSuccessfulPanel(string msg)
+		public void InitSuccessfulPanel(string msg)
 		{
-			Prog_ShowSuccessfulPanel();
+			ShowSuccessfulPanel();
 			this.SF_Tips.GetComponent<UILabel>().text = "[666666]" + msg;
 		}
 
@@ -1308,7 +1308,7 @@ namespace BririBex
 		/// seconds elapsed. Past 60 s, it resets the retrieve panel, which sets the timer back to 0
 		/// and shows the request button again.
 		/// </summary>
-		void Prog_SetTime()
+		void SetTime()
 		{
 			// Only counts while a requested countdown is showing.
 			if (!this.RP_GetverCodebtnF.gameObject.activeSelf)
@@ -1320,13 +1320,13 @@ namespace BririBex
 				timer += Time.deltaTime;
 				this.RP_GetverCodebtnF.Find("Label").GetComponent<UILabel>().text = (60-(int)timer).ToString()+ "秒后重新获取";
 			}else{
-				Prog_InitRetrievePanel();
+				InitRetrievePanel();
 			}
 		}
 		/// <summary>
 		/// 关闭所有错误提示
 		/// </summary>
-		void Prog_SetErrorClose()
+		void SetErrorClose()
 		{
 			this.RP_ErrorBtn.gameObject.SetActive(false);
 			this.SS_ErrorBtn.gameObject.SetActive(false);
@@ -1336,7 +1336,7 @@ namespace BririBex
 		/// <summary>
 		/// 验证码提示错误信息
 		/// </summary>
-		public void Prog_ErrorRP(string msg)
+		public void ErrorRP(string msg)
 		{
 			errortimer = 0f;
 			this.RP_ErrorBtn.gameObject.SetActive(true);
@@ -1345,7 +1345,7 @@ namespace BririBex
 		/// <summary>
 		/// 设置安全码提示错误信息
 		/// </summary>
-		public void Prog_ErrorSS(string msg)
+		public void ErrorSS(string msg)
 		{
 			errortimer = 0f;
 			this.SS_ErrorBtn.gameObject.SetActive(true);
@@ -1354,7 +1354,7 @@ namespace BririBex
 		/// <summary>
 		/// 设置新安全码提示错误信息
 		/// </summary>
-		public void Prog_ErrorSNS(string msg)
+		public void ErrorSNS(string msg)
 		{
 			errortimer = 0f;
 			this.SNS_ErrorBtn.gameObject.SetActive(true);
@@ -1363,7 +1363,7 @@ namespace BririBex
 		/// <summary>
 		/// 输入安全码提示错误信息
 		/// </summary>
-		public void Prog_ErrorIS(string msg)
+		public void ErrorIS(string msg)
 		{
 			errortimer = 0f;
 			this.IS_ErrorBtn.gameObject.SetActive(true);
@@ -1375,7 +1375,7 @@ namespace BririBex
 		/// The component check guards against an input field without a UIInput; Unity's implicit
 		/// bool conversion is false for a missing component.
 		/// </summary>
-		public void Prog_InputSecurityClear()
+		public void InputSecurityClear()
 		{
 			if (this.IS_InputSecurityInput.GetComponent<UIInput> ()) {
 				this.IS_InputSecurityInput.GetComponent<UIInput> ().value = string.Empty;
@@ -1387,14 +1387,14 @@ namespace BririBex
         /// </summary>
         /// <param name="go"></param>
         /// <param name="isPress"></param>
-		private void Prog_DeposiAdd(GameObject go,bool isPress)
+		private void DeposiAdd(GameObject go,bool isPress)
 		{
             Takeadd = 1;
             if (isPress)
             {
                 flag = true;
                 lasttimer = Time.time;
-                Main.instance.StartCoroutine(Prog_ExecutePress());
+                Main.instance.StartCoroutine(ExecutePress());
             }else{
                 flag = false;
                 money = 0;
@@ -1404,14 +1404,14 @@ namespace BririBex
 		/// <summary>
 		/// Same press and release rule as deposit-plus, with handler 2.
 		/// </summary>
-		private void Prog_DeposiReduction(GameObject go,bool isPress)
+		private void DeposiReduction(GameObject go,bool isPress)
 		{
             Takeadd = 2;
             if (isPress)
             {
                 flag = true;
                 lasttimer = Time.time;
-                Main.instance.StartCoroutine(Prog_ExecutePress());
+                Main.instance.StartCoroutine(ExecutePress());
             }else{
                 flag = false;
                 money = 0;
@@ -1421,7 +1421,7 @@ namespace BririBex
 		/// <summary>
 		/// Same press and release rule, with handler 3 (take plus).
 		/// </summary>
-		private void Prog_TakeAdd(GameObject go, bool isPress)
+		private void TakeAdd(GameObject go, bool isPress)
 		{
             Takeadd = 3;
             if (isPress)
@@ -1429,7 +1429,7 @@ namespace BririBex
 
                 flag = true;
                 lasttimer = Time.time;
-                Main.instance.StartCoroutine(Prog_ExecutePress());
+                Main.instance.StartCoroutine(ExecutePress());
             }else{
                 flag = false;
                 money = 0;
@@ -1439,14 +1439,14 @@ namespace BririBex
 		/// <summary>
 		/// Same press and release rule, with handler 4 (take minus).
 		/// </summary>
-		private void Prog_TakeReduction(GameObject go, bool isPress)
+		private void TakeReduction(GameObject go, bool isPress)
 		{
             Takeadd = 4;
             if (isPress)
             {
                 flag = true;
                 lasttimer = Time.time;
-                Main.instance.StartCoroutine(Prog_ExecutePress());
+                Main.instance.StartCoroutine(ExecutePress());
             }else{
                 flag = false;
                 money = 0;
@@ -1456,14 +1456,14 @@ namespace BririBex
         /// 计算
         /// </summary>
         /// <returns></returns>
-        IEnumerator Prog_ExecutePress()
+        IEnumerator ExecutePress()
         {
             // If the view is gone, no step runs, so a press that arrives after teardown does
             // nothing.
             if (null != _view)
             {
                 money = 1;
-                Prog_SetAddCumulative(money);
+                SetAddCumulative(money);
                 yield return new WaitForSeconds(0.2f);
                 // The loop ends when the button is released, or when a step handler greys out a
                 // button and clears flag. Without that clearing, the coroutine would keep
@@ -1478,13 +1478,13 @@ namespace BririBex
                         // The multiplier grows without a cap for as long as the button is held.
                         // The step handlers clamp the actual amount to what is available.
                         money = money + money;
-                        Prog_SetAddCumulative(Mathf.RoundToInt(money));
+                        SetAddCumulative(Mathf.RoundToInt(money));
                         yield return new WaitForSeconds(0.1f);
                     }
                     else
                     {
                         money = 1;
-                        Prog_SetAddCumulative(money);
+                        SetAddCumulative(money);
                         yield return new WaitForSeconds(0.1f);
                     }
                 }
@@ -1494,15 +1494,15 @@ namespace BririBex
         /// 根据参数判断计算
         /// </summary>
         /// <param name="money"></param>
-        private void Prog_SetAddCumulative(int money)
+        private void SetAddCumulative(int money)
         {
             switch (Takeadd)
             {
                 case 0: break;
-                case 1: Prog_DeposiAddbtnEvent(money); break;
-                case 2: Prog_DeposiReductionbtnEvent(money); break;
-                case 3: Prog_TakeAddbtnEvent(money); break;
-                case 4: Prog_TakeReductionbtnEvent(money); break;
+                case 1: DeposiAddbtnEvent(money); break;
+                case 2: DeposiReductionbtnEvent(money); break;
+                case 3: TakeAddbtnEvent(money); break;
+                case 4: TakeReductionbtnEvent(money); break;
                 default: break;
             }
         }
@@ -1512,7 +1512,7 @@ namespace BririBex
         /// </summary>
         /// <param name="num"></param>
         /// <returns></returns>
-        private string Prog_FN(string  num)
+        private string FN(string  num)
         {
 			string forStr                             = string.Empty;
             // Group 1 holds the leading 1 to 3 digits. Group 2 repeats once per following block of

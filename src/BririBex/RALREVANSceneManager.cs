@@ -23,7 +23,7 @@ namespace BririBex
             }
         }
         UInt32 _Key;
-        public List<RALREVANUpdateAsset> Prog_Init(UInt32 key)
+        public List<RALREVANUpdateAsset> Init(UInt32 key)
         {
             List<RALREVANUpdateAsset> lstUpdateAsset = new List<RALREVANUpdateAsset>();
 
@@ -74,7 +74,7 @@ namespace BririBex
 
             return lstUpdateAsset;
         }
-        public void Prog_LoadCurrentScene(Action callBack)
+        public void LoadCurrentScene(Action callBack)
         {
             if(_scenes.Count == 0)
             {
@@ -84,7 +84,7 @@ namespace BririBex
             _scenes[0].callback = callBack; 
             _scenes[0].StartDownload();
         }
-        public void Prog_UnLoadScenes()
+        public void UnLoadScenes()
         {
             for (int i = 0; i < _scenes.Count; ++i)
             {
@@ -99,7 +99,7 @@ namespace BririBex
             _scenes.Clear();
             _Key = 0;
         }
-        public void Prog_Clear()
+        public void Clear()
         {
             if (_scenes != null)
             {

@@ -29,12 +29,12 @@ public class RALREVANSceneResource : RALREVANAbstractDownloadableResources
         // treated as cached.
         _isCached = RALREVANCachingMng.IsVersionCached(RALREVANEntry.getpath + _url,version);
     }
-    protected override void Prog_Init()
+    protected override void Init()
     {
         _levelDownloader = RALREVANDownloadManager.instance.NewLevelDownload(RALREVANDownloadManager.Pipe.scene,_name, _url, _version);
         _downloader = _levelDownloader;
     }
-    protected override void Prog_ReInit()
+    protected override void ReInit()
     {
         // Until the download is done there is nothing to report, so no finish or callback fires.
         if (!isDone)
@@ -51,7 +51,7 @@ public class RALREVANSceneResource : RALREVANAbstractDownloadableResources
     }
 
     AsyncOperation asyncOperation;
-    protected override void Prog_PostProcess()
+    protected override void PostProcess()
     {
         // _load false means load the scene; true means this pass unloads and clears instead.
         if (!_load)

@@ -34,11 +34,11 @@ namespace BririBex
             // The view is created here and not in the constructor, so ViewComponent is null until
             // LOAD arrives; SHOW or HIDE before that would dereference null.
             ViewComponent = new RALREVANScoreBoardVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.ScoreBoardView));
-            // Subscribe before Prog_Show so a load that completes during the show call still
+            // Subscribe before Show so a load that completes during the show call still
             // reaches LoadFinish.
             ViewComponent.loadFinish += LoadFinish;
-            ViewComponent.Prog_Show();
-            base.Prog_Init();
+            ViewComponent.Show();
+            base.Init();
         }
 
         public override void OnRemove()
@@ -53,7 +53,7 @@ namespace BririBex
             // Outside listeners hear of the load before the base class does its own load handling.
             if (loadFinish != null)
                 loadFinish();
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
         //事件相应
 
@@ -77,7 +77,7 @@ namespace BririBex
                     this.Init();
                     break;
                 case RALREVANScoreBoardMController.SHOW:
-                    ViewComponent.Prog_ShowUI();
+                    ViewComponent.ShowUI();
                     break;
                 // CLOSE is listened for but does nothing.
                 case RALREVANScoreBoardMController.CLOSE:
@@ -94,7 +94,7 @@ namespace BririBex
         }
         private void Exit()
         {
-            ViewComponent.Prog_Hide();
+            ViewComponent.Hide();
         }
 
     }

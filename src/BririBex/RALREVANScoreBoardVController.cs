@@ -25,7 +25,7 @@ namespace BririBex
             _current = _view.transform.Find("CurrentRecord");
             var click = _history.Find("CloseBtn").gameObject;
             // Only the history panel's close button is wired, yet the handler hides both panels.
-            UIEventListener.Get(click).onClick += Prog_OnClose;
+            UIEventListener.Get(click).onClick += OnClose;
             _hgrid = _view.transform.Find("ScrollView/UiGrid");
             // Both grid fields resolve to the same "ScrollView/UiGrid" child.
             _cgrid = _view.transform.Find("ScrollView/UiGrid");
@@ -33,14 +33,14 @@ namespace BririBex
             _time = _view.transform.Find("titelbk/timeover/text").GetComponent<UILabel>();
         }
 
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             _view.SetActive(true);
             _history.gameObject.SetActive(true);
             _current.gameObject.SetActive(true);
         }
 
-        private void Prog_OnClose(GameObject go)
+        private void OnClose(GameObject go)
         {
             // Hides the two panels and the root view; a later SHOW reactivates all of them.
             _history.gameObject.SetActive(false);
@@ -48,7 +48,7 @@ namespace BririBex
             _view.SetActive(false);
         }
 
-        private void Prog_InitItem(Transform item)
+        private void InitItem(Transform item)
         {
             UILabel id = item.Find("id").GetComponent<UILabel>();
             UILabel rank = item.Find("watch/rank").GetComponent<UILabel>();
@@ -56,7 +56,7 @@ namespace BririBex
             // the head icon for that same id.
             string head = string.Empty;
             head = head.PadLeft(9, '0');
-            Texture2D texture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(head);
+            Texture2D texture = RALREVANHeadPortraitVController.FindHeadIconToID(head);
             var tt = item.Find("headicon/icon").GetComponent<UITexture>();
             tt.mainTexture = texture;
             // These lookups throw if the item prefab lacks any of the named children, even though

@@ -151,7 +151,7 @@ namespace BririBex
 		private void InisShareFinish()
 		{
 			var gamePro = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-			if (gamePro.CurGame != null) gamePro.CurGame.Prog_ShareFinish();
+			if (gamePro.CurGame != null) gamePro.CurGame.ShareFinish();
 		}
 
 		/// <summary>
@@ -405,7 +405,7 @@ namespace BririBex
 			roomProxy.CheckCanEnterLobby();
 		}
 
-		void UniProg_DownLoadCNSdk()
+		void DownLoadCNSdk()
 		{
 			if(!IsInstallCNSdk())
 			{
@@ -416,7 +416,7 @@ namespace BririBex
 			}
 		}
 
-		void UniProg_DownLoadMOSdk()
+		void DownLoadMOSdk()
 		{
 			if(!IsInstallMOSdk())
 			{
@@ -426,7 +426,7 @@ namespace BririBex
 			}
 		}
 
-		void Prog_DownLoadSgChat()
+		void DownLoadSgChat()
 		{
 			if(!IsInstallSgChat())
 			{
@@ -477,8 +477,8 @@ namespace BririBex
 		/// </summary>
 		public void UnLock()
 		{
-			SSWYUIMask.Instance.Prog_UnLock("ToOtherApp");
-            SSWYUILoading.Instance.Prog_Hide("ToOtherApp");
+			SSWYUIMask.Instance.UnLock("ToOtherApp");
+            SSWYUILoading.Instance.Hide("ToOtherApp");
 		}
 	}
 }

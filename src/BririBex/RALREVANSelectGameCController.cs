@@ -23,7 +23,7 @@ namespace BririBex
             {
                 if (!gameProxy.IsWaiting)
                     gameProxy.IsWaiting = true;
-                gameProxy.CurGame.Prog_SignUpInRoom();//玩家掉线重连
+                gameProxy.CurGame.SignUpInRoom();//玩家掉线重连
                 return;
             }
             // IsWaiting blocks repeat logins until it is cleared, for example on re-login.
@@ -33,7 +33,7 @@ namespace BririBex
                 int roomid = Convert.ToInt32(roomProxy.roomid);
                 ElteNo.CBase.GameRoom curroom = ElteNo.CBase.GameRoomList.GetRoomById(roomProxy.gameid, roomid);
                 // Throws if no room matches the id.
-                gameProxy.Prog_InitGame(roomProxy.gameid, curroom.room_Type);
+                gameProxy.InitGame(roomProxy.gameid, curroom.room_Type);
                 ElteNo.GameHall.XDataMessage.InitGameID(roomProxy.gameid);
                 // An empty match_signup means a normal login; otherwise it is parsed as the match
                 // id.

@@ -21,8 +21,8 @@ namespace BririBex
         {
             // Lock and loading share the key "SendUnbindingCodeCmd"; CallBack releases both with
             // the same key, so the strings must stay identical.
-            SSWYUIMask.Instance.Prog_Lock("SendUnbindingCodeCmd", 99);
-            SSWYUILoading.Instance.Prog_Show("SendUnbindingCodeCmd");
+            SSWYUIMask.Instance.Lock("SendUnbindingCodeCmd", 99);
+            SSWYUILoading.Instance.Show("SendUnbindingCodeCmd");
             var player = (RALREVANPlayerPController)GameFacade.Instance.RetrieveProxy("PlayerProxy");
             num = player.MyInfo.Phone;
             // Request payload: "0" selects the send-code mode (the unbind command sends "1"),
@@ -33,8 +33,8 @@ namespace BririBex
 
         private void CallBack(char ch, string str)
         {
-            SSWYUIMask.Instance.Prog_UnLock("SendUnbindingCodeCmd");
-            SSWYUILoading.Instance.Prog_Hide("SendUnbindingCodeCmd");
+            SSWYUIMask.Instance.UnLock("SendUnbindingCodeCmd");
+            SSWYUILoading.Instance.Hide("SendUnbindingCodeCmd");
             if (ch.Equals('1'))
             {
                 // A new 60-second countdown starts only when none is running (-1 before first use,

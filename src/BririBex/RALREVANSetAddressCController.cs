@@ -82,8 +82,8 @@ namespace BririBex
             // The name is processed here, before sending, so the success callback can store the
             // result as the player's home region without recomputing it.
             msg = RALREVANAddressPController.DealString(name);
-            SSWYUIMask.Instance.Prog_Lock("set address", 99);
-            SSWYUILoading.Instance.Prog_Show("set address");
+            SSWYUIMask.Instance.Lock("set address", 99);
+            SSWYUILoading.Instance.Show("set address");
             SupportConnect.SendToSupportServer(DataCommand.SETADDR, list, CallBack);
         }
 
@@ -93,8 +93,8 @@ namespace BririBex
         /// </summary>
         private void CallBack(char ch, string str)
         {
-            SSWYUIMask.Instance.Prog_UnLock("set address");
-            SSWYUILoading.Instance.Prog_Hide("set address");
+            SSWYUIMask.Instance.UnLock("set address");
+            SSWYUILoading.Instance.Hide("set address");
             if (ch.Equals('1'))
             {
                 var proxyP = (RALREVANPlayerPController)Facade.RetrieveProxy("PlayerProxy");

@@ -26,38 +26,38 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANSetAddressVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.SetAddress));
-            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.loadFinish += LoadFinish;
             ViewComponent.exit += Exit;
-            ViewComponent.eArea += Prog_SelectFinish;
-            ViewComponent.Prog_Show();
+            ViewComponent.eArea += SelectFinish;
+            ViewComponent.Show();
 
-            base.Prog_Init();
+            base.Init();
         }
 
         public override void OnRemove()
         {
             // Unsubscribing here keeps a removed mediator from receiving view callbacks;
             // ViewComponent must still be non-null at this point.
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             ViewComponent.exit -= Exit;
-            ViewComponent.eArea -= Prog_SelectFinish;
+            ViewComponent.eArea -= SelectFinish;
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (loadFinish != null)
             {
                 loadFinish();
             }
 
-            base.Prog_LoadFinish();
+            base.LoadFinish();
 
             //新scene 重新加 mask
-            SSWYUIMask.Instance.Prog_Lock(NAME, 14);
+            SSWYUIMask.Instance.Lock(NAME, 14);
         }
 
         public override IList<string> ListNotificationInterests()
@@ -67,18 +67,18 @@ namespace BririBex
         public override void HandleNotification(INotification notification)
         {
             // While waiting, every notification is queued for later replay; SHOW also triggers
-            // Prog_Init first so the view exists before the queued SHOW runs.
+            // Init first so the view exists before the queued SHOW runs.
             if (waiting)
             {
-                if (notification.Name.Equals(SHOW)) Prog_Init();
+                if (notification.Name.Equals(SHOW)) Init();
 
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 case LOAD:
-                    Prog_Init();
+                    Init();
                     break;
                 case SHOW:
                     ViewComponent.ShowUI();
@@ -92,14 +92,14 @@ namespace BririBex
                     // The null check lets DESTROY arrive after Exit has already released the view.
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.Destroy();
                         ViewComponent = null;
                     }
                     break;
                 case SETBACKBTNHIDE:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_SetBtnBackHide();
+                        ViewComponent.SetBtnBackHide();
                     }
                     break;
                 default:
@@ -117,10 +117,10 @@ namespace BririBex
 
         void Exit(bool success)
         {
-            // Unlock must use the same NAME key passed to Prog_Lock, otherwise the interface stays
+            // Unlock must use the same NAME key passed to Lock, otherwise the interface stays
             // locked after the screen closes.
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            ViewComponent.Prog_Destroy();
+            SSWYUIMask.Instance.UnLock(NAME);
+            ViewComponent.Destroy();
             ViewComponent = null;
 
             if (finish != null)
@@ -132,7 +132,7 @@ namespace BririBex
             }
         }
 
-        void Prog_SelectFinish(string id)
+        void SelectFinish(string id)
         {
             // The chosen area id is not forwarded; listeners only learn that a choice was made.
             SendNotification("set address");

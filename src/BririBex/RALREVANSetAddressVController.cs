@@ -77,23 +77,23 @@ namespace BririBex
 
             _msg.text = string.Empty;
             _lablemsgBg = _msg.transform.Find("lablebg").gameObject;
-            Prog_UpdateIsShowLableBg();
+            UpdateIsShowLableBg();
 
             proxy = GameFacade.Instance.RetrieveProxy("AddressProxy") as RALREVANAddressPController;
 
-            UIEventListener.Get(_panel.Find("btnExit").gameObject).onClick += Prog_ExitAddress;
-            RALREVANInputMng.instance.Add(_panel.Find("btnExit").gameObject, Prog_ExitAddress);
-            UIEventListener.Get(_panel.Find("btn_back").gameObject).onClick += Prog_Exit;
+            UIEventListener.Get(_panel.Find("btnExit").gameObject).onClick += ExitAddress;
+            RALREVANInputMng.instance.Add(_panel.Find("btnExit").gameObject, ExitAddress);
+            UIEventListener.Get(_panel.Find("btn_back").gameObject).onClick += Exit;
 
             // All step buttons start grey with their colliders off. A button is enabled only once
             // a selection exists at its level.
-            Prog_UpdateBtnState(_btnProvince, false);
-            Prog_UpdateBtnState(_btnCity, false);
-            Prog_UpdateBtnState(_btnArea, false);
+            UpdateBtnState(_btnProvince, false);
+            UpdateBtnState(_btnCity, false);
+            UpdateBtnState(_btnArea, false);
 
-            UIEventListener.Get(_btnProvince).onClick += Prog_ClickProvince;
-            UIEventListener.Get(_btnCity).onClick += Prog_ClickCity;
-            UIEventListener.Get(_btnArea).onClick += Prog_ClickArea;
+            UIEventListener.Get(_btnProvince).onClick += ClickProvince;
+            UIEventListener.Get(_btnCity).onClick += ClickCity;
+            UIEventListener.Get(_btnArea).onClick += ClickArea;
 
             _bgProvince = _view.transform.Find("bgProvince").gameObject;
             _bgCity = _view.transform.Find("bgCity").gameObject;
@@ -104,7 +104,7 @@ namespace BririBex
             _bgArea.SetActive(false);
         }
 
-        private void Prog_UpdateIsShowLableBg()
+        private void UpdateIsShowLableBg()
         {
             // The label background is shown only while there is message text.
             if (_msg.text== string.Empty)
@@ -117,7 +117,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_UpdateBtnState(GameObject go, bool isOn)
+        private void UpdateBtnState(GameObject go, bool isOn)
         {
             if (go == null)
             {
@@ -140,7 +140,7 @@ namespace BririBex
         /// <summary>
         /// 俱乐部或商会中编辑设备地址的界面 不允许返回上一级
         /// </summary>
-        public void Prog_SetBtnBackHide()
+        public void SetBtnBackHide()
         {
             _panel.Find("btn_back").gameObject.SetActive(false);
         }
@@ -168,7 +168,7 @@ namespace BririBex
                     go.name = s.ID;
                     UILabel lab = go.transform.Find("Label").GetComponent<UILabel>();
                     lab.text = s.SmallName;
-                    UIEventListener.Get(go).onActivate += Prog_SelectProvince;
+                    UIEventListener.Get(go).onActivate += SelectProvince;
                 }
             }
             _bgProvince.SetActive(true);
@@ -186,7 +186,7 @@ namespace BririBex
             proxy.ReSetData();
 
             _msg.text = string.Empty;
-            Prog_UpdateIsShowLableBg();
+            UpdateIsShowLableBg();
 
             _province.gameObject.SetActive(true);
             _city.gameObject.SetActive(false);
@@ -197,7 +197,7 @@ namespace BririBex
             _btnArea.SetActive(false);
         }
 
-        private void Prog_ShowCity(Dictionary<string, RALREVANAddressInfo> citys)
+        private void ShowCity(Dictionary<string, RALREVANAddressInfo> citys)
         {
             _province.gameObject.SetActive(false);
             _btnProvince.SetActive(false);
@@ -234,7 +234,7 @@ namespace BririBex
                 go.name = s.ID;
                 UILabel lab = go.transform.Find("Label").GetComponent<UILabel>();
                 lab.text = s.Name;
-                UIEventListener.Get(go).onActivate += Prog_SelectCity;
+                UIEventListener.Get(go).onActivate += SelectCity;
                 go.SetActive(true);
             }
 
@@ -253,7 +253,7 @@ namespace BririBex
             _city.gameObject.SetActive(true);
         }
 
-        private void Prog_ShowArea(Dictionary<string, RALREVANAddressInfo> areas)
+        private void ShowArea(Dictionary<string, RALREVANAddressInfo> areas)
         {
             _city.gameObject.SetActive(false);
             _btnCity.SetActive(false);
@@ -286,7 +286,7 @@ namespace BririBex
                 go.name = s.ID;
                 UILabel lab = go.transform.Find("Label").GetComponent<UILabel>();
                 lab.text = s.Name;
-                UIEventListener.Get(go).onActivate += Prog_SelectArea;
+                UIEventListener.Get(go).onActivate += SelectArea;
                 go.SetActive(true);
             }
 
@@ -298,14 +298,14 @@ namespace BririBex
             _area.gameObject.SetActive(true);
         }
 
-        private void Prog_ExitAddress(GameObject go)
+        private void ExitAddress(GameObject go)
         {
-            // Unlike Prog_Exit, this handler raises exit with no null check, so a subscriber must
+            // Unlike Exit, this handler raises exit with no null check, so a subscriber must
             // be attached before the exit button is used.
             exit(true);  //按钮面板的地址关闭通知上级去关闭
         }
 
-        private void Prog_Exit(GameObject go)
+        private void Exit(GameObject go)
         {
             // The level is read from which list is active. At the province level there is nothing
             // to go back to, so back closes the screen.
@@ -325,7 +325,7 @@ namespace BririBex
                 string msg = _msg.text;
                 ShowUI();
                 _msg.text = msg;
-                Prog_UpdateIsShowLableBg();
+                UpdateIsShowLableBg();
             }
             else
             {
@@ -337,11 +337,11 @@ namespace BririBex
                 _bgArea.SetActive(false);
 
                 _btnArea.gameObject.SetActive(false);
-                Prog_ShowCity(proxy.GetCitys(_sProvince));
+                ShowCity(proxy.GetCitys(_sProvince));
             }
         }
 
-        private void Prog_SelectProvince(GameObject go, bool flag)
+        private void SelectProvince(GameObject go, bool flag)
         {
             if (flag)
             {
@@ -349,10 +349,10 @@ namespace BririBex
                 _sProvince = id;
                 proxy.CurProvince = _sProvince;
                 _msg.text = title + proxy.Address;
-                Prog_UpdateIsShowLableBg();
+                UpdateIsShowLableBg();
                 // When the province has cities, only the province button stays visible, so the
                 // next step is the city list. Otherwise the finish button is shown directly, and
-                // Prog_ClickArea falls through to its empty-grid branch.
+                // ClickArea falls through to its empty-grid branch.
                 if (!string.IsNullOrEmpty(_sProvince) && proxy.GetCitys(_sProvince).Count != 0)
                 {
                     // Any area left over from an earlier pass is cleared, so finish cannot report
@@ -363,7 +363,7 @@ namespace BririBex
                     _btnCity.gameObject.SetActive(false);
                     _btnArea.gameObject.SetActive(false);
 
-                    Prog_UpdateBtnState(_btnProvince, true);
+                    UpdateBtnState(_btnProvince, true);
 
                 }
                 else
@@ -375,12 +375,12 @@ namespace BririBex
                     _btnProvince.gameObject.SetActive(false);
                     _btnCity.gameObject.SetActive(false);
                     _btnArea.gameObject.SetActive(true);
-                    Prog_UpdateBtnState(_btnArea, true);
+                    UpdateBtnState(_btnArea, true);
                 }
             }
         }
 
-        private void Prog_SelectCity(GameObject go, bool flag)
+        private void SelectCity(GameObject go, bool flag)
         {
             if (flag)
             {
@@ -388,7 +388,7 @@ namespace BririBex
                 _sCity = id;
                 proxy.CurCity = _sCity;
                 _msg.text = title + proxy.Address;
-                Prog_UpdateIsShowLableBg();
+                UpdateIsShowLableBg();
                 // When the city has no areas, the finish button is enabled right away, and the
                 // area list is never shown for this city.
                 if (proxy.GetAreas(_sCity).Count == 0)
@@ -397,18 +397,18 @@ namespace BririBex
                     proxy.CurArea = string.Empty;
                     _btnCity.gameObject.SetActive(false);
                     _btnArea.gameObject.SetActive(true);
-                    Prog_UpdateBtnState(_btnArea, true);
+                    UpdateBtnState(_btnArea, true);
                 }
                 else
                 {
                     _btnCity.gameObject.SetActive(true);
                     _btnArea.gameObject.SetActive(false);
-                    Prog_UpdateBtnState(_btnCity, true);
+                    UpdateBtnState(_btnCity, true);
                 }
             }
         }
 
-        private void Prog_SelectArea(GameObject go, bool flag)
+        private void SelectArea(GameObject go, bool flag)
         {
             if (flag)
             {
@@ -416,25 +416,25 @@ namespace BririBex
                 _sArea = id;
                 proxy.CurArea = _sArea;
                 _msg.text = title + proxy.Address;
-                Prog_UpdateIsShowLableBg();
-                Prog_UpdateBtnState(_btnArea, true);
+                UpdateIsShowLableBg();
+                UpdateBtnState(_btnArea, true);
             }
         }
 
 
-        private void Prog_ClickProvince(GameObject go)
+        private void ClickProvince(GameObject go)
         {
             if (!string.IsNullOrEmpty(_sProvince))
             {
-                Prog_ShowCity(proxy.GetCitys(_sProvince));
+                ShowCity(proxy.GetCitys(_sProvince));
             }
         }
 
-        private void Prog_ClickCity(GameObject go)
+        private void ClickCity(GameObject go)
         {
             if (!string.IsNullOrEmpty(_sCity))
             {
-                Prog_ShowArea(proxy.GetAreas(_sCity));
+                ShowArea(proxy.GetAreas(_sCity));
             }
         }
 
@@ -442,7 +442,7 @@ namespace BririBex
         /// Only the finish button raises eArea. Before that, the proxy is given the full province,
         /// city and area choice.
         /// </summary>
-        private void Prog_ClickArea(GameObject go)
+        private void ClickArea(GameObject go)
         {
             if (!string.IsNullOrEmpty(_sArea))
             {

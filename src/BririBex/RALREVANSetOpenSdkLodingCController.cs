@@ -49,13 +49,13 @@ namespace BririBex
                 // Locking the screen comes before the indicator is shown, and unlocking comes
                 // before it is hidden. Both instances are reached through their singletons and are
                 // assumed to exist by the time a request arrives.
-                SSWYUIMask.Instance.Prog_Lock(storeLoadingUi.LockName, storeLoadingUi.Depth);
-                SSWYUILoading.Instance.Prog_Show(storeLoadingUi.LockName);
+                SSWYUIMask.Instance.Lock(storeLoadingUi.LockName, storeLoadingUi.Depth);
+                SSWYUILoading.Instance.Show(storeLoadingUi.LockName);
             }
             else
             {
-                SSWYUIMask.Instance.Prog_UnLock(storeLoadingUi.LockName);
-                SSWYUILoading.Instance.Prog_Hide(storeLoadingUi.LockName);
+                SSWYUIMask.Instance.UnLock(storeLoadingUi.LockName);
+                SSWYUILoading.Instance.Hide(storeLoadingUi.LockName);
             }
         }
     }

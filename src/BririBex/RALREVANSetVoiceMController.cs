@@ -33,38 +33,38 @@ namespace BririBex
 
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANSetVoiceVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.SetVoice));
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.exit += Prog_Exit;
-            ViewComponent.exitcenter += Prog_ExitCenter;
-            ViewComponent.confirm += Prog_Confirm;
-            ViewComponent.effectevent += Prog_SetEffect;
-            ViewComponent.vibrationevent += Prog_SetVibration;
-            ViewComponent.musicevent += Prog_SetBackground;
-            ViewComponent.Prog_Show();
-            // The view's events are subscribed before Prog_Show, so a load that finishes
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.exit += Exit;
+            ViewComponent.exitcenter += ExitCenter;
+            ViewComponent.confirm += Confirm;
+            ViewComponent.effectevent += SetEffect;
+            ViewComponent.vibrationevent += SetVibration;
+            ViewComponent.musicevent += SetBackground;
+            ViewComponent.Show();
+            // The view's events are subscribed before Show, so a load that finishes
             // immediately still raises loadFinish.
-            base.Prog_Init();
+            base.Init();
         }
 
         public override void OnRemove()
         {
-            // Only three of the seven view handlers are removed here. If Prog_Exit or DESTROY has
+            // Only three of the seven view handlers are removed here. If Exit or DESTROY has
             // already cleared the view, ViewComponent is null at this point.
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.exit -= Prog_Exit;
-            ViewComponent.confirm -= Prog_Confirm;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.exit -= Exit;
+            ViewComponent.confirm -= Confirm;
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             // Raises this mediator's own loadFinish event before the base class handling runs.
             if (loadFinish != null)
                 loadFinish();
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         public override IList<string> ListNotificationInterests()
@@ -88,15 +88,15 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 case LOAD:
-                    Prog_Init();
+                    Init();
                     break;
                 case SHOW:
                     ViewComponent.ShowUI();
@@ -104,15 +104,15 @@ namespace BririBex
                 case CLOSE:
                     break;
                 case HIDE:
-                    Prog_Exit();
+                    Exit();
                     break;
                 case DESTROY:
                     // DESTROY releases the mask lock and tears down the view without hiding it,
-                    // unlike HIDE, which goes through Prog_Exit.
+                    // unlike HIDE, which goes through Exit.
                     if (ViewComponent != null)
                     {
-                        SSWYUIMask.Instance.Prog_UnLock(NAME);
-                        ViewComponent.Prog_Destroy();
+                        SSWYUIMask.Instance.UnLock(NAME);
+                        ViewComponent.Destroy();
                         ViewComponent = null;
                     }
                     break;
@@ -129,27 +129,27 @@ namespace BririBex
         /// Releases the mask lock taken under NAME, then hides and destroys the view. Each call
         /// needs a live view.
         /// </summary>
-        private void Prog_Exit()
+        private void Exit()
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            ViewComponent.Prog_Hide();
-            ViewComponent.Prog_Destroy();
+            SSWYUIMask.Instance.UnLock(NAME);
+            ViewComponent.Hide();
+            ViewComponent.Destroy();
             ViewComponent = null;
         }
 
-        private void Prog_ExitCenter()
+        private void ExitCenter()
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            ViewComponent.Prog_Hide();
-            ViewComponent.Prog_Destroy();
+            SSWYUIMask.Instance.UnLock(NAME);
+            ViewComponent.Hide();
+            ViewComponent.Destroy();
             ViewComponent = null;
 
-            // Same teardown as Prog_Exit, followed by a notification to CommonLobbyMediator.
+            // Same teardown as Exit, followed by a notification to CommonLobbyMediator.
             SendNotification("CommonLobbyMediatoropen set");
         }
 
 
-        private void Prog_Confirm(float bg, float effect)
+        private void Confirm(float bg, float effect)
         {
             // Applies both volumes and stores them, but does not call PlayerPrefs.Save. The values
             // are written to disk later by PlayerPrefs itself or by a later Save.
@@ -159,14 +159,14 @@ namespace BririBex
             // settings must build the same strings.
             PlayerPrefs.SetFloat(NAME + "bg", bg);
             PlayerPrefs.SetFloat(NAME + "effect", effect);
-            Prog_Exit();
+            Exit();
         }
 
         /// <summary>
         /// Music is either fully on (1) or fully off (0). Save is called immediately, so the choice
         /// survives a crash.
         /// </summary>
-        private void Prog_SetBackground(bool open)
+        private void SetBackground(bool open)
         {
             if (open)
             {
@@ -182,7 +182,7 @@ namespace BririBex
             PlayerPrefs.Save();
         }
 
-        private void Prog_SetVibration(bool open)
+        private void SetVibration(bool open)
         {
             if (open)
             {
@@ -199,7 +199,7 @@ namespace BririBex
             PlayerPrefs.Save();
         }
 
-        private void Prog_SetEffect(bool open)
+        private void SetEffect(bool open)
         {
             if (open)
             {

@@ -37,20 +37,20 @@ namespace BririBex
             // The exit button reaches both the press-tween callback and the input manager; its
             // press sound is off here.
             EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetTarget(_panel.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Exit);
+            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Exit);
             EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
-            UIEventListener.Get(_panel.Find("effect_btn").gameObject).onClick += Prog_SetEffect;
-            UIEventListener.Get(_panel.Find("vibration_btn").gameObject).onClick += Prog_SetVibration;
-            UIEventListener.Get(_panel.Find("music_btn").gameObject).onClick += Prog_SetBackground;
+            UIEventListener.Get(_panel.Find("effect_btn").gameObject).onClick += SetEffect;
+            UIEventListener.Get(_panel.Find("vibration_btn").gameObject).onClick += SetVibration;
+            UIEventListener.Get(_panel.Find("music_btn").gameObject).onClick += SetBackground;
 
             // Handled separately from the tween callback, so exitcenter fires apart from exit.
-            RALREVANInputMng.instance.Add(_panel.Find("btn_exit").gameObject, Prog_ExitCenter);
+            RALREVANInputMng.instance.Add(_panel.Find("btn_exit").gameObject, ExitCenter);
 
-            Prog_InitBtn();
+            InitBtn();
 
             // The lock sits one depth below this panel so the mask blocks input behind it but not
             // the panel itself.
-            SSWYUIMask.Instance.Prog_Lock("SetVoiceMediator", _view.GetComponent<UIPanel>().depth - 1);
+            SSWYUIMask.Instance.Lock("SetVoiceMediator", _view.GetComponent<UIPanel>().depth - 1);
         }
 
         public void ShowUI()
@@ -58,7 +58,7 @@ namespace BririBex
             _view.SetActive(true);
         }
 
-        private void Prog_Exit(GameObject go)
+        private void Exit(GameObject go)
         {
             if (exit != null)
             {
@@ -67,7 +67,7 @@ namespace BririBex
         }
 
 
-        private void Prog_ExitCenter(GameObject go)
+        private void ExitCenter(GameObject go)
         {
             if (exitcenter != null)
             {
@@ -75,9 +75,9 @@ namespace BririBex
             }
         }
 
-        private void Prog_OnOKClick(GameObject go) { }
+        private void OnOKClick(GameObject go) { }
 
-        private void Prog_SetBackground(GameObject go)
+        private void SetBackground(GameObject go)
         {
             // Every toggle plays the same click sound before reporting, whether or not anyone is
             // subscribed.
@@ -90,7 +90,7 @@ namespace BririBex
 
         }
 
-        private void Prog_SetEffect(GameObject go)
+        private void SetEffect(GameObject go)
         {
             RALREVANAudioClipManager.Instance.PlaySoundStart(49000000, false);
             if (effectevent != null)
@@ -100,7 +100,7 @@ namespace BririBex
 
         }
 
-        private void Prog_SetVibration(GameObject go)
+        private void SetVibration(GameObject go)
         {
             RALREVANAudioClipManager.Instance.PlaySoundStart(49000000, false);
             if (vibrationevent != null)
@@ -110,7 +110,7 @@ namespace BririBex
 
         }
 
-        private void Prog_InitBtn()
+        private void InitBtn()
         {
             // A stored value above zero means on; with no saved key, effects and music default on
             // and vibration off.

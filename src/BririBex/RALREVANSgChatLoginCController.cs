@@ -53,7 +53,7 @@ namespace BririBex
                     }
                     if (RALREVANRoomPController.fromWhichChatplatform == (int)Sdk.MO) {
                         RALREVANRoomPController mRALREVANRoomPController = GameFacade.Instance.RetrieveProxy ("RoomProxy") as RALREVANRoomPController;
-                        mRALREVANRoomPController.Prog_FriendTableRoomId = string.Empty;
+                        mRALREVANRoomPController.FriendTableRoomId = string.Empty;
                     }
                 }
             }
@@ -75,7 +75,7 @@ namespace BririBex
                 if(RALREVANRoomPController.fromWhichChatplatform == (int)Sdk.SG)
                 {
                     RALREVANRoomPController mRALREVANRoomPController = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                    mRALREVANRoomPController.Prog_FriendTableRoomId = string.Empty;
+                    mRALREVANRoomPController.FriendTableRoomId = string.Empty;
                 }
                 RALREVANRoomPController.fromWhichChatplatform = (int)Sdk.NONE;
                 RALREVANRoomPController.IschatAuth = false;
@@ -100,8 +100,8 @@ namespace BririBex
             RALREVANHttpPController mRALREVANHttpPController = Facade.RetrieveProxy(RALREVANHttpPController.NAME) as RALREVANHttpPController;
             mRALREVANHttpPController.PostCall (call);
 
-            SSWYUIMask.Instance.Prog_Lock ("wechatlogin");
-            SSWYUILoading.Instance.Prog_Show ("wechatlogin");
+            SSWYUIMask.Instance.Lock ("wechatlogin");
+            SSWYUILoading.Instance.Show ("wechatlogin");
         }
         /// <summary>
         /// 获取调用接口KEY回调
@@ -109,8 +109,8 @@ namespace BririBex
         /// <param name="msg"></param>
         private void CallBackToken(string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
-            SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
+            SSWYUIMask.Instance.UnLock ("wechatlogin");
+            SSWYUILoading.Instance.Hide ("wechatlogin");
 
             JsonData jsonobj = JsonMapper.ToObject (msg);
             string errorcode,errorinfo;
@@ -152,8 +152,8 @@ namespace BririBex
             RALREVANHttpPacket call = new RALREVANHttpPacket (url, sform, CallBackRefreshToken);
             RALREVANHttpPController mRALREVANHttpPController = Facade.RetrieveProxy(RALREVANHttpPController.NAME) as RALREVANHttpPController;
             mRALREVANHttpPController.PostCall (call);
-            SSWYUIMask.Instance.Prog_Lock ("wechatlogin",99);
-            SSWYUILoading.Instance.Prog_Show ("wechatlogin");
+            SSWYUIMask.Instance.Lock ("wechatlogin",99);
+            SSWYUILoading.Instance.Show ("wechatlogin");
         }
 
         /// <summary>
@@ -161,8 +161,8 @@ namespace BririBex
         /// </summary>
         private void CallBackRefreshToken(string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
-            SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
+            SSWYUIMask.Instance.UnLock ("wechatlogin");
+            SSWYUILoading.Instance.Hide ("wechatlogin");
 
             JsonData jsonobj = JsonMapper.ToObject (msg);
             string errorcode,errorinfo;
@@ -192,13 +192,13 @@ namespace BririBex
             RALREVANHttpPacket call = new RALREVANHttpPacket (url, sform, CallBackGetWxUserinfo);
             RALREVANHttpPController mRALREVANHttpPController = Facade.RetrieveProxy(RALREVANHttpPController.NAME) as RALREVANHttpPController;
             mRALREVANHttpPController.PostCall (call);
-            SSWYUIMask.Instance.Prog_Lock ("wechatlogin",99);
-            SSWYUILoading.Instance.Prog_Show ("wechatlogin");
+            SSWYUIMask.Instance.Lock ("wechatlogin",99);
+            SSWYUILoading.Instance.Show ("wechatlogin");
         }
         private void CallBackGetWxUserinfo(string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock ("wechatlogin");
-            SSWYUILoading.Instance.Prog_Hide ("wechatlogin");
+            SSWYUIMask.Instance.UnLock ("wechatlogin");
+            SSWYUILoading.Instance.Hide ("wechatlogin");
 
             JsonData jsonobj = JsonMapper.ToObject (msg);
             string errorcode,errorinfo;
@@ -233,15 +233,15 @@ namespace BririBex
                     UseSgChatUserInfoToLoginGame(logproxy.wxopenId, logproxy.wxnick, logproxy.wxheadimg, logproxy.wxSex);
                 }else{
                     RALREVANRoomPController mRALREVANRoomPController=GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                    mRALREVANRoomPController.Prog_SaveWxAuthTime();
+                    mRALREVANRoomPController.SaveWxAuthTime();
 
                     // Releases "wechatlogin" again before taking the separate "OpenWxLoginCmd"
                     // lock that covers the report.
-                    SSWYUIMask.Instance.Prog_UnLock("wechatlogin");
-                    SSWYUILoading.Instance.Prog_Hide("wechatlogin");
+                    SSWYUIMask.Instance.UnLock("wechatlogin");
+                    SSWYUILoading.Instance.Hide("wechatlogin");
                     //获取token没问题，可以上报
-                    SSWYUIMask.Instance.Prog_Lock ("OpenWxLoginCmd",99);
-                    SSWYUILoading.Instance.Prog_Show("OpenWxLoginCmd");
+                    SSWYUIMask.Instance.Lock ("OpenWxLoginCmd",99);
+                    SSWYUILoading.Instance.Show("OpenWxLoginCmd");
                     // Parameter order is nick, avatar, openid, unionid, sex, then channel type
                     // "1". The support server reads them by position.
                     List<string> param=new List<string> ();
@@ -263,8 +263,8 @@ namespace BririBex
         /// the lobby's profile display, then continues whatever action asked for the auth.
         /// </summary>
         private void OnSendSgUserinfo(char result, string msg) {
-            SSWYUIMask.Instance.Prog_UnLock("OpenWxLoginCmd");
-            SSWYUILoading.Instance.Prog_Hide("OpenWxLoginCmd");
+            SSWYUIMask.Instance.UnLock("OpenWxLoginCmd");
+            SSWYUILoading.Instance.Hide("OpenWxLoginCmd");
 
             if (result == '0') {
                 if ((!string.IsNullOrEmpty(_state))&&_state.Contains("refreshWxInfo")) {
@@ -282,7 +282,7 @@ namespace BririBex
                 else if((!string.IsNullOrEmpty(_state))&&_state.Contains("enterhallorroom"))
                 {
                     RALREVANRoomPController mRALREVANRoomPController = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                    mRALREVANRoomPController.Prog_LoginFriendHallOrRoom();
+                    mRALREVANRoomPController.LoginFriendHallOrRoom();
                     SendNotification("setchatplatform");
                 }
                 else if((!string.IsNullOrEmpty(_state))&&_state.Contains("createfrdroom")){
@@ -309,8 +309,8 @@ namespace BririBex
         /// "registByWechat" lock taken here is not released in this class.
         /// </summary>
         private void UseSgChatUserInfoToLoginGame(string openid,string nick,string headurl,int sex){
-            SSWYUIMask.Instance.Prog_Lock("registByWechat",99);                
-            SSWYUILoading.Instance.Prog_Show("registByWechat"); 
+            SSWYUIMask.Instance.Lock("registByWechat",99);                
+            SSWYUILoading.Instance.Show("registByWechat"); 
             LoginData data = new LoginData();
             data.server_ip = GameSdkConfig.LoginSvr_Ip;
             data.server_port = GameSdkConfig.LoginSvr_Port;

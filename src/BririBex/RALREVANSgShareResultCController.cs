@@ -13,12 +13,12 @@ namespace BririBex
         /// </summary>
         public override void Execute(PureMVC.Interfaces.INotification notification)
         {
-            SSWYUIMask.Instance.Prog_UnLock("wechat share");//解除分享时的界面锁定
-            SSWYUILoading.Instance.Prog_Hide("wechat share");//隐藏进度条
+            SSWYUIMask.Instance.UnLock("wechat share");//解除分享时的界面锁定
+            SSWYUILoading.Instance.Hide("wechat share");//隐藏进度条
             // No null check on the proxy, so the "GameProxy" proxy must be registered.
             TordaTia.RALREVANGamePController curGameProxy = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
             if (curGameProxy.CurGame != null)
-                curGameProxy.CurGame.Prog_ShareFinish();
+                curGameProxy.CurGame.ShareFinish();
         }
     }
 }

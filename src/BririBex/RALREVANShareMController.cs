@@ -30,23 +30,23 @@ namespace BririBex
         }
         #region Behaviour
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            // As with the score board, the view exists only after Prog_Init; until then
+            // As with the score board, the view exists only after Init; until then
             // ViewComponent is null.
             this.ViewComponent = new RALREVANShareVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Record_share));
-            this.ViewComponent.loadFinish += Prog_LoadFinish;
+            this.ViewComponent.loadFinish += LoadFinish;
             // The view's exit event maps to DESTROY, which tears the view down rather than just
             // hiding it.
             this.ViewComponent.exit += Exit;
 
             //播放动画
-            this.ViewComponent.Prog_Show();
+            this.ViewComponent.Show();
 
             this.ViewComponent.shareInvite += ShareInvite;
             this.ViewComponent.shareImage += ShareImage;
             this.ViewComponent.sharePlayBack += SharePlayBack;
-            base.Prog_Init();
+            base.Init();
         }
         #endregion
         #region 其他方法
@@ -58,16 +58,16 @@ namespace BririBex
         {
             // Assumes the view still exists; after DESTROY sets ViewComponent to null this would
             // throw.
-            this.ViewComponent.loadFinish -= Prog_LoadFinish;
+            this.ViewComponent.loadFinish -= LoadFinish;
             this.ViewComponent.exit -= Exit;
             this.ViewComponent.shareInvite -= ShareInvite;
             this.ViewComponent.shareImage -= ShareImage;
             this.ViewComponent.sharePlayBack -= SharePlayBack;
             base.OnRemove();
         }
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         public RALREVANShareVController ViewComponent
@@ -91,15 +91,15 @@ namespace BririBex
         public override void HandleNotification(INotification notification)
         {
             // While the base class reports waiting, notifications are queued instead of handled; a
-            // SHOW also triggers Prog_Init so the queued SHOW has a view to act on once loading
+            // SHOW also triggers Init so the queued SHOW has a view to act on once loading
             // ends.
             if (waiting)
             {
                 if (notification.Name.Equals(RALREVANShareMController.SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
 
                 return;
             }
@@ -107,10 +107,10 @@ namespace BririBex
             switch (notification.Name)
             {
                 case RALREVANShareMController.LOAD:
-                    this.Prog_Init();
+                    this.Init();
                     break;
                 case RALREVANShareMController.SHOW:
-                    ViewComponent.Prog_Show();
+                    ViewComponent.Show();
                     
                     if (notification.Body != null)
                     {
@@ -139,13 +139,13 @@ namespace BririBex
                     SendNotification("AlertMediatorexitalertpublic");
                     break;
                 case RALREVANShareMController.HIDE:
-                    this.ViewComponent.Prog_Hide();
+                    this.ViewComponent.Hide();
                     break;
                 case RALREVANShareMController.DESTROY:
                     // Null check lets DESTROY arrive twice; the second is a no-op.
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_Destroy();
+                        this.ViewComponent.Destroy();
                         this.ViewComponent = null;
                     }
                     break;

@@ -143,8 +143,8 @@ namespace BririBex
                 ElteNo.GameHall.SupportConnect.SendToSupportServer((ElteNo.CBase.DataCommand)ElteNo.CBase.DataCommand.COMMAND_GETSHARE_MALL, sl, new SupportConnCallBack(OnGetMallShareAward));
                 // Lock and loading are released in OnGetMallShareAward; if no reply ever comes
                 // they stay on.
-                SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-                SSWYUILoading.Instance.Prog_Show(NAME);
+                SSWYUIMask.Instance.Lock(NAME, 99);
+                SSWYUILoading.Instance.Show(NAME);
             }
         }
 
@@ -157,8 +157,8 @@ namespace BririBex
                 sl.Add(4.ToString());
                 sl.Add(shareGoodsId);
                 ElteNo.GameHall.SupportConnect.SendToSupportServer((ElteNo.CBase.DataCommand)ElteNo.CBase.DataCommand.COMMAND_GETSHARE_MALL, sl, new SupportConnCallBack(OnGetMallShareAward));
-                SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-                SSWYUILoading.Instance.Prog_Show(NAME);
+                SSWYUIMask.Instance.Lock(NAME, 99);
+                SSWYUILoading.Instance.Show(NAME);
             }
         }
 
@@ -195,8 +195,8 @@ namespace BririBex
         {
             // Unlocks before checking the result so every reply, even one with an unknown code,
             // releases the UI.
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             if (result == '0')
             {
                 SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
@@ -313,7 +313,7 @@ namespace BririBex
                 string Description = RALREVANTextManager.Instance.GetByID("130188", datatime, roomNum)
                     + gameName + playerName;
                 // Assumes the "share_01" texture is loaded and readable; a null Icon throws here.
-                var Icon = RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_01") as Texture2D;
+                var Icon = RALREVANShareIconResManager.Instance.GetCurTextureByName("share_01") as Texture2D;
                 var data = new RALREVANShareWxData(videoCode, Title, Text1, Description, Icon.EncodeToJPG());
                 GameFacade.Instance.SendNotification("ShareMediatorshow", new ShareDispath(ShareTarget.SharePlayBack, data, SharePlayBack));
             }

@@ -54,7 +54,7 @@ namespace BririBex
         public Action<GameObject> exit;
 
         /// <summary>
-        /// Invoked by Prog_ShareInvite with no null check, so it must be assigned before any invite
+        /// Invoked by ShareInvite with no null check, so it must be assigned before any invite
         /// button can be pressed.
         /// </summary>
         public Action<GameObject> shareInvite;
@@ -73,8 +73,8 @@ namespace BririBex
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            // The share proxy holds the copy type, replay code and record id that Prog_Share and
-            // Prog_Exit read.
+            // The share proxy holds the copy type, replay code and record id that Share and
+            // Exit read.
             sp = GameFacade.Instance.RetrieveProxy("ShareProxy") as RALREVANSharePController;
 
 
@@ -97,12 +97,12 @@ namespace BririBex
 
             // Every invite button, including copy and close, goes to the same handler. The
             // receiver tells them apart by GameObject name.
-            EffectButtonEvent.SetButtonCallBack(this.btnShareInviteToMicroMsg, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareInvite), true);
-            EffectButtonEvent.SetButtonCallBack(this.btnShareInviteToMO, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareInvite), true);
-            EffectButtonEvent.SetButtonCallBack(this.btnShareInviteToCN, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareInvite), true);
-            EffectButtonEvent.SetButtonCallBack(this.btnShareInviteToSG, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareInvite), true);
-            EffectButtonEvent.SetButtonCallBack(this.btnCopyInvite, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareInvite), true);
-            EffectButtonEvent.SetButtonCallBack(this.btnCloseInvite, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareInvite), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnShareInviteToMicroMsg, false, new ButtonEvent.VoidDelegatePressFinish(this.ShareInvite), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnShareInviteToMO, false, new ButtonEvent.VoidDelegatePressFinish(this.ShareInvite), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnShareInviteToCN, false, new ButtonEvent.VoidDelegatePressFinish(this.ShareInvite), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnShareInviteToSG, false, new ButtonEvent.VoidDelegatePressFinish(this.ShareInvite), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnCopyInvite, false, new ButtonEvent.VoidDelegatePressFinish(this.ShareInvite), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnCloseInvite, false, new ButtonEvent.VoidDelegatePressFinish(this.ShareInvite), true);
             
             
             this.btnShareImageToMicroMsg = this.Panel_Share.Find("Btn_ShareToMicroMsg").gameObject;
@@ -115,11 +115,11 @@ namespace BririBex
 
             // The picture panel has no copy button. Close shares the handler with the channel
             // buttons.
-            EffectButtonEvent.SetButtonCallBack(this.btnShareImageToMicroMsg, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareImage), true);
-            EffectButtonEvent.SetButtonCallBack(this.btnShareImageToMO, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareImage), true);
-            EffectButtonEvent.SetButtonCallBack(this.btnShareImageToCN, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareImage), true);
-            EffectButtonEvent.SetButtonCallBack(this.btnShareImageToSG, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareImage), true);
-            EffectButtonEvent.SetButtonCallBack(this.btnCloseShareImage, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ShareImage), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnShareImageToMicroMsg, false, new ButtonEvent.VoidDelegatePressFinish(this.ShareImage), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnShareImageToMO, false, new ButtonEvent.VoidDelegatePressFinish(this.ShareImage), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnShareImageToCN, false, new ButtonEvent.VoidDelegatePressFinish(this.ShareImage), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnShareImageToSG, false, new ButtonEvent.VoidDelegatePressFinish(this.ShareImage), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnCloseShareImage, false, new ButtonEvent.VoidDelegatePressFinish(this.ShareImage), true);
             
             this.btnSharePlayBackToMicroMsg = this.Panel_SharePlayback.Find("Btn_ShareToMicroMsg").gameObject;
             this.btnSharePlayBackToMO = this.Panel_SharePlayback.Find("Btn_ShareToMo").gameObject;
@@ -130,26 +130,26 @@ namespace BririBex
             this.btnCopyPlayBack = this.Panel_SharePlayback.Find("Btn_CopyReplayCode").gameObject;
             this.btnClosePlayBack = this.Panel_SharePlayback.Find("BtnClose").gameObject;
 
-            // The replay panel's channel, copy and close buttons all go to Prog_SharePlayBack.
-            EffectButtonEvent.SetButtonCallBack(this.btnSharePlayBackToMicroMsg, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_SharePlayBack), true);
-            EffectButtonEvent.SetButtonCallBack(this.btnSharePlayBackToMO, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_SharePlayBack), true);
-            EffectButtonEvent.SetButtonCallBack(this.btnSharePlayBackToCN, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_SharePlayBack), true);
-            EffectButtonEvent.SetButtonCallBack(this.btnSharePlayBackToSG, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_SharePlayBack), true);
+            // The replay panel's channel, copy and close buttons all go to SharePlayBack.
+            EffectButtonEvent.SetButtonCallBack(this.btnSharePlayBackToMicroMsg, false, new ButtonEvent.VoidDelegatePressFinish(this.SharePlayBack), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnSharePlayBackToMO, false, new ButtonEvent.VoidDelegatePressFinish(this.SharePlayBack), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnSharePlayBackToCN, false, new ButtonEvent.VoidDelegatePressFinish(this.SharePlayBack), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnSharePlayBackToSG, false, new ButtonEvent.VoidDelegatePressFinish(this.SharePlayBack), true);
             
-            EffectButtonEvent.SetButtonCallBack(this.btnCopyPlayBack, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_SharePlayBack), true);
-            EffectButtonEvent.SetButtonCallBack(this.btnClosePlayBack, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_SharePlayBack), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnCopyPlayBack, false, new ButtonEvent.VoidDelegatePressFinish(this.SharePlayBack), true);
+            EffectButtonEvent.SetButtonCallBack(this.btnClosePlayBack, false, new ButtonEvent.VoidDelegatePressFinish(this.SharePlayBack), true);
         }
 
-        public void Prog_ShareInvite(GameObject go)
+        public void ShareInvite(GameObject go)
         {
             shareInvite(go);
         }
         
-        public void Prog_ShareImage(GameObject go)
+        public void ShareImage(GameObject go)
         {
             shareImage(go);
         }
-        public void Prog_SharePlayBack(GameObject go)
+        public void SharePlayBack(GameObject go)
         {
             sharePlayBack(go);
         }
@@ -195,7 +195,7 @@ namespace BririBex
         /// before gives "昨天 HH:mm", anything else gives "yyyy-MM-dd HH:mm". Example: a record at
         /// 21:05 yesterday shows "昨天 21:05".
         /// </summary>
-        private string Prog_changeTimeFormat(string date)
+        private string changeTimeFormat(string date)
         {
             DateTime now = System.DateTime.Now;
             // Convert.ToDateTime parses using the current culture and throws FormatException on
@@ -225,7 +225,7 @@ namespace BririBex
             return sTime;
         }
 
-        private void Prog_SetWxHeadIcon(GameObject go, Texture t,string sURL)
+        private void SetWxHeadIcon(GameObject go, Texture t,string sURL)
         {
             string sUrl = sURL;
             // The passed texture is set first as a placeholder. LoadHeadImg is then asked to load
@@ -238,11 +238,11 @@ namespace BririBex
             PureSingleton<RALREVANUtilityTools>.Instance.LoadHeadImg(sUrl, go, IMGSIZE.Small);
         }
 
-        private void Prog_Exit(GameObject go)
+        private void Exit(GameObject go)
         {
             if (exit != null)
             {
-                // The copy type is reset to 0 before the exit callback runs, so a later Prog_Share
+                // The copy type is reset to 0 before the exit callback runs, so a later Share
                 // takes neither branch until it is set again. This only happens when a callback is
                 // assigned.
                 sp.copyType = 0;
@@ -254,17 +254,17 @@ namespace BririBex
         /// 打开朋友桌回放
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_openReplay(GameObject go)
+        private void openReplay(GameObject go)
         {
             string videCode = string.Empty;
-            Prog_startGetGameRecordVideo(videCode);
+            startGetGameRecordVideo(videCode);
         }
 
         /// <summary>
         /// 朋友桌分享
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_Share(GameObject go)
+        private void Share(GameObject go)
         {
             // Copy type 1 shares a replay code with a title, a link and a description. Copy type 2
             // shares a room id through a notification.
@@ -330,7 +330,7 @@ namespace BririBex
                 // The game name and player names are appended to the formatted text with no
                 // separator.
                 string description = RALREVANTextManager.Instance.GetByID("130188", time, roomNum) + gameName + userNames;
-                Texture2D shareTexture = RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_01") as Texture2D;
+                Texture2D shareTexture = RALREVANShareIconResManager.Instance.GetCurTextureByName("share_01") as Texture2D;
                 // The share icon is encoded to JPG bytes here. The cast throws if the resource is
                 // not a Texture2D, and EncodeToJPG needs a readable texture.
                 RALREVANShareWxData vedioCodedata =
@@ -383,7 +383,7 @@ namespace BririBex
             }
         }
         
-        private bool Prog_isCanShare()
+        private bool isCanShare()
         {
             bool bCanShare = false;
 
@@ -395,19 +395,19 @@ namespace BririBex
         /// 点击复制牌友码
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_CopyCode(GameObject go)
+        private void CopyCode(GameObject go)
         {
             GameFacade.Instance.SendNotification("open wechat share with text");
         }
 
-        private void Prog_LookReplay(GameObject go)
+        private void LookReplay(GameObject go)
         {
             // An empty code label means no lookup is started.
             if (string.IsNullOrEmpty(uilVideoCode.text)) return;
-            Prog_startGetGameRecordVideo(uilVideoCode.text);
+            startGetGameRecordVideo(uilVideoCode.text);
         }
         
-        private void Prog_startGetGameRecordVideo(string videoCode)
+        private void startGetGameRecordVideo(string videoCode)
         {
             // The reconnect state and the video code are stored whatever the request returns. A
             // room-hall login follows only when the result is positive.
@@ -420,7 +420,7 @@ namespace BririBex
             {
                 RALREVANRoomPController spProxy =
                     GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-                spProxy.Prog_LoginFriendRoomHall();
+                spProxy.LoginFriendRoomHall();
             }
         }
         

@@ -20,7 +20,7 @@ namespace BririBex
             // Player state is set to GameEnd before settlement runs, because statistics and
             // achievements read it.
             gameProxy.SetMajongAutoPlay();
-            gameProxy.CurGame.Prog_Settlement(resultData);
+            gameProxy.CurGame.Settlement(resultData);
             SendNotification(RALREVANAlertMController.EXITALERTPUBLIC);
             // The task bar is disabled once the score sheet is shown.
             SendNotification(RALREVANChallengTaskMController.SETTASKBARENABLE, false);

@@ -34,7 +34,7 @@ namespace BririBex
                     {
                         start_url = start_url + code;
                         //分享微信朋友圈
-                        Texture2D texture_icon = RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_03") as Texture2D;
+                        Texture2D texture_icon = RALREVANShareIconResManager.Instance.GetCurTextureByName("share_03") as Texture2D;
                         string share_title = RALREVANTextManager.Instance.GetByID("130258");
                         string share_desc = RALREVANTextManager.Instance.GetByID("130257");
                         RALREVANShareWxData wx_data_s = new RALREVANShareWxData(share_title, start_url, share_desc, texture_icon.EncodeToPNG());
@@ -57,7 +57,7 @@ namespace BririBex
                     if (!string.IsNullOrEmpty(start_url) && !string.IsNullOrEmpty(code))
                     {
                         start_url = start_url + code;
-                        Texture2D texture_icon = RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_02") as Texture2D;
+                        Texture2D texture_icon = RALREVANShareIconResManager.Instance.GetCurTextureByName("share_02") as Texture2D;
                         string share_title = RALREVANTextManager.Instance.GetByID("130256");
                         string share_desc = RALREVANTextManager.Instance.GetByID("130257");
                         RALREVANShareWxData wx_data_s = new RALREVANShareWxData(share_title, start_url, share_desc, texture_icon.EncodeToPNG());
@@ -164,8 +164,8 @@ namespace BririBex
             aProxy.ClearQuenevent();
             GameFacade.Instance.SendNotification("AlertMediatorexitallalert");
 
-            SSWYUIMask.Instance.Prog_ForceUnLock();
-            SSWYUILoading.Instance.Prog_ForceHide();
+            SSWYUIMask.Instance.ForceUnLock();
+            SSWYUILoading.Instance.ForceHide();
 
             //返回LoginMediator界面
             SendNotification("close all ui except lobby");

@@ -49,46 +49,46 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             // The view is built from the store UI asset and every handler is attached before
-            // Prog_Show. OnRemove must detach the same set.
+            // Show. OnRemove must detach the same set.
             ViewComponent = new RALREVANStoreVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Store));
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.function += Prog_Function;
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.function += Function;
             ViewComponent.exit += Exit;
-            ViewComponent.onsubmitsdk += Prog_opensdk;
-            ViewComponent.backToCzNetPanel += Prog_BackToCzNetPanel;
-            ViewComponent.onClickCzCardBtn += Prog_OnClickCzCardBtn;
-            ViewComponent.onClickCzCardMoney += Prog_OnClickCzCardMoney;
-            ViewComponent.backFromCardInputView += Prog_BackFromCardInputView;
-            ViewComponent.Prog_Show();
-            base.Prog_Init();
+            ViewComponent.onsubmitsdk += opensdk;
+            ViewComponent.backToCzNetPanel += BackToCzNetPanel;
+            ViewComponent.onClickCzCardBtn += OnClickCzCardBtn;
+            ViewComponent.onClickCzCardMoney += OnClickCzCardMoney;
+            ViewComponent.backFromCardInputView += BackFromCardInputView;
+            ViewComponent.Show();
+            base.Init();
         }
 
         /// <summary>
-        /// These detach the handlers attached in Prog_Init.
+        /// These detach the handlers attached in Init.
         /// </summary>
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.function -= Prog_Function;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.function -= Function;
             ViewComponent.exit -= Exit;
-            ViewComponent.onsubmitsdk -= Prog_opensdk;
-            ViewComponent.backToCzNetPanel -= Prog_BackToCzNetPanel;
-            ViewComponent.onClickCzCardBtn -= Prog_OnClickCzCardBtn;
-            ViewComponent.onClickCzCardMoney -= Prog_OnClickCzCardMoney;
-            ViewComponent.backFromCardInputView -= Prog_BackFromCardInputView;
+            ViewComponent.onsubmitsdk -= opensdk;
+            ViewComponent.backToCzNetPanel -= BackToCzNetPanel;
+            ViewComponent.onClickCzCardBtn -= OnClickCzCardBtn;
+            ViewComponent.onClickCzCardMoney -= OnClickCzCardMoney;
+            ViewComponent.backFromCardInputView -= BackFromCardInputView;
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (loadFinish != null)
             {
                 loadFinish();
             }
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace BririBex
                 finish(success);
                 finish = null;
             }
-            Prog_ExitStore();
+            ExitStore();
         }
 
         /// <summary>
@@ -145,15 +145,15 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 case LOAD:
-                    Prog_Init();
+                    Init();
                     break;
                 case SHOW:
                     ViewComponent.ShowUI();
@@ -163,28 +163,28 @@ namespace BririBex
                     // branch, which also calls into the view.
                     if (ViewComponent != null && !showProxy.isBuyVipMonthCard && !showProxy.isRechargeFavourable)
                     {
-                        ViewComponent.Prog_updateStoreView();
+                        ViewComponent.updateStoreView();
                         // The body must be a boxed int here; any other type throws on the unboxing
                         // cast.
-                        ViewComponent.Prog_showCz_netList((int)notification.Body);
+                        ViewComponent.showCz_netList((int)notification.Body);
                     }
                     else
                     {
-                        ViewComponent.Prog_showPayType();
+                        ViewComponent.showPayType();
                     }
                     break;
                 case UPDATEBEANINSTORE:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_updateStoreView();
+                        ViewComponent.updateStoreView();
                     }
                     break;
                 // Hiding keeps the view alive so it can be shown again, but still releases the UI
                 // mask lock for this mediator.
                 case HIDE:
                     SendNotification("LobbyMediatorshow vip grade");
-                    ViewComponent.Prog_Hide();
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
+                    ViewComponent.Hide();
+                    SSWYUIMask.Instance.UnLock(NAME);
                     break;
                 // DESTROY can arrive when the view is already gone, for example right after Exit.
                 // Only the lobby notification is then sent, so a second destroy does no harm.
@@ -192,10 +192,10 @@ namespace BririBex
                     if (ViewComponent != null)
                     {
                         // The tab is reset to index 0 before the view is destroyed.
-                        ViewComponent.Prog_moveTab(0);
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.moveTab(0);
+                        ViewComponent.Destroy();
                         ViewComponent = null;
-                        SSWYUIMask.Instance.Prog_UnLock(NAME);
+                        SSWYUIMask.Instance.UnLock(NAME);
                         // The proxy's pending refresh and data callback are cleared so no callback
                         // reaches a destroyed view.
                         storeProxy.isNeedUpdateData = false;
@@ -204,56 +204,56 @@ namespace BririBex
                     SendNotification("LobbyMediatorshow vip grade");
                     break;
                 case SHOWCZ_NETLIST:
-                    ViewComponent.Prog_showCz_netList((int)notification.Body);
+                    ViewComponent.showCz_netList((int)notification.Body);
                     break;
                 case SHOWCZ_NETPAYTYPELIST:
                     // Entering the pay-type list from a notification always sets the recharge type
                     // from the favourable recharge item before the page is drawn.
                     storeProxy.czType = ElteNo.CBase.RechargeItem_Yh.cz_type;
-                    ViewComponent.Prog_showPayType();
+                    ViewComponent.showPayType();
                     break;
                 case OPENALIPAYSDKTOPAY:
                     storeProxy.CZGetBabaOrderInfo((int)notification.Body);
                     break;
                 case SHOWCZ_CARD:
-                    ViewComponent.Prog_showcz_cardList();
+                    ViewComponent.showcz_cardList();
                     break;
                 case ClOSECARDINPUTACTIVE:
-                    ViewComponent.Prog_closeCardInputActive();
+                    ViewComponent.closeCardInputActive();
                     break;
                 case CZ_CARD:
                     storeProxy.cz_request_card(notification.Body as List<string>);
                     break;
                 case CZ_CARD_ERROR:
-                    ViewComponent.Prog_undateCz_cardrenturnerror(notification.Body as string);
+                    ViewComponent.undateCz_cardrenturnerror(notification.Body as string);
                     break;
                 case UPDATESTOREDOU:
-                    ViewComponent.Prog_updateDouInstore((int)notification.Body);
+                    ViewComponent.updateDouInstore((int)notification.Body);
                     break;
                 case UPDATEINPUTCOM:
                     break;
                 case UPDATEFLUSHBUTTON:
-                    ViewComponent.Prog_UpdateFlushBtn();
+                    ViewComponent.UpdateFlushBtn();
                     break;
                 case UPDATECZTIPSFORNETPAY:
-                    ViewComponent.Prog_UpdateCzTipSPrice();
+                    ViewComponent.UpdateCzTipSPrice();
                     break;
                 case BACKTONETPAGE:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_BackToNetPage();
+                        ViewComponent.BackToNetPage();
                     }
                     break;
                 case OPENWECHATQRCODE:
-                    ViewComponent.Prog_ShowWeChatPayQrCode(notification.Body.ToString());
+                    ViewComponent.ShowWeChatPayQrCode(notification.Body.ToString());
                     break;
                 case OPENALIPAYQRCODE:
-                    ViewComponent.Prog_ShowAliPayQrCode(notification.Body.ToString());
+                    ViewComponent.ShowAliPayQrCode(notification.Body.ToString());
                     break;
                 case CLOSEWXQRCODEPAY:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_ExitQrCodeUI();
+                        ViewComponent.ExitQrCodeUI();
                     }
                     break;
                 default:
@@ -261,7 +261,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_Function(GameObject go)
+        private void Function(GameObject go)
         {
             RALREVANStorePController storeProxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
             switch (go.name)
@@ -271,50 +271,50 @@ namespace BririBex
                     Exit(true);
                     break;
                 case "loginAlipay":
-                    Prog_OpenAlipayUrl();
+                    OpenAlipayUrl();
                     break;
                 // Confirming the QR code settles it at once. Continue or exit instead starts
                 // polling for the QR payment result.
                 case "btnok":
-                    ViewComponent.Prog_ExitQrCodeUI();
+                    ViewComponent.ExitQrCodeUI();
                     storeProxy.DealQeQrCode(true);
                     break;
                 case "btncontinue":
                 case "btnExitQrcode":
-                    ViewComponent.Prog_ExitQrCodeUI();
+                    ViewComponent.ExitQrCodeUI();
                     storeProxy.StartGetQeQrCodeResult();
                     break;
                 case "btnFlush":
-                    Prog_FlushBeanInStore();
+                    FlushBeanInStore();
                     // The refresh button is disabled right away so repeated taps do not send more
                     // balance requests.
-                    ViewComponent.Prog_UpDateFlushBtnView(false);
+                    ViewComponent.UpDateFlushBtnView(false);
                     break;
                 case "btnCallServer":
                     SendNotification("call Phone num", RALREVANTextManager.Instance.GetByID("260017"));
                     break;
                 case "btnCzrizhi":
-                    Prog_OpenCzRizhi();
+                    OpenCzRizhi();
                     break;
                 case "tab0":
                     // Switching to the tab that is already shown is ignored, so the panel is not
                     // rebuilt.
                     if (storeProxy.iCurrentViewIndex != 0)
                     {
-                        ViewComponent.Prog_showCzpanel(0);
+                        ViewComponent.showCzpanel(0);
                     }
                     break;
                 case "tab1":
                     if (storeProxy.iCurrentViewIndex != 1)
                     {
-                        ViewComponent.Prog_showCzpanel(1);
+                        ViewComponent.showCzpanel(1);
                     }
                     break;
                 case "btn_realcard":
-                    ViewComponent.Prog_showcz_cardList();
+                    ViewComponent.showcz_cardList();
                     break;
                 case "btnBack":
-                    ViewComponent.Prog_showCzpanel(0);
+                    ViewComponent.showCzpanel(0);
                     break;
                 case "btn_BindingAgentCode":
                     // The store is torn down before the agent-code screen opens, so the two are
@@ -325,7 +325,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_OpenAlipayUrl()
+        private void OpenAlipayUrl()
         {
             RALREVANStorePController storeProxy = Facade.RetrieveProxy("StoreProxy") as RALREVANStorePController;
             // The browser opens only when the proxy holds a non-empty payment URL.
@@ -339,14 +339,14 @@ namespace BririBex
         /// Both purchase-mode flags are cleared first so the next SHOW opens the normal pack list
         /// instead of the pay-type page.
         /// </summary>
-        private void Prog_ExitStore()
+        private void ExitStore()
         {
             RALREVANStorePController storeProxy = Facade.RetrieveProxy("StoreProxy") as RALREVANStorePController;
             storeProxy.isBuyVipMonthCard = false;
             storeProxy.isRechargeFavourable = false;
             SendNotification("LobbyMediatorshow vip grade");
             SendNotification(DESTROY);
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
             // Only when a scene is active does leaving the store also return to the hall;
             // otherwise destroying the view and unlocking the mask is the whole exit.
             if (Main.instance.scene != null)
@@ -356,20 +356,20 @@ namespace BririBex
             }
         }
 
-        private void Prog_opensdk(GameObject go)
+        private void opensdk(GameObject go)
         {
             RALREVANAudioClipManager.Instance.PlaySoundStart(49000000u, false);
             // The button's GameObject name must be the channel digit; int.Parse throws on anything
             // else.
             int type = int.Parse(go.name);
-            Prog_OpenPaySdk(type);
+            OpenPaySdk(type);
         }
 
         /// <summary>
         /// The czType value picks the item table: 0 reads the coin table and 1 reads the diamond
         /// table, both indexed by the selected id. Any other value starts no order.
         /// </summary>
-        private void Prog_OpenPaySdk(int type)
+        private void OpenPaySdk(int type)
         {
             RALREVANStorePController storeProxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
             if (storeProxy.czType == 0)
@@ -412,7 +412,7 @@ namespace BririBex
                         break;
                 }
             }
-            // After channels 1 and 2 an alert is shown whose action runs Prog_PayFinish once the
+            // After channels 1 and 2 an alert is shown whose action runs PayFinish once the
             // payment is done. Channels 0 and 3 report their result by other means.
             if (type == 1 || type == 2)
             {
@@ -420,7 +420,7 @@ namespace BririBex
                     RALREVANTextManager.Instance.GetByID("110080"),
                     RALREVANTextManager.Instance.GetByID("110078"),
                     RALREVANTextManager.Instance.GetByID("110079"),
-                    new Action(Prog_PayFinish)));
+                    new Action(PayFinish)));
             }
         }
 
@@ -428,7 +428,7 @@ namespace BririBex
         /// The view may already be destroyed when the alert closes; in that case nothing is done,
         /// including the balance refresh.
         /// </summary>
-        private void Prog_PayFinish()
+        private void PayFinish()
         {
             if (ViewComponent != null)
             {
@@ -443,52 +443,52 @@ namespace BririBex
                 else
                 {
                     storeProxy.isNeedUpdateData = true;
-                    ViewComponent.Prog_BackToNetPage();
+                    ViewComponent.BackToNetPage();
                 }
                 storeProxy.flushPlayerDou();
             }
         }
 
-        private void Prog_BackFromCardInputView(GameObject go)
+        private void BackFromCardInputView(GameObject go)
         {
-            ViewComponent.Prog_BackFromInputViewByIsFromElteNo();
+            ViewComponent.BackFromInputViewByIsFromElteNo();
         }
 
-        private void Prog_OnClickCzCardBtn(GameObject go)
+        private void OnClickCzCardBtn(GameObject go)
         {
             RALREVANAudioClipManager.Instance.PlaySoundStart(49000000u, false);
             RALREVANStorePController storeProxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
             // The card button's GameObject name is its card index and must parse as an int; it is
             // stored on the proxy before the pay view opens.
             storeProxy.idcard = int.Parse(go.name);
-            ViewComponent.Prog_PopPayView(go);
+            ViewComponent.PopPayView(go);
         }
 
-        private void Prog_OnClickCzCardMoney(GameObject go)
+        private void OnClickCzCardMoney(GameObject go)
         {
             // The money label is a child of the card button, so the parent object is passed to
             // give the same pop-up as clicking the card itself.
-            ViewComponent.Prog_PopPayView(go.transform.parent.gameObject);
+            ViewComponent.PopPayView(go.transform.parent.gameObject);
         }
 
-        private void Prog_FlushBeanInStore()
+        private void FlushBeanInStore()
         {
             RALREVANStorePController storeProxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
             storeProxy.flushPlayerDou();
         }
 
-        private void Prog_SuportToAddBeanForUpmp(string result)
+        private void SuportToAddBeanForUpmp(string result)
         {
             RALREVANStorePController storeProxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
             storeProxy.SuportToAddForUpmpPay(result);
         }
 
-        private void Prog_BackToCzNetPanel(GameObject go)
+        private void BackToCzNetPanel(GameObject go)
         {
-            ViewComponent.Prog_BackToNetPage();
+            ViewComponent.BackToNetPage();
         }
 
-        private void Prog_OpenCzRizhi()
+        private void OpenCzRizhi()
         {
             SendNotification("open_log", RALREVANLogPController.LogType.recharge);
         }

@@ -97,8 +97,8 @@ namespace BririBex
         {
             getDataCallBack = callback;
             int recommend = RechargeItemList.GetCurRecommendIndex(dianshu);
-            dItem = Prog_BuildItems(RechargeItemList.rechargeItemList, 0, recommend);
-            diaondmItem = Prog_BuildItems(RechargeItemList.diamond_rechargeItemList, 1, -1);
+            dItem = BuildItems(RechargeItemList.rechargeItemList, 0, recommend);
+            diaondmItem = BuildItems(RechargeItemList.diamond_rechargeItemList, 1, -1);
             RALREVANMediatorBase store = Facade.RetrieveMediator("StoreMediator") as RALREVANMediatorBase;
             if (callback != null && store != null && store.isNull)
                 SendNotification("StoreMediatorshow", czType);
@@ -106,7 +106,7 @@ namespace BririBex
                 getDataCallBack(czType);
         }
 
-        private Dictionary<int, RALREVANItem> Prog_BuildItems(List<RechargeItem> list, int cz_type, int recommend)
+        private Dictionary<int, RALREVANItem> BuildItems(List<RechargeItem> list, int cz_type, int recommend)
         {
             var items = new Dictionary<int, RALREVANItem>();
             for (int i = 0; i < list.Count; i++)
@@ -126,7 +126,7 @@ namespace BririBex
             isRechargeFavourable = true;
             czType = RechargeItem_Yh.cz_type;
             OPenStore(-1, null);
-            Prog_ChooseOffer(RechargeItem_Yh.cz_price);
+            ChooseOffer(RechargeItem_Yh.cz_price);
             SendNotification("StoreMediatorshow", czType);
             if (callback != null)
                 callback(true);
@@ -140,7 +140,7 @@ namespace BririBex
             isBuyVipMonthCard = true;
             czType = 0;
             OPenStore(-1, null);
-            Prog_ChooseOffer(GameClient.GetVipMonthCard().buy_price);
+            ChooseOffer(GameClient.GetVipMonthCard().buy_price);
             SendNotification("StoreMediatorshow", czType);
         }
 
@@ -148,7 +148,7 @@ namespace BririBex
         /// Chooses the offer of the open store type that costs price, as the pay type chooser does; with none such the
         /// offer chosen before stays.
         /// </summary>
-        private void Prog_ChooseOffer(int price)
+        private void ChooseOffer(int price)
         {
             int ids = (czType == 0 ? RechargeItemList.rechargeItemList : RechargeItemList.diamond_rechargeItemList).FindIndex(r => r.pay_value == price);
             if (ids >= 0)
@@ -218,8 +218,8 @@ namespace BririBex
             bool onPayChannels = isBuyVipMonthCard || isRechargeFavourable;
             isBuyVipMonthCard = false;
             isRechargeFavourable = false;
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
             SendNotification("StoreMediatorbacktonetpage");
             if (onPayChannels)
                 SendNotification("StoreMediatorcz_netlist", czType);
@@ -239,7 +239,7 @@ namespace BririBex
         //微信扫码支付
         public void CZGetQeOrderInfo(int price)
         {
-            Prog_PayUnpaid();
+            PayUnpaid();
         }
 
         //支付宝
@@ -251,8 +251,8 @@ namespace BririBex
         //银联
         public void CzGetUpmpOrderInfo(int price)
         {
-            SSWYUIMask.Instance.Prog_Lock("StoreProxyUpmpPaysdk", 99);
-            SSWYUILoading.Instance.Prog_Show("StoreProxyUpmpPaysdk");
+            SSWYUIMask.Instance.Lock("StoreProxyUpmpPaysdk", 99);
+            SSWYUILoading.Instance.Show("StoreProxyUpmpPaysdk");
             Main.instance.GetUpmoPayResult("-");
             SendCzFailOrCancleToServer("0");
         }
@@ -267,12 +267,12 @@ namespace BririBex
         /// </summary>
         public void DealQeQrCode(bool isPay)
         {
-            Prog_PayUnpaid();
+            PayUnpaid();
         }
 
         public void StartGetQeQrCodeResult()
         {
-            Prog_PayUnpaid();
+            PayUnpaid();
         }
 
         /// <summary>
@@ -283,7 +283,7 @@ namespace BririBex
             SendNotification("StoreMediatorcz_card_error", RALREVANTextManager.Instance.GetByID("260008"));
         }
 
-        private void Prog_PayUnpaid()
+        private void PayUnpaid()
         {
             SendCzFailOrCancleToServer("0");
         }

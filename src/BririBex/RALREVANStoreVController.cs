@@ -102,7 +102,7 @@ namespace BririBex {
 			Top = _view.transform.Find("Top");
 			btnExit = _view.transform.Find("btnExit").gameObject;
 			EffectButtonEvent.Get(btnExit).SetTarget(btnExit);
-			EffectButtonEvent.Get(btnExit).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(btnExit).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(OnClick));
 			EffectButtonEvent.Get(btnExit).IsPressTruePlaySound = false;
 			RALREVANInputMng.instance.Add(btnExit, function);
 			TopRight = _view.transform.Find("TopRight");
@@ -135,20 +135,20 @@ namespace BririBex {
 			_title.gameObject.SetActive(true);
 
 			EffectButtonEvent.Get(Bottom.Find("info/btnFlush").gameObject).SetTarget(Bottom.Find("info/btnFlush").gameObject);
-			EffectButtonEvent.Get(Bottom.Find("info/btnFlush").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(Bottom.Find("info/btnFlush").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(OnClick));
 			EffectButtonEvent.Get(Bottom.Find("btnCallServer").gameObject).SetTarget(Bottom.Find("btnCallServer").gameObject);
-			EffectButtonEvent.Get(Bottom.Find("btnCallServer").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(Bottom.Find("btnCallServer").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(OnClick));
 			tab0Toggle = tableBox.Find("tab0").GetComponent<UIToggle>();
 			tab1Toggle = tableBox.Find("tab1").GetComponent<UIToggle>();
 			// The tab toggles are registered in UIToggle.list and started by hand here.
-			// Prog_Destroy removes exactly these two toggles again.
+			// Destroy removes exactly these two toggles again.
 			UIToggle.list.Add(tab0Toggle);
 			tab0Toggle.Start();
 			UIToggle.list.Add(tab1Toggle);
 			tab1Toggle.Start();
 
-			UIEventListener.Get(tableBox.Find("tab0").gameObject).onClick += Prog_OnTabClick;
-			UIEventListener.Get(tableBox.Find("tab1").gameObject).onClick += Prog_OnTabClick;
+			UIEventListener.Get(tableBox.Find("tab0").gameObject).onClick += OnTabClick;
+			UIEventListener.Get(tableBox.Find("tab1").gameObject).onClick += OnTabClick;
 
 			RALREVANPlayerPController porxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 			curDou = Bottom.Find("info/LableDou").GetComponent<UILabel>();
@@ -164,7 +164,7 @@ namespace BririBex {
 
 			_btnExitQrcodePay = _qrCodePay.transform.Find("btnExit/btnExitQrcode").gameObject;
 			EffectButtonEvent.Get(_btnExitQrcodePay).SetTarget(_btnExitQrcodePay);
-			EffectButtonEvent.Get(_btnExitQrcodePay).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(_btnExitQrcodePay).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(OnClick));
 			EffectButtonEvent.Get(_btnExitQrcodePay).IsPressTruePlaySound = false;
 
 			_ScrollBar = cz_netpage.transform.Find("Scroll Bar");
@@ -176,22 +176,22 @@ namespace BririBex {
 			uislider = Bottom.transform.Find("VIPinfo/Progress Bar").GetComponent<UISlider>();
 			uilabelInfo = Bottom.transform.Find("VIPinfo/Lab_TipTable").GetComponent<UILabel>();
 			#endregion
-			Prog_UpdateCzMainTitle();
+			UpdateCzMainTitle();
 
 			// The modal mask is locked one depth below the store panel, so it blocks input behind
 			// the store but not the store itself.
-			SSWYUIMask.Instance.Prog_Lock("StoreMediator", _view.GetComponent<UIPanel>().depth - 1);
+			SSWYUIMask.Instance.Lock("StoreMediator", _view.GetComponent<UIPanel>().depth - 1);
 			//充值记录
 			btn_realcard = Bottom.Find("btn_realcard").gameObject;
 			EffectButtonEvent.Get(btn_realcard).SetTarget(btn_realcard);
-			EffectButtonEvent.Get(btn_realcard).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(btn_realcard).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(OnClick));
 			EffectButtonEvent.Get(btn_realcard).IsPressTruePlaySound = false;
 			btn_realcard.SetActive(false);
 
 			//返回
 			btn_back = cz_card.transform.Find("btnBack").gameObject;
 			EffectButtonEvent.Get(btn_back).SetTarget(btn_back);
-			EffectButtonEvent.Get(btn_back).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(btn_back).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(OnClick));
 			EffectButtonEvent.Get(btn_back).IsPressTruePlaySound = false;
 
 			//绑定代理码
@@ -201,20 +201,20 @@ namespace BririBex {
 			agentCodeLabel.SetActive(false);
 			agentCode = Bottom.Find("AgentCode").gameObject;
 			EffectButtonEvent.Get(btn_BindingAgentCode).SetTarget(btn_BindingAgentCode);
-			EffectButtonEvent.Get(btn_BindingAgentCode).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(btn_BindingAgentCode).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(OnClick));
 		}
 		public void ShowUI() {
 			if (_view == null) {
 				return;
 			}
-			Prog_Show();
+			Show();
 		}
 
 		/// <summary>
 		/// Each press moves the scroll bar by scrollValue (0.2) toward 1. After the last step the
 		/// value can go above 1, and the next press sets it back to 1.
 		/// </summary>
-		private void Prog_PressScrollBarDown(GameObject go, bool isPress) {
+		private void PressScrollBarDown(GameObject go, bool isPress) {
 			if (isPress) {
 				if (_ScrollBar.GetComponent<UIScrollBar>().value < 1) {
 					_ScrollBar.GetComponent<UIScrollBar>().value = _ScrollBar.GetComponent<UIScrollBar>().value + scrollValue;
@@ -226,7 +226,7 @@ namespace BririBex {
 		/// <summary>
 		/// This mirrors the method above, moving toward 0.
 		/// </summary>
-		private void Prog_PressScrollBarUp(GameObject go, bool isPress) {
+		private void PressScrollBarUp(GameObject go, bool isPress) {
 			if (isPress) {
 				if (_ScrollBar.GetComponent<UIScrollBar>().value > 0) {
 					_ScrollBar.GetComponent<UIScrollBar>().value = _ScrollBar.GetComponent<UIScrollBar>().value - scrollValue;
@@ -236,7 +236,7 @@ namespace BririBex {
 			}
 		}
 		/// <param name="dut">秒</param>
-		public IEnumerator Prog_UpdateEvent(int dut) {
+		public IEnumerator UpdateEvent(int dut) {
 			while (dut != 0) {
 				yield return new WaitForSeconds(1);
 				dut--;
@@ -244,20 +244,20 @@ namespace BririBex {
 					dut = 0; break;
 				}
 			}
-			Prog_UpDateFlushBtnView(true);
+			UpDateFlushBtnView(true);
 		}
 
-		public void Prog_UpdateFlushBtn() {
+		public void UpdateFlushBtn() {
 			// The coroutine runs on Main, so it keeps going when this view's object is
 			// deactivated.
-			Main.instance.StartCoroutine(Prog_UpdateEvent(1));
+			Main.instance.StartCoroutine(UpdateEvent(1));
 		}
 
 		/// <summary>
 		/// true turns the refresh button on. false turns it off and schedules it to come back on
 		/// one second later.
 		/// </summary>
-		public void Prog_UpDateFlushBtnView(bool isClick) {
+		public void UpDateFlushBtnView(bool isClick) {
 			if (_view == null) {
 				return;
 			}
@@ -267,10 +267,10 @@ namespace BririBex {
 			} else {
 				Bottom.Find("info/btnFlush").GetComponent<Collider>().enabled = false;
 				Bottom.Find("info/btnFlush/Sprite").GetComponent<UISprite>().spriteName = "store_33";
-				Prog_UpdateFlushBtn();
+				UpdateFlushBtn();
 			}
 		}
-		private void Prog_OnClick(GameObject go) {
+		private void OnClick(GameObject go) {
 			if (function != null) {
 				function(go);
 			}
@@ -282,7 +282,7 @@ namespace BririBex {
 		/// The length check runs first, so "abc" returns 1, not 2. Convert.ToByte throws
 		/// OverflowException for a character above U+00FF. A null text throws before any check.
 		/// </summary>
-		private int Prog_CheckTextFormat(string text) {
+		private int CheckTextFormat(string text) {
 			if (text.Length != 6) {
 				return 1;
 			}
@@ -300,35 +300,35 @@ namespace BririBex {
 		/// This handler removes itself from Main.updateEvent when the alert is gone or no longer
 		/// active.
 		/// </summary>
-		private void Prog_checkAlert() {
+		private void checkAlert() {
 			if (_view.transform.parent == null || _view.transform.parent.Find("alert/base") == null) {
-				Main.updateEvent -= new Action(Prog_checkAlert);
+				Main.updateEvent -= new Action(checkAlert);
 				return;
 			}
 
 			if (!_view.transform.parent.Find("alert/base").gameObject.activeSelf) {
-				Main.updateEvent -= new Action(Prog_checkAlert);
+				Main.updateEvent -= new Action(checkAlert);
 			}
 		}
-		private void Prog_Onpress(GameObject go, bool ispress) {
+		private void Onpress(GameObject go, bool ispress) {
 			if (function != null && ispress) {
 				function(go);
 			}
 		}
 
-		private void Prog_OnTabClick(GameObject go) {
+		private void OnTabClick(GameObject go) {
 			if (function != null) {
 				function(go);
 			}
 		}
 
-		private void Prog_Exit(GameObject go) {
+		private void Exit(GameObject go) {
 			if (go != null) {
 				exit(true);
 			}
 		}
 
-		public void Prog_moveTab(int flag) {
+		public void moveTab(int flag) {
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
 			if (flag == 0) {
 				poxy.czType = 0;
@@ -343,40 +343,40 @@ namespace BririBex {
 		/// If the store controller marks its data as stale, the list is not built now. The store is
 		/// reopened and this method runs again through the callback with the type it returns.
 		/// </summary>
-		public void Prog_showCz_netList(int type) {
-			Prog_UpdateCzMainTitle();
+		public void showCz_netList(int type) {
+			UpdateCzMainTitle();
 			btn_realcard.SetActive(false);
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
 			if (poxy.isNeedUpdateData) {
 				poxy.isNeedUpdateData = false;
-				poxy.OPenStore(-1, Prog_CallBack);
+				poxy.OPenStore(-1, CallBack);
 			} else {
 				if (type == 0) {
 
-					Prog_ShowVip();
-					Prog_ShowList(type);
+					ShowVip();
+					ShowList(type);
 					poxy.iCurrentViewIndex = 0;
 				} else {
-					Prog_CreatDiamondsList(type);
+					CreatDiamondsList(type);
 					poxy.iCurrentViewIndex = 1;
 				}
 			}
 
 		}
 
-		void Prog_CallBack(int type) {
-			Prog_showCz_netList(type);
+		void CallBack(int type) {
+			showCz_netList(type);
 		}
-		private void Prog_CreatDiamondsList(int type) {
+		private void CreatDiamondsList(int type) {
 			int i;
 			_title.gameObject.SetActive(true);
 			_title.GetComponent<UILabel>().text = "充值钻石";
 			Bottom.Find("info/TitleDou").GetComponent<UISprite>().spriteName = "选项卡-钻石";
 			Bottom.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
 			RALREVANPlayerPController porxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-			Prog_updateDouInstore(porxy.MyInfo.Diamon);
+			updateDouInstore(porxy.MyInfo.Diamon);
 			_view.gameObject.SetActive(true);
-			Prog_moveTab(type);
+			moveTab(type);
 			cz_card.gameObject.SetActive(false);
 			cz_card_active.gameObject.SetActive(false);
 			this.cz_netpage.gameObject.SetActive(false);
@@ -391,14 +391,14 @@ namespace BririBex {
 			// reused. An empty pool is filled. A larger pool is hidden first, and then the update
 			// pass turns the needed items back on.
 			if (litem.Count == value.Count) {
-				Prog_updateItemList(value, page, poxy, type);
+				updateItemList(value, page, poxy, type);
 			} else if (litem.Count == 0) {
-				Prog_createItemList(value, page, poxy, type);
+				createItemList(value, page, poxy, type);
 			} else if (litem.Count > value.Count) {
 				for (i = 0; i < litem.Count; i++) {
 					litem[i].SetActive(false);
 				}
-				Prog_updateItemList(value, page, poxy, type);
+				updateItemList(value, page, poxy, type);
 			} else {
 				i = 0;
 				foreach (RALREVANItem item in value) {
@@ -407,7 +407,7 @@ namespace BririBex {
 					}
 					i++;
 				}
-				Prog_updateItemList(value, page, poxy, type);
+				updateItemList(value, page, poxy, type);
 			}
 			// The scroll view, grid and panel are reset after the pool changes, so that new and
 			// reused items are laid out again from the top.
@@ -434,7 +434,7 @@ namespace BririBex {
 			}
 
 		}
-		private void Prog_ShowList(int type) {
+		private void ShowList(int type) {
 			if (!RechargeItemList.Is_IOS_Cz) {
 				btn_realcard.SetActive(true);
 			}
@@ -443,9 +443,9 @@ namespace BririBex {
 			Bottom.Find("info/TitleDou").GetComponent<UISprite>().spriteName = "store_28";
 			Bottom.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
 			RALREVANPlayerPController porxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-			Prog_updateDouInstore(porxy.MyInfo.MyBean);
+			updateDouInstore(porxy.MyInfo.MyBean);
 			_view.gameObject.SetActive(true);
-			Prog_moveTab(type);
+			moveTab(type);
 			cz_card.gameObject.SetActive(false);
 			cz_card_active.gameObject.SetActive(false);
 			this.cz_netpage.gameObject.SetActive(true);
@@ -458,14 +458,14 @@ namespace BririBex {
 			// This is the same pool rule as the diamond list. The same GameObjects move between
 			// the two grids.
 			if (litem.Count == value.Count) {
-				Prog_updateItemList(value, page, poxy, type);
+				updateItemList(value, page, poxy, type);
 			} else if (litem.Count == 0) {
-				Prog_createItemList(value, page, poxy, type);
+				createItemList(value, page, poxy, type);
 			} else if (litem.Count > value.Count) {
 				for (int i = 0; i < litem.Count; i++) {
 					litem[i].SetActive(false);
 				}
-				Prog_updateItemList(value, page, poxy, type);
+				updateItemList(value, page, poxy, type);
 			} else {
 				int i = 0;
 				foreach (RALREVANItem item in value) {
@@ -474,7 +474,7 @@ namespace BririBex {
 					}
 					i++;
 				}
-				Prog_updateItemList(value, page, poxy, type);
+				updateItemList(value, page, poxy, type);
 			}
 			page.transform.parent.GetComponent<UIScrollView>().ResetPosition();
 			page.GetComponent<UIGrid>().repositionNow = true;
@@ -489,7 +489,7 @@ namespace BririBex {
 			agentCode.SetActive(false);
 		}
 
-		private void Prog_UpdateCzMainTitle() {
+		private void UpdateCzMainTitle() {
 			if (RechargeItemList.can_cz_diamond) {
 				tableBox.gameObject.SetActive(true);
 			} else {
@@ -502,7 +502,7 @@ namespace BririBex {
 		/// The items are filled in order from the pool. The pool must hold at least value.Count
 		/// items, or litem[i] throws ArgumentOutOfRangeException.
 		/// </summary>
-		private void Prog_updateItemList(Dictionary<int, RALREVANItem>.ValueCollection value, Transform pageGird, RALREVANStorePController poxy, int type) {
+		private void updateItemList(Dictionary<int, RALREVANItem>.ValueCollection value, Transform pageGird, RALREVANStorePController poxy, int type) {
 			int i = 0;
 			foreach (RALREVANItem item in value) {
 				GameObject go, ga, zuanIcon;
@@ -551,11 +551,11 @@ namespace BririBex {
 				percent_duih.gameObject.SetActive(false);
 				UILabel percentDuiHuanLB = percent_duih.GetComponent<UILabel>();
 
-                UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick -= Prog_OnBuyClick;
-                UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick += Prog_OnBuyClick;
+                UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick -= OnBuyClick;
+                UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick += OnBuyClick;
 
                 if (type == 0) {
-					genDouLabel.text = RALREVANTextManager.Instance.GetByID("110004", Prog_TarnsFormNum(item.NetCount));
+					genDouLabel.text = RALREVANTextManager.Instance.GetByID("110004", TarnsFormNum(item.NetCount));
 					if (item.NetGive > 0) {
 						percent_duih.gameObject.SetActive(true);
 						percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("110006", SSWYUnitConvert.TransformTextUnit(item.NetGive));
@@ -581,7 +581,7 @@ namespace BririBex {
 					}
 					if (item.NetczRecommend_index != -1) {
 
-						zengsongLable.text = RALREVANTextManager.Instance.GetByID("110005", Prog_TarnsFormNum(item.NetGive));
+						zengsongLable.text = RALREVANTextManager.Instance.GetByID("110005", TarnsFormNum(item.NetGive));
 						zengsongLable.GetComponent<UILabel>().gameObject.SetActive(item.NetGive != 0);
 						zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGive != 0);
 
@@ -609,8 +609,8 @@ namespace BririBex {
 						go.transform.Find("fire/fireIcon").gameObject.SetActive(false);
 					}
 				} else if (type == 1) {
-					genDouLabel.text = RALREVANTextManager.Instance.GetByID("111004", Prog_TarnsFormNum(item.NetCount));
-					zengsongLable.text = RALREVANTextManager.Instance.GetByID("111005", Prog_TarnsFormNum(item.NetGive));
+					genDouLabel.text = RALREVANTextManager.Instance.GetByID("111004", TarnsFormNum(item.NetCount));
+					zengsongLable.text = RALREVANTextManager.Instance.GetByID("111005", TarnsFormNum(item.NetGive));
 					zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGive != 0);
 					zengsongLable.gameObject.SetActive(false);
 					go.transform.Find("fire/lable").GetComponent<UILabel>().text = string.Empty;
@@ -618,7 +618,7 @@ namespace BririBex {
 					// Diamond packages are not rounded to hundreds. The rate is the integer
 					// quotient. Example: (100 + 10) / 6 = 18.
 					int dh = (item.NetCount + item.NetGive) / item.NetPrice;
-					percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("111006", Prog_GetDuanhuanBiLi(dh));
+					percentDuiHuanLB.text = RALREVANTextManager.Instance.GetByID("111006", GetDuanhuanBiLi(dh));
 					percentDuiHuanLB.gameObject.SetActive(false);
 					go.transform.Find("Spr_zengsong").gameObject.SetActive(false);
 					if (item.NetGive > 0) {
@@ -644,7 +644,7 @@ namespace BririBex {
 				}
 				// The rate label moves down when a bonus line is visible, so the two labels do not
 				// overlap.
-				Prog_UpdateDuihuanPercentLablePos(zengsongLable, percentDuiHuanLB);
+				UpdateDuihuanPercentLablePos(zengsongLable, percentDuiHuanLB);
 				if (type == 0) {
 					// The icon sprite name comes from the item's name, which holds the package id,
 					// plus one. Example: id 2 becomes "快乐豆-3" on the bean page and "钻石-3" on the
@@ -665,7 +665,7 @@ namespace BririBex {
 		/// 1234567 gives "1" then "234" and "567", which becomes "1,234,567". 12345 becomes
 		/// "12,345". A value of 0 yields an empty string, so no rate text is shown.
 		/// </summary>
-		string Prog_GetDuanhuanBiLi(int tarInt) {
+		string GetDuanhuanBiLi(int tarInt) {
 			string strPer = string.Empty;
 			System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(@"(\d+?)(\d{3})*(\.\d+|$)");
 			System.Text.RegularExpressions.Match m = r.Match(tarInt.ToString());
@@ -680,7 +680,7 @@ namespace BririBex {
 			return strPer;
 		}
 
-		void Prog_UpdateDuihuanPercentLablePos(UILabel zsStr, UILabel duihuanbili) {
+		void UpdateDuihuanPercentLablePos(UILabel zsStr, UILabel duihuanbili) {
 			// An empty or hidden bonus label puts the rate at y = -1. A visible bonus label pushes
 			// it down to y = -21.87. The x position is kept.
 			if (zsStr.text == string.Empty || !zsStr.gameObject.activeSelf) {
@@ -694,7 +694,7 @@ namespace BririBex {
 		/// This builds one item per package from the ItemNet template and adds it to litem.
 		/// It is called only for an empty pool; a smaller pool is grown by the show methods.
 		/// </summary>
-		private void Prog_createItemList(Dictionary<int, RALREVANItem>.ValueCollection value, Transform pageGird, RALREVANStorePController poxy, int type) {
+		private void createItemList(Dictionary<int, RALREVANItem>.ValueCollection value, Transform pageGird, RALREVANStorePController poxy, int type) {
 			foreach (RALREVANItem item in value) {
 				GameObject go, ga, zuanIcon;
 				UISprite backSprite;
@@ -716,8 +716,8 @@ namespace BririBex {
 				zengsongLable = go.transform.Find("zengsongLable").GetComponent<UILabel>();
 				priceLabel = go.transform.Find("btn_cz/pricelable").GetComponent<UILabel>();
 				priceLabel.text = item.NetPrice.ToString("￥0");
-				UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick -= Prog_OnBuyClick;
-				UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick += Prog_OnBuyClick;
+				UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick -= OnBuyClick;
+				UIEventListener.Get(go.transform.Find("btn_cz").gameObject).onClick += OnBuyClick;
 				Transform percent_duih = go.transform.Find("percent_duihuan");
 				UILabel percentDuiHuanLB = percent_duih.GetComponent<UILabel>();
 				percent_duih.gameObject.SetActive(false);
@@ -744,9 +744,9 @@ namespace BririBex {
 						go.transform.Find("Label_zengsong").gameObject.SetActive(false);
 
 					}
-					genDouLabel.text = RALREVANTextManager.Instance.GetByID("110004", Prog_TarnsFormNum(item.NetCount));
+					genDouLabel.text = RALREVANTextManager.Instance.GetByID("110004", TarnsFormNum(item.NetCount));
 					if (item.NetczRecommend_index != -1) {
-						zengsongLable.text = RALREVANTextManager.Instance.GetByID("110005", Prog_TarnsFormNum(item.NetGive));
+						zengsongLable.text = RALREVANTextManager.Instance.GetByID("110005", TarnsFormNum(item.NetGive));
 						zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGive != 0);
 
 						zengsongLable.GetComponent<UILabel>().gameObject.SetActive(item.NetGive != 0);
@@ -773,8 +773,8 @@ namespace BririBex {
 						go.transform.Find("fire/fireIcon").gameObject.SetActive(false);
 					}
 				} else if (type == 1) {
-					genDouLabel.text = RALREVANTextManager.Instance.GetByID("111004", Prog_TarnsFormNum(item.NetCount));
-					zengsongLable.text = RALREVANTextManager.Instance.GetByID("111005", Prog_TarnsFormNum(item.NetGive));
+					genDouLabel.text = RALREVANTextManager.Instance.GetByID("111004", TarnsFormNum(item.NetCount));
+					zengsongLable.text = RALREVANTextManager.Instance.GetByID("111005", TarnsFormNum(item.NetGive));
 					zengsongLable.transform.Find("Sprite").gameObject.SetActive(item.NetGive != 0);
 					zengsongLable.gameObject.SetActive(false);
 					go.transform.Find("fire/lable").GetComponent<UILabel>().text = string.Empty;
@@ -803,7 +803,7 @@ namespace BririBex {
 						go.transform.Find("Label_zengsong").gameObject.SetActive(false);
 					}
 				}
-				Prog_UpdateDuihuanPercentLablePos(zengsongLable, percentDuiHuanLB);
+				UpdateDuihuanPercentLablePos(zengsongLable, percentDuiHuanLB);
 				// The package id is stored in the object's name. The buy flow and the icon sprite
 				// name both read it back from there.
 				go.name = item.NetczId.ToString();
@@ -833,7 +833,7 @@ namespace BririBex {
 		/// Otherwise only diamond purchases (czType 1) from a player with neither code, on a
 		/// non-iOS recharge path, go through the bind prompt.
 		/// </summary>
-		public void Prog_OnBuyClick(GameObject go) {
+		public void OnBuyClick(GameObject go) {
 			if (go != null) {
 				RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse("049000000"), false);
 				if (RALREVANTextManager.Instance.GetByID("260032").Equals("0")) {
@@ -843,7 +843,7 @@ namespace BririBex {
 					if (poxy.czType == 1) {
 						///判断下代理码脚本是否配置
 						if (FriendYhCode.yh_code == null && FriendYhCode.tg_code == null && !RechargeItemList.Is_IOS_Cz) {
-							Prog_PopBindAgentCodeAlert(go);
+							PopBindAgentCodeAlert(go);
 						} else {
 							this.onClickCzCardMoney(go);
 						}
@@ -862,7 +862,7 @@ namespace BririBex {
 		/// At the first call, or once the interval has passed, the time is stored again and the
 		/// dialog path below runs.
 		/// </summary>
-		public void Prog_PopBindAgentCodeAlert(GameObject go) {
+		public void PopBindAgentCodeAlert(GameObject go) {
 			// The pressed button is remembered so that choosing cancel can still finish the same
 			// purchase. A null go means no purchase is waiting.
 			curBuyOnclick = go;
@@ -904,16 +904,16 @@ namespace BririBex {
 					GameFacade.Instance.SendNotification("AlertMediatorshow_message_public",
 					new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350048"), RALREVANTextManager.Instance.GetByID("350049"),
 					RALREVANTextManager.Instance.GetByID("350050"), RALREVANTextManager.Instance.GetByID("350051"),
-					Prog_CancerBind,
-					Prog_ToBind,
+					CancerBind,
+					ToBind,
 					BtnColor.red, BtnColor.green, false));
 				}
 			} else {
 				GameFacade.Instance.SendNotification("AlertMediatorshow_message_public",
 				new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("350048"), RALREVANTextManager.Instance.GetByID("350049"),
 				RALREVANTextManager.Instance.GetByID("350050"), RALREVANTextManager.Instance.GetByID("350051"),
-				Prog_CancerBind,
-				Prog_ToBind,
+				CancerBind,
+				ToBind,
 				BtnColor.red, BtnColor.green, false));
 			}
 		}
@@ -922,7 +922,7 @@ namespace BririBex {
 		/// Cancel finishes the purchase that was held back by the prompt. When the prompt came from
 		/// the pay-type panel, curBuyOnclick is null, so cancel does nothing.
 		/// </summary>
-		void Prog_CancerBind() {
+		void CancerBind() {
 			if (curBuyOnclick != null) {
 				this.onClickCzCardMoney(curBuyOnclick);
 			}
@@ -932,12 +932,12 @@ namespace BririBex {
 		/// The store is destroyed before the agent-code view opens, so the two views are never open
 		/// together.
 		/// </summary>
-		void Prog_ToBind() {
+		void ToBind() {
 			GameFacade.Instance.SendNotification("StoreMediatordestroy");
 			GameFacade.Instance.SendNotification("AgentCodeMediatorshow code");
 		}
 
-		public void Prog_PopPayView(GameObject go) {
+		public void PopPayView(GameObject go) {
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
 			// go is expected to be a list item whose name is a package id. Three parent levels up
 			// from it is the page root, and that root's name picks the net, diamond or card flow.
@@ -952,26 +952,26 @@ namespace BririBex {
 					// if the name is not an integer.
 					int index = int.Parse(go.name);
 					poxy.ids = index;
-					this.Prog_openPaytypeNetUI(poxy);
+					this.openPaytypeNetUI(poxy);
 					break;
 				case "cz_card":
-					Prog_openPaytypecardUI(poxy, go);
+					openPaytypecardUI(poxy, go);
 					break;
 				default:
 					break;
 			}
 
 		}
-		public void Prog_openPaytypeNetUI(RALREVANStorePController poxy) {
-			Prog_showPayType();
+		public void openPaytypeNetUI(RALREVANStorePController poxy) {
+			showPayType();
 		}
 
 		/// <summary>
 		/// Reopening clears both inputs and hides any old error. The select handlers are removed
 		/// before they are added, so only one of each stays attached.
 		/// </summary>
-		public void Prog_openPaytypecardUI(RALREVANStorePController poxy, GameObject go) {
-			Prog_flushInputCom();
+		public void openPaytypecardUI(RALREVANStorePController poxy, GameObject go) {
+			flushInputCom();
 			cz_card_active.gameObject.SetActive(true);
 			tableBox.gameObject.SetActive(false);
 			_title.gameObject.SetActive(false);
@@ -980,11 +980,11 @@ namespace BririBex {
 			GameObject btnback = cz_card_active.transform.Find("btnBack").gameObject;
 			EffectButtonEvent.Get(btnback).SetTarget(btnback);
 			EffectButtonEvent.Get(btnback).IsPressTruePlaySound = false;
-			EffectButtonEvent.Get(btnback).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnBackFromInputNum));
-			UIEventListener.Get(cz_card_active.Find("Inputnum").gameObject).onSelect -= Prog_SelectAccount;
-			UIEventListener.Get(cz_card_active.Find("Inputpwd").gameObject).onSelect -= Prog_SelectPwd;
-			UIEventListener.Get(cz_card_active.Find("Inputnum").gameObject).onSelect += Prog_SelectAccount;
-			UIEventListener.Get(cz_card_active.Find("Inputpwd").gameObject).onSelect += Prog_SelectPwd;
+			EffectButtonEvent.Get(btnback).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(OnBackFromInputNum));
+			UIEventListener.Get(cz_card_active.Find("Inputnum").gameObject).onSelect -= SelectAccount;
+			UIEventListener.Get(cz_card_active.Find("Inputpwd").gameObject).onSelect -= SelectPwd;
+			UIEventListener.Get(cz_card_active.Find("Inputnum").gameObject).onSelect += SelectAccount;
+			UIEventListener.Get(cz_card_active.Find("Inputpwd").gameObject).onSelect += SelectPwd;
 			RALREVANInputMng.instance.Add(btnback, backFromCardInputView);
 			// The card-type page is hidden by going three levels up from the pressed item. This is
 			// the same hierarchy depth the pay-view routing uses.
@@ -997,15 +997,15 @@ namespace BririBex {
 			cz_card_active.transform.Find("cz_icon").GetComponent<UISprite>().spriteName = poxy.dCardtype[poxy.idcard].SpName.Trim();
 			cz_card_active.transform.Find("cz_icon").GetComponent<UISprite>().MakePixelPerfect();
 			EffectButtonEvent.Get(cz_card_active.Find("btnChongzhi").gameObject).SetTarget(cz_card_active.Find("btnChongzhi").gameObject);
-			EffectButtonEvent.Get(cz_card_active.Find("btnChongzhi").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_onclickChongzhi));
+			EffectButtonEvent.Get(cz_card_active.Find("btnChongzhi").gameObject).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(onclickChongzhi));
         }
 
-		private void Prog_OnBackFromInputNum(GameObject go) {
+		private void OnBackFromInputNum(GameObject go) {
 			if (go != null) {
 				backFromCardInputView(go);
 			}
 		}
-		private void Prog_SelectAccount(GameObject go, bool isSelecte) {
+		private void SelectAccount(GameObject go, bool isSelecte) {
 			if (!isSelecte) {
 				cz_card_active.Find("Inputnum").GetComponent<UIInput>().RemoveFocus();
 				cz_card_active.Find("Inputnum").GetComponent<UIInput>().isSelected = false;
@@ -1013,7 +1013,7 @@ namespace BririBex {
 				cz_card_active.Find("errorInfo").gameObject.SetActive(false);
 			}
 		}
-		private void Prog_SelectPwd(GameObject go, bool isSelecte) {
+		private void SelectPwd(GameObject go, bool isSelecte) {
 			Debug.Log(go.name + "," + isSelecte);
 			if (!isSelecte) {
 				cz_card_active.Find("Inputpwd").GetComponent<UIInput>().RemoveFocus();
@@ -1023,7 +1023,7 @@ namespace BririBex {
 			}
 		}
 
-		void Prog_HideDapi8CzInoItem( ) {
+		void HideDapi8CzInoItem( ) {
 			for ( int i = 0 ; i < litemDapai8.Count ; i++ ) {
 				litemDapai8[i].SetActive(false);
 			}
@@ -1033,7 +1033,7 @@ namespace BririBex {
 		/// This sends the card type id, then the number, then the password, in that order, as one
 		/// notification. A new submission is sent only when the store controller allows it.
 		/// </summary>
-		public void Prog_onclickChongzhi(GameObject go)//充值提交
+		public void onclickChongzhi(GameObject go)//充值提交
 		{
 			if (RALREVANStorePController.CanSumitForm()) {
 				RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
@@ -1051,12 +1051,12 @@ namespace BririBex {
 		/// This shows the server error and drops focus from both inputs while leaving the entered
 		/// values in place.
 		/// </summary>
-		public void Prog_undateCz_cardrenturnerror(string error) {
+		public void undateCz_cardrenturnerror(string error) {
 			cz_card_active.Find("errorInfo").gameObject.SetActive(true);
 			cz_card_active.Find("errorInfo/info").GetComponent<UILabel>().text = error;
-			Prog_ReSetInput();
+			ReSetInput();
 		}
-		public void Prog_OnClickClosePaytype(GameObject go) {
+		public void OnClickClosePaytype(GameObject go) {
 			closePayActiveBox();
 		}
 
@@ -1065,7 +1065,7 @@ namespace BririBex {
 		/// poxy.ids. ids must be a key in the dictionary for the current tab, or the
 		/// lookup throws KeyNotFoundException.
 		/// </summary>
-		public void Prog_showPayType() {
+		public void showPayType() {
 			btn_realcard.SetActive(false);
 			Transform NetPanel = _view.transform.Find("cznetPanel");
 			NetPanel.gameObject.SetActive(true);
@@ -1076,8 +1076,8 @@ namespace BririBex {
 			GameObject backBtn = _view.transform.Find("cznetPanel/btnBack").gameObject;
 			EffectButtonEvent.Get(backBtn).SetTarget(backBtn);
 			EffectButtonEvent.Get(backBtn).IsPressTruePlaySound = false;
-			EffectButtonEvent.Get(backBtn).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnBackToCzNet));
-			RALREVANInputMng.instance.Add(backBtn, Prog_OnBackToCzNet);
+			EffectButtonEvent.Get(backBtn).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(OnBackToCzNet));
+			RALREVANInputMng.instance.Add(backBtn, OnBackToCzNet);
 
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
 			UILabel buy = NetPanel.Find("tips/buyinfo/buy").GetComponent<UILabel>();
@@ -1093,9 +1093,9 @@ namespace BririBex {
 			}
 			string strtext;
 			if ( poxy.czType == 0 ) {
-				strtext = RALREVANTextManager.Instance.GetByID("110012", Prog_TarnsFormNum(tp));
+				strtext = RALREVANTextManager.Instance.GetByID("110012", TarnsFormNum(tp));
 			} else {
-				strtext = RALREVANTextManager.Instance.GetByID("111012", Prog_TarnsFormNum(tp));
+				strtext = RALREVANTextManager.Instance.GetByID("111012", TarnsFormNum(tp));
 			}
 			// A month-card purchase or a discounted recharge replaces the headline text and hides
 			// the back button. The discount check runs second, so it wins when both are set.
@@ -1112,34 +1112,34 @@ namespace BririBex {
 
 			buy.text = strtext;
 			if (poxy.czType == 0) {
-				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.dItem[poxy.ids].NetPrice));
+				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", TarnsFormNum(poxy.dItem[poxy.ids].NetPrice));
 			} else {
-				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.diaondmItem[poxy.ids].NetPrice));
+				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", TarnsFormNum(poxy.diaondmItem[poxy.ids].NetPrice));
 			}
 
 			GameObject btnGo = _view.transform.Find("cznetPanel/tips/btnLabel").gameObject;
 			// onPress is set directly instead of added, so reopening the panel never stacks
 			// handlers.
 			UIEventListener.Get(btnGo).onPress = null;
-			UIEventListener.Get(btnGo).onPress = Prog_Onpress;
+			UIEventListener.Get(btnGo).onPress = Onpress;
 			// The pay-method pool uses the same reuse rule as the package lists. Equal counts
 			// reuse the items, a larger pool is hidden first, and an empty pool is filled.
 			if ( litemPaytypeNet.Count == poxy.dItemType.Count ) {
-				Prog_updatePaytypeNetItem(poxy);
+				updatePaytypeNetItem(poxy);
 			} else if ( litemPaytypeNet.Count >= poxy.dItemType.Count ) {
 				for ( int i = 0 ; i < litemPaytypeNet.Count ; i++ ) {
 					litemPaytypeNet[i].SetActive(false);
 				}
-				Prog_updatePaytypeNetItem(poxy);
+				updatePaytypeNetItem(poxy);
 			} else if ( litemPaytypeNet.Count == 0 ) {
-				Prog_createPayTypenetItem(poxy);
+				createPayTypenetItem(poxy);
 			} else {
 				int i = 0;
 				foreach ( RALREVANItemPayType item in poxy.dItemType.Values ) {
 					if ( i < litemPaytypeNet.Count ) {
-						Prog_updatePaytypeNetItem(poxy);
+						updatePaytypeNetItem(poxy);
 					} else {
-						Prog_createPayTypenetItem(poxy);
+						createPayTypenetItem(poxy);
 					}
 					i++;
 				}
@@ -1149,13 +1149,13 @@ namespace BririBex {
 			if (poxy.czType == 1 && FriendYhCode.yh_code == null && FriendYhCode.tg_code == null && !RechargeItemList.Is_IOS_Cz ) {
 				curBuyOnclick = null;
 				if (!RALREVANTextManager.Instance.GetByID("260032").Equals("0")) {
-					Prog_PopBindAgentCodeAlert(null);
+					PopBindAgentCodeAlert(null);
 				}
 			}
-			Prog_updateStoreView();
+			updateStoreView();
 		}
 
-		public void Prog_UpdateCzTipSPrice() {
+		public void UpdateCzTipSPrice() {
 			Transform NetPanel = _view.transform.Find("cznetPanel");
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
 			UILabel buy = NetPanel.Find("tips/buyinfo/buy").GetComponent<UILabel>();
@@ -1176,18 +1176,18 @@ namespace BririBex {
 				}
 			}
 			if ( poxy.czType == 0 ) {
-				buy.text = RALREVANTextManager.Instance.GetByID("110012", Prog_TarnsFormNum(tp));
-				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.dItem[poxy.ids].NetPrice));
+				buy.text = RALREVANTextManager.Instance.GetByID("110012", TarnsFormNum(tp));
+				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", TarnsFormNum(poxy.dItem[poxy.ids].NetPrice));
 			} else {
-				buy.text = RALREVANTextManager.Instance.GetByID("111012", Prog_TarnsFormNum(tp));
-				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", Prog_TarnsFormNum(poxy.diaondmItem[poxy.ids].NetPrice));
+				buy.text = RALREVANTextManager.Instance.GetByID("111012", TarnsFormNum(tp));
+				pricelable.text = RALREVANTextManager.Instance.GetByID("110013", TarnsFormNum(poxy.diaondmItem[poxy.ids].NetPrice));
 			}
 		}
 		/// <summary>
-		/// Each pay-method button is named after its type id. Prog_OnSuOpenSDk reads that id back
+		/// Each pay-method button is named after its type id. OnSuOpenSDk reads that id back
 		/// from the name.
 		/// </summary>
-		private void Prog_createPayTypenetItem(RALREVANStorePController poxy) {
+		private void createPayTypenetItem(RALREVANStorePController poxy) {
 			foreach ( RALREVANItemPayType item in poxy.dItemType.Values ) {
 				GameObject go = GameObject.Instantiate(Item_payBtn.gameObject);
 				go.SetActive(true);
@@ -1211,12 +1211,12 @@ namespace BririBex {
 					enableIcon.SetActive(false);
 					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.SpName.Trim();
 					go.GetComponent<Collider>().enabled = true;
-					Prog_UpdateWxPatBtn(go, item);
+					UpdateWxPatBtn(go, item);
 				}
 				go.transform.Find("title").GetComponent<UILabel>().text = item.Type_lablename;
 				go.transform.Find("icon").GetComponent<UISprite>().MakePixelPerfect();
 				UIEventListener.Get(go).onPress = null;
-				UIEventListener.Get(go).onPress = Prog_OnSuOpenSDk;
+				UIEventListener.Get(go).onPress = OnSuOpenSDk;
 				litemPaytypeNet.Add(go);
 			}
 		}
@@ -1225,7 +1225,7 @@ namespace BririBex {
 		/// This fills the pool in dictionary order. The pool needs at least as many items as there
 		/// are pay types.
 		/// </summary>
-		private void Prog_updatePaytypeNetItem(RALREVANStorePController poxy) {
+		private void updatePaytypeNetItem(RALREVANStorePController poxy) {
 			int i = 0;
 			foreach ( RALREVANItemPayType item in poxy.dItemType.Values ) {
 				GameObject go = litemPaytypeNet[i];
@@ -1245,19 +1245,19 @@ namespace BririBex {
 					enableIcon.SetActive(false);
 					go.transform.Find("icon").GetComponent<UISprite>().spriteName = item.SpName.Trim();
 					go.GetComponent<Collider>().enabled = true;
-					Prog_UpdateWxPatBtn(go, item);
+					UpdateWxPatBtn(go, item);
 				}
 				go.transform.Find("title").GetComponent<UILabel>().text = item.Type_lablename;
 				go.transform.Find("icon").GetComponent<UISprite>().MakePixelPerfect();
 				UIEventListener.Get(go).onPress = null;
-				UIEventListener.Get(go).onPress = Prog_OnSuOpenSDk;
+				UIEventListener.Get(go).onPress = OnSuOpenSDk;
 				i++;
 			}
 		}
 		/// <summary>
 		/// Only the pay type with id 0 is handled here.
 		/// </summary>
-		public void Prog_UpdateWxPatBtn(GameObject obj, RALREVANItemPayType it) {
+		public void UpdateWxPatBtn(GameObject obj, RALREVANItemPayType it) {
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
 			if (it.Id == 0) {
 				GameObject ableIcon = obj.transform.Find("ableicon").gameObject;
@@ -1286,32 +1286,32 @@ namespace BririBex {
 		/// The back button from card entry returns to the card-type list if it was opened from
 		/// there. Otherwise it returns to panel 3.
 		/// </summary>
-		public void Prog_BackFromInputViewByIsFromElteNo() {
-			Prog_flushInputCom();
+		public void BackFromInputViewByIsFromElteNo() {
+			flushInputCom();
 			if (isFromDapiba) {
-				Prog_showcz_cardList();
+				showcz_cardList();
 			} else {
-				Prog_showCzpanel(3);
+				showCzpanel(3);
 			}
 		}
 
-		private void Prog_OnBackToCzNet(GameObject go) {
+		private void OnBackToCzNet(GameObject go) {
 			if (go != null) {
 				backToCzNetPanel (go);
 			}
 		}
-		public void Prog_BackToNetPage() {
+		public void BackToNetPage() {
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
-			Prog_showCz_netList(poxy.czType);
+			showCz_netList(poxy.czType);
 			_view.transform.Find("cznetPanel").gameObject.SetActive(false);
-			Prog_UpdateCzMainTitle();
+			UpdateCzMainTitle();
 		}
 
 		/// <summary>
 		/// The pay-type id is read from the button name, which was set to item.Id. The id is
 		/// stored before the closed check, so a closed method still becomes the current selection.
 		/// </summary>
-		private void Prog_OnSuOpenSDk(GameObject go, bool ispress) {
+		private void OnSuOpenSDk(GameObject go, bool ispress) {
 			int index = int.Parse(go.name);
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
 			poxy.idType = index;
@@ -1331,14 +1331,14 @@ namespace BririBex {
 		/// The card-type list is rebuilt only when the counts differ. The create pass adds to
 		/// litemCzCardType and does not replace it.
 		/// </summary>
-		public void Prog_showcz_cardList() {
-			Prog_closeCardInputActive();
+		public void showcz_cardList() {
+			closeCardInputActive();
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
 
 			if (litemCzCardType.Count == poxy.dCardtype.Count) {
-				Prog_UpdateCzCardlist(poxy);
+				UpdateCzCardlist(poxy);
 			} else {
-				Prog_CreateCzCardlist(poxy);
+				CreateCzCardlist(poxy);
 			}
 			cz_netpage.gameObject.SetActive(false);
 			cz_diamondspage.gameObject.SetActive(false);
@@ -1349,7 +1349,7 @@ namespace BririBex {
 			_title.gameObject.SetActive(false);
 		}
 
-		private void Prog_UpdateCzCardlist(RALREVANStorePController poxy) {
+		private void UpdateCzCardlist(RALREVANStorePController poxy) {
 			int i = 0;
 			foreach (RALREVANCzCardType item in poxy.dCardtype.Values) {
 				GameObject go = litemCzCardType[i];
@@ -1378,11 +1378,11 @@ namespace BririBex {
 				go.SetActive(true);
 				_title.gameObject.SetActive(true);
 				UIEventListener.Get(go).onPress = null;
-				UIEventListener.Get(go).onPress = Prog_OPenCardPay;
+				UIEventListener.Get(go).onPress = OPenCardPay;
 				i++;
 			}
 		}
-		private void Prog_CreateCzCardlist(RALREVANStorePController poxy) {
+		private void CreateCzCardlist(RALREVANStorePController poxy) {
 			foreach (RALREVANCzCardType item in poxy.dCardtype.Values) {
 				GameObject go = GameObject.Instantiate(Itemcard.gameObject);
 				go.SetActive(true);
@@ -1410,36 +1410,36 @@ namespace BririBex {
 				go.SetActive(true);
 				_title.gameObject.SetActive(true);
 				UIEventListener.Get(go).onPress = null;
-				UIEventListener.Get(go).onPress = Prog_OPenCardPay;
+				UIEventListener.Get(go).onPress = OPenCardPay;
 				litemCzCardType.Add(go);
 			}
 		}
 
-		public void Prog_OPenCardPay(GameObject go, bool ispress) {
+		public void OPenCardPay(GameObject go, bool ispress) {
 			if (go != null && ispress) {
 				onClickCzCardBtn(go);
 			}
 		}
 
 		/// <summary>
-		/// The tab is set first, because Prog_showCz_netList reads the tab state through the store
+		/// The tab is set first, because showCz_netList reads the tab state through the store
 		/// controller.
 		/// </summary>
-		public void Prog_showCzpanel(int type) {
-			Prog_moveTab(type);//移动状态按钮
+		public void showCzpanel(int type) {
+			moveTab(type);//移动状态按钮
 			_view.transform.Find("cznetPanel").gameObject.SetActive(false);
-			Prog_UpdateCzMainTitle();
+			UpdateCzMainTitle();
 			switch ( type ) {
 				case 0:
 					cz_netpage.gameObject.SetActive(false);
 					cz_card.gameObject.SetActive(true);
 					cz_card.gameObject.SetActive(false);
-					Prog_showCz_netList(type);
+					showCz_netList(type);
 					break;
 				case 1:
 					cz_netpage.gameObject.SetActive(true);
 					cz_card.gameObject.SetActive(false);
-					Prog_showCz_netList(type);
+					showCz_netList(type);
 					break;
 				default:
 					break;
@@ -1447,41 +1447,41 @@ namespace BririBex {
 		}
 
 
-		public void Prog_closeCardInputActive() {
+		public void closeCardInputActive() {
 			cz_card_active.gameObject.SetActive(false);
 			cz_card_active.Find("errorInfo").gameObject.SetActive(false);
 		}
-		public void Prog_updateDouInstore(int iDou) {
+		public void updateDouInstore(int iDou) {
 			if (_view != null) {
 				Bottom.Find("info/LableDou").GetComponent<UILabel>().text = iDou.ToString();
 			}
 
 		}
-		public void Prog_updateStoreView() {
+		public void updateStoreView() {
 			RALREVANPlayerPController porxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 			RALREVANStorePController poxy = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
 			// The balance shown follows the current tab: beans for 0 and diamonds for 1.
 			if (poxy.czType == 0) {
-				Prog_updateDouInstore(porxy.MyInfo.MyBean);
+				updateDouInstore(porxy.MyInfo.MyBean);
 			}
 			if (poxy.czType == 1) {
-				Prog_updateDouInstore(porxy.MyInfo.Diamon);
+				updateDouInstore(porxy.MyInfo.Diamon);
 				Bottom.Find("info/TitleDou").GetComponent<UISprite>().spriteName = "选项卡-钻石";
 				Bottom.Find("info/TitleDou").GetComponent<UISprite>().MakePixelPerfect();
 			}
 			if (vipInfoObj.activeSelf)
 			{
-				Prog_ShowVip();
+				ShowVip();
 			}
 		}
 
-		public void Prog_ShowVip() {
+		public void ShowVip() {
 		}
 
-		public void Prog_flushInputCom() {
+		public void flushInputCom() {
 			cz_card_active.Find("Inputnum").GetComponent<UIInput>().value = string.Empty;
 			cz_card_active.Find("Inputpwd").GetComponent<UIInput>().value = string.Empty;
-			Prog_ReSetInput();
+			ReSetInput();
 			_view.transform.Find("cz_card_active/errorInfo").gameObject.SetActive(false);
 		}
 		/// <summary>
@@ -1489,7 +1489,7 @@ namespace BririBex {
 		/// keyboard focus. The labels are then redrawn to show the current value or the
 		/// placeholder.
 		/// </summary>
-		private void Prog_ReSetInput() {
+		private void ReSetInput() {
 			cz_card_active.Find("Inputnum").GetComponent<UIInput>().RemoveFocus();
 			cz_card_active.Find("Inputpwd").GetComponent<UIInput>().RemoveFocus();
 			cz_card_active.Find("Inputpwd").GetComponent<UIInput>().isSelected = false;
@@ -1506,7 +1506,7 @@ namespace BririBex {
 		/// that text. Longer strings get suffix text 260004, so 123456789 becomes "12345.6789" plus
 		/// that text. A fractional input counts its decimal point and digits in the length.
 		/// </summary>
-		string Prog_TarnsFormNum(double var) {
+		string TarnsFormNum(double var) {
 			int strlen = var.ToString().Length;
 			if (strlen < 5) {
 				return var.ToString();
@@ -1521,9 +1521,9 @@ namespace BririBex {
 		#region 微信扫描支付二维码支付
 		/// <summary>
 		/// Empty data returns before the panel or the mask is shown. The mask key is shared with
-		/// the Alipay panel, and Prog_ExitQrCodeUI unlocks it.
+		/// the Alipay panel, and ExitQrCodeUI unlocks it.
 		/// </summary>
-		public void Prog_ShowWeChatPayQrCode(string data) {
+		public void ShowWeChatPayQrCode(string data) {
 			if (string.IsNullOrEmpty(data)) {
 				return;
 			}
@@ -1546,25 +1546,25 @@ namespace BririBex {
 				douCount = poxy.dItem[poxy.ids].NetCount + poxy.dItem[poxy.ids].NetGive;
 				RALREVANStorePController poxyE = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
 				if (poxyE.isBuyVipMonthCard) {
-					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.dItem[poxy.ids].NetPrice)) + RALREVANTextManager.Instance.GetByID("110084");
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", TarnsFormNum(poxy.dItem[poxy.ids].NetPrice)) + RALREVANTextManager.Instance.GetByID("110084");
 				} else if (poxyE.isRechargeFavourable) {
-					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(RechargeItem_Yh.cz_price)) + "  " + RALREVANTextManager.Instance.GetByID("110118", RechargeItem_Yh.cz_title);
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", TarnsFormNum(RechargeItem_Yh.cz_price)) + "  " + RALREVANTextManager.Instance.GetByID("110118", RechargeItem_Yh.cz_title);
 				} else {
-					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.dItem[poxy.ids].NetPrice)) + "  " + RALREVANTextManager.Instance.GetByID("110067", Prog_TarnsFormNum(douCount));
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", TarnsFormNum(poxy.dItem[poxy.ids].NetPrice)) + "  " + RALREVANTextManager.Instance.GetByID("110067", TarnsFormNum(douCount));
 				}
 			} else {
 				douCount = poxy.diaondmItem[poxy.ids].NetCount + poxy.diaondmItem[poxy.ids].NetGive;
 				RALREVANStorePController poxyE = GameFacade.Instance.RetrieveProxy("StoreProxy") as RALREVANStorePController;
 				if (poxyE.isBuyVipMonthCard) {
-					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.diaondmItem[poxy.ids].NetPrice)) + RALREVANTextManager.Instance.GetByID("110084");
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", TarnsFormNum(poxy.diaondmItem[poxy.ids].NetPrice)) + RALREVANTextManager.Instance.GetByID("110084");
 				} else if (poxyE.isRechargeFavourable) {
-					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(RechargeItem_Yh.cz_price)) + "  " + RALREVANTextManager.Instance.GetByID("110118", RechargeItem_Yh.cz_title);
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", TarnsFormNum(RechargeItem_Yh.cz_price)) + "  " + RALREVANTextManager.Instance.GetByID("110118", RechargeItem_Yh.cz_title);
 				} else {
-					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", Prog_TarnsFormNum(poxy.diaondmItem[poxy.ids].NetPrice)) + "  " + RALREVANTextManager.Instance.GetByID("110117", Prog_TarnsFormNum(douCount));
+					strPayInfo = RALREVANTextManager.Instance.GetByID("110066", TarnsFormNum(poxy.diaondmItem[poxy.ids].NetPrice)) + "  " + RALREVANTextManager.Instance.GetByID("110117", TarnsFormNum(douCount));
 				}
 			}
 			_wechatPay.transform.Find("payinfo").GetComponent<UILabel>().text = strPayInfo;
-			SSWYUIMask.Instance.Prog_Lock("StoreMediatorqrCodePay", 14);
+			SSWYUIMask.Instance.Lock("StoreMediatorqrCodePay", 14);
 			// The QR texture is generated from the payment data string every time the panel opens.
 			Texture2D tex2d = Main.instance.Texture2dQrCode(data);
 			UITexture uit = _wechatPay.transform.Find("qrcode").GetComponent<UITexture>();
@@ -1573,18 +1573,18 @@ namespace BririBex {
 			GameObject btnOK = _wechatPay.transform.Find("btnok").gameObject;
 			GameObject btnCont = _wechatPay.transform.Find("btncontinue").gameObject;
 			EffectButtonEvent.Get(btnOK).SetTarget(btnOK, btnOK);
-			EffectButtonEvent.Get(btnOK).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnclikBtnOk));
+			EffectButtonEvent.Get(btnOK).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(OnclikBtnOk));
 			EffectButtonEvent.Get(btnCont).SetTarget(btnCont, btnCont);
-			EffectButtonEvent.Get(btnCont).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClickContinue));
+			EffectButtonEvent.Get(btnCont).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(OnClickContinue));
 		}
 
-		private void Prog_OnclikBtnOk(GameObject go) {
+		private void OnclikBtnOk(GameObject go) {
 			if (go != null) {
 				function(go);
 			}
 		}
 
-		private void Prog_OnClickContinue(GameObject go) {
+		private void OnClickContinue(GameObject go) {
 			if (go != null) {
 				function(go);
 			}
@@ -1594,7 +1594,7 @@ namespace BririBex {
 		/// <summary>
 		/// This has the same empty-data guard and mask key as the WeChat panel.
 		/// </summary>
-		public void Prog_ShowAliPayQrCode(string data) {
+		public void ShowAliPayQrCode(string data) {
 			if (string.IsNullOrEmpty(data)) {
 				return;
 			}
@@ -1609,13 +1609,13 @@ namespace BririBex {
 			_alipay.transform.Find("operinfo_l/info3/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110063");
 			_alipay.transform.Find("icon_r/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110059");
 			_alipay.transform.Find("pcpayicon/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("110060");
-			SSWYUIMask.Instance.Prog_Lock("StoreMediatorqrCodePay", 14);
+			SSWYUIMask.Instance.Lock("StoreMediatorqrCodePay", 14);
 			Texture2D tex2d = Main.instance.Texture2dQrCode(data);
 			UITexture uit = _alipay.transform.Find("qrcode").GetComponent<UITexture>();
 			uit.mainTexture = tex2d;
 			GameObject loginAlipay = _alipay.transform.Find("loginAlipay").gameObject;
 			EffectButtonEvent.Get(loginAlipay).SetTarget(loginAlipay);
-			EffectButtonEvent.Get(loginAlipay).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_OnClick));
+			EffectButtonEvent.Get(loginAlipay).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(OnClick));
 			RALREVANInputMng.instance.Add(_btnExitQrcodePay, function);
 
 		}
@@ -1623,18 +1623,18 @@ namespace BririBex {
 		/// <summary>
 		/// 点击二维码UI后退修改各按钮点击状态
 		/// </summary>
-		public void Prog_ExitQrCodeUI() {
+		public void ExitQrCodeUI() {
 			_qrCodePay.SetActive(false);
 			_wechatPay.SetActive(false);
 			_alipay.SetActive(false);
-			SSWYUIMask.Instance.Prog_UnLock("StoreMediatorqrCodePay");
+			SSWYUIMask.Instance.UnLock("StoreMediatorqrCodePay");
 		}
 
-		public override void Prog_Destroy() {
-			base.Prog_Destroy();
-			// This removes any Prog_checkAlert update handler that is still attached, so the
+		public override void Destroy() {
+			base.Destroy();
+			// This removes any checkAlert update handler that is still attached, so the
 			// handler does not outlive the view.
-			Main.updateEvent -= new System.Action(Prog_checkAlert);
+			Main.updateEvent -= new System.Action(checkAlert);
 			// The list is walked from the end, so RemoveAt does not shift entries that are still
 			// to be checked.
 			for ( int i = UIToggle.list.size - 1 ; i >= 0 ; i-- ) {

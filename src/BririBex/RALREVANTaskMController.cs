@@ -36,23 +36,23 @@ namespace BririBex
         public event Action loadFinish;
         /// <summary>
         /// The view is created and shown before the event handlers are attached, so anything the
-        /// view raises during Prog_Show reaches only loadFinish.
+        /// view raises during Show reaches only loadFinish.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANTaskVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Task));
 
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.Prog_Show();
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.Show();
 
-            ViewComponent.close += Prog_Close;
-            ViewComponent.receive += Prog_RecevieEvent;
-            ViewComponent.flicking += Prog_JumpToFlicking;
-            ViewComponent.game += Prog_JumpToGame;
-            ViewComponent.mallgoods += Prog_JumpToMall;
-            ViewComponent.stroe += Prog_JumpToStore;
-            ViewComponent.sendtofliking += Prog_SendToFlicjing;
-            base.Prog_Init();
+            ViewComponent.close += Close;
+            ViewComponent.receive += RecevieEvent;
+            ViewComponent.flicking += JumpToFlicking;
+            ViewComponent.game += JumpToGame;
+            ViewComponent.mallgoods += JumpToMall;
+            ViewComponent.stroe += JumpToStore;
+            ViewComponent.sendtofliking += SendToFlicjing;
+            base.Init();
         }
 
         public new RALREVANTaskVController ViewComponent
@@ -71,16 +71,16 @@ namespace BririBex
         /// </summary>
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
 
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (loadFinish != null)
                 loadFinish();
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         public override IList<string> ListNotificationInterests()
@@ -99,15 +99,15 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 case LOAD:
-                    Prog_Init();
+                    Init();
                     break;
                 case SHOW:
                     ViewComponent.ShowUI();
@@ -118,27 +118,27 @@ namespace BririBex
                 case HIDE:
 
                     break;
-                // The null check lets DESTROY arrive twice, or after Prog_Close, without touching
+                // The null check lets DESTROY arrive twice, or after Close, without touching
                 // a destroyed view; the mask is unlocked either way.
                 case DESTROY:
                     {
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_Destroy();
+                            ViewComponent.Destroy();
                             ViewComponent = null;
                         }
 
-                        SSWYUIMask.Instance.Prog_UnLock(NAME);
+                        SSWYUIMask.Instance.UnLock(NAME);
                     }
                     break;
                 case INITUI:
                     // Body must be a List<TaskItem>; any other type throws on this cast.
-                    ViewComponent.Prog_CreatTaskList((List<TaskItem>)notification.Body);
+                    ViewComponent.CreatTaskList((List<TaskItem>)notification.Body);
                     break;
                 case RECEIVE:
                     break;
                 case GETTASKLISTDATA:
-                    Prog_GetTaskList();
+                    GetTaskList();
                     break;
                 default:
                     break;
@@ -147,21 +147,21 @@ namespace BririBex
         /// <summary>
         /// Unlike DESTROY, this assumes the view still exists.
         /// </summary>
-        private void Prog_Close()
+        private void Close()
         {
-            ViewComponent.Prog_Destroy();
+            ViewComponent.Destroy();
             ViewComponent = null;
 
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
         }
 
-        private void Prog_RecevieEvent(string taskid)
+        private void RecevieEvent(string taskid)
         {
             tproxy = GameFacade.Instance.RetrieveProxy(RALREVANTaskPController.NAME) as RALREVANTaskPController;
             tproxy.Receive(taskid);
         }
 
-        private void Prog_JumpToMall(string goodsid)
+        private void JumpToMall(string goodsid)
         {
 
             // The panel is destroyed before the mall is initialised, so the mall opens with the
@@ -171,12 +171,12 @@ namespace BririBex
             mallproxy.InitMall();
         }
 
-        private void Prog_JumpToStore(string go)
+        private void JumpToStore(string go)
         {
             SendNotification(DESTROY);
             SendNotification("StoreMediatorshow", 0);
         }
-        private void Prog_SendToFlicjing(string qrcode)
+        private void SendToFlicjing(string qrcode)
         {
             // The flag is set before DESTROY and the QR code request, so the flicking proxy can
             // tell the scan came from a task.
@@ -186,12 +186,12 @@ namespace BririBex
             flickController.Send_QRCODE(qrcode);
         }
 
-        private void Prog_JumpToFlicking(string code)
+        private void JumpToFlicking(string code)
         {
             SendNotification(DESTROY);
             SendNotification("FlickingMediatorshow", RALREVANTaskMController.NAME);
         }
-        private void Prog_JumpToGame(string gameid, string roomid, string match_signup)
+        private void JumpToGame(string gameid, string roomid, string match_signup)
         {
             // Order is roomid;gameid;match_signup, e.g. "12;3;0" for gameid 3, room 12, signup 0;
             // the receiver splits on ';'.
@@ -200,7 +200,7 @@ namespace BririBex
             SendNotification("RoomMediatorEnterRoom", args);
         }
 
-        private void Prog_GetTaskList()
+        private void GetTaskList()
         {
             RALREVANTaskPController taskproxy = GameFacade.Instance.RetrieveProxy(RALREVANTaskPController.NAME) as RALREVANTaskPController;
             taskproxy.GetTaskList();

@@ -19,8 +19,8 @@ namespace BririBex
         {
             // Each request locks the mask and shows loading under NAME, and its reply callback
             // releases both under the same key, so lock and unlock stay paired.
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
 
             List<string> data = new List<string>(1);
             data.Add(GlobalVar.GAME_ID);
@@ -31,8 +31,8 @@ namespace BririBex
         //返回获取任务列表请求   
         public void OnGetTask(char result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
 
             // Only '1' and '0' are handled; any other result code just clears the lock with no UI
             // change.
@@ -62,8 +62,8 @@ namespace BririBex
         //领取任务请求
         public void Receive(string taskid)
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             List<string> data = new List<string>(1);
             data.Add(taskid);
             SupportConnect.SendToSupportServer(DataCommand.GIVEAWARDFORTASK, data, GetRewards);
@@ -72,8 +72,8 @@ namespace BririBex
         //返回领取任务请求
         public void GetRewards(char result, string msg)
         {
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            SSWYUILoading.Instance.Prog_Hide(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
+            SSWYUILoading.Instance.Hide(NAME);
 
             if (result == '0')
             {
@@ -104,8 +104,8 @@ namespace BririBex
         /// </summary>
         public void RefreshTask()
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
 
             List<string> data = new List<string>(1);
             data.Add(GlobalVar.GAME_ID);

@@ -67,12 +67,12 @@ namespace BririBex
 
             //设置按钮事件
             EffectButtonEvent.Get(CloseBtn.gameObject).SetTarget(CloseBtn.gameObject);
-            EffectButtonEvent.Get(CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Close);
+            EffectButtonEvent.Get(CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Close);
             EffectButtonEvent.Get(CloseBtn.gameObject).IsPressTruePlaySound = false;
 
             Table = _panel.Find("TaskPanel/Panel/SelectTaskScroll/Table");
             loading = Resources.Load("load/loading") as Texture2D;
-            RALREVANInputMng.instance.Add(CloseBtn.gameObject, Prog_Close);
+            RALREVANInputMng.instance.Add(CloseBtn.gameObject, Close);
 
             // ShowUI may be called before the view exists; the flag it set is applied here once
             // the view is built.
@@ -81,7 +81,7 @@ namespace BririBex
                 _view.SetActive(true);
             }
 
-            SSWYUIMask.Instance.Prog_Lock("TaskMediator", 20);
+            SSWYUIMask.Instance.Lock("TaskMediator", 20);
         }
 
         public void ShowUI()
@@ -98,11 +98,11 @@ namespace BririBex
 
         #endregion
 
-        public void Prog_CreatTaskList(List<TaskItem> task_list)
+        public void CreatTaskList(List<TaskItem> task_list)
         {
             // Old rows are destroyed first so a repeated call replaces the list instead of
             // appending to it.
-            Prog_DestroyItemList();
+            DestroyItemList();
             // An empty list shows the "nothing" background and returns before the table reposition
             // and slider reset.
             if (task_list.Count < 1)
@@ -134,11 +134,11 @@ namespace BririBex
                 {
                     // Type 0 icons are keyed by goods id; other types by icon id plus version in
                     // the file name.
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/jpImg/" + task_list[i].goods_id + "/taskicon.png", task_list[i].task_icon_vesion, null, null);
+                    RALREVANLoadWebTexture.Instance.LoadTexture2D(go.transform.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/jpImg/" + task_list[i].goods_id + "/taskicon.png", task_list[i].task_icon_vesion, null, null);
                 }
                 else
                 {
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(go.transform.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/taskImg/" + task_list[i].task_icon_id + "_" + task_list[i].task_icon_vesion + ".png", task_list[i].task_icon_vesion, null, null);
+                    RALREVANLoadWebTexture.Instance.LoadTexture2D(go.transform.Find("Icon").gameObject, RALREVANEntry.getIconPath + "/taskImg/" + task_list[i].task_icon_id + "_" + task_list[i].task_icon_vesion + ".png", task_list[i].task_icon_vesion, null, null);
                 }
                 // These hidden labels carry the task's ids on the row itself; the click handlers
                 // later read them through go.transform.parent, so the buttons must stay direct
@@ -150,7 +150,7 @@ namespace BririBex
                 go.transform.Find("goodsid").GetComponent<UILabel>().text = task_list[i].goods_id.ToString();
                 go.transform.Find("shopid").GetComponent<UILabel>().text = task_list[i].shop_id.ToString();
                 // A "tickets" label of "3" is stored when the room has a match ticket, otherwise
-                // "1"; Prog_JumpToGame reads this label back and passes it on.
+                // "1"; JumpToGame reads this label back and passes it on.
                 if (MyTableInfo.GetMatchTicket(task_list[i].gameid, task_list[i].room_id) > 0)
                 {
                     go.transform.Find("tickets").GetComponent<UILabel>().text = "3";
@@ -166,19 +166,19 @@ namespace BririBex
                 switch (task_list[i].task_state)
                 {
                     case 0:
-                        Prog_SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
+                        SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
                         break;
                     case 1:
-                        Prog_SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
+                        SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
                         break;
                     case 2:
-                        Prog_SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
+                        SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
                         break;
                     case 3:
-                        Prog_SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
+                        SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
                         break;
                     case 4:
-                        Prog_SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
+                        SetBtnState(task_list[i].task_state, task_list[i].task_type, btn1, btn2);
                         break;
                     default:
                         btn1.SetActive(false);
@@ -189,25 +189,25 @@ namespace BririBex
                 switch (task_list[i].task_type)
                 {
                     case 0://有料
-                        Prog_SetBtnFunctionality(task_list[i].task_state, btn1, btn2, Prog_SendToFlicjing, Prog_JumpToFlicking);
+                        SetBtnFunctionality(task_list[i].task_state, btn1, btn2, SendToFlicjing, JumpToFlicking);
                         break;
                     case 1://道具
-                        Prog_SetBtnFunctionality(task_list[i].task_state, btn1, btn2, Prog_ReceiveBtnEvent, Prog_JumpToMall);
+                        SetBtnFunctionality(task_list[i].task_state, btn1, btn2, ReceiveBtnEvent, JumpToMall);
                         break;
                     case 2://码子
-                        Prog_SetBtnFunctionality(task_list[i].task_state, btn1, btn2, Prog_ReceiveBtnEvent, Prog_JumpToStore);
+                        SetBtnFunctionality(task_list[i].task_state, btn1, btn2, ReceiveBtnEvent, JumpToStore);
                         break;
                     case 3://局数
-                        Prog_SetBtnFunctionality(task_list[i].task_state, btn1, btn2, Prog_ReceiveBtnEvent, Prog_JumpToGame);
+                        SetBtnFunctionality(task_list[i].task_state, btn1, btn2, ReceiveBtnEvent, JumpToGame);
                         break;
                     case 4://红包赛局数
-                        Prog_SetBtnFunctionality(task_list[i].task_state, btn1, btn2, Prog_ReceiveBtnEvent, Prog_JumpToGame);
+                        SetBtnFunctionality(task_list[i].task_state, btn1, btn2, ReceiveBtnEvent, JumpToGame);
                         break;
                     default:
                         break;
                 }
                 //进度
-                Prog_SetProgressBar(go.transform.Find("ProgressBar").GetComponent<UIProgressBar>(), task_list[i].cur_value, task_list[i].max_value);
+                SetProgressBar(go.transform.Find("ProgressBar").GetComponent<UIProgressBar>(), task_list[i].cur_value, task_list[i].max_value);
                 go.transform.Find("Progress_text").Find("molecular").GetComponent<UILabel>().text = task_list[i].cur_value.ToString();
                 go.transform.Find("Progress_text").Find("denominator").GetComponent<UILabel>().text = task_list[i].max_value.ToString();
                 //计时器相关
@@ -222,7 +222,7 @@ namespace BririBex
                 else
                 {
                     go.transform.Find("timer").gameObject.SetActive(true);
-                    go.transform.Find("timer/text").GetComponent<UILabel>().text = Prog_ConversionTime(task_list[i].ex_time.ToString());
+                    go.transform.Find("timer/text").GetComponent<UILabel>().text = ConversionTime(task_list[i].ex_time.ToString());
                     go.transform.Find("Overdue").gameObject.SetActive(false);
                 }
                 //添加进Table
@@ -230,12 +230,12 @@ namespace BririBex
             }
             // NGUI re-lays out the table on its next update, after all rows have been parented.
             Table.GetComponent<UITable>().repositionNow = true;
-            //Prog_SliderSetVal就不需要取消UI update来报无效引用异常了
-            Main.instance.StartCoroutine(Prog_SliderSetVal());
+            //SliderSetVal就不需要取消UI update来报无效引用异常了
+            Main.instance.StartCoroutine(SliderSetVal());
         }
 
         //进度条赋值
-        IEnumerator Prog_SliderSetVal()
+        IEnumerator SliderSetVal()
         {
             float _speed = 0.03f;
             // Runs once: waits one short delay so the slider is reset after the new rows are laid
@@ -253,7 +253,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_DestroyItemList()
+        private void DestroyItemList()
         {
             for (int i = 0; i < ItemList.Count; i++)
             {
@@ -262,7 +262,7 @@ namespace BririBex
             ItemList.Clear();
         }
 
-        private void Prog_SetProgressBar(UIProgressBar pbar, float molecular, float denominator)
+        private void SetProgressBar(UIProgressBar pbar, float molecular, float denominator)
         {
             // A max_value of 0 divides a float by zero and yields infinity or NaN instead of
             // throwing.
@@ -270,12 +270,12 @@ namespace BririBex
         }
 
         //奖励按钮事件
-        private void Prog_GetTheRewardsEvent(GameObject go)
+        private void GetTheRewardsEvent(GameObject go)
         {
         }
 
         //时间格式转换
-        private string Prog_ConversionTime(string str)
+        private string ConversionTime(string str)
         {
             // The value is a count of minutes. Example: 1510 gives day 1, hour 1, min 10, shown as
             // day and hour only because the first matching pair wins, so the minutes are dropped.
@@ -314,20 +314,20 @@ namespace BririBex
         }
 
         //计时器
-        private void Prog_DataTime()
+        private void DataTime()
         {
             timer += UnityEngine.Time.deltaTime;
             // Fires about once per 60 seconds of accumulated frame time, matching the one-minute
             // step of the countdown below.
             if (timer >= 60)
             {
-                Prog_SendTimerChange();
+                SendTimerChange();
                 timer = 0;
             }
         }
 
         //计时器改变数据
-        private void Prog_SendTimerChange()
+        private void SendTimerChange()
         {
             for (int i = 0; i < ItemList.Count; i++)
             {
@@ -338,19 +338,19 @@ namespace BririBex
                 int num = int.Parse(go.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text);
                 num -= 1;
                 go.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text = num.ToString();
-                go.transform.Find("timer/text").GetComponent<UILabel>().text = Prog_ConversionTime(num.ToString());
+                go.transform.Find("timer/text").GetComponent<UILabel>().text = ConversionTime(num.ToString());
             }
         }
 
-        public void Prog_RemoveUpdateEvent()
+        public void RemoveUpdateEvent()
         {
-            // Unsubscribes Prog_DataTime from the per-frame update event; callers should invoke
+            // Unsubscribes DataTime from the per-frame update event; callers should invoke
             // this when the view goes away so the countdown stops touching destroyed items.
-            Main.updateEvent -= Prog_DataTime;
+            Main.updateEvent -= DataTime;
         }
 
         //关闭按钮事件
-        private void Prog_Close(GameObject go)
+        private void Close(GameObject go)
         {
             if (close!=null)
             {
@@ -359,7 +359,7 @@ namespace BririBex
         }
 
         //按钮状态
-        private void Prog_SetBtnState(int state, int tasktype, GameObject Submitbtn, GameObject Quickbtn)
+        private void SetBtnState(int state, int tasktype, GameObject Submitbtn, GameObject Quickbtn)
         {
             // States above 2 count as claimable: Submit is shown and Quick hidden. Task type 0
             // labels Submit as redeem, other types as claim.
@@ -395,9 +395,9 @@ namespace BririBex
         }
 
         //按钮功能
-        private void Prog_SetBtnFunctionality(int state, GameObject go1, GameObject go2, UIEventListener.VoidDelegate fun1, UIEventListener.VoidDelegate fun2)
+        private void SetBtnFunctionality(int state, GameObject go1, GameObject go2, UIEventListener.VoidDelegate fun1, UIEventListener.VoidDelegate fun2)
         {
-            // Uses the same state cut-off as Prog_SetBtnState, so the handler is attached to
+            // Uses the same state cut-off as SetBtnState, so the handler is attached to
             // whichever button that method made visible. Handlers are added with +=, so this must
             // run once per freshly made row.
             if (state > 2)
@@ -411,7 +411,7 @@ namespace BririBex
         }
 
         //领取按钮功能
-        private void Prog_ReceiveBtnEvent(GameObject go)   //PRQA S 3219
+        private void ReceiveBtnEvent(GameObject go)   //PRQA S 3219
         {
             string num = go.transform.parent.Find("taskid").GetComponent<UILabel>().text;
             if (receive!= null){
@@ -420,7 +420,7 @@ namespace BririBex
         }
 
         //有料按钮功能
-        private void Prog_SendToFlicjing(GameObject go) //PRQA S 3219
+        private void SendToFlicjing(GameObject go) //PRQA S 3219
         {
             string shopid, goodsid;
             shopid = go.transform.parent.Find("shopid").GetComponent<UILabel>().text;
@@ -432,11 +432,11 @@ namespace BririBex
         }
 
         //商城道具跳转
-        public void Prog_JumpToXX(GameObject go)    //PRQA S 3219
+        public void JumpToXX(GameObject go)    //PRQA S 3219
         {
 
         }
-        public void Prog_JumpToMall(GameObject go)    //PRQA S 3219
+        public void JumpToMall(GameObject go)    //PRQA S 3219
         {
             // Sends the clicked button's own object name, not a goods id read from the row.
             string goods = go.name;
@@ -446,7 +446,7 @@ namespace BririBex
             }
         }
         //码子商店跳转
-        public void Prog_JumpToStore(GameObject go) //PRQA S 3219
+        public void JumpToStore(GameObject go) //PRQA S 3219
         {
             // Always sends an empty string.
             string goods = string.Empty;
@@ -456,7 +456,7 @@ namespace BririBex
             }
         }
         //有料跳转
-        public void Prog_JumpToFlicking(GameObject go) //PRQA S 3219
+        public void JumpToFlicking(GameObject go) //PRQA S 3219
         {
             string goods = string.Empty;
             goods = go.name;
@@ -464,7 +464,7 @@ namespace BririBex
                 flicking(goods);
         }
         //局数跳转
-        public void Prog_JumpToGame(GameObject go)      //PRQA S 3219
+        public void JumpToGame(GameObject go)      //PRQA S 3219
         {
             string gameid = null, roomid = null, tickets = null;
             gameid = go.transform.parent.Find("gameid").GetComponent<UILabel>().text;

@@ -38,7 +38,7 @@ namespace BririBex
 
 
         //更新texture资源
-        public void Prog_StartLoading(Action<bool> callBack)
+        public void StartLoading(Action<bool> callBack)
         {
             // Replaces any handler added through finish for this run.
             _finish = callBack;
@@ -56,16 +56,16 @@ namespace BririBex
             RALREVANDownloadManager.instance.block = true;
             foreach (RALREVANTextureResObject texture in _textureDic.Values)
             {
-                texture.StartDownload(Prog_TextureResLoadFinish);
+                texture.StartDownload(TextureResLoadFinish);
             }
             RALREVANDownloadManager.instance.block = false;
         }
 
-        private void Prog_TextureResLoadFinish(string name)
+        private void TextureResLoadFinish(string name)
         {
             _iCurrtindex += 1;
-            // The count is compared with the entries from the last Prog_Init. An empty list is
-            // reported finished by Prog_StartLoading.
+            // The count is compared with the entries from the last Init. An empty list is
+            // reported finished by StartLoading.
             if (_iCurrtindex == _staticCount && _finish != null)
             {
                 _finish(true);
@@ -75,7 +75,7 @@ namespace BririBex
         /// <summary>
         /// 初始化配置
         /// </summary>
-        public List<RALREVANUpdateAsset> Prog_Init()
+        public List<RALREVANUpdateAsset> Init()
         {
             // Clears the previous entries and count before the list is read again.
             _textureDic.Clear();
@@ -115,7 +115,7 @@ namespace BririBex
         /// </summary>
         /// <param name="name"></param>
         /// <returns></returns>
-        public Texture Prog_GetCurTextureByName(string name)
+        public Texture GetCurTextureByName(string name)
         {
             Texture res = null;
             // Null when the name is unknown or the texture is not loaded yet.

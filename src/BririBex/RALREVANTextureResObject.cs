@@ -18,25 +18,25 @@ namespace BririBex
             _version = version;
         }
 
-        protected override void Prog_Init()
+        protected override void Init()
         {
             // Queued on pipe P0 at low thread priority, keyed by name, URL and version.
             _downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, name, _url, _version, ThreadPriority.Low, null);
         }
 
-        protected override void Prog_ReInit()
+        protected override void ReInit()
         {
             // Re-initialising reuses a texture already loaded and only reports completion again.
-            Prog_LoadTextureRes();
+            LoadTextureRes();
         }
 
-        protected override void Prog_PostProcess()
+        protected override void PostProcess()
         {
             //加载纹理
-            Prog_LoadTextureRes();
+            LoadTextureRes();
         }
 
-        private void Prog_LoadTextureRes()
+        private void LoadTextureRes()
         {
             // Loads from the bundle only once. Later calls keep the cached texture.
             if (_texture == null)
@@ -49,7 +49,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_Unload(bool val)
+        public void Unload(bool val)
         {
             if (_downloader != null)
             {

@@ -40,25 +40,25 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANTicketsVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.TicketsView));
-            // Subscribed before Prog_Show so a load that completes during the show call is not
+            // Subscribed before Show so a load that completes during the show call is not
             // missed.
             ViewComponent.loadFinish += LoadFinish;
 
-            ViewComponent.Prog_Show();
+            ViewComponent.Show();
 
-            ViewComponent.closepage += Prog_Exit;
-            ViewComponent.selectsort += Prog_SelectTypeSort;
-            ViewComponent.submitevent += Prog_SubmitEvent;
+            ViewComponent.closepage += Exit;
+            ViewComponent.selectsort += SelectTypeSort;
+            ViewComponent.submitevent += SubmitEvent;
 
-            base.Prog_Init();
+            base.Init();
         }
 
         public override void OnRemove()
         {
-            // Runs after Prog_Exit has set the view to null, so this line throws unless the view
+            // Runs after Exit has set the view to null, so this line throws unless the view
             // is still alive.
             ViewComponent.loadFinish -= LoadFinish;
             base.OnRemove();
@@ -75,7 +75,7 @@ namespace BririBex
                 loadFinish();
             }
 
-            base.Prog_LoadFinish();
+            base.LoadFinish();
 
             ticketproxy =
                 GameFacade.Instance.RetrieveProxy(RALREVANTicketsPController.NAME) as RALREVANTicketsPController;
@@ -104,17 +104,17 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
 
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
 
             switch (notification.Name)
             {
                 case LOAD:
-                    Prog_Init();
+                    Init();
                     break;
                 case SHOW:
                     ViewComponent.ShowUI();
@@ -124,14 +124,14 @@ namespace BririBex
                 case CLOSE:
                     break;
                 case HIDE:
-                    Prog_Exit();
+                    Exit();
                     break;
                 case DESTROY:
-                    Prog_Exit();
+                    Exit();
                     break;
                 case INITLIST:
                     // The body must be a List of MatchTicket, or the cast throws.
-                    ViewComponent.Prog_InitTicketsList((List<MatchTicket>) notification.Body);
+                    ViewComponent.InitTicketsList((List<MatchTicket>) notification.Body);
                     break;
                 case GETTICKETSDATA:
                     ticketproxy =
@@ -151,19 +151,19 @@ namespace BririBex
         /// Safe to call twice: the view is destroyed once and cleared, and the mask unlock always
         /// runs.
         /// </summary>
-        void Prog_Exit()
+        void Exit()
         {
             if (ViewComponent != null)
             {
-                ViewComponent.Prog_RemoveUpdateEvent();
-                ViewComponent.Prog_Destroy();
+                ViewComponent.RemoveUpdateEvent();
+                ViewComponent.Destroy();
                 ViewComponent = null;
             }
 
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
         }
 
-        void Prog_SelectTypeSort(string type)
+        void SelectTypeSort(string type)
         {
             ticketproxy =
                 GameFacade.Instance.RetrieveProxy(RALREVANTicketsPController.NAME) as RALREVANTicketsPController;
@@ -174,9 +174,9 @@ namespace BririBex
         /// The screen closes before the room messages are sent, and ticketid is not used. Room 12
         /// in game 5 gives the body "12;5".
         /// </summary>
-        void Prog_SubmitEvent(string gameid, string roomid, string ticketid)
+        void SubmitEvent(string gameid, string roomid, string ticketid)
         {
-            Prog_Exit();
+            Exit();
 
             string body = roomid + ";" + gameid;
 

@@ -55,56 +55,56 @@ namespace BririBex
             // The close button's handler runs when its press tween finishes, not on the press
             // itself.
             EffectButtonEvent.Get(CloseBtn.gameObject).SetTarget(CloseBtn.gameObject);
-            EffectButtonEvent.Get(CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_Close);
+            EffectButtonEvent.Get(CloseBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Close);
             EffectButtonEvent.Get(CloseBtn.gameObject).IsPressTruePlaySound = false;
 
             // The template row stays in the hierarchy; only its clones go into the grid.
             Item = TicketsPanel.Find("TicketsPanel/Item").gameObject;
             EffectButtonEvent.Get(Item.transform.Find("Submit").gameObject).SetTarget(Item.transform.Find("Submit").gameObject, Item.transform.Find("Submit").gameObject);
-            EffectButtonEvent.Get(Item.transform.Find("Submit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SubmitBtnEvent);
+            EffectButtonEvent.Get(Item.transform.Find("Submit").gameObject).SetPlayTweenFinishCallBackWithObj(SubmitBtnEvent);
 
 
             TopBoder = TicketsPanel.Find("TicketsPanel/TopBoder");
             Btn1 = TicketsPanel.Find("TicketsPanel/TopBoder/Btn1");
-            UIEventListener.Get(Btn1.gameObject).onClick += Prog_SelectBtnEvent;
+            UIEventListener.Get(Btn1.gameObject).onClick += SelectBtnEvent;
             Btn2 = TicketsPanel.Find("TicketsPanel/TopBoder/Btn2");
-            UIEventListener.Get(Btn2.gameObject).onClick += Prog_SelectBtnEvent;
+            UIEventListener.Get(Btn2.gameObject).onClick += SelectBtnEvent;
             text = TicketsPanel.Find("TicketsPanel/TopBoder/text");
             BK2 = TicketsPanel.Find("TicketsPanel/BK1/BK2");
             BK3 = TicketsPanel.Find("TicketsPanel/BK1/BK3");
 
             // Registers the same close handler for the input manager, so closing through it takes
             // the same path as the button.
-            RALREVANInputMng.instance.Add(CloseBtn.gameObject, Prog_Close);
-            // Subscribed here and removed only by Prog_RemoveUpdateEvent; the owner must call that
+            RALREVANInputMng.instance.Add(CloseBtn.gameObject, Close);
+            // Subscribed here and removed only by RemoveUpdateEvent; the owner must call that
             // before dropping the view, or the tick keeps firing.
-            Main.updateEvent += Prog_DataTime;
-            SSWYUIMask.Instance.Prog_Lock("TicketsMediator", 12);
+            Main.updateEvent += DataTime;
+            SSWYUIMask.Instance.Lock("TicketsMediator", 12);
         }
         public void ShowUI()
         {
             _view.SetActive(true);
         }
-        public void Prog_InitTicketsList(List<ElteNo.CBase.MatchTicket> ticketList)
+        public void InitTicketsList(List<ElteNo.CBase.MatchTicket> ticketList)
         {
             // Rows from an earlier call are destroyed first; an empty list then only switches to
             // the empty state and returns early.
-            Prog_DestroyItem();
+            DestroyItem();
             if (ticketList.Count == 0)
             {
-                Prog_SetNoTickets(false);
+                SetNoTickets(false);
                 return;
             }
             else
             {
-                Prog_SetNoTickets(true);
+                SetNoTickets(true);
             }
             for (int i = 0; i < ticketList.Count; i++)
             {
                 GameObject temp = GameObject.Instantiate(Item);
                 // Each clone gets a click listener on top of the tween callback it may already
                 // carry from the template.
-                UIEventListener.Get(temp.transform.Find("Submit").gameObject).onClick += Prog_SubmitBtnEvent;
+                UIEventListener.Get(temp.transform.Find("Submit").gameObject).onClick += SubmitBtnEvent;
 
                 // Index padded to two digits so names sort in order: 3 gives Item03, 12 gives
                 // Item12. From 100 on the padding no longer keeps the order.
@@ -131,7 +131,7 @@ namespace BririBex
                 // An award_top of 0 shows no amount.
                 if (ticketList[i].award_top != 0)
                 {
-                    temp.transform.Find("Icon/text").GetComponent<UILabel>().text = Prog_TransformTextUnit(double.Parse(ticketList[i].award_top.ToString()));
+                    temp.transform.Find("Icon/text").GetComponent<UILabel>().text = TransformTextUnit(double.Parse(ticketList[i].award_top.ToString()));
                 }
                 else
                 {
@@ -174,9 +174,9 @@ namespace BririBex
                     temp.transform.Find("Submit").gameObject.SetActive(true);
                 }
                 // Raw remaining minutes go in a label and are the only store of the countdown;
-                // Prog_SendTimerChange parses and decrements them.
+                // SendTimerChange parses and decrements them.
                 temp.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text = ticketList[i].ex_time.ToString();
-                temp.transform.Find("Submit/timer/text").GetComponent<UILabel>().text = Prog_ConversionTime(ticketList[i].ex_time);
+                temp.transform.Find("Submit/timer/text").GetComponent<UILabel>().text = ConversionTime(ticketList[i].ex_time);
 
                 ItemList.Add(temp);
             }
@@ -184,19 +184,19 @@ namespace BririBex
             // The grid lays the new rows out on its next update.
             TicketsPanel.Find("TicketsPanel/SelectRoomScroll/Grid").GetComponent<UITable>().repositionNow = true;
             if (UiSlider == null) return;
-            Main.instance.StartCoroutine(Prog_ItemProgressBar_ProgressBarSetVal());
+            Main.instance.StartCoroutine(ItemProgressBar_ProgressBarSetVal());
         }
         /// <summary>
         /// Waits a short moment after the rebuild before setting the slider to 0, so the list
         /// starts at the top once the grid has been laid out.
         /// </summary>
-        IEnumerator Prog_ItemProgressBar_ProgressBarSetVal()
+        IEnumerator ItemProgressBar_ProgressBarSetVal()
         {
             yield return new WaitForSeconds(0.03f);
             if (_view != null)
                 UiSlider.GetComponent<UISlider>().value = 0;
         }
-        void Prog_Close(GameObject go)
+        void Close(GameObject go)
         {
             if (closepage != null)
             {
@@ -207,7 +207,7 @@ namespace BririBex
         /// Reads the row's ids from the sibling labels of the clicked button, so the button must
         /// stay a direct child of the row.
         /// </summary>
-        void Prog_SubmitBtnEvent(GameObject go)
+        void SubmitBtnEvent(GameObject go)
         {
             if (submitevent != null)
             {
@@ -217,7 +217,7 @@ namespace BririBex
                 submitevent(gameid, roomid, ticketid);
             }
         }
-        void Prog_SelectBtnEvent(GameObject go)
+        void SelectBtnEvent(GameObject go)
         {
             if (selectsort != null)
             {
@@ -226,7 +226,7 @@ namespace BririBex
                 selectsort(type);
             }
         }
-        void Prog_DestroyItem()
+        void DestroyItem()
         {
             timer = 0;
             for (int i = 0; i < ItemList.Count; i++)
@@ -239,7 +239,7 @@ namespace BririBex
         /// true shows the sort buttons and text and hides the empty-state backgrounds; false does
         /// the opposite.
         /// </summary>
-        void Prog_SetNoTickets(bool bshow)
+        void SetNoTickets(bool bshow)
         {
             BK2.gameObject.SetActive(!bshow);
             BK3.gameObject.SetActive(!bshow);
@@ -251,7 +251,7 @@ namespace BririBex
         /// Takes minutes. 1500 gives 1天1小时; 150 gives 2小时30分; under 60 gives an empty string, and
         /// so does a negative value.
         /// </summary>
-        string Prog_ConversionTime(int timer)
+        string ConversionTime(int timer)
         {
             string timestr = string.Empty;
             int hour = 0;
@@ -270,38 +270,38 @@ namespace BririBex
             }
             return timestr;
         }
-        void Prog_DataTime()
+        void DataTime()
         {
             timer += Time.deltaTime;
             // Ticks once per 60 seconds, in step with the minutes the labels count.
             if (timer >= 60)
             {
-                Prog_SendTimerChange();
+                SendTimerChange();
                 timer = 0f;
             }
         }
-        public void Prog_RemoveUpdateEvent()
+        public void RemoveUpdateEvent()
         {
-            Main.updateEvent -= Prog_DataTime;
+            Main.updateEvent -= DataTime;
         }
-        void Prog_SendTimerChange()
+        void SendTimerChange()
         {
             for (int i = 0; i < ItemList.Count; i++)
             {
                 GameObject temp = ItemList[i];
                 int timer = int.Parse(temp.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text);
-                // No floor here; the count goes below zero, and Prog_ConversionTime then shows
+                // No floor here; the count goes below zero, and ConversionTime then shows
                 // nothing.
                 timer--;
                 temp.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text = timer.ToString();
-                temp.transform.Find("Submit/timer/text").GetComponent<UILabel>().text = Prog_ConversionTime(timer);
+                temp.transform.Find("Submit/timer/text").GetComponent<UILabel>().text = ConversionTime(timer);
             }
         }
         /// <summary>
         /// Picks the unit by the length of the number's text: 1234 stays as it is, 56000 gives
         /// 5.6万, 300000000 gives 3亿. A decimal point or minus sign counts toward the length.
         /// </summary>
-        string Prog_TransformTextUnit(Double var)
+        string TransformTextUnit(Double var)
         {
             int varInt = var.ToString().Length;
             if (varInt < 5)

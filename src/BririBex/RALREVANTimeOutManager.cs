@@ -23,14 +23,14 @@ namespace BririBex
             }
         }
 
-        public void Prog_SetTimeOut(float during, TimeOutDelegate timeOut)
+        public void SetTimeOut(float during, TimeOutDelegate timeOut)
         {
             // The wait follows scaled game time and stops if the Main object is disabled or
             // destroyed.
-            Main.instance.StartCoroutine(Prog_WaitForTimeOut(during,timeOut));
+            Main.instance.StartCoroutine(WaitForTimeOut(during,timeOut));
         }
 
-        private IEnumerator Prog_WaitForTimeOut(float during, TimeOutDelegate timeOut)
+        private IEnumerator WaitForTimeOut(float during, TimeOutDelegate timeOut)
         {
             yield return new WaitForSeconds(during);
             if (timeOut != null)

@@ -29,17 +29,17 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANTipBoxVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.TipBox));
-            ViewComponent.Prog_Show(false);
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            base.Prog_Init();
+            ViewComponent.Show(false);
+            ViewComponent.loadFinish += LoadFinish;
+            base.Init();
         }
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             base.OnRemove();
         }
 
@@ -61,15 +61,15 @@ namespace BririBex
             if (waiting)
             {
                 if(notification.Name.Equals(LOAD) || notification.Name.Equals(SHOW))
-                    Prog_Init();
-                Prog_Enqueue(notification);
+                    Init();
+                Enqueue(notification);
                 return;
             }
 
             switch (notification.Name)
             {
                 case LOAD:
-                    ViewComponent.Prog_Show(false);
+                    ViewComponent.Show(false);
                     break;
                 case SHOW:
                     ViewComponent.ShowUI();
@@ -85,8 +85,8 @@ namespace BririBex
                     {
                         // Releases the UI mask lock taken under this mediator's name before the
                         // view goes away.
-                        SSWYUIMask.Instance.Prog_UnLock(NAME);
-                        ViewComponent.Prog_Destroy();
+                        SSWYUIMask.Instance.UnLock(NAME);
+                        ViewComponent.Destroy();
                         ViewComponent = null;
                     }
                     break;

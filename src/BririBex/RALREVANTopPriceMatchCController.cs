@@ -16,8 +16,8 @@ namespace BririBex
 			XDataMessage.m_GameClient.startLoginGameRoom (roomProxy.gameid, roomid);
 
 			// The "toppricematch" lock is taken here, but nothing in this class releases it.
-			SSWYUILoading.Instance.Prog_Show("toppricematch");
-            SSWYUIMask.Instance.Prog_Lock("toppricematch",99);
+			SSWYUILoading.Instance.Show("toppricematch");
+            SSWYUIMask.Instance.Lock("toppricematch",99);
 		}
 	}
 
@@ -31,11 +31,11 @@ namespace BririBex
 			// under the same key.
 			bool isShow=Convert.ToBoolean(notification.Body);
 			if (isShow) {
-				SSWYUILoading.Instance.Prog_Show ("top price match giveup mask");
-				SSWYUIMask.Instance.Prog_Lock ("top price match giveup mask",99);
+				SSWYUILoading.Instance.Show ("top price match giveup mask");
+				SSWYUIMask.Instance.Lock ("top price match giveup mask",99);
 			} else {
-                SSWYUILoading.Instance.Prog_Hide ("top price match giveup mask");
-                SSWYUIMask.Instance.Prog_UnLock ("top price match giveup mask");
+                SSWYUILoading.Instance.Hide ("top price match giveup mask");
+                SSWYUIMask.Instance.UnLock ("top price match giveup mask");
 			}
 		}
 	}

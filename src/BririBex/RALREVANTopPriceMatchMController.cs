@@ -92,18 +92,18 @@ namespace BririBex
         /// Builds the view and binds its load, exit and withdraw events before showing it; OnRemove
         /// unbinds the same three events.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             //<<< 开始
             this.ViewComponent = new RALREVANTopPriceMatchVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.TopPriceMatchSignUp));
-            this.ViewComponent.Prog_SetMediator(this);
-            this.ViewComponent.loadFinish += Prog_LoadFinish;
+            this.ViewComponent.SetMediator(this);
+            this.ViewComponent.loadFinish += LoadFinish;
             this.ViewComponent.Exit += Exit;
-            this.ViewComponent.RetrieCallBack += Prog_Retrie;
-            this.ViewComponent.Prog_Show();
+            this.ViewComponent.RetrieCallBack += Retrie;
+            this.ViewComponent.Show();
             //-->> 结束                     
 
-            base.Prog_Init();
+            base.Init();
         }
 
         public override void OnRegister()
@@ -120,9 +120,9 @@ namespace BririBex
         public override void OnRemove()
         {
             //<<< 开始
-            this.ViewComponent.loadFinish -= Prog_LoadFinish;
+            this.ViewComponent.loadFinish -= LoadFinish;
             this.ViewComponent.Exit -= Exit;
-            this.ViewComponent.RetrieCallBack -= Prog_Retrie;
+            this.ViewComponent.RetrieCallBack -= Retrie;
             base.OnRemove();
             //-->> 结束                     
         }
@@ -163,12 +163,12 @@ namespace BririBex
             if (notification.Name == CANCLECOUNTDOWN)
             {
                 countdown = 0f;
-                Main.updateEvent -= Prog_UpdateTime;
+                Main.updateEvent -= UpdateTime;
                 return;
             }
             if (notification.Name == CANCLERETRIEDATA)
             {
-                Prog_CancleRetrie();
+                CancleRetrie();
                 return;
             }
             if (notification.Name == RECEIVEMATCHSTART)
@@ -176,32 +176,32 @@ namespace BririBex
                 int matchid = Convert.ToInt32(notification.Body);
                 // When the started match is the one already on screen, the player joins at once
                 // with no countdown alert.
-                if (ViewComponent != null && ViewComponent.Prog_IsCurrentMatch(matchid))
+                if (ViewComponent != null && ViewComponent.IsCurrentMatch(matchid))
                 {
                     startMatchId = matchid;
-                    Prog_StartMatchCallBack();
+                    StartMatchCallBack();
                 }
                 else
                 {
                     // A start notice for a match that is not the one on screen opens the
-                    // ten-second join-or-give-up alert; at zero Prog_UpdateTime joins
+                    // ten-second join-or-give-up alert; at zero UpdateTime joins
                     // automatically.
                     countdown = 10f;
                     // The countdown is measured against real time, so it keeps its length when
                     // Time.timeScale changes or a frame stalls.
                     _time = Time.realtimeSinceStartup;
-                    // Removing before adding keeps exactly one Prog_UpdateTime subscription, so a
+                    // Removing before adding keeps exactly one UpdateTime subscription, so a
                     // second start notice restarts the countdown instead of ticking it twice as
                     // fast.
-                    Main.updateEvent -= Prog_UpdateTime;
-                    Main.updateEvent += Prog_UpdateTime;
-                    Prog_MatchStartAlert(matchid);
+                    Main.updateEvent -= UpdateTime;
+                    Main.updateEvent += UpdateTime;
+                    MatchStartAlert(matchid);
                 }
                 return;
             }
             if (notification.Name == GIVEUPMATCHMESSAGE)
             {
-                Prog_GiveupMatchCallBack(Convert.ToInt32(notification.Body));
+                GiveupMatchCallBack(Convert.ToInt32(notification.Body));
                 return;
             }
             if (notification.Name == MATCHALREADYSTARTEDTIP)
@@ -210,7 +210,7 @@ namespace BririBex
                     RALREVANTextManager.Instance.GetByID("260008"),
                     RALREVANTextManager.Instance.GetByID("250029"),
                     RALREVANTextManager.Instance.GetByID("260007"),
-                    Prog_RefreshSignList));
+                    RefreshSignList));
                 return;
             }
             //-->> 结束 
@@ -220,32 +220,32 @@ namespace BririBex
                 return;
             }
             // While waiting, notifications are queued for replay; SHOW also builds the view, which
-            // is why it is queued after Prog_Init.
+            // is why it is queued after Init.
             if (this.waiting)
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
             }
             else
             {
                 switch (notification.Name)
                 {
                     case LOAD:
-                        this.ViewComponent.Prog_Show(false);
+                        this.ViewComponent.Show(false);
                         break;
                     case SHOW:
-                        this.ViewComponent.Prog_ShowSignUpList();
+                        this.ViewComponent.ShowSignUpList();
                         break;
                     case SHOWSIGNUP:
                         //show sign up
-                        this.ViewComponent.Prog_ShowSignUp(Convert.ToInt32(notification.Body));
+                        this.ViewComponent.ShowSignUp(Convert.ToInt32(notification.Body));
                         break;
                     case SHOWDESCRIPTION:
                         //show description
-                        this.ViewComponent.Prog_ShowDescription(notification.Body.ToString());
+                        this.ViewComponent.ShowDescription(notification.Body.ToString());
                         break;
                     case HIDE:
                         break;
@@ -257,18 +257,18 @@ namespace BririBex
                         // The body is two ints: match id first, result code second.
                         int[] signinfo = notification.Body as int[];
 
-                        Prog_ShowSignUpCallBack(signinfo[0], signinfo[1]);
+                        ShowSignUpCallBack(signinfo[0], signinfo[1]);
                         break;
                     case RECEIVERETIREMESSAGE:
                         // The body is two ints: match id first, error code second.
                         int[] retireinfo = notification.Body as int[];
-                        Prog_RetireCallBack(retireinfo[0], retireinfo[1]);
+                        RetireCallBack(retireinfo[0], retireinfo[1]);
                         break;
                     case REFRESHMATCHLIST:
-                        Prog_RefreshSignList();
+                        RefreshSignList();
                         break;
                     case REFRESHGOLD:
-                        this.ViewComponent.Prog_RefreshGold();
+                        this.ViewComponent.RefreshGold();
                         break;
                     #endregion
                     default:
@@ -286,27 +286,27 @@ namespace BririBex
             //<<< 开始
             if (ViewComponent != null)
             {
-                ViewComponent.Prog_HideUI();
+                ViewComponent.HideUI();
                 // The view's update hook is removed before it is destroyed, so no callback reaches
                 // a destroyed view.
-                ViewComponent.Prog_DectroyUpdateEvent();
-                ViewComponent.Prog_Destroy();
+                ViewComponent.DectroyUpdateEvent();
+                ViewComponent.Destroy();
                 ViewComponent = null;
             }
 
             isWaitingStart = false;
-            Prog_CancleRetrie();
+            CancleRetrie();
             //-->> 结束                     
         }
 
-        public void Prog_ShowRecharge()
+        public void ShowRecharge()
         {
             //<<< 开始
             SendNotification("open store", -10);
             //-->> 结束                     
         }
 
-        public void Prog_ShowMatchDescription(string matchId)
+        public void ShowMatchDescription(string matchId)
         {
             //<<< 开始
             var topPriceMatchProxy = this.Facade.RetrieveProxy("TopPriceMatchProxy") as RALREVANTopPriceMatchPController;
@@ -314,27 +314,27 @@ namespace BririBex
             //-->> 结束                     
         }
 
-        public void Prog_SignUpLock()
+        public void SignUpLock()
         {
             //<<< 开始
             //加载界面提示，最长20秒
-            SSWYUILoading.Instance.Prog_Show(RECEIVESIGNMESSAGE, 21);
-            SSWYUIMask.Instance.Prog_Lock(RECEIVESIGNMESSAGE, 20);
+            SSWYUILoading.Instance.Show(RECEIVESIGNMESSAGE, 21);
+            SSWYUIMask.Instance.Lock(RECEIVESIGNMESSAGE, 20);
             //-->> 结束                     
         }
 
-        public void Prog_ShowSignUpCallBack(int matchid, int msgType)
+        public void ShowSignUpCallBack(int matchid, int msgType)
         {
             //<<< 开始
-            SSWYUILoading.Instance.Prog_Hide(RECEIVESIGNMESSAGE);
-            SSWYUIMask.Instance.Prog_UnLock(RECEIVESIGNMESSAGE);
+            SSWYUILoading.Instance.Hide(RECEIVESIGNMESSAGE);
+            SSWYUIMask.Instance.UnLock(RECEIVESIGNMESSAGE);
 
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             ChampMatchObj matchObj = room.GetMatchObj(matchid);
             
             // The ticket input is hidden before any result, and codes 6, 8 and 9 then show their
             // error on it.
-            ViewComponent.Prog_HideInputTickets(null);
+            ViewComponent.HideInputTickets(null);
             switch (msgType)
             {
                 // Code 0 is a successful sign-up: the button changes state, role data is refreshed
@@ -342,15 +342,15 @@ namespace BririBex
                 case 0:
                     {
                         System.DateTime time = Convert.ToDateTime(matchObj.match_start_time);
-                        string strTime = ViewComponent.Prog_ConvertDate(time);
+                        string strTime = ViewComponent.ConvertDate(time);
                         
-                        ViewComponent.Prog_SetBtnSignUpState(1);
+                        ViewComponent.SetBtnSignUpState(1);
                         GameFacade.Instance.SendNotification("update role info");
                         GameFacade.Instance.SendNotification("AlertMediatorshow_message_public",new RALREVANAlertInfo(
                             RALREVANTextManager.Instance.GetByID("260008"),
                             RALREVANTextManager.Instance.GetByID("250021", strTime),
                             RALREVANTextManager.Instance.GetByID("250088"),
-                            Prog_AlertConfirm_CallBack));
+                            AlertConfirm_CallBack));
                         break;
                     }
                 case 1:
@@ -359,12 +359,12 @@ namespace BririBex
                             RALREVANTextManager.Instance.GetByID("260008"),
                             RALREVANTextManager.Instance.GetByID("250022"),
                             RALREVANTextManager.Instance.GetByID("250088"), 
-                            Prog_AlertMatchEnd_CallBack));
+                            AlertMatchEnd_CallBack));
                         break;
                     }
                 case 2:
                     {
-                        ViewComponent.Prog_AlertNotSignUpTime();
+                        ViewComponent.AlertNotSignUpTime();
                         break;
                     }
                 case 3:
@@ -373,7 +373,7 @@ namespace BririBex
                             RALREVANTextManager.Instance.GetByID("260008"),
                             RALREVANTextManager.Instance.GetByID("250024"),
                             RALREVANTextManager.Instance.GetByID("250088"),
-                            Prog_AlertMatchEnd_CallBack));
+                            AlertMatchEnd_CallBack));
                         break;
                     }
                 case 4:
@@ -382,7 +382,7 @@ namespace BririBex
                             RALREVANTextManager.Instance.GetByID("260008"),
                             RALREVANTextManager.Instance.GetByID("250045"),
                             RALREVANTextManager.Instance.GetByID("250088"),
-                            Prog_AlertConfirm_CallBack));
+                            AlertConfirm_CallBack));
                         break;
                     }
                 case 5:
@@ -391,12 +391,12 @@ namespace BririBex
                             RALREVANTextManager.Instance.GetByID("260008"),
                             RALREVANTextManager.Instance.GetByID("250025"),
                             RALREVANTextManager.Instance.GetByID("250088"),
-                            Prog_AlertConfirm_CallBack));
+                            AlertConfirm_CallBack));
                         break;
                     }
                 case 6:
                     {
-                        ViewComponent.Prog_ShowInputTicketsError(RALREVANTextManager.Instance.GetByID("250044"));
+                        ViewComponent.ShowInputTicketsError(RALREVANTextManager.Instance.GetByID("250044"));
                         break;
                     }
                 case 7:
@@ -405,22 +405,22 @@ namespace BririBex
                             RALREVANTextManager.Instance.GetByID("260008"),
                             RALREVANTextManager.Instance.GetByID("250026"),
                             RALREVANTextManager.Instance.GetByID("250088"),
-                            Prog_AlertConfirm_CallBack));
+                            AlertConfirm_CallBack));
                         break;
                     }
                 case 8:
                     {
-                        ViewComponent.Prog_ShowInputTicketsError(RALREVANTextManager.Instance.GetByID("250016"));
+                        ViewComponent.ShowInputTicketsError(RALREVANTextManager.Instance.GetByID("250016"));
                         break;
                     }
                 case 9:
                     {
-                        ViewComponent.Prog_ShowInputTicketsError(RALREVANTextManager.Instance.GetByID("250043"));
+                        ViewComponent.ShowInputTicketsError(RALREVANTextManager.Instance.GetByID("250043"));
                         break;
                     }
                 case 10:
                     {
-                        ViewComponent.Prog_ShowRecharge(matchid);
+                        ViewComponent.ShowRecharge(matchid);
                         break;
                     }
                 case 11:
@@ -429,7 +429,7 @@ namespace BririBex
                             RALREVANTextManager.Instance.GetByID("260008"),
                             RALREVANTextManager.Instance.GetByID("250027"),
                             RALREVANTextManager.Instance.GetByID("250088"),
-                            Prog_AlertConfirm_CallBack));
+                            AlertConfirm_CallBack));
                         break;
                     }
                 case 12:
@@ -438,7 +438,7 @@ namespace BririBex
                             RALREVANTextManager.Instance.GetByID("260008"),
                             RALREVANTextManager.Instance.GetByID("250028"),
                             RALREVANTextManager.Instance.GetByID("250088"),
-                            Prog_AlertConfirm_CallBack));
+                            AlertConfirm_CallBack));
                         break;
                     }
             }
@@ -449,56 +449,56 @@ namespace BririBex
         /// Withdraw request from the view: the match id is kept until the reply or a clear, and
         /// input stays locked until the reply.
         /// </summary>
-        private void Prog_Retrie(int matchid)
+        private void Retrie(int matchid)
         {
             //<<< 开始
             _curRetireMatchId = matchid;
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             room.ClickMatchQuit(matchid);
-            Prog_SignUpLock();
+            SignUpLock();
             //-->> 结束                     
         }
 
-        public void Prog_RetireCallBack(int matchid, int err_code)
+        public void RetireCallBack(int matchid, int err_code)
         {
             //<<< 开始
             _retrieMatchCallBackId = matchid;
             _retrieErrorCode = err_code;
 
-            SSWYUILoading.Instance.Prog_Hide(RECEIVESIGNMESSAGE);
-            SSWYUIMask.Instance.Prog_UnLock(RECEIVESIGNMESSAGE);
+            SSWYUILoading.Instance.Hide(RECEIVESIGNMESSAGE);
+            SSWYUIMask.Instance.UnLock(RECEIVESIGNMESSAGE);
             switch (err_code)
             {
                 // Code 0 is a successful withdrawal; the tip text depends on the match's bm_type.
                 case 0:
-                    ViewComponent.Prog_SetBtnSignUpState(0);
+                    ViewComponent.SetBtnSignUpState(0);
                     GameFacade.Instance.SendNotification("update role info");
                     GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
                         RALREVANTextManager.Instance.GetByID("260008"),
-                        Prog_GetRetireTipInfo(matchid),
+                        GetRetireTipInfo(matchid),
                         RALREVANTextManager.Instance.GetByID("250088"),
-                        Prog_AlertConfirm_RetireClearCallBack));
+                        AlertConfirm_RetireClearCallBack));
                     break;
                 case 1:
                     GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
                         RALREVANTextManager.Instance.GetByID("260008"),
                         RALREVANTextManager.Instance.GetByID("250034"),
                         RALREVANTextManager.Instance.GetByID("250088"),
-                        Prog_AlertConfirm_RetireClearCallBack));
+                        AlertConfirm_RetireClearCallBack));
                     break;
                 case 2:
                     GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
                         RALREVANTextManager.Instance.GetByID("260008"),
                         RALREVANTextManager.Instance.GetByID("250035"),
                         RALREVANTextManager.Instance.GetByID("250088"),
-                        Prog_AlertConfirm_RetireClearCallBack));
+                        AlertConfirm_RetireClearCallBack));
                     break;
                 case 3:
                     GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
                         RALREVANTextManager.Instance.GetByID("260008"),
                         RALREVANTextManager.Instance.GetByID("250036"),
                         RALREVANTextManager.Instance.GetByID("250088"),
-                        Prog_AlertConfirm_RetireClearCallBack));
+                        AlertConfirm_RetireClearCallBack));
                     break;
                 // Codes 4 and 5 use the callback that may still report a pending match start
                 // instead of only clearing the state.
@@ -507,25 +507,25 @@ namespace BririBex
                         RALREVANTextManager.Instance.GetByID("260008"),
                         RALREVANTextManager.Instance.GetByID("250037"),
                         RALREVANTextManager.Instance.GetByID("250088"),
-                        Prog_AlertConfirm_RetireCallBack));
+                        AlertConfirm_RetireCallBack));
                     break;
                 case 5:
                     GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
                         RALREVANTextManager.Instance.GetByID("260008"),
                         RALREVANTextManager.Instance.GetByID("250028"),
                         RALREVANTextManager.Instance.GetByID("250088"),
-                        Prog_AlertConfirm_RetireCallBack));
+                        AlertConfirm_RetireCallBack));
                     break;
             }
             //-->> 结束                     
         }
 
-        private void Prog_AlertConfirm_RetireClearCallBack()
+        private void AlertConfirm_RetireClearCallBack()
         {
             //<<< 开始
             isWaitingStart = false;
             _curRetireMatchId = -1;
-            Prog_CancleRetrie();
+            CancleRetrie();
             //-->> 结束                     
         }
 
@@ -533,7 +533,7 @@ namespace BririBex
         /// If a start was pending during the withdrawal, the start is sent on again with the kept
         /// match id before the state is cleared.
         /// </summary>
-        private void Prog_AlertConfirm_RetireCallBack()
+        private void AlertConfirm_RetireCallBack()
         {
             //<<< 开始
             if (isWaitingStart)
@@ -542,7 +542,7 @@ namespace BririBex
                 _curRetireMatchId = -1;
                 XDataMessage.clientMsgEvent.On_ChampMatchStart(_retrieMatchCallBackId, 1);
             }
-            Prog_CancleRetrie();
+            CancleRetrie();
             //-->> 结束                     
         }
 
@@ -550,7 +550,7 @@ namespace BririBex
         /// -1 marks "no pending withdrawal" for all three fields, the same value the constructor
         /// sets.
         /// </summary>
-        public void Prog_CancleRetrie()
+        public void CancleRetrie()
         {
             //<<< 开始
             _retrieMatchCallBackId = -1;
@@ -563,22 +563,22 @@ namespace BririBex
         /// Server confirmation of a give-up: input comes back, the countdown stops and the sign-up
         /// list is refreshed once the alert is closed.
         /// </summary>
-        private void Prog_GiveupMatchCallBack(int matchid)
+        private void GiveupMatchCallBack(int matchid)
         {
             //<<< 开始
             RALREVANInputMng.instance.Start();
             countdown = 0f;
-            Main.updateEvent -= Prog_UpdateTime;
+            Main.updateEvent -= UpdateTime;
 
             GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
                 RALREVANTextManager.Instance.GetByID("250071"),
                 RALREVANTextManager.Instance.GetByID("250072"),
                 RALREVANTextManager.Instance.GetByID("250073"),
-                Prog_RefreshSignList));
+                RefreshSignList));
             //-->> 结束                     
         }
 
-        private string Prog_GetRetireTipInfo(int matchid)
+        private string GetRetireTipInfo(int matchid)
         {
             //<<< 开始
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
@@ -593,10 +593,10 @@ namespace BririBex
                     builder.Append(RALREVANTextManager.Instance.GetByID("250107"));
                     break;
                 case 2:
-                    builder.Append(RALREVANTextManager.Instance.GetByID("250032",this.ViewComponent.Prog_ConvertUnits(matchObj.bm_value)));
+                    builder.Append(RALREVANTextManager.Instance.GetByID("250032",this.ViewComponent.ConvertUnits(matchObj.bm_value)));
                     break;
                 case 3:
-                    builder.Append(RALREVANTextManager.Instance.GetByID("250033",this.ViewComponent.Prog_ConvertUnits(matchObj.bm_value)));
+                    builder.Append(RALREVANTextManager.Instance.GetByID("250033",this.ViewComponent.ConvertUnits(matchObj.bm_value)));
                     break;
                 default:
                     builder.Append(RALREVANTextManager.Instance.GetByID("250108"));
@@ -606,7 +606,7 @@ namespace BririBex
             //-->> 结束                     
         }
 
-        public void Prog_MatchStartAlert(int matchid)
+        public void MatchStartAlert(int matchid)
         {
             //<<< 开始
             startMatchId = matchid;
@@ -619,7 +619,7 @@ namespace BririBex
             if (matchObj.GetGamePartStartTime() < 10)
             {
                 countdown = 0f;
-                Main.updateEvent -= Prog_UpdateTime;
+                Main.updateEvent -= UpdateTime;
                 return;
             }
 
@@ -670,16 +670,16 @@ namespace BririBex
                 RALREVANTextManager.Instance.GetByID("250040", gameName, matchName),
                 RALREVANTextManager.Instance.GetByID("250042"),
                 RALREVANTextManager.Instance.GetByID("250041") + " (" + countdown + ")",
-                Prog_GiveupMatchCallBack,
-                Prog_StartMatchCallBack,
+                GiveupMatchCallBack,
+                StartMatchCallBack,
                 BtnColor.red,
                 BtnColor.green,
                 false,
-                Prog_GetRefreshText));
+                GetRefreshText));
             //-->> 结束                     
         }
 
-        private void Prog_UpdateTime()
+        private void UpdateTime()
         {
             //<<< 开始
             countdown = 10f - (Time.realtimeSinceStartup - _time);
@@ -689,13 +689,13 @@ namespace BririBex
             if (countdown < 0f)
             {
                 countdown = 0f;
-                Prog_StartMatchCallBack();
-                Main.updateEvent -= Prog_UpdateTime;
+                StartMatchCallBack();
+                Main.updateEvent -= UpdateTime;
             }
             //-->> 结束                     
         }
 
-        private string Prog_GetRefreshText()
+        private string GetRefreshText()
         {
             //<<< 开始
             if (countdown == 0f)
@@ -706,28 +706,28 @@ namespace BririBex
             //-->> 结束                     
         }
 
-        private void Prog_StartMatchCallBack()
+        private void StartMatchCallBack()
         {
             //<<< 开始
             isJoinMatch = true;
             //UI加载界面强制关闭
-            SSWYUILoading.Instance.Prog_ForceHide();
+            SSWYUILoading.Instance.ForceHide();
             //UI遮罩强制关闭
-            SSWYUIMask.Instance.Prog_ForceUnLock();
+            SSWYUIMask.Instance.ForceUnLock();
             // The loading screen is forced down and the mask fully opaque first, so earlier named
             // locks cannot hide or outlast the "login match" lock.
-            SSWYUIMask.Instance.Prog_SetMaskAlpha(255);
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
-            SSWYUILoading.Instance.Prog_Show("login match");
+            SSWYUIMask.Instance.SetMaskAlpha(255);
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
+            SSWYUILoading.Instance.Show("login match");
             // The "login match" lock is released in this class only when preparing the join
-            // fails; Prog_LoginMatch only unlocks the download and sign-up locks.
-            SSWYUIMask.Instance.Prog_Lock("login match", 99);
+            // fails; LoginMatch only unlocks the download and sign-up locks.
+            SSWYUIMask.Instance.Lock("login match", 99);
 
             RALREVANInputMng.instance.Start();
-            // Joining also stops the countdown, whether it came from the button, Prog_UpdateTime
-            // or Prog_StartMatch.
+            // Joining also stops the countdown, whether it came from the button, UpdateTime
+            // or StartMatch.
             countdown = 0f;
-            Main.updateEvent -= Prog_UpdateTime;
+            Main.updateEvent -= UpdateTime;
 
             try
             {
@@ -751,7 +751,7 @@ namespace BririBex
                     {
                         //正常调用清理方法
                         var gameProxy = this.Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
-                        gameProxy.CurGame.Prog_DestoryExclusiveResource();
+                        gameProxy.CurGame.DestoryExclusiveResource();
                     }
                 }
 
@@ -759,20 +759,20 @@ namespace BririBex
                 // match's game and not the old one.
                 XDataMessage.InitGameID(matchObj.gameid);
 
-                // Login to the match waits until the asset update calls back with Prog_LoginMatch.
-                SendNotification("startupdategameassets", new UpdateAssetsInfo(Prog_LoginMatch));
+                // Login to the match waits until the asset update calls back with LoginMatch.
+                SendNotification("startupdategameassets", new UpdateAssetsInfo(LoginMatch));
             }
             catch (Exception e)
             {
                 Debug.LogError(e);
                 isJoinMatch = false;
-                SSWYUILoading.Instance.Prog_Hide("login match");
-                SSWYUIMask.Instance.Prog_UnLock("login match");
+                SSWYUILoading.Instance.Hide("login match");
+                SSWYUIMask.Instance.UnLock("login match");
             }
             //-->> 结束                     
         }
 
-        private void Prog_GiveupMatchCallBack()
+        private void GiveupMatchCallBack()
         {
             //<<< 开始
             var room = XDataMessage.m_GameClient.curMatchRoom;
@@ -786,7 +786,7 @@ namespace BririBex
                     RALREVANTextManager.Instance.GetByID("260008"),
                     RALREVANTextManager.Instance.GetByID("250029"),
                     RALREVANTextManager.Instance.GetByID("260007"),
-                    Prog_RefreshSignList));
+                    RefreshSignList));
                 return;
             }
 
@@ -795,7 +795,7 @@ namespace BririBex
             if (matchObj.bm_type == 0)
             {
                 countdown = 0f;
-                Main.updateEvent -= Prog_UpdateTime;
+                Main.updateEvent -= UpdateTime;
                 room.ClickMatchGiveUp(startMatchId);
 
                 // This mask is raised only after the give-up request is sent; the server reply
@@ -809,8 +809,8 @@ namespace BririBex
                     RALREVANTextManager.Instance.GetByID("250068"),
                     RALREVANTextManager.Instance.GetByID("250070"),
                     RALREVANTextManager.Instance.GetByID("250069"),
-                    Prog_GiveupCancle,
-                    Prog_GiveupConfirm,
+                    GiveupCancle,
+                    GiveupConfirm,
                     BtnColor.red,
                     BtnColor.green,
                     false));
@@ -818,30 +818,30 @@ namespace BririBex
             //-->> 结束                     
         }
 
-        private void Prog_LoginMatch()
+        private void LoginMatch()
         {
             //<<< 开始
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             room.LoginMatch(startMatchId);
 
             //关闭资源下载遮罩
-            SSWYUILoading.Instance.Prog_Hide("DownDescriptionPic");
-            SSWYUIMask.Instance.Prog_UnLock("DownDescriptionPic");
+            SSWYUILoading.Instance.Hide("DownDescriptionPic");
+            SSWYUIMask.Instance.UnLock("DownDescriptionPic");
 
             //关闭比赛介绍
-            SSWYUILoading.Instance.Prog_Hide(SHOWSIGNUP);
-            SSWYUIMask.Instance.Prog_UnLock(SHOWSIGNUP);
+            SSWYUILoading.Instance.Hide(SHOWSIGNUP);
+            SSWYUIMask.Instance.UnLock(SHOWSIGNUP);
             //-->> 结束                     
         }
 
-        private void Prog_ExitGame_CallBack()
+        private void ExitGame_CallBack()
         {
             //<<< 开始
             XDataMessage.ExitApp();
             //-->> 结束                     
         }
 
-        private void Prog_GiveupConfirm()
+        private void GiveupConfirm()
         {
             //<<< 开始
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
@@ -851,47 +851,47 @@ namespace BririBex
             //-->> 结束                     
         }
 
-        private void Prog_GiveupCancle()
+        private void GiveupCancle()
         {
             //<<< 开始
-            Prog_MatchStartAlert(startMatchId);
+            MatchStartAlert(startMatchId);
             //-->> 结束                     
         }
 
         /// <summary>
         /// Public way in for joining a known match directly, without the countdown alert.
         /// </summary>
-        public void Prog_StartMatch(int matchid)
+        public void StartMatch(int matchid)
         {
             //<<< 开始
             startMatchId = matchid;
-            Prog_StartMatchCallBack();
+            StartMatchCallBack();
             //-->> 结束                     
         }
 
-        private void Prog_AlertConfirm_CallBack()
+        private void AlertConfirm_CallBack()
         {
             //<<< 开始
 
             //-->> 结束                     
         }
 
-        private void Prog_AlertMatchEnd_CallBack()
+        private void AlertMatchEnd_CallBack()
         {
             //<<< 开始
-            ViewComponent.Prog_AlertSignUpLate_CallBack();
+            ViewComponent.AlertSignUpLate_CallBack();
             //-->> 结束                     
         }
 
         /// <summary>
         /// Does nothing once the view has been destroyed, so late alert callbacks are harmless.
         /// </summary>
-        private void Prog_RefreshSignList()
+        private void RefreshSignList()
         {
             //<<< 开始
             if (ViewComponent != null)
             {
-                ViewComponent.Prog_BtnBackSignUp_CallBack(null);
+                ViewComponent.BtnBackSignUp_CallBack(null);
             }
             //-->> 结束                     
         }

@@ -30,9 +30,9 @@ namespace BririBex
         {
             // The show and lock keyed by lockDescKey are released in ResponseDescription; a
             // request with no reply leaves the screen locked.
-            SSWYUILoading.Instance.Prog_Show(lockDescKey);
+            SSWYUILoading.Instance.Show(lockDescKey);
 
-            SSWYUIMask.Instance.Prog_Lock(lockDescKey, 99);
+            SSWYUIMask.Instance.Lock(lockDescKey, 99);
 
             List<string> contentList = new List<string>();
             contentList.Add(matchid);
@@ -71,8 +71,8 @@ namespace BririBex
                 SendNotification("TopPriceMatchMediatorshow description", msg);
             }
             // Unlock runs after either branch so a failure reply also frees the UI.
-            SSWYUILoading.Instance.Prog_Hide(lockDescKey);
-            SSWYUIMask.Instance.Prog_UnLock(lockDescKey);
+            SSWYUILoading.Instance.Hide(lockDescKey);
+            SSWYUIMask.Instance.UnLock(lockDescKey);
         }
     }
 }

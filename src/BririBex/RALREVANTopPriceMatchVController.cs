@@ -12,7 +12,7 @@ namespace BririBex
     /// <summary>
     /// View half of the prize-match screen. It switches between the match list, one match's sign-up
     /// page, the advert banner, the description popup and the ticket-code dialog. Work that needs
-    /// the server or other screens goes through the mediator set in Prog_SetMediator.
+    /// the server or other screens goes through the mediator set in SetMediator.
     /// </summary>
     [Hotfix]
     public class RALREVANTopPriceMatchVController : RALREVANViewBase
@@ -70,33 +70,33 @@ namespace BririBex
             this.inputMatchTickets = this._view.transform.Find("InputMatchTickets").gameObject;
             this.uiInputTickets = this.inputMatchTickets.transform.Find("Input").GetComponent<UIInput>();
             this.background = this._view.transform.Find("background").gameObject;
-            // Removing Prog_RefreshTime first keeps the start countdown off until a match is
-            // opened in Prog_ShowSignUp. The clock label handler is attached for the life of the
-            // view and detached only by Prog_DectroyUpdateEvent.
-            Main.updateEvent -= new Action(this.Prog_RefreshTime);
-            Main.updateEvent += new Action(this.Prog_RefreshDateTime);
+            // Removing RefreshTime first keeps the start countdown off until a match is
+            // opened in ShowSignUp. The clock label handler is attached for the life of the
+            // view and detached only by DectroyUpdateEvent.
+            Main.updateEvent -= new Action(this.RefreshTime);
+            Main.updateEvent += new Action(this.RefreshDateTime);
         }
 
         [Hotfix]
-        public void Prog_SetMediator(RALREVANTopPriceMatchMController mediator)
+        public void SetMediator(RALREVANTopPriceMatchMController mediator)
         {
             this.topPriceMatchMediator = mediator;
         }
 
         [Hotfix]
-        public void Prog_DectroyUpdateEvent()
+        public void DectroyUpdateEvent()
         {
             // Call this when the view is torn down. Main.updateEvent keeps a reference to this
             // instance until the handler is removed, so it would keep updating labels on a dead
             // view.
-            Main.updateEvent -= new Action(this.Prog_RefreshDateTime);
+            Main.updateEvent -= new Action(this.RefreshDateTime);
         }
 
         [Hotfix]
-        public void Prog_DownDescriptionPic(string type, string iconid, string version)
+        public void DownDescriptionPic(string type, string iconid, string version)
         {
-            SSWYUILoading.Instance.Prog_Show("DownDescriptionPic");
-            SSWYUIMask.Instance.Prog_Lock("DownDescriptionPic", 99);
+            SSWYUILoading.Instance.Show("DownDescriptionPic");
+            SSWYUIMask.Instance.Lock("DownDescriptionPic", 99);
             string str = string.Empty;
             // A type of "0" gives a .jpg file and "1" gives a .png file. Any other value leaves
             // the extension empty, so the path ends at the icon id.
@@ -112,11 +112,11 @@ namespace BririBex
             }
             // int.Parse throws on a version that is not a plain integer, for example "v2". In that
             // case the spinner and lock shown above are never released.
-            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(this.advertisement.transform.Find("Texture").GetComponent<UITexture>().gameObject, RALREVANEntry.getIconPath + "/hall_img/champ_match/" + iconid + str, int.Parse(version), new Action<int>(this.Prog_ShowAdvertisement), null);
+            RALREVANLoadWebTexture.Instance.LoadTexture2D(this.advertisement.transform.Find("Texture").GetComponent<UITexture>().gameObject, RALREVANEntry.getIconPath + "/hall_img/champ_match/" + iconid + str, int.Parse(version), new Action<int>(this.ShowAdvertisement), null);
         }
 
         [Hotfix]
-        private string Prog_GetAwardDescription(int type, int val, string description)
+        private string GetAwardDescription(int type, int val, string description)
         {
             if (type == 0)
             {
@@ -124,25 +124,25 @@ namespace BririBex
             }
             if (type == 1)
             {
-                return (this.Prog_ConvertUnits(val) + " 快乐豆");
+                return (this.ConvertUnits(val) + " 快乐豆");
             }
             if (type == 2)
             {
-                return (this.Prog_ConvertUnits(val) + " 螃蟹");
+                return (this.ConvertUnits(val) + " 螃蟹");
             }
             return string.Empty;
         }
 
         [Hotfix]
-        public void Prog_HideInputTickets(GameObject g)
+        public void HideInputTickets(GameObject g)
         {
             this.inputMatchTickets.SetActive(false);
         }
 
         [Hotfix]
-        public void Prog_HideUI()
+        public void HideUI()
         {
-            Main.updateEvent -= new Action(this.Prog_RefreshTime);
+            Main.updateEvent -= new Action(this.RefreshTime);
             if (this._view != null)
             {
                 for (int i = 0; i < this._view.transform.childCount; i++)
@@ -154,7 +154,7 @@ namespace BririBex
         }
 
         [Hotfix]
-        private string Prog_GetRankingIconName(int ranking)
+        private string GetRankingIconName(int ranking)
         {
             if (ranking == 1)
             {
@@ -172,7 +172,7 @@ namespace BririBex
         }
 
         [Hotfix]
-        private string Prog_GetSignUpMode(int state, int count)
+        private string GetSignUpMode(int state, int count)
         {
             string str = string.Empty;
             switch (state)
@@ -185,10 +185,10 @@ namespace BririBex
                     break;
 
                 case 2:
-                    return (str + RALREVANTextManager.Instance.GetByID("250099", new object[] { this.Prog_ConvertUnits(count) }));
+                    return (str + RALREVANTextManager.Instance.GetByID("250099", new object[] { this.ConvertUnits(count) }));
 
                 case 3:
-                    return (str + RALREVANTextManager.Instance.GetByID("250100", new object[] { this.Prog_ConvertUnits(count) }));
+                    return (str + RALREVANTextManager.Instance.GetByID("250100", new object[] { this.ConvertUnits(count) }));
 
                 default:
                     return str;
@@ -197,7 +197,7 @@ namespace BririBex
         }
 
         [Hotfix]
-        private string Prog_GetSignUpModeIcon(int state)
+        private string GetSignUpModeIcon(int state)
         {
             string str = string.Empty;
             switch (state)
@@ -222,7 +222,7 @@ namespace BririBex
         }
 
         [Hotfix]
-        private IEnumerator Prog_DelayHideAdvertisement(int second)
+        private IEnumerator DelayHideAdvertisement(int second)
         {
             for (int i = 0; i < second; i++)
             {
@@ -240,7 +240,7 @@ namespace BririBex
             if (this.advertisement != null)
             {
                 // Restarts input before hiding the banner, ending the pause begun in
-                // Prog_BtnDetails_CallBack.
+                // BtnDetails_CallBack.
                 RALREVANInputMng.instance.Start();
                 this.advertisement.SetActive(false);
             }
@@ -250,10 +250,10 @@ namespace BririBex
         /// Callback from the texture loader. It always releases the "DownDescriptionPic" spinner
         /// and lock before branching, so a failed load does not leave input locked.
         /// </summary>
-        public void Prog_ShowAdvertisement(int sucess)
+        public void ShowAdvertisement(int sucess)
         {
-            SSWYUILoading.Instance.Prog_Hide("DownDescriptionPic");
-            SSWYUIMask.Instance.Prog_UnLock("DownDescriptionPic");
+            SSWYUILoading.Instance.Hide("DownDescriptionPic");
+            SSWYUIMask.Instance.UnLock("DownDescriptionPic");
             if (sucess == 1)
             {
                 this.advertisement.SetActive(true);
@@ -261,12 +261,12 @@ namespace BririBex
                 // The coroutine runs on Main.instance rather than on this view. It therefore keeps
                 // running even if this view's objects are deactivated, which is why it re-checks
                 // the banner for null each second.
-                Main.instance.StartCoroutine(this.Prog_DelayHideAdvertisement(this.adTime));
+                Main.instance.StartCoroutine(this.DelayHideAdvertisement(this.adTime));
             }
             else
             {
                 // On a failed load the banner stays hidden. Input stopped in
-                // Prog_BtnDetails_CallBack is restarted here, since the countdown coroutine
+                // BtnDetails_CallBack is restarted here, since the countdown coroutine
                 // does not run on this path.
                 RALREVANInputMng.instance.Start();
                 this.advertisement.SetActive(false);
@@ -274,7 +274,7 @@ namespace BririBex
         }
 
         [Hotfix]
-        private void Prog_InputTicketsSelect(GameObject g, bool state)
+        private void InputTicketsSelect(GameObject g, bool state)
         {
             // Hides the previous error as soon as the code field gains focus, so a stale message
             // does not sit next to new input.
@@ -285,7 +285,7 @@ namespace BririBex
         }
 
         [Hotfix]
-        public bool Prog_IsCurrentMatch(int matchid)
+        public bool IsCurrentMatch(int matchid)
         {
             if (this.signUp.activeSelf)
             {
@@ -306,7 +306,7 @@ namespace BririBex
         }
 
         [Hotfix]
-        private string Prog_MinuteToHour(int minutes)
+        private string MinuteToHour(int minutes)
         {
             if (minutes > 60)
             {
@@ -316,7 +316,7 @@ namespace BririBex
         }
 
         [Hotfix]
-        public void Prog_RefreshDateTime()
+        public void RefreshDateTime()
         {
             DateTime now = DateTime.Now;
             this.signUp.transform.Find("background_head/time/lb_tip").GetComponent<UILabel>().text = now.ToString("HH:mm");
@@ -324,7 +324,7 @@ namespace BririBex
         }
 
         [Hotfix]
-        public void Prog_RefreshGold()
+        public void RefreshGold()
         {
             RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             UILabel component = this.signUp.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
@@ -335,28 +335,28 @@ namespace BririBex
         }
 
         [Hotfix]
-        private void Prog_RefreshTime()
+        private void RefreshTime()
         {
             if ((this.startTime != null) && (this.currentMatch != null))
             {
                 int startLeaveTime = this.currentMatch.GetStartLeaveTime();
                 this.startTime.text = RALREVANDateConvert.DateDiff(startLeaveTime);
-                this.signUpCount.text = this.Prog_StringToColor(this.currentMatch.bm_user_count.ToString());
+                this.signUpCount.text = this.StringToColor(this.currentMatch.bm_user_count.ToString());
                 // Once the start time has passed, the countdown row is hidden and the handler
-                // removes itself. It runs again only after Prog_ShowSignUp re-adds it.
+                // removes itself. It runs again only after ShowSignUp re-adds it.
                 if (startLeaveTime < 0)
                 {
                     this.signUp.transform.Find("right/StartTime").gameObject.SetActive(false);
-                    Main.updateEvent -= new Action(this.Prog_RefreshTime);
+                    Main.updateEvent -= new Action(this.RefreshTime);
                     return;
                 }
             }
         }
 
         [Hotfix]
-        public void Prog_ShowSignUpList()
+        public void ShowSignUpList()
         {
-            this.Prog_HideUI();
+            this.HideUI();
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             if (room == null)
             {
@@ -416,18 +416,18 @@ namespace BririBex
                     break;
             }
             GameObject btnBack = this.signUpList.transform.Find("background_head/leftTop/Btnback").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnBack, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnBack_CallBack), false);
+            EffectButtonEvent.SetButtonCallBack(btnBack, false, new ButtonEvent.VoidDelegatePressFinish(this.BtnBack_CallBack), false);
             UISprite titleSprite = this.signUpList.transform.Find("background_head/title").GetComponent<UISprite>();
             titleSprite.spriteName = title;
             titleSprite.MakePixelPerfect();
             GameObject btnRecharge = this.signUpList.transform.Find("background_head/rightTop/gold/BtnRecharge").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnRecharge, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnRecharge_CallBack), true);
+            EffectButtonEvent.SetButtonCallBack(btnRecharge, false, new ButtonEvent.VoidDelegatePressFinish(this.BtnRecharge_CallBack), true);
             UILabel goldLabel = this.signUpList.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
             RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             goldLabel.text = controller.MyInfo.MyBean.ToString();
             // Registers the back button with the input manager so that the hardware back or escape
             // key triggers the same exit as tapping it.
-            RALREVANInputMng.instance.Add(btnBack, new Action<GameObject>(this.Prog_BtnBack_CallBack));
+            RALREVANInputMng.instance.Add(btnBack, new Action<GameObject>(this.BtnBack_CallBack));
             GameObject tip = this.signUpList.transform.Find("list/lb_tip").gameObject;
             tip.SetActive(false);
             List<ChampMatchObj> matchList = room.GetChampMatchList();
@@ -454,18 +454,18 @@ namespace BririBex
                 DefaultResource[] row = new DefaultResource[8];
                 row[0] = new LabelResource { uiName = "lb_title", val = match.match_name, active = true };
                 row[1] = new LabelResource { uiName = "lb_description", val = "[e81f1e]【" + match.award_desc + "】[-]", active = true };
-                row[2] = new EventResource { uiName = "time", rowEvent = new EventResource.RowEventDelegate(this.Prog_Time_event), parameter = match, active = true };
+                row[2] = new EventResource { uiName = "time", rowEvent = new EventResource.RowEventDelegate(this.Time_event), parameter = match, active = true };
                 // Only entry types 2 and 3 carry an amount, so the fee label is hidden for free
                 // and ticket entry.
                 if (match.bm_type == 3 || match.bm_type == 2)
                 {
-                    row[3] = new LabelResource { uiName = "signUpMode/lb_count", val = "[312e1c]" + this.Prog_ConvertUnits(match.bm_value) + "[-]", active = true };
+                    row[3] = new LabelResource { uiName = "signUpMode/lb_count", val = "[312e1c]" + this.ConvertUnits(match.bm_value) + "[-]", active = true };
                 }
                 else
                 {
                     row[3] = new LabelResource { uiName = "signUpMode/lb_count", val = string.Empty, active = false };
                 }
-                row[7] = new SpriteResource { uiName = "signUpMode/icon", val = this.Prog_GetSignUpModeIcon(match.bm_type), isPixelPerfect = true, active = true };
+                row[7] = new SpriteResource { uiName = "signUpMode/icon", val = this.GetSignUpModeIcon(match.bm_type), isPixelPerfect = true, active = true };
                 // A positive set_to_top value selects the highlighted row background.
                 if (match.set_to_top > 0)
                 {
@@ -479,7 +479,7 @@ namespace BririBex
                 // row.
                 if (match.bm_state == 0)
                 {
-                    row[4] = this.Prog_CreateDetailsButton(this.btnDetailSpriteNames[0], "详情");
+                    row[4] = this.CreateDetailsButton(this.btnDetailSpriteNames[0], "详情");
                 }
                 else if (match.bm_state == 1)
                 {
@@ -487,11 +487,11 @@ namespace BririBex
                     // listed rows this branch therefore always shows the signed-up button.
                     if (match.GetStartLeaveTime() < 0)
                     {
-                        row[4] = this.Prog_CreateDetailsButton(this.btnDetailSpriteNames[0], "进入");
+                        row[4] = this.CreateDetailsButton(this.btnDetailSpriteNames[0], "进入");
                     }
                     else
                     {
-                        row[4] = this.Prog_CreateDetailsButton(this.btnDetailSpriteNames[1], "已报名");
+                        row[4] = this.CreateDetailsButton(this.btnDetailSpriteNames[1], "已报名");
                     }
                 }
                 row[5] = new LabelResource { uiName = "lb_id", val = match.match_id.ToString() };
@@ -510,7 +510,7 @@ namespace BririBex
             this.signUpListTableData.BindData(rows);
         }
 
-        private ButtonResource Prog_CreateDetailsButton(string spriteName, string text)
+        private ButtonResource CreateDetailsButton(string spriteName, string text)
         {
             return new ButtonResource
             {
@@ -521,13 +521,13 @@ namespace BririBex
                 btnSpriteValue = spriteName,
                 btnTextUiName = "Label",
                 btnTextValue = text,
-                callBack = new ButtonResource.VoidDelegate(this.Prog_BtnDetails_CallBack),
+                callBack = new ButtonResource.VoidDelegate(this.BtnDetails_CallBack),
                 active = true
             };
         }
 
         [Hotfix]
-        private void Prog_Time_event(GameObject g, object obj)
+        private void Time_event(GameObject g, object obj)
         {
             int countDown = Convert.ToInt32(RALREVANTextManager.Instance.GetByID("250047"));
             ChampMatchObj match = obj as ChampMatchObj;
@@ -538,27 +538,27 @@ namespace BririBex
             try
             {
                 startTime = Convert.ToDateTime(match.match_start_time);
-                date = this.Prog_ConvertDate(startTime);
+                date = this.ConvertDate(startTime);
             }
             catch (Exception)
             {
             }
-            TopPriceCountDown.Get(g).StartTimer(match, countDown, "[3fbb2f]" + date + "[-]", new TopPriceCountDown.Complete(this.Prog_CountDownCompleteCallBack));
+            TopPriceCountDown.Get(g).StartTimer(match, countDown, "[3fbb2f]" + date + "[-]", new TopPriceCountDown.Complete(this.CountDownCompleteCallBack));
         }
 
         [Hotfix]
-        private void Prog_CountDownCompleteCallBack(int matchid)
+        private void CountDownCompleteCallBack(int matchid)
         {
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             ChampMatchObj match = room.GetMatchObj(matchid);
             if (match.bm_state != 1)
             {
-                this.Prog_ShowSignUpList();
+                this.ShowSignUpList();
             }
         }
 
         [Hotfix]
-        public string Prog_ConvertDate(DateTime dt)
+        public string ConvertDate(DateTime dt)
         {
             // All three branches append the same HH:mm time, for example "今天 20:30". The split
             // keeps a place for each kind of date label returned by the converter.
@@ -579,7 +579,7 @@ namespace BririBex
         }
 
         [Hotfix]
-        public string Prog_ConvertUnits(int number)
+        public string ConvertUnits(int number)
         {
             string str = string.Empty;
             if (number >= 10000)
@@ -594,13 +594,13 @@ namespace BririBex
         }
 
         [Hotfix]
-        private void Prog_BtnDetails_CallBack(GameObject g)
+        private void BtnDetails_CallBack(GameObject g)
         {
             UILabel label = g.transform.Find("Label").GetComponent<UILabel>();
             UILabel idLabel = g.transform.parent.Find("lb_id").GetComponent<UILabel>();
             if (label.text == "进入")
             {
-                this.topPriceMatchMediator.Prog_StartMatch(Convert.ToInt32(idLabel.text));
+                this.topPriceMatchMediator.StartMatch(Convert.ToInt32(idLabel.text));
             }
             else
             {
@@ -610,7 +610,7 @@ namespace BririBex
                 {
                     room.ViewChampMatch(matchid);
                 }
-                ChampMatchObj match = this.Prog_GetChampMatch(matchid);
+                ChampMatchObj match = this.GetChampMatch(matchid);
                 // The advert runs only if the match has a banner setting and more than 60 seconds
                 // remain before it starts.
                 if (match != null && !string.IsNullOrEmpty(match.adbann_setting) && match.GetStartLeaveTime() > 60)
@@ -624,7 +624,7 @@ namespace BririBex
                         this.adTime = Convert.ToInt32(settings[0]);
                         this.adPicType = settings[1];
                         this.adPicVersion = settings[2];
-                        this.Prog_DownDescriptionPic(this.adPicType, idLabel.text, this.adPicVersion);
+                        this.DownDescriptionPic(this.adPicType, idLabel.text, this.adPicVersion);
                         // Input is paused while the advert loads and shows. The countdown
                         // coroutine, or a failed load, restarts it.
                         RALREVANInputMng.instance.Stop();
@@ -632,19 +632,19 @@ namespace BririBex
                 }
                 // This spinner and lock stay until the sign-up reply is handled under the same
                 // key.
-                SSWYUILoading.Instance.Prog_Show("TopPriceMatchMediatorshow sign up");
-                SSWYUIMask.Instance.Prog_Lock("TopPriceMatchMediatorshow sign up", 99);
+                SSWYUILoading.Instance.Show("TopPriceMatchMediatorshow sign up");
+                SSWYUIMask.Instance.Lock("TopPriceMatchMediatorshow sign up", 99);
             }
         }
 
         [Hotfix]
-        private void Prog_BtnRecharge_CallBack(GameObject g)
+        private void BtnRecharge_CallBack(GameObject g)
         {
-            this.topPriceMatchMediator.Prog_ShowRecharge();
+            this.topPriceMatchMediator.ShowRecharge();
         }
 
         [Hotfix]
-        private void Prog_BtnBack_CallBack(GameObject g)
+        private void BtnBack_CallBack(GameObject g)
         {
             if (this.Exit != null)
             {
@@ -655,7 +655,7 @@ namespace BririBex
         }
 
         [Hotfix]
-        private ChampMatchObj Prog_GetChampMatch(int matchid)
+        private ChampMatchObj GetChampMatch(int matchid)
         {
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             if (room != null)
@@ -673,7 +673,7 @@ namespace BririBex
         }
 
         [Hotfix]
-        public void Prog_ShowSignUp(int matchid)
+        public void ShowSignUp(int matchid)
         {
             this.currentMatchId = matchid;
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
@@ -683,10 +683,10 @@ namespace BririBex
                 return;
             }
             // A user_mstate of 7 or above blocks the page. The alert's confirm action returns to
-            // the list through Prog_BtnBackSignUp_CallBack.
+            // the list through BtnBackSignUp_CallBack.
             if ((int) match.user_mstate >= 7)
             {
-                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("250096"), RALREVANTextManager.Instance.GetByID("250092"), RALREVANTextManager.Instance.GetByID("250097"), new Action(this.Prog_AlertMatchLoginFail_CallBack)));
+                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("250096"), RALREVANTextManager.Instance.GetByID("250092"), RALREVANTextManager.Instance.GetByID("250097"), new Action(this.AlertMatchLoginFail_CallBack)));
                 return;
             }
             this.currentMatch = match;
@@ -694,39 +694,39 @@ namespace BririBex
             this.background.SetActive(true);
             this.signUp.SetActive(true);
             GameObject btnBack = this.signUp.transform.Find("background_head/leftTop/Btnback").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnBack, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnBackSignUp_CallBack), false);
+            EffectButtonEvent.SetButtonCallBack(btnBack, false, new ButtonEvent.VoidDelegatePressFinish(this.BtnBackSignUp_CallBack), false);
             UILabel title = this.signUp.transform.Find("background_head/title").GetComponent<UILabel>();
             title.text = match.match_name;
             GameObject btnRecharge = this.signUp.transform.Find("background_head/rightTop/gold/BtnRecharge").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnRecharge, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnRecharge_CallBack), true);
+            EffectButtonEvent.SetButtonCallBack(btnRecharge, false, new ButtonEvent.VoidDelegatePressFinish(this.BtnRecharge_CallBack), true);
             UILabel goldLabel = this.signUp.transform.Find("background_head/rightTop/gold/Label").GetComponent<UILabel>();
             RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             goldLabel.text = controller.MyInfo.MyBean.ToString();
             GameObject btnDescription = this.signUp.transform.Find("background_head/leftTop/BtnDescription").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnDescription, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnDescription_CallBack), true);
+            EffectButtonEvent.SetButtonCallBack(btnDescription, false, new ButtonEvent.VoidDelegatePressFinish(this.BtnDescription_CallBack), true);
             GameObject btnSignUp = this.signUp.transform.Find("right/BtnSignUp").gameObject;
-            // The match object is attached as the button parameter, and Prog_IsCurrentMatch reads
+            // The match object is attached as the button parameter, and IsCurrentMatch reads
             // it back from there.
-            EffectButtonEvent.SetButtonCallBack(btnSignUp, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnSignUp_CallBack), true);
+            EffectButtonEvent.SetButtonCallBack(btnSignUp, true, new ButtonEvent.VoidDelegatePressFinish(this.BtnSignUp_CallBack), true);
             EffectButtonEvent.Get(btnSignUp).parameter = match;
-            // The button label set here is what Prog_BtnSignUp_CallBack compares against. The
+            // The button label set here is what BtnSignUp_CallBack compares against. The
             // label text and the handler's string checks must stay in step.
             if (match.bm_state == 0)
             {
-                this.Prog_SetBtnSignUpState(0);
+                this.SetBtnSignUpState(0);
             }
             else if (match.bm_state == 1)
             {
                 if (match.GetStartLeaveTime() < 0)
                 {
-                    this.Prog_SetBtnSignUpState(2);
+                    this.SetBtnSignUpState(2);
                 }
                 else
                 {
-                    this.Prog_SetBtnSignUpState(1);
+                    this.SetBtnSignUpState(1);
                 }
             }
-            RALREVANInputMng.instance.Add(btnBack, new Action<GameObject>(this.Prog_BtnBackSignUp_CallBack));
+            RALREVANInputMng.instance.Add(btnBack, new Action<GameObject>(this.BtnBackSignUp_CallBack));
             this.signUp.transform.Find("right/MatchTime/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250008");
             this.signUp.transform.Find("right/MatchTimeLength/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250009");
             this.signUp.transform.Find("right/SignUpCount/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("250010");
@@ -738,7 +738,7 @@ namespace BririBex
             try
             {
                 startTime = Convert.ToDateTime(match.match_start_time);
-                date = this.Prog_ConvertDate(startTime);
+                date = this.ConvertDate(startTime);
             }
             catch (Exception)
             {
@@ -749,7 +749,7 @@ namespace BririBex
             this.signUpCount = this.signUp.transform.Find("right/SignUpCount/Label_count").GetComponent<UILabel>();
             this.signUpCount.text = RALREVANTextManager.Instance.GetByID("250103", match.bm_user_count.ToString());
             UILabel signUpFree = this.signUp.transform.Find("right/SignUpFree/Label_free").GetComponent<UILabel>();
-            signUpFree.text = this.Prog_GetSignUpMode(match.bm_type, match.bm_value);
+            signUpFree.text = this.GetSignUpMode(match.bm_type, match.bm_value);
             this.startTimeNode = this.signUp.transform.Find("right/StartTime").gameObject;
             this.startTimeNode.SetActive(true);
             this.signUp.transform.Find("right/StartTime").gameObject.SetActive(true);
@@ -758,8 +758,8 @@ namespace BririBex
             this.startTime.text = RALREVANDateConvert.DateDiff(startLeaveTime);
             // Removing the handler before adding it keeps a single subscription when the page is
             // reopened. A second subscription would run the countdown twice per frame.
-            Main.updateEvent -= new Action(this.Prog_RefreshTime);
-            Main.updateEvent += new Action(this.Prog_RefreshTime);
+            Main.updateEvent -= new Action(this.RefreshTime);
+            Main.updateEvent += new Action(this.RefreshTime);
             List<Match_Award_Item> awardList = match.awarditemList;
             List<DefaultResource[]> rows = new List<DefaultResource[]>();
             for (int i = 0; i < awardList.Count; i++)
@@ -771,14 +771,14 @@ namespace BririBex
                 // Ranks 1 to 3 use a medal icon. Later entries show a text range such as "4~10".
                 if (award.mc_start < 4)
                 {
-                    iconName = this.Prog_GetRankingIconName(award.mc_start);
+                    iconName = this.GetRankingIconName(award.mc_start);
                 }
                 else
                 {
                     ranking = award.mc_start + "~" + award.mc_end;
                 }
                 row[0] = new LabelResource { uiName = "lb_ranking", val = ranking, active = ranking != string.Empty };
-                row[1] = new LabelResource { uiName = "lb_reward", val = this.Prog_GetAwardDescription(award.aw_type, award.aw_value, award.aw_desc), active = true };
+                row[1] = new LabelResource { uiName = "lb_reward", val = this.GetAwardDescription(award.aw_type, award.aw_value, award.aw_desc), active = true };
                 row[2] = new SpriteResource { uiName = "icon", val = iconName, active = iconName != string.Empty };
                 // Alternate rows, starting with the first, get lines and a background to give a
                 // striped table.
@@ -796,31 +796,31 @@ namespace BririBex
         }
 
         [Hotfix]
-        private void Prog_AlertMatchLoginFail_CallBack()
+        private void AlertMatchLoginFail_CallBack()
         {
-            this.Prog_BtnBackSignUp_CallBack(null);
+            this.BtnBackSignUp_CallBack(null);
         }
 
         [Hotfix]
-        public void Prog_UpdateMatchList()
+        public void UpdateMatchList()
         {
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             room.UpdateChampMatchList();
-            SSWYUILoading.Instance.Prog_Show("toppricematch");
-            SSWYUIMask.Instance.Prog_Lock("toppricematch", 99);
+            SSWYUILoading.Instance.Show("toppricematch");
+            SSWYUIMask.Instance.Lock("toppricematch", 99);
         }
 
         [Hotfix]
-        public void Prog_BtnBackSignUp_CallBack(GameObject g)
+        public void BtnBackSignUp_CallBack(GameObject g)
         {
             if (this._view != null && this._view.activeSelf)
             {
-                this.Prog_UpdateMatchList();
+                this.UpdateMatchList();
             }
         }
 
         [Hotfix]
-        private void Prog_BtnSignUp_CallBack(GameObject g)
+        private void BtnSignUp_CallBack(GameObject g)
         {
             UILabel label = g.transform.Find("Label").GetComponent<UILabel>();
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
@@ -834,55 +834,55 @@ namespace BririBex
                     // types sign up directly with a null code.
                     if (match.bm_type == 1)
                     {
-                        this.Prog_ShowInputMatchTickets();
+                        this.ShowInputMatchTickets();
                     }
                     else
                     {
-                        this.Prog_SignUp(null);
+                        this.SignUp(null);
                     }
                 }
                 else if (signUpLeaveTime > 0)
                 {
-                    this.Prog_AlertNotSignUpTime();
+                    this.AlertNotSignUpTime();
                 }
                 else
                 {
-                    GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("250024"), RALREVANTextManager.Instance.GetByID("250088"), new Action(this.Prog_AlertSignUpLate_CallBack)));
+                    GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("250024"), RALREVANTextManager.Instance.GetByID("250088"), new Action(this.AlertSignUpLate_CallBack)));
                 }
             }
             else if (label.text == "退赛")
             {
                 // In the withdraw confirmation, the left button withdraws and the right button
                 // does nothing.
-                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("250109"), RALREVANTextManager.Instance.GetByID("250110"), RALREVANTextManager.Instance.GetByID("250112"), RALREVANTextManager.Instance.GetByID("250111"), new Action(this.Prog_ClickRight), new Action(this.Prog_ClickLept), BtnColor.red, BtnColor.green, false));
+                GameFacade.Instance.SendNotification("AlertMediatorshow message", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("250109"), RALREVANTextManager.Instance.GetByID("250110"), RALREVANTextManager.Instance.GetByID("250112"), RALREVANTextManager.Instance.GetByID("250111"), new Action(this.ClickRight), new Action(this.ClickLept), BtnColor.red, BtnColor.green, false));
             }
             else if (label.text == "进入")
             {
-                this.topPriceMatchMediator.Prog_StartMatch(this.currentMatchId);
+                this.topPriceMatchMediator.StartMatch(this.currentMatchId);
             }
         }
 
         [Hotfix]
-        private void Prog_ClickLept()
+        private void ClickLept()
         {
-            this.Prog_Retire(this.currentMatchId);
+            this.Retire(this.currentMatchId);
         }
 
         [Hotfix]
-        private void Prog_ClickRight()
+        private void ClickRight()
         {
         }
 
         [Hotfix]
-        public void Prog_SignUp(string tickets)
+        public void SignUp(string tickets)
         {
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             room.ClickMatchSignUp(this.currentMatchId, tickets);
-            this.topPriceMatchMediator.Prog_SignUpLock();
+            this.topPriceMatchMediator.SignUpLock();
         }
 
         [Hotfix]
-        public void Prog_Retire(int matchid)
+        public void Retire(int matchid)
         {
             if (this.RetrieCallBack != null)
             {
@@ -891,7 +891,7 @@ namespace BririBex
         }
 
         [Hotfix]
-        public void Prog_ShowRecharge(int matchid)
+        public void ShowRecharge(int matchid)
         {
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             ChampMatchObj match = room.GetMatchObj(this.currentMatchId);
@@ -904,7 +904,7 @@ namespace BririBex
         }
 
         [Hotfix]
-        public void Prog_SetBtnSignUpState(int state)
+        public void SetBtnSignUpState(int state)
         {
             UISprite sprite = this.signUp.transform.Find("right/BtnSignUp").GetComponent<UISprite>();
             UILabel label = this.signUp.transform.Find("right/BtnSignUp/Label").GetComponent<UILabel>();
@@ -929,32 +929,32 @@ namespace BririBex
         }
 
         [Hotfix]
-        public void Prog_AlertNotSignUpTime()
+        public void AlertNotSignUpTime()
         {
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             ChampMatchObj match = room.GetMatchObj(this.currentMatchId);
-            GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("250023", this.Prog_MinuteToHour(match.GetStartSignUpTime())), RALREVANTextManager.Instance.GetByID("250088"), new Action(this.Prog_AlertConfirm_CallBack)));
+            GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("250023", this.MinuteToHour(match.GetStartSignUpTime())), RALREVANTextManager.Instance.GetByID("250088"), new Action(this.AlertConfirm_CallBack)));
         }
 
         [Hotfix]
-        private void Prog_AlertConfirm_CallBack()
+        private void AlertConfirm_CallBack()
         {
         }
 
         [Hotfix]
-        public void Prog_AlertSignUpLate_CallBack()
+        public void AlertSignUpLate_CallBack()
         {
-            this.Prog_BtnBackSignUp_CallBack(null);
+            this.BtnBackSignUp_CallBack(null);
         }
 
         [Hotfix]
-        private void Prog_BtnDescription_CallBack(GameObject g)
+        private void BtnDescription_CallBack(GameObject g)
         {
-            this.topPriceMatchMediator.Prog_ShowMatchDescription(this.currentMatchId.ToString());
+            this.topPriceMatchMediator.ShowMatchDescription(this.currentMatchId.ToString());
         }
 
         [Hotfix]
-        private string Prog_StringToColor(string str)
+        private string StringToColor(string str)
         {
             StringBuilder builder = new StringBuilder();
             builder.Append("[3a9a2c]");
@@ -964,26 +964,26 @@ namespace BririBex
         }
 
         [Hotfix]
-        public void Prog_ShowDescription(string msg)
+        public void ShowDescription(string msg)
         {
             string[] parts = msg.Split(new char[] { ',' });
             this.details.SetActive(true);
             GameObject btnClose = this.details.transform.Find("BtnClose").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnClose, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnCloseDescription_CallBack), false);
+            EffectButtonEvent.SetButtonCallBack(btnClose, false, new ButtonEvent.VoidDelegatePressFinish(this.BtnCloseDescription_CallBack), false);
             UILabel message = this.details.transform.Find("Lb_message").GetComponent<UILabel>();
-            RALREVANInputMng.instance.Add(btnClose, new Action<GameObject>(this.Prog_BtnCloseDescription_CallBack));
+            RALREVANInputMng.instance.Add(btnClose, new Action<GameObject>(this.BtnCloseDescription_CallBack));
             message.gameObject.SetActive(true);
             message.text = parts[1];
         }
 
         [Hotfix]
-        private void Prog_BtnCloseDescription_CallBack(GameObject g)
+        private void BtnCloseDescription_CallBack(GameObject g)
         {
             this.details.SetActive(false);
         }
 
         [Hotfix]
-        public void Prog_ShowInputMatchTickets()
+        public void ShowInputMatchTickets()
         {
             this.inputMatchTickets.SetActive(true);
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
@@ -1003,16 +1003,16 @@ namespace BririBex
             }
             this.inputMatchTickets.transform.Find("lb_errorTip").gameObject.SetActive(false);
             GameObject btnClose = this.inputMatchTickets.transform.Find("BtnClose").gameObject;
-            RALREVANInputMng.instance.Add(btnClose, new Action<GameObject>(this.Prog_HideInputTickets));
-            EffectButtonEvent.SetButtonCallBack(btnClose, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_HideInputTickets), true);
+            RALREVANInputMng.instance.Add(btnClose, new Action<GameObject>(this.HideInputTickets));
+            EffectButtonEvent.SetButtonCallBack(btnClose, false, new ButtonEvent.VoidDelegatePressFinish(this.HideInputTickets), true);
             GameObject btnSubmit = this.inputMatchTickets.transform.Find("BtnSubmit").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnSubmit, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_BtnSubmit_CallBack), true);
-            UIEventListener.Get(this.uiInputTickets.gameObject).onSelect = new UIEventListener.BoolDelegate(this.Prog_InputTicketsSelect);
+            EffectButtonEvent.SetButtonCallBack(btnSubmit, true, new ButtonEvent.VoidDelegatePressFinish(this.BtnSubmit_CallBack), true);
+            UIEventListener.Get(this.uiInputTickets.gameObject).onSelect = new UIEventListener.BoolDelegate(this.InputTicketsSelect);
             this.uiInputTickets.value = string.Empty;
         }
 
         [Hotfix]
-        private void Prog_BtnSubmit_CallBack(GameObject g)
+        private void BtnSubmit_CallBack(GameObject g)
         {
             GameObject errorTip = this.inputMatchTickets.transform.Find("lb_errorTip").gameObject;
             UILabel errorLabel = errorTip.GetComponent<UILabel>();
@@ -1024,11 +1024,11 @@ namespace BririBex
                 errorLabel.text = RALREVANTextManager.Instance.GetByID("250017");
                 return;
             }
-            this.Prog_SignUp(this.uiInputTickets.value.Trim());
+            this.SignUp(this.uiInputTickets.value.Trim());
         }
 
         [Hotfix]
-        public void Prog_ShowInputTicketsError(string msg)
+        public void ShowInputTicketsError(string msg)
         {
             this.inputMatchTickets.SetActive(true);
             UILabel errorLabel = this.inputMatchTickets.transform.Find("lb_errorTip").GetComponent<UILabel>();

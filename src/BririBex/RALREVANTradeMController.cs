@@ -39,14 +39,14 @@ namespace BririBex
 			base.OnRegister();
 		}
 
-		public override void Prog_Init()
+		public override void Init()
 		{
 			ViewComponent = new RALREVANTradeVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Trade));
-			ViewComponent.loadFinish += Prog_LoadFinish;
+			ViewComponent.loadFinish += LoadFinish;
 			ViewComponent.function += Function;
 			ViewComponent.change += Change;
-			ViewComponent.Prog_Show();
-			base.Prog_Init();
+			ViewComponent.Show();
+			base.Init();
 		}
 
 		/// <summary>
@@ -55,7 +55,7 @@ namespace BririBex
 		/// </summary>
 		public override void OnRemove()
 		{
-			ViewComponent.loadFinish -= Prog_LoadFinish;
+			ViewComponent.loadFinish -= LoadFinish;
 			ViewComponent.function -= Function;
 			ViewComponent.change -= Change;
 			base.OnRemove();
@@ -90,24 +90,24 @@ namespace BririBex
 			if (waiting)
 			{
 				if (notification.Name.Equals(SHOW) || notification.Name.Equals(LOAD))
-					Prog_Init();
-				Prog_Enqueue(notification);
+					Init();
+				Enqueue(notification);
 				return;
 			}
 
 			switch (notification.Name)
 			{
 				case LOAD:
-					ViewComponent.Prog_Show(true);
+					ViewComponent.Show(true);
 					break;
 				case SHOW:
-					ViewComponent.Prog_Show(true);
+					ViewComponent.Show(true);
 					break;
 				case DESTROY:
 					Exit();
 					break;
 				case HIDE:
-					ViewComponent.Prog_Hide();
+					ViewComponent.Hide();
 					break;
 				default:
 					break;
@@ -124,7 +124,7 @@ namespace BririBex
 		{
 			if (ViewComponent != null)
 			{
-				ViewComponent.Prog_Destroy();
+				ViewComponent.Destroy();
 				ViewComponent = null;
 			}
 		}

@@ -38,7 +38,7 @@ namespace BririBex
 			grid = _view.transform.Find("List/gird");
 			string url = RALREVANTextManager.Instance.GetByID("350064");
 			defaultTexture = advertTexture.GetComponent<UITexture>().mainTexture;
-			RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(advertTexture,url, ElteNo.CBase.MoneyExGoods_State.pic_version, LoadTextureCallBack);
+			RALREVANLoadWebTexture.Instance.LoadTexture2D(advertTexture,url, ElteNo.CBase.MoneyExGoods_State.pic_version, LoadTextureCallBack);
 			EffectButtonEvent.SetButtonCallBack(btnClose, false, Function);
 
 			// With no end time configured the countdown is computed against now, so it shows a
@@ -98,7 +98,7 @@ namespace BririBex
 				icon = trans.Find("ItemIcon").gameObject;
 				cost = trans.Find("cost").GetComponent<UILabel>();
 				cost.text = SSWYUnitConvert.TransformTextUnit(Convert.ToInt32(info.price));
-				RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(icon, info.pic, info.picVersion, null);
+				RALREVANLoadWebTexture.Instance.LoadTexture2D(icon, info.pic, info.picVersion, null);
 				btn = trans.Find("Btn_change").gameObject;
 				EffectButtonEvent.SetButtonCallBack(btn, false, ToChange);
 				EffectButtonEvent.Get(btn).parameter = info;

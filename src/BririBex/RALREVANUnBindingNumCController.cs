@@ -24,15 +24,15 @@ namespace BririBex
             list.Add(info.Key);
             list.Add(info.Value);
             SupportConnect.SendToSupportServer(DataCommand.GETPHONEVCODE, list, CallBack);
-            SSWYUIMask.Instance.Prog_Lock("unbinding num", 99);
-            SSWYUILoading.Instance.Prog_Show("unbinding num");
+            SSWYUIMask.Instance.Lock("unbinding num", 99);
+            SSWYUILoading.Instance.Show("unbinding num");
         }
 
 
         private void CallBack(char ch, string str)
         {
-            SSWYUIMask.Instance.Prog_UnLock("unbinding num");
-            SSWYUILoading.Instance.Prog_Hide("unbinding num");
+            SSWYUIMask.Instance.UnLock("unbinding num");
+            SSWYUILoading.Instance.Hide("unbinding num");
             if (ch.Equals('1'))
             {
                 // On success the reply is comma-separated and the player's new phone value is

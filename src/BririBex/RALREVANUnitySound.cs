@@ -44,7 +44,7 @@ namespace BririBex
         /// Reuses the first effect source that is not playing. A new source is created only when
         /// all existing ones are busy, so several effects can overlap.
         /// </summary>
-        public static void Prog_AudioPlaySound(AudioClip ac, bool isloop)
+        public static void AudioPlaySound(AudioClip ac, bool isloop)
         {
             int index = 0;
             for (int i = 0; i < _audiolist.Count; i++)
@@ -77,7 +77,7 @@ namespace BririBex
                 go.GetComponent<AudioSource>().loop = isloop;
                 go.GetComponent<AudioSource>().Play();
                 // The key equals the old Count, which keeps the keys contiguous. The volume comes
-                // from the shared effect volume at play time, so later Prog_SetSoundVal(float)
+                // from the shared effect volume at play time, so later SetSoundVal(float)
                 // calls do not change sounds already playing.
                 _audiolist.Add(_audiolist.Count, go.GetComponent<AudioSource>());
             }
@@ -92,7 +92,7 @@ namespace BririBex
         /// Background music uses the AudioSource on "GameWorld" itself. The clip is swapped even
         /// while it is playing, and Play is called only when the source is idle.
         /// </summary>
-        public static void Prog_AudioPlayBkSound(AudioClip ac, bool isloop = true)
+        public static void AudioPlayBkSound(AudioClip ac, bool isloop = true)
         {
             GameObject.Find("GameWorld").GetComponent<AudioSource>().volume = bkvolume;
             GameObject.Find("GameWorld").GetComponent<AudioSource>().loop = isloop;
@@ -103,7 +103,7 @@ namespace BririBex
             }
         }
 
-        public static void Prog_AudioStopBkSound()
+        public static void AudioStopBkSound()
         {
             // Stops only when a clip has been assigned.
             if (GameObject.Find("GameWorld").GetComponent<AudioSource>().clip != null)
@@ -112,25 +112,25 @@ namespace BririBex
             }
         }
 
-        public static AudioSource Prog_GetBKAudioSource()
+        public static AudioSource GetBKAudioSource()
         {
             AudioSource audios;
             audios = GameObject.Find("GameWorld").GetComponent<AudioSource>();
             return audios;
         }
 
-        public static bool Prog_BkSoundIsPlay()
+        public static bool BkSoundIsPlay()
         {
-            return Prog_GetBKAudioSource().isPlaying;
+            return GetBKAudioSource().isPlaying;
         }
 
         /// <summary>
         /// True only when the current background clip's name equals id and it is playing. A null
         /// source or clip gives false.
         /// </summary>
-        public static bool Prog_BkSoundIsPlayByid(string id)
+        public static bool BkSoundIsPlayByid(string id)
         {
-            AudioSource source = Prog_GetBKAudioSource();
+            AudioSource source = GetBKAudioSource();
             if (source != null && source.clip != null && source.clip.name == id && source.isPlaying)
             {
                 return true;
@@ -138,7 +138,7 @@ namespace BririBex
             return false;
         }
 
-        public static void Prog_AudioPauseBkSound()
+        public static void AudioPauseBkSound()
         {
             if (GameObject.Find("GameWorld").GetComponent<AudioSource>().clip != null)
             {
@@ -150,27 +150,27 @@ namespace BririBex
         /// Acts on the first effect source whose clip is ac. Clearing the clip afterwards stops
         /// later lookups by ac from finding this source again.
         /// </summary>
-        public static void Prog_AudioPlayStop(AudioClip ac)
+        public static void AudioPlayStop(AudioClip ac)
         {
-            if (Prog_GetAudioSource(ac) != null)
+            if (GetAudioSource(ac) != null)
             {
-                Prog_GetAudioSource(ac).Stop();
-                Prog_GetAudioSource(ac).clip = null;
+                GetAudioSource(ac).Stop();
+                GetAudioSource(ac).clip = null;
             }
         }
 
-        public static void Prog_AudioPlayPause(AudioClip ac)
+        public static void AudioPlayPause(AudioClip ac)
         {
-            if (Prog_GetAudioSource(ac) != null)
+            if (GetAudioSource(ac) != null)
             {
-                if (Prog_GetAudioSource(ac).isPlaying)
+                if (GetAudioSource(ac).isPlaying)
                 {
-                    Prog_GetAudioSource(ac).Pause();
+                    GetAudioSource(ac).Pause();
                 }
             }
         }
 
-        bool Prog_GetCurrAudioSource(AudioSource audios)
+        bool GetCurrAudioSource(AudioSource audios)
         {
                 return audios.isPlaying;
         }
@@ -183,14 +183,14 @@ namespace BririBex
         /// Loaded from Resources path "load/open_door". The clip made on the first line is replaced
         /// by the Resources result.
         /// </summary>
-        static AudioClip Prog_GetLoadPageSound()
+        static AudioClip GetLoadPageSound()
         {
             AudioClip loadaudio = new AudioClip();
             loadaudio = (AudioClip)Resources.Load("load/open_door");
             return loadaudio;
         }
 
-        public static void Prog_AudioPlaytLoadPageSound(bool isloop = false)
+        public static void AudioPlaytLoadPageSound(bool isloop = false)
         {
 
         }
@@ -206,14 +206,14 @@ namespace BririBex
         /// <summary>
         /// 设置声音大小
         /// </summary>
-        public static void Prog_SetSoundVal(float val)
+        public static void SetSoundVal(float val)
         {
             efvolume = val;
         }
         /// <summary>
         /// Unlike the effect volume, this is applied to the background source at once.
         /// </summary>
-        public static void Prog_SetBKSoundVal(float val)
+        public static void SetBKSoundVal(float val)
         {
             bkvolume = val;
             GameObject.Find("GameWorld").GetComponent<AudioSource>().volume = bkvolume;
@@ -225,7 +225,7 @@ namespace BririBex
         /// <summary>
         /// 设置震动
         /// </summary>
-        public static void Prog_Vibrate()
+        public static void Vibrate()
         {
             if (_isVibrate)
             {
@@ -259,7 +259,7 @@ namespace BririBex
         /// <summary>
         /// 设置单个声音
         /// </summary>
-        public static void Prog_SetSoundVal(int index, float val)
+        public static void SetSoundVal(int index, float val)
         {
             // Clamped to 0..1, e.g. 1.4 becomes 1. The index must be an existing key, or the
             // dictionary lookup throws.
@@ -270,7 +270,7 @@ namespace BririBex
         /// <summary>
         /// Returns the first source whose clip matches ac, or null when none does.
         /// </summary>
-        public static AudioSource Prog_GetAudioSource(AudioClip ac)
+        public static AudioSource GetAudioSource(AudioClip ac)
         {
             foreach (KeyValuePair<int, AudioSource> kv in _audiolist)
             {

@@ -24,33 +24,33 @@ namespace BririBex
             _textDownloader = RALREVANDownloadManager.instance.DownLoadAndCache<TextAsset>(RALREVANDownloadManager.Pipe.P0, sId, sPath, nVersion);
         }
 
-        public void Prog_Load()
+        public void Load()
         {
             if (_bIsZip)
-                Prog_LoadZip();
+                LoadZip();
             else
-                Prog_LoadText();
+                LoadText();
         }
 
         #region PRIVATE
 
-        private void Prog_LoadText()
+        private void LoadText()
         {
             _content = new List<string>(_textDownloader.Get().text.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
         }
 
-        private bool Prog_LoadZip()
+        private bool LoadZip()
         {
             return true;
         }
         #endregion
 
-        public List<String> Prog_GetContent()
+        public List<String> GetContent()
         {
             return _content;
         }
 
-        public bool Prog_GetCheckSum(ulong uCheckSum)
+        public bool GetCheckSum(ulong uCheckSum)
         {
             return true;
         }

@@ -53,7 +53,7 @@ namespace BririBex {
             _size = size;
         }
 
-        protected override void Prog_Init()
+        protected override void Init()
 		{
 			_downloader = RALREVANDownloadManager.instance.NewDownload (
                           RALREVANDownloadManager.Pipe.P0,
@@ -63,12 +63,12 @@ namespace BririBex {
                    );
 		}
 
-		protected override void Prog_ReInit()
+		protected override void ReInit()
 		{
 
 		}
 
-		protected override void Prog_PostProcess()
+		protected override void PostProcess()
 		{
             _downloader.Unload(true);
             if (_finish != null)
@@ -89,7 +89,7 @@ namespace BririBex {
         {
         }
 
-        protected override void Prog_Init()
+        protected override void Init()
         {
             _downloader = RALREVANDownloadManager.instance.NewLeveUpdatelDownload(
                           RALREVANDownloadManager.Pipe.scene,

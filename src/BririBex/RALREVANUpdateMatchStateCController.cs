@@ -54,7 +54,7 @@ namespace BririBex
             RALREVANPlayerPController curPlayerProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             TordaTia.RALREVANGamePController curGameProxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
             // Assumes a game is running; CurGame is not null-checked.
-            curGameProxy.CurGame.Prog_MatchStateChange();
+            curGameProxy.CurGame.MatchStateChange();
             if (user_mstate == UserChMatch_State.Not_Start)
             {
                 this.SendNotification("ChampionshipMediatorshow wait", true);

@@ -42,8 +42,8 @@ namespace BririBex
         {
             ElteNo.GameHall.XDataMessage.StartLoginGameHall(logindata);
             // Lock priority 99 and a matching key must be used when the login lock is released.
-            SSWYUIMask.Instance.Prog_Lock("elteno login", 99);//登录中界面锁定
-            SSWYUILoading.Instance.Prog_Show("elteno login");//显示登录中界面加载时候的进度条
+            SSWYUIMask.Instance.Lock("elteno login", 99);//登录中界面锁定
+            SSWYUILoading.Instance.Show("elteno login");//显示登录中界面加载时候的进度条
             Main.instance.isServerOn = true;
         }
     }

@@ -40,35 +40,35 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             // The view is rebuilt each time this runs, and its events are rewired to this
-            // instance. Prog_Show is called only after the handlers are attached, so a load that
-            // finishes at once still reaches Prog_LoadFinish.
+            // instance. Show is called only after the handlers are attached, so a load that
+            // finishes at once still reaches LoadFinish.
             ViewComponent = new RALREVANUserInfoVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.UserInfo));
-            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.loadFinish += LoadFinish;
             ViewComponent.function += Function;
-            ViewComponent.backcenter += Prog_BackCenter;
-            ViewComponent.exitcenter += Prog_ExitCenter;
-            ViewComponent.Prog_Show();
-            base.Prog_Init();
+            ViewComponent.backcenter += BackCenter;
+            ViewComponent.exitcenter += ExitCenter;
+            ViewComponent.Show();
+            base.Init();
         }
 
         public override void OnRemove()
         {
             // Only loadFinish and function are detached here.
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             ViewComponent.function -= Function;
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             // Raised before the base handling so subscribers hear about the load before the base
             // class acts on it.
             if (this.loadFinish != null)
                 this.loadFinish();
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         private void Function(string name)
@@ -76,19 +76,19 @@ namespace BririBex
             switch (name)
             {
                 case "btn_changename":
-                    Prog_OpenChangeName();
+                    OpenChangeName();
                     break;
                 case "btn_binding_idcard":
                     SendNotification("open id verification");
                     break;
                 case "btn_unbundling_phone":
                     SendNotification("BindingNumMediatorshow unbinding");
-                    // Detaching before attaching keeps Prog_BindingResult subscribed exactly once,
+                    // Detaching before attaching keeps BindingResult subscribed exactly once,
                     // however many times the button is pressed. The binding mediator is expected
                     // to be registered already, because the result is used without a null check.
                     RALREVANBindingNumMController unbind = GameFacade.Instance.RetrieveMediator("BindingNumMediator") as RALREVANBindingNumMController;
-                    unbind.finish -= Prog_BindingResult;
-                    unbind.finish += Prog_BindingResult;
+                    unbind.finish -= BindingResult;
+                    unbind.finish += BindingResult;
                     break;
                 case "btn_changepwd":
                     SendNotification("open change password");
@@ -99,8 +99,8 @@ namespace BririBex
                 case "btn_bindling_phone":
                     SendNotification("BindingNumMediatorshow binding");
                     RALREVANBindingNumMController bind = GameFacade.Instance.RetrieveMediator("BindingNumMediator") as RALREVANBindingNumMController;
-                    bind.finish -= Prog_BindingResult;
-                    bind.finish += Prog_BindingResult;
+                    bind.finish -= BindingResult;
+                    bind.finish += BindingResult;
                     break;
                 case "btn_changeHead":
                     // The avatar picker is opened through the proxy's InitData, not through a
@@ -147,40 +147,40 @@ namespace BririBex
 
         public override void HandleNotification(PureMVC.Interfaces.INotification notification)
         {
-            // While a load is pending, SHOW starts Prog_Init. The notification itself is still
+            // While a load is pending, SHOW starts Init. The notification itself is still
             // queued rather than handled now.
             if (waiting)
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
 
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
 
             switch (notification.Name)
             {
                 case LOAD:
-                    Prog_Init();
+                    Init();
                     break;
                 case SHOW:
-                    // Prog_Show is called before the null check, so SHOW needs a live view.
-                    ViewComponent.Prog_Show();
+                    // Show is called before the null check, so SHOW needs a live view.
+                    ViewComponent.Show();
                     if (ViewComponent != null)
                     {
                         // The body is required to be non-null. A body whose text is "1" makes the
-                        // exit button return to the lobby settings page (see Prog_ExitCenter).
+                        // exit button return to the lobby settings page (see ExitCenter).
                         fromname = notification.Body.ToString();
                         proxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-                        ViewComponent.Prog_ShowUI(proxy.MyInfo);
+                        ViewComponent.ShowUI(proxy.MyInfo);
                     }
                     break;
                 case CLOSE:
                     break;
                 case HIDE:
-                    Prog_Exit();
+                    Exit();
                     break;
                 case UPDATE_ROLE_INFO:
                     if (ViewComponent == null)
@@ -190,19 +190,19 @@ namespace BririBex
                         return;
                     }
                     proxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-                    ViewComponent.Prog_UpdateInfo(proxy.MyInfo);
+                    ViewComponent.UpdateInfo(proxy.MyInfo);
                     break;
                 case DESTROY:
                     if (ViewComponent != null)
                     {
                         // The unlock key is NAME ("UserInfoMediator"), which is the same key the
                         // view locks with in Prog_InitView.
-                        SSWYUIMask.Instance.Prog_UnLock(RALREVANUserInfoMController.NAME);
+                        SSWYUIMask.Instance.UnLock(RALREVANUserInfoMController.NAME);
                         RALREVANBindingNumMController bind = GameFacade.Instance.RetrieveMediator("BindingNumMediator") as RALREVANBindingNumMController;
                         // Detaching here stops a late binding result from touching a destroyed
                         // view.
-                        bind.finish -= Prog_BindingResult;
-                        ViewComponent.Prog_Destroy();
+                        bind.finish -= BindingResult;
+                        ViewComponent.Destroy();
                         // Clearing the field makes the later null checks skip work once the panel
                         // is gone.
                         ViewComponent = null;
@@ -217,19 +217,19 @@ namespace BririBex
         /// The profile is redrawn only when binding succeeds and the panel is still open. A failure
         /// leaves the current display as it is.
         /// </summary>
-        private void Prog_BindingResult(bool success)
+        private void BindingResult(bool success)
         {
             if (success)
             {
                 if (ViewComponent != null)
                 {
                     proxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-                    ViewComponent.Prog_ShowUI(proxy.MyInfo);
+                    ViewComponent.ShowUI(proxy.MyInfo);
                 }
             }
         }
 
-        private void Prog_ExitCenter()
+        private void ExitCenter()
         {
             // "1" comes from the SHOW body. In that case the lobby settings page is requested
             // before the panel is destroyed.
@@ -244,23 +244,23 @@ namespace BririBex
             }
         }
 
-        private void Prog_Exit()
+        private void Exit()
         {
             // Unlike DESTROY, this path neither unlocks the UI mask nor detaches the binding
             // handler.
-            ViewComponent.Prog_Destroy();
+            ViewComponent.Destroy();
             ViewComponent = null;
         }
 
-        private void Prog_OpenChangeName()
+        private void OpenChangeName()
         {
             SendNotification("open change name");
         }
 
-        private void Prog_BackCenter()
+        private void BackCenter()
         {
             // The panel is destroyed first, then the lobby settings page is opened (the reverse of
-            // Prog_ExitCenter's order).
+            // ExitCenter's order).
             SendNotification(DESTROY);
             SendNotification("CommonLobbyMediatoropen set");
         }

@@ -34,28 +34,28 @@ namespace BririBex
             _panel.GetComponent<UIPanel>().depth = 10;
             EffectButtonEvent.Get(_panel.Find("btn_changename").gameObject).SetTarget(_panel.Find("btn_changename").gameObject);
             // The callback fires when the press tween finishes, not at press time.
-            EffectButtonEvent.Get(_panel.Find("btn_changename").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.Find("btn_changename").gameObject).SetPlayTweenFinishCallBackWithObj(ButtonClick);
 
             EffectButtonEvent.Get(_panel.Find("btn_binding_idcard").gameObject).SetTarget(_panel.Find("btn_binding_idcard").gameObject);
-            EffectButtonEvent.Get(_panel.Find("btn_binding_idcard").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.Find("btn_binding_idcard").gameObject).SetPlayTweenFinishCallBackWithObj(ButtonClick);
 
             EffectButtonEvent.Get(_panel.Find("btn_changepwd").gameObject).SetTarget(_panel.Find("btn_changepwd").gameObject);
-            EffectButtonEvent.Get(_panel.Find("btn_changepwd").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.Find("btn_changepwd").gameObject).SetPlayTweenFinishCallBackWithObj(ButtonClick);
 
             EffectButtonEvent.Get(_panel.Find("btn_bindling_phone").gameObject).SetTarget(_panel.Find("btn_bindling_phone").gameObject);
-            EffectButtonEvent.Get(_panel.Find("btn_bindling_phone").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.Find("btn_bindling_phone").gameObject).SetPlayTweenFinishCallBackWithObj(ButtonClick);
 
             EffectButtonEvent.Get(_panel.FindChild("btn_unbundling_phone").gameObject).SetTarget(_panel.FindChild("btn_unbundling_phone").gameObject);
-            EffectButtonEvent.Get(_panel.FindChild("btn_unbundling_phone").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.FindChild("btn_unbundling_phone").gameObject).SetPlayTweenFinishCallBackWithObj(ButtonClick);
 
             EffectButtonEvent.Get(_panel.Find("bg_photo").gameObject).SetTarget(_panel.Find("bg_photo").gameObject);
-            EffectButtonEvent.Get(_panel.Find("bg_photo").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.Find("bg_photo").gameObject).SetPlayTweenFinishCallBackWithObj(ButtonClick);
 
             EffectButtonEvent.Get(_panel.Find("btn_changeHead").gameObject).SetTarget(_panel.Find("btn_changeHead").gameObject);
-            EffectButtonEvent.Get(_panel.Find("btn_changeHead").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.Find("btn_changeHead").gameObject).SetPlayTweenFinishCallBackWithObj(ButtonClick);
 
             EffectButtonEvent.Get(_panel.Find("btnExit").gameObject).SetTarget(_panel.Find("btnExit").gameObject);
-            EffectButtonEvent.Get(_panel.Find("btnExit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ButtonClick);
+            EffectButtonEvent.Get(_panel.Find("btnExit").gameObject).SetPlayTweenFinishCallBackWithObj(ButtonClick);
             // btnExit plays no press sound.
             EffectButtonEvent.Get(_panel.Find("btnExit").gameObject).IsPressTruePlaySound = false;
 
@@ -67,7 +67,7 @@ namespace BririBex
             // up "012" and sets sprite "2" and "vip_bg2".
             if (playerInfo.HeadID.Length < 9 && playerInfo.HeadID.Length != 0)
             {
-                bg.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID("0" + playerInfo.HeadID);
+                bg.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID("0" + playerInfo.HeadID);
                 bg.GetComponent<UISprite>().spriteName = playerInfo.HeadID.Substring(playerInfo.HeadID.Length - 1, 1);
                 _panel.Find("VIPlevel/VIPbg").GetComponent<UISprite>().spriteName = "vip_bg" + playerInfo.HeadID.Substring(playerInfo.HeadID.Length - 1, 1);
             }
@@ -80,12 +80,12 @@ namespace BririBex
                 _panel.Find("VIPlevel").gameObject.SetActive(is_local == "1");
             }
 
-            // Registers btnExit with the input manager so it goes through Prog_ExitCenter (the
+            // Registers btnExit with the input manager so it goes through ExitCenter (the
             // exitcenter event).
-            RALREVANInputMng.instance.Add(_panel.Find("btnExit").gameObject, Prog_ExitCenter);
+            RALREVANInputMng.instance.Add(_panel.Find("btnExit").gameObject, ExitCenter);
             // The lock key must equal the mediator's NAME, because DESTROY unlocks by that key.
-            SSWYUIMask.Instance.Prog_Lock("UserInfoMediator", 9);
-            EffectButtonEvent.SetButtonCallBack(_panel.Find("btn_changeAccount").gameObject, false, Prog_ButtonClick, true);
+            SSWYUIMask.Instance.Lock("UserInfoMediator", 9);
+            EffectButtonEvent.SetButtonCallBack(_panel.Find("btn_changeAccount").gameObject, false, ButtonClick, true);
             _panel.Find("btn_changeAccount").gameObject.SetActive(true);
 
             _panel.Find("Label_playerid").GetComponent<UILabel>().text = playerInfo.UserID;
@@ -94,14 +94,14 @@ namespace BririBex
 
         }
 
-        private void Prog_SendWxAuthorizationCall()
+        private void SendWxAuthorizationCall()
         {
             GameFacade.Instance.SendNotification("openwechatauth", "refreshWxInfo");
             // After requesting authorization, the code simulates a btnExit press, which the
             // mediator handles as DESTROY.
-            Prog_ButtonClick(_panel.Find("btnExit").gameObject);
+            ButtonClick(_panel.Find("btnExit").gameObject);
         }
-        private void Prog_tongbu(GameObject go)
+        private void tongbu(GameObject go)
         {
             // WX and HUAWEI are the only platforms that act. Any other platform does nothing.
             if (ElteNo.CBase.FriendTable.cur_chat_platform == (int)ENUM_ShareBtnType.WX)
@@ -114,7 +114,7 @@ namespace BririBex
                                                   , new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008")
                                                                     , RALREVANTextManager.Instance.GetByID("280000")
                                                                     , RALREVANTextManager.Instance.GetByID("130012")
-                                                                    , new System.Action(Prog_SendWxAuthorizationCall)
+                                                                    , new System.Action(SendWxAuthorizationCall)
                                                                     , true)
                                                   );
                 }
@@ -130,27 +130,27 @@ namespace BririBex
             }
             else if (ElteNo.CBase.FriendTable.cur_chat_platform == (int)ENUM_ShareBtnType.HUAWEI)
             {
-                PureSingleton<RALREVANSdkMgr>.Instance.DealSdkButtonClick(Sdk.SG, UniProg_SendSgAuthorizationCall);
+                PureSingleton<RALREVANSdkMgr>.Instance.DealSdkButtonClick(Sdk.SG, SendSgAuthorizationCall);
             }
         }
 
-        private void UniProg_SendSgAuthorizationCall()
+        private void SendSgAuthorizationCall()
         {
             PureSingleton<RALREVANSdkMgr>.Instance.GetSgSdkAuth("refreshWxInfo");
-            // Closes the panel the same way as Prog_SendWxAuthorizationCall.
-            Prog_ButtonClick(_panel.Find("btnExit").gameObject);
+            // Closes the panel the same way as SendWxAuthorizationCall.
+            ButtonClick(_panel.Find("btnExit").gameObject);
         }
 
-        public void Prog_ShowUI(RALREVANPlayer info)
+        public void ShowUI(RALREVANPlayer info)
         {
-            Prog_UpdateInfo(info);
+            UpdateInfo(info);
         }
 
         /// <summary>
         /// Redraws every field from info. It can be called repeatedly, for example after a binding
         /// result or UPDATE_ROLE_INFO.
         /// </summary>
-        public void Prog_UpdateInfo(RALREVANPlayer info)
+        public void UpdateInfo(RALREVANPlayer info)
         {
             UILabel Name = _panel.Find("Label_name").GetComponent<UILabel>();
             // The [490500] prefix is an NGUI colour tag that sets the nickname colour.
@@ -160,7 +160,7 @@ namespace BririBex
             UILabel Lv = _panel.Find("Label_lv").GetComponent<UILabel>();
             Lv.text = info.Level.ToString();
             UILabel PhoneNum = _panel.Find("Label_phone").GetComponent<UILabel>();
-            string phone = Prog_DealPhoneNum(info.Phone);
+            string phone = DealPhoneNum(info.Phone);
             // An unbound phone first gets text 200020. The bindinfo block then adds text 200108
             // below it.
             PhoneNum.text = (info.IsBindingPhone) ? phone : RALREVANTextManager.Instance.GetByID("200020");
@@ -196,7 +196,7 @@ namespace BririBex
             // fails at the Substring below.
             if (info.HeadID.Length < 9 && info.HeadID != "0")
             {
-                bg.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID("0" + info.HeadID);
+                bg.transform.Find("photo").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID("0" + info.HeadID);
                 _panel.Find("VIPlevel/VIPbg").GetComponent<UISprite>().spriteName = "vip_bg" + info.HeadID.Substring(info.HeadID.Length - 1, 1);
             }
             if (info.HeadID == "0")
@@ -207,12 +207,12 @@ namespace BririBex
             }
             bg.GetComponent<UISprite>().spriteName = info.HeadID.Substring(info.HeadID.Length - 1, 1);
 
-            var myVipGrade = roomProxy.Prog_GetMyVipGrade;
+            var myVipGrade = roomProxy.GetMyVipGrade;
             // The badge texture always comes from the room proxy, whatever the head ID is.
-            _panel.transform.Find("VIPlevel").GetComponent<UITexture>().mainTexture = roomProxy.Prog_GetVipIcon(); ;
+            _panel.transform.Find("VIPlevel").GetComponent<UITexture>().mainTexture = roomProxy.GetVipIcon(); ;
         }
 
-        public void Prog_BackCenter(GameObject go)
+        public void BackCenter(GameObject go)
         {
             if (this.backcenter != null)
                 this.backcenter();
@@ -222,7 +222,7 @@ namespace BririBex
         /// Masks positions 3 to 8. For example, "13812345678" becomes "138******78". Strings of 3
         /// or fewer characters pass through unchanged. Null, empty or "-" give an empty string.
         /// </summary>
-        private string Prog_DealPhoneNum(string msg)
+        private string DealPhoneNum(string msg)
         {
             if (!string.IsNullOrEmpty(msg))
             {
@@ -247,7 +247,7 @@ namespace BririBex
             return string.Empty;
         }
 
-        private void Prog_ButtonClick(GameObject go)
+        private void ButtonClick(GameObject go)
         {
             // The object's name is the command key, so renaming a button in the prefab changes
             // which case in the mediator handles it.
@@ -255,7 +255,7 @@ namespace BririBex
                 this.function(go.name);
         }
 
-        public void Prog_ExitCenter(GameObject go)
+        public void ExitCenter(GameObject go)
         {
             if (this.exitcenter != null)
                 this.exitcenter();

@@ -22,7 +22,7 @@ namespace BririBex
 			RALREVANGamePController game = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
 			if (game.CurGame != null)
 			{
-				game.CurGame.Prog_OnUserReady(uid, readyvalue);
+				game.CurGame.OnUserReady(uid, readyvalue);
 				if (uid == 0 && readyvalue == 1)
 				{
 					base.SendNotification("AlertMediatorhide ready tip");

@@ -51,16 +51,16 @@ namespace BririBex
         /// <summary>
         /// 初始化视图
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANUserRecallVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.UserRecall));
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.RequestRecallList += Prog_RequestRecallList;
-            ViewComponent.RequestGetAward += Prog_RequestGetAward;
-            ViewComponent.Exit += Prog_Exit;
-            ViewComponent.Prog_Show();
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.RequestRecallList += RequestRecallList;
+            ViewComponent.RequestGetAward += RequestGetAward;
+            ViewComponent.Exit += Exit;
+            ViewComponent.Show();
 
-            base.Prog_Init();
+            base.Init();
         }
 
         public override void OnRegister()
@@ -70,10 +70,10 @@ namespace BririBex
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.RequestGetAward -= Prog_RequestGetAward;
-            ViewComponent.RequestRecallList -= Prog_RequestRecallList;
-            ViewComponent.Exit -= Prog_Exit;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.RequestGetAward -= RequestGetAward;
+            ViewComponent.RequestRecallList -= RequestRecallList;
+            ViewComponent.Exit -= Exit;
             base.OnRemove();
         }
 
@@ -120,9 +120,9 @@ namespace BririBex
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
             }
             else
             {
@@ -131,7 +131,7 @@ namespace BririBex
                     case LOAD:
                         Debug.Log("load");
                         // LOAD after the view exists only re-shows it and does not rebuild it.
-                        ViewComponent.Prog_Show(false);
+                        ViewComponent.Show(false);
                         break;
                     case SHOW:
                         ViewComponent.ShowUI();
@@ -139,21 +139,21 @@ namespace BririBex
                     case HIDE:
                         break;
                     case SHOWUSERRECALL:
-                        ViewComponent.Prog_ShowUserRecall();
+                        ViewComponent.ShowUserRecall();
                         break;
                     case SHOWRECALLLIST:
                         // The body is the raw recall list string. The view parses it and ignores
                         // an empty string or "-".
-                        ViewComponent.Prog_ShowRecallList(notification.Body.ToString());
+                        ViewComponent.ShowRecallList(notification.Body.ToString());
                         break;
                     case DESTROY:
-                        Prog_Exit();
+                        Exit();
                         break;
                     case GETAWARDSUCCESS:
                         // The body is "kind,amount". Kind "1" means coins and any other value
                         // means crabs, so "1,500" plays a 500-coin effect. The claimed tier is
                         // marked in the view before the effect is sent.
-                        ViewComponent.Prog_UpdataAward();
+                        ViewComponent.UpdataAward();
                         string[] awards = notification.Body.ToString().Split(',');
 
                         AwardKinds kind = AwardKinds.crab;
@@ -168,7 +168,7 @@ namespace BririBex
                         SendNotification("update role info");
                         break;
                     case CLOSEUSERRECALLWINDOW:
-                        Prog_Exit();
+                        Exit();
                         break;
                     default: break;
                 }
@@ -179,20 +179,20 @@ namespace BririBex
         /// The null check makes exit idempotent. DESTROY, CLOSEUSERRECALLWINDOW and the view's Exit
         /// event can all land here.
         /// </summary>
-        private void Prog_Exit()
+        private void Exit()
         {
             if (ViewComponent != null)
             {
                 // The view's masks are unlocked before it is destroyed. Clearing the reference
                 // afterwards is what lets the DESTROY guard work.
-                Prog_CloseUserRecall();
-                ViewComponent.Prog_Destroy();
+                CloseUserRecall();
+                ViewComponent.Destroy();
                 ViewComponent = null;
             }
         }
 
 
-        private void Prog_RequestRecallList()
+        private void RequestRecallList()
         {
             RALREVANUserRecallPController proxy = Facade.RetrieveProxy("UserRecallProxy") as RALREVANUserRecallPController;
             proxy.RequestUserRecallList();
@@ -201,15 +201,15 @@ namespace BririBex
         /// <summary>
         /// val is the 1-based tier number built by the view.
         /// </summary>
-        private void Prog_RequestGetAward(string val)
+        private void RequestGetAward(string val)
         {
             RALREVANUserRecallPController proxy = Facade.RetrieveProxy("UserRecallProxy") as RALREVANUserRecallPController;
             proxy.RequestGetAward(val);
         }
 
-        private void Prog_CloseUserRecall()
+        private void CloseUserRecall()
         {
-            ViewComponent.Prog_Close();
+            ViewComponent.Close();
         }
     }
 }

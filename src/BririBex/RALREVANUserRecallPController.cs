@@ -41,9 +41,9 @@ namespace BririBex
         /// </summary>
         public void RequestShowUserRecall()
         {
-            SSWYUILoading.Instance.Prog_Show(LockKey);
+            SSWYUILoading.Instance.Show(LockKey);
 
-            SSWYUIMask.Instance.Prog_Lock(LockKey, 99);
+            SSWYUIMask.Instance.Lock(LockKey, 99);
 
             List<string> contentList = new List<string>();
             // "0" is the USER_BACK_STATUS request type from the list above.
@@ -70,9 +70,9 @@ namespace BririBex
         private void ResponseUserRecall(char result, string msg)
         {
             // Lock is released before branching so both failure and success free the UI.
-            SSWYUILoading.Instance.Prog_Hide(LockKey);
+            SSWYUILoading.Instance.Hide(LockKey);
 
-            SSWYUIMask.Instance.Prog_UnLock(LockKey);
+            SSWYUIMask.Instance.UnLock(LockKey);
 
             if (result == '0')
             {
@@ -116,9 +116,9 @@ namespace BririBex
         /// </summary>
         public void RequestUserRecallList()
         {
-            SSWYUILoading.Instance.Prog_Show(recallListLockKey, 109);
+            SSWYUILoading.Instance.Show(recallListLockKey, 109);
 
-            SSWYUIMask.Instance.Prog_Lock(recallListLockKey, 108);
+            SSWYUIMask.Instance.Lock(recallListLockKey, 108);
 
             List<string> contentList = new List<string>();
             // "5" is the USER_BACK_RANK request type.
@@ -129,9 +129,9 @@ namespace BririBex
 
         private void ResponseUserRecallList(char result, string msg)
         {
-            SSWYUILoading.Instance.Prog_Hide(recallListLockKey);
+            SSWYUILoading.Instance.Hide(recallListLockKey);
 
-            SSWYUIMask.Instance.Prog_UnLock(recallListLockKey);
+            SSWYUIMask.Instance.UnLock(recallListLockKey);
 
             if (result == '0')
             {
@@ -155,9 +155,9 @@ namespace BririBex
         /// </summary>
         public void RequestGetAward(string awardVal)
         {
-            SSWYUILoading.Instance.Prog_Show(getAwardKey, 109);
+            SSWYUILoading.Instance.Show(getAwardKey, 109);
 
-            SSWYUIMask.Instance.Prog_Lock(getAwardKey, 108);
+            SSWYUIMask.Instance.Lock(getAwardKey, 108);
 
             List<string> contentList = new List<string>();
             // The caller supplies the request type itself as awardVal, so it must be one of the
@@ -175,9 +175,9 @@ namespace BririBex
         /// <param name="msg"></param>
         private void ResponseGetAward(char result, string msg)
         {
-            SSWYUILoading.Instance.Prog_Hide(getAwardKey);
+            SSWYUILoading.Instance.Hide(getAwardKey);
 
-            SSWYUIMask.Instance.Prog_UnLock(getAwardKey);
+            SSWYUIMask.Instance.UnLock(getAwardKey);
 
             if (result == '0')
             {
@@ -195,9 +195,9 @@ namespace BririBex
         /// <param name="username">介绍人姓名</param>
         public void RequestGetAwardOldUserBack(string username)
         {
-            SSWYUILoading.Instance.Prog_Show(getAwardOldUserBackKey, 122);
+            SSWYUILoading.Instance.Show(getAwardOldUserBackKey, 122);
 
-            SSWYUIMask.Instance.Prog_Lock(getAwardOldUserBackKey, 121);
+            SSWYUIMask.Instance.Lock(getAwardOldUserBackKey, 121);
 
             List<string> contentList = new List<string>();
             // "6" is USER_BACK_GET_AWARD, sent with the referrer's name as the second entry.
@@ -215,9 +215,9 @@ namespace BririBex
         /// <param name="msg"></param>
         private void ResponseGetAwardOldUserBack(char result, string msg)
         {
-            SSWYUILoading.Instance.Prog_Hide(getAwardOldUserBackKey);
+            SSWYUILoading.Instance.Hide(getAwardOldUserBackKey);
 
-            SSWYUIMask.Instance.Prog_UnLock(getAwardOldUserBackKey);
+            SSWYUIMask.Instance.UnLock(getAwardOldUserBackKey);
 
             if (result == '0')
             {

@@ -14,7 +14,7 @@ namespace BririBex
     public class RALREVANUserRecallVController : RALREVANViewBase
     {
         /// <summary>
-        /// Mask lock keys. Each Prog_Lock must be paired with a Prog_UnLock on the same key, or the
+        /// Mask lock keys. Each Lock must be paired with a UnLock on the same key, or the
         /// mask stays up after the window closes.
         /// </summary>
         private string LockKey = "UserRecall";
@@ -106,15 +106,15 @@ namespace BririBex
 
 
             Transform copyBtnTransform = _view.transform.Find("Award_windows/RecallMethod/left/Button_copy");
-            EffectButtonEvent.SetButtonCallBack(copyBtnTransform.gameObject, true, Prog_CopyCallBack, true);
+            EffectButtonEvent.SetButtonCallBack(copyBtnTransform.gameObject, true, CopyCallBack, true);
 
             title = userRecallObject.transform.Find("Label_title").GetComponent<UILabel>();
             titleSprites[0] = userRecallObject.transform.Find("background/bg_top").gameObject;
             titleSprites[1] = userRecallObject.transform.Find("background/bg_top_gold").gameObject;
 
-            EffectButtonEvent.SetButtonCallBack(btnClose.gameObject, false, Prog_CloseUserRecall, false);
+            EffectButtonEvent.SetButtonCallBack(btnClose.gameObject, false, CloseUserRecall, false);
 
-            UIEventListener.Get(userRecallObject.transform.Find("Label").gameObject).onClick = Prog_MyRecall_CallBack;
+            UIEventListener.Get(userRecallObject.transform.Find("Label").gameObject).onClick = MyRecall_CallBack;
 
             // Children are looked up by name "0", "1" and so on. Every child must be named with
             // its own index, or Find returns null and initialisation fails.
@@ -129,7 +129,7 @@ namespace BririBex
                 award.receiveBtn = itemTransform.Find("Button").gameObject;
                 award.receiveGreyBtn = itemTransform.Find("Button_grey").gameObject;
                 award.icon = itemTransform.Find("Sprite_icon").GetComponent<UISprite>();
-                EffectButtonEvent.SetButtonCallBack(award.receiveBtn, true, Prog_GetAward, true);
+                EffectButtonEvent.SetButtonCallBack(award.receiveBtn, true, GetAward, true);
                 awards[i] = award;
             }
             processSprites = new UISprite[sliderTransform.childCount];
@@ -140,7 +140,7 @@ namespace BririBex
             }
 
 
-            // Four tier labels are assumed. Label_0 is never written by Prog_InitAward.
+            // Four tier labels are assumed. Label_0 is never written by InitAward.
             personCountLabels = new UILabel[4];
             personCountLabels[0] = userRecallObject.transform.Find("process/slider/Label_0").GetComponent<UILabel>();
             personCountLabels[1] = userRecallObject.transform.Find("process/slider/Label_1").GetComponent<UILabel>();
@@ -150,7 +150,7 @@ namespace BririBex
 
             recallList = _view.transform.Find("RecallResult").gameObject;
             Transform recallListButtonTransform = recallList.transform.Find("Button");
-            EffectButtonEvent.SetButtonCallBack(recallListButtonTransform.gameObject, false, Prog_CloseRecallList, false);
+            EffectButtonEvent.SetButtonCallBack(recallListButtonTransform.gameObject, false, CloseRecallList, false);
 
             Transform tableTransform = recallList.transform.Find("table/list/ChildPanel/Table");
             uiTable = tableTransform.GetComponent<UIGrid>();
@@ -158,8 +158,8 @@ namespace BririBex
             uiTableData = new UITableData(uiTable, element, uiTable.transform);
 
             // The main window mask is locked as soon as the view is built and is released in
-            // Prog_Close or Prog_CloseUserRecall.
-            SSWYUIMask.Instance.Prog_Lock(LockKey, 19);
+            // Close or CloseUserRecall.
+            SSWYUIMask.Instance.Lock(LockKey, 19);
         }
 
         public void ShowUI()
@@ -167,7 +167,7 @@ namespace BririBex
             _view.SetActive(true);
         }
 
-        private void Prog_ShareWeiXinCallBack(GameObject g)
+        private void ShareWeiXinCallBack(GameObject g)
         {
             string userId = ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserId();
             string userName = ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserName();
@@ -178,11 +178,11 @@ namespace BririBex
             string title = RALREVANTextManager.Instance.GetByID("130091");
             string reason = RALREVANTextManager.Instance.GetByID("130092");
 
-            Texture2D logo = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_07");
+            Texture2D logo = (Texture2D)RALREVANShareIconResManager.Instance.GetCurTextureByName("share_07");
             GameFacade.Instance.SendNotification("opensharecodetofriend", new RALREVANShareWxData(title, url, reason, logo.EncodeToJPG()));
         }
 
-        private void Prog_SharePyqCallBack(GameObject g)
+        private void SharePyqCallBack(GameObject g)
         {
             string desStr = RALREVANTextManager.Instance.GetByID("130093");
             string title = RALREVANTextManager.Instance.GetByID("130092");
@@ -191,16 +191,16 @@ namespace BririBex
             string userName = ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserName();
             string url = RALREVANAssetsManager.Instance.SvrConfig[100100016u].url + "?c=Recall&a=index&userid=" + userId + "&username=" + WWW.EscapeURL(userName);
 
-            Texture2D logo = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_07");
+            Texture2D logo = (Texture2D)RALREVANShareIconResManager.Instance.GetCurTextureByName("share_07");
             GameFacade.Instance.SendNotification("opensharecodetocircle", new RALREVANShareWxData(desStr, url, title, logo.EncodeToJPG()));
         }
 
-        private void Prog_CopyCallBack(GameObject g)
+        private void CopyCallBack(GameObject g)
         {
-            Prog_CopyText();
+            CopyText();
         }
 
-        private void Prog_CopyText()
+        private void CopyText()
         {
             // The copy goes through Unity's TextEditor clipboard: the content is set, the editor
             // is focused, then Copy is called.
@@ -211,7 +211,7 @@ namespace BririBex
         }
 
 
-        private void Prog_GetAward(GameObject g)
+        private void GetAward(GameObject g)
         {
 
             if (g == null)
@@ -222,7 +222,7 @@ namespace BririBex
             // names set up in Prog_InitView.
             int index = Convert.ToInt32(g.transform.parent.name);
 
-            // The index is remembered so Prog_UpdataAward can mark this tier when the server
+            // The index is remembered so UpdataAward can mark this tier when the server
             // confirms. Clicking another tier first would overwrite it.
             selectGetAwardIndex = index;
             if (RequestGetAward != null)
@@ -233,7 +233,7 @@ namespace BririBex
         }
 
 
-        public void Prog_UpdataAward()
+        public void UpdataAward()
         {
             // Only the active button is hidden. The grey button is already hidden for a tier that
             // could be claimed.
@@ -243,7 +243,7 @@ namespace BririBex
         /// <summary>
         /// 显示玩家召回界面
         /// </summary>
-        public void Prog_ShowUserRecall()
+        public void ShowUserRecall()
         {
             userRecallObject.SetActive(true);
 
@@ -269,12 +269,12 @@ namespace BririBex
 
             // Registers the close button with the input manager, which lets it be triggered by
             // keys as well as clicks.
-            RALREVANInputMng.instance.Add(btnClose.gameObject, Prog_CloseUserRecall);
-            Prog_InitAward();
-            Prog_InitProcess();
+            RALREVANInputMng.instance.Add(btnClose.gameObject, CloseUserRecall);
+            InitAward();
+            InitProcess();
         }
 
-        private void Prog_InitAward()
+        private void InitAward()
         {
             int type = UserReCall.award_type;
 
@@ -349,7 +349,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_InitProcess()
+        private void InitProcess()
         {
             int num = UserReCall.recall_ucount;
             // Segment 0 is skipped, so the i == 0 branch never runs. Segment i is lit when i - 1 <
@@ -378,7 +378,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_MyRecall_CallBack(GameObject g)
+        private void MyRecall_CallBack(GameObject g)
         {
 
             if (RequestRecallList != null)
@@ -387,7 +387,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_ShowRecallList(string msg)
+        public void ShowRecallList(string msg)
         {
             // An empty string or "-" means no recalled players, so no list is opened and no mask
             // is locked.
@@ -398,10 +398,10 @@ namespace BririBex
 
             GameObject buttonObject = recallList.transform.Find("Button").gameObject;
 
-            RALREVANInputMng.instance.Add(buttonObject, Prog_CloseRecallList);
+            RALREVANInputMng.instance.Add(buttonObject, CloseRecallList);
 
             // The list has its own mask key, so closing the list leaves the main window locked.
-            SSWYUIMask.Instance.Prog_Lock(recallListLockKey, 23);
+            SSWYUIMask.Instance.Lock(recallListLockKey, 23);
             recallList.SetActive(true);
 
             // Entries are separated by ';'. Within an entry the fields are split on a full-width
@@ -424,9 +424,9 @@ namespace BririBex
         /// Closing from the window's button. It raises Exit, which lets the mediator destroy the
         /// view.
         /// </summary>
-        public void Prog_CloseUserRecall(GameObject g)
+        public void CloseUserRecall(GameObject g)
         {
-            SSWYUIMask.Instance.Prog_UnLock(LockKey);
+            SSWYUIMask.Instance.UnLock(LockKey);
             userRecallObject.SetActive(false);
             recallList.SetActive(false);
             if (Exit != null)
@@ -434,9 +434,9 @@ namespace BririBex
                 Exit();
             }
         }
-        public void Prog_CloseRecallList(GameObject g)
+        public void CloseRecallList(GameObject g)
         {
-            SSWYUIMask.Instance.Prog_UnLock(recallListLockKey);
+            SSWYUIMask.Instance.UnLock(recallListLockKey);
             recallList.SetActive(false);
         }
 
@@ -444,13 +444,13 @@ namespace BririBex
         /// Releases both masks without raising Exit, because the mediator calls this during its own
         /// teardown.
         /// </summary>
-        public void Prog_Close()
+        public void Close()
         {
-            SSWYUIMask.Instance.Prog_UnLock(LockKey);
+            SSWYUIMask.Instance.UnLock(LockKey);
             userRecallObject.SetActive(false);
             recallList.SetActive(false);
 
-            SSWYUIMask.Instance.Prog_UnLock(recallListLockKey);
+            SSWYUIMask.Instance.UnLock(recallListLockKey);
             recallList.SetActive(false);
         }
         #endregion

@@ -43,17 +43,17 @@ public class RALREVANViewBase : LuaViewBase
 		_version = asset.Version;
 		_name = asset.Name;
     }
-	public virtual void Prog_Show()
+	public virtual void Show()
 	{
-		Prog_Show( true );
+		Show( true );
 	}
-	public virtual void Prog_Show( bool enable )
+	public virtual void Show( bool enable )
 	{
 		if (_view == null) {
 			_enable = enable;
 			_valid = true;
 			isDestory = false;
-            // No view yet: remember the requested state and start the download; Prog_PostProcess
+            // No view yet: remember the requested state and start the download; PostProcess
             // runs when it is done.
             _nguiDownloader = RALREVANDownloadManager.instance.NewNguiDownload(RALREVANDownloadManager.Pipe.P0, _name, _url, _version, ThreadPriority.Normal, null);
             _downloader = _nguiDownloader;
@@ -62,16 +62,16 @@ public class RALREVANViewBase : LuaViewBase
 			_view.SetActive (enable);
 			// Already loaded: toggle visibility and raise loadFinish again so listeners still hear
 			// about it.
-			Prog_ReInit ();
+			ReInit ();
 		}
 	}
 
-    protected override void Prog_PostProcess()
+    protected override void PostProcess()
 	{
         if ( isDestory )
         {
             isDestory = false;
-			Prog_Destroy();
+			Destroy();
         }
 		else
 		{
@@ -95,11 +95,11 @@ public class RALREVANViewBase : LuaViewBase
 				}
 			}
 	}
-	protected override void Prog_Init()
+	protected override void Init()
 	{
 
 	}
-	protected override void Prog_ReInit()
+	protected override void ReInit()
 	{
 		if( loadFinish != null )
 		{
@@ -108,7 +108,7 @@ public class RALREVANViewBase : LuaViewBase
 	}
 	protected virtual void Prog_InitView()
 	{
-        // Requires a finished download; _nguiDownloader must be set by Prog_Show first.
+        // Requires a finished download; _nguiDownloader must be set by Show first.
         _view = _nguiDownloader.Get();
         Main.instance.ResetUIRoot(_view);
 
@@ -118,11 +118,11 @@ public class RALREVANViewBase : LuaViewBase
 		// Applies a hide or destroy that was asked for before the view existed.
 		if(_enable == false)
 		{
-			Prog_Hide();
+			Hide();
 		}
 		if(_valid == false)
 		{
-			Prog_Destroy();
+			Destroy();
 		}
         else
         {
@@ -134,7 +134,7 @@ public class RALREVANViewBase : LuaViewBase
 	{
         return 0;
 	}
-	public virtual void Prog_Hide()
+	public virtual void Hide()
 	{
 		if( _view != null )
 		{
@@ -145,10 +145,10 @@ public class RALREVANViewBase : LuaViewBase
 			_enable = false;
 		}
 	}
-	public virtual void Prog_Destroy()
+	public virtual void Destroy()
 	{
         // The view's script says goodbye first, while its objects still stand.
-        Destroy();
+        base.Destroy();
         if (_view != null)
         {
             UnityEngine.Object.DestroyImmediate(_view, true);
@@ -162,7 +162,7 @@ public class RALREVANViewBase : LuaViewBase
         if (_nguiDownloader != null)
         {
             // A finished download can be unloaded at once; an unfinished one is flagged so
-            // Prog_PostProcess destroys the result on arrival.
+            // PostProcess destroys the result on arrival.
             if (_nguiDownloader.IsDone())
             {
                 isDestory = false;

@@ -40,10 +40,10 @@ public class RALREVANViewLocalBase
 	/// <summary>
 	/// Moves the view onto layer 5 and gives labels without a font the game's default fonts.
 	/// </summary>
-	private void Prog_ResetFont(  GameObject view )
+	private void ResetFont(  GameObject view )
 	{
 		view.layer = 5;
-		Prog_SetLayer( view.transform );
+		SetLayer( view.transform );
 
 		UILabel[] labels = view.GetComponentsInChildren< UILabel >( true );
 		foreach( UILabel label in labels )
@@ -94,17 +94,17 @@ public class RALREVANViewLocalBase
 	/// <summary>
 	/// Recursive, so every descendant ends on layer 5, not only direct children.
 	/// </summary>
-	private void Prog_SetLayer( Transform root )
+	private void SetLayer( Transform root )
 	{
         foreach (Transform child in root)
         {
             child.gameObject.layer = 5;
-            Prog_SetLayer(child);
+            SetLayer(child);
         }
     }
-	public virtual void Prog_Show()
+	public virtual void Show()
 	{
-		Prog_Show( true );
+		Show( true );
 	}
 	public UnityEngine.Transform Root
 	{
@@ -114,28 +114,28 @@ public class RALREVANViewLocalBase
 			return _view.transform;
 		}
 	}
-	public virtual void Prog_Show( bool enable )
+	public virtual void Show( bool enable )
 	{
 		if (_view == null)
 		{
 			_enable = enable;
 			_valid = true;
-			// Null if no object with this name exists; Prog_PostProcess then fails on the null
+			// Null if no object with this name exists; PostProcess then fails on the null
 			// view.
 			_view = GameObject.Find(_name);
-			Prog_PostProcess();
+			PostProcess();
 		}
 		else
 		{
             _view.SetActive(enable);
-			Prog_ReInit ();
+			ReInit ();
 		}
 	}
-	protected void Prog_PostProcess()
+	protected void PostProcess()
 	{
 		// Shader and font fixes run before Prog_InitView so overrides see the finished view.
 		Main.instance.ResetShader( _view );
-		Prog_ResetFont( _view );
+		ResetFont( _view );
 
 		UnityEngine.Debug.Log( "InitView---------start--------"+_view.name );
 		Prog_InitView();
@@ -148,7 +148,7 @@ public class RALREVANViewLocalBase
 			loadFinish();
 		}
 	}
-	protected void Prog_ReInit()
+	protected void ReInit()
 	{
 		if( loadFinish != null )
 		{
@@ -174,11 +174,11 @@ public class RALREVANViewLocalBase
 		_view.transform.parent = Main.instance.transform;
 		if(_enable == false)
 		{
-			Prog_Hide();
+			Hide();
 		}
 		if(_valid == false)
 		{
-			Prog_Destroy();
+			Destroy();
 		}
         else
         {
@@ -188,7 +188,7 @@ public class RALREVANViewLocalBase
 	/// <summary>
 	/// Returns 0 in every case.
 	/// </summary>
-	public float Prog_ResetView( float offset )
+	public float ResetView( float offset )
 	{
 		if( _view != null )
 		{
@@ -196,7 +196,7 @@ public class RALREVANViewLocalBase
 		}
         return 0;
 	}
-	public virtual void Prog_Hide()
+	public virtual void Hide()
 	{
 		if( _view != null )
 		{
@@ -207,7 +207,7 @@ public class RALREVANViewLocalBase
 			_enable = false;
 		}
 	}
-	public virtual void Prog_Destroy()
+	public virtual void Destroy()
 	{
         // Without a view, only marks it invalid so a later Prog_InitView destroys it.
         if (_view != null)

@@ -30,24 +30,24 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Creates the view and hooks up its events before Prog_Show, so a load that finishes
-        /// during Prog_Show still reaches Prog_LoadFinish.
+        /// Creates the view and hooks up its events before Show, so a load that finishes
+        /// during Show still reaches LoadFinish.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new RALREVANVipVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.RANK));
-            ViewComponent.buttonEvent += Prog_ButtonEvent;
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.Prog_Show();
-            base.Prog_Init();
+            ViewComponent.buttonEvent += ButtonEvent;
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.Show();
+            base.Init();
         }
 
         public override void OnRemove()
         {
             // Unsubscribes from the view. If DESTROY or a button has already run Exit,
             // ViewComponent is null here.
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.buttonEvent -= Prog_ButtonEvent;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.buttonEvent -= ButtonEvent;
             base.OnRemove();
         }
 
@@ -79,9 +79,9 @@ namespace BririBex
             {
                 if (notification.Name.Equals(SHOW))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
 
@@ -90,7 +90,7 @@ namespace BririBex
                 case SHOW:
                     // Holds the mask under this mediator's NAME. Exit releases it under the same
                     // key, so the lock and unlock strings must stay equal.
-                    SSWYUIMask.Instance.Prog_Lock(NAME, 14);
+                    SSWYUIMask.Instance.Lock(NAME, 14);
                     ViewComponent.ShowUI();
                     break;
                 case DESTROY:
@@ -103,10 +103,10 @@ namespace BririBex
         {
             if (ViewComponent != null)
             {
-                ViewComponent.Prog_Destroy();
+                ViewComponent.Destroy();
                 ViewComponent = null;
             }
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
+            SSWYUIMask.Instance.UnLock(NAME);
             // Tells the lobby to refresh its tier display after this screen closes.
             SendNotification("LobbyMediatorshow vip grade");
         }
@@ -115,7 +115,7 @@ namespace BririBex
         /// 按钮监听
         /// </summary>
         /// <param name="name">按钮名称</param>
-        public void Prog_ButtonEvent(string name)
+        public void ButtonEvent(string name)
         {
             switch (name)
             {

@@ -39,15 +39,15 @@ namespace BririBex
             uigride = gridObj.GetComponent<UIGrid>();
             uiscrollView = _view.transform.Find("ScrollView").GetComponent<UIScrollView>();
             uiscrollbar = _view.transform.Find("Scroll Bar").GetComponent<UIScrollBar>();
-            EffectButtonEvent.SetButtonCallBack(_view.transform.Find("btn_close").gameObject, false, Prog_ButtonClick, false);
-            RALREVANInputMng.instance.Add(_view.transform.Find("btn_close").gameObject, Prog_ButtonClick);
+            EffectButtonEvent.SetButtonCallBack(_view.transform.Find("btn_close").gameObject, false, ButtonClick, false);
+            RALREVANInputMng.instance.Add(_view.transform.Find("btn_close").gameObject, ButtonClick);
             vipInfoObj = _view.transform.Find("VIPinfo").gameObject;
             uitextureCurr = _view.transform.Find("VIPinfo/VIP_current").GetComponent<UITexture>();
             uitextureNext = _view.transform.Find("VIPinfo/VIP_next").GetComponent<UITexture>();
             uislider = _view.transform.Find("VIPinfo/Progress Bar").GetComponent<UISlider>();
             uilabelInfo = _view.transform.Find("VIPinfo/Lab_TipTable").GetComponent<UILabel>();
             btnChongzhi = _view.transform.Find("btn_chongzhi").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnChongzhi, true, Prog_ButtonClick, false);
+            EffectButtonEvent.SetButtonCallBack(btnChongzhi, true, ButtonClick, false);
         }
 
         public void ShowUI()
@@ -55,20 +55,20 @@ namespace BririBex
             _view.SetActive(true);
             // Tier 7 is treated as the top tier. Every lower tier shows a progress bar toward
             // grade + 1.
-            if (roomProxy.Prog_GetMyVipGrade != 7)
+            if (roomProxy.GetMyVipGrade != 7)
             {
-                uilabelInfo.text = RALREVANTextManager.Instance.GetByID("180013", roomProxy.Prog_GetMyVipGrade.ToString(), (roomProxy.Prog_GetMyVipGrade + 1).ToString(), roomProxy.Prog_GetNextVipNeedMoney.ToString());
-                uitextureCurr.mainTexture = roomProxy.Prog_GetVipIcon();
-                uitextureNext.mainTexture = roomProxy.Prog_GetVipIcon(roomProxy.Prog_GetMyVipGrade + 1);
+                uilabelInfo.text = RALREVANTextManager.Instance.GetByID("180013", roomProxy.GetMyVipGrade.ToString(), (roomProxy.GetMyVipGrade + 1).ToString(), roomProxy.GetNextVipNeedMoney.ToString());
+                uitextureCurr.mainTexture = roomProxy.GetVipIcon();
+                uitextureNext.mainTexture = roomProxy.GetVipIcon(roomProxy.GetMyVipGrade + 1);
                 vipInfoObj.SetActive(true);
                 // Text entry 180015 is a ';'-separated list indexed by tier, and field [1] of each
                 // entry is the amount that tier needs for the next one. The list needs at least
                 // grade + 1 entries. A total of 0 makes the slider value NaN.
                 var allvipinfo = RALREVANTextManager.Instance.GetByID("180015").Split(';');
-                int total = Convert.ToInt32(allvipinfo[roomProxy.Prog_GetMyVipGrade].Split(',')[1]);
+                int total = Convert.ToInt32(allvipinfo[roomProxy.GetMyVipGrade].Split(',')[1]);
                 // Amount already paid toward the next tier. For example, a total of 1000 with 250
                 // still needed gives 750, so the slider is at 0.75.
-                int index = total - roomProxy.Prog_GetNextVipNeedMoney;
+                int index = total - roomProxy.GetNextVipNeedMoney;
                 uislider.value = index * 1f / total;
 
             }
@@ -78,8 +78,8 @@ namespace BririBex
                 vipInfoObj.SetActive(true);
                 // At the top tier, the "current" slot shows the previous tier's icon and the
                 // "next" slot shows the player's own tier, with the bar full.
-                uitextureCurr.mainTexture = roomProxy.Prog_GetVipIcon(roomProxy.Prog_GetMyVipGrade - 1);
-                uitextureNext.mainTexture = roomProxy.Prog_GetVipIcon();
+                uitextureCurr.mainTexture = roomProxy.GetVipIcon(roomProxy.GetMyVipGrade - 1);
+                uitextureNext.mainTexture = roomProxy.GetVipIcon();
                 uislider.value = 1f;
             }
             // The array has eight slots, but only indices 0 to 6 are filled. Each call adds seven
@@ -88,9 +88,9 @@ namespace BririBex
             int j = 0;
             for (int i = 1; i <= 7; i++)
             {
-                GameObject clone = Prog_CreateElement(j);
+                GameObject clone = CreateElement(j);
                 clones[j] = clone;
-                if (i == roomProxy.Prog_GetMyVipGrade)
+                if (i == roomProxy.GetMyVipGrade)
                 {
                     clone.transform.Find("bg_currentVIP").gameObject.SetActive(true);
                     clone.transform.Find("bg_VIP").gameObject.SetActive(false);
@@ -118,7 +118,7 @@ namespace BririBex
             uigride.Reposition();
             // Runs on Main's coroutine host rather than on this view, so it keeps running whatever
             // the view's own object is doing.
-            Main.instance.StartCoroutine(Prog_SetSlider(roomProxy.Prog_GetMyVipGrade));
+            Main.instance.StartCoroutine(SetSlider(roomProxy.GetMyVipGrade));
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace BririBex
         /// the value is set after the grid Reposition has taken effect. Tiers below 4 scroll to the
         /// top and tiers 5 and above scroll to the bottom. Tier 4 gets 4 / 8 = 0.5.
         /// </summary>
-        private IEnumerator Prog_SetSlider(int index)
+        private IEnumerator SetSlider(int index)
         {
             if (index < 4)
             {
@@ -145,7 +145,7 @@ namespace BririBex
             }
         }
 
-        private GameObject Prog_CreateElement(int index)
+        private GameObject CreateElement(int index)
         {
             var currentElement = UnityEngine.Object.Instantiate(elementObj);
             // Sets the parent with transform.parent and then resets local position and scale.
@@ -162,7 +162,7 @@ namespace BririBex
         /// 按钮监听
         /// </summary>
         /// <param name="g">按钮</param>
-        private void Prog_ButtonClick(GameObject g)
+        private void ButtonClick(GameObject g)
         {
             if (buttonEvent != null)
             {

@@ -41,25 +41,25 @@ namespace BririBex
         /// This builds the view and wires its events. While the mediator is waiting, SHOW or LOAD
         /// reaches this method through HandleNotification.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             this.ViewComponent = new RALREVANWheelToSignUpVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.WheelToSignUp));
-            // This is subscribed before Prog_Show, so a load completion raised during Prog_Show
+            // This is subscribed before Show, so a load completion raised during Show
             // still reaches the mediator.
-            this.ViewComponent.loadFinish += Prog_LoadFinish;
-            this.ViewComponent.Prog_Show();
-            this.ViewComponent.enterroom += Prog_EnterRoomEvent;
-            ViewComponent.closeevent += Prog_Close;
-            base.Prog_Init();
+            this.ViewComponent.loadFinish += LoadFinish;
+            this.ViewComponent.Show();
+            this.ViewComponent.enterroom += EnterRoomEvent;
+            ViewComponent.closeevent += Close;
+            base.Init();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (loadFinish != null)
             {
                 loadFinish();
             }
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         public new RALREVANWheelToSignUpVController ViewComponent { get { return (RALREVANWheelToSignUpVController)this.m_viewComponent; } set { this.m_viewComponent = value; } }
@@ -82,15 +82,15 @@ namespace BririBex
             if (waiting)
             {
                 if (notification.Name.Equals(SHOW) || notification.Name.Equals(LOAD))
-                    Prog_Init();
-                Prog_Enqueue(notification);
+                    Init();
+                Enqueue(notification);
             }
             else
             {
                 switch (notification.Name)
                 {
                     case LOAD:
-                        ViewComponent.Prog_Show(false);
+                        ViewComponent.Show(false);
                         break;
                     case SHOW:
                         // Both SHOW and entering a room send this same notification with false.
@@ -98,16 +98,16 @@ namespace BririBex
                         ViewComponent.ShowUI();
                         break;
                     case DESTROY:
-                        // DESTROY can arrive after Prog_Close has already cleared the view, hence
+                        // DESTROY can arrive after Close has already cleared the view, hence
                         // the null check.
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_Destroy();
+                            ViewComponent.Destroy();
                             ViewComponent = null;
                         }
                         break;
                     case HIDE:
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                         break;
                 }
             }
@@ -118,23 +118,23 @@ namespace BririBex
         /// The view always raises this with three arguments, so code keeps its default. The third
         /// value is the ticket count read from the sign-up button and is passed on as match_signup.
         /// </summary>
-        private void Prog_EnterRoomEvent(string roomid, string gameid, string match_signup, string code = "")
+        private void EnterRoomEvent(string roomid, string gameid, string match_signup, string code = "")
         {
             SendNotification("ZLSMediatorshow continue", false);
             _roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
             // The last argument is always empty here, whatever code was passed in.
-            _roomproxy.Prog_Send_EnterRoom_Info(roomid, gameid, match_signup, string.Empty);
+            _roomproxy.Send_EnterRoom_Info(roomid, gameid, match_signup, string.Empty);
         }
 
         /// <summary>
         /// Closing destroys the view here rather than through DESTROY. The null check makes a
         /// second close do nothing.
         /// </summary>
-        private void Prog_Close()
+        private void Close()
         {
             if (ViewComponent == null)
                 return;
-            ViewComponent.Prog_Destroy();
+            ViewComponent.Destroy();
             ViewComponent = null;
             // This is sent only after the view is gone, so listeners never see a live sign-up
             // view.
@@ -144,9 +144,9 @@ namespace BririBex
         /// <summary>
         /// 至上
         /// </summary>
-        public void Prog_SetRenderQueue()
+        public void SetRenderQueue()
         {
-            ViewComponent.Prog_SetRenderQueue();
+            ViewComponent.SetRenderQueue();
         }
     }
 }

@@ -53,7 +53,7 @@ namespace BririBex
         public void InitWheelToSignUpData()
         {
             // This copies the current game room into the static whelldata. It must run before the
-            // view's Prog_InitRegistrationUI, which parses score and roomid.
+            // view's InitRegistrationUI, which parses score and roomid.
             GameRoom _roominfo = GameClient.GetCurGameRoom();
             whelldata.gameid = _roominfo.gameid;
             whelldata.roomid = _roominfo.room_id.ToString();

@@ -51,17 +51,17 @@ namespace BririBex
             Wheel_bk2 = WheelToSignUpPanel.Find("WheelToSignUpPanel/bk/bk2");
             RegistrationClose = WheelToSignUpPanel.Find("WheelToSignUpPanel/CloseBtn");
             EffectButtonEvent.Get(RegistrationClose.gameObject).SetTarget(RegistrationClose.gameObject);
-            EffectButtonEvent.Get(RegistrationClose.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_CloseWheelToSignUpPanel);
+            EffectButtonEvent.Get(RegistrationClose.gameObject).SetPlayTweenFinishCallBackWithObj(CloseWheelToSignUpPanel);
 
             SignBtn = WheelToSignUpPanel.Find("WheelToSignUpPanel/SignBtn");
             EffectButtonEvent.Get(SignBtn.gameObject).SetTarget(SignBtn.gameObject, SignBtn.gameObject);
-            EffectButtonEvent.Get(SignBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_EnterRoomBtnEvent);
+            EffectButtonEvent.Get(SignBtn.gameObject).SetPlayTweenFinishCallBackWithObj(EnterRoomBtnEvent);
 
             // This applies a ShowUI call that came in before the view had loaded.
             if (_isShow)
             {
                 _view.SetActive(true);
-                Prog_ShowRegistrationPanel();
+                ShowRegistrationPanel();
             }
         }
         #endregion
@@ -76,11 +76,11 @@ namespace BririBex
             else
             {
                 _view.SetActive(true);
-                Prog_ShowRegistrationPanel();
+                ShowRegistrationPanel();
             }
         }
 
-        public void Prog_SetRenderQueue()
+        public void SetRenderQueue()
         {
             UIPanel _panel = WheelToSignUpPanel.Find("WheelToSignUpPanel").GetComponent<UIPanel>();
             _panel.renderQueue = UIPanel.RenderQueue.StartAt;
@@ -89,21 +89,21 @@ namespace BririBex
         #endregion
 
         #region Handler
-        private void Prog_ShowRegistrationPanel()
+        private void ShowRegistrationPanel()
         {
             // The close button is registered with the input manager each time the panel is shown.
-            RALREVANInputMng.instance.Add(RegistrationClose.gameObject, Prog_CloseWheelToSignUpPanel);
-            Prog_InitRegistrationUI();
+            RALREVANInputMng.instance.Add(RegistrationClose.gameObject, CloseWheelToSignUpPanel);
+            InitRegistrationUI();
         }
         /// <summary>
         /// 进入转盘比赛界面
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_EnterRoomBtnEvent(GameObject go)
+        private void EnterRoomBtnEvent(GameObject go)
         {
             if (enterroom != null)
             {
-                // These labels are filled in by Prog_InitRegistrationUI. If it skipped them, the
+                // These labels are filled in by InitRegistrationUI. If it skipped them, the
                 // event sends whatever the labels held before.
                 string _roomid = go.transform.Find("roomid").GetComponent<UILabel>().text;
                 string _gameid = go.transform.Find("gameid").GetComponent<UILabel>().text;
@@ -125,7 +125,7 @@ namespace BririBex
         /// 关闭界面
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_CloseWheelToSignUpPanel(GameObject go)
+        private void CloseWheelToSignUpPanel(GameObject go)
         {
             if (closeevent != null)
             {
@@ -139,7 +139,7 @@ namespace BririBex
         /// </summary>
         /// <param name="str"></param>
         /// <param name="awardType"></param>
-        private void Prog_WheelJackpotConversion(string str, string awardType)
+        private void WheelJackpotConversion(string str, string awardType)
         {
             // This right-aligns str across five slots, and the leading unused slots show a sprite.
             // For example, "12万" has 3 characters, so slots 1 and 2 show the sprite and slots 3 to
@@ -189,7 +189,7 @@ namespace BririBex
                     // This repeats the earlier enable so a newly added texture is also turned on.
                     _texture.enabled = true;
                     _texture.depth = 6;
-                    _texture.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
+                    _texture.mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_09");
                     _texture.MakePixelPerfect();
                     _sprite.enabled = false;
                     break;
@@ -204,7 +204,7 @@ namespace BririBex
         /// <summary>
         /// 刷新界面
         /// </summary>
-        private void Prog_InitRegistrationUI()
+        private void InitRegistrationUI()
         {
 
             // An unknown award type leaves the prize word empty, and no icon case matches.
@@ -227,7 +227,7 @@ namespace BririBex
 
             // score must parse as a double. It is shortened with the same digit-count rule as the
             // proxy, then spread across the icon slots.
-            Prog_WheelJackpotConversion(Prog_TransformTextUnit(double.Parse(RALREVANWheelToSignUpPController.whelldata.score)), _awardtype);
+            WheelJackpotConversion(TransformTextUnit(double.Parse(RALREVANWheelToSignUpPController.whelldata.score)), _awardtype);
 
             string _signstr = RALREVANWheelToSignUpPController.whelldata.titel;
             // The ticket count is looked up again on every show, so it reflects the current stock
@@ -287,7 +287,7 @@ namespace BririBex
                 //赋值的地方
                 WheelToSignUpPanel.Find("WheelToSignUpPanel/SignBtn/gameid")
                     .GetComponent<UILabel>().text = RALREVANWheelToSignUpPController.whelldata.gameid;
-                // The sign-up button's hidden labels are what Prog_EnterRoomBtnEvent reads back
+                // The sign-up button's hidden labels are what EnterRoomBtnEvent reads back
                 // when the player taps it.
                 WheelToSignUpPanel.Find("WheelToSignUpPanel/SignBtn/roomid")
                     .GetComponent<UILabel>().text = RALREVANWheelToSignUpPController.whelldata.roomid;
@@ -302,7 +302,7 @@ namespace BririBex
         /// </summary>
         /// <param name="var"></param>
         /// <returns></returns>
-        private string Prog_TransformTextUnit(double var)
+        private string TransformTextUnit(double var)
         {
             // This uses the same digit-count rule as the proxy's converter. For example, 50000
             // becomes "5万".
@@ -329,7 +329,7 @@ namespace BririBex
         /// 获取当前界面是否打开
         /// </summary>
         /// <returns></returns>
-        public bool Prog_GetMatchSignUpActive()
+        public bool GetMatchSignUpActive()
         {
             // This reports the active state of the root object in the hierarchy.
             return WheelToSignUpPanel.gameObject.activeInHierarchy;

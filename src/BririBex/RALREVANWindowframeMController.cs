@@ -59,7 +59,7 @@ namespace BririBex
         private string _name = string.Empty;
         //---Property---
         private Camera wCamera;
-        public Camera Prog_WinCamera
+        public Camera WinCamera
         {
             get { return wCamera; }
         }
@@ -68,7 +68,7 @@ namespace BririBex
 
         //---Method---
         [XLua.Hotfix]
-        public override void Prog_Init()
+        public override void Init()
         {
             _name = RALREVANTextManager.Instance.GetByID("280040");
         }
@@ -104,14 +104,14 @@ namespace BririBex
             {
                 case SHOW:
                     //创建窗体
-                    Prog_Init();
+                    Init();
                     ShowUI();
                     break;
                 case CLOSEONOFFLIGHT:
-                    Prog_CloseOnOffLight();
+                    CloseOnOffLight();
                     break;
                 case OFFLIGHT:
-                    Prog_OffLight();
+                    OffLight();
                     break;
             }
         }
@@ -128,20 +128,20 @@ namespace BririBex
             windowFrameSprite = item.transform.Find("LeftTop/Sprite").GetComponent<UISprite>();
 
             var closeObj = item.transform.Find("RightTop/Btn_close");
-            UIEventListener.Get(closeObj.gameObject).onClick += Prog_BtnClose;
+            UIEventListener.Get(closeObj.gameObject).onClick += BtnClose;
 
             var minObj = item.transform.Find("RightTop/Btn_min");
             minObject = minObj.gameObject;
-            UIEventListener.Get(minObj.gameObject).onClick += Prog_BtnMin;
+            UIEventListener.Get(minObj.gameObject).onClick += BtnMin;
 
             var lightObj = item.transform.Find("RightTop/Btn_light");
-            UIEventListener.Get(lightObj.gameObject).onClick += Prog_BtnLight;
+            UIEventListener.Get(lightObj.gameObject).onClick += BtnLight;
 
 
             //拖拽窗体
             var dragObj = item.transform.Find("Drag");
-            UIEventListener.Get(dragObj.gameObject).onDrag += Prog_Drag;
-            UIEventListener.Get(dragObj.gameObject).onPress += Prog_DragPress;
+            UIEventListener.Get(dragObj.gameObject).onDrag += Drag;
+            UIEventListener.Get(dragObj.gameObject).onPress += DragPress;
 
             //下拉列表
             var listObj = item.transform.Find("RightTop/ScreenSize/List");
@@ -155,9 +155,9 @@ namespace BririBex
                 labels[i] = btn.GetComponentInChildren<UILabel>();  //获得里面的Label
                 labels[i].color = grey;
                 var listener = UIEventListener.Get(btn.gameObject);
-                listener.onClick = Prog_list_click;
+                listener.onClick = list_click;
                 //绑定鼠标浮动事件
-                listener.onHover = Prog_list_hover;
+                listener.onHover = list_hover;
                 var obj = sliderObj.Find(i.ToString());
                 btnPositions[i] = obj;
             }
@@ -169,24 +169,24 @@ namespace BririBex
             {
                 // Buttons whose percentage gives a width outside the allowed range get their
                 // collider disabled, so they cannot be clicked or hovered.
-                btnObjs[i].GetComponent<Collider>().enabled = Prog_isResolutionAvailable(percent[i]);
+                btnObjs[i].GetComponent<Collider>().enabled = isResolutionAvailable(percent[i]);
             }
             var res = Screen.currentResolution;
             // On screens 1024 wide or narrower the largest percentage (index 3) is forced,
             // ignoring both the saved choice and the availability check.
             if (res.width <= 1024)
             {
-                Prog_SetSelect(3);
+                SetSelect(3);
             }
             else if (v == string.Empty)
             {
-                if (Prog_isResolutionAvailable(percent[1]))
+                if (isResolutionAvailable(percent[1]))
                 {
-                    Prog_SetSelect(1);
+                    SetSelect(1);
                 }
                 else
                 {
-                    Prog_SetSelect(Prog_GetAvailableResolutionIndex());
+                    SetSelect(GetAvailableResolutionIndex());
                 }
             }
             else
@@ -197,13 +197,13 @@ namespace BririBex
                 // percent is indexed.
                 var tmp = v.Split('-');
                 currentIndex = Convert.ToInt32(tmp[1]);
-                if (Prog_isResolutionAvailable(percent[currentIndex]))
+                if (isResolutionAvailable(percent[currentIndex]))
                 {
-                    Prog_SetSelect(currentIndex);
+                    SetSelect(currentIndex);
                 }
                 else
                 {
-                    Prog_SetSelect(Prog_GetAvailableResolutionIndex());
+                    SetSelect(GetAvailableResolutionIndex());
                 }
             }
 
@@ -212,11 +212,11 @@ namespace BririBex
             wCamera = item.transform.Find("Camera").GetComponent<Camera>();
         }
 
-        private int Prog_GetAvailableResolutionIndex()
+        private int GetAvailableResolutionIndex()
         {
             for (int i = 0; i < percent.Length; i++)
             {
-                if (Prog_isResolutionAvailable(percent[i])) return i;
+                if (isResolutionAvailable(percent[i])) return i;
             }
             // If no percentage fits the 960 to 1728 range, index 1 is returned anyway, so a size
             // outside the range can still be applied.
@@ -228,7 +228,7 @@ namespace BririBex
         /// </summary>
         /// <param name="percent"></param>
         /// <returns></returns>
-        private bool Prog_isResolutionAvailable(float percent)
+        private bool isResolutionAvailable(float percent)
         {
             var flag = true;
             var res = Screen.currentResolution;
@@ -243,7 +243,7 @@ namespace BririBex
         /// <summary>
         /// 刷新动态解析UILabel类文本
         /// </summary>
-        public void Prog_RefreshLabel()
+        public void RefreshLabel()
         {
             var long0 = commonObj.GetComponentsInChildren<UILabel>();
             var long1 = gamewordObj.GetComponentsInChildren<UILabel>();
@@ -267,21 +267,21 @@ namespace BririBex
         /// <summary>
         /// 校验Process是否存在
         /// </summary>
-        private void Prog_CheckProcessExist()
+        private void CheckProcessExist()
         {
             // This only restarts a helper that this object launched itself and that has since
             // exited. process is never assigned here, so the method returns at once.
             if (process == null) return;
             if (process.HasExited)//如果运行结束,重新打开一次
             {
-                Prog_OpenProcess();
+                OpenProcess();
             }
         }
 
         /// <summary>
         /// 打开Process进程，也即dapai8.exe，该文件放在程序根目录下
         /// </summary>
-        public void Prog_OpenProcess()
+        public void OpenProcess()
         {
             var path = Application.dataPath;
             // The executable is expected in the folder above Application.dataPath, that is, next
@@ -301,7 +301,7 @@ namespace BririBex
         }
 
         [XLua.Hotfix]
-        private void Prog_SetSelect(int index)
+        private void SetSelect(int index)
         {
             // While the loading screen is active, only the first call is let through, because
             // currentCount is 0 only until a selection has run once. Later clicks during
@@ -323,17 +323,17 @@ namespace BririBex
             // taking part [1], so the two formats must change together.
             PlayerPrefs.SetString(defaultSelect, "select-" + index);
             PlayerPrefs.Save();
-            Prog_SetResolution(percent[index]);
-            Main.instance.StartCoroutine(Prog_DelayRefreshLabel());//协成必须在MonoBehavior里面执行，这里我们是Init脚本，所以在Main中协成执行
+            SetResolution(percent[index]);
+            Main.instance.StartCoroutine(DelayRefreshLabel());//协成必须在MonoBehavior里面执行，这里我们是Init脚本，所以在Main中协成执行
         }
 
-        private IEnumerator Prog_DelayRefreshLabel()
+        private IEnumerator DelayRefreshLabel()
         {
-            Prog_RefreshLabel();
+            RefreshLabel();
             // Labels are refreshed once now and once a frame later. The second pass is there
             // because after a resolution change text can render wrongly on the first frame.
             yield return 0;
-            Prog_RefreshLabel();  //偶尔改变分辨率后第一次会偶尔出现中文渲染问题,只好再执行一次
+            RefreshLabel();  //偶尔改变分辨率后第一次会偶尔出现中文渲染问题,只好再执行一次
         }
 
         /// <summary>
@@ -341,7 +341,7 @@ namespace BririBex
         /// </summary>
         /// <param name="rate"></param>
         [XLua.Hotfix]
-        private void Prog_SetResolution(float rate)
+        private void SetResolution(float rate)
         {
             //取得设置分辨率
             var res = Screen.currentResolution;
@@ -380,7 +380,7 @@ namespace BririBex
         /// </summary>
         /// <param name="g"></param>
         [XLua.Hotfix]
-        private void Prog_BtnLight(GameObject g)
+        private void BtnLight(GameObject g)
         {
             var hWindow = 0;
             var mySelf = RALREVANWindowsOpeator.GetForegroundWindow();
@@ -408,7 +408,7 @@ namespace BririBex
                 {
                     // The helper is started when its window is not found. This click still sends
                     // nothing, because hWindow stays 0 and the method returns below.
-                    Prog_OpenProcess();
+                    OpenProcess();
                 }
 
                 minObject.SetActive(false);
@@ -435,7 +435,7 @@ namespace BririBex
         }
 
         [XLua.Hotfix]
-        public void Prog_OffLight()
+        public void OffLight()
         {
             var mySelf = RALREVANWindowsOpeator.GetForegroundWindow();
             var hWindow = RALREVANWindowsOpeator.FindWindow(null, _name);
@@ -460,21 +460,21 @@ namespace BririBex
         }
 
         [XLua.Hotfix]
-        private void Prog_BtnClose(GameObject g)
+        private void BtnClose(GameObject g)
         {
-            Prog_callExitApp();
+            callExitApp();
         }
 
         [XLua.Hotfix]
-        private void Prog_callCancel()
+        private void callCancel()
         {
         }
 
         [XLua.Hotfix]
-        private void Prog_callExitApp()
+        private void callExitApp()
         {
             //关闭灯光
-            Prog_CloseOnOffLight();
+            CloseOnOffLight();
             XDataMessage.ExitApp();
         }
 
@@ -482,7 +482,7 @@ namespace BririBex
 
         //关闭灯光的命令
         [XLua.Hotfix]
-        public void Prog_CloseOnOffLight()
+        public void CloseOnOffLight()
         {
             var hWindow = RALREVANWindowsOpeator.FindWindow(null, _name);
             if (hWindow == 0)
@@ -497,7 +497,7 @@ namespace BririBex
         }
 
         [XLua.Hotfix]
-        private void Prog_BtnMin(GameObject g)
+        private void BtnMin(GameObject g)
         {
             Main.instance.IsMinWindow = true;
             // 6 is SW_MINIMIZE. IsMinWindow is set first so Main knows the minimise was requested
@@ -508,7 +508,7 @@ namespace BririBex
 
         #region DRAG范围
         [XLua.Hotfix]
-        private void Prog_Drag(GameObject g, Vector2 delta)
+        private void Drag(GameObject g, Vector2 delta)
         {
             // The window handle is captured on the first drag and reused afterwards, since
             // GetForegroundWindow could later return another window.
@@ -574,7 +574,7 @@ namespace BririBex
         }
 
         [XLua.Hotfix]
-        private void Prog_DragPress(GameObject g, bool ispressed)
+        private void DragPress(GameObject g, bool ispressed)
         {
             //记录鼠标点击位置
             System.Drawing.Point tmp = new System.Drawing.Point();
@@ -591,15 +591,15 @@ namespace BririBex
         /// </summary>
         /// <param name="g"></param>
         [XLua.Hotfix]
-        private void Prog_list_click(GameObject g)
+        private void list_click(GameObject g)
         {
             // The list index comes from the button's parent name ("0" to "3"), which matches how
             // ShowUI finds the buttons.
             var tmp = Convert.ToInt32(g.transform.parent.name);
             currentIndex = tmp;
-            Prog_SetLabelsGrey();
+            SetLabelsGrey();
             labels[tmp].color = white;
-            Prog_SetSelect(tmp);
+            SetSelect(tmp);
         }
 
         /// <summary>
@@ -608,7 +608,7 @@ namespace BririBex
         /// <param name="g"></param>
         /// <param name="flag"></param>
         [XLua.Hotfix]
-        private void Prog_list_hover(GameObject g, bool flag)
+        private void list_hover(GameObject g, bool flag)
         {
             var tmp = Convert.ToInt32(g.transform.parent.name);
             var label = g.transform.Find("Label").GetComponent<UILabel>();
@@ -635,7 +635,7 @@ namespace BririBex
         /// 设置所有label变灰色
         /// </summary>
         [XLua.Hotfix]
-        private void Prog_SetLabelsGrey()
+        private void SetLabelsGrey()
         {
             for (var i = 0; i < labels.Length; i++)
             {
@@ -645,9 +645,9 @@ namespace BririBex
         #endregion
 
         #region Hotfix_Method
-        void BaseProg_Init()
+        void BaseInit()
         {
-            base.Prog_Init();
+            base.Init();
         }
 
         void BaseOnRemove()
@@ -667,7 +667,7 @@ namespace BririBex
 
         /// <summary>
         /// Shared light and window-mode state. It is read by the resize, drag and light methods,
-        /// and Prog_OffLight resets it to false.
+        /// and OffLight resets it to false.
         /// </summary>
         bool flag = false;
         #endregion

@@ -436,7 +436,7 @@ namespace BririBex
 		/// <summary>
 		/// The Base* wrappers give hotfix code a way to call the base class implementations.
 		/// </summary>
-		private void BaseProg_InitView()
+		private void BaseInitView()
 		{
 			base.Prog_InitView();
 		}

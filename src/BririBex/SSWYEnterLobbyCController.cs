@@ -41,23 +41,23 @@ namespace BririBex
                         if (FriendTable.GetWxUserName() != string.Empty && FriendTable.GetWxUserName() != null)
                         {
                             Main.instance.SetCurUiInterFace((int)SSWYMainUIInterfaceState.FriendTableHall);
-                            _roomPro.Prog_LoginFriendRoomHall();
+                            _roomPro.LoginFriendRoomHall();
                             SendNotification("FriendLobbyMediatorFriendTableSvrInfo");
                         }
                         else
                         {
                             Main.instance.SetCurUiInterFace((int)SSWYMainUIInterfaceState.Hall);
-                            roomMediator.Prog_LeaveFriendHallToNormalHall();
+                            roomMediator.LeaveFriendHallToNormalHall();
                         }
-                        SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
+                        SSWYUIMask.Instance.SetMaskAlpha(200);
                         return;
                     }
 
-                    if (roomMediator.Prog_isFirstMenu())
+                    if (roomMediator.isFirstMenu())
                     {
                         Main.instance.SetCurUiInterFace((int)SSWYMainUIInterfaceState.Hall);
                         GameClient.ChangeHallToPlatform(0);
-                        SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
+                        SSWYUIMask.Instance.SetMaskAlpha(200);
                         return;
                     }
                 }
@@ -66,18 +66,18 @@ namespace BririBex
             // Re-entry guard: a second entry while the first is in progress is dropped.
             if (SSWYUIMask.Instance.IsExitsKey("enter lobby lock")) return;
 
-            SSWYUIMask.Instance.Prog_Lock("enter lobby lock");
-            _roomPro.Prog_FriendTableRoomId = string.Empty; //好友桌房号清空
+            SSWYUIMask.Instance.Lock("enter lobby lock");
+            _roomPro.FriendTableRoomId = string.Empty; //好友桌房号清空
             // Reset to true in OnLoadFinish once the hall is ready.
             ClientMessageEvent.InitComplete = false;
 
             // Releases locks left over from login and network waits, so they cannot block the
             // hall.
-            SSWYUIMask.Instance.Prog_UnLock("login");
-            SSWYUIMask.Instance.Prog_UnLock("elteno login");
-            SSWYUILoading.Instance.Prog_Hide("elteno login");
-            SSWYUILoading.Instance.Prog_Hide("newwork");
-            SSWYUIMask.Instance.Prog_UnLock("newwork");
+            SSWYUIMask.Instance.UnLock("login");
+            SSWYUIMask.Instance.UnLock("elteno login");
+            SSWYUILoading.Instance.Hide("elteno login");
+            SSWYUILoading.Instance.Hide("newwork");
+            SSWYUIMask.Instance.UnLock("newwork");
 
             loadingMediator = (RALREVANLoadingMController)GameFacade.Instance.RetrieveMediator("LoadingMediator");
             RALREVANInputMng.instance.Start();
@@ -102,9 +102,9 @@ namespace BririBex
             var packageGiftMediator = (RALREVANPackageGiftMController)GameFacade.Instance.RetrieveMediator("PackageGiftMediator");
             packageGiftMediator.loadFinishWithName -= OnLoadFinish;
 
-            SSWYUILoading.Instance.Prog_Show("LoadHallScene");
-            SSWYUIMask.Instance.Prog_Lock("LoadHallScene", 99);
-            RALREVANHallSceneManager.Instance.Prog_LoadCurrentScene(SceneLoadFinish); //进入大厅
+            SSWYUILoading.Instance.Show("LoadHallScene");
+            SSWYUIMask.Instance.Lock("LoadHallScene", 99);
+            RALREVANHallSceneManager.Instance.LoadCurrentScene(SceneLoadFinish); //进入大厅
         }
 
         private IEnumerator SetProgress()
@@ -118,8 +118,8 @@ namespace BririBex
 
         private void SceneLoadFinish()
         {
-            SSWYUILoading.Instance.Prog_Hide("LoadHallScene");
-            SSWYUIMask.Instance.Prog_UnLock("LoadHallScene");
+            SSWYUILoading.Instance.Hide("LoadHallScene");
+            SSWYUIMask.Instance.UnLock("LoadHallScene");
 
             SendNotification("CommonLobbyMediatorload");
             SendNotification("LobbyMediatorload");
@@ -193,7 +193,7 @@ namespace BririBex
         private void InHall()
         {
             RALREVANRoomPController _roomPro = (RALREVANRoomPController)GameFacade.Instance.RetrieveProxy("RoomProxy");
-            string loginModel = _roomPro.Prog_GetLoginHallMode();
+            string loginModel = _roomPro.GetLoginHallMode();
             if (loginModel == "login to hall")
             {
                 NormalHall();
@@ -207,7 +207,7 @@ namespace BririBex
                 else
                 {
                     // Reads the same mode again, so when this branch runs the flag is always set.
-                    string inModel = _roomPro.Prog_GetLoginHallMode();
+                    string inModel = _roomPro.GetLoginHallMode();
                     if (inModel == "login to friend hall")
                     {
                         _roomPro.IsToFriendAuth = true;
@@ -227,11 +227,11 @@ namespace BririBex
             TableMessageEvent.ClearMessage();
             ClientMessageEvent.InitComplete = true;
             Main.instance.IsLoadIngGameResouse = false;
-            SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
+            SSWYUIMask.Instance.SetMaskAlpha(200);
 
             // Releases both entry locks, so the enter-lobby guard allows the next entry.
-            SSWYUIMask.Instance.Prog_UnLock("back lobby lock");
-            SSWYUIMask.Instance.Prog_UnLock("enter lobby lock");
+            SSWYUIMask.Instance.UnLock("back lobby lock");
+            SSWYUIMask.Instance.UnLock("enter lobby lock");
 
             SendNotification("update role info");
             var _roomPro = (RALREVANRoomPController)GameFacade.Instance.RetrieveProxy("RoomProxy");
@@ -248,8 +248,8 @@ namespace BririBex
                 _alertPro.bCanPushToMessageQuene = true;
                 GameFacade.Instance.SendNotification("AlertMediatorexitallalert");
 
-                SSWYUIMask.Instance.Prog_ForceUnLock();
-                SSWYUILoading.Instance.Prog_ForceHide();
+                SSWYUIMask.Instance.ForceUnLock();
+                SSWYUILoading.Instance.ForceHide();
                 SendNotification("FriendLobbyMediatorSendFriendTableInfo");
             }
             else //普通大厅重新进重播码则从重播码开始玩

@@ -60,25 +60,25 @@ namespace BririBex
         /// </summary>
         public void On_FriendRoom_Club(int act,int op_code,int clubid)
         {
-            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediator");
-            SSWYUILoading.Instance.Prog_Hide("FriendClubMediator");
+            SSWYUIMask.Instance.UnLock("FriendClubMediator");
+            SSWYUILoading.Instance.Hide("FriendClubMediator");
 
             if (Main.instance.scene != null || Main.instance.IsLoadIngGameResouse)
             {
                 if (act == (int)CLubAc.add)
                 {
-                    SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
-                    SSWYUILoading.Instance.Prog_Hide("openfriendclub");
+                    SSWYUIMask.Instance.UnLock("openfriendclub");
+                    SSWYUILoading.Instance.Hide("openfriendclub");
                 }
                 else if (act == (int)CLubAc.change)
                 {
-                    SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorchangclub");
-                    SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorchangclub");
+                    SSWYUIMask.Instance.UnLock("FriendClubMediatorchangclub");
+                    SSWYUILoading.Instance.Hide("FriendClubMediatorchangclub");
                 }
                 else if (act == (int)CLubAc.leave)
                 {
-                    SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorleave");
-                    SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorleave");
+                    SSWYUIMask.Instance.UnLock("FriendClubMediatorleave");
+                    SSWYUILoading.Instance.Hide("FriendClubMediatorleave");
                 }
                 return;
             }
@@ -94,8 +94,8 @@ namespace BririBex
             // above, since the open request may have locked either.
             if (act == (int)CLubAc.add)
             {
-                SSWYUIMask.Instance.Prog_UnLock("openfriendclub");
-                SSWYUILoading.Instance.Prog_Hide("openfriendclub");
+                SSWYUIMask.Instance.UnLock("openfriendclub");
+                SSWYUILoading.Instance.Hide("openfriendclub");
                 if (op_code > 0)
                 {
                     switch (op_code)
@@ -137,8 +137,8 @@ namespace BririBex
             }
             else if (act == (int)CLubAc.change)
             {
-                SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorchangclub");
-                SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorchangclub");
+                SSWYUIMask.Instance.UnLock("FriendClubMediatorchangclub");
+                SSWYUILoading.Instance.Hide("FriendClubMediatorchangclub");
                 if (op_code == 0)
                 {
                     bFrdClubConnect = true;
@@ -152,8 +152,8 @@ namespace BririBex
             }
             else if (act == (int)CLubAc.leave)
             {
-                SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorleave");
-                SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorleave");
+                SSWYUIMask.Instance.UnLock("FriendClubMediatorleave");
+                SSWYUILoading.Instance.Hide("FriendClubMediatorleave");
                 
                 if (op_code > 0)
                 {
@@ -204,8 +204,8 @@ namespace BririBex
         /// </summary>
         public void On_FriendRoom_Club_Score(int clubid,int err_code,string roomnum)
         {
-            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorRunTimeScore");
-            SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorRunTimeScore");
+            SSWYUIMask.Instance.UnLock("FriendClubMediatorRunTimeScore");
+            SSWYUILoading.Instance.Hide("FriendClubMediatorRunTimeScore");
             if (Main.instance.scene != null || Main.instance.IsLoadIngGameResouse) return;
              
             if (err_code == 0)
@@ -248,8 +248,8 @@ namespace BririBex
         /// </summary>
         public void On_FriendRoom_Club_Close(int clubid,int err_code,string roomnum)
         {
-            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediatorcancerroom");
-            SSWYUILoading.Instance.Prog_Hide("FriendClubMediatorcancerroom");
+            SSWYUIMask.Instance.UnLock("FriendClubMediatorcancerroom");
+            SSWYUILoading.Instance.Hide("FriendClubMediatorcancerroom");
             if (Main.instance.scene != null || Main.instance.IsLoadIngGameResouse) return;
              
             if(err_code == 0)
@@ -340,8 +340,8 @@ namespace BririBex
         /// </summary>
         public void DisConnectSever()
         {
-            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediator");
-            SSWYUILoading.Instance.Prog_Hide("FriendClubMediator");
+            SSWYUIMask.Instance.UnLock("FriendClubMediator");
+            SSWYUILoading.Instance.Hide("FriendClubMediator");
             bFrdClubConnect = false;
             SendNotification("login friendhall", 100);
         }
@@ -349,7 +349,7 @@ namespace BririBex
         void networkTryAgain()
         {
             RALREVANRoomPController roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-            roomProxy.Prog_LoginFriendRoomHall();
+            roomProxy.LoginFriendRoomHall();
         }
        
         void doNotTryAgain()
@@ -416,8 +416,8 @@ namespace BririBex
                 int func_ret = FrdClub.StartGetClubGameRecList(currentClubID, day, currentPageRecord);
                 if (func_ret == 0)
                 {
-                    SSWYUIMask.Instance.Prog_Lock("FriendClubMediator", 99);
-                    SSWYUILoading.Instance.Prog_Show("FriendClubMediator");
+                    SSWYUIMask.Instance.Lock("FriendClubMediator", 99);
+                    SSWYUILoading.Instance.Show("FriendClubMediator");
                 }
                 else
                 {                   
@@ -437,8 +437,8 @@ namespace BririBex
 
         public void On_FriendRoom_Club_RecoList(int clubid,int cday,int err_code,int pagenum)
         {
-            SSWYUIMask.Instance.Prog_UnLock("FriendClubMediator");
-            SSWYUILoading.Instance.Prog_Hide("FriendClubMediator");
+            SSWYUIMask.Instance.UnLock("FriendClubMediator");
+            SSWYUILoading.Instance.Hide("FriendClubMediator");
             // The pending-reconnect marker is cleared on every reply, before the scene check, so a
             // reply that arrives in-game still ends the pending state.
             RALREVANRoomPController.iReconnectFriendHallState = -1;

@@ -29,18 +29,18 @@ namespace BririBex
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             ViewComponent = new SSWYGPSVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.GPSAlert));
-            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.loadFinish += LoadFinish;
             ViewComponent.pressBtnWarningDic += PressBtnWarning;//手指按住按钮报警事件回调
-            ViewComponent.Prog_Show(false);
-            base.Prog_Init();
+            ViewComponent.Show(false);
+            base.Init();
         }
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             ViewComponent.pressBtnWarningDic -= PressBtnWarning;
             base.OnRemove();
         }
@@ -63,37 +63,37 @@ namespace BririBex
         public override void HandleNotification(INotification notification)
         {
             // While the view is still loading, every notification is queued, and LOAD also starts
-            // Prog_Init; the queued messages are handled later in arrival order.
+            // Init; the queued messages are handled later in arrival order.
             if (waiting)
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 // LOAD after loading only re-hides the panel and does not rebuild it.
                 case LOAD:
-                    ViewComponent.Prog_Show(false);
+                    ViewComponent.Show(false);
                     break;
                 // SHOW has no null check, unlike the other cases, so it needs a live
                 // ViewComponent; after DESTROY it would throw.
                 case SHOW:
-                    ViewComponent.Prog_Show(true);
+                    ViewComponent.Show(true);
                     break;
                 case HIDE:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                     }
                     break;
                 case DESTROY:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.Destroy();
                         // Clearing the field makes later notifications skip view work through
                         // their null checks.
                         ViewComponent = null;

@@ -71,15 +71,15 @@ namespace BririBex
         /// <summary>
         /// 初始化
         /// </summary>
-		override public void Prog_Init()
+		override public void Init()
 		{
 			ViewComponent = new SSWYIDVerificationVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.IDVerification));
-			ViewComponent.loadFinish += Prog_LoadFinish;
-			ViewComponent.exit += Prog_Exit;
-            ViewComponent.exitBox += Prog_ExitView;
-			ViewComponent.finish	+= Prog_Finish;
-			ViewComponent.Prog_Show();
-			base.Prog_Init();
+			ViewComponent.loadFinish += LoadFinish;
+			ViewComponent.exit += Exit;
+            ViewComponent.exitBox += ExitView;
+			ViewComponent.finish	+= Finish;
+			ViewComponent.Show();
+			base.Init();
 		}
 
         /// <summary>
@@ -87,24 +87,24 @@ namespace BririBex
         /// </summary>
 		override public void OnRemove()
 		{
-			              // Unsubscribes the same four handlers that Prog_Init added, so a removed
+			              // Unsubscribes the same four handlers that Init added, so a removed
 			              // mediator no longer receives view events.
-			              ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.exit -= Prog_Exit;
-            ViewComponent.exitBox -= Prog_ExitView;
-            ViewComponent.finish -= Prog_Finish;
+			              ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.exit -= Exit;
+            ViewComponent.exitBox -= ExitView;
+            ViewComponent.finish -= Finish;
             base.OnRemove();
 		}
         /// <summary>
         /// 加载界面完成
         /// </summary>
-		override protected void Prog_LoadFinish()
+		override protected void LoadFinish()
 		{
 			if (loadFinish != null)
 			{
 				loadFinish();
 			}
-			base.Prog_LoadFinish();
+			base.LoadFinish();
 		}
         /// <summary>
         /// 注册命令
@@ -127,19 +127,19 @@ namespace BririBex
 		    {
 				if (notification.Name.Equals(SHOW))
 				{
-					Prog_Init();		
+					Init();		
 				}
-		        Prog_Enqueue(notification);
+		        Enqueue(notification);
 		        return;
 		    }
 			switch (notification.Name)
 			{
-				// LOAD creates the view, and Prog_Init also calls Prog_Show on it.
+				// LOAD creates the view, and Init also calls Show on it.
 				case LOAD:
-					Prog_Init();
+					Init();
 				break;
 				case SHOW:
-                ViewComponent.Prog_Show();
+                ViewComponent.Show();
 				break;
 				case CLOSE:
 				break; 
@@ -148,15 +148,15 @@ namespace BririBex
 				case DESTROY:
 				// Unlocks the mask before destroying the view so the screen does not stay blocked;
 				// the null check lets DESTROY arrive after the view is already gone.
-				SSWYUIMask.Instance.Prog_UnLock(NAME);
+				SSWYUIMask.Instance.UnLock(NAME);
                 if (ViewComponent != null)
                 {
-                    ViewComponent.Prog_Destroy();
+                    ViewComponent.Destroy();
                     ViewComponent = null;
                 }	
                 break;
                 case DEALCALLBACK:
-                    Prog_DealCallBack(notification.Body as string);
+                    DealCallBack(notification.Body as string);
                     break;          
 				default:
 				break;
@@ -167,7 +167,7 @@ namespace BririBex
         /// 处理消息
         /// </summary>
         /// <param name="msg">Message.</param>
-        void Prog_DealCallBack(string msg)
+        void DealCallBack(string msg)
         {
             // The server message is expected as "status,text"; status 0 shows the text as a
             // failure alert and status 1 updates the player profile.
@@ -176,7 +176,7 @@ namespace BririBex
                 string[] _alert = msg.Split(',');
                 if (_alert[0] == "0")
                 {
-                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), _alert[1], Prog_CallbackFail));
+                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), _alert[1], CallbackFail));
                 }
                 else if (_alert[0] == "1")
                 {
@@ -186,17 +186,17 @@ namespace BririBex
                     // view to refresh before the success alert is shown.
                     _playerPController.MyInfo.IDCard = str[1];
                     SendNotification("UserInfoMediatorupdate role info");
-                    // Closing the success alert leads to Prog_Exit(true), which raises dealfinish.
-                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200071"), Prog_Callback));
+                    // Closing the success alert leads to Exit(true), which raises dealfinish.
+                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("200071"), Callback));
                 }
             }
         }
         /// <summary>
         /// 成功
         /// </summary>
-        void Prog_Callback()
+        void Callback()
         {
-            Prog_Exit(true);
+            Exit(true);
             
         }
 
@@ -204,20 +204,20 @@ namespace BririBex
         /// 退出界面
         /// </summary>
         /// <param name="go"></param>
-        void Prog_ExitView(GameObject go)
+        void ExitView(GameObject go)
         {
-            Prog_Exit(true);
+            Exit(true);
         }
 
         /// <summary>
         /// 失败
         /// </summary>
-        void Prog_CallbackFail()
+        void CallbackFail()
         {
             // On failure the view is destroyed and "open id verification" is sent, so the form
             // reopens empty for another attempt; dealfinish is not raised.
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-            ViewComponent.Prog_Destroy();
+            SSWYUIMask.Instance.UnLock(NAME);
+            ViewComponent.Destroy();
             ViewComponent = null;
             SendNotification("open id verification");
         }
@@ -241,7 +241,7 @@ namespace BririBex
         /// 退出列表
         /// </summary>
         /// <param name="success"></param>
-		void Prog_Exit(bool success)
+		void Exit(bool success)
 		{
 			// dealfinish is raised at most once and then cleared, so listeners added for one
 			// verification are not called again.
@@ -252,8 +252,8 @@ namespace BririBex
 			}
             // Unlocks the mask before destroying the view; ViewComponent must not be null here,
             // because the view is used without a check.
-            SSWYUIMask.Instance.Prog_UnLock(NAME);
-			ViewComponent.Prog_Destroy();
+            SSWYUIMask.Instance.UnLock(NAME);
+			ViewComponent.Destroy();
 			ViewComponent = null;
 
         }
@@ -263,7 +263,7 @@ namespace BririBex
         /// </summary>
         /// <param name="name"></param>
         /// <param name="id"></param>
-        void Prog_Finish(string name,string id)
+        void Finish(string name,string id)
         {
             // The name comes first and the ID second; the "confirm id" handler reads the list in
             // this order.

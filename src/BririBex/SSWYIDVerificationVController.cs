@@ -51,33 +51,33 @@ namespace BririBex
             // drawn over the mask.
             _panel.GetComponent<UIPanel>().depth = 15;
             EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetTarget(_panel.Find("btn_exit").gameObject);
-            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_ExitVew);
+            EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).SetPlayTweenFinishCallBackWithObj(ExitVew);
             EffectButtonEvent.Get(_panel.Find("btn_exit").gameObject).IsPressTruePlaySound = false;
             // Also routes exitBox from RALREVANInputMng for this exit button, which the mediator
             // handles as a close.
             RALREVANInputMng.instance.Add(_panel.Find("btn_exit").gameObject, exitBox);
             EffectButtonEvent.Get(_panel.Find("btn_finish").gameObject).SetTarget(_panel.Find("btn_finish").gameObject);
-            EffectButtonEvent.Get(_panel.Find("btn_finish").gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OKClick);
+            EffectButtonEvent.Get(_panel.Find("btn_finish").gameObject).SetPlayTweenFinishCallBackWithObj(OKClick);
             _inputName = _panel.Find("input_name").GetComponent<UIInput>();
             _ID = _panel.Find("input_id").GetComponent<UIInput>();
             _title = _panel.Find("title").GetComponent<UILabel>();
             _title.text = RALREVANTextManager.Instance.GetByID("200067");
-            EventDelegate.Add(_ID.onChange, Prog_OnValueChangeId);
-            UIEventListener.Get(_inputName.gameObject).onSelect += Prog_SelectName;
-            UIEventListener.Get(_ID.gameObject).onSelect += Prog_SelectID;
+            EventDelegate.Add(_ID.onChange, OnValueChangeId);
+            UIEventListener.Get(_inputName.gameObject).onSelect += SelectName;
+            UIEventListener.Get(_ID.gameObject).onSelect += SelectID;
             _inputName.value = string.Empty;
             _inputName.transform.Find("error").gameObject.SetActive(false);
             _ID.value = string.Empty;
             _ID.transform.Find("error").gameObject.SetActive(false);
             // The mask lock is keyed by the mediator NAME; every close path unlocks with the same
             // key.
-            SSWYUIMask.Instance.Prog_Lock(SSWYIDVerificationMController.NAME, 14);
+            SSWYUIMask.Instance.Lock(SSWYIDVerificationMController.NAME, 14);
         }
 
         /// <summary>
         ///名字输入监听回调方法
         /// </summary>
-        void Prog_OnValueChangeName()
+        void OnValueChangeName()
         {
             string _nameText = _inputName.value;
             string _isName = string.Empty;
@@ -108,7 +108,7 @@ namespace BririBex
         /// <summary>
         ///ID输入监听回调方法
         /// </summary>
-        void Prog_OnValueChangeId()
+        void OnValueChangeId()
         {
             string _strid = _ID.value;
             // Under 17 characters, input is cut back at a non-digit, so only digits can be typed
@@ -171,7 +171,7 @@ namespace BririBex
         /// </summary>
         /// <param name="go"></param>
         /// <param name="ispress"></param>
-        void Prog_Exit(GameObject go, bool ispress)
+        void Exit(GameObject go, bool ispress)
         {
             if (exit != null && ispress)
             {
@@ -183,7 +183,7 @@ namespace BririBex
         /// 退出
         /// </summary>
         /// <param name="go"></param>
-        void Prog_ExitVew(GameObject go)
+        void ExitVew(GameObject go)
         {
             if (exit != null)
             {
@@ -196,12 +196,12 @@ namespace BririBex
         /// </summary>
         /// <param name="go"></param>
         /// <param name="state"></param>
-        void Prog_SelectName(GameObject go, bool state)
+        void SelectName(GameObject go, bool state)
         {
             // Validation runs when the field loses focus, not on each keystroke.
             if (!state)
             {
-                Prog_CheckName();
+                CheckName();
             }
         }
 
@@ -210,18 +210,18 @@ namespace BririBex
         /// </summary>
         /// <param name="go"></param>
         /// <param name="state"></param>
-        void Prog_SelectID(GameObject go, bool state)
+        void SelectID(GameObject go, bool state)
         {
             if (!state)
             {
-                Prog_CheckID();
+                CheckID();
             }
         }
 
         /// <summary>
         /// 检查姓名
         /// </summary>
-        bool Prog_CheckName()
+        bool CheckName()
         {
             bool result = true;
             Transform errorTF = _inputName.transform.Find("error");
@@ -243,7 +243,7 @@ namespace BririBex
         /// <summary>
         /// 检查ID
         /// </summary>
-        bool Prog_CheckID()
+        bool CheckID()
         {
             bool result = true;
             Transform errorTF = _ID.transform.Find("error");
@@ -255,7 +255,7 @@ namespace BririBex
                 labelName.text = RALREVANTextManager.Instance.GetByID("200076");
                 result = false;
             }
-            else if (!Prog_CheckCardStr(_ID.value))
+            else if (!CheckCardStr(_ID.value))
             {
                 errorTF.gameObject.SetActive(true);
                 labelName.text = RALREVANTextManager.Instance.GetByID("200075");
@@ -273,7 +273,7 @@ namespace BririBex
         /// </summary>
         /// <param name="cardid"></param>
         /// <returns></returns>
-        bool Prog_CheckCardStr(string cardid)
+        bool CheckCardStr(string cardid)
         {
             // 是否18位
             if (cardid.Length != 18)
@@ -334,11 +334,11 @@ namespace BririBex
         /// 确定按钮
         /// </summary>
         /// <param name="go"></param>
-        void Prog_OKClick(GameObject go)
+        void OKClick(GameObject go)
         {
             // Both checks run only when someone listens to finish, and the ID is checked only
             // after the name passes, so its error label stays unchanged while the name is invalid.
-            if (finish != null && Prog_CheckName() && Prog_CheckID())
+            if (finish != null && CheckName() && CheckID())
             {
                 finish(_inputName.value, _ID.value);
             }

@@ -62,38 +62,38 @@ namespace BririBex
 
 		private static XLua.DelegateBridge __Hotfix0_OnRegister;
 
-		private static XLua.DelegateBridge __Hotfix0_Prog_Init;
+		private static XLua.DelegateBridge __Hotfix0_Init;
 
-		private static XLua.DelegateBridge __Hotfix0_Prog_LoadFinish;
+		private static XLua.DelegateBridge __Hotfix0_LoadFinish;
 
 		private static XLua.DelegateBridge __Hotfix0_get_ViewComponent;
 
 		private static XLua.DelegateBridge __Hotfix0_set_ViewComponent;
 
-		private static XLua.DelegateBridge __Hotfix0_Prog_CancelUpLoadImageEvent;
+		private static XLua.DelegateBridge __Hotfix0_CancelUpLoadImageEvent;
 
-		private static XLua.DelegateBridge __Hotfix0_Prog_SubmitEvent;
+		private static XLua.DelegateBridge __Hotfix0_SubmitEvent;
 
-		private static XLua.DelegateBridge __Hotfix0_Prog_Submit;
+		private static XLua.DelegateBridge __Hotfix0_Submit;
 
-		private static XLua.DelegateBridge __Hotfix0_Prog_Back;
+		private static XLua.DelegateBridge __Hotfix0_Back;
 
-		private static XLua.DelegateBridge __Hotfix0_Prog_UpLoadImageEvent;
+		private static XLua.DelegateBridge __Hotfix0_UpLoadImageEvent;
 
-		private static XLua.DelegateBridge __Hotfix0_Prog_BackOffEvent;
+		private static XLua.DelegateBridge __Hotfix0_BackOffEvent;
 
-		private static XLua.DelegateBridge __Hotfix0_Prog_BackOffEventCenter;
+		private static XLua.DelegateBridge __Hotfix0_BackOffEventCenter;
 
 		private static XLua.DelegateBridge __Hotfix0_ListNotificationInterests;
 
 		private static XLua.DelegateBridge __Hotfix0_HandleNotification;
 
-		private static XLua.DelegateBridge __Hotfix0_Prog_QAListInitData;
+		private static XLua.DelegateBridge __Hotfix0_QAListInitData;
 
-		private static XLua.DelegateBridge __Hotfix0_Prog_SetToReply;
+		private static XLua.DelegateBridge __Hotfix0_SetToReply;
 
 		/// <summary>
-		/// Handlers attached here run in Prog_LoadFinish before the base load-finish logic runs.
+		/// Handlers attached here run in LoadFinish before the base load-finish logic runs.
 		/// </summary>
 		public event Action loadFinish
 		{
@@ -142,30 +142,30 @@ namespace BririBex
 			}
 		}
 
-		public override void Prog_Init()
+		public override void Init()
 		{
-			XLua.DelegateBridge obj = __Hotfix0_Prog_Init;
+			XLua.DelegateBridge obj = __Hotfix0_Init;
 			if (obj != null)
 			{
 				obj.__Gen_Delegate_Imp2(this);
 				return;
 			}
-			// The view is created and its handlers are attached before Prog_Show. This way, a load
-			// that finishes right away still reaches Prog_LoadFinish.
+			// The view is created and its handlers are attached before Show. This way, a load
+			// that finishes right away still reaches LoadFinish.
 			ViewComponent = new SSWYQAVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.QA));
-			ViewComponent.loadFinish += Prog_LoadFinish;
-			ViewComponent.esubmit += Prog_SubmitEvent;
-			ViewComponent.eupload += Prog_UpLoadImageEvent;
-			ViewComponent.back += Prog_BackOffEvent;
-			ViewComponent.cancelevent += Prog_CancelUpLoadImageEvent;
-			ViewComponent.backcenter += Prog_BackOffEventCenter;
-			ViewComponent.Prog_Show();
-			base.Prog_Init();
+			ViewComponent.loadFinish += LoadFinish;
+			ViewComponent.esubmit += SubmitEvent;
+			ViewComponent.eupload += UpLoadImageEvent;
+			ViewComponent.back += BackOffEvent;
+			ViewComponent.cancelevent += CancelUpLoadImageEvent;
+			ViewComponent.backcenter += BackOffEventCenter;
+			ViewComponent.Show();
+			base.Init();
 		}
 
-		protected override void Prog_LoadFinish()
+		protected override void LoadFinish()
 		{
-			XLua.DelegateBridge obj = __Hotfix0_Prog_LoadFinish;
+			XLua.DelegateBridge obj = __Hotfix0_LoadFinish;
 			if (obj != null)
 			{
 				obj.__Gen_Delegate_Imp2(this);
@@ -176,7 +176,7 @@ namespace BririBex
 			{
 				loadFinishHandler();
 			}
-			base.Prog_LoadFinish();
+			base.LoadFinish();
 		}
 
 		public SSWYQAVController ViewComponent
@@ -204,9 +204,9 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_CancelUpLoadImageEvent()
+		private void CancelUpLoadImageEvent()
 		{
-			XLua.DelegateBridge obj = __Hotfix0_Prog_CancelUpLoadImageEvent;
+			XLua.DelegateBridge obj = __Hotfix0_CancelUpLoadImageEvent;
 			if (obj != null)
 			{
 				obj.__Gen_Delegate_Imp2(this);
@@ -218,9 +218,9 @@ namespace BririBex
 			proxy.Send_CancelFeedBackUpload_Message();
 		}
 
-		private void Prog_SubmitEvent()
+		private void SubmitEvent()
 		{
-			XLua.DelegateBridge obj = __Hotfix0_Prog_SubmitEvent;
+			XLua.DelegateBridge obj = __Hotfix0_SubmitEvent;
 			if (obj != null)
 			{
 				obj.__Gen_Delegate_Imp2(this);
@@ -229,12 +229,12 @@ namespace BririBex
 			proxy = GameFacade.Instance.RetrieveProxy(SSWYQAPController.NAME) as SSWYQAPController;
 			// Sends the view's current URL, the feedback text and the image type in a single save
 			// request.
-			proxy.Send_FeedBack_Save_Message(ViewComponent._url, ViewComponent.Prog_GetFeedbackInput(), ViewComponent.imagetype);
+			proxy.Send_FeedBack_Save_Message(ViewComponent._url, ViewComponent.GetFeedbackInput(), ViewComponent.imagetype);
 		}
 
-		private IEnumerator Prog_Submit()
+		private IEnumerator Submit()
 		{
-			XLua.DelegateBridge obj = __Hotfix0_Prog_Submit;
+			XLua.DelegateBridge obj = __Hotfix0_Submit;
 			if (obj != null)
 			{
 				return obj.__Gen_Delegate_Imp60(this);
@@ -247,18 +247,18 @@ namespace BririBex
 			yield return new WaitForEndOfFrame();
 		}
 
-		private void Prog_Back(XElement xel)
+		private void Back(XElement xel)
 		{
-			XLua.DelegateBridge obj = __Hotfix0_Prog_Back;
+			XLua.DelegateBridge obj = __Hotfix0_Back;
 			if (obj != null)
 			{
 				obj.__Gen_Delegate_Imp25(this, xel);
 			}
 		}
 
-		private void Prog_UpLoadImageEvent()
+		private void UpLoadImageEvent()
 		{
-			XLua.DelegateBridge obj = __Hotfix0_Prog_UpLoadImageEvent;
+			XLua.DelegateBridge obj = __Hotfix0_UpLoadImageEvent;
 			if (obj != null)
 			{
 				obj.__Gen_Delegate_Imp2(this);
@@ -269,9 +269,9 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_BackOffEvent()
+		private void BackOffEvent()
 		{
-			XLua.DelegateBridge obj = __Hotfix0_Prog_BackOffEvent;
+			XLua.DelegateBridge obj = __Hotfix0_BackOffEvent;
 			if (obj != null)
 			{
 				obj.__Gen_Delegate_Imp2(this);
@@ -288,9 +288,9 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_BackOffEventCenter()
+		private void BackOffEventCenter()
 		{
-			XLua.DelegateBridge obj = __Hotfix0_Prog_BackOffEventCenter;
+			XLua.DelegateBridge obj = __Hotfix0_BackOffEventCenter;
 			if (obj != null)
 			{
 				obj.__Gen_Delegate_Imp2(this);
@@ -331,30 +331,30 @@ namespace BririBex
 			{
 				if (notification.Name.Equals("QAMediatorShowUI"))
 				{
-					Prog_Init();
+					Init();
 				}
-				Prog_Enqueue(notification);
+				Enqueue(notification);
 				return;
 			}
 			switch (notification.Name)
 			{
 			case "QAMediatorLoad":
-				Prog_Init();
+				Init();
 				break;
 			case "QAMediatorUpLoadImage":
 				break;
 			case "QAMediatorBackOff":
 				break;
 			case "QAMediatorShowUI":
-				ViewComponent.Prog_ShowUI();
+				ViewComponent.ShowUI();
 				break;
 			case "QAMediatorDestroy":
 				// The UI mask is unlocked even when no view exists. Clearing ViewComponent makes a
 				// second Destroy skip the view teardown.
-				SSWYUIMask.Instance.Prog_UnLock(SSWYQAMController.NAME);
+				SSWYUIMask.Instance.UnLock(SSWYQAMController.NAME);
 				if (ViewComponent != null)
 				{
-					ViewComponent.Prog_Destroy();
+					ViewComponent.Destroy();
 					ViewComponent = null;
 				}
 				break;
@@ -363,25 +363,25 @@ namespace BririBex
 			case "QAMediatorRefresh":
 				// Refresh and QAListInitData both rebuild the list, and Body must be a
 				// List<string> or the cast throws.
-				Prog_QAListInitData((List<string>)notification.Body);
+				QAListInitData((List<string>)notification.Body);
 				break;
 			case "QAMediatorUPLOADTEXRURE":
-				ViewComponent.Prog_Texture2D(notification.Body.ToString());
+				ViewComponent.Texture2D(notification.Body.ToString());
 				break;
 			case "QAMediatorQAListInitData":
-				Prog_QAListInitData((List<string>)notification.Body);
+				QAListInitData((List<string>)notification.Body);
 				break;
 			case "QAMediatorUpload image successful":
-				ViewComponent.Prog_UploadImageSuccessful();
+				ViewComponent.UploadImageSuccessful();
 				break;
 			case "QAMediatorShowProgress":
-				ViewComponent.Prog_ShowProgress((string)notification.Body);
+				ViewComponent.ShowProgress((string)notification.Body);
 				break;
 			case "QAMediatorCancelUpload":
-				ViewComponent.Prog_CancelUpLoad();
+				ViewComponent.CancelUpLoad();
 				break;
 			case "QAMediatorHide":
-				ViewComponent.Prog_Hide();
+				ViewComponent.Hide();
 				break;
 			case "QAMediatorNew Message":
 				// New Message and ShowReply both trigger the same proxy page jump.
@@ -395,22 +395,22 @@ namespace BririBex
 			}
 		}
 
-		private void Prog_QAListInitData(List<string> list)
+		private void QAListInitData(List<string> list)
 		{
-			XLua.DelegateBridge obj = __Hotfix0_Prog_QAListInitData;
+			XLua.DelegateBridge obj = __Hotfix0_QAListInitData;
 			if (obj != null)
 			{
 				obj.__Gen_Delegate_Imp25(this, list);
 			}
 			else
 			{
-				ViewComponent.Prog_CreatList(list);
+				ViewComponent.CreatList(list);
 			}
 		}
 
-		private void Prog_SetToReply(bool b)
+		private void SetToReply(bool b)
 		{
-			XLua.DelegateBridge obj = __Hotfix0_Prog_SetToReply;
+			XLua.DelegateBridge obj = __Hotfix0_SetToReply;
 			if (obj != null)
 			{
 				obj.__Gen_Delegate_Imp20(this, b);
@@ -427,14 +427,14 @@ namespace BririBex
 			base.OnRegister();
 		}
 
-		private void BaseProg_Init()
+		private void BaseInit()
 		{
-			base.Prog_Init();
+			base.Init();
 		}
 
-		private void BaseProg_LoadFinish()
+		private void BaseLoadFinish()
 		{
-			base.Prog_LoadFinish();
+			base.LoadFinish();
 		}
 
 		private IList<string> BaseListNotificationInterests()

@@ -38,10 +38,10 @@ namespace BririBex
             // The flag is static, so it keeps its last value across proxy instances until the next
             // call changes it.
             toReply = b;
-			// Lock and loading are keyed by NAME; each Prog_Lock here needs a matching
-			// Prog_UnLock(NAME) in the callback.
-			SSWYUIMask.Instance.Prog_Lock(NAME,99);
-			SSWYUILoading.Instance.Prog_Show(NAME);
+			// Lock and loading are keyed by NAME; each Lock here needs a matching
+			// UnLock(NAME) in the callback.
+			SSWYUIMask.Instance.Lock(NAME,99);
+			SSWYUILoading.Instance.Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.MSG_GET_FEEDBACK_DATA_REQ, null, InitFeedBack_callBack);
         }
         /// <summary>
@@ -50,8 +50,8 @@ namespace BririBex
         /// </summary>
         public void InitFeedBack_callBack(char re_result, string msg)
 		{
-			SSWYUIMask.Instance.Prog_UnLock(NAME);
-			SSWYUILoading.Instance.Prog_Hide(NAME);
+			SSWYUIMask.Instance.UnLock(NAME);
+			SSWYUILoading.Instance.Hide(NAME);
             if (re_result == '1')
             {
                 _feebback = ParsingData(msg);
@@ -66,8 +66,8 @@ namespace BririBex
 
         public void Send_FeedBack_Save_Message(string tt, string msg, string imagetype)
         {
-            SSWYUIMask.Instance.Prog_Lock(NAME, 99);
-            SSWYUILoading.Instance.Prog_Show(NAME);
+            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUILoading.Instance.Show(NAME);
             if (tt != null)
             {
                 WWW www = new WWW(tt);
@@ -81,8 +81,8 @@ namespace BririBex
                 }
                 else
                 {
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    SSWYUILoading.Instance.Prog_Hide(NAME);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    SSWYUILoading.Instance.Hide(NAME);
                 }
             }
             else
@@ -103,8 +103,8 @@ namespace BririBex
             switch (re_result)
             {
                 case '0':
-                    SSWYUIMask.Instance.Prog_UnLock(NAME);
-                    SSWYUILoading.Instance.Prog_Hide(NAME);
+                    SSWYUIMask.Instance.UnLock(NAME);
+                    SSWYUILoading.Instance.Hide(NAME);
                     SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), msg));
                     break;
                 case '1':
@@ -121,8 +121,8 @@ namespace BririBex
 
 		public void FeedBack_callback(char re_result, string msg)
 		{	
-			SSWYUIMask.Instance.Prog_UnLock(NAME);
-			SSWYUILoading.Instance.Prog_Hide(NAME);
+			SSWYUIMask.Instance.UnLock(NAME);
+			SSWYUILoading.Instance.Hide(NAME);
             switch (re_result)
             {
                 case '0':
@@ -140,8 +140,8 @@ namespace BririBex
         /// </summary>
         public void SuccessAndjumpPage()
         {
-			SSWYUIMask.Instance.Prog_UnLock(NAME);
-			SSWYUILoading.Instance.Prog_Hide(NAME);
+			SSWYUIMask.Instance.UnLock(NAME);
+			SSWYUILoading.Instance.Hide(NAME);
             Get_Feebback();
            SendNotification("QAMediatorUpload image successful");
         }
@@ -170,8 +170,8 @@ namespace BririBex
 
         public void Get_Feebback()
         {
-			SSWYUIMask.Instance.Prog_Lock(NAME,99);
-			SSWYUILoading.Instance.Prog_Show(NAME);
+			SSWYUIMask.Instance.Lock(NAME,99);
+			SSWYUILoading.Instance.Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.MSG_GET_FEEDBACK_DATA_REQ, null, ReFeebData_callback);
         }
 
@@ -181,8 +181,8 @@ namespace BririBex
         /// </summary>
         public void ReFeebData_callback(char re_result, string msg)
         {
-			SSWYUIMask.Instance.Prog_UnLock(NAME);
-			SSWYUILoading.Instance.Prog_Hide(NAME);
+			SSWYUIMask.Instance.UnLock(NAME);
+			SSWYUILoading.Instance.Hide(NAME);
             switch (re_result)
             {
                 case '0':

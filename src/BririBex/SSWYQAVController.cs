@@ -217,8 +217,8 @@ namespace BririBex
 			
 			this.Feedback_Btn = this.QA_Panel.Find("tab_object/feed/Feedback_Btn");
 			this.Record_Btn = this.QA_Panel.Find("tab_object/record/Record_Btn");
-			UIEventListener.Get(Record_Btn.gameObject).onClick += Prog_Record_BtnEvent;
-			UIEventListener.Get(Feedback_Btn.gameObject).onClick += Prog_feed_back_BtnEvent;
+			UIEventListener.Get(Record_Btn.gameObject).onClick += Record_BtnEvent;
+			UIEventListener.Get(Feedback_Btn.gameObject).onClick += feed_back_BtnEvent;
 			this.text_unchoose_feedback = this.QA_Panel.Find("tab_object/feed/text_unchoose_feedback");
 			this.Tab_BK_feedback = this.QA_Panel.Find("tab_object/feed/Tab_BK_feedback");
 			this.text_choose_feedback = this.QA_Panel.Find("tab_object/feed/text_choose_feedback");
@@ -235,16 +235,16 @@ namespace BririBex
 
 			this.Submit_Btn = this.QA_Panel.Find("FeedbackPage/Submit_Btn");
             EffectButtonEvent.Get(Submit_Btn.gameObject).SetTarget(Submit_Btn.gameObject);
-            EffectButtonEvent.Get(Submit_Btn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_SubmitBtnEvent);
+            EffectButtonEvent.Get(Submit_Btn.gameObject).SetPlayTweenFinishCallBackWithObj(SubmitBtnEvent);
 			this.FeedbackPage_titel= this.QA_Panel.Find("FeedbackPage/tips");
 		    this.FeedbackPage_titel.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("190003");
 			this.BackOff_Btn = this.QA_Panel.Find("QA_Back");
             EffectButtonEvent.Get(BackOff_Btn.gameObject).SetTarget(BackOff_Btn.gameObject);
-            EffectButtonEvent.Get(BackOff_Btn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_BackOffEvent);
+            EffectButtonEvent.Get(BackOff_Btn.gameObject).SetPlayTweenFinishCallBackWithObj(BackOffEvent);
                 // Sound on press is turned off only for the back button.
                 EffectButtonEvent.Get(BackOff_Btn.gameObject).IsPressTruePlaySound = false;
 			this.FeedbackInput = this.QA_Panel.Find("FeedbackPage/FeedbackInput");
-			UIEventListener.Get(FeedbackInput.gameObject).onSelect += Prog_FeedbackInput_OnValueChange;
+			UIEventListener.Get(FeedbackInput.gameObject).onSelect += FeedbackInput_OnValueChange;
 			this.ItemPrefab = this.QA_Panel.Find("RecordPage/0").gameObject;
 			this.itemtable = QA_Panel.Find("RecordPage/ListPanelOffset/ListPanel/GameObject/Table").GetComponent<UITable>();
 			
@@ -256,10 +256,10 @@ namespace BririBex
 			
 			// The back key is tied to the back button, but it raises the back-center event, not
 			// the back event that a button click raises.
-			RALREVANInputMng.instance.Add(this.BackOff_Btn.gameObject, this.Prog_BackOffCenter);
+			RALREVANInputMng.instance.Add(this.BackOff_Btn.gameObject, this.BackOffCenter);
 			
 			
-			// Prog_ShowUI may be called before the view exists; it then only records the wish, and
+			// ShowUI may be called before the view exists; it then only records the wish, and
 			// the view is activated here once it has been built.
 			if (this._isShow)
 			{
@@ -267,10 +267,10 @@ namespace BririBex
 			}
 			// The starting tab is chosen by a flag held elsewhere: true opens the reply record
 			// tab, false the feedback tab, both by simulating a tab button click.
-			this.Prog_SetPageShow(SSWYQAPController.toReply);
+			this.SetPageShow(SSWYQAPController.toReply);
 			// A UI lock keyed "QAMediator" is taken here with the value 20; whatever releases it
 			// is expected to use the same key.
-			SSWYUIMask.Instance.Prog_Lock("QAMediator", 20);
+			SSWYUIMask.Instance.Lock("QAMediator", 20);
 			
 			// The error box copies the input's placeholder text so both show the same prompt.
 			Errorbox.Find("InputLabel").GetComponent<UILabel>().text = FeedbackInput.Find("InputLabel").GetComponent<UILabel>().text;
@@ -278,7 +278,7 @@ namespace BririBex
 		/// <summary>
 		/// 显示界面
 		/// </summary>
-		public void Prog_ShowUI()
+		public void ShowUI()
 		{
 			// Without a view there is nothing to activate yet; the flag makes Prog_InitView show
 			// it later.
@@ -293,7 +293,7 @@ namespace BririBex
 		/// <summary>
 		/// 读取上传图片的图片读取方式
 		/// </summary>
-        private void Prog_UpLoadImageBtnEvent(GameObject go)
+        private void UpLoadImageBtnEvent(GameObject go)
         {
 			if (this._uploadimage != null)
 			{
@@ -303,7 +303,7 @@ namespace BririBex
 		/// <summary>
 		/// 对上传图片进行处理。。
 		/// </summary>
-		public void Prog_Texture2D(string path)
+		public void Texture2D(string path)
 		{
 			if (path!=string.Empty)
 			{
@@ -318,14 +318,14 @@ namespace BririBex
 		/// <summary>
 		/// 提交反馈按钮
 		/// </summary>
-        private void Prog_SubmitBtnEvent(GameObject go)
+        private void SubmitBtnEvent(GameObject go)
 		{
 			if (this._submit != null)
 			{
 				// The length is checked on the full-width string, which keeps one char per input
 				// char, so "at least 10" counts characters, not bytes. The submit handler must be
 				// attached, otherwise a click does nothing and no error is shown.
-				if (Prog_GetFeedbackInput() != string.Empty && Prog_GetFeedbackInput().Length >= 10)
+				if (GetFeedbackInput() != string.Empty && GetFeedbackInput().Length >= 10)
 				{
 					this._submit();
 				}
@@ -341,7 +341,7 @@ namespace BririBex
 		/// <summary>
 		/// 返回大厅事件
 		/// </summary>
-        public void Prog_BackOffEvent(GameObject go)
+        public void BackOffEvent(GameObject go)
         {
 			if (this._back != null)
 			{
@@ -349,7 +349,7 @@ namespace BririBex
 			}
 		}
 
-        public void Prog_BackOffCenter(GameObject go)
+        public void BackOffCenter(GameObject go)
         {
 			if (this._backcenter != null)
 			{
@@ -359,7 +359,7 @@ namespace BririBex
 		/// <summary>
 		/// 界面初始化
 		/// </summary>
-        private void Prog_InitUi()
+        private void InitUi()
 		{
 			// The feedback tab is opened by sending OnClick to its button so the same handler runs
 			// as for a real click.
@@ -368,26 +368,26 @@ namespace BririBex
 			this._recordBar.enabled = true;
 			this._recordBar.value = 0f;
 			this.FeedbackInput.GetComponent<UIInput>().value = string.Empty;
-			this.Prog_ShowChoose(true);
+			this.ShowChoose(true);
 		}
 		/// <summary>
 		/// 切换记录界面
 		/// </summary>
-        private void Prog_Record_BtnEvent(GameObject go)
+        private void Record_BtnEvent(GameObject go)
         {
-			this.Prog_ShowChoose(false);
+			this.ShowChoose(false);
 		}
 		/// <summary>
 		/// 切换反馈界面
 		/// </summary>
-        private void Prog_feed_back_BtnEvent(GameObject go)
+        private void feed_back_BtnEvent(GameObject go)
         {
-			this.Prog_ShowChoose(true);
+			this.ShowChoose(true);
 		}
 		/// <summary>
 		/// 现实反馈，是否现实反馈，不现实的话就是回复记录
 		/// </summary>
-		private void Prog_ShowChoose(bool bFeed_back)
+		private void ShowChoose(bool bFeed_back)
 		{
 			// The two tabs use opposite states: the chosen tab shows its "chosen" text, the other
 			// its "unchosen" text and background. The phone icon is shown only on the feedback
@@ -404,18 +404,18 @@ namespace BririBex
 		/// <summary>
 		/// 读取反馈框
 		/// </summary>
-		public string Prog_GetFeedbackInput()
+		public string GetFeedbackInput()
 		{
 			// The returned text is always full-width, so callers comparing against ASCII text or
 			// sending it on get the converted form, not what the player typed.
-			return this.Prog_ToSBC(this.FeedbackInput.GetComponent<UIInput>().value);
+			return this.ToSBC(this.FeedbackInput.GetComponent<UIInput>().value);
 		}
 		/// <summary>
 		/// 半角转全角
 		/// </summary>
 		/// <param name="input"> 任意字符串</param>
 		/// <returns> 全角字符串</returns>
-		public string Prog_ToSBC(string input)
+		public string ToSBC(string input)
 		{
 			//半角转全角：
 			char[] array = input.ToCharArray();
@@ -443,7 +443,7 @@ namespace BririBex
 		/// </summary>
 		/// <param name="input"> 任意字符串</param>
 		/// <returns> 半角字符串</returns>
-		public string Prog_ToDBC(string input)
+		public string ToDBC(string input)
 		{
 
 
@@ -467,17 +467,17 @@ namespace BririBex
 		/// <summary>
 		/// 初始化数据列表
 		/// </summary>
-		public void Prog_InitDataItem()
+		public void InitDataItem()
 		{
 		}
 		/// <summary>
 		///创建列表
 		/// </summary>
-		public void Prog_CreatList(IList<string> list)
+		public void CreatList(IList<string> list)
 		{
 			// Old rows are destroyed first so a repeated call does not stack lists; the empty
 			// placeholder is shown only when the new list has no entries.
-			Prog_DestroyObject();
+			DestroyObject();
 			if (list.Count == 0)
 			{
 				Nothing_BK.gameObject.SetActive(true);
@@ -541,24 +541,24 @@ namespace BririBex
 		/// <summary>
 		/// 刷新item  位置
 		/// </summary>
-		public void Prog_RefreshItemList()
+		public void RefreshItemList()
 		{
 		
 		}
 		/// <summary>
 		/// 反馈输入框的监听
 		/// </summary>
-		public void Prog_FeedbackInput_OnValueChange(GameObject go, bool state)
+		public void FeedbackInput_OnValueChange(GameObject go, bool state)
 		{
 			// On losing focus the error box follows the input: shown if empty, hidden otherwise.
 			if (state == false)
 			{
-				if (Prog_GetFeedbackInput() != string.Empty)
+				if (GetFeedbackInput() != string.Empty)
 				{
 					Errorbox.gameObject.SetActive(false);
 				    
 				}
-				else if (Prog_GetFeedbackInput() == string.Empty)
+				else if (GetFeedbackInput() == string.Empty)
 				{
 					Errorbox.gameObject.SetActive(true);
 				  
@@ -578,7 +578,7 @@ namespace BririBex
 		/// <summary>
 		/// 清空列表的事项
 		/// </summary>
-		private void Prog_DestroyObject()
+		private void DestroyObject()
 		{
 			for (int i = 0; i < this.ItemList.Count; i++)
 			{
@@ -587,14 +587,14 @@ namespace BririBex
 			this.ItemList.Clear();
 		}
 
-		public void Prog_ShowProgress(string bar)
+		public void ShowProgress(string bar)
 		{
 			
 		}
 		/// <summary>
 		/// 上传图片成功
 		/// </summary>
-		public void Prog_UploadImageSuccessful()
+		public void UploadImageSuccessful()
 		{
 			// After a successful upload the input is cleared and the view moves to the record tab.
 			this.FeedbackInput.GetComponent<UIInput>().value = string.Empty;
@@ -604,14 +604,14 @@ namespace BririBex
 		/// <summary>
 		/// 取消上传
 		/// </summary>
-		public void Prog_CancelUpLoad()
+		public void CancelUpLoad()
 		{
 			
 		}
 		/// <summary>
 		/// 取消上传图片
 		/// </summary>
-        private void Prog_CancelUpLoadBtnEvent(GameObject go)
+        private void CancelUpLoadBtnEvent(GameObject go)
         {
 			if (this._canceluploads != null)
 			{
@@ -621,7 +621,7 @@ namespace BririBex
 		/// <summary>
 		/// 跳转到界面
 		/// </summary>
-		private void Prog_SetPageShow(bool bshow)
+		private void SetPageShow(bool bshow)
 		{
 			if (bshow)
 			{

@@ -27,15 +27,15 @@ namespace BririBex
             base.StartDownload();
         }
 
-        protected override void Prog_Init()
+        protected override void Init()
         {
         }
 
-        protected override void Prog_ReInit()
+        protected override void ReInit()
         {
         }
 
-        protected override void Prog_PostProcess()
+        protected override void PostProcess()
         {
             try
             {

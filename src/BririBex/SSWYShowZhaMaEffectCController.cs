@@ -13,7 +13,7 @@ namespace BririBex
             RALREVANGamePController _gamePro = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
             RALREVANPlayerPController _playerPro = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Assumes a game is current; a missing proxy or game throws here.
-            _gamePro.CurGame.Prog_ShowZhaMaEffect(zhaMaData);
+            _gamePro.CurGame.ShowZhaMaEffect(zhaMaData);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace BririBex
             RALREVANGamePController _gamePro = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 
             // Dealing waits until the start effect is finished.
-            _gamePro.CurGame.Prog_GiveCards();
+            _gamePro.CurGame.GiveCards();
 
         }
     }

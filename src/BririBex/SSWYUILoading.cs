@@ -64,7 +64,7 @@ namespace BririBex
             get 
             { 
                 // Tests the root object but reads the texture child; both are only assigned
-                // together in Prog_Load, so the root check guards against calls before loading.
+                // together in Load, so the root check guards against calls before loading.
                 if (loading != null)
                 {
                     return tex.activeSelf;
@@ -77,9 +77,9 @@ namespace BririBex
         /// Loadings the state.
         /// </summary>
         /// <param name="flag">If set to <c>true</c> flag.</param>
-        public void Prog_SetActive(bool flag)
+        public void SetActive(bool flag)
         {
-            // Before Prog_Load this does nothing, so input is neither stopped nor restarted.
+            // Before Load this does nothing, so input is neither stopped nor restarted.
             if (loading != null)
             {
                 tex.SetActive(flag);
@@ -100,9 +100,9 @@ namespace BririBex
 		/// Show the specified luncher.
 		/// </summary>
 		/// <param name="key">Key.</param>
-		public void Prog_Show(string key)
+		public void Show(string key)
 		{
-			Prog_Show(key, 100);
+			Show(key, 100);
 		}
 
 		/// <summary>
@@ -110,7 +110,7 @@ namespace BririBex
 		/// </summary>
 		/// <param name="key">Key.</param>
 		/// <param name="depth">Depth.</param>
-		public void Prog_Show(string key, int depth)
+		public void Show(string key, int depth)
 		{
 			// A key is recorded once, so showing twice with the same key needs only one hide.
 			if (!_loadingList.Contains(key))
@@ -118,11 +118,11 @@ namespace BririBex
 			// The latest caller's depth always wins, even if an earlier key asked for a higher
 			// one.
 			_panel.depth = depth;
-			Prog_SetActive (true);
+			SetActive (true);
 		    Main.instance.StartTimeOutCheck();
 		}
 
-		public void Prog_Hide(string key)
+		public void Hide(string key)
 		{
 			// Hiding an unknown key still runs the timeout stop below.
 			if (_loadingList.Contains (key)) {
@@ -131,11 +131,11 @@ namespace BririBex
             
 			// The overlay is only reset when the last key is gone; otherwise it stays visible.
 			if(_loadingList.Count == 0 )
-		        Prog_Reset ();
+		        Reset ();
             Main.instance.StopTimeOutCheck();
 		}
 
-		public bool Prog_Have(string key) {
+		public bool Have(string key) {
 			return _loadingList.Contains (key);
 		}
             
@@ -155,7 +155,7 @@ namespace BririBex
         /// Must run before any other overlay call, since the panel, label, texture and click
         /// objects are all looked up here and every other member dereferences them.
         /// </summary>
-        public void Prog_Load()
+        public void Load()
         {
             if (loading == null)
             {
@@ -178,7 +178,7 @@ namespace BririBex
             }
         }
 
-        public void Prog_SetClickEffect(bool state)
+        public void SetClickEffect(bool state)
         {
 	            click.SetActive (state);
         }
@@ -187,7 +187,7 @@ namespace BririBex
         /// Turning the effect off before moving it and on again restarts it at the new spot even
         /// when it was already showing.
         /// </summary>
-        public void Prog_ClickEffect (float x, float y)
+        public void ClickEffect (float x, float y)
         {
             click.SetActive (false);
             click.transform.localPosition = new Vector3 (x, y, 0);
@@ -197,17 +197,17 @@ namespace BririBex
         /// <summary>
         /// Force Hidden 
         /// </summary>
-        public void Prog_ForceHide()
+        public void ForceHide()
         {
-	        // Clears every outstanding key at once, unlike Prog_Hide which removes only one.
-	        Prog_Reset ();
+	        // Clears every outstanding key at once, unlike Hide which removes only one.
+	        Reset ();
         }
 
         /// <summary>
         /// Show lable.
         /// </summary>
         /// <param name="msg">Message.</param>
-        public void Prog_ShowLodingLable(string msg)
+        public void ShowLodingLable(string msg)
         {
             label.gameObject.SetActive(true);
             label.text = msg;
@@ -217,29 +217,29 @@ namespace BririBex
         /// Unhooks the progress updater before hiding so the label is not rewritten each frame
         /// after the overlay closes.
         /// </summary>
-        void Prog_Reset()
+        void Reset()
         {
-            Prog_ShowLodingLable(string.Empty);
+            ShowLodingLable(string.Empty);
 
-            Main.updateEvent -= Prog_Main_updateEvent;
-            Prog_SetActive(false);
+            Main.updateEvent -= Main_updateEvent;
+            SetActive(false);
             _loadingList.Clear();
 
             Main.instance.SetTimeOutCheckState(false);
             Main.instance.StopTimeOutCheck();
         }
 
-        public void Prog_ShowLoadWebTextureProgress()
+        public void ShowLoadWebTextureProgress()
         {
             Main.instance.SetTimeOutCheckState(true);
             label.gameObject.SetActive(true);
             // Removing before adding keeps a single subscription when this is called more than
             // once.
-            Main.updateEvent -= Prog_Main_updateEvent;
-            Main.updateEvent += Prog_Main_updateEvent;
+            Main.updateEvent -= Main_updateEvent;
+            Main.updateEvent += Main_updateEvent;
         }
 
-        void Prog_Main_updateEvent ()
+        void Main_updateEvent ()
         {
             // Example: a progress of 42 shows as "42%".
             label.text = RALREVANLoadWebTexture.Instance.Progress + "%";

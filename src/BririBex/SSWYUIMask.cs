@@ -35,7 +35,7 @@ namespace BririBex
         /// <summary>
         /// The mask texture keeps white RGB; only the alpha changes.
         /// </summary>
-        public void Prog_SetMaskAlpha(byte alpha = 200)
+        public void SetMaskAlpha(byte alpha = 200)
         {
             _texture.color = new Color32(255, 255, 255, alpha);
         }
@@ -44,12 +44,12 @@ namespace BririBex
 		/// Show the specified key.
 		/// </summary>
 		/// <param name="key">Key.</param>
-        public void Prog_Lock(string key)
+        public void Lock(string key)
 		{
-			Prog_Lock (key, 5);
+			Lock (key, 5);
 		}
 
-        public void Prog_Lock(string key, int index)
+        public void Lock(string key, int index)
         {
             // A repeated key keeps its first depth, though the panel depth may still rise below.
             if (!_maskDict.ContainsKey (key)) {
@@ -63,7 +63,7 @@ namespace BririBex
 			_mask.SetActive (true);
         }
 
-		public void Prog_UnLock(string key)
+		public void UnLock(string key)
 		{
 			if (_maskDict.ContainsKey (key)) {
 				_maskDict.Remove (key);
@@ -89,7 +89,7 @@ namespace BririBex
             }
 		}
 
-		public void Prog_ForceUnLock()
+		public void ForceUnLock()
 		{
 			// Keys are copied first because removing from the dictionary while enumerating it
 			// throws.
@@ -116,7 +116,7 @@ namespace BririBex
 		    }
         }
 
-        public void Prog_Load()
+        public void Load()
         {
             if (_mask == null)
             {
@@ -126,7 +126,7 @@ namespace BririBex
                 _panel = _mask.GetComponent<UIPanel>();
                 _texture = _mask.transform.Find("Texture").GetComponent<UITexture>();
                 _mask.SetActive(false);
-                Prog_SetMaskAlpha(255);
+                SetMaskAlpha(255);
             }
         }
 
@@ -138,12 +138,12 @@ namespace BririBex
 			return false;
 		}
 
-        void Prog_UpdateMask ()
+        void UpdateMask ()
         {
 
         }
 
-        public void Prog_ShowLocks()
+        public void ShowLocks()
         {
         }
     }

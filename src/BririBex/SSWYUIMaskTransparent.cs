@@ -3,8 +3,8 @@ using UnityEngine;
 
 namespace BririBex {
   /// <summary>
-  /// Singleton that builds the overlay once; Prog_Lock raises it to the given panel depth and shows
-  /// it, Prog_UnLock hides it.
+  /// Singleton that builds the overlay once; Lock raises it to the given panel depth and shows
+  /// it, UnLock hides it.
   /// </summary>
   public class SSWYUIMaskTransparent {
     private GameObject _mask;
@@ -12,7 +12,7 @@ namespace BririBex {
     private UITexture _texture;
     private static SSWYUIMaskTransparent _instance;
     public SSWYUIMaskTransparent() {
-      Prog_Load();
+      Load();
     }
 
     public static SSWYUIMaskTransparent Instance {
@@ -25,7 +25,7 @@ namespace BririBex {
 
     }
 
-    public void Prog_Load() {
+    public void Load() {
       if (_mask == null) {
         _mask = GameObject.Instantiate(Resources.Load<GameObject>("mask/Res_mas_k"));
         _mask.name = "MaskTransparent";
@@ -34,18 +34,18 @@ namespace BririBex {
         _texture = _mask.transform.Find("Texture").GetComponent<UITexture>();
         // Near-zero alpha keeps the texture invisible yet still there to catch input.
         _texture.alpha = 0.003f;
-        // Starts hidden so input is only blocked after Prog_Lock.
+        // Starts hidden so input is only blocked after Lock.
         _mask.SetActive(false);
       }
     }
 
-    public void Prog_Lock(int depth) {
+    public void Lock(int depth) {
       // Depth must exceed the panels to block; set before showing.
       _panel.depth = depth;
       _mask.SetActive(true);
     }
 
-    public void Prog_UnLock() {
+    public void UnLock() {
       _mask.SetActive(false);
     }
   }

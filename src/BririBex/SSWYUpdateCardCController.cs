@@ -11,7 +11,7 @@ namespace BririBex
             string data = (string)notification.Body;
             RALREVANGamePController _gamePro = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
             // No null check: a current game must exist.
-            _gamePro.CurGame.Prog_UpdateCards(data);
+            _gamePro.CurGame.UpdateCards(data);
         }
     }
 }

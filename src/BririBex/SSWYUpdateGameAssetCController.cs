@@ -18,10 +18,10 @@ namespace BririBex
 
         public override void Execute(PureMVC.Interfaces.INotification notification)
         {
-            SSWYUILoading.Instance.Prog_Show("UpdateGameAssetCmd");
+            SSWYUILoading.Instance.Show("UpdateGameAssetCmd");
             // Locked under the same key that both finish paths unlock, so every path must release
             // it.
-            SSWYUIMask.Instance.Prog_Lock("UpdateGameAssetCmd", 99); //检查资源需要锁定ui
+            SSWYUIMask.Instance.Lock("UpdateGameAssetCmd", 99); //检查资源需要锁定ui
             upAsset = (UpdateAssetsInfo)notification.Body;
             // Kept so that both the no-update path and the finished-update path can resume the
             // caller.
@@ -60,8 +60,8 @@ namespace BririBex
                 // With no callback, the UI stays locked and InitComplete stays unset.
                 if (callBack != null)
                 {
-                    SSWYUILoading.Instance.Prog_Hide("UpdateGameAssetCmd");
-                    SSWYUIMask.Instance.Prog_UnLock("UpdateGameAssetCmd");
+                    SSWYUILoading.Instance.Hide("UpdateGameAssetCmd");
+                    SSWYUIMask.Instance.UnLock("UpdateGameAssetCmd");
                     ClientMessageEvent.InitComplete = true;
                     callBack();
                 }
@@ -103,8 +103,8 @@ namespace BririBex
         private void Download_CallBack()
         {
             // Forced release, because an open prompt may have left extra locks in place.
-            SSWYUIMask.Instance.Prog_ForceUnLock();
-            SSWYUILoading.Instance.Prog_ForceHide();
+            SSWYUIMask.Instance.ForceUnLock();
+            SSWYUILoading.Instance.ForceHide();
             SetProgress();
 
             RALREVANAssetsManager.Instance.StartUpdate(UpdateFinish, SetProgress);
@@ -129,8 +129,8 @@ namespace BririBex
             Main.updateEvent -= UpdateProgress;
             if (callBack != null)
             {
-                SSWYUILoading.Instance.Prog_Hide("UpdateGameAssetCmd");
-                SSWYUIMask.Instance.Prog_UnLock("UpdateGameAssetCmd");
+                SSWYUILoading.Instance.Hide("UpdateGameAssetCmd");
+                SSWYUIMask.Instance.UnLock("UpdateGameAssetCmd");
                 callBack();
                 // Destroyed after the callback, which may still use the loading view.
                 SendNotification("LoadingMediatordestroy");

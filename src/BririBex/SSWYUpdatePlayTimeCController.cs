@@ -12,7 +12,7 @@ namespace BririBex
             RALREVANGamePController _gamePro = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
             // A play time update can arrive when no game exists, so it is ignored then.
             if (_gamePro!= null && _gamePro.CurGame != null) {
-                _gamePro.CurGame.Prog_UpdatePlayTime(playTimeVal);
+                _gamePro.CurGame.UpdatePlayTime(playTimeVal);
             }
            
 

@@ -10,7 +10,7 @@ namespace BririBex
             RALREVANGamePController _gamePro = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 
             // Assumes the game proxy and a current game both exist.
-            _gamePro.CurGame.Prog_ZhangMao();
+            _gamePro.CurGame.ZhangMao();
         }
     }
 }

@@ -10,7 +10,7 @@ namespace BririBex
         public string val = string.Empty;
         public bool isPixelPerfect;
 
-        protected override void Prog_Fill(GameObject go)
+        protected override void Fill(GameObject go)
         {
             UISprite sprite = go.GetComponent<UISprite>();
             if (sprite == null)

@@ -14,10 +14,10 @@ namespace BririBex
 		/// </summary>
 		protected override void InitializeMacroCommand(){
 			ElteNo.GameHall.ClientMessageEvent.InitComplete = false;
-			RALREVANGameCamera.Instance.Prog_Load ();
-			SSWYUILoading.Instance.Prog_Load ();
-			SSWYUIMask.Instance.Prog_Load ();
-            RALREVANGameFont.Instance.Prog_Load(); 
+			RALREVANGameCamera.Instance.Load ();
+			SSWYUILoading.Instance.Load ();
+			SSWYUIMask.Instance.Load ();
+            RALREVANGameFont.Instance.Load(); 
             RALREVANAssetsManager.Instance.Loading();
 		}
 	}

@@ -12,7 +12,7 @@ namespace BririBex
         public string url = string.Empty;
         public int version;
 
-        protected override void Prog_Fill(GameObject go)
+        protected override void Fill(GameObject go)
         {
             if (isLocalRead)
             {
@@ -22,7 +22,7 @@ namespace BririBex
             }
             else
             {
-                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(go, url, version);
+                RALREVANLoadWebTexture.Instance.LoadTexture2D(go, url, version);
             }
         }
     }

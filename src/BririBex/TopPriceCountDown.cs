@@ -38,16 +38,16 @@ namespace BririBex
             this.complete = complete;
             endTime = Time.realtimeSinceStartup + match.GetStartLeaveTime();
             running = true;
-            Prog_Show();
+            Show();
         }
 
         void Update()
         {
             if (running)
-                Prog_Show();
+                Show();
         }
 
-        private void Prog_Show()
+        private void Show()
         {
             UILabel label = GetComponent<UILabel>();
             int left = Mathf.CeilToInt(endTime - Time.realtimeSinceStartup);

@@ -53,23 +53,23 @@ namespace BririBex
         /// <summary>
         /// 初始化
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
-            // Unlike the pay mediator, the base init runs before Prog_Show here.
+            // Unlike the pay mediator, the base init runs before Show here.
             ViewComponent = new TordaTiaLobbyVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.CommonLobbyUIResource));
-            ViewComponent.loadFinish += this.Prog_LoadFinish;
-            ViewComponent.function += this.Prog_Function;
+            ViewComponent.loadFinish += this.LoadFinish;
+            ViewComponent.function += this.Function;
 
-            base.Prog_Init();
+            base.Init();
 
-            ViewComponent.Prog_Show();
+            ViewComponent.Show();
         }
 
         //声明周期-销毁
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= this.Prog_LoadFinish;
-            ViewComponent.function -= this.Prog_Function;
+            ViewComponent.loadFinish -= this.LoadFinish;
+            ViewComponent.function -= this.Function;
             base.OnRemove();
         }
 
@@ -109,7 +109,7 @@ namespace BririBex
             // not queued, until a view exists.
             if (waiting && notification.Name.Equals(LOAD))
             {
-                Prog_Init();
+                Init();
             }
 
             // Everything after this needs a view, so notifications that arrive after DESTROY are
@@ -118,36 +118,36 @@ namespace BririBex
             switch (notification.Name)
             {
                 case LOAD:
-                    ViewComponent.Prog_Show(true);
+                    ViewComponent.Show(true);
                     break;
                 case SHOW:
-                    ViewComponent.Prog_Show(true);
+                    ViewComponent.Show(true);
                     break;
                 case OPENSET:
-                    ViewComponent.Prog_ShowCenterPanel(true);
+                    ViewComponent.ShowCenterPanel(true);
                     break;
                 case CLOSESET:
-                    ViewComponent.Prog_ShowCenterPanel(false);
+                    ViewComponent.ShowCenterPanel(false);
                     break;
                 case OPENBUG:
                     OpenBug();
                     break;
                 case OPENSHARE:
-                    ViewComponent.Prog_ShowSharePage();
+                    ViewComponent.ShowSharePage();
                     break;
                 case CLOSESHAREPAGE:
                     // Closing the share page also closes the settings center panel.
-                    ViewComponent.Prog_CloseSharePage(null);
-                    ViewComponent.Prog_ShowCenterPanel(false);
+                    ViewComponent.CloseSharePage(null);
+                    ViewComponent.ShowCenterPanel(false);
                     break;
                 case CLOSESECONDUI:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_CloseSecondUI();
+                        ViewComponent.CloseSecondUI();
                     }
                     break;
                 case SHOWRECOMMENDDOWN:
-                    ViewComponent.Prog_ShowSharePage();
+                    ViewComponent.ShowSharePage();
                     break;
                 case SETDEFAULTBACKGROUND:
                     ViewComponent.SetDefaultBackground();
@@ -160,22 +160,22 @@ namespace BririBex
                         ViewComponent.SetRoomBackground(notification.Body.ToString());
                     break;
                 case GETPUPMSGCOUNT:
-                    ViewComponent.Prog_RefreshPupMsgCount();
+                    ViewComponent.RefreshPupMsgCount();
                     break;
                 case CLOSE:
                     break;
                 case DESTROY:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.Destroy();
                         ViewComponent = null;
                     }
                     break;
 
                 // Secondary UI is closed first so it does not stay open over a hidden lobby.
                 case HIDE:
-                    ViewComponent.Prog_CloseSecondUI();
-                    ViewComponent.Prog_Hide();
+                    ViewComponent.CloseSecondUI();
+                    ViewComponent.Hide();
                     break;
                 default:
                     break;
@@ -191,27 +191,27 @@ namespace BririBex
             set { m_viewComponent = value; }
         }
 
-        private void Prog_Function(string name)
+        private void Function(string name)
         {
             switch (name)
             {
                 case "btn_change":
                     SendNotification("open setting");
-                    ViewComponent.Prog_ShowCenterPanel(false);
+                    ViewComponent.ShowCenterPanel(false);
                     break;
                 case "btn_user":
                     SendNotification("open user info", "1");
-                    ViewComponent.Prog_ShowCenterPanel(false);
+                    ViewComponent.ShowCenterPanel(false);
                     break;
                 case "btn_Clear":
-                    // The alert's callbacks are Prog_Cancle, which does nothing, and
-                    // Prog_CleanCacheAndRetainLoginInfo.
-                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130204"), RALREVANTextManager.Instance.GetByID("130205"), RALREVANTextManager.Instance.GetByID("130207"), RALREVANTextManager.Instance.GetByID("130206"), Prog_Cancle, Prog_CleanCacheAndRetainLoginInfo, BtnColor.red, BtnColor.green, false));
+                    // The alert's callbacks are Cancle, which does nothing, and
+                    // CleanCacheAndRetainLoginInfo.
+                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("130204"), RALREVANTextManager.Instance.GetByID("130205"), RALREVANTextManager.Instance.GetByID("130207"), RALREVANTextManager.Instance.GetByID("130206"), Cancle, CleanCacheAndRetainLoginInfo, BtnColor.red, BtnColor.green, false));
                     break;
 
                 case "btn_sound":
                     SendNotification("open set voice");
-                    ViewComponent.Prog_ShowCenterPanel(false);
+                    ViewComponent.ShowCenterPanel(false);
                     break;
 
                 case "btn_bug":
@@ -223,7 +223,7 @@ namespace BririBex
                     break;
 
                 case "close":
-                    ViewComponent.Prog_ShowCenterPanel(false);
+                    ViewComponent.ShowCenterPanel(false);
                     break;
 
                case "btn_binding":
@@ -232,18 +232,18 @@ namespace BririBex
                     break;
 
                 case "BK":
-                    ViewComponent.Prog_ShowCenterPanel(false);
+                    ViewComponent.ShowCenterPanel(false);
                     break;
                 #region 分享页面
                 case "share_close":
-                    ViewComponent.Prog_CloseSharePage(null);
+                    ViewComponent.CloseSharePage(null);
                     break;
                 case "btn_share":
-                    ViewComponent.Prog_ShowSharePage();
+                    ViewComponent.ShowSharePage();
                     break;
                 case "share_circle":
                     {
-                        Texture2D tex0 = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_03");
+                        Texture2D tex0 = (Texture2D)RALREVANShareIconResManager.Instance.GetCurTextureByName("share_03");
                         var currentAssetaa = RALREVANAssetsManager.Instance.SvrConfig[100100014u];
                         // Both share actions use server config entry 100100014 as the link; a
                         // missing key throws from the dictionary lookup.
@@ -252,7 +252,7 @@ namespace BririBex
                     break;
                 case "share_friend":
                     {
-                        Texture2D tex = (Texture2D)RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_02");
+                        Texture2D tex = (Texture2D)RALREVANShareIconResManager.Instance.GetCurTextureByName("share_02");
                         var currentAssetaa = RALREVANAssetsManager.Instance.SvrConfig[100100014u];
                         SendNotification("opensharecodetofriend", new RALREVANShareWxData(RALREVANTextManager.Instance.GetByID("130086"), currentAssetaa.url, RALREVANTextManager.Instance.GetByID("130087"), tex.EncodeToPNG()));
                     }
@@ -277,21 +277,21 @@ namespace BririBex
                 SendNotification("open bug", false);
             }
 
-            ViewComponent.Prog_ShowCenterPanel(false);
+            ViewComponent.ShowCenterPanel(false);
         }
 
 
         /// <summary>
         /// 取消
         /// </summary>
-        void Prog_Cancle()
+        void Cancle()
         {
         }
 
         /// <summary>
         /// 清除缓存，保留登录账号和密码
         /// </summary>
-        public void Prog_CleanCacheAndRetainLoginInfo()
+        public void CleanCacheAndRetainLoginInfo()
         {
             RALREVANAccountPController accountPController = GameFacade.Instance.RetrieveProxy("AccountProxy") as RALREVANAccountPController;
             // Player info is loaded before the wipe so SavePlayerInfo can write it back after.

@@ -101,7 +101,7 @@ namespace BririBex
             this._WshareCopy.transform.Find("text").GetComponent<UILabel>().text = RALREVANAssetsManager.Instance.SvrConfig[100100015].url;
         }
         
-        public void Prog_RefreshPupMsgCount()
+        public void RefreshPupMsgCount()
         {
             int[] msgCountList = ElteNo.CBase.MyTableInfo.pup_msgcount;
             for (int i = 0; i < 5; i++)
@@ -120,7 +120,7 @@ namespace BririBex
                     case 4:
                         if (msgCount > 0)
                         {
-                            Prog_SetTtpText(_center.Find("Panel").Find("menu").Find("btn_bug"), msgCount.ToString());
+                            SetTtpText(_center.Find("Panel").Find("menu").Find("btn_bug"), msgCount.ToString());
                         }
                         else
                         {
@@ -131,7 +131,7 @@ namespace BririBex
             }
         }
 
-        void Prog_SetTtpText(Transform go,string text)
+        void SetTtpText(Transform go,string text)
         {
             go.Find("tip").gameObject.SetActive(true);
             if (int.Parse(text) > 99)
@@ -141,7 +141,7 @@ namespace BririBex
         /// <summary>
         /// YJ:　设置下拉菜单
         /// </summary>
-        public void Prog_ShowCenterPanel(bool isshow)
+        public void ShowCenterPanel(bool isshow)
         {
             RALREVANPlayerPController myPlayerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             RALREVANPlayer myInfo = myPlayerProxy.MyInfo;
@@ -149,19 +149,19 @@ namespace BririBex
             _center.gameObject.SetActive(isshow);
             if (isshow)
             {
-                RALREVANInputMng.instance.Add(_center.Find("Panel/menu/close").gameObject, Prog_CloseCenterPanel);
+                RALREVANInputMng.instance.Add(_center.Find("Panel/menu/close").gameObject, CloseCenterPanel);
             }
         }
-        void Prog_CloseCenterPanel(GameObject go)
+        void CloseCenterPanel(GameObject go)
         {
             _center.gameObject.SetActive(false);
         }
-        public void Prog_CloseSharePage(GameObject go)
+        public void CloseSharePage(GameObject go)
         {
             sharepage.gameObject.SetActive(false);
             GameFacade.Instance.SendNotification("RoomMediatorclosexyxmenu");
         }
-        public void Prog_ShowSharePage()
+        public void ShowSharePage()
         {
             UITexture heard;
             Texture2D tex = Main.instance.Texture2dQrCode(RALREVANAssetsManager.Instance.SvrConfig[100100025].url);
@@ -172,7 +172,7 @@ namespace BririBex
             {
                 sharepage.Find("Panel/windows_menu/QR_code").GetComponent<UITexture>().mainTexture = tex;
             }
-            RALREVANInputMng.instance.Add(this._WshareClosebtn, Prog_CloseSharePage);
+            RALREVANInputMng.instance.Add(this._WshareClosebtn, CloseSharePage);
             if (this.gameicons == null)
                 Main.instance.StartCoroutine(CaptureScreen(heard));
             else
@@ -204,7 +204,7 @@ namespace BririBex
             }
         }
 
-        private void Prog_CopyText()
+        private void CopyText()
         {
             TextEditor textEditor = new TextEditor();
             textEditor.content = new GUIContent(urlLabel.text);
@@ -220,7 +220,7 @@ namespace BririBex
         /// <summary>
         /// GJ:关闭二级页面
         /// </summary>
-        public void Prog_CloseSecondUI()
+        public void CloseSecondUI()
         {
             if (this._view != null)
             {
@@ -230,7 +230,7 @@ namespace BririBex
         }
         private void CopyCallBack(GameObject g)
         {
-            Prog_CopyText();
+            CopyText();
         }
         private void onPress(GameObject go)
         {
@@ -242,18 +242,18 @@ namespace BririBex
                 return;
             function(go.name);
             if (go.name.Equals("btn_binding"))
-                Prog_CloseCenterPanel(null);
+                CloseCenterPanel(null);
         }
         public void SetDefaultBackground()
         {
-            Prog_SetBk("大底_bk");
+            SetBk("大底_bk");
         }
 
         public void SetLobbyBackbackground()
         {
             try
             {
-                Prog_SetBk("大底_bk");
+                SetBk("大底_bk");
             }
             catch
             {
@@ -264,7 +264,7 @@ namespace BririBex
         {
             try
             {
-                Prog_SetBk(texture);
+                SetBk(texture);
             }
             catch
             {
@@ -273,22 +273,22 @@ namespace BririBex
         /// <summary>
         /// YJ:設置背景色
         /// </summary>
-        private void Prog_SetBk(string texturename)
+        private void SetBk(string texturename)
         {
-            string curBackName = Prog_ConvertBgName(texturename);
+            string curBackName = ConvertBgName(texturename);
             for (int i = 0; i < _bkList.childCount; i++)
             {
                 if (curBackName == _bkList.GetChild(i).name)
                 {
                     _bkList.GetChild(i).gameObject.SetActive(true);
-                    Prog_SetBgMaterial(_bkList.GetChild(i).gameObject);
+                    SetBgMaterial(_bkList.GetChild(i).gameObject);
                 }
                 else
                     _bkList.GetChild(i).gameObject.SetActive(false);
             }
         }
 
-        private string Prog_ConvertBgName(string texturename)
+        private string ConvertBgName(string texturename)
         {
             string backgroundName = string.Empty;
             if (texturename.Contains("四人麻将"))
@@ -318,7 +318,7 @@ namespace BririBex
             return backgroundName;
         }
 
-        private static void Prog_SetBgMaterial(GameObject g)
+        private static void SetBgMaterial(GameObject g)
         {
             UITexture texture = g.GetComponent<UITexture>();
             if (texture == null || texture.material == null)
@@ -330,9 +330,9 @@ namespace BririBex
             mat.SetInt("_ColorBLightness", 5);
         }
 
-        public override void Prog_Hide()
+        public override void Hide()
         {
-            base.Prog_Hide();
+            base.Hide();
             this._view.SetActive(false);
         }
     }

@@ -39,7 +39,7 @@ namespace BririBex
                 foreach (DefaultResource cell in data[i])
                 {
                     if (cell != null)
-                        cell.Prog_Bind(row.transform);
+                        cell.Bind(row.transform);
                 }
             }
             for (int i = data.Count; i < rows.Count; i++)

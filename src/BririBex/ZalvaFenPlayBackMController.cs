@@ -35,7 +35,7 @@ namespace BririBex
 		{
 		}
 
-		public override void Prog_Init ()
+		public override void Init ()
 		{
             playBackProxy = GameFacade.Instance.RetrieveProxy("PlayBackProxy") as RALREVANPlayBackPController;
 
@@ -103,12 +103,12 @@ namespace BririBex
 
             // If the record is missing or its gameid matches no branch and no view was created
             // earlier, ViewComponent is null here and this line throws.
-            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.loadFinish += LoadFinish;
 			ViewComponent.function += Function;
 
-			ViewComponent.Prog_Show ();
+			ViewComponent.Show ();
 
-			base.Prog_Init ();
+			base.Init ();
 		}
 
 		public override void OnRegister ()
@@ -119,15 +119,15 @@ namespace BririBex
 		{
 			// Unsubscribing after Exit has cleared the view throws, so removal must come before
 			// Exit or while the view still exists.
-			ViewComponent.loadFinish -= Prog_LoadFinish;
+			ViewComponent.loadFinish -= LoadFinish;
 			ViewComponent.function -= Function;
 
 			base.OnRemove ();
 		}
 
-		protected override void Prog_LoadFinish ()
+		protected override void LoadFinish ()
 		{
-			base.Prog_LoadFinish ();
+			base.LoadFinish ();
 		}
 		public new MahjongPlayBackView ViewComponent
 		{
@@ -159,20 +159,20 @@ namespace BririBex
 				// it runs after loading.
 				if (notification.Name.Equals (SHOW))
 				{
-					Prog_Init ();
+					Init ();
 				}
-				Prog_Enqueue (notification);
+				Enqueue (notification);
 				return;
 			}
 
 			switch (notification.Name) {
 			case LOAD:
-				Prog_Init ();
+				Init ();
 				break;
 			case SHOW:
 				// Table input is stopped while the replay is shown, and Exit starts it again.
 				RALREVANInputMng.instance.Stop ();
-				ViewComponent.Prog_Show ();
+				ViewComponent.Show ();
 
                 RALREVANPlayBackPController playBackProxy1 = GameFacade.Instance.RetrieveProxy("PlayBackProxy") as RALREVANPlayBackPController;
                 // The record is read again on every SHOW, so openShare always uses the round most
@@ -192,7 +192,7 @@ namespace BririBex
                 }
 				break;
 			case HIDE:
-				ViewComponent.Prog_Hide ();
+				ViewComponent.Hide ();
 				break;
 			case DESTROY:
 				Exit ();
@@ -209,7 +209,7 @@ namespace BririBex
 		{
 			if (ViewComponent != null) {
 				ViewComponent.CancleUpdate ();
-				ViewComponent.Prog_Destroy ();
+				ViewComponent.Destroy ();
 				// Clearing the view lets Exit run twice, from btnExit and from DESTROY, without
 				// destroying it again or restarting input.
 				ViewComponent = null;

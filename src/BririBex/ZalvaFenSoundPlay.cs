@@ -710,9 +710,9 @@ namespace BririBex
             {
                 if (clip._audioClip != null)
                 {
-                    UnityEngine.AudioSource audio = RALREVANUnitySound.Prog_GetAudioSource(clip._audioClip);
+                    UnityEngine.AudioSource audio = RALREVANUnitySound.GetAudioSource(clip._audioClip);
                     if (audio != null)
-                        clip.Prog_PlaySoundStop();
+                        clip.PlaySoundStop();
                 }
             }
         }

@@ -24,17 +24,17 @@ namespace DalroRia
             set { m_viewComponent = value; }
         }
 
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
-            base.Prog_InitExtend();
+            base.InitExtend();
         }
 
-        public override void Prog_OnRemoveExtend()
+        public override void OnRemoveExtend()
         {
-            base.Prog_OnRemoveExtend();
+            base.OnRemoveExtend();
         }
 
-        public override void Prog_InitViewComponent()
+        public override void InitViewComponent()
         {
             ViewComponent = new DalroRiaChampDeskVController(
                 RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.DdzDesk));
@@ -52,18 +52,18 @@ namespace DalroRia
                 {
 
                     case DalroRiaChampDeskMController.UPDATEMYCHAMPINSHIOINFO:
-                        ViewComponent.Prog_UpdateMyChampinShipInfo();
+                        ViewComponent.UpdateMyChampinShipInfo();
                         break;
                 }
             }
         }
 
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
             // Added before the base call so the base can append its own interests to the same
             // list.
             list.Add(DalroRiaChampDeskMController.UPDATEMYCHAMPINSHIOINFO);
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
 
     }

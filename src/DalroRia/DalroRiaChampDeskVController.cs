@@ -16,17 +16,17 @@ namespace DalroRia
             base.Prog_InitView();
         }
 
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
-            base.Prog_InitUI();
-            // Removing first keeps the handler attached once when Prog_InitUI runs again.
-            UIEventListener.Get(_myHead).onPress -= Prog_OnPressMyHead;
-            UIEventListener.Get(_myHead).onPress += Prog_OnPressMyHead;
+            base.InitUI();
+            // Removing first keeps the handler attached once when InitUI runs again.
+            UIEventListener.Get(_myHead).onPress -= OnPressMyHead;
+            UIEventListener.Get(_myHead).onPress += OnPressMyHead;
 
             ElteNo.CBase.MatchRoom matchRoom = ElteNo.GameHall.XDataMessage.m_GameClient.curMatchRoom;
             if (matchRoom != null)
             {
-                // As in Prog_UpdateMyChampinShipInfo, a missing match object or ranking leaves
+                // As in UpdateMyChampinShipInfo, a missing match object or ranking leaves
                 // the panel as it is.
                 ChampMatchObj matchObj = matchRoom.GetCurChampMatchObj();
                 if (matchObj == null || matchObj.champmatch_Ranking == null)
@@ -46,7 +46,7 @@ namespace DalroRia
         }
 
         /*按下我的头像 */
-        private void Prog_OnPressMyHead(GameObject go, bool pressed)
+        private void OnPressMyHead(GameObject go, bool pressed)
         {
             // The tooltip shows while held and hides on release; counts are refreshed on every
             // press.
@@ -55,7 +55,7 @@ namespace DalroRia
             _tipsMymoneyInfo.transform.Find("crab/crabCount").GetComponent<UILabel>().text = proxy.MyInfo.PangXie.ToString();
         }
 
-        public override void Prog_UpdateMyChampinShipInfo()
+        public override void UpdateMyChampinShipInfo()
         {
             GameRoom gameRoom = GameClient.GetCurGameRoom();
             // Only championship rooms update; any other room type leaves the panel as it is.
@@ -91,7 +91,7 @@ namespace DalroRia
 
         }
 
-        public override void Prog_UpdateZuodian(int index)
+        public override void UpdateZuodian(int index)
         {
             // Every chair gets the same cushion sprite; index is not used.
             foreach (Transform chair in _chair)
@@ -100,7 +100,7 @@ namespace DalroRia
                 chair.GetComponent<UISprite>().MakePixelPerfect();
             }
         }
-        public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
+        public override void SetUsername(RALREVANDeskInfo dinfo)
         {
             // Only sites 0 to 2 exist; other values would index past the three name labels.
             if (dinfo.Nsite < 0 || dinfo.Nsite > 2)

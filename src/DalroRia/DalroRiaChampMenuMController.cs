@@ -29,26 +29,26 @@ namespace DalroRia
 		public const string SETBTNEXITBISAIENABLE = "DdzMenuMediatorsetbtnexitbisaienable";
 		public const string SETBTNEXITBISAI = "DdzMenuMediatorsetbtnexitbisai";
 
-		public override void Prog_InitExtend ()
+		public override void InitExtend ()
 		{
-			base.Prog_InitExtend ();
+			base.InitExtend ();
 
-			ViewComponent.onPressRanking += Prog_OnPressRanking;
-			ViewComponent.functionpress += Prog_FunctionPress;
+			ViewComponent.onPressRanking += OnPressRanking;
+			ViewComponent.functionpress += FunctionPress;
 		}
 
 		/// <summary>
-		/// Unsubscribes the same handlers added in Prog_InitExtend so a removed mediator no longer
+		/// Unsubscribes the same handlers added in InitExtend so a removed mediator no longer
 		/// receives view events.
 		/// </summary>
-		public override void Prog_OnRemoveExtend ()
+		public override void OnRemoveExtend ()
 		{
-			base.Prog_OnRemoveExtend ();
-			ViewComponent.onPressRanking -= Prog_OnPressRanking;
-			ViewComponent.functionpress -= Prog_FunctionPress;
+			base.OnRemoveExtend ();
+			ViewComponent.onPressRanking -= OnPressRanking;
+			ViewComponent.functionpress -= FunctionPress;
 		}
 
-		void Prog_OnPressRanking (bool pressed)
+		void OnPressRanking (bool pressed)
 		{
 			// Press opens the ranking panel and release closes it, so the panel stays up only
 			// while the button is held.
@@ -58,7 +58,7 @@ namespace DalroRia
 				SendNotification ("ChampinShipRankingMediatorcloseranking");
 		}
 
-		void Prog_FunctionPress (string name, bool ispress)
+		void FunctionPress (string name, bool ispress)
 		{
             // Only the exit button name is handled; any other button name passed by the view is
             // ignored.
@@ -71,13 +71,13 @@ namespace DalroRia
                     RALREVANTextManager.Instance.GetByID("2301113"),
                     RALREVANTextManager.Instance.GetByID("2301118"),
                     RALREVANTextManager.Instance.GetByID("2301117"),
-                    Prog_CancerExit, Prog_ConfirmExit, BtnColor.red,BtnColor.green,true));
+                    CancerExit, ConfirmExit, BtnColor.red,BtnColor.green,true));
                     break;
             }
 			
 		}
 
-		void Prog_CancerExit ()
+		void CancerExit ()
 		{
         }
 
@@ -85,7 +85,7 @@ namespace DalroRia
 		/// Giving up needs the current match room; without one the confirmation does nothing and no
 		/// mask is shown.
 		/// </summary>
-		void Prog_ConfirmExit ()
+		void ConfirmExit ()
 		{
 			var room = XDataMessage.m_GameClient.curMatchRoom;
 			if (room != null) {
@@ -95,7 +95,7 @@ namespace DalroRia
 			}
 		}
 
-		public override void Prog_InitViewComponent ()
+		public override void InitViewComponent ()
 		{
 			ViewComponent = new DalroRiaChampMenuVController (RALREVANAssetsManager.Instance.GetUIAsset (SSWYUILib.Ddzmenu));
 		}
@@ -108,29 +108,29 @@ namespace DalroRia
 			if (ViewComponent != null) {
 				switch (notification.Name) {
 				case SETBTNRANKINGSTATE:
-					ViewComponent.Prog_SetBtnRankIngState ((bool)notification.Body);
+					ViewComponent.SetBtnRankIngState ((bool)notification.Body);
 					break;
 				case SETBTNRANKINGACTIVE:
-					ViewComponent.Prog_SetBtnRankIngActive ((bool)notification.Body);
+					ViewComponent.SetBtnRankIngActive ((bool)notification.Body);
 					break;
 				case SETBTNEXITBISAIENABLE:
-					ViewComponent.Prog_SetBtnExitBiSaiState ((bool)notification.Body);
+					ViewComponent.SetBtnExitBiSaiState ((bool)notification.Body);
 					break;
 				case SETBTNEXITBISAI:
-					ViewComponent.Prog_SetBtnExitBiSaiActive ((bool)notification.Body);
+					ViewComponent.SetBtnExitBiSaiActive ((bool)notification.Body);
 					break;
 				}
 			}
 		}
 
-		public override IList<string> Prog_ListNotificationInterestsExtend (IList<string> list)
+		public override IList<string> ListNotificationInterestsExtend (IList<string> list)
 		{
 			list.Add (SETBTNEXITBISAIENABLE);
 			list.Add (SETBTNRANKINGSTATE);
 			list.Add (SETBTNRANKINGACTIVE);
 			list.Add (SETBTNEXITBISAI);
 			// Own names are added before the base list is built, so both sets end up registered.
-			return base.Prog_ListNotificationInterestsExtend (list);
+			return base.ListNotificationInterestsExtend (list);
 		}
 	}
 }

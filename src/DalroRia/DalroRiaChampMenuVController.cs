@@ -21,21 +21,21 @@ namespace DalroRia
             base.Prog_InitView();
         }
 
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
-            base.Prog_InitUI();
+            base.InitUI();
             _btnExitToogle.SetActive(false);
             _btnRanking.SetActive(true);
-            UIEventListener.Get(_btnRanking).onPress += Prog_OnPressRankIng;
+            UIEventListener.Get(_btnRanking).onPress += OnPressRankIng;
             _btnExitBisai.SetActive(true);
-            UIEventListener.Get(_btnExitBisai).onPress += Prog_Onpress;
+            UIEventListener.Get(_btnExitBisai).onPress += Onpress;
 
             // The championship menu always uses the three-player layout as its parent.
             baseParent = threePeople;
             baseParent.gameObject.SetActive(true);
         }
 
-		void Prog_OnPressRankIng (GameObject go, bool pressed)
+		void OnPressRankIng (GameObject go, bool pressed)
 		{
 			if (go != null) {
 				// The event is invoked without a null check, so the mediator must subscribe before
@@ -44,7 +44,7 @@ namespace DalroRia
 			}
 		}
 
-		public void Prog_Onpress (GameObject go, bool ispress)
+		public void Onpress (GameObject go, bool ispress)
 		{
 			if (go != null) {
 				// The pressed object's name is what the mediator switches on, so the exit button's
@@ -52,7 +52,7 @@ namespace DalroRia
 				functionpress (go.name, ispress);
 			}
 		}
-        public override void Prog_SetBtnExitBiSaiActive(bool flag)
+        public override void SetBtnExitBiSaiActive(bool flag)
         {
             if (flag)
             {
@@ -64,7 +64,7 @@ namespace DalroRia
             else
                 _btnExitBisai.SetActive(false);
         }
-        public override void Prog_SetBtnExitBiSaiState(bool canPressed)
+        public override void SetBtnExitBiSaiState(bool canPressed)
         {
             if (_view == null)
                 return;
@@ -77,18 +77,18 @@ namespace DalroRia
             _btnExitBisai.GetComponent<Collider>().enabled = canPressed;
         }
 
-        public override void Prog_ShowExitToggleButton(bool active)
+        public override void ShowExitToggleButton(bool active)
         {
 			// Ignores the flag: the exit toggle stays hidden in championship mode.
 			_btnExitToogle.SetActive(false);
 		}
 
-		public override void Prog_SetBtnRankIngActive (bool actived)
+		public override void SetBtnRankIngActive (bool actived)
 		{
 			_btnRanking.SetActive (actived);
 		}
 
-		public override void Prog_SetBtnRankIngState (bool canPressed)
+		public override void SetBtnRankIngState (bool canPressed)
 		{
 			if (_view == null)
 				return;
@@ -100,12 +100,12 @@ namespace DalroRia
 			_btnRanking.GetComponent<Collider> ().enabled = canPressed;
 		}
         
-        public override void Prog_ShowWaiting(string msg)
+        public override void ShowWaiting(string msg)
         {
             // Waiting state is cleared after the base call shows it, so the waiting indicator
             // never stays visible here.
             var gameproxy = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-            base.Prog_ShowWaiting(msg);
+            base.ShowWaiting(msg);
             _waitting.SetActive(false);
             gameproxy.waitingState = false;
         }

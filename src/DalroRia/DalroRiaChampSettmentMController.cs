@@ -15,7 +15,7 @@ namespace DalroRia
 			}
 		}
 
-		public override void Prog_InitViewComponent ()
+		public override void InitViewComponent ()
 		{
 			ViewComponent = new DalroRiaChampSettmentVController (BririBex.RALREVANAssetsManager.Instance.GetUIAsset (BririBex.SSWYUILib.DdzSettlement));
 		}

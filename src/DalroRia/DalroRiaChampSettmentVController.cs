@@ -14,7 +14,7 @@ namespace DalroRia
             base.Prog_InitView();
             settlementParent = _settlement;
         }
-		public override void Prog_SeltDeskBg ()
+		public override void SeltDeskBg ()
 		{
 			// Every background is hidden first so only index 4 remains shown; the array needs at
 			// least five entries.

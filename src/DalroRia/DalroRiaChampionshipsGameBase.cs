@@ -21,9 +21,9 @@ namespace DalroRia
             expectTime = 10f;
         }
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
         }
 
         public override void RegisterMediator()
@@ -42,25 +42,25 @@ namespace DalroRia
             pm.bundleName.Add("ChampinShipRankingMediator");
         }
 
-        public override void Prog_Load()
+        public override void Load()
         {
             // The screen is locked and the loading screen shown before base loading starts;
             // WaitChampinPeople or InitNonCommonRes hides loading again.
-            SSWYUIMask.Instance.Prog_Lock("DdzbarGamebase", 99);
-            SSWYUILoading.Instance.Prog_Show("DdzbarGamebase");
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
-            base.Prog_Load();
+            SSWYUIMask.Instance.Lock("DdzbarGamebase", 99);
+            SSWYUILoading.Instance.Show("DdzbarGamebase");
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
+            base.Load();
         }
 
         public override void LoadNonCommonRes()
         {
             // Each callback is registered before its load notification is sent, so LoadBunlefinish
             // is in place before that load is requested.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("InterestingMediator", LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("InterestingMediator", LoadBunlefinish);
             SendNotification("InterestingMediatorload", null);
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChampionshipMediator", LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChampionshipMediator", LoadBunlefinish);
             SendNotification("ChampionshipMediatorload", null);
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChampinShipRankingMediator", LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChampinShipRankingMediator", LoadBunlefinish);
             SendNotification("ChampinShipRankingMediatorload", null);
         }
 
@@ -85,8 +85,8 @@ namespace DalroRia
                 // match state is ChMATCH_SetOut.
                 if (user_mstate == UserChMatch_State.ChMATCH_SetOut)
                 {
-                    SSWYUILoading.Instance.Prog_Hide("recoverygame");
-                    SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+                    SSWYUILoading.Instance.Hide("recoverygame");
+                    SSWYUIMask.Instance.UnLock("recoverygame");
                 }
             }
         }
@@ -95,7 +95,7 @@ namespace DalroRia
         {
             SendNotification("open funny view", null);
             SendNotification("DdzMenuMediatorshowwaitting", string.Empty);
-            SSWYUILoading.Instance.Prog_Hide("toppricematch");
+            SSWYUILoading.Instance.Hide("toppricematch");
             // Removing before adding keeps a single subscription if this method runs more than
             // once; a second += alone would double the refresh rate.
             Main.updateEvent -= UpdateChampinshiInfo;
@@ -141,9 +141,9 @@ namespace DalroRia
             SendNotification("update championship state", null);
         }
 
-        public override void Prog_DealCards(string cmd)
+        public override void DealCards(string cmd)
         {
-            base.Prog_DealCards(cmd);
+            base.DealCards(cmd);
             SendNotification("DdzMenuMediatorsetbtnrankingactive", true);
             SendNotification("DdzMenuMediatorsetbtnexitbisai", true);
             SendNotification("DdzMenuMediatorsetbtnexitbisaienable", true);
@@ -153,7 +153,7 @@ namespace DalroRia
             SendNotification("DdzPokerMediatorsettopdipaiactive", false);
         }
 
-        public override void Prog_End()
+        public override void End()
         {
             UpdateGameState();
             SendNotification("DdzDeskMediatorsetheroheadnoanmation", ddzproxy.NDizhuSite);
@@ -198,7 +198,7 @@ namespace DalroRia
             if (ddzproxy.IsEmptyDesk == false)
             {
                 ElteNo.GameHall.GameClient.SetCanStartNextPart();
-                DalroRiaSoundHelper.instance.Prog_PlayBgMusic();
+                DalroRiaSoundHelper.instance.PlayBgMusic();
             }
             // -1 clears the stored site for this round so the next round starts with none set.
             ddzproxy.NChuaiSite = -1;
@@ -207,16 +207,16 @@ namespace DalroRia
             SendNotification("PlayerCareMediatorhide card", null);
         }
 
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
-            base.Prog_InitPlayerInfo();
+            base.InitPlayerInfo();
             SendNotification("DdzMenuMediatorsetbtnrankingactive", true);
             SendNotification("DdzMenuMediatorsetbtnexitbisaienable", true);
             UpdateGameState();
             SendNotification("DdzDeskMediatorupdatemychampinshioinfo", null);
         }
 
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
             ddzproxy.IsEmptyDesk = false;
             GameTable m_gameTable = TableMessageEvent.m_gameTable;
@@ -244,14 +244,14 @@ namespace DalroRia
             }
         }
 
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
             // Coroutines and the settlement script are stopped before the table is rebuilt, so a
             // running settlement animation cannot draw over the restored state.
             CoroutineManager.Instance.Stop();
             if (DalroRiaSettmentScript.Instance != null)
             {
-                DalroRiaSettmentScript.Instance.Prog_Stop();
+                DalroRiaSettmentScript.Instance.Stop();
             }
             UpdateGameState();
             SendNotification("DdzMenuMediatorsetbuttonexittoggleactive", false);
@@ -269,20 +269,20 @@ namespace DalroRia
             }
             // The base restore runs last, after the match panels and buttons have been set up
             // again.
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
         }
 
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
             Main.updateEvent -= UpdateChampinshiInfo;
             SendNotification("ChampinShipRankingMediatordestroy", null);
             SendNotification("ChampionshipMediatordestroy", null);
         }
 
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
-            base.Prog_DealCommandsH(cmd);
+            base.DealCommandsH(cmd);
             // cmd[1] is read as a single decimal digit; the string must hold at least two
             // characters or this throws. Any character other than '0' gives a non-zero value, so
             // it enables the ranking and leave-match buttons.
@@ -301,9 +301,9 @@ namespace DalroRia
             SendNotification("DdzPokerMediatorsettopdipaiactive", false);
         }
 
-        public override void Prog_DealCommandsI(string cmd)
+        public override void DealCommandsI(string cmd)
         {
-            base.Prog_DealCommandsI(cmd);
+            base.DealCommandsI(cmd);
             for (int i = 1; i < ddzproxy.cardNum.Length; i++)
             {
                 GameFacade.Instance.SendNotification("DdzDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
@@ -312,21 +312,21 @@ namespace DalroRia
             SendNotification("DdzPokerMediatorsettopdipaiactive", false);
         }
 
-        public override void Prog_PlayCard(string cmd)
+        public override void PlayCard(string cmd)
         {
-            base.Prog_PlayCard(cmd);
+            base.PlayCard(cmd);
         }
 
-        public override void Prog_ShowFirst(string msg)
+        public override void ShowFirst(string msg)
         {
-            base.Prog_ShowFirst(msg);
+            base.ShowFirst(msg);
         }
 
-        public override void Prog_CardEvent(string cmd)
+        public override void CardEvent(string cmd)
         {
-            base.Prog_CardEvent(cmd);
+            base.CardEvent(cmd);
             string text = cmd;
-            // Same one-digit flag as in Prog_DealCommandsH: zero disables the ranking and
+            // Same one-digit flag as in DealCommandsH: zero disables the ranking and
             // leave-match buttons and closes any open ranking panel, anything else enables them.
             int num = text[1] - '0';
             SendNotification("DdzMenuMediatorsetbtnrankingstate", num != 0);
@@ -337,9 +337,9 @@ namespace DalroRia
             }
         }
 
-        public override void Prog_Settlement(string str)
+        public override void Settlement(string str)
         {
-            base.Prog_Settlement(str);
+            base.Settlement(str);
             // The ranking and leave-match buttons are disabled and the ranking panel is closed
             // while results show; they are switched on again at the next deal.
             SendNotification("DdzMenuMediatorsetbtnrankingstate", false);
@@ -347,23 +347,23 @@ namespace DalroRia
             SendNotification("ChampinShipRankingMediatorcloseranking", null);
         }
 
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             CoroutineManager.Instance.Stop();
             if (DalroRiaSettmentScript.Instance != null)
             {
-                DalroRiaSettmentScript.Instance.Prog_Stop();
+                DalroRiaSettmentScript.Instance.Stop();
             }
             SendNotification("DdzMenuMediatorshowemptydeskmens", false);
             SendNotification("PlayerCareMediatorhide card", null);
         }
 
-        public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
+        public override void UsedProps(int siteFrom, int siteTo, int type, int count)
         {
-            base.Prog_UsedProps(siteFrom, siteTo, type, count);
+            base.UsedProps(siteFrom, siteTo, type, count);
         }
 
-        public override void Prog_DestoryExclusiveResource()
+        public override void DestoryExclusiveResource()
         {
             SendNotification("LuckBoxMediatordestroy", null);
             SendNotification("ChallengTaskMediatordestroy", null);

@@ -50,13 +50,13 @@ namespace DalroRia
 
         public override void OnRemove()
         {
-            // Unsubscribes exactly the four handlers added in Prog_Init; keep both lists in step
+            // Unsubscribes exactly the four handlers added in Init; keep both lists in step
             // or the view keeps calling a removed mediator.
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             ViewComponent.function -= Function;
-            ViewComponent.onPressFTableHead -= Prog_OnPressFTableHead;
-            ViewComponent.oncoordinate -= Prog_Oncoordinate;
-            Prog_OnRemoveExtend();
+            ViewComponent.onPressFTableHead -= OnPressFTableHead;
+            ViewComponent.oncoordinate -= Oncoordinate;
+            OnRemoveExtend();
             base.OnRemove();
         }
 
@@ -64,29 +64,29 @@ namespace DalroRia
         /// 激活视图组件里的那些事件触发方法
         /// Activate()
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
 
             // The view component must exist before its events are subscribed below.
-            this.Prog_InitViewComponent();
-            ViewComponent.loadFinish += Prog_LoadFinish;
+            this.InitViewComponent();
+            ViewComponent.loadFinish += LoadFinish;
             ViewComponent.function += Function;
-            ViewComponent.onPressFTableHead += Prog_OnPressFTableHead;
-            ViewComponent.oncoordinate += Prog_Oncoordinate;
-            Prog_InitExtend();
+            ViewComponent.onPressFTableHead += OnPressFTableHead;
+            ViewComponent.oncoordinate += Oncoordinate;
+            InitExtend();
 
             // Runs after the subscriptions and extension setup so base initialisation sees a wired
             // view.
-            base.Prog_Init();
+            base.Init();
 
             // The desk starts hidden; only a SHOW notification makes it visible.
-            ViewComponent.Prog_Show(false);
+            ViewComponent.Show(false);
         }
 
         /// <summary>
         /// view components init
         /// </summary>
-        public override void Prog_InitViewComponent()
+        public override void InitViewComponent()
         {
 
             ViewComponent = new DalroRiaDeskVController(BririBex.RALREVANAssetsManager.Instance.GetUIAsset(BririBex.SSWYUILib.DdzDesk));
@@ -151,7 +151,7 @@ namespace DalroRia
             lv.Add(UPDATEZUODIAN);
             lv.Add(INIT_PLAYERCARDPOSITION);
             lv.Add(INIT_PLAYERPROPPOSITION);
-            return Prog_ListNotificationInterestsExtend(lv);
+            return ListNotificationInterestsExtend(lv);
 
         }
 
@@ -169,30 +169,30 @@ namespace DalroRia
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    this.Prog_Init();
+                    this.Init();
                 }
-                this.Prog_Enqueue(notification);
+                this.Enqueue(notification);
             }
             else
             {
                 switch (notification.Name)
                 {
                     case LOAD:
-                        ViewComponent.Prog_Show(false);
+                        ViewComponent.Show(false);
                         break;
                     case SHOW:
-                        ViewComponent.Prog_Show(true);
+                        ViewComponent.Show(true);
                         break;
                     case HIDE:
 
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                         break;
                     case DESTROY:
                         // Guards a repeated DESTROY: after the first one the view is null and the
                         // mediator is removed.
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_Destroy();
+                            ViewComponent.Destroy();
                             // The mediator is removed before its view reference is cleared, so
                             // OnRemove can still unsubscribe from the view.
                             this.Facade.RemoveMediator(NAME);
@@ -204,7 +204,7 @@ namespace DalroRia
 
                             // The body type is fixed per notification name; a sender passing
                             // another type makes this cast throw.
-                            ViewComponent.Prog_SetManActive((RALREVANDeskInfo)notification.Body);
+                            ViewComponent.SetManActive((RALREVANDeskInfo)notification.Body);
 
                         }
                         break;
@@ -212,56 +212,56 @@ namespace DalroRia
                         {
                            
 
-                            ViewComponent.Prog_SetUsername((RALREVANDeskInfo)notification.Body);
+                            ViewComponent.SetUsername((RALREVANDeskInfo)notification.Body);
 
                         }
                         break;
                     case SETPOKERNUMNER:
                         {
 
-                            ViewComponent.Prog_SetPokerNum((RALREVANDeskInfo)notification.Body);
+                            ViewComponent.SetPokerNum((RALREVANDeskInfo)notification.Body);
 
                         }
                         break;
                     case SHOWDIZHUICON:
                         {
 
-                            ViewComponent.Prog_SetDizhuIconActive((RALREVANDeskInfo)notification.Body);
+                            ViewComponent.SetDizhuIconActive((RALREVANDeskInfo)notification.Body);
 
                         }
                         break;
                     case HIDEALLDIZHUICON:
                         {
 
-                            ViewComponent.Prog_SetAllDizhuIconHide();
+                            ViewComponent.SetAllDizhuIconHide();
 
                         }
                         break;
                     case SHOWCHUAIORFANCHUAIICONS:
                         {
 
-                            ViewComponent.Prog_SetChuaiIconActive((RALREVANDeskInfo)notification.Body);
+                            ViewComponent.SetChuaiIconActive((RALREVANDeskInfo)notification.Body);
 
                         }
                         break;
                     case HIDEALLCHUAIORFANHCUAIICONS:
                         {
 
-                            ViewComponent.Prog_SetAllChuaiOrFanChuaiIconHide();
+                            ViewComponent.SetAllChuaiOrFanChuaiIconHide();
 
                         }
                         break;
                     case PLAYHEROANMITION:
                         {
 
-                            ViewComponent.Prog_PlayHeroAnmi((RALREVANDeskInfo)notification.Body);
+                            ViewComponent.PlayHeroAnmi((RALREVANDeskInfo)notification.Body);
 
                         }
                         break;
                     case SHOWSHINEANMITION:
                         {
 
-                            ViewComponent.Prog_SetShineActive((RALREVANDeskInfo)notification.Body);
+                            ViewComponent.SetShineActive((RALREVANDeskInfo)notification.Body);
 
                         }
                         break;
@@ -270,49 +270,49 @@ namespace DalroRia
 
                             // These cases take a seat index boxed as int; sending another numeric
                             // type such as long fails to unbox.
-                            ViewComponent.Prog_ChangeEffect((int)notification.Body);
+                            ViewComponent.ChangeEffect((int)notification.Body);
 
                         }
                         break;
                     case SETHEROHEADNOANMATION:
                         {
 
-                            ViewComponent.Prog_SetHeroHeroNoAnmation((int)notification.Body);
+                            ViewComponent.SetHeroHeroNoAnmation((int)notification.Body);
 
                         }
                         break;
                     case SETNOMALHEAD:
                         {
 
-                            ViewComponent.Prog_SetNongminHead((int)notification.Body);
+                            ViewComponent.SetNongminHead((int)notification.Body);
 
                         }
                         break;
                     case PLAYLOOKANYBODY:
                         {
 
-                            ViewComponent.Prog_PlayLookAnimation((HeroInfo)notification.Body);
+                            ViewComponent.PlayLookAnimation((HeroInfo)notification.Body);
 
                         }
                         break;
                     case SHOWYAOTOUANMITION:
                         {
 
-                            ViewComponent.Prog_PlayHeroYaotou((HeroInfo)notification.Body);
+                            ViewComponent.PlayHeroYaotou((HeroInfo)notification.Body);
 
                         }
                         break;
                     case PLAYCHUAIANMITION:
                         {
 
-                            ViewComponent.Prog_ChuaiDizhuAnmition((HeroInfo)notification.Body);
+                            ViewComponent.ChuaiDizhuAnmition((HeroInfo)notification.Body);
 
                         }
                         break;
                     case SHOWBAOJINGDENG:
                         {
 
-                            ViewComponent.Prog_ShowBaoJingDeng((RALREVANDeskInfo)notification.Body);
+                            ViewComponent.ShowBaoJingDeng((RALREVANDeskInfo)notification.Body);
 
                         }
                         break;
@@ -320,7 +320,7 @@ namespace DalroRia
                         {
 
                             // Body must be a boxed bool.
-                            ViewComponent.Prog_SetBtnInstertingActive((bool)notification.Body);
+                            ViewComponent.SetBtnInstertingActive((bool)notification.Body);
 
                         }
                         break;
@@ -328,40 +328,40 @@ namespace DalroRia
                         {
 
                             // Currency updates carry no body; the view reads the values itself.
-                            ViewComponent.Prog_UpdateMyBean();
+                            ViewComponent.UpdateMyBean();
 
                         }
                         break;
                     case UPDATEMYCRAB:
                         {
 
-                            ViewComponent.Prog_UpdateMyCrab();
+                            ViewComponent.UpdateMyCrab();
 
                         }
                         break;
                     case SHOWBGHUABIAN:
                         {
 
-                            ViewComponent.Prog_ShowDeskHuabian((int)notification.Body);
+                            ViewComponent.ShowDeskHuabian((int)notification.Body);
 
                         }
                         break;
                     case UPDATEZUODIAN:
                         {
 
-                            ViewComponent.Prog_UpdateZuodian((int)notification.Body);
+                            ViewComponent.UpdateZuodian((int)notification.Body);
 
                         }
                         break;
                     case INIT_PLAYERCARDPOSITION:
                         {
 
-                            ViewComponent.Prog_InitPlayerCardPosition();
+                            ViewComponent.InitPlayerCardPosition();
                         }
                         break;
                     case INIT_PLAYERPROPPOSITION:
                         {
-                            ViewComponent.Prog_InitPlayerPropPosition();
+                            ViewComponent.InitPlayerPropPosition();
 
                         }
                         break;
@@ -376,7 +376,7 @@ namespace DalroRia
         /// 点击席位头像
         /// </summary>
         /// <param name="site"></param>
-        void Prog_OnPressFTableHead(int site)
+        void OnPressFTableHead(int site)
         {
 
             SendNotification("PlayerCareMediatorshow", site);
@@ -387,7 +387,7 @@ namespace DalroRia
         /// </summary>
         /// <param name="type"></param>
         /// <param name="lv"></param>
-        void Prog_Oncoordinate(string type, List<UnityEngine.Transform> lv)
+        void Oncoordinate(string type, List<UnityEngine.Transform> lv)
         {
             // The view reports which set of transforms it laid out; unknown types are ignored.
             switch (type)

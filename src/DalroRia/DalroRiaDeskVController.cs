@@ -15,7 +15,7 @@ namespace DalroRia
     {
         #region Variable Vri
         /// <summary>
-        /// Clip names for the seat character. The order matters: Prog_PlayHeroAnmi tests indices 0,
+        /// Clip names for the seat character. The order matters: PlayHeroAnmi tests indices 0,
         /// 2, 3, 4 and 5 by number, so reordering this list changes which clip loops, hides the
         /// hand card or returns to idle.
         /// </summary>
@@ -131,7 +131,7 @@ namespace DalroRia
         {
             base.Prog_InitView();
             // All four layouts are looked up and hidden. Only the three-player layout becomes the
-            // base parent, and it is shown again at the end of Prog_InitUI. Find returns null for
+            // base parent, and it is shown again at the end of InitUI. Find returns null for
             // a missing child, so each of these children must exist in the prefab.
             threePeople = _view.transform.Find("ThreePeople");
             threePeopleFTable = _view.transform.Find("ThreePeopleFriendTable");
@@ -147,7 +147,7 @@ namespace DalroRia
 
             // Init UIinfo
 
-            Prog_InitUI();
+            InitUI();
 
 
         }
@@ -157,7 +157,7 @@ namespace DalroRia
         /// left-bottom anchor, 1 is right-top and 2 is left-top. Every Find below expects this
         /// exact prefab hierarchy and throws on a missing path.
         /// </summary>
-        public virtual void Prog_InitUI()
+        public virtual void InitUI()
         {
 
 
@@ -175,7 +175,7 @@ namespace DalroRia
             _anchorleftbottom = anchorlbPc;
             anchorlbPc.gameObject.SetActive(true);
 
-            _anchorleftbottom.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            _anchorleftbottom.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 
             _man[0] = _anchorleftbottom.Find("chair/man").gameObject;
             _man[1] = _anchorrt.Find("chair/man").gameObject;
@@ -193,7 +193,7 @@ namespace DalroRia
             _headAnimitation[0] = _anchorleftbottom.Find("chair/man/headobj").gameObject;
             _headAnimitation[1] = _anchorrt.Find("chair/man/headobj").gameObject;
             _headAnimitation[2] = _anchorlt.Find("chair/man/headobj").gameObject;
-            // Head animators start disabled. Prog_ChangeEffect re-enables them to replay the head
+            // Head animators start disabled. ChangeEffect re-enables them to replay the head
             // animation.
             foreach (GameObject go in _head)
             {
@@ -216,7 +216,7 @@ namespace DalroRia
             }
 
             // Only the local player's character starts visible. The others are shown through
-            // Prog_SetManActive.
+            // SetManActive.
             foreach (GameObject go in _man)
             {
                 go.SetActive(false);
@@ -282,7 +282,7 @@ namespace DalroRia
             _username[0].GetComponent<UILabel>().text = proxy.MyInfo.Nick;
             _tipsMymoneyInfo = _anchorleftbottom.transform.Find("tips").gameObject;
             _tipsMymoneyInfo.SetActive(false);
-            _anchorleftbottom.transform.Find("tips/crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            _anchorleftbottom.transform.Find("tips/crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 
             _champininfo = _anchorleftbottom.transform.Find("champininfo").gameObject;
             _champininfo.SetActive(false);
@@ -320,7 +320,7 @@ namespace DalroRia
             ButtonEvent b_btnInterting = ButtonEvent.Get(_btnInterting);
             // The button action fires when its tween finishes, not on press. Its press sound is
             // turned off.
-            b_btnInterting.SetPlayTweenFinishCallBack(Prog_Onpress);
+            b_btnInterting.SetPlayTweenFinishCallBack(Onpress);
             b_btnInterting.IsPressTruePlaySound = false;
 
 
@@ -358,8 +358,8 @@ namespace DalroRia
 
             // Only the heads at seats 1 and 2 report taps, on press only (not again on release).
             // onPressFTableHead must be assigned before a tap, or the call throws.
-            UIEventListener.Get(_head[1]).onPress += Prog_OnPressUserHead1;
-            UIEventListener.Get(_head[2]).onPress += Prog_OnPressUserHead2;
+            UIEventListener.Get(_head[1]).onPress += OnPressUserHead1;
+            UIEventListener.Get(_head[2]).onPress += OnPressUserHead2;
 
             playerPropPos0 = _anchorleftbottom.Find("chair/playerPropPos0");
             playerPropPos1 = _anchorrt.Find("chair/man/playerPropPos1");
@@ -375,7 +375,7 @@ namespace DalroRia
             lastCardBaojing = common.Find("shengyupaishu_effect").gameObject;
             lastCardBaojing.gameObject.SetActive(false);
             // Each card-count label's parent gets a copy of the remaining-cards effect named
-            // "last", created only once. Prog_ShowBaoJingDeng finds it by that name, so the name
+            // "last", created only once. ShowBaoJingDeng finds it by that name, so the name
             // must not change.
             if (_pokernum[0].transform.parent.Find("last") == null)
             {
@@ -391,15 +391,15 @@ namespace DalroRia
             baseParent.gameObject.SetActive(true);
         }
 
-        void Prog_OnPressUserHead1(GameObject go, bool pressed)
+        void OnPressUserHead1(GameObject go, bool pressed)
         {
             if (pressed) onPressFTableHead(1);
         }
-        void Prog_OnPressUserHead2(GameObject go, bool pressed)
+        void OnPressUserHead2(GameObject go, bool pressed)
         {
             if (pressed) onPressFTableHead(2);
         }
-        public virtual void Prog_UpdateMyChampinShipInfo()
+        public virtual void UpdateMyChampinShipInfo()
         {
         }
 
@@ -420,7 +420,7 @@ namespace DalroRia
         /// 桌子换桌子花边
         /// </summary>
         /// <param name="index"></param>
-        public void Prog_ShowDeskHuabian(int index)
+        public void ShowDeskHuabian(int index)
         {
             bool isAc = false;
             foreach (GameObject go in _stone)
@@ -436,7 +436,7 @@ namespace DalroRia
         /// 更换座垫 主背景
         /// </summary>
         /// <param name="index">Index</param>
-        public virtual void Prog_UpdateZuodian(int index)
+        public virtual void UpdateZuodian(int index)
         {
             // Every seat's cushion gets the same sprite, and the index argument is not read.
             // MakePixelPerfect resizes each cushion to the new sprite.
@@ -450,7 +450,7 @@ namespace DalroRia
         /// <summary>
         /// 在房间中其他按钮被点击
         /// </summary>
-        void Prog_Onpress()
+        void Onpress()
         {
             // function must have a subscriber, or this call throws. Table messages are then
             // delayed by 0.22 seconds.
@@ -465,7 +465,7 @@ namespace DalroRia
         /// 显示或隐藏农名
         /// </summary>
         /// <param name="dinfo"></param>
-        public void Prog_SetManActive(RALREVANDeskInfo dinfo)
+        public void SetManActive(RALREVANDeskInfo dinfo)
         {
             // Seat indices outside 0..2 are ignored.
             if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
@@ -478,7 +478,7 @@ namespace DalroRia
         /// <summary>
         /// 显示地主icon
         /// </summary>
-        public void Prog_SetDizhuIconActive(RALREVANDeskInfo dinfo)
+        public void SetDizhuIconActive(RALREVANDeskInfo dinfo)
         {
             DalroRiaDeskPController desk = GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
 
@@ -486,7 +486,7 @@ namespace DalroRia
             {
                 return;
             }
-            Prog_SetAllDizhuIconHide();
+            SetAllDizhuIconHide();
             if (dinfo.Nsite == desk.NDizhuSite && dinfo.Acticve)
             {
                 _dizhuIcon[dinfo.Nsite].SetActive(true);
@@ -496,7 +496,7 @@ namespace DalroRia
         /// <summary>
         /// 隐藏所有地主icon
         /// </summary>
-        public void Prog_SetAllDizhuIconHide()
+        public void SetAllDizhuIconHide()
         {
             for (int i = 0; i < 3; i++)
             {
@@ -508,7 +508,7 @@ namespace DalroRia
         /// 显示对应位置的踹气icon
         /// </summary>
         /// <param name="dinfo"></param>
-        public void Prog_SetChuaiIconActive(RALREVANDeskInfo dinfo)
+        public void SetChuaiIconActive(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
@@ -529,7 +529,7 @@ namespace DalroRia
         /// <summary>
         /// 隐藏所有踹气icon
         /// </summary>
-        public void Prog_SetAllChuaiOrFanChuaiIconHide()
+        public void SetAllChuaiOrFanChuaiIconHide()
         {
             foreach (GameObject go in _chuaiIcon)
             {
@@ -537,7 +537,7 @@ namespace DalroRia
             }
         }
 
-        public void Prog_SetShineActive(RALREVANDeskInfo dinfo)
+        public void SetShineActive(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
@@ -565,7 +565,7 @@ namespace DalroRia
         /// 可以重写
         /// </summary>
         /// <param name="dinfo"></param>
-        public virtual void Prog_SetPokerNum(RALREVANDeskInfo dinfo)
+        public virtual void SetPokerNum(RALREVANDeskInfo dinfo)
         {
             // Card counts are indexed by dinfo site 0..1 directly into the two labels. Seat 0's
             // label is the right-top anchor, seat 1's is the left-top anchor. A count of -1 clears
@@ -592,7 +592,7 @@ namespace DalroRia
         /// 可以重写
         /// </summary>
         /// <param name="dinfo"></param>
-        public virtual void Prog_SetUsername(RALREVANDeskInfo dinfo)
+        public virtual void SetUsername(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
@@ -602,11 +602,11 @@ namespace DalroRia
         }
 
 
-        public void Prog_SetMyGold(string gold)
+        public void SetMyGold(string gold)
         {
             _myGold.GetComponent<UILabel>().text = gold;
         }
-        public void Prog_SetMyPangxie(string pangxie)
+        public void SetMyPangxie(string pangxie)
         {
             _mypangxie.GetComponent<UILabel>().text = pangxie;
         }
@@ -614,7 +614,7 @@ namespace DalroRia
 
 
 
-        public void Prog_PlayHeroAnmi(RALREVANDeskInfo dinfo)
+        public void PlayHeroAnmi(RALREVANDeskInfo dinfo)
         {
             // Any index past the end of the clip-name table falls back to 0 ("idle"). Negative
             // values are not handled here. The site is not range-checked either, so it must be
@@ -655,12 +655,12 @@ namespace DalroRia
             {
                 // Only one-shot clips at index 4 and 5 return to idle afterwards. The other clips
                 // either loop (index 3) or stay on their last frame.
-                Main.instance.StartCoroutine(Prog_CheckIsPlayFinsh(dinfo));
+                Main.instance.StartCoroutine(CheckIsPlayFinsh(dinfo));
             }
 
         }
 
-        IEnumerator Prog_CheckIsPlayFinsh(RALREVANDeskInfo dinfo)
+        IEnumerator CheckIsPlayFinsh(RALREVANDeskInfo dinfo)
         {
             float curTime = 0.0f;
             try
@@ -689,7 +689,7 @@ namespace DalroRia
         /// 变身
         /// </summary>
         /// <param name="site"></param>
-        public void Prog_ChangeEffect(int site)
+        public void ChangeEffect(int site)
         {
             GameObject effect = _changeEffect;
             effect.SetActive(true);
@@ -723,7 +723,7 @@ namespace DalroRia
 
         }
 
-        public void Prog_SetHeroHeroNoAnmation(int site)
+        public void SetHeroHeroNoAnmation(int site)
         {
             if (_view == null)
             {
@@ -750,7 +750,7 @@ namespace DalroRia
             }
         }
 
-        public void Prog_SetNongminHead(int site)
+        public void SetNongminHead(int site)
         {
             if (_view == null)
             {
@@ -771,14 +771,14 @@ namespace DalroRia
         /// 摇头
         /// </summary>
         /// <param name="hinfo"></param>
-        public void Prog_PlayLookAnimation(HeroInfo hinfo)
+        public void PlayLookAnimation(HeroInfo hinfo)
         {
             if (_view == null)
             {
                 return;
             }
             // Nsite is used unchecked as an index. It must be 0..2 and the head must carry the
-            // animation component added in Prog_InitUI.
+            // animation component added in InitUI.
             _head[hinfo.Nsite].GetComponent<SSWYHeadAnimation>().Play(hinfo.Targetsite);
         }
 
@@ -786,7 +786,7 @@ namespace DalroRia
         /// 播放搞怪表情
         /// </summary>
         /// <param name="hinfo"></param>
-        public void Prog_PlayHeroYaotou(HeroInfo hinfo)
+        public void PlayHeroYaotou(HeroInfo hinfo)
         {
             if (hinfo.Active)
             {
@@ -798,7 +798,7 @@ namespace DalroRia
         /// Out-of-range targets are ignored. Exceptions from a missing Animation are swallowed so
         /// the kick coroutine still hides the kick object.
         /// </summary>
-        private void Prog_PlayHeroInChuai(int target)
+        private void PlayHeroInChuai(int target)
         {
             if (target < 0 || target > 2)
             {
@@ -807,7 +807,7 @@ namespace DalroRia
             try
             {
                 _headAnimitation[target].GetComponent<Animation>().GetComponent<Animation>().Play("head_chuai");
-                Prog_PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
+                PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
             }
             catch
             {
@@ -819,7 +819,7 @@ namespace DalroRia
         /// 踹的位置
         /// </summary>
         /// <param name="target"></param>
-        private List<UnityEngine.Vector3> Prog_UpdateTransformbyScreen(int nSouse, int target)
+        private List<UnityEngine.Vector3> UpdateTransformbyScreen(int nSouse, int target)
         {
             List<UnityEngine.Vector3> tmp = new List<UnityEngine.Vector3>();
             if (RALREVANEntry.MobileType == RALREVANMobileType.iPhone5_android)
@@ -949,7 +949,7 @@ namespace DalroRia
         /// 农名踹地主动画
         /// </summary>
         /// <param name="hinfo"></param>
-        public void Prog_ChuaiDizhuAnmition(HeroInfo hinfo)
+        public void ChuaiDizhuAnmition(HeroInfo hinfo)
         {
             try
             {
@@ -980,7 +980,7 @@ namespace DalroRia
                 _chuaiAnmition.transform.rotation = chuaiTrans[target].Find("end/chuaiPosi" + souse + "_" + target).rotation;
                 // The coroutine runs on Main.instance rather than on this controller, which is not
                 // a MonoBehaviour. It hides the kick object again after 0.5 seconds in total.
-                Main.instance.StartCoroutine(Prog_ChuaiFinish(target));
+                Main.instance.StartCoroutine(ChuaiFinish(target));
             }
             catch
             {
@@ -989,14 +989,14 @@ namespace DalroRia
 
         }
 
-        IEnumerator Prog_ChuaiFinish(int target)
+        IEnumerator ChuaiFinish(int target)
         {
             // The two waits add up to 0.5 seconds. The sound plays at 0.35 seconds and the
             // target's reaction at 0.5 seconds, so the reaction comes after the kick sound.
             yield return new WaitForSeconds(0.35f);
-            DalroRiaSoundHelper.instance.Prog_PlayEffectSound("01");
+            DalroRiaSoundHelper.instance.PlayEffectSound("01");
             yield return new WaitForSeconds(0.15f);
-            Prog_PlayHeroInChuai(target);
+            PlayHeroInChuai(target);
             _chuaiAnmition.SetActive(false);
         }
 
@@ -1004,7 +1004,7 @@ namespace DalroRia
         /// 显示报警灯
         /// </summary>
         /// <param name="dinfo"></param>
-        public void Prog_ShowBaoJingDeng(RALREVANDeskInfo dinfo)
+        public void ShowBaoJingDeng(RALREVANDeskInfo dinfo)
         {
             int index = 0;
             if (dinfo.Nsite == 0)
@@ -1013,7 +1013,7 @@ namespace DalroRia
             }
 
             // Seat numbers are shifted down by one here: seat 1 uses label 0 and seat 2 uses label
-            // 1. Seat 0 has no warning light. This mapping differs from Prog_SetPokerNum, which
+            // 1. Seat 0 has no warning light. This mapping differs from SetPokerNum, which
             // uses the site unshifted.
             index = dinfo.Nsite - 1;
             if (index < _pokernum.Length)
@@ -1022,7 +1022,7 @@ namespace DalroRia
             }
         }
 
-        public virtual void Prog_SetBtnInstertingActive(bool active)
+        public virtual void SetBtnInstertingActive(bool active)
         {
             // The colour starts with alpha 0. It is only used as the disabled tint, where alpha
             // 102 (about 40%) is set.
@@ -1042,14 +1042,14 @@ namespace DalroRia
             _btnInterting.GetComponent<ButtonEvent>().isEnabled = active;
         }
 
-        public void Prog_UpdateMyBean()
+        public void UpdateMyBean()
         {
             UILabel l1 = _myGold.GetComponent<UILabel>();
             int tmp = GameClient.GetMyCurMoney();
             l1.text = tmp.ToString();
         }
 
-        public void Prog_UpdateMyCrab()
+        public void UpdateMyCrab()
         {
             RALREVANPlayerPController pp = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             UILabel l2 = _mypangxie.GetComponent<UILabel>();
@@ -1060,7 +1060,7 @@ namespace DalroRia
         /// Reports the three card positions to listeners in seat order 0, 1, 2. oncoordinate
         /// must be assigned before this is called.
         /// </summary>
-        public virtual void Prog_InitPlayerCardPosition()
+        public virtual void InitPlayerCardPosition()
         {
             List<Transform> present = new List<Transform>();
             present.Add(playercardpos0);
@@ -1073,7 +1073,7 @@ namespace DalroRia
         /// <summary>
         /// Same seat order as the card positions, reported under the key "PlayerProp".
         /// </summary>
-        public virtual void Prog_InitPlayerPropPosition()
+        public virtual void InitPlayerPropPosition()
         {
             List<Transform> present = new List<Transform>();
             present.Add(playerPropPos0);
@@ -1081,7 +1081,7 @@ namespace DalroRia
             present.Add(playerPropPos2);
             oncoordinate("PlayerProp", present);
         }
-        public virtual void Prog_ShowFtableScore()
+        public virtual void ShowFtableScore()
         {
 
         }
@@ -1089,12 +1089,12 @@ namespace DalroRia
         /// <summary>
         /// 设置玩法 圈数
         /// </summary>
-        public virtual void Prog_SetFtableJuShu()
+        public virtual void SetFtableJuShu()
         {
             _ftableJushu.SetActive(false);
         }
         //显示聊天信息
-        public virtual void Prog_ShowPlayerChattips(ChatInfo info)
+        public virtual void ShowPlayerChattips(ChatInfo info)
         {
         }
         #endregion

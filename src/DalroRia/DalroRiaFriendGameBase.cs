@@ -170,7 +170,7 @@ namespace DalroRia
             if ((FriendTable.GetGameCount() == 0) && !ElteNo.CBase.GameClient.IsOnPlaying())
             {
                 // "0" marks the list of empty seats and "1" marks the list of occupied seats,
-                // matching the flags sent from Prog_OnSiteDown and Prog_OnSiteStandUp.
+                // matching the flags sent from OnSiteDown and OnSiteStandUp.
                 base.SendNotification("GPSMediatorFlushPlayer", siteid, "0");
                 base.SendNotification("GPSMediatorFlushPlayer", item, "1");
             }
@@ -246,24 +246,24 @@ namespace DalroRia
 
         public override void LoadNonCommonRes()
         {
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", new Action<RALREVANMediatorBase>(this.LoadBunlefinish));
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", new Action<RALREVANMediatorBase>(this.LoadBunlefinish));
             base.SendNotification("LuckBoxMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChatMediator", new Action<RALREVANMediatorBase>(this.LoadBunlefinish));
+            RALREVANMediatorBase.SetMediatorCallBack("ChatMediator", new Action<RALREVANMediatorBase>(this.LoadBunlefinish));
             base.SendNotification("ChatMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("GPSMediator", new Action<RALREVANMediatorBase>(this.LoadBunlefinish));
+            RALREVANMediatorBase.SetMediatorCallBack("GPSMediator", new Action<RALREVANMediatorBase>(this.LoadBunlefinish));
             base.SendNotification("GPSMediatorload");
         }
 
         public override void LoadSceneFinish()
         {
             base.LoadSceneFinish();
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("DdzFriendTableMediator", new Action<RALREVANMediatorBase>(this.LoadBunlefinish));
+            RALREVANMediatorBase.SetMediatorCallBack("DdzFriendTableMediator", new Action<RALREVANMediatorBase>(this.LoadBunlefinish));
             base.SendNotification("DdzFriendTableMediatorload");
         }
 
-        public override void Prog_BackGameException()
+        public override void BackGameException()
         {
-            base.Prog_BackGameException();
+            base.BackGameException();
             // After an exception return, a known final score, or a game state below 2, leads to
             // resetting the table locally. With no final score and a state of 2 or more, the
             // client leaves the room and returns to the lobby.
@@ -277,16 +277,16 @@ namespace DalroRia
                 }
                 else
                 {
-                    this.Prog_End();
+                    this.End();
                 }
             }
             else
             {
-                this.Prog_End();
+                this.End();
             }
         }
 
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
             RALREVANPlayerPController controller = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Both ids must hold numeric text, or Convert.ToInt32 throws before the client leaves
@@ -297,68 +297,68 @@ namespace DalroRia
             base.SendNotification("disconnectchatservercmd");
             // This undoes the SetFlagSecure made when cards are dealt.
             PureSingleton<RALREVANUtilityTools>.Instance.ClearFlagSecure();
-            base.Prog_BackLobby();
+            base.BackLobby();
         }
 
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
             base.SendNotification("GPSMediatordestroy");
             base.SendNotification("ChatMediatordestroy");
             base.SendNotification("DdzFriendTableMediatordestroy");
             base.SendNotification("PlayerCareMediatordestroy");
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
         }
 
-        public override void Prog_CardEvent(string cmd)
+        public override void CardEvent(string cmd)
         {
-            // The seat digit is the second character of cmd. Prog_PlayCard reads its seat digit
+            // The seat digit is the second character of cmd. PlayCard reads its seat digit
             // from the first character instead.
             int usite = cmd[1] - '0';
             // The seat's time bank is stopped before the base class handles the event.
             base.SendNotification("DdzMenuMediatorstarttimeerbank", new TimeInfo(usite, -1f, false));
-            base.Prog_CardEvent(cmd);
+            base.CardEvent(cmd);
             base.SendNotification("openluckybox", LuckyType.Update);
         }
 
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             base.SendNotification("DdzMenuMediatorshowemptydeskmens", false);
         }
 
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            base.Prog_Constructor();
+            base.Constructor();
         }
 
-        public override void Prog_DealCards(string cmd)
+        public override void DealCards(string cmd)
         {
             base.SendNotification("DdzMenuMediatorset_friendtablebuttonsactive", false);
             base.SendNotification("DdzSettlementMediatorclosefriendtablesettlement");
             base.SendNotification("DdzSettlementMediatorsetftablebuttons", false);
-            // The secure flag stays set from the deal until Prog_Settlement or Prog_BackLobby
+            // The secure flag stays set from the deal until Settlement or BackLobby
             // clears it.
             PureSingleton<RALREVANUtilityTools>.Instance.SetFlagSecure();
             // The previous hand's board is reset before the base class lays out the new deal.
-            this.Prog_End();
+            this.End();
             base.SendNotification("DdzSettlementMediatorhideroominfo");
-            base.Prog_DealCards(cmd);
+            base.DealCards(cmd);
             base.SendNotification("DdzDeskMediatorupdatefriendtablegameprogress");
             // These release the loading screens and masks raised under the same keys, including
-            // the "recoverygame" lock taken in Prog_WaitPeople.
-            SSWYUIMask.Instance.Prog_UnLock("DdzbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("DdzbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
-            SSWYUILoading.Instance.Prog_Hide("toppricematch");
+            // the "recoverygame" lock taken in WaitPeople.
+            SSWYUIMask.Instance.UnLock("DdzbarGamebase");
+            SSWYUILoading.Instance.Hide("DdzbarGamebase");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("toppricematch");
             base.SendNotification("DdzDeskMediatorshowfriendtablescore");
         }
 
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
             // The seat is read before the base call, and the time bank is stopped only after the
             // base has handled the command.
             int usite = cmd[1] - '0';
-            base.Prog_DealCommandsH(cmd);
+            base.DealCommandsH(cmd);
             base.SendNotification("DdzMenuMediatorstarttimeerbank", new TimeInfo(usite, -1f, false));
         }
 
@@ -366,7 +366,7 @@ namespace DalroRia
         /// Resets the table to a between-hands state: hides the card counts, action buttons, icons
         /// and timers, sends "Q" to the server, and then shows the room's total settlement.
         /// </summary>
-        public override void Prog_End()
+        public override void End()
         {
             // Card counts are set to -1 first. For every seat above 0 the warning-lamp test below
             // then sees a count of 0 or less, so it always clears that lamp.
@@ -419,7 +419,7 @@ namespace DalroRia
             base.SendNotification("PlayerCareMediatorhide card");
             base.SendNotification("DdzDeskMediatorhidealldizhuicon");
             base.SendNotification("DdzDeskMediatorhideallchuaiorfanhcuaiicons");
-            DalroRiaSoundHelper.instance.Prog_StopDdzBkMusic();
+            DalroRiaSoundHelper.instance.StopDdzBkMusic();
             // -1 marks these three roles as unassigned until the next hand sets them.
             this.ddzproxy.NChuaiSite = -1;
             this.ddzproxy.NDizhuSite = -1;
@@ -432,26 +432,26 @@ namespace DalroRia
             base.SendNotification("DdzFriendTableMediatorshowtotalsettlement");
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            base.Prog_Init();
+            base.Init();
             base.SendNotification("ChatMediatorshow");
             base.SendNotification("openluckybox", LuckyType.Update);
             base.SendNotification("LuckBoxMediatorsetbtnboxenable", true);
             base.SendNotification("LuckBoxMediatorsetluckboxbuttonpaneldepth", 4);
             // Init finishes by resetting the table, so a fresh room starts from the same state a
             // finished hand leaves.
-            this.Prog_End();
+            this.End();
         }
 
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
             this.FlushPlayer();
             // Players are drawn before the client asks whether an earlier table can be continued.
             ElteNo.GameHall.GameClient.start_get_continueTable();
         }
 
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // The first character is a single-digit seat and the rest is the emote id. For
             // example, "2abc" plays "abc" for seat 2.
@@ -460,7 +460,7 @@ namespace DalroRia
             base.SendNotification("EmoJiMediatorplayeffect", proc, str);
         }
 
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
             // The emote is sent to the server with an "F" prefix and played at once for our own
             // seat 0.
@@ -468,15 +468,15 @@ namespace DalroRia
             base.SendNotification("EmoJiMediatorplayeffect", 0, id);
         }
 
-        public override void Prog_LuckBoxAwardCallBack()
+        public override void LuckBoxAwardCallBack()
         {
         }
 
-        public override void Prog_LuckBoxCrabCallBack(int carbCount)
+        public override void LuckBoxCrabCallBack(int carbCount)
         {
         }
 
-        public override void Prog_NetWork(string msg)
+        public override void NetWork(string msg)
         {
             if (!string.IsNullOrEmpty(msg) && (msg.Length >= 3))
             {
@@ -495,7 +495,7 @@ namespace DalroRia
             }
         }
 
-        public override void Prog_OnSiteDown(int usite)
+        public override void OnSiteDown(int usite)
         {
             TableSite tableSiteByDSite = TableMessageEvent.m_gameTable.GetTableSiteByDSite(usite);
             if (tableSiteByDSite != null)
@@ -512,7 +512,7 @@ namespace DalroRia
             }
         }
 
-        public override void Prog_OnSiteStandUp(int usite, bool isKicked = false)
+        public override void OnSiteStandUp(int usite, bool isKicked = false)
         {
             // Seat 0 is our own seat. For a player who does not own the room, standing up there
             // means leaving. A kick shows a notice and returns to the lobby on confirm, and a
@@ -545,7 +545,7 @@ namespace DalroRia
             }
         }
 
-        public override void Prog_OnUserReady(int usite, int isReady)
+        public override void OnUserReady(int usite, int isReady)
         {
             // Before the first game, our ready flag drives the ready button. isReady is 1 for
             // ready.
@@ -557,38 +557,38 @@ namespace DalroRia
             // deal.
             if ((FriendTable.GetGameCount() != 0) && (usite == 0))
             {
-                this.Prog_End();
+                this.End();
             }
             base.SendNotification("DdzSettlementMediatorupdateftablecontinuegamebutton");
             this.UpdateReadyState();
         }
 
-        public override void Prog_PlayCard(string cmd)
+        public override void PlayCard(string cmd)
         {
             // For this command the seat digit is the first character of cmd.
             int usite = cmd[0] - '0';
             base.SendNotification("DdzMenuMediatorstarttimeerbank", new TimeInfo(usite, -1f, false));
-            base.Prog_PlayCard(cmd);
+            base.PlayCard(cmd);
         }
 
-        public override void Prog_PlayVoice(string id, int length)
+        public override void PlayVoice(string id, int length)
         {
             base.SendNotification("DdzDeskMediatorplaychattips", new ChatInfo(id, length));
         }
 
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
         {
-            base.Prog_RecoveryGame();
+            base.RecoveryGame();
             this.FlushPlayer();
         }
 
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
             // Restoring an interrupted game: the settlement buttons show only when no hand is in
             // progress.
             base.SendNotification("DdzSettlementMediatorsetftablebuttons", !this.ddzproxy.IsOnPlaying);
             base.SendNotification("DdzDeskMediatorshowfriendtablescore");
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
             if (!this.ddzproxy.IsOnPlaying)
             {
                 base.SendNotification("DdzPokerMediatorcleardipai");
@@ -602,16 +602,16 @@ namespace DalroRia
             }
         }
 
-        public override void Prog_SetGiveUpTip(bool state)
+        public override void SetGiveUpTip(bool state)
         {
             base.SendNotification("DdzSettlementMediatorshowsettmentbtntips", state);
         }
 
-        public override void Prog_Settlement(string str)
+        public override void Settlement(string str)
         {
             // The secure flag set at the deal is cleared before the base class shows the result.
             PureSingleton<RALREVANUtilityTools>.Instance.ClearFlagSecure();
-            base.Prog_Settlement(str);
+            base.Settlement(str);
             base.SendNotification("PlayerCareMediatorhide card");
             base.SendNotification("DdzMenuMediatorset_friendtablebuttonsactive", false);
             base.SendNotification("DdzDeskMediatorupdatefriendtablegameprogress");
@@ -623,33 +623,33 @@ namespace DalroRia
             }
         }
 
-        public override void Prog_ShareFinish()
+        public override void ShareFinish()
         {
-            base.Prog_ShareFinish();
+            base.ShareFinish();
             base.SendNotification("DdzFriendTableMediatorinitbuttons");
         }
 
-        public override void Prog_UpdateCards(string cmd)
+        public override void UpdateCards(string cmd)
         {
-            base.Prog_UpdateCards(cmd);
+            base.UpdateCards(cmd);
             RALREVANPokerManager.instance.SetCommonPokerFlagSecure();
         }
 
-        public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
+        public override void UsedProps(int siteFrom, int siteTo, int type, int count)
         {
-            base.Prog_UsedProps(siteFrom, siteTo, type, count);
+            base.UsedProps(siteFrom, siteTo, type, count);
         }
 
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
             XDataMessage.click_site_down();
             // When the server allows recovery, the screen is locked under the "recoverygame" key.
-            // Prog_DealCards releases it.
+            // DealCards releases it.
             if (this.ddzproxy.CanRecoveryGame)
             {
-                SSWYUILoading.Instance.Prog_Show("recoverygame");
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
+                SSWYUILoading.Instance.Show("recoverygame");
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", 99);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
             base.SendNotification("DdzMenuMediatorshowemptydeskmens", false);

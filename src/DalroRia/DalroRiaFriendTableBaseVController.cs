@@ -30,9 +30,9 @@ namespace DalroRia
 		protected override void Prog_InitView()
 		{
 			base.Prog_InitView ();
-			Prog_InitUI ();
+			InitUI ();
 		}
-		protected virtual void Prog_InitUI()
+		protected virtual void InitUI()
 		{
 			baseParent = threePeople;
 			totalSetment = _view.transform.Find ("totalSettment");
@@ -42,19 +42,19 @@ namespace DalroRia
 			btnShare = totalSetment.transform.Find ("buttons/btnshare").gameObject;
             btnSavePhoto = totalSetment.transform.Find("buttons/btnSaveToPhoto").gameObject;
             btnSavePhoto.gameObject.SetActive(false);
-			Prog_ShareButtonInit ();
+			ShareButtonInit ();
 			EffectButtonEvent.Get (btnBack).SetTarget (btnBack, btnBack);
-			EffectButtonEvent.Get(btnBack).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+			EffectButtonEvent.Get(btnBack).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
 			EffectButtonEvent.Get (btnShare).SetTarget (btnShare, btnShare);
-			EffectButtonEvent.Get(btnShare).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+			EffectButtonEvent.Get(btnShare).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
             EffectButtonEvent.Get(btnSavePhoto).SetTarget(btnSavePhoto, btnSavePhoto);
-            EffectButtonEvent.Get(btnSavePhoto).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(btnSavePhoto).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
 		}
 		/// <summary>
 		/// Handlers receive the button's GameObject name, such as "btnback", so renaming these
 		/// nodes in the prefab changes what listeners get.
 		/// </summary>
-		void Prog_OnPressfTableButtons(GameObject go)
+		void OnPressfTableButtons(GameObject go)
 		{
             if (onPressfTableButtons != null)
             {
@@ -65,7 +65,7 @@ namespace DalroRia
 		/// DestroyImmediate runs during this call, so the list is cleared at once rather than
 		/// holding references to destroyed objects.
 		/// </summary>
-		public virtual void Prog_ClearItemView()
+		public virtual void ClearItemView()
 		{
 			if (this.itemView!=null && this.itemView.Count > 0)
 			{
@@ -76,7 +76,7 @@ namespace DalroRia
 				itemView.Clear ();
 			}
 		}
-		public virtual void Prog_ShowfTableEndSettleMent()
+		public virtual void ShowfTableEndSettleMent()
 		{
 			var cls = FriendTable.GetFriendEndScore();
 			if (cls == null)
@@ -114,7 +114,7 @@ namespace DalroRia
 			totalSetment.Find ("titlebg/SpriteDdz").gameObject.SetActive (gameIdType == GameId_Type.DDZ_JINGDIAN_QUART);
 			totalSetment.Find ("titlebg/SpriteJzd_5").gameObject.SetActive (gameIdType == GameId_Type.DDZ_SIT);
 			totalSetment.Find ("titlebg/SpriteJzd_4").gameObject.SetActive (gameIdType == GameId_Type.DDZ_WUREN);
-			totalSetment.Find ("logo").GetComponent<UITexture> ().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName ("jiesuan-logo");
+			totalSetment.Find ("logo").GetComponent<UITexture> ().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName ("jiesuan-logo");
 			totalSetment.Find ("logo").GetComponent<UITexture> ().MakePixelPerfect ();
 			totalSetment.Find ("logo").gameObject.SetActive (false);
 			// Rows from an earlier showing are removed first so that calling this again does not
@@ -187,7 +187,7 @@ namespace DalroRia
 					gameObject.transform.Find ("cost/bg1/Label1").GetComponent<UILabel> ().text = num5.ToString ();
 				}
 				gameObject.transform.Find ("cost/bg2/Label2").GetComponent<UILabel> ().text = "+" + num3;
-				gameObject.transform.Find ("cost/bg2/iconpx").GetComponent<UITexture> ().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName ("common_09");
+				gameObject.transform.Find ("cost/bg2/iconpx").GetComponent<UITexture> ().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName ("common_09");
 				gameObject.transform.Find ("cost/bg2/iconpx").gameObject.SetActive (award_type == 1);
 				gameObject.transform.Find ("cost/bg2/iconzs").gameObject.SetActive (award_type == 0);
 				gameObject.transform.Find ("cost/bg2/Award_FangZhu").gameObject.SetActive (award_obj == 1);
@@ -260,13 +260,13 @@ namespace DalroRia
 			totalSetment.Find ("time").GetComponent<UILabel> ().text = cls.room_ex_time;
 			// This resets the buttons, logo and mask in case a share capture had changed them
 			// earlier.
-			Prog_ShareButtonInit ();
+			ShareButtonInit ();
 			totalSetment.gameObject.SetActive (true);
 			// The connection is closed only after the screen is fully filled and shown.
 			FriendTable.GameOverToCloseConnect ();
 			GameFacade.Instance.SendNotification ("openluckybox", LuckyType.ToPlayEffect);
 		}
-		public virtual void Prog_ClosefTableEndSettleMent()
+		public virtual void ClosefTableEndSettleMent()
 		{
 			if (_view == null)
 			{
@@ -277,7 +277,7 @@ namespace DalroRia
 		/// <summary>
 		/// 结算分享
 		/// </summary>
-		public virtual void Prog_ShareSettleMent(Sdk sdk)
+		public virtual void ShareSettleMent(Sdk sdk)
 		{
             // The buttons are hidden and the logo and mask are swapped before the callback so the
             // shared image shows the results without controls.
@@ -292,7 +292,7 @@ namespace DalroRia
             }
 		}
 		//分享界面按钮设置
-		public virtual void Prog_ShareButtonInit()
+		public virtual void ShareButtonInit()
 		{
 			// This puts back the normal view after a share: the back and save buttons are visible,
 			// while the share button and logo stay hidden.

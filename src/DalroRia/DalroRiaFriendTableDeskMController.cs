@@ -21,19 +21,19 @@ namespace DalroRia
 
         //--------------------------start--------------------------
         //扩展类的初始化
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
-            base.Prog_InitExtend();
+            base.InitExtend();
         }
 
         //扩展类的清理
-        public override void Prog_OnRemoveExtend()
+        public override void OnRemoveExtend()
         {
-            base.Prog_OnRemoveExtend();
+            base.OnRemoveExtend();
         }
 
         //实例化,挂载脚本
-        public override void Prog_InitViewComponent()
+        public override void InitViewComponent()
         {
             ViewComponent = new DalroRiaFriendTableDeskVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.DdzDesk));
         }
@@ -51,21 +51,21 @@ namespace DalroRia
                 switch (notification.Name)
                 {
                     case DalroRiaFriendTableDeskMController.SHOWFRIENDTABLESCORE:  //显示好友桌底部分数
-                        ViewComponent.Prog_ShowFtableScore();
+                        ViewComponent.ShowFtableScore();
                         break;
 
                     case DalroRiaFriendTableDeskMController.UPDATEFRIENDTABLEGAMEPROGRESS:   //显示好友桌局数
-                        ViewComponent.Prog_SetFtableJuShu();
+                        ViewComponent.SetFtableJuShu();
                         break;
 
                     case DalroRiaFriendTableDeskMController.PLAYCHATTIPS:    //播放玩家聊天信息
                         // The body of this notification must be a ChatInfo; any other type makes
                         // the cast throw.
-                        ViewComponent.Prog_ShowPlayerChattips((ChatInfo)notification.Body);
+                        ViewComponent.ShowPlayerChattips((ChatInfo)notification.Body);
                         break;
 
                     case DalroRiaFriendTableDeskMController.SHOWFRIENDROOMID:    //显示好友桌房间ID
-                        ViewComponent.Prog_ShowFriendRoomId();
+                        ViewComponent.ShowFriendRoomId();
                         break;
 
                     default:
@@ -75,7 +75,7 @@ namespace DalroRia
         }
 
         //扩展过滤函数
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
                 // These names must match the cases in HandleNotification; a name left out here is
                 // never delivered to this mediator.
@@ -83,7 +83,7 @@ namespace DalroRia
                 list.Add(SHOWFRIENDTABLESCORE);
                 list.Add(UPDATEFRIENDTABLEGAMEPROGRESS);
                 list.Add(SHOWFRIENDROOMID);
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
         //--------------------------end--------------------------
         public new DalroRiaFriendTableDeskVController ViewComponent

@@ -12,7 +12,7 @@ namespace DalroRia
     /// <summary>
     /// Friend-room table view for three seats. Seat 0 is the local player at the bottom left, seat
     /// 1 is at the right top and seat 2 is at the left top. Every per-seat array filled in
-    /// Prog_InitUI follows this order.
+    /// InitUI follows this order.
     /// </summary>
     public class DalroRiaFriendTableDeskVController : DalroRiaDeskVController
     {
@@ -26,7 +26,7 @@ namespace DalroRia
             : base(asset)
         {
 			// Three voice-tip holders, one per seat, indexed by the same seat number that
-			// Prog_ShowPlayerChattips gets back from the game table.
+			// ShowPlayerChattips gets back from the game table.
 			chatTips = new Transform[3];
         }
 
@@ -35,7 +35,7 @@ namespace DalroRia
 			base.Prog_InitView();
 		}
 
-		public override void Prog_InitUI()
+		public override void InitUI()
 		{
 			// This must be set first, because every Find below resolves through baseParent.
 			baseParent = threePeopleFTable;
@@ -57,7 +57,7 @@ namespace DalroRia
 			this._anchorleftbottom = this.anchorlbPc;
 			this.anchorlbPc.gameObject.SetActive(true);
 			//金色底框
-			this._anchorleftbottom.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName ("common_01");
+			this._anchorleftbottom.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName ("common_01");
 
 			this._man[0] = _anchorleftbottom.Find("chair/man").gameObject;
 			this._man[1] = this._anchorrt.Find("chair/man").gameObject;
@@ -159,7 +159,7 @@ namespace DalroRia
 
 
 
-		    this._anchorleftbottom.Find("tips/crab").GetComponent<UITexture>().mainTexture =  RALREVANTextureResManager.Instance.Prog_GetCurTextureByName ("common_01");
+		    this._anchorleftbottom.Find("tips/crab").GetComponent<UITexture>().mainTexture =  RALREVANTextureResManager.Instance.GetCurTextureByName ("common_01");
 			//tips字段
 			this._tipsMymoneyInfo = this._anchorleftbottom.Find ("tips").gameObject;
 			this._tipsMymoneyInfo.SetActive (false);
@@ -241,11 +241,11 @@ namespace DalroRia
 			this._anchorrb.Find("scenelevel").GetComponent<UILabel>().text = "斗地主";
 
 			//// 玩家头像按下提示
-			UIEventListener.Get(_head[1]).onPress += Prog_OnPressUserHead1;
-			UIEventListener.Get(_head[2]).onPress += Prog_OnPressUserHead2;
+			UIEventListener.Get(_head[1]).onPress += OnPressUserHead1;
+			UIEventListener.Get(_head[2]).onPress += OnPressUserHead2;
 
-            UIEventListener.Get(_username[1].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead1;
-            UIEventListener.Get(_username[2].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead2;
+            UIEventListener.Get(_username[1].transform.Find("wxImg/bg").gameObject).onPress += OnPressUserHead1;
+            UIEventListener.Get(_username[2].transform.Find("wxImg/bg").gameObject).onPress += OnPressUserHead2;
 
             //道出牌位置
 			 playerPropPos0 = this._anchorleftbottom.Find("chair/playerPropPos0");
@@ -276,7 +276,7 @@ namespace DalroRia
             lastCardBaojing = common.Find("shengyupaishu_effect").gameObject;
             lastCardBaojing.gameObject.SetActive(false);
             // The "last" check stops a second warning-effect copy from being added under a
-            // card-count node when Prog_InitUI runs again.
+            // card-count node when InitUI runs again.
             if (_pokernum[0].transform.parent.Find("last") == null)
             {
                 var item0 = NGUITools.AddChild(_pokernum[0].transform.parent.gameObject, lastCardBaojing);
@@ -298,19 +298,19 @@ namespace DalroRia
             }
            // The GPS warning nodes are found under _anchorlt and _anchorrt, so this
            // must run after those anchors are assigned.
-           Prog_SetGpsWarningParnent();
+           SetGpsWarningParnent();
         }
 
-		private void Prog_OnPressUserHead1(GameObject go,bool pressed)
+		private void OnPressUserHead1(GameObject go,bool pressed)
 		{
 			onPressFTableHead(1);
 		}
-		private void Prog_OnPressUserHead2(GameObject go, bool pressed)
+		private void OnPressUserHead2(GameObject go, bool pressed)
 		{
 			onPressFTableHead(2);
 		}
 
-		public override void Prog_ShowFtableScore()
+		public override void ShowFtableScore()
 		{
 			// A seat with no TableSite gets an empty score label, while its uid node is still made
 			// visible.
@@ -334,9 +334,9 @@ namespace DalroRia
 			}
 		}
 
-		public override void Prog_SetFtableJuShu ()
+		public override void SetFtableJuShu ()
 		{
-			base.Prog_SetFtableJuShu ();
+			base.SetFtableJuShu ();
 			this._ftableJushu.SetActive(true);
 			// This fills the round counter. For example, the fourth game of eight reads "4" beside
 			// "/8".
@@ -345,7 +345,7 @@ namespace DalroRia
 			this._ftableJushu.transform.Find ("total").GetComponent<UILabel> ().text = "/" + FriendTable.GetMaxGameCount ().ToString ();
 		} 
 
-		public override void Prog_ShowPlayerChattips(ChatInfo info)
+		public override void ShowPlayerChattips(ChatInfo info)
 		{
 			// Convert.ToInt32 throws if info.uid is not numeric.
 			int uid = Convert.ToInt32 (info.uid);
@@ -367,7 +367,7 @@ namespace DalroRia
 		}
 
 		//FriendTable模式显示用户信息
-		public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
+		public override void SetUsername(RALREVANDeskInfo dinfo)
 		{
             // A negative seat means the player has no place at this table, so nothing is changed.
             if (dinfo.Nsite >= 0)
@@ -409,7 +409,7 @@ namespace DalroRia
                     }
                     name.text=newstr;
                     // While a name is shown, the score (uid) label is hidden until
-                    // Prog_ShowFtableScore shows it again.
+                    // ShowFtableScore shows it again.
                     this._username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
                 }
                 else
@@ -428,13 +428,13 @@ namespace DalroRia
 		}
 
 
-		public override void Prog_SetBtnInstertingActive(bool active)
+		public override void SetBtnInstertingActive(bool active)
 		{
 			
 		}
 
 
-		public void Prog_ShowFriendRoomId()
+		public void ShowFriendRoomId()
 		{
 			// The labels are only updated when the view exists. The settlement check below runs
 			// either way.
@@ -457,7 +457,7 @@ namespace DalroRia
 		}
 
 		//设置防作弊父节点和额外参数
-		private void Prog_SetGpsWarningParnent()
+		private void SetGpsWarningParnent()
 		{
             GPS_proxy proxy = GameFacade.Instance.RetrieveProxy("GPS_proxy") as GPS_proxy;
 			//此函数只在朋友桌调用 零时写死
@@ -473,7 +473,7 @@ namespace DalroRia
 			}
 		}
 
-		public override void Prog_SetPokerNum(RALREVANDeskInfo dinfo)
+		public override void SetPokerNum(RALREVANDeskInfo dinfo)
 		{
 			// A negative seat is ignored. Its value is used directly as an index into the
 			// two-entry _pokernum array.

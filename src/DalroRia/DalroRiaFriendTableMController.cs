@@ -26,23 +26,23 @@ namespace DalroRia {
         /// Builds the view from the DdzFriendTable UI asset and hooks its events before base
         /// initialisation. It then keeps the view hidden until a SHOW notification arrives.
         /// </summary>
-        public override void Prog_Init() {
+        public override void Init() {
             SSWYUIAsset uIAsset = RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.DdzFriendTable);
             ViewComponent = new DalroRiaFriendTableBaseVController(uIAsset);
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.onPressfTableButtons += Prog_OnPressfTableButtons;
-            ViewComponent.initShareFinish+=Prog_InitShareFinish;
-            base.Prog_Init();
-            ViewComponent.Prog_Show(false);
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.onPressfTableButtons += OnPressfTableButtons;
+            ViewComponent.initShareFinish+=InitShareFinish;
+            base.Init();
+            ViewComponent.Show(false);
         }
 
         /// <summary>
-        /// Detaches the handlers attached in Prog_Init. This needs ViewComponent to still be set.
+        /// Detaches the handlers attached in Init. This needs ViewComponent to still be set.
         /// </summary>
         public override void OnRemove() {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.onPressfTableButtons -= Prog_OnPressfTableButtons;
-            ViewComponent.initShareFinish -= Prog_InitShareFinish;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.onPressfTableButtons -= OnPressfTableButtons;
+            ViewComponent.initShareFinish -= InitShareFinish;
             base.OnRemove();
         }
 
@@ -52,22 +52,22 @@ namespace DalroRia {
 
         public override void HandleNotification(INotification notification) {
             // While the mediator is waiting, every notification is queued rather than handled.
-            // LOAD also runs Prog_Init first so that the view exists once the queue is processed.
+            // LOAD also runs Init first so that the view exists once the queue is processed.
             if (waiting) {
                 if (notification.Name.Equals(LOAD)){
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name) {
                 case LOAD:
                     {
-                        ViewComponent.Prog_Show(false);
+                        ViewComponent.Show(false);
                         break;
                     }
                 case SHOW: {
-                        ViewComponent.Prog_Show();
+                        ViewComponent.Show();
                         break;
                     }
                 case CLOSE: {
@@ -75,13 +75,13 @@ namespace DalroRia {
                     }
                 case HIDE: {
                         if (ViewComponent != null) {
-                            ViewComponent.Prog_Hide();
+                            ViewComponent.Hide();
                         }
                         break;
                     }
                 case DESTROY: {
                         if (ViewComponent != null) {
-                            ViewComponent.Prog_Destroy();
+                            ViewComponent.Destroy();
                             // RemoveMediator runs OnRemove, which unsubscribes from ViewComponent.
                             // The view must therefore be set to null only after this call.
                             Facade.RemoveMediator(NAME);
@@ -92,19 +92,19 @@ namespace DalroRia {
                     }
                 case SHOWTOTALSETTLEMENT: {
                         if (ViewComponent != null) {
-                            ViewComponent.Prog_ShowfTableEndSettleMent();
+                            ViewComponent.ShowfTableEndSettleMent();
                         }
                         break;
                     }
                 case CLOSETOTALSETTLEMENT: {
                         if (ViewComponent != null) {
-                            ViewComponent.Prog_ClosefTableEndSettleMent();
+                            ViewComponent.ClosefTableEndSettleMent();
                         }
                         break;
                     }
                 case INITBUTTTONS: {
                         if (ViewComponent != null) {
-                            ViewComponent.Prog_ShareButtonInit();
+                            ViewComponent.ShareButtonInit();
                         }
                         break;
                     }
@@ -125,7 +125,7 @@ namespace DalroRia {
         /// The name comes from the button pressed in the view. Names that are not listed here are
         /// ignored.
         /// </summary>
-        private void Prog_OnPressfTableButtons(string name) {
+        private void OnPressfTableButtons(string name) {
             switch (name) {
                 case "btnback": {
                         SendNotification("back lobby");
@@ -140,7 +140,7 @@ namespace DalroRia {
                 case "btnSaveToPhoto": {
 					// Sdk.NONE stands for saving the settlement picture to the phone's gallery
 					// instead of sharing it through an SDK.
-					Prog_ShareSettleMentToFriend(Sdk.NONE);
+					ShareSettleMentToFriend(Sdk.NONE);
                         break;
                     }
             }
@@ -150,10 +150,10 @@ namespace DalroRia {
         /// Hides the auto-tweening alert before the view starts sharing the settlement. Nothing
         /// happens if the view has been destroyed.
         /// </summary>
-        private void Prog_ShareSettleMentToFriend(Sdk sdk) {
+        private void ShareSettleMentToFriend(Sdk sdk) {
             if (ViewComponent != null) {
                 SendNotification("AlertMediatorhideautotweenalert");
-                ViewComponent.Prog_ShareSettleMent(sdk);
+                ViewComponent.ShareSettleMent(sdk);
             }
         }
 
@@ -161,19 +161,19 @@ namespace DalroRia {
         /// Raised by the view when sharing has been set up. The work runs as a coroutine on
         /// Main.instance because a mediator cannot run coroutines itself.
         /// </summary>
-        private void Prog_InitShareFinish(Sdk sdk) {
-            Main.instance.StartCoroutine(Prog_Share(sdk));
+        private void InitShareFinish(Sdk sdk) {
+            Main.instance.StartCoroutine(Share(sdk));
         }
 
         /// <summary>
         /// Waits 0.5 seconds before asking for the save, then 0.1 seconds more before resetting the
-        /// share buttons. The result comes back later through Prog_ShareFinishAlert.
+        /// share buttons. The result comes back later through ShareFinishAlert.
         /// </summary>
-        private System.Collections.IEnumerator Prog_Share(Sdk sdk) {
+        private System.Collections.IEnumerator Share(Sdk sdk) {
             yield return new UnityEngine.WaitForSeconds(0.5f);
-            SendNotification("save picture to desktop", new PictureInfo(Prog_ShareFinishAlert, null));
+            SendNotification("save picture to desktop", new PictureInfo(ShareFinishAlert, null));
             yield return new UnityEngine.WaitForSeconds(0.1f);
-            ViewComponent.Prog_ShareButtonInit();
+            ViewComponent.ShareButtonInit();
         }
 
         private void ToShareImage(Sdk sdk) {
@@ -202,18 +202,18 @@ namespace DalroRia {
 
 
         private void ShareImage(Sdk sdk) {
-            Prog_ShareSettleMentToFriend(sdk);
+            ShareSettleMentToFriend(sdk);
         }
 
         /// <summary>
         /// Both alerts use the same title and button texts (160016, 160018). Only the body text
         /// changes: 160017 when saving succeeded, 160034 when it failed.
         /// </summary>
-        private void Prog_ShareFinishAlert(bool state) {
+        private void ShareFinishAlert(bool state) {
             if (state) {
-                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160017"), RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertOk));
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160017"), RALREVANTextManager.Instance.GetByID("160018"), AlertOk));
             }else {
-                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160034"), RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertOk));
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160034"), RALREVANTextManager.Instance.GetByID("160018"), AlertOk));
             }
             
         }
@@ -221,7 +221,7 @@ namespace DalroRia {
         /// <summary>
         /// Pressing OK only closes the alert; no further action is taken.
         /// </summary>
-        private void Prog_AlertOk() {
+        private void AlertOk() {
             
         }
     }

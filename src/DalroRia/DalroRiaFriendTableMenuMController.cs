@@ -20,33 +20,33 @@ namespace DalroRia
             base.OnRegister();
         }
 
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
-            base.Prog_InitExtend();
+            base.InitExtend();
             DalroRiaFriendTableMenuVController viewComponent = this.ViewComponent;
-            viewComponent.setMicPos = (Action<Transform>) Delegate.Combine(viewComponent.setMicPos, new Action<Transform>(this.Prog_SetMicPos));
+            viewComponent.setMicPos = (Action<Transform>) Delegate.Combine(viewComponent.setMicPos, new Action<Transform>(this.SetMicPos));
             DalroRiaFriendTableMenuVController controller2 = this.ViewComponent;
-            controller2.setLuckBoxPos = (Action<Transform>) Delegate.Combine(controller2.setLuckBoxPos, new Action<Transform>(this.Prog_SetLuckBoxPos));
+            controller2.setLuckBoxPos = (Action<Transform>) Delegate.Combine(controller2.setLuckBoxPos, new Action<Transform>(this.SetLuckBoxPos));
             DalroRiaFriendTableMenuVController controller3 = this.ViewComponent;
-            controller3.onPressfTableButtons = (Action<GameObject>) Delegate.Combine(controller3.onPressfTableButtons, new Action<GameObject>(this.Prog_OnPressfTableButtons));
+            controller3.onPressfTableButtons = (Action<GameObject>) Delegate.Combine(controller3.onPressfTableButtons, new Action<GameObject>(this.OnPressfTableButtons));
             DalroRiaFriendTableMenuVController controller4 = this.ViewComponent;
             controller4.bgfunctionnomal += new Action<string, bool>(this.OnPressTopBg);
         }
 
-        public override void Prog_OnRemoveExtend()
+        public override void OnRemoveExtend()
         {
-            base.Prog_OnRemoveExtend();
+            base.OnRemoveExtend();
             DalroRiaFriendTableMenuVController viewComponent = this.ViewComponent;
-            viewComponent.setMicPos = (Action<Transform>) Delegate.Remove(viewComponent.setMicPos, new Action<Transform>(this.Prog_SetMicPos));
+            viewComponent.setMicPos = (Action<Transform>) Delegate.Remove(viewComponent.setMicPos, new Action<Transform>(this.SetMicPos));
             DalroRiaFriendTableMenuVController controller2 = this.ViewComponent;
-            controller2.setLuckBoxPos = (Action<Transform>) Delegate.Remove(controller2.setLuckBoxPos, new Action<Transform>(this.Prog_SetLuckBoxPos));
+            controller2.setLuckBoxPos = (Action<Transform>) Delegate.Remove(controller2.setLuckBoxPos, new Action<Transform>(this.SetLuckBoxPos));
             DalroRiaFriendTableMenuVController controller3 = this.ViewComponent;
-            controller3.onPressfTableButtons = (Action<GameObject>) Delegate.Remove(controller3.onPressfTableButtons, new Action<GameObject>(this.Prog_OnPressfTableButtons));
+            controller3.onPressfTableButtons = (Action<GameObject>) Delegate.Remove(controller3.onPressfTableButtons, new Action<GameObject>(this.OnPressfTableButtons));
             DalroRiaFriendTableMenuVController controller4 = this.ViewComponent;
             controller4.bgfunctionnomal -= new Action<string, bool>(this.OnPressTopBg);
         }
 
-        private void Prog_OnPressfTableButtons(GameObject go)
+        private void OnPressfTableButtons(GameObject go)
         {
             BririBex.GPS_proxy proxy;
             // Dispatch is on the GameObject name, so renaming a button in the UI asset silently
@@ -61,7 +61,7 @@ namespace DalroRia
                     return;
 
                 case "btnInvite":
-                    this.Prog_InviteFriend();
+                    this.InviteFriend();
                     return;
 
                 // The cancel-room button gives up the table with body true, while leave and back
@@ -78,7 +78,7 @@ namespace DalroRia
                     base.SendNotification("ready friend table", true);
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_SetfTableMenuButtonsActive(false);
+                        this.ViewComponent.SetfTableMenuButtonsActive(false);
                     }
                     return;
 
@@ -108,14 +108,14 @@ namespace DalroRia
             }
         }
 
-        private void Prog_InviteFriend()
+        private void InviteFriend()
         {
             // Any exception anywhere in building the invite is swallowed, so a failed step leaves
             // the player with no share page and no error.
             try
             {
                 string str = ElteNo.CBase.FriendTable.GetCurFriendTableId();
-                Texture2D textured = (Texture2D) BririBex.RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_04");
+                Texture2D textured = (Texture2D) BririBex.RALREVANShareIconResManager.Instance.GetCurTextureByName("share_04");
                 int playerNum = 0;
                 int site_count = 0;
                 int num4 = 0;
@@ -240,7 +240,7 @@ namespace DalroRia
         /// the invite it goes on with zero free seats when there is no table, and a null play-way
         /// list throws.
         /// </summary>
-        private void Prog_SendTxtInviteFriend()
+        private void SendTxtInviteFriend()
         {
             string gameid = BririBex.RALREVANConstant.GAMEID_DDZ;
             int playerNum = 0;
@@ -290,7 +290,7 @@ namespace DalroRia
             }
         }
 
-        public override void Prog_InitViewComponent()
+        public override void InitViewComponent()
         {
             this.ViewComponent = new DalroRiaFriendTableMenuVController(BririBex.RALREVANAssetsManager.Instance.GetUIAsset(BririBex.SSWYUILib.Ddzmenu));
         }
@@ -299,7 +299,7 @@ namespace DalroRia
         /// Each name added here must also have a case in HandleNotification, or the notification
         /// arrives and is ignored.
         /// </summary>
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
             list.Add(INIT_MICPOSITION);
             list.Add(SET_FRIENDTABLEBUTTONSACTIVE);
@@ -309,7 +309,7 @@ namespace DalroRia
             list.Add(INIT_FTABLELUCKBOXPOSITION);
             list.Add(CLOSETOP);
             list.Add(SETEMOJIBTN);
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
 
         public override void HandleNotification(PureMVC.Interfaces.INotification notification)
@@ -322,33 +322,33 @@ namespace DalroRia
                 switch (notification.Name)
                 {
                     case "DdzMenuMediatorinit_micposition":
-                        this.ViewComponent.Prog_InitMIcPosition();
+                        this.ViewComponent.InitMIcPosition();
                         break;
 
                     case "DdzMenuMediatorset_friendtablebuttonsactive":
                         // The body must be a bool; any other type throws on the cast.
-                        this.ViewComponent.Prog_SetfTableMenuButtonsActive((bool) notification.Body);
+                        this.ViewComponent.SetfTableMenuButtonsActive((bool) notification.Body);
                         break;
 
                     case "DdzMenuMediatorupdate_readybutton":
-                        this.ViewComponent.Prog_UpdateReadyButton((bool) notification.Body);
+                        this.ViewComponent.UpdateReadyButton((bool) notification.Body);
                         break;
 
                     case "DdzMenuMediatorstarttimeerbank":
                         // A body that is not a TimeInfo reaches the view as null.
-                        this.ViewComponent.Prog_StartTimerBank(notification.Body as TimeInfo);
+                        this.ViewComponent.StartTimerBank(notification.Body as TimeInfo);
                         break;
 
                     case "DdzMenuMediatorupdateftablestartgamebutton":
-                        this.ViewComponent.Prog_UpdateFTableStartGameButton();
+                        this.ViewComponent.UpdateFTableStartGameButton();
                         break;
 
                     case "DdzMenuMediatorinit_ftableluckboxposition":
-                        this.ViewComponent.Prog_InitFtableLuckBoxPosition();
+                        this.ViewComponent.InitFtableLuckBoxPosition();
                         break;
 
                     case "DdzMenuMediatorclosetop":
-                        this.ViewComponent.Prog_CloseTop();
+                        this.ViewComponent.CloseTop();
                         break;
 
                     case "DdzMenuMediatorsetemojibtn":
@@ -371,12 +371,12 @@ namespace DalroRia
             }
         }
 
-        private void Prog_SetMicPos(Transform t)
+        private void SetMicPos(Transform t)
         {
             base.SendNotification("ChatMediatorsetmictransform", t);
         }
 
-        private void Prog_SetLuckBoxPos(Transform t)
+        private void SetLuckBoxPos(Transform t)
         {
             base.SendNotification("LuckBoxMediatorsetftablebtnboxposition", t);
         }

@@ -67,8 +67,8 @@ namespace DalroRia
             this._topbg.GetComponent<Collider>().enabled = true;
             // Removing before adding keeps a single handler when the view is initialised more than
             // once.
-            UIEventListener.Get(this._topbg).onPress -= new UIEventListener.BoolDelegate(this.Prog_Onpress);
-            UIEventListener.Get(this._topbg).onPress += new UIEventListener.BoolDelegate(this.Prog_Onpress);
+            UIEventListener.Get(this._topbg).onPress -= new UIEventListener.BoolDelegate(this.Onpress);
+            UIEventListener.Get(this._topbg).onPress += new UIEventListener.BoolDelegate(this.Onpress);
             this._btnfTableready.SetActive(false);
             this._btnfTableCancerRoom.SetActive(false);
             this._friendtablebuttons.SetActive(true);
@@ -80,32 +80,32 @@ namespace DalroRia
             // Back is shown only to non-owners, the same rule as the in-round refresh.
             this._btnftbleBackLobby.SetActive(!FriendTable.MyIsRoomOwner());
             EffectButtonEvent.Get(this._btnfTableCancerReady).SetTarget(this._btnfTableCancerReady, this._btnfTableCancerReady);
-            EffectButtonEvent.Get(this._btnfTableCancerReady).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
+            EffectButtonEvent.Get(this._btnfTableCancerReady).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.OnPressfTableButtons));
             EffectButtonEvent.Get(this._btnfTableCancerRoom).SetTarget(this._btnfTableCancerRoom, this._btnfTableCancerRoom);
-            EffectButtonEvent.Get(this._btnfTableCancerRoom).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
+            EffectButtonEvent.Get(this._btnfTableCancerRoom).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.OnPressfTableButtons));
             EffectButtonEvent.Get(this._btnLeaveRoom).SetTarget(this._btnLeaveRoom, this._btnLeaveRoom);
-            EffectButtonEvent.Get(this._btnLeaveRoom).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
+            EffectButtonEvent.Get(this._btnLeaveRoom).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.OnPressfTableButtons));
             EffectButtonEvent.Get(this._btnftbleBackLobby).SetTarget(this._btnftbleBackLobby, this._btnftbleBackLobby);
-            EffectButtonEvent.Get(this._btnftbleBackLobby).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
+            EffectButtonEvent.Get(this._btnftbleBackLobby).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.OnPressfTableButtons));
             EffectButtonEvent.Get(this._btnfTableready).SetTarget(this._btnfTableready, this._btnfTableready);
-            EffectButtonEvent.Get(this._btnfTableready).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons));
-            EffectButtonEvent.SetButtonCallBack(this._btnInvite, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons), true);
+            EffectButtonEvent.Get(this._btnfTableready).SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.OnPressfTableButtons));
+            EffectButtonEvent.SetButtonCallBack(this._btnInvite, false, new ButtonEvent.VoidDelegatePressFinish(this.OnPressfTableButtons), true);
             this._btnMicTrans = this._btnMic;
             // The second assignment replaces the first, so the mic position comes from the
             // btnmicpc button.
             this._btnMicTrans = this._btnMicPc;
             this.btnEmoji = this.baseParent.transform.Find("anchorlb/btnEmoji").gameObject;
             this.btnEmoji.gameObject.SetActive(false);
-            EffectButtonEvent.SetButtonCallBack(this.btnEmoji.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_OnPressfTableButtons), true);
-            this.Prog_UpdateFTableStartGameButton();
+            EffectButtonEvent.SetButtonCallBack(this.btnEmoji.gameObject, false, new ButtonEvent.VoidDelegatePressFinish(this.OnPressfTableButtons), true);
+            this.UpdateFTableStartGameButton();
             this.baseParent.gameObject.SetActive(true);
             // Unsubscribing first keeps exactly one per-frame countdown handler after a re-init;
             // it stays until the time-bank clock is stopped.
-            Main.updateEvent -= new Action(this.Prog_TimebankRefreshTime);
-            Main.updateEvent += new Action(this.Prog_TimebankRefreshTime);
+            Main.updateEvent -= new Action(this.TimebankRefreshTime);
+            Main.updateEvent += new Action(this.TimebankRefreshTime);
         }
 
-        private void Prog_Onpress(GameObject go, bool ispress)
+        private void Onpress(GameObject go, bool ispress)
         {
             if (go != null)
             {
@@ -114,26 +114,26 @@ namespace DalroRia
             }
         }
 
-        private void Prog_OnPressfTableButtons(GameObject go)
+        private void OnPressfTableButtons(GameObject go)
         {
             // Forwards every room button and the emoji button to one handler, which tells them
             // apart by the GameObject.
             this.onPressfTableButtons(go);
         }
 
-        public void Prog_InitMIcPosition()
+        public void InitMIcPosition()
         {
             this.setMicPos(this._btnMicTrans.transform);
         }
 
-        public void Prog_InitFtableLuckBoxPosition()
+        public void InitFtableLuckBoxPosition()
         {
             this.setLuckBoxPos(this._btnFtableLuckBox.transform);
         }
 
-        public override void Prog_UpdateReadyButton(bool isReady)
+        public override void UpdateReadyButton(bool isReady)
         {
-            base.Prog_UpdateReadyButton(isReady);
+            base.UpdateReadyButton(isReady);
             // Ready is shown only while the player is not yet ready.
             this._btnfTableready.SetActive(!isReady);
             if (FriendTable.GetFriendGameState() == 0)
@@ -142,9 +142,9 @@ namespace DalroRia
             }
         }
 
-        public override void Prog_SetfTableMenuButtonsActive(bool flag)
+        public override void SetfTableMenuButtonsActive(bool flag)
         {
-            base.Prog_SetfTableMenuButtonsActive(flag);
+            base.SetfTableMenuButtonsActive(flag);
             this._friendtablebuttons.SetActive(flag);
             // Button visibility is refreshed only when the friend game state is 0; in other states
             // only the container is toggled.
@@ -156,22 +156,22 @@ namespace DalroRia
             }
         }
 
-        public override void Prog_ShowWaiting(string msg)
+        public override void ShowWaiting(string msg)
         {
             RALREVANGamePController controller = BririBex.GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
-            base.Prog_ShowWaiting(msg);
+            base.ShowWaiting(msg);
             // The waiting panel the base shows is hidden right away and the proxy's waiting flag
             // cleared, so friend tables never show it.
             this._waitting.SetActive(false);
             controller.waitingState = false;
         }
 
-        public override void Prog_ShowExitToggleButton(bool active)
+        public override void ShowExitToggleButton(bool active)
         {
             this._btnExitToogle.SetActive(false);
         }
 
-        public override void Prog_StartTimerBank(TimeInfo tinfo)
+        public override void StartTimerBank(TimeInfo tinfo)
         {
             // Seats outside 0 to 2 would overflow the three-slot parent array, so the countdown is
             // hidden instead.
@@ -207,7 +207,7 @@ namespace DalroRia
             }
         }
 
-        public void Prog_TimebankRefreshTime()
+        public void TimebankRefreshTime()
         {
             try
             {
@@ -237,7 +237,7 @@ namespace DalroRia
             }
         }
 
-        protected override void Prog_ShowNetWorkDelay(int va)
+        protected override void ShowNetWorkDelay(int va)
         {
             // Only code -5 counts as a lag, and only during play with a seat above 0 on turn.
             if ((va == -5) && (this.dproxy.NWhichtalk > 0) && this.dproxy.IsOnPlaying)
@@ -264,12 +264,12 @@ namespace DalroRia
             }
         }
 
-        public override void Prog_StopTimeBankClock()
+        public override void StopTimeBankClock()
         {
-            Main.updateEvent -= new Action(this.Prog_TimebankRefreshTime);
+            Main.updateEvent -= new Action(this.TimebankRefreshTime);
         }
 
-        public override void Prog_UpdateDifen(string score)
+        public override void UpdateDifen(string score)
         {
             if (string.IsNullOrEmpty(score))
             {
@@ -284,9 +284,9 @@ namespace DalroRia
             }
         }
 
-        public override void Prog_CloseTop()
+        public override void CloseTop()
         {
-            base.Prog_CloseTop();
+            base.CloseTop();
             if (this._view != null)
             {
                 FriendEndScore friendEndScore = FriendTable.GetFriendEndScore();

@@ -29,21 +29,21 @@ namespace DalroRia
             base.OnRegister();
         }
 
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
-            base.Prog_InitExtend();
-            // Subscribed here and removed in Prog_OnRemoveExtend; both must stay paired or presses
+            base.InitExtend();
+            // Subscribed here and removed in OnRemoveExtend; both must stay paired or presses
             // are handled twice after re-registration.
-            this.ViewComponent.onPressfTableSettleMentButtons += new Action<string>(this.Prog_OnPressfTableSettleMentButtons);
+            this.ViewComponent.onPressfTableSettleMentButtons += new Action<string>(this.OnPressfTableSettleMentButtons);
         }
 
-        public override void Prog_OnRemoveExtend()
+        public override void OnRemoveExtend()
         {
-            base.Prog_OnRemoveExtend();
-            this.ViewComponent.onPressfTableSettleMentButtons -= new Action<string>(this.Prog_OnPressfTableSettleMentButtons);
+            base.OnRemoveExtend();
+            this.ViewComponent.onPressfTableSettleMentButtons -= new Action<string>(this.OnPressfTableSettleMentButtons);
         }
 
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
             // These strings must match the constants above and the names tested in
             // HandleNotification, or notifications are never delivered.
@@ -53,7 +53,7 @@ namespace DalroRia
             list.Add("DdzSettlementMediatorclosefriendtablesettlement");
             list.Add("DdzSettlementMediatorshowsettmentbtntips");
             list.Add("DdzSettlementMediatorhideroominfo");
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
 
         public override void HandleNotification(INotification notification)
@@ -70,36 +70,36 @@ namespace DalroRia
                     {
                         if (name == "DdzSettlementMediatorupdateftablecontinuegamebutton")
                         {
-                            this.ViewComponent.Prog_UpdateFTableContinueGameButton();
+                            this.ViewComponent.UpdateFTableContinueGameButton();
                         }
                         else if (name == "DdzSettlementMediatorshowspecialtips")
                         {
-                            this.ViewComponent.Prog_ShowSpecialTips();
+                            this.ViewComponent.ShowSpecialTips();
                         }
                         else if (name == "DdzSettlementMediatorclosefriendtablesettlement")
                         {
-                            this.ViewComponent.Prog_CloseFTableSettlement();
+                            this.ViewComponent.CloseFTableSettlement();
                         }
                         else if (name == "DdzSettlementMediatorshowsettmentbtntips")
                         {
                             // Body must be a bool here and for the set-buttons notification, or
                             // the cast throws.
-                            this.ViewComponent.Prog_SetSettmentBtnTipsActive((bool) notification.Body);
+                            this.ViewComponent.SetSettmentBtnTipsActive((bool) notification.Body);
                         }
                         else if (name == "DdzSettlementMediatorhideroominfo")
                         {
-                            this.ViewComponent.Prog_HideRoomInfo();
+                            this.ViewComponent.HideRoomInfo();
                         }
                     }
                     else
                     {
-                        this.ViewComponent.Prog_SetFTableButtonsActive((bool) notification.Body);
+                        this.ViewComponent.SetFTableButtonsActive((bool) notification.Body);
                     }
                 }
             }
         }
 
-        public override void Prog_InitViewComponent()
+        public override void InitViewComponent()
         {
             this.ViewComponent = new DalroRiaFriendTableSettlementVController(BririBex.RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.DdzSettlement));
         }
@@ -117,7 +117,7 @@ namespace DalroRia
             }
         }
 
-        private void Prog_OnPressfTableSettleMentButtons(string name)
+        private void OnPressfTableSettleMentButtons(string name)
         {
             string str = name;
             if (str != null)
@@ -131,8 +131,8 @@ namespace DalroRia
                         this.SendNotification("ready friend table", true);
                         if (this.ViewComponent != null)
                         {
-                            this.ViewComponent.Prog_CloseFTableSettlement();
-                            this.ViewComponent.Prog_SetFTableButtonsActive(false);
+                            this.ViewComponent.CloseFTableSettlement();
+                            this.ViewComponent.SetFTableButtonsActive(false);
                         }
                     }
                 }

@@ -47,7 +47,7 @@ namespace DalroRia
             _anchorcenter = settlementfTable.transform.Find("anchorcenter");
             _anchorbtm = settlementfTable.transform.Find("anchorbtm");
 
-            // Slot 0 is the bottom anchor, 1 the right-top and 2 the left-top. Prog_ShowScore
+            // Slot 0 is the bottom anchor, 1 the right-top and 2 the left-top. ShowScore
             // fills them in the same order from score[1..3].
             _failInfo[0] = _anchorbtm.Find("scorefail").gameObject;
             _failInfo[1] = _anchorrt.Find("scorefail").gameObject;
@@ -74,20 +74,20 @@ namespace DalroRia
             setttmentBtnTips.SetActive(false);
 
             EffectButtonEvent.Get(btnCancerRoom.gameObject).SetTarget(btnCancerRoom.gameObject, btnCancerRoom.gameObject);
-            EffectButtonEvent.Get(btnCancerRoom.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons);
+            EffectButtonEvent.Get(btnCancerRoom.gameObject).SetPlayTweenFinishCallBackWithObj(OnPressfTableSettleMentButtons);
             EffectButtonEvent.Get(btnContinue.gameObject).SetTarget(btnContinue.gameObject, btnContinue.gameObject);
-            EffectButtonEvent.Get(btnContinue.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons);
+            EffectButtonEvent.Get(btnContinue.gameObject).SetPlayTweenFinishCallBackWithObj(OnPressfTableSettleMentButtons);
 
             // The script is optional; when no instance exists, spring and win animations are never
             // started from this view.
             if (DalroRiaSettmentScript.Instance != null)
             {
-                DalroRiaSettmentScript.Instance.Prog_SetPrarm(this);
+                DalroRiaSettmentScript.Instance.SetPrarm(this);
             }
 
             common.transform.Find("Tips").transform.localPosition = new Vector3(0, 160, 0);
             // The room number and rule text start empty and are only filled by
-            // Prog_ShowSpecialTips.
+            // ShowSpecialTips.
             roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
             roomid.GetComponent<UILabel>().text = string.Empty;
 
@@ -97,14 +97,14 @@ namespace DalroRia
 
             // Sets the button state from the current table state straight away, so the screen is
             // correct before any score arrives.
-            Prog_UpdateFTableContinueGameButton();
-            Prog_GASetGameName(true);
+            UpdateFTableContinueGameButton();
+            GASetGameName(true);
         }
 
         /// <summary>
         /// 设置游戏名称
         /// </summary>
-        public void Prog_GASetGameName(bool flag)
+        public void GASetGameName(bool flag)
         {
             common.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "斗地主";
             common.Find("gametype").gameObject.SetActive(flag);
@@ -114,16 +114,16 @@ namespace DalroRia
         /// Dispatches the button's GameObject name ("btnCancerRoom" or "btnContinue") after its
         /// press tween ends. The delegate must be assigned before a press, or this throws.
         /// </summary>
-        void Prog_OnPressfTableSettleMentButtons(GameObject go)
+        void OnPressfTableSettleMentButtons(GameObject go)
         {
             onPressfTableSettleMentButtons(go.name);
         }
 
-        public override void Prog_SetFTableButtonsActive(bool flag)
+        public override void SetFTableButtonsActive(bool flag)
         {
-            base.Prog_SetFTableButtonsActive(flag);
+            base.SetFTableButtonsActive(flag);
             settlementBtns.gameObject.SetActive(flag);
-            Prog_UpdateCancerRoomBtn(flag);
+            UpdateCancerRoomBtn(flag);
             btnContinue.gameObject.SetActive(flag);
         }
 
@@ -131,7 +131,7 @@ namespace DalroRia
         /// Showing the leave button always resets its label to the plain text. The per-frame
         /// countdown is attached only while the button is shown and the wait time is not negative.
         /// </summary>
-        void Prog_UpdateCancerRoomBtn(bool flag)
+        void UpdateCancerRoomBtn(bool flag)
         {
             settlementBtns.gameObject.SetActive(flag);
             btnCancerRoom.gameObject.SetActive(flag);
@@ -140,12 +140,12 @@ namespace DalroRia
             {
                 // Removing before adding keeps at most one subscription, so repeated calls never
                 // tick twice a frame.
-                Main.updateEvent -= Prog_UpdateCancerRoomTime;
-                Main.updateEvent += Prog_UpdateCancerRoomTime;
+                Main.updateEvent -= UpdateCancerRoomTime;
+                Main.updateEvent += UpdateCancerRoomTime;
             }
             else
             {
-                Main.updateEvent -= Prog_UpdateCancerRoomTime;
+                Main.updateEvent -= UpdateCancerRoomTime;
             }
         }
 
@@ -153,13 +153,13 @@ namespace DalroRia
         /// Runs every frame from Main.updateEvent and appends the remaining wait, e.g. text plus "
         /// 12". At zero or below it pins the label to " 0" and unsubscribes itself.
         /// </summary>
-        void Prog_UpdateCancerRoomTime()
+        void UpdateCancerRoomTime()
         {
             cancerRoomLableText.text = cancerRoomText + " " + FriendTable.GetPartEndWaitTime();
             if (FriendTable.GetPartEndWaitTime() <= 0)
             {
                 cancerRoomLableText.text = cancerRoomText + " " + 0;
-                Main.updateEvent -= Prog_UpdateCancerRoomTime;
+                Main.updateEvent -= UpdateCancerRoomTime;
             }
         }
 
@@ -168,7 +168,7 @@ namespace DalroRia
         /// bar is hidden. Otherwise seat state 6 hides Continue, and the leave button is always
         /// shown.
         /// </summary>
-        public override void Prog_UpdateFTableContinueGameButton()
+        public override void UpdateFTableContinueGameButton()
         {
             TableSite tableSite = FriendTable.GetTableSiteByDSite(0);
             if (tableSite != null)
@@ -187,7 +187,7 @@ namespace DalroRia
                     {
                         btnContinue.gameObject.SetActive(true);
                     }
-                    Prog_UpdateCancerRoomBtn(true);
+                    UpdateCancerRoomBtn(true);
                 }
             }
         }
@@ -196,9 +196,9 @@ namespace DalroRia
         /// Builds the rule line: one "[name]" per special play way, then the cost way on a new
         /// line, then a no-item tag.
         /// </summary>
-        public override void Prog_ShowSpecialTips()
+        public override void ShowSpecialTips()
         {
-            Prog_GASetGameName(true);
+            GASetGameName(true);
             System.Collections.Generic.List<int> friendPlayWay = FriendTable.GetSpePlayWays();//玩法显示
             string[] fcostWaySt = { "340009", "340010", "340011" };
 
@@ -229,16 +229,16 @@ namespace DalroRia
             common.transform.Find("Tips").gameObject.SetActive(true);
         }
 
-        public override void Prog_SeltDeskBg()
+        public override void SeltDeskBg()
         {
             _deskBg[0].SetActive(true);
             GameFacade.Instance.SendNotification("DdzDeskMediatorshowbghuabian", 0);
             GameFacade.Instance.SendNotification("DdzDeskMediatorupdatezuodian", 0);
         }
 
-        public override void Prog_CloseFTableSettlement()
+        public override void CloseFTableSettlement()
         {
-            base.Prog_CloseFTableSettlement();
+            base.CloseFTableSettlement();
             settlementParent.gameObject.SetActive(false);
             // Three seats, matching the fixed three-element success and fail arrays.
             for (int i = 0; i < 3; i++)
@@ -250,12 +250,12 @@ namespace DalroRia
             _youWinanmition.SetActive(false);
         }
 
-        public override void Prog_SetSettmentBtnTipsActive(bool flag)
+        public override void SetSettmentBtnTipsActive(bool flag)
         {
             setttmentBtnTips.SetActive(flag);
         }
 
-        public void Prog_HideRoomInfo()
+        public void HideRoomInfo()
         {
             if (_view != null)
             {
@@ -269,26 +269,26 @@ namespace DalroRia
         /// the spring animation, which carries the whole array. A non-numeric value throws in
         /// int.Parse.
         /// </summary>
-        public override void Prog_ShowSettleMent(string[] score)
+        public override void ShowSettleMent(string[] score)
         {
             if (_view == null)
                 return;
-            // The background stays hidden until Prog_ShowScore fades it in, so it never flashes
+            // The background stays hidden until ShowScore fades it in, so it never flashes
             // before the animation.
             _bg.SetActive(false);
-            if (score[4].Equals("0")) Prog_ShowScore(score);
+            if (score[4].Equals("0")) ShowScore(score);
             else
             {
                 int mulNum = int.Parse(score[4]);
                 if (DalroRiaSettmentScript.Instance != null)
                 {
-                    DalroRiaSettmentScript.Instance.Prog_StartPlayChuntianAnmition(new PureDdzSettmentInfo(mulNum, score));
+                    DalroRiaSettmentScript.Instance.StartPlayChuntianAnmition(new PureDdzSettmentInfo(mulNum, score));
                 }
             }
             settlementParent.SetActive(true);
         }
 
-        public override void Prog_ShowScore(string[] score)
+        public override void ShowScore(string[] score)
         {
             settlementParent.SetActive(true);
             _bg.SetActive(true);
@@ -317,7 +317,7 @@ namespace DalroRia
                 //胜负效果
                 if (scoreOfPlayer > 0)
                 {   //胜
-                    Prog_SucessEffect(i, scoreOfPlayer);
+                    SucessEffect(i, scoreOfPlayer);
                 }
                 else if (scoreOfPlayer == 0)
                 {
@@ -325,40 +325,40 @@ namespace DalroRia
                     {
                         if (type == 1)
                         {
-                            Prog_FailEffect(i, scoreOfPlayer);
+                            FailEffect(i, scoreOfPlayer);
                         }
                         else
                         {
-                            Prog_SucessEffect(i, scoreOfPlayer);
+                            SucessEffect(i, scoreOfPlayer);
                         }
                     }
                     else
                     {
                         if (type == 1)
                         {
-                            Prog_SucessEffect(i, scoreOfPlayer);
+                            SucessEffect(i, scoreOfPlayer);
                         }
                         else
                         {
-                            Prog_FailEffect(i, scoreOfPlayer);
+                            FailEffect(i, scoreOfPlayer);
                         }
                     }
                 }
                 else
                 {   //负
-                    Prog_FailEffect(i, scoreOfPlayer);
+                    FailEffect(i, scoreOfPlayer);
                 }
                 //声音效果
                 if (i == 0)
                 {
                     if (scoreOfPlayer > 0)
                     {
-                        DalroRiaSoundHelper.instance.Prog_PlayEffectSound("04");
+                        DalroRiaSoundHelper.instance.PlayEffectSound("04");
                         playSucessSound = true;
                     }
                     else
                     {
-                        DalroRiaSoundHelper.instance.Prog_PlayEffectSound("05");
+                        DalroRiaSoundHelper.instance.PlayEffectSound("05");
                         playSucessSound = false;
                     }
                 }
@@ -372,12 +372,12 @@ namespace DalroRia
 
             if (DalroRiaSettmentScript.Instance != null)
             {
-                DalroRiaSettmentScript.Instance.Prog_StartCheckIsWin(playSucessSound);
+                DalroRiaSettmentScript.Instance.StartCheckIsWin(playSucessSound);
             }
 
             // The buttons stay up until an end score exists and the game state reaches 2 or more,
             // the same rule StartEnd uses to close the game.
-            Prog_SetFTableButtonsActive(FriendTable.GetFriendEndScore() == null || FriendTable.GetFriendGameState() < 2);
+            SetFTableButtonsActive(FriendTable.GetFriendEndScore() == null || FriendTable.GetFriendGameState() < 2);
         }
         #endregion
     }

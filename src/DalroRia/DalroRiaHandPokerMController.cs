@@ -45,16 +45,16 @@ namespace DalroRia
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             // The view starts hidden; the show callbacks arrive later through SHOW or the queued
             // notifications.
             ViewComponent = new DalroRiaHandPokerVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Handpoker));
             // These subscriptions are undone in OnRemove, so the handler names must stay paired.
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.refreshPokerNum += Prog_RefreshPokerNum;
-            base.Prog_Init();
-            ViewComponent.Prog_Show(false);
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.refreshPokerNum += RefreshPokerNum;
+            base.Init();
+            ViewComponent.Show(false);
 
         }
 
@@ -62,8 +62,8 @@ namespace DalroRia
         {
             // If DESTROY already ran, ViewComponent has been set to null and these lines would
             // throw.
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.refreshPokerNum -= Prog_RefreshPokerNum;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.refreshPokerNum -= RefreshPokerNum;
             base.OnRemove();
 
         }
@@ -91,58 +91,58 @@ namespace DalroRia
 
         public override void HandleNotification(INotification notification)
         {
-            // While waiting, LOAD also triggers Prog_Init, and every notification, LOAD included,
+            // While waiting, LOAD also triggers Init, and every notification, LOAD included,
             // is queued rather than handled here.
             if (waiting)
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 case LOAD:
-                    ViewComponent.Prog_Show(false);
+                    ViewComponent.Show(false);
                     break;
                 case SHOW:
-                    ViewComponent.Prog_Show(true);
+                    ViewComponent.Show(true);
                     break;
                 case CLOSE:
                     break;
                 case HIDE:
                     // HIDE destroys the view but keeps the mediator registered and the reference
                     // set, unlike DESTROY.
-                    Prog_Exit();
+                    Exit();
                     break;
                 case SENDPOKER:
                     {
                         // A body that is not a string[] arrives as null here.
-                        ViewComponent.Prog_SendPokerForSelf(notification.Body as string[]);
+                        ViewComponent.SendPokerForSelf(notification.Body as string[]);
                         break;
                     }
                 case SETMYPOKERBG:
                     {
                         // An unboxing cast, so the body must be a boxed bool or this throws.
-                        ViewComponent.Prog_SetPokerBox((bool) notification.Body);
+                        ViewComponent.SetPokerBox((bool) notification.Body);
                         break;
                     }
                 case UPDATECARDS:
                     {
                         // ToString is called on the body, so a null body throws here.
-                        ViewComponent.Prog_UpdateMypoker(notification.Body.ToString());
+                        ViewComponent.UpdateMypoker(notification.Body.ToString());
                         break;
                     }
                 case UPDATECLICKPOKERS:
                     {
-                        ViewComponent.Prog_UpdateClickPoker(notification.Body.ToString());
+                        ViewComponent.UpdateClickPoker(notification.Body.ToString());
                         break;
                     }
                 case RESTMYPOKERPOSITION:
                     {
-                        ViewComponent.Prog_ResetAllPokerPositionForSelf();
+                        ViewComponent.ResetAllPokerPositionForSelf();
                         break;
                     }
                 case DESTROY:
@@ -150,7 +150,7 @@ namespace DalroRia
                         // The null check makes a repeated DESTROY do nothing.
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_Destroy();
+                            ViewComponent.Destroy();
                             // The mediator is removed before the reference is cleared, so OnRemove
                             // still sees the view when it unsubscribes.
                             Facade.RemoveMediator(NAME);
@@ -162,7 +162,7 @@ namespace DalroRia
                     {
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_ClearMyHandPoker();
+                            ViewComponent.ClearMyHandPoker();
                          }
                     }
                     break;
@@ -183,16 +183,16 @@ namespace DalroRia
             }
         }
 
-        private void Prog_Exit()
+        private void Exit()
         {
-            ViewComponent.Prog_Destroy();
+            ViewComponent.Destroy();
         }
 
         /// <summary>
         /// Sends the same count twice, once with 0 and once with 1 as the first RALREVANDeskInfo
         /// argument; a count of 5 yields (0, 5) and (1, 5).
         /// </summary>
-        private void Prog_RefreshPokerNum(int n)
+        private void RefreshPokerNum(int n)
         {
             SendNotification("DdzDeskMediatorsetpokernumner", new RALREVANDeskInfo(0, n));
             SendNotification("DdzDeskMediatorsetpokernumner", new RALREVANDeskInfo(1, n));

@@ -85,18 +85,18 @@ namespace DalroRia
 			_parentPcvar.gameObject.SetActive(true);
 			// Removing the handler before adding it keeps repeated initialisation from subscribing
 			// the update handler twice.
-			Main.updateEvent -= Prog_HandPokerViewUpdate;
-			Main.updateEvent += Prog_HandPokerViewUpdate;
+			Main.updateEvent -= HandPokerViewUpdate;
+			Main.updateEvent += HandPokerViewUpdate;
 			_pokernomalvar = commonvar.Find("poker/cardnomal").gameObject;
 			_pokerparvar = _parentObjvar.Find("mypoker").gameObject;
 			_pokerboxvar = _parentObjvar.Find("pokerbg").gameObject;
 			_pokerboxvar.SetActive(false);
 		}
 
-		public Transform Prog_GetSceneTransform()
+		public Transform GetSceneTransform()
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_GetSceneTransform;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_GetSceneTransform;
 				if (xluaFunction != null)
 				{
 					return xluaFunction.__Gen_Delegate_Imp62(this);
@@ -110,10 +110,10 @@ namespace DalroRia
 			return null;
 		}
 
-		private void Prog_HandPokerViewUpdate()
+		private void HandPokerViewUpdate()
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_HandPokerViewUpdate;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_HandPokerViewUpdate;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp2(this);
@@ -128,10 +128,10 @@ namespace DalroRia
 			}
 		}
 
-		public void Prog_SetPokerBox(bool active)
+		public void SetPokerBox(bool active)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_SetPokerBox;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_SetPokerBox;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp20(this, active);
@@ -142,10 +142,10 @@ namespace DalroRia
 			_pokerboxvar.SetActive(active);
 		}
 
-		public void Prog_SendPokerForSelf(string[] poker)
+		public void SendPokerForSelf(string[] poker)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_SendPokerForSelf;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_SendPokerForSelf;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp25(this, poker);
@@ -154,21 +154,21 @@ namespace DalroRia
 			}
 
 			// poker[0] holds the ids dealt face-down. poker[1] holds the ids revealed by
-			// Prog_ReFreshMypoker, applied in reversed order.
+			// ReFreshMypoker, applied in reversed order.
 			string[] array = poker[0].Split(',');
 			string[] arr = poker[1].Split(',');
-			arr = Prog_arrSort(arr);
+			arr = arrSort(arr);
 			// The bottom cards and the old hand are cleared before the deal coroutine creates new
 			// cards.
 			GameFacade.Instance.SendNotification("DdzPokerMediatorcleardipai");
-			Prog_ClearMyHandPoker();
-			Main.instance.StartCoroutine(Prog_PlayPokerSelf(array, arr));
+			ClearMyHandPoker();
+			Main.instance.StartCoroutine(PlayPokerSelf(array, arr));
 		}
 
-		private string[] Prog_arrSort(string[] arr)
+		private string[] arrSort(string[] arr)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_arrSort;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_arrSort;
 				if (xluaFunction != null)
 				{
 					return xluaFunction.__Gen_Delegate_Imp430(this, arr);
@@ -194,33 +194,33 @@ namespace DalroRia
 			return array;
 		}
 
-		private IEnumerator Prog_PlayPokerSelf(string[] data0, string[] data1)
+		private IEnumerator PlayPokerSelf(string[] data0, string[] data1)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_PlayPokerSelf;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_PlayPokerSelf;
 				if (xluaFunction != null)
 				{
 					return xluaFunction.__Gen_Delegate_Imp448(this, data0, data1);
 				}
 			}
 
-			return Prog_PlayPokerSelfRoutine(data0, data1);
+			return PlayPokerSelfRoutine(data0, data1);
 		}
 
-		private IEnumerator Prog_PlayPokerSelfRoutine(string[] data0, string[] data1)
+		private IEnumerator PlayPokerSelfRoutine(string[] data0, string[] data1)
 		{
 			RALREVANPokerManager instance = RALREVANPokerManager.instance;
 			// While a deal runs, isSendOver is false and isSendPoker is true.
-			// Prog_UpdateMypokersRoutine waits on these two flags, so every path that completes
+			// UpdateMypokersRoutine waits on these two flags, so every path that completes
 			// the deal has to restore them.
 			instance.isSendOver = false;
 			instance.isSendPoker = true;
-			float lSize = instance.Prog_UpdateCellwidthByPokercount(data0.Length);
+			float lSize = instance.UpdateCellwidthByPokercount(data0.Length);
 			// An empty desk stops the deal sound and ends the coroutine at once. The sending flags
 			// are restored first, so a waiting rebuild is released.
 			if (ddzproxyvar.IsEmptyDesk)
 			{
-				DalroRiaSoundHelper.instance.Prog_StopEffectSound("07");
+				DalroRiaSoundHelper.instance.StopEffectSound("07");
 				instance.isSendOver = true;
 				instance.isSendPoker = false;
 				yield break;
@@ -234,7 +234,7 @@ namespace DalroRia
 					// id throws, and the empty catch ends the creation loop at that point.
 					if (id > 0 && id < 55)
 					{
-						instance.lMyPoker.Add(instance.Prog_CreatePokerById(id, _pokerparvar.transform, _pokernomalvar));
+						instance.lMyPoker.Add(instance.CreatePokerById(id, _pokerparvar.transform, _pokernomalvar));
 						instance.lMyPoker[instance.lMyPoker.Count - 1].gameObject.SetActive(false);
 					}
 				}
@@ -253,18 +253,18 @@ namespace DalroRia
 					gameObject.transform.localPosition = new Vector3(lSize * j - lSize * data0.Length / 2f + lSize / 2f, 0f, 0f);
 					// The depth j*2+1 keeps later cards drawn above earlier ones, leaving a gap of
 					// one between neighbours.
-					instance.Prog_SetPokerDepth(gameObject, j * 2 + 1);
-					instance.Prog_SetPokerColor(gameObject, false);
+					instance.SetPokerDepth(gameObject, j * 2 + 1);
+					instance.SetPokerColor(gameObject, false);
 					// Clearing all four handlers before combining keeps a reused card from firing
 					// the same handler twice.
 					UIEventListener.Get(gameObject).onDragOver = null;
 					UIEventListener.Get(gameObject).onPress = null;
 					UIEventListener.Get(gameObject).onDragOut = null;
 					UIEventListener.Get(gameObject).onDrag = null;
-					UIEventListener.Get(gameObject).onPress = (UIEventListener.BoolDelegate)Delegate.Combine(UIEventListener.Get(gameObject).onPress, new UIEventListener.BoolDelegate(Prog_Onpress));
-					UIEventListener.Get(gameObject).onDragOver = (UIEventListener.VoidDelegate)Delegate.Combine(UIEventListener.Get(gameObject).onDragOver, new UIEventListener.VoidDelegate(Prog_OnDragoverPoker));
-					UIEventListener.Get(gameObject).onDragOut = (UIEventListener.VoidDelegate)Delegate.Combine(UIEventListener.Get(gameObject).onDragOut, new UIEventListener.VoidDelegate(Prog_OnDragOutPoker));
-					UIEventListener.Get(gameObject).onDrag = (UIEventListener.VectorDelegate)Delegate.Combine(UIEventListener.Get(gameObject).onDrag, new UIEventListener.VectorDelegate(Prog_OnDragPoker));
+					UIEventListener.Get(gameObject).onPress = (UIEventListener.BoolDelegate)Delegate.Combine(UIEventListener.Get(gameObject).onPress, new UIEventListener.BoolDelegate(Onpress));
+					UIEventListener.Get(gameObject).onDragOver = (UIEventListener.VoidDelegate)Delegate.Combine(UIEventListener.Get(gameObject).onDragOver, new UIEventListener.VoidDelegate(OnDragoverPoker));
+					UIEventListener.Get(gameObject).onDragOut = (UIEventListener.VoidDelegate)Delegate.Combine(UIEventListener.Get(gameObject).onDragOut, new UIEventListener.VoidDelegate(OnDragOutPoker));
+					UIEventListener.Get(gameObject).onDrag = (UIEventListener.VectorDelegate)Delegate.Combine(UIEventListener.Get(gameObject).onDrag, new UIEventListener.VectorDelegate(OnDragPoker));
 					// Reports how many cards are now showing (1-based). Any exception here or in
 					// the layout is swallowed per card, and the deal goes on.
 					refreshPokerNum(j + 1);
@@ -279,7 +279,7 @@ namespace DalroRia
 			yield return new WaitForSeconds(0.03f);
 			try
 			{
-				Prog_ReFreshMypoker(data1);
+				ReFreshMypoker(data1);
 			}
 			catch
 			{
@@ -288,16 +288,16 @@ namespace DalroRia
 			{
 				GameFacade.Instance.SendNotification("DdzPokerMediatorshowdipaiback");
 			}
-			// Marks the deal as finished, which releases any Prog_UpdateMypokersRoutine waiting on
+			// Marks the deal as finished, which releases any UpdateMypokersRoutine waiting on
 			// these flags.
 			instance.isSendOver = true;
 			instance.isSendPoker = false;
 		}
 
-		private void Prog_ReFreshMypoker(string[] data)
+		private void ReFreshMypoker(string[] data)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_ReFreshMypoker;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_ReFreshMypoker;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp25(this, data);
@@ -308,11 +308,11 @@ namespace DalroRia
 			// On an empty desk the hand is cleared instead of being revealed.
 			if (ddzproxyvar.IsEmptyDesk)
 			{
-				Prog_ClearMyHandPoker();
+				ClearMyHandPoker();
 				return;
 			}
 			RALREVANPokerManager instance = RALREVANPokerManager.instance;
-			float num = instance.Prog_UpdateCellwidthByPokercount(data.Length);
+			float num = instance.UpdateCellwidthByPokercount(data.Length);
 			for (int i = 0; i < instance.lMyPoker.Count; i++)
 			{
 				GameObject go = instance.lMyPoker[i];
@@ -323,16 +323,16 @@ namespace DalroRia
 				TweenRotation.Begin(go, 0.3f, Quaternion.Euler(Vector3.zero));
 				go.name = data[i];
 				int id = int.Parse(go.name);
-				instance.Prog_UpdatePokerById(go, id);
+				instance.UpdatePokerById(go, id);
 				go.transform.localPosition = new Vector3(num * i - num * data.Length / 2f + num / 2f, 0f);
-				instance.Prog_SetPokerColor(go, false);
+				instance.SetPokerColor(go, false);
 			}
 		}
 
-		private void Prog_Onpress(GameObject go, bool ispress)
+		private void Onpress(GameObject go, bool ispress)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_Onpress;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_Onpress;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp24(this, go, ispress);
@@ -350,7 +350,7 @@ namespace DalroRia
 				for (int i = 0; i < instance.lMyPoker.Count; i++)
 				{
 					Transform transform = instance.lMyPoker[i].transform;
-					bool flag = instance.Prog_IsPokerPressIconShow(transform);
+					bool flag = instance.IsPokerPressIconShow(transform);
 					// On release, a highlighted card that is already raised drops back to 0. A
 					// highlighted card that is not raised goes up to 25 and is counted. num counts
 					// only the cards raised by this gesture.
@@ -363,14 +363,14 @@ namespace DalroRia
 						transform.localPosition = new Vector3(transform.localPosition.x, 25f, transform.localPosition.z);
 						num++;
 					}
-					instance.Prog_SetPokerColor(transform.gameObject, false);
+					instance.SetPokerColor(transform.gameObject, false);
 				}
 				// A single newly raised card asks for matching cards built around that card. More
 				// than five newly raised cards (a wide drag) asks for a suggestion built from the
 				// whole selection. Counts of two to five get no suggestion.
 				if (num == 1)
 				{
-					Prog_SetPokerUpByTips(go.name);
+					SetPokerUpByTips(go.name);
 				}
 				else if (num > 5)
 				{
@@ -380,20 +380,20 @@ namespace DalroRia
 				curvector = Vector2.zero;
 				startvector = Vector2.zero;
 				// The play button state always comes from the manager's own check after a release.
-				bool btnSelected = RALREVANPokerManager.instance.Prog_DidPokerCanSend();
+				bool btnSelected = RALREVANPokerManager.instance.DidPokerCanSend();
 				GameFacade.Instance.SendNotification("DdzMenuMediatorsetbtnchupaialpha", btnSelected);
 			}
 			else
 			{
 				pressGo = go;
-				instance.Prog_SetPokerColor(go, ispress);
+				instance.SetPokerColor(go, ispress);
 			}
 		}
 
-		private void Prog_OnDragoverPoker(GameObject go)
+		private void OnDragoverPoker(GameObject go)
 		{		
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_OnDragoverPoker;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_OnDragoverPoker;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp25(this, go);
@@ -410,15 +410,15 @@ namespace DalroRia
 			// drag keeps its first direction.
 			if (pressGo != null && pressGo.name != go.name && curvector.x * startvector.x >= 0f)
 			{
-				RALREVANPokerManager.instance.Prog_SetPokerColor(go, true);
+				RALREVANPokerManager.instance.SetPokerColor(go, true);
 			}
-			Prog_CheckPokerColor(go);
+			CheckPokerColor(go);
 		}
 
-		private void Prog_OnDragOutPoker(GameObject go)
+		private void OnDragOutPoker(GameObject go)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_OnDragOutPoker;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_OnDragOutPoker;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp25(this, go);
@@ -438,15 +438,15 @@ namespace DalroRia
 			}
 			else if (startvector.x * curvector.x < 0f)
 			{
-				RALREVANPokerManager.instance.Prog_SetPokerColor(go, false);
+				RALREVANPokerManager.instance.SetPokerColor(go, false);
 			}
-			Prog_CheckPokerColor(go);
+			CheckPokerColor(go);
 		}
 
-		private void Prog_OnDragPoker(GameObject go, Vector2 vector)
+		private void OnDragPoker(GameObject go, Vector2 vector)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_OnDragPoker;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_OnDragPoker;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp74(this, go, vector);
@@ -471,10 +471,10 @@ namespace DalroRia
 			}
 		}
 
-		private void Prog_CheckPokerColor(GameObject go)
+		private void CheckPokerColor(GameObject go)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_CheckPokerColor;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_CheckPokerColor;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp25(this, go);
@@ -500,19 +500,19 @@ namespace DalroRia
 			{
 				if (i < num3 || i > num4)
 				{
-					instance.Prog_SetPokerColor(instance.lMyPoker[i], false);
+					instance.SetPokerColor(instance.lMyPoker[i], false);
 				}
 				else
 				{
-					instance.Prog_SetPokerColor(instance.lMyPoker[i], true);
+					instance.SetPokerColor(instance.lMyPoker[i], true);
 				}
 			}
 		}
 
-		public void Prog_UpdateClickPoker(string msg)
+		public void UpdateClickPoker(string msg)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_UpdateClickPoker;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_UpdateClickPoker;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp25(this, msg);
@@ -550,10 +550,10 @@ namespace DalroRia
 			}
 		}
 
-		private void Prog_SetPokerUpByTips(string id)
+		private void SetPokerUpByTips(string id)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_SetPokerUpByTips;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_SetPokerUpByTips;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp25(this, id);
@@ -564,7 +564,7 @@ namespace DalroRia
 			RALREVANPokerManager instance = RALREVANPokerManager.instance;
 			int nHandcard = int.Parse(id);
 			string notifycardstr = string.Empty;
-			string seltpokers = instance.Prog_GetSeltPokers();
+			string seltpokers = instance.GetSeltPokers();
 			notifycardstr = TableWin.GetNotifyCards(nHandcard, seltpokers);
 			UpPokers(notifycardstr);
 		}
@@ -582,7 +582,7 @@ namespace DalroRia
 
 			RALREVANPokerManager instance = RALREVANPokerManager.instance;
 			string notifycardstr = string.Empty;
-			string seltpokers = instance.Prog_GetSeltPokers();
+			string seltpokers = instance.GetSeltPokers();
 			notifycardstr = TableWin.GetNotifyCards(seltpokers);
 			UpPokers(notifycardstr);
 		}
@@ -605,7 +605,7 @@ namespace DalroRia
 			RALREVANPokerManager instance = RALREVANPokerManager.instance;
 			// Lowers and un-highlights every card first, so only the suggested cards end up
 			// raised. That reset also reports the play button as unavailable.
-			Prog_ResetAllPokerPositionForSelf();
+			ResetAllPokerPositionForSelf();
 			string[] array = notifycardstr.Split(',');
 			if (instance.lMyPoker != null && instance.lMyPoker.Count > 0)
 			{
@@ -632,10 +632,10 @@ namespace DalroRia
 			}
 		}
 
-		private bool Prog_GetIsSamePokerId(int id)
+		private bool GetIsSamePokerId(int id)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_GetIsSamePokerId;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_GetIsSamePokerId;
 				if (xluaFunction != null)
 				{
 					return Convert.ToBoolean(xluaFunction.__Gen_Delegate_Imp28(this, id));
@@ -658,10 +658,10 @@ namespace DalroRia
 			return result;
 		}
 
-		public void Prog_ResetAllPokerPositionForSelf()
+		public void ResetAllPokerPositionForSelf()
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_ResetAllPokerPositionForSelf;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_ResetAllPokerPositionForSelf;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp2(this);
@@ -675,17 +675,17 @@ namespace DalroRia
 				foreach (GameObject current in instance.lMyPoker)
 				{
 					current.transform.localPosition = new Vector3(current.transform.localPosition.x, 0f, current.transform.localPosition.z);
-					instance.Prog_SetPokerColor(current, false);
+					instance.SetPokerColor(current, false);
 				}
 				// The play button is reported unavailable only when there were cards to reset.
 				GameFacade.Instance.SendNotification("DdzMenuMediatorsetbtnchupaialpha", false);
 			}
 		}
 
-		public void Prog_ClearMyHandPoker()
+		public void ClearMyHandPoker()
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_ClearMyHandPoker;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_ClearMyHandPoker;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp2(this);
@@ -715,10 +715,10 @@ namespace DalroRia
 			}
 		}
 
-		public void Prog_PrintMyHandPokers()
+		public void PrintMyHandPokers()
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_PrintMyHandPokers;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_PrintMyHandPokers;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp2(this);
@@ -749,10 +749,10 @@ namespace DalroRia
 			}
 		}
 
-		public void Prog_UpdateMypoker(string data)
+		public void UpdateMypoker(string data)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_UpdateMypoker;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_UpdateMypoker;
 				if (xluaFunction != null)
 				{
 					xluaFunction.__Gen_Delegate_Imp25(this, data);
@@ -764,25 +764,25 @@ namespace DalroRia
 			// wait for a running deal.
 			if (_view != null)
 			{
-				Prog_ClearMyHandPoker();
-				Main.instance.StartCoroutine(Prog_UpdateMypokers(data));
+				ClearMyHandPoker();
+				Main.instance.StartCoroutine(UpdateMypokers(data));
 			}
 		}
 
-		private IEnumerator Prog_UpdateMypokers(string data)
+		private IEnumerator UpdateMypokers(string data)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_UpdateMypokers;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_UpdateMypokers;
 				if (xluaFunction != null)
 				{
 					return xluaFunction.__Gen_Delegate_Imp442(this, data);
 				}
 			}
 
-			return Prog_UpdateMypokersRoutine(data);
+			return UpdateMypokersRoutine(data);
 		}
 
-		private IEnumerator Prog_UpdateMypokersRoutine(string data)
+		private IEnumerator UpdateMypokersRoutine(string data)
 		{
 			RALREVANPokerManager instance = RALREVANPokerManager.instance;
 			if (_view == null)
@@ -798,30 +798,30 @@ namespace DalroRia
 			// The single string "0" means an empty hand.
 			if (data.Length == 1 && data == "0")
 			{
-				Prog_ClearMyHandPoker();
+				ClearMyHandPoker();
 			}
 			else if (_view != null)
 			{
 				try
 				{
 					string[] array = data.Split(',');
-					var result = Prog_arrSort(array);
+					var result = arrSort(array);
 					array = result;
 					for (int i = 0; i < array.Length; i++)
 					{
 						int id = int.Parse(array[i]);
 						if (id > 0 && id < 55)
 						{
-							instance.lMyPoker.Add(instance.Prog_CreatePokerById(id, _pokerparvar.transform, _pokernomalvar));
+							instance.lMyPoker.Add(instance.CreatePokerById(id, _pokerparvar.transform, _pokernomalvar));
 						}
 					}
 					// The cell width comes from the number of cards actually created, so skipped
 					// ids do not widen the layout.
-					float lSize = instance.Prog_UpdateCellwidthByPokercount(instance.lMyPoker.Count);
+					float lSize = instance.UpdateCellwidthByPokercount(instance.lMyPoker.Count);
 					for (int j = 0; j < instance.lMyPoker.Count; j++)
 					{
 						var go = instance.lMyPoker[j];
-						instance.Prog_SetPokerDepth(go, j * 2 + 1);
+						instance.SetPokerDepth(go, j * 2 + 1);
 						// An existing TweenPosition is removed before a fresh one is added, so
 						// repeated rebuilds do not stack tweens.
 						if (go.GetComponent<TweenPosition>() != null)
@@ -848,22 +848,22 @@ namespace DalroRia
 						}
 						tweenPosition.to = new Vector3(lSize * j - lSize * array.Length / 2f + lSize / 2f, 0f, 0f);
 						tweenPosition.duration = 0.30f;
-						instance.Prog_SetPokerColor(go, false);
-						instance.Prog_ShowDizhuPokerIcon(0, array, j, go);
+						instance.SetPokerColor(go, false);
+						instance.ShowDizhuPokerIcon(0, array, j, go);
 						UIEventListener.Get(go).onDragOver = null;
 						UIEventListener.Get(go).onPress = null;
 						UIEventListener.Get(go).onDragOut = null;
 						UIEventListener.Get(go).onDrag = null;
-						UIEventListener.Get(go).onPress = (UIEventListener.BoolDelegate)Delegate.Combine(UIEventListener.Get(go).onPress, new UIEventListener.BoolDelegate(Prog_Onpress));
-						UIEventListener.Get(go).onDragOver = (UIEventListener.VoidDelegate)Delegate.Combine(UIEventListener.Get(go).onDragOver, new UIEventListener.VoidDelegate(Prog_OnDragoverPoker));
-						UIEventListener.Get(go).onDragOut = (UIEventListener.VoidDelegate)Delegate.Combine(UIEventListener.Get(go).onDragOut, new UIEventListener.VoidDelegate(Prog_OnDragOutPoker));
-						UIEventListener.Get(go).onDrag = (UIEventListener.VectorDelegate)Delegate.Combine(UIEventListener.Get(go).onDrag, new UIEventListener.VectorDelegate(Prog_OnDragPoker));
+						UIEventListener.Get(go).onPress = (UIEventListener.BoolDelegate)Delegate.Combine(UIEventListener.Get(go).onPress, new UIEventListener.BoolDelegate(Onpress));
+						UIEventListener.Get(go).onDragOver = (UIEventListener.VoidDelegate)Delegate.Combine(UIEventListener.Get(go).onDragOver, new UIEventListener.VoidDelegate(OnDragoverPoker));
+						UIEventListener.Get(go).onDragOut = (UIEventListener.VoidDelegate)Delegate.Combine(UIEventListener.Get(go).onDragOut, new UIEventListener.VoidDelegate(OnDragOutPoker));
+						UIEventListener.Get(go).onDrag = (UIEventListener.VectorDelegate)Delegate.Combine(UIEventListener.Get(go).onDrag, new UIEventListener.VectorDelegate(OnDragPoker));
 					}
 					// A count of exactly 20 starts the animation that lifts and lowers the bottom
 					// cards.
 					if (instance.lMyPoker.Count == 20)
 					{
-						Main.instance.StartCoroutine(Prog_PlayInsertPokerAnmition(array));
+						Main.instance.StartCoroutine(PlayInsertPokerAnmition(array));
 					}
 				}
 				catch
@@ -872,20 +872,20 @@ namespace DalroRia
 			}
 		}
 
-		private IEnumerator Prog_PlayInsertPokerAnmition(string[] id)
+		private IEnumerator PlayInsertPokerAnmition(string[] id)
 		{
 			{
-				XLua.DelegateBridge xluaFunction = __Hotfix0_Prog_PlayInsertPokerAnmition;
+				XLua.DelegateBridge xluaFunction = __Hotfix0_PlayInsertPokerAnmition;
 				if (xluaFunction != null)
 				{
 					return xluaFunction.__Gen_Delegate_Imp442(this, id);
 				}
 			}
 
-			return Prog_PlayInsertPokerAnmitionRoutine(id);
+			return PlayInsertPokerAnmitionRoutine(id);
 		}
 
-		private static IEnumerator Prog_PlayInsertPokerAnmitionRoutine(string[] id)
+		private static IEnumerator PlayInsertPokerAnmitionRoutine(string[] id)
 		{
 			RALREVANPokerManager instance = RALREVANPokerManager.instance;
 			// Bottom cards (matched by name against sDipai) are raised to 50. After 0.5 s,
@@ -918,7 +918,7 @@ namespace DalroRia
 			{
 				for (int i = 0; i < instance.lMyPoker.Count; i++)
 				{
-					instance.Prog_ShowDizhuPokerIcon(0, id, i, instance.lMyPoker[i]);
+					instance.ShowDizhuPokerIcon(0, id, i, instance.lMyPoker[i]);
 					if (instance.lMyPoker[i].transform.localPosition.y == 50f)
 					{
 						TweenPosition.Begin(instance.lMyPoker[i], 0.5f, new Vector3
@@ -940,29 +940,29 @@ namespace DalroRia
 		// DalroRia.DalroRiaHandPokerVController
 		private static XLua.DelegateBridge _c__Hotfix0_ctor;
 		private static XLua.DelegateBridge __Hotfix0_Prog_InitView;
-		private static XLua.DelegateBridge __Hotfix0_Prog_GetSceneTransform;
-		private static XLua.DelegateBridge __Hotfix0_Prog_HandPokerViewUpdate;
-		private static XLua.DelegateBridge __Hotfix0_Prog_SetPokerBox;
-		private static XLua.DelegateBridge __Hotfix0_Prog_SendPokerForSelf;
-		private static XLua.DelegateBridge __Hotfix0_Prog_arrSort;
-		private static XLua.DelegateBridge __Hotfix0_Prog_PlayPokerSelf;
-		private static XLua.DelegateBridge __Hotfix0_Prog_ReFreshMypoker;
-		private static XLua.DelegateBridge __Hotfix0_Prog_Onpress;
-		private static XLua.DelegateBridge __Hotfix0_Prog_OnDragoverPoker;
-		private static XLua.DelegateBridge __Hotfix0_Prog_OnDragOutPoker;
-		private static XLua.DelegateBridge __Hotfix0_Prog_OnDragPoker;
-		private static XLua.DelegateBridge __Hotfix0_Prog_CheckPokerColor;
-		private static XLua.DelegateBridge __Hotfix0_Prog_UpdateClickPoker;
-		private static XLua.DelegateBridge __Hotfix0_Prog_SetPokerUpByTips;
+		private static XLua.DelegateBridge __Hotfix0_GetSceneTransform;
+		private static XLua.DelegateBridge __Hotfix0_HandPokerViewUpdate;
+		private static XLua.DelegateBridge __Hotfix0_SetPokerBox;
+		private static XLua.DelegateBridge __Hotfix0_SendPokerForSelf;
+		private static XLua.DelegateBridge __Hotfix0_arrSort;
+		private static XLua.DelegateBridge __Hotfix0_PlayPokerSelf;
+		private static XLua.DelegateBridge __Hotfix0_ReFreshMypoker;
+		private static XLua.DelegateBridge __Hotfix0_Onpress;
+		private static XLua.DelegateBridge __Hotfix0_OnDragoverPoker;
+		private static XLua.DelegateBridge __Hotfix0_OnDragOutPoker;
+		private static XLua.DelegateBridge __Hotfix0_OnDragPoker;
+		private static XLua.DelegateBridge __Hotfix0_CheckPokerColor;
+		private static XLua.DelegateBridge __Hotfix0_UpdateClickPoker;
+		private static XLua.DelegateBridge __Hotfix0_SetPokerUpByTips;
 		private static XLua.DelegateBridge __Hotfix0_SetDragFinshTips;
 		private static XLua.DelegateBridge __Hotfix0_UpPokers;
-		private static XLua.DelegateBridge __Hotfix0_Prog_GetIsSamePokerId;
-		private static XLua.DelegateBridge __Hotfix0_Prog_ResetAllPokerPositionForSelf;
-		private static XLua.DelegateBridge __Hotfix0_Prog_ClearMyHandPoker;
-		private static XLua.DelegateBridge __Hotfix0_Prog_PrintMyHandPokers;
-		private static XLua.DelegateBridge __Hotfix0_Prog_UpdateMypoker;
-		private static XLua.DelegateBridge __Hotfix0_Prog_UpdateMypokers;
-		private static XLua.DelegateBridge __Hotfix0_Prog_PlayInsertPokerAnmition;
+		private static XLua.DelegateBridge __Hotfix0_GetIsSamePokerId;
+		private static XLua.DelegateBridge __Hotfix0_ResetAllPokerPositionForSelf;
+		private static XLua.DelegateBridge __Hotfix0_ClearMyHandPoker;
+		private static XLua.DelegateBridge __Hotfix0_PrintMyHandPokers;
+		private static XLua.DelegateBridge __Hotfix0_UpdateMypoker;
+		private static XLua.DelegateBridge __Hotfix0_UpdateMypokers;
+		private static XLua.DelegateBridge __Hotfix0_PlayInsertPokerAnmition;
 
 		#endregion
 

@@ -69,27 +69,27 @@ namespace DalroRia
             base.OnRegister();
         }
         //初始化界面
-        public override void Prog_Init()
+        public override void Init()
         {
-            Prog_InitViewComponent();
+            InitViewComponent();
             
             // Handlers are added with new delegates; OnRemove removes equal delegates, which works
             // because delegate equality compares target and method.
-            ViewComponent.loadFinish += new Action(Prog_LoadFinish);
-            ViewComponent.function += new Action<string>(Prog_Function);
-            ViewComponent.btnbacktolobby += new Action(Prog_BtnBackToLobby);
-            ViewComponent.btnstartgame += new Action(Prog_BtnStartGame);
-            ViewComponent.functionnomal += new Action<string, bool>(Prog_Functionnomal);
-            ViewComponent.functionTuoguan += new Action(Prog_FunctionTuoguan);
+            ViewComponent.loadFinish += new Action(LoadFinish);
+            ViewComponent.function += new Action<string>(Function);
+            ViewComponent.btnbacktolobby += new Action(BtnBackToLobby);
+            ViewComponent.btnstartgame += new Action(BtnStartGame);
+            ViewComponent.functionnomal += new Action<string, bool>(Functionnomal);
+            ViewComponent.functionTuoguan += new Action(FunctionTuoguan);
             
-            Prog_InitExtend();
+            InitExtend();
             // The extension hook and base initialisation run after the view events are wired, and
             // the panel starts hidden until SHOW arrives.
-            base.Prog_Init();
-            ViewComponent.Prog_Show(false);
+            base.Init();
+            ViewComponent.Show(false);
         }
         //界面管理器
-        public override void Prog_InitViewComponent()
+        public override void InitViewComponent()
         {
             ViewComponent = new DalroRiaMenuVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Ddzmenu));
         }
@@ -97,22 +97,22 @@ namespace DalroRia
         //移除界面
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= new Action(Prog_LoadFinish);
-            ViewComponent.function -= new Action<string>(Prog_Function);
-            ViewComponent.btnbacktolobby -= new Action(Prog_BtnBackToLobby);
-            ViewComponent.btnstartgame -= new Action(Prog_BtnStartGame);
-            ViewComponent.functionnomal -= new Action<string, bool>(Prog_Functionnomal);
-            ViewComponent.functionTuoguan -= new Action(Prog_FunctionTuoguan);
-            Prog_OnRemoveExtend();
+            ViewComponent.loadFinish -= new Action(LoadFinish);
+            ViewComponent.function -= new Action<string>(Function);
+            ViewComponent.btnbacktolobby -= new Action(BtnBackToLobby);
+            ViewComponent.btnstartgame -= new Action(BtnStartGame);
+            ViewComponent.functionnomal -= new Action<string, bool>(Functionnomal);
+            ViewComponent.functionTuoguan -= new Action(FunctionTuoguan);
+            OnRemoveExtend();
             base.OnRemove();
         }
         //托管功能
-        private void Prog_FunctionTuoguan()
+        private void FunctionTuoguan()
         {
             ElteNo.GameHall.GameClient.sendPlayAction("Q");
         }
         //开关类按钮功能
-        void Prog_Functionnomal(string name, bool isprsss)
+        void Functionnomal(string name, bool isprsss)
         {
             // Only presses act; release events from toggle-type buttons are ignored.
             if (isprsss)
@@ -130,7 +130,7 @@ namespace DalroRia
                         }
                         // The button state is refreshed from the flag after it flips, so the view
                         // always shows the stored value.
-                        ViewComponent.Prog_SetBtnToogleExitState(ddzproxy.IsSelecteExit);
+                        ViewComponent.SetBtnToogleExitState(ddzproxy.IsSelecteExit);
 
                         // The server is told the new flag on every toggle, so a second press turns
                         // the leave request off again.
@@ -166,12 +166,12 @@ namespace DalroRia
             }
         }
         //返回大厅
-        private void Prog_BtnBackToLobby()
+        private void BtnBackToLobby()
         {
             SendNotification("back lobby");
         }
         //开始游戏
-        private void Prog_BtnStartGame()
+        private void BtnStartGame()
         {
             // Asks to sit at a new table, shows the matching message, and makes the
             // leave-after-round toggle available.
@@ -180,7 +180,7 @@ namespace DalroRia
            SendNotification(SETBUTTONEXITTOGGLEACTIVE, true);
         }
         //功能
-        void Prog_Function(String name)
+        void Function(String name)
         {
             switch (name)
             {
@@ -215,7 +215,7 @@ namespace DalroRia
                     break;
                 case "btnchupai":
                   
-                    Prog_SendPoker();
+                    SendPoker();
                     break;
                 case "btnyaobuqi":
                     ElteNo.GameHall.TableMessageEvent.SetMessageDelayTime(delaytime);
@@ -286,7 +286,7 @@ namespace DalroRia
             notifiactions.Add(SETEMOJITRANSFORM);
             // The extension hook can add more notification names to the list before it is
             // returned.
-            return Prog_ListNotificationInterestsExtend(notifiactions);
+            return ListNotificationInterestsExtend(notifiactions);
         }
 
         //处理消息
@@ -299,115 +299,115 @@ namespace DalroRia
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
             }
             else
             {
                 switch (notification.Name)
                 {
                     case LOAD:
-                        ViewComponent.Prog_Show(false);
+                        ViewComponent.Show(false);
                         break;
                     case SHOW:
-                        ViewComponent.Prog_Show(true);
+                        ViewComponent.Show(true);
                         break;
                     case CLOSE:
                         break;
                     case HIDE:
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                         break;
                     case DESTROY:
-                        Prog_Exit();
+                        Exit();
                         break;
                     case UPDATEDIFEN:
                         // ToString on the body means a null body throws here.
-                        ViewComponent.Prog_UpdateDifen(notification.Body.ToString());
+                        ViewComponent.UpdateDifen(notification.Body.ToString());
                         break;
                     case UPDATEBEISHU:
-                        ViewComponent.Prog_Updatebeishu(notification.Body.ToString());
+                        ViewComponent.Updatebeishu(notification.Body.ToString());
                         break;
                     case SHOWJIAOFENBUTTON:
-                        ViewComponent.Prog_ShowJiaofenButton(notification.Body.ToString());
+                        ViewComponent.ShowJiaofenButton(notification.Body.ToString());
                         break;
                     case HIDEJIAOFENBUTTON:
-                        ViewComponent.Prog_SetJiaofenButtonHide();
+                        ViewComponent.SetJiaofenButtonHide();
                         break;
                     case SHOWCHUAIBUTTON:
-                        ViewComponent.Prog_ShowchuaiButton();
+                        ViewComponent.ShowchuaiButton();
                         break;
                     case HIDECHUAIBUTTON:
-                        ViewComponent.Prog_SetChuaiButtonHide();
+                        ViewComponent.SetChuaiButtonHide();
                         break;
                     case SHOWFANCHUAIBUTTON:
-                        ViewComponent.Prog_ShowFanchuaiButton();
+                        ViewComponent.ShowFanchuaiButton();
                         break;
                     case HIDEFANCHUAIBUTTON:
-                        ViewComponent.Prog_SetFanChuaiButtonHide();
+                        ViewComponent.SetFanChuaiButtonHide();
                         break;
                     case SHOWUSERCALLTEXTLABEL:
                         // The casts below require each notification body to be of the matching
                         // type; a different body type throws InvalidCastException.
-                        ViewComponent.Prog_ShowUserTurnlabel((TextInfo)notification.Body);
+                        ViewComponent.ShowUserTurnlabel((TextInfo)notification.Body);
                         break;
                     case SHOWCHUPAIBUTTONS:
-                        ViewComponent.Prog_ShowChupaiButton((bool)notification.Body);
+                        ViewComponent.ShowChupaiButton((bool)notification.Body);
                         break;
                     case HIDECHUPAIBUTTONS:
-                        ViewComponent.Prog_SetChupaiButtonHide();
+                        ViewComponent.SetChupaiButtonHide();
                         break;
                     case SHOWYAPBUQIBTN:
-                        ViewComponent.Prog_ShowYaobuqiBtn();
+                        ViewComponent.ShowYaobuqiBtn();
                         break;
                     case HIDEYAOBUQIBTN:
-                        ViewComponent.Prog_SetYaoBuQiBtnHide();
+                        ViewComponent.SetYaoBuQiBtnHide();
                         break;
                     case SHOWCHUAIORFANCHUAILABEL:
-                        ViewComponent.Prog_SetChuaiOrFanchuailabel((int)notification.Body);
+                        ViewComponent.SetChuaiOrFanchuailabel((int)notification.Body);
                         break;
                     case SHOWTIMECLOCK:
-                        ViewComponent.Prog_ShowTimeBySite((TimeInfo)notification.Body);
+                        ViewComponent.ShowTimeBySite((TimeInfo)notification.Body);
                         break;
                     case SETBUTTONEXITTOGGLEACTIVE:
-                        ViewComponent.Prog_ShowExitToggleButton((bool)notification.Body);
+                        ViewComponent.ShowExitToggleButton((bool)notification.Body);
                         break;
                     case SHOWORHIDECANCERTUOGUAN:
-                        ViewComponent.Prog_ShowOrHideTuoGuan((bool)notification.Body);
+                        ViewComponent.ShowOrHideTuoGuan((bool)notification.Body);
 
                         break;
                     case SHOWWAITTING:
-                        ViewComponent.Prog_ShowWaiting(notification.Body.ToString());
+                        ViewComponent.ShowWaiting(notification.Body.ToString());
                         break;
                     case SETBTNTOGGLEEXITSTATE:
-                        ViewComponent.Prog_SetBtnToogleExitState((bool)notification.Body);
+                        ViewComponent.SetBtnToogleExitState((bool)notification.Body);
                         break;
                     case SETTOPINFOACTIVE:
-                        ViewComponent.Prog_SetTopInfoActive((bool)notification.Body);
+                        ViewComponent.SetTopInfoActive((bool)notification.Body);
 
                         break;
                     case SHOWINTERTINGLABEL:
-                        ViewComponent.Prog_ShowInstertingTalk((HeroInfo)notification.Body);
+                        ViewComponent.ShowInstertingTalk((HeroInfo)notification.Body);
                         break;
                     case SHOWGETAWARDTIPSBYOPENBOX:
-                        ViewComponent.Prog_ShowGetAwardTips();
+                        ViewComponent.ShowGetAwardTips();
                         break;
                     case SETBTNCHUPAIALPHA:
-                        ViewComponent.Prog_SetBtnChupaiState((bool)notification.Body);
+                        ViewComponent.SetBtnChupaiState((bool)notification.Body);
                         break;
                     case UPDATEBATTERY:
-                        ViewComponent.Prog_UpdateBatterty((float)notification.Body);
+                        ViewComponent.UpdateBatterty((float)notification.Body);
                         break;
                     case SHOWEMPTYDESKMENS:
-                        ViewComponent.Prog_ShowEmptyDeskBtn((bool)notification.Body);
+                        ViewComponent.ShowEmptyDeskBtn((bool)notification.Body);
                         break;
                     case SENDPOKERS:
                         // SENDPOKERS plays the selected cards the same way the play button does.
-                        Prog_SendPoker();
+                        SendPoker();
 
                         break;
                     case SETRECORDERDATA:
-                        ViewComponent.Prog_ShowCardRecoder();
+                        ViewComponent.ShowCardRecoder();
                         break;
                     case CHANGETORECORDER:
                         ChangeToRecoder();
@@ -437,7 +437,7 @@ namespace DalroRia
         /// <summary>
         /// 销毁掉逻辑模块
         /// </summary>
-        private void Prog_Exit()
+        private void Exit()
         {
             // Guards against running twice: after the first run the view is null, so a repeated
             // DESTROY does nothing.
@@ -445,10 +445,10 @@ namespace DalroRia
             {
                 // Every clock is stopped before the view is destroyed, so no timer callback
                 // reaches a destroyed view.
-                ViewComponent.Prog_StopUpdateTime();
-                ViewComponent.Prog_StopUpdateClock();
-                ViewComponent.Prog_StopTimeBankClock();
-                ViewComponent.Prog_Destroy();
+                ViewComponent.StopUpdateTime();
+                ViewComponent.StopUpdateClock();
+                ViewComponent.StopTimeBankClock();
+                ViewComponent.Destroy();
 
                 // The mediator removes itself from the facade, so later notifications no longer
                 // reach it.
@@ -457,14 +457,14 @@ namespace DalroRia
             }
         }
         //发送牌
-        private void Prog_SendPoker()
+        private void SendPoker()
         {
             // The action string is 'K' followed by the selected card codes, comma-separated, for
             // example "K" plus cards "3" and "4" gives "K3,4". A length above 1 means at least one
             // card was appended, so no comma goes before the first card.
             StringBuilder builder = new StringBuilder(80);
             builder.Append('K');
-            List<string> pokes = RALREVANPokerManager.instance.Prog_GetSendPokes();
+            List<string> pokes = RALREVANPokerManager.instance.GetSendPokes();
             if (pokes != null && pokes.Count > 0)
             {
                 foreach (string s in pokes)

@@ -331,10 +331,10 @@ namespace DalroRia
 			baseParent.gameObject.SetActive(value: true);
 			btnEmoji = baseParent.transform.Find("anchorlb/btnEmoji").gameObject;
 			btnEmoji.gameObject.SetActive(value: false);
-			Prog_InitUI();
+			InitUI();
 		}
 
-		public virtual void Prog_InitUI()
+		public virtual void InitUI()
 		{
 			_anchorlt = baseParent.transform.Find("anchorlt");
 			_anchorrt = baseParent.transform.Find("anchorrt");
@@ -356,9 +356,9 @@ namespace DalroRia
 			System.DateTime now = System.DateTime.Now;
 			string text = now.ToString("HH:mm");
 			_time.text = text;
-			// This subscription has no matching removal here, so Prog_StopUpdateTime must be
-			// called when the view goes away. Prog_UpdateTime also checks _view for that case.
-			Main.updateEvent += Prog_UpdateTime;
+			// This subscription has no matching removal here, so StopUpdateTime must be
+			// called when the view goes away. UpdateTime also checks _view for that case.
+			Main.updateEvent += UpdateTime;
 			_charge = _anchortop.Find("bgtop/bgin/Progress Bar").GetComponent<UIProgressBar>();
 			_charge.value = Main.instance.GetCurrentBattery();
 			_charge.gameObject.SetActive(value: false);
@@ -377,23 +377,23 @@ namespace DalroRia
 			_btnRanking = _anchorrt.Find("btnRank").gameObject;
 			_btnRanking.SetActive(value: false);
 			EffectButtonEvent.Get(_btnExit.transform.Find("Sprite").gameObject).SetTarget(_btnExit.transform.Find("Sprite").gameObject, _btnExit.transform.Find("Sprite").gameObject);
-			EffectButtonEvent.Get(_btnExit.transform.Find("Sprite").gameObject).SetCallBackfinishWithObj(Prog_PressBtnExit, Prog_CloseEmptyDesk);
+			EffectButtonEvent.Get(_btnExit.transform.Find("Sprite").gameObject).SetCallBackfinishWithObj(PressBtnExit, CloseEmptyDesk);
 			EffectButtonEvent.Get(_btnExit.transform.Find("Sprite").gameObject).IsPressTruePlaySound = false;
 			_btnStart = _emptyTablemenus.transform.Find("start/btnstart").gameObject;
 			_btnStart.SetActive(value: false);
 			EffectButtonEvent.Get(_btnStart.transform.Find("Sprite").gameObject).SetTarget(_btnStart.transform.Find("Sprite").gameObject, _btnStart.transform.Find("Sprite").gameObject);
 			// Start and exit both close the empty-table menu after firing their events.
-			EffectButtonEvent.Get(_btnStart.transform.Find("Sprite").gameObject).SetCallBackfinishWithObj(Prog_PressBtnStart, Prog_CloseEmptyDesk);
+			EffectButtonEvent.Get(_btnStart.transform.Find("Sprite").gameObject).SetCallBackfinishWithObj(PressBtnStart, CloseEmptyDesk);
 			EffectButtonEvent.Get(_btnStart.transform.Find("Sprite").gameObject).IsPressTruePlaySound = false;
 			_btnExitToogle = _anchortop.Find("exitpannel/btnexittogol").gameObject;
 			_btnExitToogle.SetActive(value: false);
-			// Removes before adding so that running Prog_InitUI again does not register the press
+			// Removes before adding so that running InitUI again does not register the press
 			// handler twice.
-			UIEventListener.Get(_btnExitToogle).onPress -= Prog_Onpress;
-			UIEventListener.Get(_btnExitToogle).onPress += Prog_Onpress;
+			UIEventListener.Get(_btnExitToogle).onPress -= Onpress;
+			UIEventListener.Get(_btnExitToogle).onPress += Onpress;
 			_btnExitBisai = _anchortop.Find("btnExitGame").gameObject;
 			_btnExitBisai.SetActive(value: false);
-			UIEventListener.Get(_btnExitBisai).onPress += Prog_Onpress;
+			UIEventListener.Get(_btnExitBisai).onPress += Onpress;
 			_btnBgin = _anchortop.Find("bgtop/bgin").gameObject;
 			_topbg = _anchortop.Find("bgtop/bg").gameObject;
 			// The top background's collider is turned off so it does not take touches meant for
@@ -424,44 +424,44 @@ namespace DalroRia
 			_btnfanchuai = _fanchuai.transform.Find("btnfanchuai").gameObject;
 			_btnmeishif = _fanchuai.transform.Find("btnfmeishi").gameObject;
 			ButtonEvent buttonEvent = ButtonEvent.Get(_btnOne);
-			buttonEvent.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent.SetCallBackfinishWithObj(OnButtonPress, OnfinishPress);
 			buttonEvent.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent2 = ButtonEvent.Get(_btnTwo);
-			buttonEvent2.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent2.SetCallBackfinishWithObj(OnButtonPress, OnfinishPress);
 			buttonEvent2.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent3 = ButtonEvent.Get(_btnThree);
-			buttonEvent3.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent3.SetCallBackfinishWithObj(OnButtonPress, OnfinishPress);
 			buttonEvent3.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent4 = ButtonEvent.Get(_btnnocall);
-			buttonEvent4.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent4.SetCallBackfinishWithObj(OnButtonPress, OnfinishPress);
 			buttonEvent4.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent5 = ButtonEvent.Get(_btnBuchu);
-			buttonEvent5.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent5.SetCallBackfinishWithObj(OnButtonPress, OnfinishPress);
 			buttonEvent5.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent6 = ButtonEvent.Get(_btnTishi);
 			// The hint button only uses a press callback, so pressing it never hides its group,
 			// unlike the others.
-			buttonEvent6.SetPressCallBackObj(Prog_OnButtonPress);
+			buttonEvent6.SetPressCallBackObj(OnButtonPress);
 			buttonEvent6.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent7 = ButtonEvent.Get(_btnChupai);
 			// Play uses its own finish handler, which keeps the group visible when no cards are
 			// selected.
-			buttonEvent7.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnChuPaifinishPress);
+			buttonEvent7.SetCallBackfinishWithObj(OnButtonPress, OnChuPaifinishPress);
 			buttonEvent7.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent8 = ButtonEvent.Get(_btnYaoibuqi);
 			buttonEvent8.IsPressTruePlaySound = false;
-			buttonEvent8.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent8.SetCallBackfinishWithObj(OnButtonPress, OnfinishPress);
 			ButtonEvent buttonEvent9 = ButtonEvent.Get(_btnchuai);
 			buttonEvent9.IsPressTruePlaySound = false;
-			buttonEvent9.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent9.SetCallBackfinishWithObj(OnButtonPress, OnfinishPress);
 			ButtonEvent buttonEvent10 = ButtonEvent.Get(_btnmeishi);
-			buttonEvent10.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent10.SetCallBackfinishWithObj(OnButtonPress, OnfinishPress);
 			buttonEvent10.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent11 = ButtonEvent.Get(_btnfanchuai);
-			buttonEvent11.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent11.SetCallBackfinishWithObj(OnButtonPress, OnfinishPress);
 			buttonEvent11.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent12 = ButtonEvent.Get(_btnmeishif);
-			buttonEvent12.SetCallBackfinishWithObj(Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent12.SetCallBackfinishWithObj(OnButtonPress, OnfinishPress);
 			buttonEvent12.IsPressTruePlaySound = false;
 			_usertalkLabel[0] = _center.Find("text/textlist").gameObject;
 			_usertalkLabel[1] = _anchorrt.Find("text/textlist").gameObject;
@@ -475,9 +475,9 @@ namespace DalroRia
 			_showChuailabel.SetActive(value: false);
 			_timer = common.Find("Progress Bar").gameObject;
 			_timer.SetActive(value: false);
-			// Same guard for the per-frame clock update. Prog_StopUpdateClock undoes it.
-			Main.updateEvent -= Prog_RefreshTime;
-			Main.updateEvent += Prog_RefreshTime;
+			// Same guard for the per-frame clock update. StopUpdateClock undoes it.
+			Main.updateEvent -= RefreshTime;
+			Main.updateEvent += RefreshTime;
 			timeParent[0] = _center.Find("Time");
 			timeParent[1] = _anchorrt.Find("Time");
 			timeParent[2] = _anchorlt.Find("Time");
@@ -491,7 +491,7 @@ namespace DalroRia
 			_tuoguanParPc.SetActive(value: true);
 			_btnCancerTuoguan = _tuoguan.transform.Find("btnCanerTuoguan").gameObject;
 			ButtonEvent buttonEvent13 = ButtonEvent.Get(_btnCancerTuoguan);
-			buttonEvent13.SetPlayTweenFinishCallBack(Prog_OnfinishPressTuoguan);
+			buttonEvent13.SetPlayTweenFinishCallBack(OnfinishPressTuoguan);
 			buttonEvent13.IsPressTruePlaySound = false;
 			_waitting = _center.Find("ddzloding").gameObject;
 			_waitting.SetActive(value: false);
@@ -500,7 +500,7 @@ namespace DalroRia
 			_talk[2] = _anchorlt.Find("talk").gameObject;
 			_getCrabTips = _anchorlb.Find("crabpop").gameObject;
 			// The crab pop-up's texture is set once, here, at setup.
-			_getCrabTips.transform.Find("crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+			_getCrabTips.transform.Find("crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 			_getCrabTips.SetActive(value: false);
 			_getCoinTips = _anchorlb.Find("coinpop").gameObject;
 			_getCoinTips.SetActive(value: false);
@@ -532,24 +532,24 @@ namespace DalroRia
 			_function(go.name);
 		}
 
-		public virtual void Prog_SetBtnExitBiSaiActive(bool flag)
+		public virtual void SetBtnExitBiSaiActive(bool flag)
 		{
 		}
 
-		public virtual void Prog_SetBtnExitBiSaiState(bool canPressed)
+		public virtual void SetBtnExitBiSaiState(bool canPressed)
 		{
 		}
 
-		public virtual void Prog_SetBtnRankIngState(bool canPressed)
+		public virtual void SetBtnRankIngState(bool canPressed)
 		{
 		}
 
-		public virtual void Prog_SetBtnRankIngActive(bool actived)
+		public virtual void SetBtnRankIngActive(bool actived)
 		{
 			_btnRanking.SetActive(actived);
 		}
 
-		private void Prog_OnfinishPressTuoguan()
+		private void OnfinishPressTuoguan()
 		{
 			if (_functionTuoguan != null)
 			{
@@ -557,7 +557,7 @@ namespace DalroRia
 			}
 		}
 
-		private void Prog_UpdateTime()
+		private void UpdateTime()
 		{
 			string text = System.DateTime.Now.ToString("HH:mm");
 			if ((bool)_view)
@@ -566,12 +566,12 @@ namespace DalroRia
 			}
 		}
 
-		public void Prog_StopUpdateTime()
+		public void StopUpdateTime()
 		{
-			Main.updateEvent -= Prog_UpdateTime;
+			Main.updateEvent -= UpdateTime;
 		}
 
-		public void Prog_UpdateBatterty(float per)
+		public void UpdateBatterty(float per)
 		{
 			if ((bool)_view)
 			{
@@ -583,7 +583,7 @@ namespace DalroRia
 		/// The menu and both of its buttons are toggled together. Nothing happens once the view is
 		/// gone.
 		/// </summary>
-		public void Prog_ShowEmptyDeskBtn(bool active)
+		public void ShowEmptyDeskBtn(bool active)
 		{
 			if ((bool)_view)
 			{
@@ -593,13 +593,13 @@ namespace DalroRia
 			}
 		}
 
-		public virtual void Prog_ShowWaiting(string msg)
+		public virtual void ShowWaiting(string msg)
 		{
 			RALREVANGamePController ralreVanGamePController = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
 			// The waiting overlay needs a non-empty message and is never shown once the
 			// champion-ship flag is set. Otherwise it is hidden. waitingState is kept in step with
 			// it either way.
-			if (!string.IsNullOrEmpty(msg) && !RALREVANPokerManager.instance.Prog_ChampinShipGameed)
+			if (!string.IsNullOrEmpty(msg) && !RALREVANPokerManager.instance.ChampinShipGameed)
 			{
 				_waitting.SetActive(value: true);
 				_waitting.transform.Find("Sprite/text").GetComponent<UILabel>().text = msg;
@@ -612,7 +612,7 @@ namespace DalroRia
 			}
 		}
 
-		public void Prog_ShowOrHideTuoGuan(bool active)
+		public void ShowOrHideTuoGuan(bool active)
 		{
 			if (active)
 			{
@@ -629,19 +629,19 @@ namespace DalroRia
 			}
 		}
 
-		public void Prog_SetBtnToogleExitState(bool state)
+		public void SetBtnToogleExitState(bool state)
 		{
 			// The proxy flag and the checkmark are set together so they always agree.
 			dproxy.IsSelecteExit = state;
 			_btnExitToogle.transform.Find("Checkmark").gameObject.SetActive(state);
 		}
 
-		public virtual void Prog_ShowExitToggleButton(bool active)
+		public virtual void ShowExitToggleButton(bool active)
 		{
 			_btnExitToogle.SetActive(active);
 		}
 
-		public void Prog_ShowUserTurnlabel(TextInfo info)
+		public void ShowUserTurnlabel(TextInfo info)
 		{
 			if (_view == null)
 			{
@@ -697,7 +697,7 @@ namespace DalroRia
 			}
 		}
 
-		public virtual void Prog_UpdateDifen(string score)
+		public virtual void UpdateDifen(string score)
 		{
 			if (string.IsNullOrEmpty(score))
 			{
@@ -708,7 +708,7 @@ namespace DalroRia
 		    _anchortop.gameObject.SetActive(value: true);
 		}
 
-		public void Prog_Updatebeishu(string beishu)
+		public void Updatebeishu(string beishu)
 		{
 			if (string.IsNullOrEmpty(beishu))
 			{
@@ -736,11 +736,11 @@ namespace DalroRia
 		/// 1..3 = scores). '0' disables a button and any other character enables it. Length must
 		/// not exceed 4.
 		/// </summary>
-		public void Prog_ShowJiaofenButton(string state)
+		public void ShowJiaofenButton(string state)
 		{
 			// Every show method hides all four operation groups first, so at most one group is
 			// visible at a time.
-			Prog_SetAllOperButtonHide();
+			SetAllOperButtonHide();
 			_jiaofen.SetActive(value: true);
 			Color32 color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
 			bool[] array = new bool[state.Length];
@@ -774,36 +774,36 @@ namespace DalroRia
 			}
 		}
 
-		public void Prog_SetJiaofenButtonHide()
+		public void SetJiaofenButtonHide()
 		{
 			_jiaofen.SetActive(value: false);
 		}
 
-		public void Prog_ShowchuaiButton()
+		public void ShowchuaiButton()
 		{
-			Prog_SetAllOperButtonHide();
+			SetAllOperButtonHide();
 			_chuai.SetActive(value: true);
 		}
 
-		public void Prog_SetChuaiButtonHide()
+		public void SetChuaiButtonHide()
 		{
 			_chuai.SetActive(value: false);
 		}
 
-		public void Prog_ShowFanchuaiButton()
+		public void ShowFanchuaiButton()
 		{
-			Prog_SetAllOperButtonHide();
+			SetAllOperButtonHide();
 			_fanchuai.SetActive(value: true);
 		}
 
-		public void Prog_SetFanChuaiButtonHide()
+		public void SetFanChuaiButtonHide()
 		{
 			_fanchuai.SetActive(value: false);
 		}
 
-		public void Prog_ShowChupaiButton(bool isnewturn)
+		public void ShowChupaiButton(bool isnewturn)
 		{
-			Prog_SetAllOperButtonHide();
+			SetAllOperButtonHide();
 			_chupai.SetActive(value: true);
 			_btnYaoibuqi.SetActive(value: false);
 			_btnTishi.SetActive(value: true);
@@ -819,15 +819,15 @@ namespace DalroRia
 				_btnBuchu.SetActive(value: true);
 				_btnTishi.SetActive(value: true);
 			}
-			bool isenable = RALREVANPokerManager.instance.Prog_DidPokerCanSend();
-			Prog_SetBtnChupaiState(isenable);
+			bool isenable = RALREVANPokerManager.instance.DidPokerCanSend();
+			SetBtnChupaiState(isenable);
 		}
 
 		/// <summary>
 		/// Only acts while the play group is visible. A disabled state dims to alpha 150 and turns
 		/// off the collider, so it cannot be clicked.
 		/// </summary>
-		public void Prog_SetBtnChupaiState(bool isenable)
+		public void SetBtnChupaiState(bool isenable)
 		{
 			if (_chupai.activeSelf)
 			{
@@ -857,14 +857,14 @@ namespace DalroRia
 		/// Hides the button's parent group, that is, the whole row of choices, after the press
 		/// animation.
 		/// </summary>
-		private void Prog_OnfinishPress(GameObject go)
+		private void OnfinishPress(GameObject go)
 		{
 			go.transform.parent.gameObject.SetActive(value: false);
 		}
 
-		private void Prog_OnChuPaifinishPress(GameObject go)
+		private void OnChuPaifinishPress(GameObject go)
 		{
-			List<string> list = RALREVANPokerManager.instance.Prog_GetSendPokes();
+			List<string> list = RALREVANPokerManager.instance.GetSendPokes();
 			// Keeps the play row visible when the selection is null or empty, so the player can
 			// try again.
 			if (list != null && list.Count > 0)
@@ -873,7 +873,7 @@ namespace DalroRia
 			}
 		}
 
-		public void Prog_SetChupaiButtonHide()
+		public void SetChupaiButtonHide()
 		{
 			_chupai.SetActive(value: false);
 		}
@@ -881,9 +881,9 @@ namespace DalroRia
 		/// <summary>
 		/// Can't-beat mode shows the play row with only that single button.
 		/// </summary>
-		public void Prog_ShowYaobuqiBtn()
+		public void ShowYaobuqiBtn()
 		{
-			Prog_SetAllOperButtonHide();
+			SetAllOperButtonHide();
 			_chupai.SetActive(value: true);
 			_btnChupai.SetActive(value: false);
 			_btnTishi.SetActive(value: false);
@@ -891,20 +891,20 @@ namespace DalroRia
 			_btnYaoibuqi.SetActive(value: true);
 		}
 
-		public void Prog_SetYaoBuQiBtnHide()
+		public void SetYaoBuQiBtnHide()
 		{
 			_btnYaoibuqi.SetActive(value: false);
 		}
 
-		private void Prog_SetAllOperButtonHide()
+		private void SetAllOperButtonHide()
 		{
-			Prog_SetFanChuaiButtonHide();
-			Prog_SetJiaofenButtonHide();
-			Prog_SetChupaiButtonHide();
-			Prog_SetChuaiButtonHide();
+			SetFanChuaiButtonHide();
+			SetJiaofenButtonHide();
+			SetChupaiButtonHide();
+			SetChuaiButtonHide();
 		}
 
-		private void Prog_Onpress(GameObject go, bool ispress)
+		private void Onpress(GameObject go, bool ispress)
 		{
 			if ((bool)go)
 			{
@@ -914,32 +914,32 @@ namespace DalroRia
 			}
 		}
 
-		public virtual void Prog_OnButtonPress(GameObject go)
+		public virtual void OnButtonPress(GameObject go)
 		{
 			if ((bool)go)
 			{
-				Prog_PressFunction(go);
+				PressFunction(go);
 			}
 		}
 
-		public void Prog_PressFunction(GameObject go)
+		public void PressFunction(GameObject go)
 		{
 			// The pressed object's name is the command string, so renaming a button in the prefab
 			// changes what listeners receive.
 			_function(go.name);
 		}
 
-		private void Prog_PressBtnExit(GameObject go)
+		private void PressBtnExit(GameObject go)
 		{
 			_btnbacktolobby();
 		}
 
-		private void Prog_CloseEmptyDesk(GameObject go)
+		private void CloseEmptyDesk(GameObject go)
 		{
-			Prog_ShowEmptyDeskBtn(active: false);
+			ShowEmptyDeskBtn(active: false);
 		}
 
-		private void Prog_PressBtnStart(GameObject go)
+		private void PressBtnStart(GameObject go)
 		{
 			_btnstartgame();
 		}
@@ -948,7 +948,7 @@ namespace DalroRia
 		/// 0 and 1 pick the two waiting sprites. Any other value hides the label, although the
 		/// surrounding text node stays active.
 		/// </summary>
-		public void Prog_SetChuaiOrFanchuailabel(int type)
+		public void SetChuaiOrFanchuailabel(int type)
 		{
 			_center.Find("text").gameObject.SetActive(value: true);
 			_showChuailabel.SetActive(value: true);
@@ -971,7 +971,7 @@ namespace DalroRia
 		/// Nsite must be 0, 1 or 2 to match timeParent. Any other seat hides the clock and
 		/// leaves the countdown values unchanged.
 		/// </summary>
-		public void Prog_ShowTimeBySite(TimeInfo tinfo)
+		public void ShowTimeBySite(TimeInfo tinfo)
 		{
 			if (tinfo.Nsite < 0 || tinfo.Nsite > 2)
 			{
@@ -1000,7 +1000,7 @@ namespace DalroRia
 			currsecond = 0;
 		}
 
-		private void Prog_RefreshTime()
+		private void RefreshTime()
 		{
 			// Counts down every frame and rounds to the nearest whole second. For example, an
 			// ExpTime of 4.6 gives (int)(5.1) = 5. The cast truncates toward zero, so ExpTime
@@ -1038,7 +1038,7 @@ namespace DalroRia
 					// skipped on that frame, it is not retried.
 					if (persecone == -5)
 					{
-						Prog_ShowNetWorkDelay(persecone);
+						ShowNetWorkDelay(persecone);
 					}
 				}
 			}
@@ -1047,7 +1047,7 @@ namespace DalroRia
 			}
 		}
 
-		protected virtual void Prog_ShowNetWorkDelay(int va)
+		protected virtual void ShowNetWorkDelay(int va)
 		{
 			// Runs only for other seats (NWhichtalk > 0) during play. It hides the clock and shows
 			// a disconnection bubble at that seat's talk anchor instead.
@@ -1058,16 +1058,16 @@ namespace DalroRia
 			}
 		}
 
-		public void Prog_StopUpdateClock()
+		public void StopUpdateClock()
 		{
-			Main.updateEvent -= Prog_RefreshTime;
+			Main.updateEvent -= RefreshTime;
 		}
 
 		/// <summary>
 		/// Shakes the clock face for one second, then stops the rotation tween and resets its
 		/// rotation.
 		/// </summary>
-		private IEnumerator Prog_ClockShake()
+		private IEnumerator ClockShake()
 		{
 			_timer.transform.Find("Texture").GetComponent<TweenRotation>().enabled = true;
 			yield return new WaitForSeconds(1f);
@@ -1075,7 +1075,7 @@ namespace DalroRia
 			_timer.transform.Find("Texture").localRotation = Quaternion.Euler(Vector3.zero);
 		}
 
-		public void Prog_SetTopInfoActive(bool active)
+		public void SetTopInfoActive(bool active)
 		{
 			_btnBgin.SetActive(active);
 		}
@@ -1084,7 +1084,7 @@ namespace DalroRia
 		/// Seats 0 and 2 get a bubble pointing to the bottom-left and seat 1 one pointing to the
 		/// bottom-right. Nsite must be 0..2.
 		/// </summary>
-		public void Prog_ShowInstertingTalk(HeroInfo hinfo)
+		public void ShowInstertingTalk(HeroInfo hinfo)
 		{
 			_talk[hinfo.Nsite].SetActive(value: true);
 			TipDirection direction = TipDirection.LeftBottom;
@@ -1103,17 +1103,17 @@ namespace DalroRia
 			GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, direction, _talk[hinfo.Nsite].transform, hinfo.Instertingmsg, BubbleType.Type2, 2000));
 		}
 
-		public void Prog_ShowGetAwardTips()
+		public void ShowGetAwardTips()
 		{
 			RALREVANLuckBoxPController ralreVanLuckBoxPController = GameFacade.Instance.RetrieveProxy("LuckBoxProxy") as RALREVANLuckBoxPController;
-			Main.instance.StartCoroutine(Prog_PlayGetCrabTipsAnmition());
+			Main.instance.StartCoroutine(PlayGetCrabTipsAnmition());
 		}
 
 		/// <summary>
 		/// The reward pop-up appears 3 seconds after the call and stays for 2 seconds. AwardType 1
 		/// shows the crab pop-up, 0 shows the coin pop-up, and any other value shows nothing.
 		/// </summary>
-		private IEnumerator Prog_PlayGetCrabTipsAnmition()
+		private IEnumerator PlayGetCrabTipsAnmition()
 		{
 			RALREVANLuckBoxPController luckBoxProxy = GameFacade.Instance.RetrieveProxy("LuckBoxProxy") as RALREVANLuckBoxPController;
 			yield return new WaitForSeconds(3f);
@@ -1150,31 +1150,31 @@ namespace DalroRia
 			}
 		}
 
-		public virtual void Prog_UpdateFTableStartGameButton()
+		public virtual void UpdateFTableStartGameButton()
 		{
 		}
 
-		public virtual void Prog_UpdateReadyButton(bool isReady)
+		public virtual void UpdateReadyButton(bool isReady)
 		{
 		}
 
-		public virtual void Prog_SetfTableMenuButtonsActive(bool flag)
+		public virtual void SetfTableMenuButtonsActive(bool flag)
 		{
 		}
 
-		public virtual void Prog_ShowWaitingLabel(int round)
+		public virtual void ShowWaitingLabel(int round)
 		{
 		}
 
-		public virtual void Prog_StartTimerBank(TimeInfo tinfo)
+		public virtual void StartTimerBank(TimeInfo tinfo)
 		{
 		}
 
-		public virtual void Prog_StopTimeBankClock()
+		public virtual void StopTimeBankClock()
 		{
 		}
 
-		public virtual void Prog_SetBtnLiushui(bool active)
+		public virtual void SetBtnLiushui(bool active)
 		{
 		}
 
@@ -1182,7 +1182,7 @@ namespace DalroRia
 		/// The remembered-card array feeds the per-rank counters from slot 0 up to Length-3. The
 		/// last three entries describe the bottom cards when the array has exactly 9 entries.
 		/// </summary>
-		public virtual void Prog_ShowCardRecoder()
+		public virtual void ShowCardRecoder()
 		{
 			try
 			{
@@ -1265,7 +1265,7 @@ namespace DalroRia
 			// and base/multiplier block it replaces.
 			if (!(_view == null) && IsShowCardRecoder())
 			{
-				Prog_ShowCardRecoder();
+				ShowCardRecoder();
 				CardRecorder.gameObject.SetActive(value: true);
 				_anchortop.Find("bgtop").gameObject.SetActive(value: false);
 				_anchortop.Find("dipaibg").gameObject.SetActive(value: false);
@@ -1311,7 +1311,7 @@ namespace DalroRia
 			}
 		}
 
-		public virtual void Prog_CloseTop()
+		public virtual void CloseTop()
 		{
 		}
 

@@ -38,31 +38,31 @@ namespace DalroRia
             base.OnRegister();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             // Each mediator instance builds its own view here; the three view events are
             // unsubscribed in OnRemove, so handlers added here must be removed there too.
             ViewComponent = new DalroRiaPokerVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.DdzPoker));
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.refreshPokerNum += Prog_RefreshPokerNum;
-            ViewComponent.showDipaiFinish += Prog_ShowDipaiFinish;
-            base.Prog_Init();
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.refreshPokerNum += RefreshPokerNum;
+            ViewComponent.showDipaiFinish += ShowDipaiFinish;
+            base.Init();
             // The view starts hidden; only a SHOW notification makes it visible.
-            ViewComponent.Prog_Show(false);
+            ViewComponent.Show(false);
         }
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.refreshPokerNum -= Prog_RefreshPokerNum;
-            ViewComponent.showDipaiFinish -= Prog_ShowDipaiFinish;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.refreshPokerNum -= RefreshPokerNum;
+            ViewComponent.showDipaiFinish -= ShowDipaiFinish;
             base.OnRemove();
         }
 
         /// <summary>
         /// 可以显示底派之后再发送读牌或者继续游戏的通知
         /// </summary>
-        void Prog_ShowDipaiFinish()
+        void ShowDipaiFinish()
         {
             SendNotification("DdzMenuMediatorsettopinfoactive", false);
             Main.instance.StartCoroutine(ChangeToCardRecoder());
@@ -98,58 +98,58 @@ namespace DalroRia
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
             {
                 case LOAD:
-                    ViewComponent.Prog_Show(false);
+                    ViewComponent.Show(false);
                     break;
                 case SHOW:
-                    ViewComponent.Prog_Show(true);
+                    ViewComponent.Show(true);
                     break;
                 case CLOSE:
                     break;
                 case HIDE:
-                    ViewComponent.Prog_Hide();
+                    ViewComponent.Hide();
                     break;
                 case DESTROY:
-                    Prog_Exit();
+                    Exit();
                     break;
                 case SHOWSENDPOKERS:
                     
-                    ViewComponent.Prog_ShowCard((PokerInfo)notification.Body);
+                    ViewComponent.ShowCard((PokerInfo)notification.Body);
                     break;
                 case UPDATEDIPAI:
-                    ViewComponent.Prog_UpdateDipai((string[])notification.Body);
+                    ViewComponent.UpdateDipai((string[])notification.Body);
                     break;
                 case CLEARSENDPOKERBYSITE:
-                    ViewComponent.Prog_ClearPokerBySite((int)notification.Body);
+                    ViewComponent.ClearPokerBySite((int)notification.Body);
                     break;
                 case CLEARDIPAI:
-                    ViewComponent.Prog_ClearDipai();
+                    ViewComponent.ClearDipai();
                     break;
                 case SHOWLASTCARDS:
-                    ViewComponent.Prog_ShowLastCards(notification.Body.ToString());
+                    ViewComponent.ShowLastCards(notification.Body.ToString());
                     break;
                 case SETTOPDIPAIACTIVE:
-                    ViewComponent.Prog_SetTopDiPaiActive((bool)notification.Body);
+                    ViewComponent.SetTopDiPaiActive((bool)notification.Body);
                     break;
 
                 case PLAYZHADANANMITION:
-                    ViewComponent.Prog_PlayZhaDanAnimition((AnmitionInfo)notification.Body);
+                    ViewComponent.PlayZhaDanAnimition((AnmitionInfo)notification.Body);
                     break;
                 case PLAYFEIJIANMITION:
-                    ViewComponent.Prog_PlayFeijiAnmition();
+                    ViewComponent.PlayFeijiAnmition();
                     break;
                 case SHOWDIPAIBACK:
-                    ViewComponent.Prog_ShowDipai();
+                    ViewComponent.ShowDipai();
                     break;
                 case UPDATEDIPAIWITHOUTANMITION:
-                    ViewComponent.Prog_UpdateDipaiWithOutAnmition((string[])notification.Body);
+                    ViewComponent.UpdateDipaiWithOutAnmition((string[])notification.Body);
                     break;
                 case UPDATEDIPAISTATE:
                     // Only this case checks for a null view; after DESTROY has cleared it, any
@@ -168,13 +168,13 @@ namespace DalroRia
             set { m_viewComponent = value; }
         }
 
-        void Prog_Exit()
+        void Exit()
         {
             // Guarding on the view makes a repeated DESTROY do nothing, since the view is cleared
             // below after the mediator is removed.
             if (ViewComponent != null)
             {
-                ViewComponent.Prog_Destroy();
+                ViewComponent.Destroy();
                 Facade.RemoveMediator(NAME);
                 ViewComponent = null;
             }
@@ -183,7 +183,7 @@ namespace DalroRia
         /// <summary>
         /// The same count n goes to seats 0 and 1 through two separate notifications.
         /// </summary>
-        void Prog_RefreshPokerNum(int n)
+        void RefreshPokerNum(int n)
         {
             SendNotification("DdzDeskMediatorsetpokernumner", new RALREVANDeskInfo(0, n));
             SendNotification("DdzDeskMediatorsetpokernumner", new RALREVANDeskInfo(1, n));

@@ -90,13 +90,13 @@ namespace DalroRia
             this._pokernomal.SetActive(false);
         }
 
-        private void Prog_InitBaseView()
+        private void InitBaseView()
         {
             // This skips this class's Prog_InitView override and runs only the base setup.
             base.Prog_InitView();
         }
 
-        public void Prog_ShowDipai()
+        public void ShowDipai()
         {
             try
             {
@@ -107,14 +107,14 @@ namespace DalroRia
                 this._dipaiLarge.GetComponent<UIPanel>().alpha = 1f;
                 for (int i = 0; i < 3; i++)
                 {
-                    // The back sprite is shown and the face is hidden. Prog_ChangePokerimage
+                    // The back sprite is shown and the face is hidden. ChangePokerimage
                     // reverses this for each card during the reveal.
                     this._dipaicard[i].GetComponent<UISprite>().enabled = true;
                     this._dipaicard[i].transform.Find("cardnomal").gameObject.SetActive(false);
                     this._dipaicard[i].transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
                 }
                 // The clip is sampled at time 0, so the large bottom cards show the first frame's
-                // pose until Prog_UpdateDipai plays it.
+                // pose until UpdateDipai plays it.
                 Main.instance.AnimationSample(this._dipaiLarge.GetComponent<Animation>(), "dipai", 0f);
                 this.ddzproxy.IsShowDipai = false;
             }
@@ -123,7 +123,7 @@ namespace DalroRia
             }
         }
 
-        public void Prog_UpdateDipai(string[] str)
+        public void UpdateDipai(string[] str)
         {
             RALREVANPokerManager.instance.sDipai.Clear();
             for (int i = 0; i < 3; i++)
@@ -139,27 +139,27 @@ namespace DalroRia
                 RALREVANPokerManager.instance.sDipai.Add(str[i]);
             }
             this._dipaiLarge.SetActive(true);
-            // The clip plays from its beginning, which Prog_ShowDipai sampled at time 0.
+            // The clip plays from its beginning, which ShowDipai sampled at time 0.
             this._dipaiLarge.GetComponent<Animation>().GetComponent<Animation>().Play("dipai");
             if (this._view != null)
             {
                 // The coroutine runs on Main.instance, so it keeps going after this view is gone.
-                // Prog_ChangePokerimage checks _view for that reason.
-                Main.instance.StartCoroutine(this.Prog_PlayeChangeCard(str));
+                // ChangePokerimage checks _view for that reason.
+                Main.instance.StartCoroutine(this.PlayeChangeCard(str));
             }
         }
 
-        private IEnumerator Prog_PlayeChangeCard(string[] str)
+        private IEnumerator PlayeChangeCard(string[] str)
         {
             // These delays step through the "dipai" clip. Each card face is swapped in at its
             // moment, 1/6 s, then 1/12 s, then 1/12 s. The small real cards replace the large ones
             // after a further 0.7833 s, about 1.1167 s from the start in all.
             yield return new WaitForSeconds(0.1666667f);
-            this.Prog_ChangePokerimage(str, 0);
+            this.ChangePokerimage(str, 0);
             yield return new WaitForSeconds(0.08333334f);
-            this.Prog_ChangePokerimage(str, 1);
+            this.ChangePokerimage(str, 1);
             yield return new WaitForSeconds(0.08333334f);
-            this.Prog_ChangePokerimage(str, 2);
+            this.ChangePokerimage(str, 2);
             yield return new WaitForSeconds(0.7833333f);
             try
             {
@@ -170,8 +170,8 @@ namespace DalroRia
                 }
                 this._dipaireal.SetActive(true);
                 this._dipaiLarge.SetActive(false);
-                // IsShowDipai turns true only here and in Prog_UpdateDipaiWithOutAnmition.
-                // Prog_ShowDipai resets it to false, so it marks when the bottom cards have
+                // IsShowDipai turns true only here and in UpdateDipaiWithOutAnmition.
+                // ShowDipai resets it to false, so it marks when the bottom cards have
                 // settled.
                 this.ddzproxy.IsShowDipai = true;
                 if (this.showDipaiFinish != null)
@@ -184,16 +184,16 @@ namespace DalroRia
             }
         }
 
-        private void Prog_ChangePokerimage(string[] str, int index)
+        private void ChangePokerimage(string[] str, int index)
         {
             if (this._view != null)
             {
                 RALREVANPokerManager instance = RALREVANPokerManager.instance;
                 int value = int.Parse(str[index]);
                 this._dipaicard[index].GetComponent<UISprite>().enabled = false;
-                this._dipaicard[index].transform.Find("cardnomal").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(instance.Prog_GetPrefixTextureName() + "牌白底");
+                this._dipaicard[index].transform.Find("cardnomal").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.GetCurTextureByName(instance.GetPrefixTextureName() + "牌白底");
                 this._dipaicard[index].transform.Find("cardnomal").gameObject.SetActive(true);
-                this._dipaicard[index].transform.Find("cardnomal/num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(instance.Prog_GetPokerPoint(value));
+                this._dipaicard[index].transform.Find("cardnomal/num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.GetCurTextureByName(instance.GetPokerPoint(value));
                 Transform transform = this._dipaicard[index].transform.Find("cardnomal/num");
                 // Card ids above 0x34 (52) take a lower number position (y 30) than ordinary cards
                 // (y 56). The dealing code accepts ids 1 to 54 (below 0x37), so only ids 53 and 54
@@ -206,14 +206,14 @@ namespace DalroRia
                 {
                     transform.localPosition = new Vector3(transform.localPosition.x, 56f, 0f);
                 }
-                this._dipaicard[index].transform.Find("cardnomal/type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(instance.Prog_GetPokerType(value));
-                instance.Prog_SetPokerPointColor(this._dipaicard[index].transform.Find("cardnomal").gameObject, value);
+                this._dipaicard[index].transform.Find("cardnomal/type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.GetCurTextureByName(instance.GetPokerType(value));
+                instance.SetPokerPointColor(this._dipaicard[index].transform.Find("cardnomal").gameObject, value);
                 this._dipaicard[index].transform.Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
                 this._dipaicard[index].transform.Find("cardnomal/type").GetComponent<UITexture>().MakePixelPerfect();
             }
         }
 
-        public void Prog_UpdateDipaiWithOutAnmition(string[] str)
+        public void UpdateDipaiWithOutAnmition(string[] str)
         {
             this._dipaireal.SetActive(true);
             // Stopping the reveal clip keeps it from repositioning hidden cards. The coroutine
@@ -227,7 +227,7 @@ namespace DalroRia
             }
             this.ddzproxy.IsShowDipai = true;
             RALREVANPokerManager.instance.sDipai.Clear();
-            // Unlike Prog_UpdateDipai, this version skips short or empty input here. The sprite
+            // Unlike UpdateDipai, this version skips short or empty input here. The sprite
             // loop above still reads str[0..2] unchecked.
             for (int j = 0; j < 3; j++)
             {
@@ -238,12 +238,12 @@ namespace DalroRia
             }
         }
 
-        public void Prog_ShowCard(PokerInfo pinfo)
+        public void ShowCard(PokerInfo pinfo)
         {
             Vector3 zero = Vector3.zero;
             if (pinfo.Nsite == 0)
             {
-                // These start offsets match the ones Prog_Clear*SendPoker resets the parents to,
+                // These start offsets match the ones Clear*SendPoker resets the parents to,
                 // so each play grows out of the same spot.
                 zero = new Vector3(0f, -180f, 0f);
             }
@@ -255,13 +255,13 @@ namespace DalroRia
             {
                 zero = new Vector3(113f, -152f, 0f);
             }
-            Transform par = this.Prog_GetPokerSendParent(pinfo.Nsite);
+            Transform par = this.GetPokerSendParent(pinfo.Nsite);
             par.GetComponent<UIWidget>().alpha = 1f;
             par.transform.localPosition = zero;
-            this.Prog_ShowSendCard(par, pinfo.Nsite, pinfo.Data, pinfo.Hvalue);
+            this.ShowSendCard(par, pinfo.Nsite, pinfo.Data, pinfo.Hvalue);
         }
 
-        private Transform Prog_GetPokerSendParent(int nsite)
+        private Transform GetPokerSendParent(int nsite)
         {
             if (nsite == 0)
             {
@@ -275,11 +275,11 @@ namespace DalroRia
             {
                 return this._anchorlt.Find("card/gird").transform;
             }
-            // An unknown seat returns null, so Prog_ShowCard throws on it.
+            // An unknown seat returns null, so ShowCard throws on it.
             return null;
         }
 
-        private Vector3 Prog_GetEndPoint(int nsite)
+        private Vector3 GetEndPoint(int nsite)
         {
             Vector3 zero = Vector3.zero;
             if (nsite == 0)
@@ -297,7 +297,7 @@ namespace DalroRia
             return zero;
         }
 
-        private List<GameObject> Prog_GetCurParentPokerList(int site)
+        private List<GameObject> GetCurParentPokerList(int site)
         {
             RALREVANPokerManager instance = RALREVANPokerManager.instance;
             if (site == 0)
@@ -315,10 +315,10 @@ namespace DalroRia
             return null;
         }
 
-        private void Prog_ShowSendCard(Transform par, int nsite, string data, int hval)
+        private void ShowSendCard(Transform par, int nsite, string data, int hval)
         {
             RALREVANPokerManager instance = RALREVANPokerManager.instance;
-            List<GameObject> list = this.Prog_GetCurParentPokerList(nsite);
+            List<GameObject> list = this.GetCurParentPokerList(nsite);
             // Any seat other than 0 or 1 gets base depth 0.
             int depth = 50;
             if (nsite == 0)
@@ -335,14 +335,14 @@ namespace DalroRia
             }
             if (!string.IsNullOrEmpty(data))
             {
-                this.Prog_CreatePokersForPlayer(par, nsite, data, instance, list, depth);
+                this.CreatePokersForPlayer(par, nsite, data, instance, list, depth);
                 // The grid lays out the new children before the tween begins.
                 par.GetComponent<UIGrid>().repositionNow = true;
-                Main.instance.StartCoroutine(this.Prog_TweenPoker(par.gameObject, nsite, hval));
+                Main.instance.StartCoroutine(this.TweenPoker(par.gameObject, nsite, hval));
             }
         }
 
-        private void Prog_CreatePokersForPlayer(Transform par, int nsite, string data, RALREVANPokerManager pm, List<GameObject> list, int depth)
+        private void CreatePokersForPlayer(Transform par, int nsite, string data, RALREVANPokerManager pm, List<GameObject> list, int depth)
         {
             // Only the part before the first ';' holds card ids, separated by commas. Ids outside
             // 1 to 54 are skipped, but a non-numeric id throws from Convert.ToInt32.
@@ -353,21 +353,21 @@ namespace DalroRia
                 int num2 = Convert.ToInt32(strArray2[i]);
                 if ((num2 > 0) && (num2 < 0x37))
                 {
-                    GameObject obj2 = pm.Prog_CreatePokerById(num2, par, this._pokernomal);
+                    GameObject obj2 = pm.CreatePokerById(num2, par, this._pokernomal);
                     obj2.SetActive(true);
                     obj2.GetComponent<Collider>().enabled = false;
                     // Cards are layered as depth + i, so later cards draw on top. Each seat has
                     // its own base: bottom 50, right 100, left 0.
-                    pm.Prog_SetPokerDepth(obj2, depth + i);
-                    pm.Prog_ShowDizhuPokerIcon(nsite, strArray2, i, obj2);
+                    pm.SetPokerDepth(obj2, depth + i);
+                    pm.ShowDizhuPokerIcon(nsite, strArray2, i, obj2);
                     list.Add(obj2);
                 }
             }
         }
 
-        private IEnumerator Prog_TweenPoker(GameObject go, int nsite, int hval)
+        private IEnumerator TweenPoker(GameObject go, int nsite, int hval)
         {
-            Vector3 endPoint = this.Prog_GetEndPoint(nsite);
+            Vector3 endPoint = this.GetEndPoint(nsite);
             try
             {
                 // The group scales up from zero while it moves from the seat's start offset to its
@@ -390,33 +390,33 @@ namespace DalroRia
             yield return new WaitForSeconds(0.2f);
             try
             {
-                this.Prog_PlaySendPokerEndEffect(go, nsite, hval);
+                this.PlaySendPokerEndEffect(go, nsite, hval);
             }
             catch (Exception)
             {
             }
         }
 
-        private void Prog_PlaySendPokerEndEffect(GameObject go, int nsite, int hval)
+        private void PlaySendPokerEndEffect(GameObject go, int nsite, int hval)
         {
             try
             {
                 Main.instance.AnimationSample(go.GetComponent<Animation>(), "send", 0f);
                 go.GetComponent<Animation>().Play("send");
-                // Prog_WaitZhadanfinish waits this long before showing its effect, so the effect
+                // WaitZhadanfinish waits this long before showing its effect, so the effect
                 // starts after the send clip ends. The field is shared, so the value from the
                 // latest play is the one used.
                 sendLendlength = go.GetComponent<Animation>().clip.length;
                 // An hval of 11 or 12 starts the bomb or rocket effect, which
-                // Prog_WaitZhadanfinish picks between. An hval of 7 or 8 starts the airplane
+                // WaitZhadanfinish picks between. An hval of 7 or 8 starts the airplane
                 // effect.
                 if ((hval > 10) && (hval < 13))
                 {
-                    Main.instance.StartCoroutine(this.Prog_WaitZhadanfinish(nsite, hval));
+                    Main.instance.StartCoroutine(this.WaitZhadanfinish(nsite, hval));
                 }
                 if ((hval > 6) && (hval < 9))
                 {
-                    this.Prog_PlayFeijiAnmition();
+                    this.PlayFeijiAnmition();
                 }
             }
             catch (Exception)
@@ -424,23 +424,23 @@ namespace DalroRia
             }
         }
 
-        public void Prog_ClearPokerBySite(int site)
+        public void ClearPokerBySite(int site)
         {
             switch (site)
             {
                 case 0:
-                    this.Prog_ClearMySendPoker();
+                    this.ClearMySendPoker();
                     break;
                 case 1:
-                    this.Prog_Clearp1SendPoker();
+                    this.Clearp1SendPoker();
                     break;
                 case 2:
-                    this.Prog_Clearp2SendPoker();
+                    this.Clearp2SendPoker();
                     break;
             }
         }
 
-        public void Prog_ClearMySendPoker()
+        public void ClearMySendPoker()
         {
             if ((RALREVANPokerManager.instance.lpokerMySend != null) && (RALREVANPokerManager.instance.lpokerMySend.Count > 0))
             {
@@ -455,7 +455,7 @@ namespace DalroRia
             this._anchorbtm.Find("mysend").localPosition = new Vector3(0f, -180f, 0f);
         }
 
-        public void Prog_Clearp1SendPoker()
+        public void Clearp1SendPoker()
         {
             if ((RALREVANPokerManager.instance.lpokerp1send != null) && (RALREVANPokerManager.instance.lpokerp1send.Count > 0))
             {
@@ -468,7 +468,7 @@ namespace DalroRia
             this._anchorrt.Find("card/gird").localPosition = new Vector3(-106f, -152f, 0f);
         }
 
-        public void Prog_Clearp2SendPoker()
+        public void Clearp2SendPoker()
         {
             if ((RALREVANPokerManager.instance.lpokerp2send != null) && (RALREVANPokerManager.instance.lpokerp2send.Count > 0))
             {
@@ -481,7 +481,7 @@ namespace DalroRia
             this._anchorlt.Find("card/gird").localPosition = new Vector3(113f, -152f, 0f);
         }
 
-        public void Prog_ClearDipai()
+        public void ClearDipai()
         {
             if (this._view != null)
             {
@@ -490,7 +490,7 @@ namespace DalroRia
             }
         }
 
-        public void Prog_ShowLastCards(string cmd)
+        public void ShowLastCards(string cmd)
         {
             if (!string.IsNullOrEmpty(cmd))
             {
@@ -499,12 +499,12 @@ namespace DalroRia
                 string[] strArray = cmd.Split(new char[] { ';' });
                 for (int i = 0; i < strArray.Length; i++)
                 {
-                    this.Prog_ShowLastCardByData(i, strArray[i]);
+                    this.ShowLastCardByData(i, strArray[i]);
                 }
             }
         }
 
-        private void Prog_ShowLastCardByData(int site, string data)
+        private void ShowLastCardByData(int site, string data)
         {
             Transform par = this._anchorbtm.Find("mysend").transform;
             List<GameObject> list = RALREVANPokerManager.instance.lpokerMySend;
@@ -518,7 +518,7 @@ namespace DalroRia
 
                 case 1:
                     par = this._anchorrt.Find("card/gird").transform;
-                    // Replayed cards are placed straight at the end point that Prog_GetEndPoint
+                    // Replayed cards are placed straight at the end point that GetEndPoint
                     // gives for the same seat, with the same 0.75 scale, so they match a finished
                     // tween without animating.
                     par.transform.localPosition = new Vector3(-223f, -174f, 0f);
@@ -532,10 +532,10 @@ namespace DalroRia
                     break;
             }
             par.localScale = new Vector3(0.75f, 0.75f, 0.75f);
-            this.Prog_CreateLastCard(par, site, list, data);
+            this.CreateLastCard(par, site, list, data);
         }
 
-        private void Prog_CreateLastCard(Transform par, int site, List<GameObject> list, string data)
+        private void CreateLastCard(Transform par, int site, List<GameObject> list, string data)
         {
             int num = 50;
             if (site == 0)
@@ -559,13 +559,13 @@ namespace DalroRia
                     int num3 = Convert.ToInt32(strArray2[i]);
                     if ((num3 > 0) && (num3 < 0x37))
                     {
-                        GameObject go = RALREVANPokerManager.instance.Prog_CreatePokerById(num3, par, this._pokernomal);
+                        GameObject go = RALREVANPokerManager.instance.CreatePokerById(num3, par, this._pokernomal);
                         go.transform.Find("icon").gameObject.SetActive(false);
                         go.GetComponent<Collider>().enabled = false;
                         // Replayed cards use depth base + 2i + 5. For example, on the right seat
                         // the base is 100, so the third card gets 109. Live plays use base + i.
-                        RALREVANPokerManager.instance.Prog_SetPokerDepth(go, (num + (i * 2)) + 5);
-                        RALREVANPokerManager.instance.Prog_ShowDizhuPokerIcon(site, strArray2, i, go);
+                        RALREVANPokerManager.instance.SetPokerDepth(go, (num + (i * 2)) + 5);
+                        RALREVANPokerManager.instance.ShowDizhuPokerIcon(site, strArray2, i, go);
                         list.Add(go);
                     }
                 }
@@ -573,17 +573,17 @@ namespace DalroRia
             par.GetComponent<UIGrid>().repositionNow = true;
         }
 
-        public void Prog_SetTopDiPaiActive(bool active)
+        public void SetTopDiPaiActive(bool active)
         {
             this._dipaireal.SetActive(active);
         }
 
-        public void Prog_PlayZhaDanAnimition(AnmitionInfo aninfo)
+        public void PlayZhaDanAnimition(AnmitionInfo aninfo)
         {
-            Main.instance.StartCoroutine(this.Prog_WaitZhadanfinish(aninfo.Nsite, aninfo.Ntype));
+            Main.instance.StartCoroutine(this.WaitZhadanfinish(aninfo.Nsite, aninfo.Ntype));
         }
 
-        private IEnumerator Prog_WaitZhadanfinish(int site, int type)
+        private IEnumerator WaitZhadanfinish(int site, int type)
         {
             try
             {
@@ -593,7 +593,7 @@ namespace DalroRia
             catch (Exception)
             {
             }
-            // When Prog_PlayZhaDanAnimition calls this directly, sendLendlength holds the clip
+            // When PlayZhaDanAnimition calls this directly, sendLendlength holds the clip
             // length from the last send, or 0 if nothing has been sent yet.
             yield return new WaitForSeconds(this.sendLendlength);
             float length = 0f;
@@ -610,7 +610,7 @@ namespace DalroRia
                     this._zhadan.transform.localScale = Vector3.one;
                     this._zhadan.SetActive(true);
                     effect = this._zhadan;
-                    RALREVANGameCamera.Instance.Prog_PlayUiCameraShake();
+                    RALREVANGameCamera.Instance.PlayUiCameraShake();
                 }
                 else if (type == 12)
                 {
@@ -618,7 +618,7 @@ namespace DalroRia
                     this._roket.transform.localPosition = Vector3.zero;
                     this._roket.SetActive(true);
                     effect = this._roket;
-                    RALREVANGameCamera.Instance.Prog_PlayUiCameraShake();
+                    RALREVANGameCamera.Instance.PlayUiCameraShake();
                 }
             }
             catch
@@ -646,12 +646,12 @@ namespace DalroRia
             }
         }
 
-        public void Prog_PlayFeijiAnmition()
+        public void PlayFeijiAnmition()
         {
-            Main.instance.StartCoroutine(this.Prog_FeijiFinish());
+            Main.instance.StartCoroutine(this.FeijiFinish());
         }
 
-        private IEnumerator Prog_FeijiFinish()
+        private IEnumerator FeijiFinish()
         {
             float length = 0f;
             try

@@ -39,47 +39,47 @@ namespace DalroRia
             base.OnRegister();
         }
         /// <summary>
-        /// Order matters: the view must be created before its events are hooked, and base.Prog_Init
+        /// Order matters: the view must be created before its events are hooked, and base.Init
         /// runs only after the extension data is set up.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             //创建界面组件
-            Prog_InitViewComponent();
+            InitViewComponent();
 
             //完成界面组件加载所需参数赋值
-            ViewComponent.loadFinish += Prog_LoadFinish;
-			ViewComponent.function += Prog_Function;
+            ViewComponent.loadFinish += LoadFinish;
+			ViewComponent.function += Function;
 
 			//继续初始化需要使用assets才能定义的数据
-			Prog_InitExtend();
+			InitExtend();
 
-			base.Prog_Init();
+			base.Init();
 
 			//这个界面默认是false隐藏。
-			ViewComponent.Prog_Show(false);
+			ViewComponent.Show(false);
 		}
-		public override void Prog_InitViewComponent()
+		public override void InitViewComponent()
 		{
 			ViewComponent = new DalroRiaSettlementVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.DdzSettlement));
 		}
         /// <summary>
-        /// Unhooks the same two handlers Prog_Init added, so a later re-registration does not fire
+        /// Unhooks the same two handlers Init added, so a later re-registration does not fire
         /// them twice.
         /// </summary>
         public override void OnRemove()
         {
             //解除界面组件加载所需参数赋值
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.function -= Prog_Function;
-            Prog_OnRemoveExtend();
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.function -= Function;
+            OnRemoveExtend();
 
 			base.OnRemove();
 		}
 		#endregion
 
 		//响应按键
-		private void Prog_Function(string name)
+		private void Function(string name)
         {
             switch (name)
             {
@@ -107,11 +107,11 @@ namespace DalroRia
 			list.Add(SHOWSETTLEMENTSCORE);
             list.Add(SELETBACKGROUND);
 			list.Add(CLOSESETTLEMENT);
-			return Prog_ListNotificationInterestsExtend(list);
+			return ListNotificationInterestsExtend(list);
         }
 
         /// <summary>
-        /// While waiting is set, every notification is queued; a LOAD also triggers Prog_Init
+        /// While waiting is set, every notification is queued; a LOAD also triggers Init
         /// first, so the view exists before the queue is replayed.
         /// </summary>
         public override void HandleNotification(INotification notification)
@@ -120,9 +120,9 @@ namespace DalroRia
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
             }
             else
             {
@@ -131,18 +131,18 @@ namespace DalroRia
                 switch (notification.Name)
                 {
                     case LOAD:
-                        ViewComponent.Prog_Show(false);
+                        ViewComponent.Show(false);
                         break;
                     case SHOW:
-                        ViewComponent.Prog_Show(true);
+                        ViewComponent.Show(true);
                         break;
                     case CLOSE:
                         if (ViewComponent != null)
-                            ViewComponent.Prog_Hide();
+                            ViewComponent.Hide();
                         break;
                     case HIDE:
                         if (ViewComponent != null)
-                            ViewComponent.Prog_Hide();
+                            ViewComponent.Hide();
                         break;
 
                     // Removes the mediator and clears the view once; a second DESTROY finds a null
@@ -150,23 +150,23 @@ namespace DalroRia
                     case DESTROY:
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_Destroy();
+                            ViewComponent.Destroy();
                             Facade.RemoveMediator(NAME);
                             ViewComponent = null;
                         }
                         break;
-					// The body must be a string array in the layout Prog_ShowSettleMent reads.
+					// The body must be a string array in the layout ShowSettleMent reads.
 					// Unlike the other cases, there is no null check on the view here.
 					case SHOWSETTLEMENTSCORE:
-						ViewComponent.Prog_ShowSettleMent((string[])notification.Body);
+						ViewComponent.ShowSettleMent((string[])notification.Body);
 						break;
                     case SELETBACKGROUND:
                         if (ViewComponent != null)
-                            ViewComponent.Prog_SeltDeskBg();
+                            ViewComponent.SeltDeskBg();
                         break;
                     case CLOSESETTLEMENT:
                         if (ViewComponent != null)
-                            ViewComponent.Prog_Closesettlement();
+                            ViewComponent.Closesettlement();
                         break;
                 }
             }

@@ -145,8 +145,8 @@ namespace DalroRia
             foreach ( GameObject go in _deskBg )
 			{
 				go.SetActive( false );
-				UIEventListener.Get( go ).onClick -= Prog_OnClick;
-				UIEventListener.Get( go ).onClick += Prog_OnClick;
+				UIEventListener.Get( go ).onClick -= OnClick;
+				UIEventListener.Get( go ).onClick += OnClick;
 			}
 			roomid = common.transform.Find("Tips/Roomid").gameObject;
 			roomid.GetComponent<UILabel>().text = string.Empty;
@@ -154,10 +154,10 @@ namespace DalroRia
 
             // The desk background is picked before handing the view to the settlement script, and
             // the panel is hidden again afterward.
-            Prog_SeltDeskBg();
+            SeltDeskBg();
 			if(DalroRiaSettmentScript.Instance != null)
             {
-                DalroRiaSettmentScript.Instance.Prog_SetPrarm(this);
+                DalroRiaSettmentScript.Instance.SetPrarm(this);
             }
 
 			_settlement.SetActive(false);
@@ -165,10 +165,10 @@ namespace DalroRia
 		}
 
 		/// <summary>
-		/// Forwards the clicked object's name; Prog_Function compares it against the background
+		/// Forwards the clicked object's name; Function compares it against the background
 		/// object names.
 		/// </summary>
-		private void Prog_OnClick( GameObject go )
+		private void OnClick( GameObject go )
 		{
 			if ( go != null )
 			{
@@ -178,7 +178,7 @@ namespace DalroRia
 		/// <summary>
 		/// 显示结算信息
 		/// </summary>
-		public virtual void Prog_ShowSettleMent( string[] score )
+		public virtual void ShowSettleMent( string[] score )
 		{
 			if ( _view == null ) return;
 
@@ -186,7 +186,7 @@ namespace DalroRia
 			_bg.SetActive(false);
 			if (score[4].Equals("0"))
 			{
-				Prog_ShowScore(score);
+				ShowScore(score);
 			}
 			else
 			{
@@ -196,7 +196,7 @@ namespace DalroRia
 				//显示春天动画
 				if (DalroRiaSettmentScript.Instance != null)
 				{
-					DalroRiaSettmentScript.Instance.Prog_StartPlayChuntianAnmition(new PureDdzSettmentInfo(bean, score));
+					DalroRiaSettmentScript.Instance.StartPlayChuntianAnmition(new PureDdzSettmentInfo(bean, score));
 				}
 			}
 		}
@@ -205,7 +205,7 @@ namespace DalroRia
 		/// 显示积分
 		/// </summary>
 		/// /// <param name="score"></param>
-		public virtual void Prog_ShowScore( string[] score )
+		public virtual void ShowScore( string[] score )
 		{
 			settlementParent.SetActive( true );
 			_bg.SetActive( true );
@@ -239,7 +239,7 @@ namespace DalroRia
 				int nscore = int.Parse( remainBeans[i] );
 				if ( nscore > 0 )
 				{
-					Prog_SucessEffect( i, nscore );
+					SucessEffect( i, nscore );
 				}
 				else if ( nscore == 0 )
 				{
@@ -247,28 +247,28 @@ namespace DalroRia
 					{
 						if ( flag == 1 )
 						{
-							Prog_FailEffect( i, nscore );
+							FailEffect( i, nscore );
 						}
 						else
 						{
-							Prog_SucessEffect( i, nscore );
+							SucessEffect( i, nscore );
 						}
 					}
 					else
 					{
 						if ( flag == 1 )
 						{
-							Prog_SucessEffect( i, nscore );
+							SucessEffect( i, nscore );
 						}
 						else
 						{
-							Prog_FailEffect( i, nscore );
+							FailEffect( i, nscore );
 						}
 					}
 				}
 				else
 				{
-					Prog_FailEffect( i, nscore );
+					FailEffect( i, nscore );
 				}
 
 				// Only seat 0 picks the sound and the win state, so "04" plays for a positive gain
@@ -277,12 +277,12 @@ namespace DalroRia
 				{
 					if ( nscore > 0 )
 					{
-						DalroRiaSoundHelper.instance.Prog_PlayEffectSound( "04" );
+						DalroRiaSoundHelper.instance.PlayEffectSound( "04" );
                         isLoverWin = true;
 					}
 					else
 					{
-						DalroRiaSoundHelper.instance.Prog_PlayEffectSound( "05" );
+						DalroRiaSoundHelper.instance.PlayEffectSound( "05" );
                         isLoverWin = false;
 					}
 				}
@@ -309,12 +309,12 @@ namespace DalroRia
 			//通知播放动画
 			if ( DalroRiaSettmentScript.Instance != null )
 			{
-				DalroRiaSettmentScript.Instance.Prog_StartCheckIsWin( isLoverWin );
-				DalroRiaSettmentScript.Instance.Prog_StartCheckLuckyBox();
+				DalroRiaSettmentScript.Instance.StartCheckIsWin( isLoverWin );
+				DalroRiaSettmentScript.Instance.StartCheckLuckyBox();
 			}
 		}
 
-		public virtual void Prog_FailEffect( int i, int nscore )
+		public virtual void FailEffect( int i, int nscore )
 		{
 			_failInfo[i].SetActive( true );
 			// A zero score has no sign of its own, so "-" is added to show it as a loss. Nonzero
@@ -342,7 +342,7 @@ namespace DalroRia
             
         }
 
-		public virtual void Prog_SucessEffect( int i, int nscore )
+		public virtual void SucessEffect( int i, int nscore )
 		{
 			_sucessInfo[i].SetActive( true );
 			_sucessInfo[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
@@ -365,7 +365,7 @@ namespace DalroRia
         /// Bankruptcy badges are cleared on close, so they do not carry over into the next round's
         /// results.
         /// </summary>
-        public void Prog_Closesettlement()
+        public void Closesettlement()
 		{
 			if ( _view != null )
 			{
@@ -382,14 +382,14 @@ namespace DalroRia
         /// 设置开房局的打牌结束后的房间和退出按钮组
         /// </summary>
         /// <param name="flag"></param>
-        public virtual void Prog_SetFTableButtonsActive(bool flag)
+        public virtual void SetFTableButtonsActive(bool flag)
         {
             settlementBtns.gameObject.SetActive(flag);
         }
         /// <summary>
         /// 更新开房局的打牌结束后的继续按钮信息
         /// </summary>
-        public virtual void Prog_UpdateFTableContinueGameButton()
+        public virtual void UpdateFTableContinueGameButton()
         {
             
         }
@@ -397,7 +397,7 @@ namespace DalroRia
         /// <summary>
         /// 显示特殊房间右下角的信息
         /// </summary>
-        public virtual void Prog_ShowSpecialTips()
+        public virtual void ShowSpecialTips()
         {
             
         }
@@ -405,7 +405,7 @@ namespace DalroRia
         /// <summary>
         /// 切换底图桌布
         /// </summary>
-        public virtual void Prog_SeltDeskBg()
+        public virtual void SeltDeskBg()
         {
             // room_grade is capped at 4, so grades above 4 show the championship background and
             // index 5 is never reached. A negative grade matches no index and shows nothing.
@@ -439,12 +439,12 @@ namespace DalroRia
 /// <summary>
 /// 设置f桌子的时候结算界面叉掉是返回主界面
 /// </summary>
-public virtual void Prog_CloseFTableSettlement()
+public virtual void CloseFTableSettlement()
 {
 
 }
 #endregion
-public virtual void Prog_SetSettmentBtnTipsActive(bool flag)
+public virtual void SetSettmentBtnTipsActive(bool flag)
 {
    
 }

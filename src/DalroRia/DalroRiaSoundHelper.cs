@@ -88,7 +88,7 @@ namespace DalroRia
         /// <summary>
         /// 把当前音效按前缀分组放入字典
         /// </summary>
-        public void Prog_Init()
+        public void Init()
         {
             Dictionary<uint, RALREVANResAudioClip> tempSound;
             string tempname;
@@ -96,7 +96,7 @@ namespace DalroRia
             string stemp;
             List<RALREVANResAudioClip> tempsoundlist;
              tempSound = RALREVANAudioClipManager.Instance._curSoundDict; //得到当前的
-             // Clearing makes a repeated Prog_Init rebuild the groups from the current sound
+             // Clearing makes a repeated Init rebuild the groups from the current sound
              // dictionary rather than add to old lists.
              if (soundDictionary.Count > 0)
              {
@@ -127,7 +127,7 @@ namespace DalroRia
         /// <summary>
         /// 播放背景音乐
         /// </summary>
-        public void Prog_PlayBgMusic()
+        public void PlayBgMusic()
         {
             // Background music id "023" + "2" + "0" + "0000" gives 02320000, which is parsed as
             // 2320000.
@@ -144,7 +144,7 @@ namespace DalroRia
         /// <summary>
         /// 关闭音乐背景
         /// </summary>
-        public void Prog_StopDdzBkMusic()
+        public void StopDdzBkMusic()
         {
             RALREVANAudioClipManager.Instance.StopBKSound();
         }
@@ -154,7 +154,7 @@ namespace DalroRia
         /// 播放具体的声音信息
         /// </summary>
         /// <param name="index"></param>
-        public float Prog_PlayEffectSound(string index)
+        public float PlayEffectSound(string index)
         {
             float times = 0.00f;
             // Effect ids are "023" + "4" + index + "000". For example, index "14" gives 023414000,
@@ -171,7 +171,7 @@ namespace DalroRia
         /// 关闭声音
         /// </summary>
         /// <param name="index"></param>
-        public void Prog_StopEffectSound(string index)
+        public void StopEffectSound(string index)
         {
             string strid = PureMETYPE + EFFECTSOUND + index + "000";
             RALREVANAudioClipManager.Instance.StopSound(uint.Parse(strid));
@@ -183,18 +183,18 @@ namespace DalroRia
         /// <param name="site"></param>
         /// <param name="index"></param>
         /// <param name="haction"></param>
-        public float Prog_PlayHeroSoundEffect(int site, string index, PririRex.HeroAction haction)
+        public float PlayHeroSoundEffect(int site, string index, PririRex.HeroAction haction)
         {
             float times = 0.00f;
             int soundIndex = 0;
             int index_sex = 0;
-            index_sex = Prog_GetUserSexBySite(site);
+            index_sex = GetUserSexBySite(site);
             // Id layout is "023" + type "7" + sex digit + seat voice + index, then the variant
             // digit. For example, sex 1, voice "2", index "19" and variant 0 give "02371" + "2" +
             // "19" + "0".
-            string strid = PureMETYPE + PERSONSOUNDPLAYCARD + index_sex + RALREVANPokerManager.instance.Prog_GetSiteSoundBySex(index_sex, site) + index;
+            string strid = PureMETYPE + PERSONSOUNDPLAYCARD + index_sex + RALREVANPokerManager.instance.GetSiteSoundBySex(index_sex, site) + index;
             // The random variant index is the last digit of the id. It ranges over the group size,
-            // or is always 0 when the prefix has no group. The built prefix must match a Prog_Init
+            // or is always 0 when the prefix has no group. The built prefix must match a Init
             // key exactly for more than one variant to be chosen.
             soundIndex = random.Next(0, ResAudioClipListCount(strid));
             strid = strid + soundIndex;
@@ -232,7 +232,7 @@ namespace DalroRia
         /// </summary>
         /// <param name="hvalue"></param>
         /// <returns></returns>
-        private string Prog_GetPlayCardSoundFirstByCardType(int hvalue)
+        private string GetPlayCardSoundFirstByCardType(int hvalue)
         {
             string strindex = string.Empty;
             // The range checks overlap: 2 is caught here, so the "11" branch only ever covers 3,
@@ -275,14 +275,14 @@ namespace DalroRia
         /// <param name="nFirstCardid"></param>
         /// <param name="usite"></param>
         /// <param name="isfristsite"></param>
-        public void Prog_PlayCardSound(int hvalue, int nFirstCardid, int usite, bool isfristsite)
+        public void PlayCardSound(int hvalue, int nFirstCardid, int usite, bool isfristsite)
         {
             float length = 0.0f;
-            string stemp = Prog_GetPlayCardSoundFirstByCardType(hvalue);
+            string stemp = GetPlayCardSoundFirstByCardType(hvalue);
             if (!string.IsNullOrEmpty(stemp))
             {
                 //此处可以不考虑文件是否存在，只要播放就可以了
-                length = Prog_PlayEffectSound(stemp);
+                length = PlayEffectSound(stemp);
             }
             else
             {
@@ -290,14 +290,14 @@ namespace DalroRia
             }
             // The voice line waits for the first effect's length, so the two sounds never overlap.
             // When there is no first effect, the delay is 0.
-            Main.instance.StartCoroutine(Prog_PlayCardSoudSecond(hvalue, usite, nFirstCardid, isfristsite, length));
+            Main.instance.StartCoroutine(PlayCardSoudSecond(hvalue, usite, nFirstCardid, isfristsite, length));
          }
 
-        private IEnumerator Prog_PlayCardSoudSecond(int hvalue, int usite, int nFirstCardid, bool isfristsite, float length)
+        private IEnumerator PlayCardSoudSecond(int hvalue, int usite, int nFirstCardid, bool isfristsite, float length)
         {
             yield return new WaitForSeconds(length);
             int sex = 0;
-            sex = Prog_GetUserSexBySite(usite);
+            sex = GetUserSexBySite(usite);
             bool gcparty = false;
             // If this seat follows another and hvalue is in 2..10, one generic "19" line replaces
             // the hand-specific line; the card-count warning follows it.
@@ -307,68 +307,68 @@ namespace DalroRia
             }
             if (gcparty)
             {
-                float length2 = Prog_PlayHeroSoundEffect(usite, "19", PririRex.HeroAction.GuanPai);
-                Main.instance.StartCoroutine(Prog_PlayCardSoundWarning(length2, usite));
+                float length2 = PlayHeroSoundEffect(usite, "19", PririRex.HeroAction.GuanPai);
+                Main.instance.StartCoroutine(PlayCardSoundWarning(length2, usite));
             }
             else
             {
                 float length1 = 0.0f;
                 if (hvalue == 0)
                 {
-                    length1 = Prog_PlaySingleCardSound(usite, nFirstCardid);
+                    length1 = PlaySingleCardSound(usite, nFirstCardid);
                 }
                 else if (hvalue == 1)
                 {
-                    length1 = Prog_PlayPairCardSound(usite, nFirstCardid);
+                    length1 = PlayPairCardSound(usite, nFirstCardid);
                 }
                 else if (hvalue == 2)
                 {
-                    length1 = Prog_PlayThreeCardSound(usite, nFirstCardid);
+                    length1 = PlayThreeCardSound(usite, nFirstCardid);
                 }
                 else if (hvalue == 3)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "12", PririRex.HeroAction.Deauflt);
+                    length1 = PlayHeroSoundEffect(usite, "12", PririRex.HeroAction.Deauflt);
                 }
                 else if (hvalue == 4)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "13", PririRex.HeroAction.Deauflt);
+                    length1 = PlayHeroSoundEffect(usite, "13", PririRex.HeroAction.Deauflt);
                 }
                 else if (hvalue == 5)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "09", PririRex.HeroAction.Shunzi);
+                    length1 = PlayHeroSoundEffect(usite, "09", PririRex.HeroAction.Shunzi);
                 }
 
                 else if (hvalue == 6)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "23", PririRex.HeroAction.Deauflt);
+                    length1 = PlayHeroSoundEffect(usite, "23", PririRex.HeroAction.Deauflt);
                 }
                 else if (hvalue == 7)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "10", PririRex.HeroAction.Deauflt);
+                    length1 = PlayHeroSoundEffect(usite, "10", PririRex.HeroAction.Deauflt);
                 }
                 else if (hvalue == 8)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "10", PririRex.HeroAction.Deauflt);
+                    length1 = PlayHeroSoundEffect(usite, "10", PririRex.HeroAction.Deauflt);
                 }
                 else if (hvalue == 9)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "14", PririRex.HeroAction.Deauflt);
+                    length1 = PlayHeroSoundEffect(usite, "14", PririRex.HeroAction.Deauflt);
                 }
                 else if (hvalue == 10)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "15", PririRex.HeroAction.Deauflt);
+                    length1 = PlayHeroSoundEffect(usite, "15", PririRex.HeroAction.Deauflt);
                 }
                 else if (hvalue == 11)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "17", PririRex.HeroAction.Zhadan);
+                    length1 = PlayHeroSoundEffect(usite, "17", PririRex.HeroAction.Zhadan);
                 }
                 else if (hvalue == 12)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "16", PririRex.HeroAction.Wangzha);
+                    length1 = PlayHeroSoundEffect(usite, "16", PririRex.HeroAction.Wangzha);
                 }
                 else if (hvalue == 13)
                 {
-                    length1 = Prog_PlayHeroSoundEffect(usite, "18", PririRex.HeroAction.Buyao);
+                    length1 = PlayHeroSoundEffect(usite, "18", PririRex.HeroAction.Buyao);
                 }
                 else
                 {
@@ -378,7 +378,7 @@ namespace DalroRia
                 // size.
                 if (hvalue != 13)
                 {
-                    Main.instance.StartCoroutine(Prog_PlayCardSoundWarning(length1, usite));
+                    Main.instance.StartCoroutine(PlayCardSoundWarning(length1, usite));
                 }
             }
         }
@@ -387,7 +387,7 @@ namespace DalroRia
         /// 玩家报警牌
         /// </summary>
         /// <returns></returns>
-        private IEnumerator Prog_PlayCardSoundWarning(float len, int site)
+        private IEnumerator PlayCardSoundWarning(float len, int site)
         {
             // The warning waits until the hand's voice line has finished. It reads cardNum by seat
             // at that moment, so the count reflects the state after the play.
@@ -395,7 +395,7 @@ namespace DalroRia
             // This cast assumes the proxy is registered under "DdzDeskProxy" and has the
             // DalroRiaDeskPController type.
             DalroRiaDeskPController desk = GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
-            Prog_GetBaojingSound(desk.cardNum[site], site);
+            GetBaojingSound(desk.cardNum[site], site);
         }
 
         /// <summary>
@@ -403,13 +403,13 @@ namespace DalroRia
         /// </summary>
         /// <param name="site"></param>
         /// <param name="cardid"></param>
-        private float Prog_PlaySingleCardSound(int site, int cardid)
+        private float PlaySingleCardSound(int site, int cardid)
         {
             float times = 0.00f;
             int soundIndex = 0;
             int index_sex = 0;
-            index_sex = Prog_GetUserSexBySite(site);
-            string strid = PureMETYPE + PERSONSOUNDSINGLE  + index_sex + RALREVANPokerManager.instance.Prog_GetSiteSoundBySex(index_sex, site) + Prog_GetCardSoundIndex(cardid, false);
+            index_sex = GetUserSexBySite(site);
+            string strid = PureMETYPE + PERSONSOUNDSINGLE  + index_sex + RALREVANPokerManager.instance.GetSiteSoundBySex(index_sex, site) + GetCardSoundIndex(cardid, false);
             soundIndex = random.Next(0, ResAudioClipListCount(strid)); //随机出一个index,音乐文件的个数
             strid = strid + soundIndex;
             RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(strid), false);
@@ -421,20 +421,20 @@ namespace DalroRia
         /// <summary>
         /// Same id scheme as single cards, under type "9" for three of a kind.
         /// </summary>
-        private float Prog_PlayThreeCardSound(int site, int cardid)
+        private float PlayThreeCardSound(int site, int cardid)
         {
             float times = 0.00f;
             int soundIndex = 0;
             int index_sex = 0;
-            index_sex = Prog_GetUserSexBySite(site);
-            string strid = PureMETYPE + PERSONSOUNTHREE + index_sex + RALREVANPokerManager.instance.Prog_GetSiteSoundBySex(index_sex, site) + Prog_GetCardSoundIndex(cardid, false);
+            index_sex = GetUserSexBySite(site);
+            string strid = PureMETYPE + PERSONSOUNTHREE + index_sex + RALREVANPokerManager.instance.GetSiteSoundBySex(index_sex, site) + GetCardSoundIndex(cardid, false);
             soundIndex = random.Next(0, ResAudioClipListCount(strid));
             strid = strid + soundIndex;
             RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(strid), false);
             times = RALREVANAudioClipManager.Instance.GetAudioTimes(uint.Parse(strid));
             return times;
         }
-        private string Prog_GetCardSoundIndex(int id, bool ispair)
+        private string GetCardSoundIndex(int id, bool ispair)
         {
             // For pairs, ids above 15 give an empty index, so the id ends right after the seat
             // voice. Other ids are padded to two digits, for example 7 → "07".
@@ -452,13 +452,13 @@ namespace DalroRia
         /// </summary>
         /// <param name="site"></param>
         /// <param name="cardid"></param>
-        private float Prog_PlayPairCardSound(int site, int cardid)
+        private float PlayPairCardSound(int site, int cardid)
         {
             float times = 0.00f;
             int soundIndex = 0;
             int index_sex = 0;
-            index_sex = Prog_GetUserSexBySite(site);
-            string strid = PureMETYPE + PERSONSOUNDPAIR + index_sex + RALREVANPokerManager.instance.Prog_GetSiteSoundBySex(index_sex, site) + Prog_GetCardSoundIndex(cardid, true);
+            index_sex = GetUserSexBySite(site);
+            string strid = PureMETYPE + PERSONSOUNDPAIR + index_sex + RALREVANPokerManager.instance.GetSiteSoundBySex(index_sex, site) + GetCardSoundIndex(cardid, true);
             soundIndex = random.Next(0, ResAudioClipListCount(strid)); //随机出一个index,音乐文件的个数
             strid = strid + soundIndex;
             RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(strid), false);
@@ -470,7 +470,7 @@ namespace DalroRia
         /// </summary>
         /// <param name="site"></param>
         /// <returns></returns>
-        private int Prog_GetUserSexBySite(int site)
+        private int GetUserSexBySite(int site)
         {
             int index_sex = 0;
             if (site == 0)
@@ -512,7 +512,7 @@ namespace DalroRia
         /// </summary>
         /// <param name="csize"></param>
         /// <param name="usite"></param>
-        private void Prog_GetBaojingSound(int csize, int usite)
+        private void GetBaojingSound(int csize, int usite)
         {
             //此处播放提示文字
             //显示报警灯
@@ -535,7 +535,7 @@ namespace DalroRia
                     index = 20;
                 }
                 string teststr = "就剩" + csize + "张了";
-                Prog_PlayHeroSoundEffect(usite, index.ToString(), PririRex.HeroAction.Baojing);
+                PlayHeroSoundEffect(usite, index.ToString(), PririRex.HeroAction.Baojing);
                 GameFacade.Instance.SendNotification("DdzDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(usite, true));
                 GameFacade.Instance.SendNotification("DdzMenuMediatorshowintertinglabel", new HeroInfo(usite, teststr));
             }
@@ -550,20 +550,20 @@ namespace DalroRia
         /// </summary>
         /// <param name="index"></param>
         /// <param name="site"></param>
-        public void Prog_PlayInsterTingSound(string index, int site)
+        public void PlayInsterTingSound(string index, int site)
         {
             int index_sex = 0;
-            index_sex = Prog_GetUserSexBySite(site);
+            index_sex = GetUserSexBySite(site);
             // The incoming id keeps its first three characters and everything from the sixth
             // character on. Characters 3 and 4 are replaced by this seat's sex digit and seat
             // voice. The index must be at least five characters long, or Substring throws.
             string strindexfirst = index.Substring(0, 3);
             string stindex_second = index.Substring(5);
-            string strindex_last = strindexfirst + index_sex + RALREVANPokerManager.instance.Prog_GetSiteSoundBySex(index_sex, site) + stindex_second;
+            string strindex_last = strindexfirst + index_sex + RALREVANPokerManager.instance.GetSiteSoundBySex(index_sex, site) + stindex_second;
             RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(strindex_last), false);
         }
 
-        public void Prog_PlayeClockSound(bool isPlay)
+        public void PlayeClockSound(bool isPlay)
         {
             // The clock reuses effect index 14, so stopping the clock also stops any effect played
             // with index "14".

@@ -29,7 +29,7 @@ namespace DalroRia
         public DalroRiabarGamebase()
             : base()
         {
-            // The proxy is fetched here and again in Prog_Load, so the field holds the current
+            // The proxy is fetched here and again in Load, so the field holds the current
             // registered instance even if the proxy was re-registered between construction and
             // loading.
             ddzproxy = Facade.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
@@ -37,12 +37,12 @@ namespace DalroRia
         }
 
         // ------加载流程方法 BEGIN------
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
             RegisterMediator();
         }
         // 加载清单
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
             // This list doubles as the load counter. Every name added here must be removed exactly
             // once by LoadResCallBack, or the table never finishes initialising.
@@ -67,35 +67,35 @@ namespace DalroRia
             this.pm.bundleName.Add("ChallengTaskMediator");
         }
         // 加载管线
-        public override void Prog_Load()
+        public override void Load()
         {
-            // The lock key "DdzbarGamebase" must match the unlock calls in Prog_LoadComplete,
-            // WaitUnlock, Prog_ShowEmptyDesk and Prog_BackLoginUnLoad. A different key would leave
+            // The lock key "DdzbarGamebase" must match the unlock calls in LoadComplete,
+            // WaitUnlock, ShowEmptyDesk and BackLoginUnLoad. A different key would leave
             // the mask on.
-            SSWYUIMask.Instance.Prog_Lock("DdzbarGamebase", 99);
-            SSWYUILoading.Instance.Prog_Show("DdzbarGamebase");
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
-            DalroRiaSoundHelper.instance.Prog_StopDdzBkMusic();
+            SSWYUIMask.Instance.Lock("DdzbarGamebase", 99);
+            SSWYUILoading.Instance.Show("DdzbarGamebase");
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
+            DalroRiaSoundHelper.instance.StopDdzBkMusic();
             ddzproxy = Facade.RetrieveProxy("DdzDeskProxy") as DalroRiaDeskPController;
             loadingMediator = Facade.RetrieveMediator("LoadingMediator") as RALREVANLoadingMController;
             // Part and audio loading starts before the scene loads. The table-specific parts are
             // only requested in LoadSceneFinish, after the scene exists.
             LoadRes();
-            RALREVANSceneManager.Instance.Prog_LoadCurrentScene(LoadSceneFinish);
+            RALREVANSceneManager.Instance.LoadCurrentScene(LoadSceneFinish);
         }
         public virtual void LoadSceneFinish()
         {
             // Each callback is registered before its load notification is sent, so that a part
             // that finishes at once still reports back.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("DdzDeskMediator", LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("DdzDeskMediator", LoadBunlefinish);
             SendNotification("DdzDeskMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("DdzPokerMediator", LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("DdzPokerMediator", LoadBunlefinish);
             SendNotification("DdzPokerMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("DdzMenuMediator", LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("DdzMenuMediator", LoadBunlefinish);
             SendNotification("DdzMenuMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("DdzSettlementMediator", LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("DdzSettlementMediator", LoadBunlefinish);
             SendNotification("DdzSettlementMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("DdzHandPokerMediator", LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("DdzHandPokerMediator", LoadBunlefinish);
             SendNotification("DdzHandPokerMediatorload");
         }
         void LoadAudioFinish(bool flag)
@@ -106,9 +106,9 @@ namespace DalroRia
         {
             RALREVANAudioClipManager.Instance.StartLoadingCur(LoadAudioFinish);
             //加载部件Mediator---------------------------------------------------------
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator", this.LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("BubbleMediator", this.LoadBunlefinish);
             SendNotification("BubbleMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("PlayerCareMediator", this.LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("PlayerCareMediator", this.LoadBunlefinish);
             SendNotification("PlayerCareMediatorload");
             LoadNonCommonRes();
         }
@@ -149,26 +149,26 @@ namespace DalroRia
                 curProgress = 0.7f;
                 TableMessageEvent.InitSceneComplete = true;
                 TableMessageEvent.InitTableComplete = true;
-                DalroRiaSoundHelper.instance.Prog_Init();
-                // Prog_Init reads the hand-card mediator's view, so it can only run after all
+                DalroRiaSoundHelper.instance.Init();
+                // Init reads the hand-card mediator's view, so it can only run after all
                 // parts have loaded.
-                Prog_Init();
+                Init();
                 SendNotification("resourceloadcoplete");
-                // Prog_WaitPeople either asks the server to recover a game in progress or sits
+                // WaitPeople either asks the server to recover a game in progress or sits
                 // down. It runs only after the interface is ready to show that state.
-                Prog_WaitPeople();
+                WaitPeople();
             }
         }
 
-        public override void Prog_LoadComplete()
+        public override void LoadComplete()
         {
-            base.Prog_LoadComplete();
-            SSWYUIMask.Instance.Prog_UnLock("DdzbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("DdzbarGamebase");
+            base.LoadComplete();
+            SSWYUIMask.Instance.UnLock("DdzbarGamebase");
+            SSWYUILoading.Instance.Hide("DdzbarGamebase");
         }
 
         //数据初始化 一般是对一些要用视图组件的对象控制器 先是进行初始化
-        public override void Prog_Init()
+        public override void Init()
         {
             SendNotification("DdzHandPokerMediatorclearmyhandpoker");
             // The loop clears played cards for all three seats. The index is the seat number.
@@ -190,7 +190,7 @@ namespace DalroRia
             var mediator = BririBex.GameFacade.Instance.RetrieveMediator("DdzHandPokerMediator") as DalroRiaHandPokerMController;
             // Main.instance.scene is taken from the hand-card view. Code that uses it before
             // loading completes would see the previous value.
-            Main.instance.scene = mediator.ViewComponent.Prog_GetSceneTransform();
+            Main.instance.scene = mediator.ViewComponent.GetSceneTransform();
             InitNonCommonRes();
         }
 
@@ -210,11 +210,11 @@ namespace DalroRia
         }
         public virtual void LoadNonCommonRes()
         {
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", this.LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", this.LoadBunlefinish);
             SendNotification("LuckBoxMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChallengTaskMediator", this.LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChallengTaskMediator", this.LoadBunlefinish);
             SendNotification("ChallengTaskMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("InterestingMediator", LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("InterestingMediator", LoadBunlefinish);
             SendNotification("InterestingMediatorload");
         }
 
@@ -222,11 +222,11 @@ namespace DalroRia
         {
         }
 
-        public override void Prog_Win()
+        public override void Win()
         {
         }
 
-        public override void Prog_End()
+        public override void End()
         {
             GameRoom game = ElteNo.CBase.GameClient.GetCurGameRoom();
             for (int i = 0; i < 3; i++)
@@ -266,7 +266,7 @@ namespace DalroRia
             if (ddzproxy.IsEmptyDesk == false)
             {
                 ElteNo.GameHall.GameClient.SetCanStartNextPart();
-                DalroRiaSoundHelper.instance.Prog_PlayBgMusic();
+                DalroRiaSoundHelper.instance.PlayBgMusic();
             }
             // The challenger seat is reset to -1, meaning none, so the counter-challenge animation
             // of the next hand cannot target the old seat.
@@ -280,7 +280,7 @@ namespace DalroRia
         /// <summary>
         /// 初始化玩家信息
         /// </summary>
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
             ddzproxy.IsEmptyDesk = false;
             GameTable table = TableMessageEvent.m_gameTable;
@@ -298,22 +298,22 @@ namespace DalroRia
                 }
             }
             SendNotification("DdzMenuMediatorshowemptydeskmens", false);
-            DalroRiaSoundHelper.instance.Prog_PlayBgMusic();
+            DalroRiaSoundHelper.instance.PlayBgMusic();
             ElteNo.GameHall.GameClient.start_get_continueTable();
         }
 
         /// <summary>
         /// 等待玩家数据广播过来 再显示界面
         /// </summary>
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {            
             // With a pending recovery, the loading screen stays locked under the "recoverygame"
-            // key until Prog_Restitution's WaitUnlock or an empty-table reset releases it.
+            // key until Restitution's WaitUnlock or an empty-table reset releases it.
             if (ddzproxy.CanRecoveryGame) //需要恢复
             {
-                SSWYUILoading.Instance.Prog_Show("recoverygame");
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
+                SSWYUILoading.Instance.Show("recoverygame");
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", 99);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
             else
@@ -328,13 +328,13 @@ namespace DalroRia
         /// 解析发牌指令
         /// </summary>
         /// <param name="cmd"></param>
-        public override void Prog_DealCards(string cmd)
+        public override void DealCards(string cmd)
         {
             // Dealing starts a new hand, so per-hand state is reset first. This covers the
             // finished-call flag, the one-time landlord head effect and the pass counter.
             ddzproxy.IsCallFinish = false;
             SendNotification("DdzMenuMediatorshowwaitting", string.Empty);
-            DalroRiaSoundHelper.instance.Prog_PlayBgMusic();
+            DalroRiaSoundHelper.instance.PlayBgMusic();
             ddzproxy._nSetHeroHeadCount = 0;
             RALREVANPokerManager.instance.jCount= 0;
             SendNotification("DdzMenuMediatorhidechupaibuttons");
@@ -378,10 +378,10 @@ namespace DalroRia
             // counter grows every hand, so the check is true only when it is still 0.
             SendNotification("LuckBoxMediatorsetduihuafeipopactive", ddzproxy.ShouDuihuanHuafeiQipaoIndex == 0);
             ddzproxy.ShouDuihuanHuafeiQipaoIndex++;
-            DalroRiaSoundHelper.instance.Prog_PlayEffectSound("07");
+            DalroRiaSoundHelper.instance.PlayEffectSound("07");
             SendNotification("ChallengTaskMediatorsettaskbarenable", true);
             GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");
-            // The landlord is unknown until Prog_GetCard, and -1 marks that. The bidding handlers
+            // The landlord is unknown until GetCard, and -1 marks that. The bidding handlers
             // compare seats against this value.
             ddzproxy.NDizhuSite = -1;
         }
@@ -391,7 +391,7 @@ namespace DalroRia
         /// 解析叫地主或者叫抢指令
         /// </summary>
         /// <param name="cmd"></param>
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
             SendNotification("DdzMenuMediatorshowwaitting", string.Empty);
             SendNotification("DdzPokerMediatorshowdipaiback");
@@ -530,7 +530,7 @@ namespace DalroRia
         /// 解析不出牌或者出牌指令
         /// </summary>
         /// <param name="cmd"></param>
-        public override void Prog_DealCommandsI(string cmd)
+        public override void DealCommandsI(string cmd)
         {
             SendNotification("DdzMenuMediatorshowwaitting", string.Empty);
             int action = cmd[0] - 48;
@@ -561,7 +561,7 @@ namespace DalroRia
                         // The choice digit indexes the label tables directly. For example, "002"
                         // shows jiaofen[2] for seat 0 and plays sound "02".
                         SendNotification("DdzMenuMediatorshowusercalltextlabel", new TextInfo(nSite, TextInfo.jiaofen[jiao]));
-                        DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "0" + jiao, PririRex.HeroAction.Jiaofen);
+                        DalroRiaSoundHelper.instance.PlayHeroSoundEffect(nSite, "0" + jiao, PririRex.HeroAction.Jiaofen);
                         break;
                     case 1://闯
                         SendNotification("DdzMenuMediatorshowusercalltextlabel", new TextInfo(nSite, TextInfo.chuai[jiao]));
@@ -575,11 +575,11 @@ namespace DalroRia
                         }
                         if (jiao == 1)
                         {
-                            DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "07", PririRex.HeroAction.Chuai);
+                            DalroRiaSoundHelper.instance.PlayHeroSoundEffect(nSite, "07", PririRex.HeroAction.Chuai);
                         }
                         else
                         {
-                            DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "04", PririRex.HeroAction.Meishi);
+                            DalroRiaSoundHelper.instance.PlayHeroSoundEffect(nSite, "04", PririRex.HeroAction.Meishi);
                         }
                         if (nSite == 0)
                         {
@@ -597,11 +597,11 @@ namespace DalroRia
                         }
                         if (jiao == 1)
                         {
-                            DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "08", PririRex.HeroAction.Fanchuai);
+                            DalroRiaSoundHelper.instance.PlayHeroSoundEffect(nSite, "08", PririRex.HeroAction.Fanchuai);
                         }
                         else
                         {
-                            DalroRiaSoundHelper.instance.Prog_PlayHeroSoundEffect(nSite, "04", PririRex.HeroAction.Meishi);
+                            DalroRiaSoundHelper.instance.PlayHeroSoundEffect(nSite, "04", PririRex.HeroAction.Meishi);
                         }
                         if (nSite == 0)
                         {
@@ -640,7 +640,7 @@ namespace DalroRia
         /// <summary>
         /// 解析地主指令
         /// </summary>
-        public override void Prog_GetCard(string cmd)
+        public override void GetCard(string cmd)
         {
             string[] arry = cmd.Split(new char[] { ',' });
             // The landlord command starts with the seat digit, then the base score up to the first
@@ -666,7 +666,7 @@ namespace DalroRia
             // this branch expects exactly arry[2] to arry[4].
             if (arry.Length > 2)
             {
-                // This flag makes the next Prog_CardEvent clear the bid and challenge labels once.
+                // This flag makes the next CardEvent clear the bid and challenge labels once.
                 _isJiaofenOver = true;
                 TableMessageEvent.SetMessageDelayTime(0.5f);
                 string[] dizhuCards = new string[3];
@@ -693,7 +693,7 @@ namespace DalroRia
         /// 解析牌局牌牌改变后但还未出牌的指令
         /// </summary>
         /// <param name="cmd"></param>
-        public override void Prog_CardEvent(string cmd)
+        public override void CardEvent(string cmd)
         {
             SendNotification("DdzMenuMediatorshowwaitting", string.Empty);
             // The labels are also cleared when the command's first digit is 1, even if bidding was
@@ -801,7 +801,7 @@ namespace DalroRia
         /// 解析出牌指令
         /// </summary>
         /// <param name="cmd"></param>
-        public override void Prog_PlayCard(string cmd)
+        public override void PlayCard(string cmd)
         {
             SendNotification("DdzMenuMediatorshowwaitting", string.Empty);
             string strCmd = cmd;
@@ -823,7 +823,7 @@ namespace DalroRia
             if (strCmd.Length == 1)
             {
                 TableMessageEvent.SetMessageDelayTime(0.25f);
-                DalroRiaSoundHelper.instance.Prog_PlayCardSound(13, 3, action, false);
+                DalroRiaSoundHelper.instance.PlayCardSound(13, 3, action, false);
                 SendNotification("DdzDeskMediatorshowyaotouanmition", new HeroInfo(action, true));
                 SendNotification("DdzDeskMediatorplayherpanmition", new RALREVANDeskInfo(action, AnmiName.chipai));
                 SendNotification("DdzPokerMediatorclearsendpokerbysite", action);
@@ -841,7 +841,7 @@ namespace DalroRia
                 SendNotification("DdzPokerMediatorshowsendpokers", new PokerInfo(action, cardStr, paixing));
                 string[] cardArr = cardStr.Split(new char[] { ',' });
                 // The seat's card count drops by the number of cards played. For example, 17 minus
-                // "3,4,5" leaves 14. Prog_UpdateCards sets this count.
+                // "3,4,5" leaves 14. UpdateCards sets this count.
                 ddzproxy.cardNum[action] = ddzproxy.cardNum[action] - cardArr.Length;
                 for (int i = 0; i < 3; i++)
                 {
@@ -865,9 +865,9 @@ namespace DalroRia
                         SendNotification("DdzHandPokerMediatorsetmypokerbg", false);
                         ElteNo.GameHall.GameClient.sendPlayAction("Q");
                     }
-                    RALREVANPokerManager.instance.Prog_UpdateMyHandPokerByMySelf();
+                    RALREVANPokerManager.instance.UpdateMyHandPokerByMySelf();
                 }
-                DalroRiaSoundHelper.instance.Prog_PlayCardSound(paixing, daxiao, action, (zhadan == 1));
+                DalroRiaSoundHelper.instance.PlayCardSound(paixing, daxiao, action, (zhadan == 1));
             }
         }
 
@@ -875,7 +875,7 @@ namespace DalroRia
         /// 解析斗地主是否托管指令 0 未托管 1 已托管
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_AutoPlayState(string msg)
+        public override void AutoPlayState(string msg)
         {
             // Only the first character counts. Values other than '0' and '1' leave the auto-play
             // state unchanged.
@@ -895,7 +895,7 @@ namespace DalroRia
         /// 解析胡以外的牌型展示
         /// </summary>
         /// <param name="cmd"></param>
-        public override void Prog_CardShape(string cmd)
+        public override void CardShape(string cmd)
         {
             // The final hand display waits 0.5 s so that the last play stays visible before the
             // table is cleared.
@@ -907,7 +907,7 @@ namespace DalroRia
             SendNotification("DdzMenuMediatorsettopinfoactive", true);
             SendNotification("DdzPokerMediatorsettopdipaiactive", false);
             SendNotification("DdzMenuMediatorshoworhidecancertuoguan", false);
-            DalroRiaSoundHelper.instance.Prog_StopDdzBkMusic();
+            DalroRiaSoundHelper.instance.StopDdzBkMusic();
             for (int i = 0; i < 3; i++)
             {
                 SendNotification("DdzDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.Idle));
@@ -936,7 +936,7 @@ namespace DalroRia
         /// 解析结算底牌指令
         /// </summary>
         /// <param name="str"></param>
-        public override void Prog_Settlement(string str)
+        public override void Settlement(string str)
         {
             // The view switches to the bottom cards at once. The settlement details follow after
             // 0.5 s in DelayExcueCommandL.
@@ -1011,7 +1011,7 @@ namespace DalroRia
         /// 斗地主更新牌的分组对应
         /// </summary>
         /// <param name="cmd"></param>
-        public override void Prog_UpdateCards(string cmd)
+        public override void UpdateCards(string cmd)
         {
             SendNotification("DdzMenuMediatorsetrecorderdata");
             string str = cmd;
@@ -1058,7 +1058,7 @@ namespace DalroRia
         /// 解析进入游戏精彩中途返回界面
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_Restitution(string msg)
+        public override void Restitution(string msg)
         {
             // The first character of the recovery message is dropped. The rest is a ';' list where
             // 0 is the landlord, 3 the multiplier, 4 the base score, 5 the bottom cards, 6–8 each
@@ -1066,11 +1066,11 @@ namespace DalroRia
             // seat's bid.
             string strCmd = msg.Substring(1);
             SendNotification("BubbleMediatorhide disconnection tip");
-            SSWYUILoading.Instance.Prog_Show("recoverygame");
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
+            SSWYUILoading.Instance.Show("recoverygame");
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Lock("recoverygame", 99);
             if (DalroRiaSettmentScript.Instance != null)
-                DalroRiaSettmentScript.Instance.Prog_Stop();
+                DalroRiaSettmentScript.Instance.Stop();
             SendNotification("DdzMenuMediatorhidechupaibuttons");
             SendNotification("DdzMenuMediatorhide chuai button");
             SendNotification("DdzMenuMediatorhide fan chuai button");
@@ -1128,7 +1128,7 @@ namespace DalroRia
 
             string[] mulriple = new string[] { arr[3], arr[4] };
             // Indexes 3 and 4 are crossed on purpose: arr[4] is the base score and arr[3] the
-            // multiplier, in the same order as Prog_DealCommandsY.
+            // multiplier, in the same order as DealCommandsY.
             SendNotification("DdzMenuMediatorupdatedifen", mulriple[1]);
             SendNotification("DdzMenuMediatorupdatebeishu", mulriple[0]);
             bool dipaishanchu = false;
@@ -1164,7 +1164,7 @@ namespace DalroRia
                     SendNotification("DdzDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.chipai));
                 }
             }
-            DalroRiaSoundHelper.instance.Prog_PlayBgMusic();
+            DalroRiaSoundHelper.instance.PlayBgMusic();
             SendNotification("DdzMenuMediatorshowwaitting", string.Empty);
             SendNotification("DdzMenuMediatorsetrecorderdata");
             // The loading screens are released 0.5 s later, so the rebuilt table is drawn before
@@ -1210,10 +1210,10 @@ namespace DalroRia
         IEnumerator WaitUnlock()
         {
             yield return new WaitForSeconds(0.5F);
-            SSWYUIMask.Instance.Prog_UnLock("DdzbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("DdzbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUIMask.Instance.UnLock("DdzbarGamebase");
+            SSWYUILoading.Instance.Hide("DdzbarGamebase");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
             yield break;
         }
         /// <summary>
@@ -1237,10 +1237,10 @@ namespace DalroRia
                     SendNotification("DdzPokerMediatorshowsendpokers", new PokerInfo(i, cards));
                     if (i == 0)//我的牌 由牌池自动获取
                     {
-                        RALREVANPokerManager.instance.Prog_UpdateMyHandPokerByMySelf();
+                        RALREVANPokerManager.instance.UpdateMyHandPokerByMySelf();
                         string[] tmparrayStr = cards.Split(new char[] { ',' });
                         // The local hand count is reduced by the recovered play, so it must
-                        // already hold the full count from Prog_UpdateCards when this runs.
+                        // already hold the full count from UpdateCards when this runs.
                         ddzproxy.cardNum[0] = ddzproxy.cardNum[0] - tmparrayStr.Length;
                         if (ddzproxy.cardNum[0] == 0)
                         {
@@ -1258,7 +1258,7 @@ namespace DalroRia
         /// 解析加倍
         /// </summary>
         /// <param name="cmd"></param>
-        public override void Prog_DealCommandsY(string cmd) //刷新倍数
+        public override void DealCommandsY(string cmd) //刷新倍数
         {
             string msg = cmd;
             string[] multiple = msg.Split(new char[] { ',' });
@@ -1270,7 +1270,7 @@ namespace DalroRia
         /// 解析点击优先牌
         /// </summary>
         /// <param name="cmd"></param>
-        public override void Prog_DealCommandsP(string cmd)
+        public override void DealCommandsP(string cmd)
         {
             var msg = cmd;
             // Empty commands and an empty local hand are ignored, so there is nothing to
@@ -1287,39 +1287,39 @@ namespace DalroRia
             SendNotification("DdzHandPokerMediatorupdateclickpokers", msg);
 
         }
-        public override void Prog_Task(string cmd)
+        public override void Task(string cmd)
         {
         }
 
         /// <summary>
         /// 游戏异常中途断开
         /// </summary>
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
         {
-            SSWYUILoading.Instance.Prog_Show("recoverygame");
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
+            SSWYUILoading.Instance.Show("recoverygame");
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Lock("recoverygame", 99);
         }
 
         /// <summary>
         /// 游戏结束中途返回
         /// </summary>
         /// <param name="arrayList"></param>
-        public override void Prog_RecoveryGameAtEnd(ArrayList arrayList)
+        public override void RecoveryGameAtEnd(ArrayList arrayList)
         {
-            Prog_CleatTable();
+            CleatTable();
         }
 
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
-            Prog_ShowEmptyDesk();
+            ShowEmptyDesk();
             SendNotification("DdzMenuMediatorshowemptydeskmens", true);
             SendNotification("ChallengTaskMediatorsettaskbarenable", false);
             SendNotification("AlertMediatorhideautotweenalert");
             
         }
 
-        public override void Prog_ShowEmptyDesk()
+        public override void ShowEmptyDesk()
         {
             // The server start check is reset only when leaving a non-empty table. Calling this
             // again on an empty table does not repeat it.
@@ -1389,35 +1389,35 @@ namespace DalroRia
             SendNotification("DdzDeskMediatorsetpokernumner", new RALREVANDeskInfo(0, 0));
             SendNotification("DdzDeskMediatorsetpokernumner", new RALREVANDeskInfo(1, 0));
             SendNotification("DdzMenuMediatorshowwaitting", string.Empty);
-            SSWYUIMask.Instance.Prog_UnLock("DdzbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("DdzbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUIMask.Instance.UnLock("DdzbarGamebase");
+            SSWYUILoading.Instance.Hide("DdzbarGamebase");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
             if (game != null)
             {
                 // In match rooms the background music keeps playing on an empty table.
                 if (game.IsMatchRoom() == false)
                 {
-                    DalroRiaSoundHelper.instance.Prog_StopDdzBkMusic();
+                    DalroRiaSoundHelper.instance.StopDdzBkMusic();
                 }
             }
             SendNotification("DdzMenuMediatorshowwaitting", string.Empty);
             GameFacade.Instance.SendNotification("DdzDeskMediatorupdatemybean");
             GameFacade.Instance.SendNotification("DdzDeskMediatorupdatemycrab");
             if (DalroRiaSettmentScript.Instance != null)
-                DalroRiaSettmentScript.Instance.Prog_Stop();
+                DalroRiaSettmentScript.Instance.Stop();
             SendNotification("PlayerCareMediatorhide card");
         }
 
 
-        public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+        public override void TakeInCallBack(int tableid, int err_code, string err_msg)
         {
-            // Code 6 forces a full clear. IsEmptyDesk is set to false first, so Prog_ShowEmptyDesk
+            // Code 6 forces a full clear. IsEmptyDesk is set to false first, so ShowEmptyDesk
             // also resets the start check.
             if (err_code == 6)
             {
                 ddzproxy.IsEmptyDesk = false;
-                Prog_CleatTable();
+                CleatTable();
             }
             // Codes 0, 3, 4, 7 and 8 only show the server's message for 2 s. Other codes do
             // nothing here.
@@ -1430,7 +1430,7 @@ namespace DalroRia
                 BririBex.GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(err_msg, 2f, MsgType.Nomal));
             }
         }
-        public override void Prog_NetWork(string msg)
+        public override void NetWork(string msg)
         {
             char charCh;
             charCh = msg[0];
@@ -1445,7 +1445,7 @@ namespace DalroRia
                 BririBex.GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("230004"), 2f, MsgType.Nomal));
             }
         }
-        public override void Prog_NetWorkDelayNotify(string state) //断开连接提示
+        public override void NetWorkDelayNotify(string state) //断开连接提示
         {
             // State "1" shows the alert and removes the disconnect bubble. "2" shows the new-table
             // matching text and "0" does nothing.
@@ -1463,35 +1463,35 @@ namespace DalroRia
                 SendNotification("DdzMenuMediatorshowwaitting", "  新桌匹配中...");
             }
         }
-        public override void Prog_ReConnectCallBack(int state)
+        public override void ReConnectCallBack(int state)
         {
 
         }
-        public override void Prog_LuckBoxCallBack()
+        public override void LuckBoxCallBack()
         {
 
         }
-        public override void Prog_LuckBoxCrabCallBack(int count)
+        public override void LuckBoxCrabCallBack(int count)
         {
             SendNotification("DdzMenuMediatorshowgetcrabtips");
         }
-        public override void Prog_LuckBoxAwardCallBack()
+        public override void LuckBoxAwardCallBack()
         {
             SendNotification("DdzMenuMediatorshowgetcrabtips");
         }
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
             // The chosen chat id is sent to the server with the prefix "F", and it also plays and
             // shows locally for seat 0.
             ElteNo.GameHall.GameClient.sendPlayAction("F" + id);
-            DalroRiaSoundHelper.instance.Prog_PlayInsterTingSound(id, 0);
+            DalroRiaSoundHelper.instance.PlayInsterTingSound(id, 0);
             RALREVANInterestingPController interestingProxy = Facade.RetrieveProxy("InterestingProxy") as RALREVANInterestingPController;
             string nText = interestingProxy.GetInterestringText(id);
             SendNotification("DdzMenuMediatorshowintertinglabel", new HeroInfo(0, nText));
         }
 
 
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // The first character is the speaking seat. The rest is the chat id used for both text
             // and sound.
@@ -1499,41 +1499,41 @@ namespace DalroRia
             string strInterestId = msg.Substring(1);
             RALREVANInterestingPController interestingProxy = Facade.RetrieveProxy("InterestingProxy") as RALREVANInterestingPController;
             string nText = interestingProxy.GetInterestringText(strInterestId);
-            DalroRiaSoundHelper.instance.Prog_PlayInsterTingSound(strInterestId, nSite);
+            DalroRiaSoundHelper.instance.PlayInsterTingSound(strInterestId, nSite);
             SendNotification("DdzMenuMediatorshowintertinglabel", new HeroInfo(nSite, nText));
         }
 
         /// <summary>
         /// 弹出提示 等待异常恢复
         /// </summary>
-        public override void Prog_DisConnect()
+        public override void DisConnect()
         {
-            SSWYUILoading.Instance.Prog_Show("newwork");
-            SSWYUIMask.Instance.Prog_Lock("newwork", 99);
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
+            SSWYUILoading.Instance.Show("newwork");
+            SSWYUIMask.Instance.Lock("newwork", 99);
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
         }
-        public override void Prog_GameEnd(List<string> list)
+        public override void GameEnd(List<string> list)
         {
         }
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
             XDataMessage.m_GameClient.LogoutGameRoom();
             SendNotification("destorygamereresource");
         }
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
             SendNotification("AlertMediatorhideautotweenalert");
             TableMessageEvent.InitSceneComplete = false;
             RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
             gameProxy.IsWaiting = false;
             SendNotification("AlertMediatorhidegetcrabeffect");
-            DalroRiaSoundHelper.instance.Prog_StopDdzBkMusic();
-            SSWYUILoading.Instance.Prog_Hide("newwork");
-            SSWYUIMask.Instance.Prog_UnLock("newwork");
-            SSWYUIMask.Instance.Prog_UnLock("DdzbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("DdzbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            DalroRiaSoundHelper.instance.StopDdzBkMusic();
+            SSWYUILoading.Instance.Hide("newwork");
+            SSWYUIMask.Instance.UnLock("newwork");
+            SSWYUIMask.Instance.UnLock("DdzbarGamebase");
+            SSWYUILoading.Instance.Hide("DdzbarGamebase");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
             // Proxy and card state are reset here, before the parts are destroyed, so a new table
             // load starts from the same values as a fresh start.
             ddzproxy.IsEmptyDesk = false;
@@ -1562,7 +1562,7 @@ namespace DalroRia
         private IEnumerator UnLoad()
         {
             // The flag is false until two frames after the destroy notifications.
-            // Prog_UnLoadFinish reports it, so callers wait for the parts to be torn down.
+            // UnLoadFinish reports it, so callers wait for the parts to be torn down.
             _unloadFinish = false;
             SendNotification("DdzDeskMediatordestroy");
             SendNotification("DdzPokerMediatordestroy");
@@ -1580,21 +1580,21 @@ namespace DalroRia
             yield break;
         }
 
-        public override void Prog_ExitGameTable()
+        public override void ExitGameTable()
         {
             // IsEmptyDesk is set to false first so that leaving the table also resets the server
-            // start check in Prog_ShowEmptyDesk.
+            // start check in ShowEmptyDesk.
             ddzproxy.IsEmptyDesk = false;
-            Prog_CleatTable();
+            CleatTable();
         }
 
-        public override void Prog_UpdatePlayTime(float time)
+        public override void UpdatePlayTime(float time)
         {
             // Elapsed time is subtracted from the remaining experience time, which can go below
             // zero here.
             ddzproxy.ExpTime -= time;
         }
-        public override void Prog_UpdateAndroidBattery(string values) //电池电量
+        public override void UpdateAndroidBattery(string values) //电池电量
         {
             // float.Parse uses the current culture, so the battery value must be sent in that
             // number format.
@@ -1602,17 +1602,17 @@ namespace DalroRia
             SendNotification("DdzMenuMediatorupdatebattery", value);
         }
 
-        public override void Prog_SetEmptyTableButtons(bool flag)
+        public override void SetEmptyTableButtons(bool flag)
         {
             SendNotification("DdzMenuMediatorshowemptydeskmens", flag);
         }
 
-        public override void Prog_UpdateMyInfo()
+        public override void UpdateMyInfo()
         {
             SendNotification("DdzDeskMediatorupdatemybean");
             SendNotification("DdzDeskMediatorupdatemycrab");
         }
-        public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
+        public override void UsedProps(int siteFrom, int siteTo, int type, int count)
         {
             RALREVANPropVo propVo = null;
             // The last flag is false only when both seats are above 0, meaning neither is seat 0.
@@ -1628,7 +1628,7 @@ namespace DalroRia
             SendNotification("DdzDeskMediatorupdatemybean");
         }
 
-        public override bool Prog_UnLoadFinish()
+        public override bool UnLoadFinish()
         {
             return _unloadFinish;
         }

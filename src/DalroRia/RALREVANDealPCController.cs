@@ -22,7 +22,7 @@ namespace DalroRia
             {
                 var curSate = (string)notification.Body;
                 var proxy = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-                proxy.CurGame.Prog_DealCommandsP(curSate);
+                proxy.CurGame.DealCommandsP(curSate);
             }
 		}
 		private void BaseExecute (INotification notification)

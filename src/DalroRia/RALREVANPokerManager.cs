@@ -84,7 +84,7 @@ namespace DalroRia
 		/// <summary>
 		/// True while a championship game is played.
 		/// </summary>
-		public bool Prog_ChampinShipGameed
+		public bool ChampinShipGameed
 		{
 			get
 			{
@@ -103,7 +103,7 @@ namespace DalroRia
 			this.isSendOver = true;
 		}
 
-		public string Prog_GetPrefixTextureName()
+		public string GetPrefixTextureName()
 		{
 			return string.Empty;
 		}
@@ -111,7 +111,7 @@ namespace DalroRia
 		/// <summary>
 		/// 0 to 3 by suit, -1 for the kings.
 		/// </summary>
-		public static int Prog_GetSuit(int id)
+		public static int GetSuit(int id)
 		{
 			if (id < 1 || id > 52)
 			{
@@ -123,53 +123,53 @@ namespace DalroRia
 		/// <summary>
 		/// Hearts, diamonds and the big king are red.
 		/// </summary>
-		public static bool Prog_IsRed(int id)
+		public static bool IsRed(int id)
 		{
-			int suit = Prog_GetSuit(id);
+			int suit = GetSuit(id);
 			return suit == 1 || suit == 3 || id == 54;
 		}
 
 		/// <summary>
 		/// Texture name of the card's point: colour and point, or the king.
 		/// </summary>
-		public string Prog_GetPokerPoint(int id)
+		public string GetPokerPoint(int id)
 		{
 			if (id == 53)
 			{
-				return Prog_GetPrefixTextureName() + "小王";
+				return GetPrefixTextureName() + "小王";
 			}
 			if (id == 54)
 			{
-				return Prog_GetPrefixTextureName() + "大王";
+				return GetPrefixTextureName() + "大王";
 			}
 			if (id < 1 || id > 52)
 			{
 				return string.Empty;
 			}
-			return Prog_GetPrefixTextureName() + (Prog_IsRed(id) ? "红" : "黑") + sPointName[(id - 1) % 13];
+			return GetPrefixTextureName() + (IsRed(id) ? "红" : "黑") + sPointName[(id - 1) % 13];
 		}
 
 		/// <summary>
 		/// Texture name of the card's suit, or of the king's picture.
 		/// </summary>
-		public string Prog_GetPokerType(int id)
+		public string GetPokerType(int id)
 		{
 			if (id == 53)
 			{
-				return Prog_GetPrefixTextureName() + "小王花";
+				return GetPrefixTextureName() + "小王花";
 			}
 			if (id == 54)
 			{
-				return Prog_GetPrefixTextureName() + "大王花";
+				return GetPrefixTextureName() + "大王花";
 			}
 			if (id < 1 || id > 52)
 			{
 				return string.Empty;
 			}
-			return Prog_GetPrefixTextureName() + sSuitName[Prog_GetSuit(id)];
+			return GetPrefixTextureName() + sSuitName[GetSuit(id)];
 		}
 
-		public void Prog_SetPokerPointColor(GameObject go, int id)
+		public void SetPokerPointColor(GameObject go, int id)
 		{
 			Transform num = go.transform.Find("num");
 			if (num == null)
@@ -178,14 +178,14 @@ namespace DalroRia
 			}
 			if (num != null && num.GetComponent<UITexture>() != null)
 			{
-				num.GetComponent<UITexture>().color = Prog_IsRed(id) ? Color.red : Color.black;
+				num.GetComponent<UITexture>().color = IsRed(id) ? Color.red : Color.black;
 			}
 		}
 
 		/// <summary>
 		/// Draws the card face of an id on a card object and names it by the id.
 		/// </summary>
-		public void Prog_UpdatePokerById(GameObject go, int id)
+		public void UpdatePokerById(GameObject go, int id)
 		{
 			go.name = id.ToString();
 			Transform face = go.transform.Find("cardnomal");
@@ -194,17 +194,17 @@ namespace DalroRia
 				return;
 			}
 			RALREVANPokerResManager res = RALREVANPokerResManager.Instance;
-			face.GetComponent<UITexture>().mainTexture = res.Prog_GetCurTextureByName(Prog_GetPrefixTextureName() + "牌白底");
-			face.Find("num").GetComponent<UITexture>().mainTexture = res.Prog_GetCurTextureByName(Prog_GetPokerPoint(id));
-			face.Find("type").GetComponent<UITexture>().mainTexture = res.Prog_GetCurTextureByName(Prog_GetPokerType(id));
-			Prog_SetPokerPointColor(face.gameObject, id);
+			face.GetComponent<UITexture>().mainTexture = res.GetCurTextureByName(GetPrefixTextureName() + "牌白底");
+			face.Find("num").GetComponent<UITexture>().mainTexture = res.GetCurTextureByName(GetPokerPoint(id));
+			face.Find("type").GetComponent<UITexture>().mainTexture = res.GetCurTextureByName(GetPokerType(id));
+			SetPokerPointColor(face.gameObject, id);
 		}
 
-		public GameObject Prog_CreatePokerById(int id, Transform parent, GameObject prefab)
+		public GameObject CreatePokerById(int id, Transform parent, GameObject prefab)
 		{
 			GameObject go = NGUITools.AddChild(parent.gameObject, prefab);
-			Prog_UpdatePokerById(go, id);
-			Prog_SetPokerColor(go, false);
+			UpdatePokerById(go, id);
+			SetPokerColor(go, false);
 			go.SetActive(true);
 			return go;
 		}
@@ -212,15 +212,15 @@ namespace DalroRia
 		/// <summary>
 		/// The four-seat game draws its cards as the normal ones.
 		/// </summary>
-		public GameObject Prog_CreateYsWangSanPokerById(int id, Transform parent, GameObject prefab)
+		public GameObject CreateYsWangSanPokerById(int id, Transform parent, GameObject prefab)
 		{
-			return Prog_CreatePokerById(id, parent, prefab);
+			return CreatePokerById(id, parent, prefab);
 		}
 
 		/// <summary>
 		/// The five-seat game's small played card is one sprite, "s" and the id.
 		/// </summary>
-		public GameObject Prog_CreateJzdFiveSendPokerById(int id, Transform parent, GameObject prefab)
+		public GameObject CreateJzdFiveSendPokerById(int id, Transform parent, GameObject prefab)
 		{
 			GameObject go = NGUITools.AddChild(parent.gameObject, prefab);
 			go.name = id.ToString();
@@ -232,7 +232,7 @@ namespace DalroRia
 		/// <summary>
 		/// A card takes two depths: its face at depth and what lies on the face one above.
 		/// </summary>
-		public void Prog_SetPokerDepth(GameObject go, int depth)
+		public void SetPokerDepth(GameObject go, int depth)
 		{
 			foreach (UIWidget widget in go.GetComponentsInChildren<UIWidget>(true))
 			{
@@ -244,7 +244,7 @@ namespace DalroRia
 		/// <summary>
 		/// Shows the pressed mark of a card while a finger is on it or drags over it.
 		/// </summary>
-		public void Prog_SetPokerColor(GameObject go, bool press)
+		public void SetPokerColor(GameObject go, bool press)
 		{
 			Transform mark = go.transform.Find("press");
 			if (mark != null)
@@ -253,7 +253,7 @@ namespace DalroRia
 			}
 		}
 
-		public bool Prog_IsPokerPressIconShow(Transform poker)
+		public bool IsPokerPressIconShow(Transform poker)
 		{
 			Transform mark = poker.Find("press");
 			return mark != null && mark.gameObject.activeSelf;
@@ -263,17 +263,17 @@ namespace DalroRia
 		/// Marks the landlord's cards: the last card a landlord seat shows carries the landlord
 		/// icon.
 		/// </summary>
-		public void Prog_ShowDizhuPokerIcon(int site, string[] cards, int index, GameObject go)
+		public void ShowDizhuPokerIcon(int site, string[] cards, int index, GameObject go)
 		{
 			Transform icon = go.transform.Find("icon");
 			if (icon == null)
 			{
 				return;
 			}
-			icon.gameObject.SetActive(site == Prog_GetDizhuSite() && index == cards.Length - 1);
+			icon.gameObject.SetActive(site == GetDizhuSite() && index == cards.Length - 1);
 		}
 
-		private int Prog_GetDizhuSite()
+		private int GetDizhuSite()
 		{
 			TordaTia.RALREVANGamePController game = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
 			if (game != null && game.CurGame is DalroRiabarGamebase)
@@ -288,7 +288,7 @@ namespace DalroRia
 		/// <summary>
 		/// Step between hand cards: the widest step while the hand fits, narrower for long hands.
 		/// </summary>
-		public float Prog_UpdateCellwidthByPokercount(int count)
+		public float UpdateCellwidthByPokercount(int count)
 		{
 			if (count <= 0)
 			{
@@ -300,7 +300,7 @@ namespace DalroRia
 		/// <summary>
 		/// Position of a card id in a list of ids, -1 when it is not there.
 		/// </summary>
-		public int Prog_GetCardPosi(string[] data, int id)
+		public int GetCardPosi(string[] data, int id)
 		{
 			for (int i = 0; i < data.Length; i++)
 			{
@@ -316,7 +316,7 @@ namespace DalroRia
 		/// <summary>
 		/// Ids of my raised cards, in hand order.
 		/// </summary>
-		public List<string> Prog_GetSendPokes()
+		public List<string> GetSendPokes()
 		{
 			List<string> list = new List<string>();
 			for (int i = 0; i < this.lMyPoker.Count; i++)
@@ -333,20 +333,20 @@ namespace DalroRia
 		/// <summary>
 		/// My raised cards, comma separated.
 		/// </summary>
-		public string Prog_GetSeltPokers()
+		public string GetSeltPokers()
 		{
-			return string.Join(",", Prog_GetSendPokes().ToArray());
+			return string.Join(",", GetSendPokes().ToArray());
 		}
 
-		public bool Prog_DidPokerCanSend()
+		public bool DidPokerCanSend()
 		{
-			return Prog_GetSendPokes().Count > 0;
+			return GetSendPokes().Count > 0;
 		}
 
 		/// <summary>
 		/// The cards a seat has on the table, seat 0 being mine.
 		/// </summary>
-		public List<GameObject> Prog_GetCurParentPokerList(int site)
+		public List<GameObject> GetCurParentPokerList(int site)
 		{
 			switch (site)
 			{
@@ -367,7 +367,7 @@ namespace DalroRia
 		/// <summary>
 		/// Takes the cards I have on the table out of my hand and closes the hand up.
 		/// </summary>
-		public void Prog_UpdateMyHandPokerByMySelf()
+		public void UpdateMyHandPokerByMySelf()
 		{
 			List<string> played = new List<string>();
 			foreach (GameObject go in this.lMyPoker)
@@ -396,12 +396,12 @@ namespace DalroRia
 					this.lMyPoker.RemoveAt(i);
 				}
 			}
-			float size = Prog_UpdateCellwidthByPokercount(this.lMyPoker.Count);
+			float size = UpdateCellwidthByPokercount(this.lMyPoker.Count);
 			for (int j = 0; j < this.lMyPoker.Count; j++)
 			{
 				GameObject go = this.lMyPoker[j];
 				go.transform.localPosition = new Vector3(size * j - size * this.lMyPoker.Count / 2f + size / 2f, 0f, 0f);
-				Prog_SetPokerDepth(go, j * 2 + 1);
+				SetPokerDepth(go, j * 2 + 1);
 			}
 		}
 
@@ -409,7 +409,7 @@ namespace DalroRia
 		/// Voice of a seat among the voices of one sex: neighbouring seats speak with different
 		/// voices.
 		/// </summary>
-		public string Prog_GetSiteSoundBySex(int sex, int site)
+		public string GetSiteSoundBySex(int sex, int site)
 		{
 			return (site % 2).ToString();
 		}

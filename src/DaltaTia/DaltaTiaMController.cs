@@ -34,14 +34,14 @@ namespace DaltaTia
         private static DelegateBridge __Hotfix0_add_loadFinish;
         private static DelegateBridge __Hotfix0_remove_loadFinish;
         private static DelegateBridge __Hotfix0_OnRegister;
-        private static DelegateBridge __Hotfix0_Prog_Init;
+        private static DelegateBridge __Hotfix0_Init;
         private static DelegateBridge __Hotfix0_OnRemove;
-        private static DelegateBridge __Hotfix0_Prog_LoadFinish;
+        private static DelegateBridge __Hotfix0_LoadFinish;
         private static DelegateBridge __Hotfix0_ListNotificationInterests;
         private static DelegateBridge __Hotfix0_HandleNotification;
         private static DelegateBridge __Hotfix0_get_ViewComponent;
         private static DelegateBridge __Hotfix0_set_ViewComponent;
-        private static DelegateBridge __Hotfix0_Prog_ButtonExit;
+        private static DelegateBridge __Hotfix0_ButtonExit;
 
         /// <summary>
         /// A lock-free add/remove using a CompareExchange loop. The loop retries until no other
@@ -105,9 +105,9 @@ namespace DaltaTia
             base.OnRegister();
         }
 
-        private void BaseProg_Init()
+        private void BaseInit()
         {
-            base.Prog_Init();
+            base.Init();
         }
 
         private void BaseOnRemove()
@@ -115,9 +115,9 @@ namespace DaltaTia
             base.OnRemove();
         }
 
-        private void BaseProg_LoadFinish()
+        private void BaseLoadFinish()
         {
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
         private IList<string> BaseListNotificationInterests()
@@ -160,23 +160,23 @@ namespace DaltaTia
                 {
                     if (notification.Name.Equals("AnimalrunMediatorload"))
                     {
-                        this.Prog_Init();
+                        this.Init();
                     }
-                    base.Prog_Enqueue(notification);
+                    base.Enqueue(notification);
                     return;
                 }
                 switch (notification.Name)
                 {
                     case LOAD:
-                        this.ViewComponent.Prog_Show(true);
+                        this.ViewComponent.Show(true);
                         break;
 
                     case INIT:
-                        this.ViewComponent.Prog_StartBet((string) notification.Body);
+                        this.ViewComponent.StartBet((string) notification.Body);
                         break;
 
                     case INIT_DATA:
-                        this.ViewComponent.Prog_InitSetData();
+                        this.ViewComponent.InitSetData();
                         break;
 
                     // Close and hide are accepted but do nothing.
@@ -185,23 +185,23 @@ namespace DaltaTia
                         break;
 
                     case DESTROY:
-                        this.ViewComponent.Prog_Destroy();
+                        this.ViewComponent.Destroy();
                         // Cleared after destroy, so any later notification other than a load will
                         // dereference null.
                         this.ViewComponent = null;
                         break;
 
                     case START:
-                        this.ViewComponent.Prog_Start((string) notification.Body);
+                        this.ViewComponent.Start((string) notification.Body);
                         break;
 
                     case RESTART:
-                        this.ViewComponent.Prog_RestartAction();
+                        this.ViewComponent.RestartAction();
                         break;
 
                     case SHOW_TIPS:
                         // The body must be a boxed int; any other type makes this cast throw.
-                        this.ViewComponent.Prog_ShowTips((int) notification.Body);
+                        this.ViewComponent.ShowTips((int) notification.Body);
                         break;
                 }
             }
@@ -234,12 +234,12 @@ namespace DaltaTia
         }
 
         /// <summary>
-        /// Builds the view hidden and wires its load and exit events. The base Prog_Init runs last,
+        /// Builds the view hidden and wires its load and exit events. The base Init runs last,
         /// once the view exists.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_Init;
+            DelegateBridge bridge = __Hotfix0_Init;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -247,16 +247,16 @@ namespace DaltaTia
             else
             {
                 this.ViewComponent = new DaltaTiaVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Animalrun));
-                this.ViewComponent.loadFinish += new Action(this.Prog_LoadFinish);
-                this.ViewComponent.exit += new Action(this.Prog_ButtonExit);
-                this.ViewComponent.Prog_Show(false);
-                base.Prog_Init();
+                this.ViewComponent.loadFinish += new Action(this.LoadFinish);
+                this.ViewComponent.exit += new Action(this.ButtonExit);
+                this.ViewComponent.Show(false);
+                base.Init();
             }
         }
 
-        private void Prog_ButtonExit()
+        private void ButtonExit()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_ButtonExit;
+            DelegateBridge bridge = __Hotfix0_ButtonExit;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -274,9 +274,9 @@ namespace DaltaTia
         /// Subscribers to loadFinish run before the base finish. This is separate from the base
         /// loadFinishWithMediator that the game controller listens to.
         /// </summary>
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_LoadFinish;
+            DelegateBridge bridge = __Hotfix0_LoadFinish;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -287,7 +287,7 @@ namespace DaltaTia
                 {
                     this.loadFinishHandler();
                 }
-                base.Prog_LoadFinish();
+                base.LoadFinish();
             }
         }
 

@@ -24,7 +24,7 @@ namespace DaltaTia
     {
         /// <summary>
         /// Names of the mediators still loading. It is filled by InitAssetsInfo and drained by
-        /// LoadFinish, and Prog_Init runs once it is empty.
+        /// LoadFinish, and Init runs once it is empty.
         /// </summary>
         protected List<string> _loadList = new List<string>();
         /// <summary>
@@ -32,50 +32,50 @@ namespace DaltaTia
         /// the matching method's body entirely.
         /// </summary>
         private static DelegateBridge _c__Hotfix0_ctor;
-        private static DelegateBridge __Hotfix0_Prog_Load;
+        private static DelegateBridge __Hotfix0_Load;
         private static DelegateBridge __Hotfix0_LoadAudioFinish;
         private static DelegateBridge __Hotfix0_InitAssetsInfo;
         private static DelegateBridge __Hotfix0_InitLoadCallBack;
         private static DelegateBridge __Hotfix0_LoadFinish;
         private static DelegateBridge __Hotfix0_LoadAssets;
-        private static DelegateBridge __Hotfix0_Prog_Init;
-        private static DelegateBridge __Hotfix0_Prog_Win;
-        private static DelegateBridge __Hotfix0_Prog_End;
-        private static DelegateBridge __Hotfix0_Prog_InitLoadList;
-        private static DelegateBridge __Hotfix0_Prog_CardShape;
-        private static DelegateBridge __Hotfix0_Prog_Settlement;
-        private static DelegateBridge __Hotfix0_Prog_InitPlayerInfo;
-        private static DelegateBridge __Hotfix0_Prog_WaitPeople;
-        private static DelegateBridge __Hotfix0_Prog_DealCards;
-        private static DelegateBridge __Hotfix0_Prog_UpdateCards;
-        private static DelegateBridge __Hotfix0_Prog_CardEvent;
-        private static DelegateBridge __Hotfix0_Prog_PlayCard;
-        private static DelegateBridge __Hotfix0_Prog_GetCard;
-        private static DelegateBridge __Hotfix0_Prog_AutoPlayState;
-        private static DelegateBridge __Hotfix0_Prog_Restitution;
-        private static DelegateBridge __Hotfix0_Prog_BackLobby;
-        private static DelegateBridge __Hotfix0_Prog_BackLoginUnLoad;
-        private static DelegateBridge __Hotfix0_Prog_SendExitGame;
-        private static DelegateBridge __Hotfix0_Prog_ExitGameTable;
-        private static DelegateBridge __Hotfix0_Prog_RecoveryGame;
-        private static DelegateBridge __Hotfix0_Prog_CleatTable;
-        private static DelegateBridge __Hotfix0_Prog_TakeInCallBack;
-        private static DelegateBridge __Hotfix0_Prog_NetWorkDelayNotify;
-        private static DelegateBridge __Hotfix0_Prog_ReConnectCallBack;
-        private static DelegateBridge __Hotfix0_Prog_LuckBoxCallBack;
-        private static DelegateBridge __Hotfix0_Prog_LuckBoxCrabCallBack;
-        private static DelegateBridge __Hotfix0_Prog_LuckBoxAwardCallBack;
-        private static DelegateBridge __Hotfix0_Prog_InterestingTranslate;
-        private static DelegateBridge __Hotfix0_Prog_InterestingPlay;
-        private static DelegateBridge __Hotfix0_Prog_DisConnect;
-        private static DelegateBridge __Hotfix0_Prog_GameEnd;
-        private static DelegateBridge __Hotfix0_Prog_DealCommandsH;
-        private static DelegateBridge __Hotfix0_Prog_DealCommandsI;
-        private static DelegateBridge __Hotfix0_Prog_DealCommandsY;
-        private static DelegateBridge __Hotfix0_Prog_DealCommandsP;
-        private static DelegateBridge __Hotfix0_Prog_RecoveryGameAtEnd;
-        private static DelegateBridge __Hotfix0_Prog_UpdatePlayTime;
-        private static DelegateBridge __Hotfix0_Prog_ShowEmptyDesk;
+        private static DelegateBridge __Hotfix0_Init;
+        private static DelegateBridge __Hotfix0_Win;
+        private static DelegateBridge __Hotfix0_End;
+        private static DelegateBridge __Hotfix0_InitLoadList;
+        private static DelegateBridge __Hotfix0_CardShape;
+        private static DelegateBridge __Hotfix0_Settlement;
+        private static DelegateBridge __Hotfix0_InitPlayerInfo;
+        private static DelegateBridge __Hotfix0_WaitPeople;
+        private static DelegateBridge __Hotfix0_DealCards;
+        private static DelegateBridge __Hotfix0_UpdateCards;
+        private static DelegateBridge __Hotfix0_CardEvent;
+        private static DelegateBridge __Hotfix0_PlayCard;
+        private static DelegateBridge __Hotfix0_GetCard;
+        private static DelegateBridge __Hotfix0_AutoPlayState;
+        private static DelegateBridge __Hotfix0_Restitution;
+        private static DelegateBridge __Hotfix0_BackLobby;
+        private static DelegateBridge __Hotfix0_BackLoginUnLoad;
+        private static DelegateBridge __Hotfix0_SendExitGame;
+        private static DelegateBridge __Hotfix0_ExitGameTable;
+        private static DelegateBridge __Hotfix0_RecoveryGame;
+        private static DelegateBridge __Hotfix0_CleatTable;
+        private static DelegateBridge __Hotfix0_TakeInCallBack;
+        private static DelegateBridge __Hotfix0_NetWorkDelayNotify;
+        private static DelegateBridge __Hotfix0_ReConnectCallBack;
+        private static DelegateBridge __Hotfix0_LuckBoxCallBack;
+        private static DelegateBridge __Hotfix0_LuckBoxCrabCallBack;
+        private static DelegateBridge __Hotfix0_LuckBoxAwardCallBack;
+        private static DelegateBridge __Hotfix0_InterestingTranslate;
+        private static DelegateBridge __Hotfix0_InterestingPlay;
+        private static DelegateBridge __Hotfix0_DisConnect;
+        private static DelegateBridge __Hotfix0_GameEnd;
+        private static DelegateBridge __Hotfix0_DealCommandsH;
+        private static DelegateBridge __Hotfix0_DealCommandsI;
+        private static DelegateBridge __Hotfix0_DealCommandsY;
+        private static DelegateBridge __Hotfix0_DealCommandsP;
+        private static DelegateBridge __Hotfix0_RecoveryGameAtEnd;
+        private static DelegateBridge __Hotfix0_UpdatePlayTime;
+        private static DelegateBridge __Hotfix0_ShowEmptyDesk;
 
         public DaltaTiaPController()
         {
@@ -86,29 +86,29 @@ namespace DaltaTia
             }
         }
 
-        private void BaseProg_SendExitGame()
+        private void BaseSendExitGame()
         {
-            base.Prog_SendExitGame();
+            base.SendExitGame();
         }
 
-        [Obsolete("calls the obsolete Prog_LuckBoxCallBack of the base")]
-        private void BaseProg_LuckBoxCallBack()
+        [Obsolete("calls the obsolete LuckBoxCallBack of the base")]
+        private void BaseLuckBoxCallBack()
         {
-            base.Prog_LuckBoxCallBack();
+            base.LuckBoxCallBack();
         }
 
-        public override void Prog_AutoPlayState(string msg)
+        public override void AutoPlayState(string msg)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_AutoPlayState;
+            DelegateBridge bridge = __Hotfix0_AutoPlayState;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, msg);
             }
         }
 
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_BackLobby;
+            DelegateBridge bridge = __Hotfix0_BackLobby;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -125,9 +125,9 @@ namespace DaltaTia
         /// Leaves the room and tears the game down. The static flags are reset first so that a
         /// later entry does not start out thinking an animation, a win or a tip is still pending.
         /// </summary>
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_BackLoginUnLoad;
+            DelegateBridge bridge = __Hotfix0_BackLoginUnLoad;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -146,18 +146,18 @@ namespace DaltaTia
                 base.SendNotification("AnimalrunMediatordestroy");
                 base.SendNotification("LuckBoxMediatordestroy");
                 // Releases the mask lock under this name. The name differs from the
-                // "AnimalrunMediatorload" lock taken in Prog_Load, so the two locks are separate.
-                SSWYUIMask.Instance.Prog_UnLock("AnimalrunMediatordestroy");
-                // Undoes the ForceKeepScreen = true set in Prog_Load.
+                // "AnimalrunMediatorload" lock taken in Load, so the two locks are separate.
+                SSWYUIMask.Instance.UnLock("AnimalrunMediatordestroy");
+                // Undoes the ForceKeepScreen = true set in Load.
                 Main.instance.ForceKeepScreen = false;
-                // Reverses the flag set in Prog_Init, marking the scene as no longer ready.
+                // Reverses the flag set in Init, marking the scene as no longer ready.
                 TableMessageEvent.InitSceneComplete = false;
             }
         }
 
-        public override void Prog_CardEvent(string cmd)
+        public override void CardEvent(string cmd)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_CardEvent;
+            DelegateBridge bridge = __Hotfix0_CardEvent;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, cmd);
@@ -167,9 +167,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_CardShape(string cmd)
+        public override void CardShape(string cmd)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_CardShape;
+            DelegateBridge bridge = __Hotfix0_CardShape;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, cmd);
@@ -177,8 +177,8 @@ namespace DaltaTia
             else
             {
                 // Set before the start notification goes out. While it stays true,
-                // Prog_Restitution ignores restart commands; Prog_ButtonExit and
-                // Prog_BackLoginUnLoad clear it.
+                // Restitution ignores restart commands; ButtonExit and
+                // BackLoginUnLoad clear it.
                 BririBex.DaltaTiaPController.isGameAnimationPlay = true;
                 GameFacade.Instance.SendNotification("AnimalrunMediatorstart", cmd);
                 // The wheel is fetched but not used in this fallback path.
@@ -186,9 +186,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_CleatTable;
+            DelegateBridge bridge = __Hotfix0_CleatTable;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -198,9 +198,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_DealCards(string cmd)
+        public override void DealCards(string cmd)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_DealCards;
+            DelegateBridge bridge = __Hotfix0_DealCards;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, cmd);
@@ -214,9 +214,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_DealCommandsH;
+            DelegateBridge bridge = __Hotfix0_DealCommandsH;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, cmd);
@@ -226,9 +226,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_DealCommandsI(string cmd)
+        public override void DealCommandsI(string cmd)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_DealCommandsI;
+            DelegateBridge bridge = __Hotfix0_DealCommandsI;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, cmd);
@@ -238,9 +238,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_DealCommandsP(string cmd)
+        public override void DealCommandsP(string cmd)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_DealCommandsP;
+            DelegateBridge bridge = __Hotfix0_DealCommandsP;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, cmd);
@@ -250,9 +250,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_DealCommandsY(string cmd)
+        public override void DealCommandsY(string cmd)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_DealCommandsY;
+            DelegateBridge bridge = __Hotfix0_DealCommandsY;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, cmd);
@@ -262,9 +262,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_DisConnect()
+        public override void DisConnect()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_DisConnect;
+            DelegateBridge bridge = __Hotfix0_DisConnect;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -273,15 +273,15 @@ namespace DaltaTia
             {
                 // A lost connection covers the screen with the "newwork" loading view and a mask
                 // lock at level 99, so input stays blocked until something unlocks that name.
-                SSWYUILoading.Instance.Prog_Show("newwork");
-                SSWYUIMask.Instance.Prog_Lock("newwork", 99);
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
+                SSWYUILoading.Instance.Show("newwork");
+                SSWYUIMask.Instance.Lock("newwork", 99);
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
             }
         }
 
-        public override void Prog_End()
+        public override void End()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_End;
+            DelegateBridge bridge = __Hotfix0_End;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -293,9 +293,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_ExitGameTable()
+        public override void ExitGameTable()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_ExitGameTable;
+            DelegateBridge bridge = __Hotfix0_ExitGameTable;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -305,9 +305,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_GameEnd(List<string> list)
+        public override void GameEnd(List<string> list)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_GameEnd;
+            DelegateBridge bridge = __Hotfix0_GameEnd;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, list);
@@ -317,9 +317,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_GetCard(string cmd)
+        public override void GetCard(string cmd)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_GetCard;
+            DelegateBridge bridge = __Hotfix0_GetCard;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, cmd);
@@ -329,9 +329,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_InitLoadList;
+            DelegateBridge bridge = __Hotfix0_InitLoadList;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -341,9 +341,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_InitPlayerInfo;
+            DelegateBridge bridge = __Hotfix0_InitPlayerInfo;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -357,9 +357,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_InterestingPlay;
+            DelegateBridge bridge = __Hotfix0_InterestingPlay;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, msg);
@@ -369,9 +369,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_InterestingTranslate;
+            DelegateBridge bridge = __Hotfix0_InterestingTranslate;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, id);
@@ -423,7 +423,7 @@ namespace DaltaTia
         /// <summary>
         /// Called once for each loaded mediator. It unsubscribes itself so a second finish from the
         /// same mediator is not counted twice. Only the call that empties _loadList starts
-        /// Prog_Init.
+        /// Init.
         /// </summary>
         protected void LoadFinish(RALREVANMediatorBase mediator)
         {
@@ -436,19 +436,19 @@ namespace DaltaTia
             {
                 mediator.loadFinishWithMediator -= new Action<RALREVANMediatorBase>(this.LoadFinish);
                 // Remove returns false for a name not in the list, so an unexpected mediator never
-                // triggers Prog_Init early.
+                // triggers Init early.
                 this._loadList.Remove(mediator.MediatorName);
                 // This controller never loads "WheelToSignUpMediator"; the branch only runs if
                 // that mediator's finish is routed here by other code.
                 if (mediator.MediatorName.Equals("WheelToSignUpMediator"))
                 {
                     RALREVANWheelToSignUpMController wheelMediator = base.Facade.RetrieveMediator("WheelToSignUpMediator") as RALREVANWheelToSignUpMController;
-                    wheelMediator.Prog_SetRenderQueue();
+                    wheelMediator.SetRenderQueue();
                     base.SendNotification("WheelToSignUpMediatorHide");
                 }
                 if (this._loadList.Count == 0)
                 {
-                    this.Prog_Init();
+                    this.Init();
                 }
             }
         }
@@ -474,9 +474,9 @@ namespace DaltaTia
         /// Runs only after both mediators have finished loading. It marks the scene ready, points
         /// Main at the game scene, then sets up the lucky-box panel.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_Init;
+            DelegateBridge bridge = __Hotfix0_Init;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -486,25 +486,25 @@ namespace DaltaTia
                 TableMessageEvent.InitSceneComplete = true;
                 DaltaTiaMController gameMediator = GameFacade.Instance.RetrieveMediator("AnimalrunMediator") as DaltaTiaMController;
                 // If the mediator is missing, the 'as' cast gives null and this line throws.
-                Main.instance.scene = gameMediator.ViewComponent.Prog_SceneView.transform;
+                Main.instance.scene = gameMediator.ViewComponent.SceneView.transform;
                 base.SendNotification("resourceloadcoplete");
                 // Render queue 500 for the lucky-box button, set before the panel is shown.
                 base.SendNotification("LuckBoxMediatorset luckbox button renderQ", 500);
                 base.SendNotification("LuckBoxMediatorshow");
                 base.SendNotification("LuckBoxMediatorinit set");
-                // Releases the lock taken in Prog_Load. It is only released here, so if either
+                // Releases the lock taken in Load. It is only released here, so if either
                 // mediator never finishes loading, the screen stays locked.
-                SSWYUIMask.Instance.Prog_UnLock("AnimalrunMediatorload");
+                SSWYUIMask.Instance.UnLock("AnimalrunMediatorload");
             }
         }
 
         /// <summary>
-        /// Start of the load chain: Prog_Load, then audio, then LoadAudioFinish, then both
-        /// mediators, then LoadFinish twice, then Prog_Init.
+        /// Start of the load chain: Load, then audio, then LoadAudioFinish, then both
+        /// mediators, then LoadFinish twice, then Init.
         /// </summary>
-        public override void Prog_Load()
+        public override void Load()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_Load;
+            DelegateBridge bridge = __Hotfix0_Load;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -513,7 +513,7 @@ namespace DaltaTia
             {
                 Main.instance.ForceKeepScreen = true;
                 // 0x63 is 99, the same level as the disconnect lock.
-                SSWYUIMask.Instance.Prog_Lock("AnimalrunMediatorload", 0x63);
+                SSWYUIMask.Instance.Lock("AnimalrunMediatorload", 0x63);
                 RALREVANAudioClipManager.Instance.StartLoadingCur(new Action<bool>(this.LoadAudioFinish));
             }
         }
@@ -537,9 +537,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_LuckBoxAwardCallBack()
+        public override void LuckBoxAwardCallBack()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_LuckBoxAwardCallBack;
+            DelegateBridge bridge = __Hotfix0_LuckBoxAwardCallBack;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -549,9 +549,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_LuckBoxCallBack()
+        public override void LuckBoxCallBack()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_LuckBoxCallBack;
+            DelegateBridge bridge = __Hotfix0_LuckBoxCallBack;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -561,9 +561,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_LuckBoxCrabCallBack(int count)
+        public override void LuckBoxCrabCallBack(int count)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_LuckBoxCrabCallBack;
+            DelegateBridge bridge = __Hotfix0_LuckBoxCrabCallBack;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp81(this, count);
@@ -573,9 +573,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_NetWorkDelayNotify(string state)
+        public override void NetWorkDelayNotify(string state)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_NetWorkDelayNotify;
+            DelegateBridge bridge = __Hotfix0_NetWorkDelayNotify;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, state);
@@ -594,9 +594,9 @@ namespace DaltaTia
         /// A command with a comma means a bet result and only logs. A single value from "1" to "5"
         /// maps to that tip number. Any other value, including an empty string, sends tip 0.
         /// </summary>
-        public override void Prog_PlayCard(string cmd)
+        public override void PlayCard(string cmd)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_PlayCard;
+            DelegateBridge bridge = __Hotfix0_PlayCard;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, cmd);
@@ -645,18 +645,18 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_ReConnectCallBack(int state)
+        public override void ReConnectCallBack(int state)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_ReConnectCallBack;
+            DelegateBridge bridge = __Hotfix0_ReConnectCallBack;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp81(this, state);
             }
         }
 
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_RecoveryGame;
+            DelegateBridge bridge = __Hotfix0_RecoveryGame;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -666,9 +666,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_RecoveryGameAtEnd(ArrayList arrayList)
+        public override void RecoveryGameAtEnd(ArrayList arrayList)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_RecoveryGameAtEnd;
+            DelegateBridge bridge = __Hotfix0_RecoveryGameAtEnd;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, arrayList);
@@ -678,9 +678,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_Restitution;
+            DelegateBridge bridge = __Hotfix0_Restitution;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, cmd);
@@ -691,15 +691,15 @@ namespace DaltaTia
             }
             else
             {
-                // Unlike Prog_DealCards, the whole command is passed on, without removing its
+                // Unlike DealCards, the whole command is passed on, without removing its
                 // first character.
                 base.SendNotification("AnimalrunMediatorinit", cmd);
             }
         }
 
-        public override void Prog_SendExitGame()
+        public override void SendExitGame()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_SendExitGame;
+            DelegateBridge bridge = __Hotfix0_SendExitGame;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -719,9 +719,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_Settlement(string str)
+        public override void Settlement(string str)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_Settlement;
+            DelegateBridge bridge = __Hotfix0_Settlement;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, str);
@@ -731,9 +731,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_ShowEmptyDesk()
+        public override void ShowEmptyDesk()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_ShowEmptyDesk;
+            DelegateBridge bridge = __Hotfix0_ShowEmptyDesk;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -743,9 +743,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+        public override void TakeInCallBack(int tableid, int err_code, string err_msg)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_TakeInCallBack;
+            DelegateBridge bridge = __Hotfix0_TakeInCallBack;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp339(this, tableid, err_code, err_msg);
@@ -755,9 +755,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_UpdateCards(string cmd)
+        public override void UpdateCards(string cmd)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_UpdateCards;
+            DelegateBridge bridge = __Hotfix0_UpdateCards;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp25(this, cmd);
@@ -767,9 +767,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_UpdatePlayTime(float time)
+        public override void UpdatePlayTime(float time)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_UpdatePlayTime;
+            DelegateBridge bridge = __Hotfix0_UpdatePlayTime;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp42(this, time);
@@ -779,9 +779,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_Win()
+        public override void Win()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_Win;
+            DelegateBridge bridge = __Hotfix0_Win;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -791,9 +791,9 @@ namespace DaltaTia
             }
         }
 
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_WaitPeople;
+            DelegateBridge bridge = __Hotfix0_WaitPeople;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);

@@ -128,8 +128,8 @@ namespace DaltaTia
         {
             base.Prog_InitView();
             BririBex.DaltaTiaPController proxy = GameFacade.Instance.RetrieveProxy("AnimalRunProxy") as BririBex.DaltaTiaPController;
-            proxy.Prog_InitConfig(108000030);
-            Prog_InitConfig(proxy.Prog_GetAnimalRunData());
+            proxy.InitConfig(108000030);
+            InitConfig(proxy.GetAnimalRunData());
             _view.SetActive(true);
             
             uisvMain = _view.transform.Find("Main/ScrollView").GetComponent<UIScrollView>();
@@ -142,12 +142,12 @@ namespace DaltaTia
             tCenter = tUIPart.Find("Center");
             goStartNow = tCenter.Find("BeforeStart/StartNow").gameObject;
 
-            UIEventListener.Get(goStartNow).onClick -= Prog_ClickStart;
-            UIEventListener.Get(goStartNow).onClick += Prog_ClickStart;
+            UIEventListener.Get(goStartNow).onClick -= ClickStart;
+            UIEventListener.Get(goStartNow).onClick += ClickStart;
 
             goExit = tUIPart.Find("Top/Back").gameObject;
-            UIEventListener.Get(goExit).onClick -= Prog_ClickExit;
-            UIEventListener.Get(goExit).onClick += Prog_ClickExit;
+            UIEventListener.Get(goExit).onClick -= ClickExit;
+            UIEventListener.Get(goExit).onClick += ClickExit;
 
             if (CoroutineManager.Instance == null)
             {
@@ -155,13 +155,13 @@ namespace DaltaTia
             }
 
             aReadyToStart = _view.GetComponent<Animation>();
-            _view.GetComponent<AnimationEventListener>().finish += Prog_Animationfinish;
+            _view.GetComponent<AnimationEventListener>().finish += Animationfinish;
 
             tWinEffect = _view.transform.Find("effect/overmask/root");
-            tWinEffect.GetComponent<AnimationEventListener>().finish += Prog_WinEffectfinish;
+            tWinEffect.GetComponent<AnimationEventListener>().finish += WinEffectfinish;
 
             aMainAnimation = _view.transform.Find("Main").GetComponent<Animation>();
-            aMainAnimation.transform.GetComponent<AnimationEventListener>().finish += Prog_MainAnimationfinish;
+            aMainAnimation.transform.GetComponent<AnimationEventListener>().finish += MainAnimationfinish;
 
             //按钮之类的初始化
             if (uilArrayBet == null)
@@ -184,11 +184,11 @@ namespace DaltaTia
             uibADD = tUIPart.Find("Bottom/Button/Add").GetComponent<UIButton>();
             uibSUB = tUIPart.Find("Bottom/Button/Sub").GetComponent<UIButton>();
 
-            UIEventListener.Get(uibADD.gameObject).onClick -= Prog_ClickADD;
-            UIEventListener.Get(uibADD.gameObject).onClick += Prog_ClickADD;
+            UIEventListener.Get(uibADD.gameObject).onClick -= ClickADD;
+            UIEventListener.Get(uibADD.gameObject).onClick += ClickADD;
 
-            UIEventListener.Get(uibSUB.gameObject).onClick -= Prog_ClickSUB;
-            UIEventListener.Get(uibSUB.gameObject).onClick += Prog_ClickSUB;
+            UIEventListener.Get(uibSUB.gameObject).onClick -= ClickSUB;
+            UIEventListener.Get(uibSUB.gameObject).onClick += ClickSUB;
 
             goShadowTop = tUIPart.Find("Top/Panel/Shadow").gameObject;
             goShadowBottom = tUIPart.Find("Bottom/Panel/Shadow").gameObject;
@@ -200,17 +200,17 @@ namespace DaltaTia
             for (int i = 0; i < aWin.Length; i++)
             {
                 aWin[i] = tUIPart.Find("Bottom/Number/Number" + i + "/Panel").GetComponent<Animation>();
-                aWin[i].transform.GetComponent<AnimationEventListener>().finish += Prog_WinEndAnimation;
+                aWin[i].transform.GetComponent<AnimationEventListener>().finish += WinEndAnimation;
                 tWinEffect.Find(i + "/Texture").GetComponent<UITexture>().depth = 3;
             }
 
             aAnimation = tUIPart.Find("Center/Win/Animation").GetComponent<Animation>();
-            aAnimation.transform.GetComponent<AnimationEventListener>().finish += Prog_WinAnimation;
+            aAnimation.transform.GetComponent<AnimationEventListener>().finish += WinAnimation;
 
             goReady = tUIPart.Find("Center/Ready").gameObject;
             goStart = tUIPart.Find("Center/Start").gameObject;
-            goReady.transform.GetComponent<AnimationEventListener>().finish += Prog_ReadyFinish;
-            goStart.transform.GetComponent<AnimationEventListener>().finish += Prog_StartFinish;
+            goReady.transform.GetComponent<AnimationEventListener>().finish += ReadyFinish;
+            goStart.transform.GetComponent<AnimationEventListener>().finish += StartFinish;
 
             uilBigWin = tUIPart.Find("Center/Settlement/Label").GetComponent<UILabel>();
 
@@ -222,7 +222,7 @@ namespace DaltaTia
             uilGold.text = "" + iGold;
 
             iPangxie = ppProxy.MyInfo.PangXie;
-            tUIPart.Find("Top/Daimond/Sign").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            tUIPart.Find("Top/Daimond/Sign").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
             uilPangxie = tUIPart.Find("Top/Daimond/Label").GetComponent<UILabel>();
             uilPangxie.text = "" + iPangxie;
 
@@ -250,11 +250,11 @@ namespace DaltaTia
             uibAuto = tUIPart.Find("Bottom/Button/Auto").GetComponent<UIButton>();
             uibClean = tUIPart.Find("Bottom/Button/Clean").GetComponent<UIButton>();
 
-            UIEventListener.Get(uibAuto.gameObject).onClick -= Prog_ClickAuto;
-            UIEventListener.Get(uibAuto.gameObject).onClick += Prog_ClickAuto;
+            UIEventListener.Get(uibAuto.gameObject).onClick -= ClickAuto;
+            UIEventListener.Get(uibAuto.gameObject).onClick += ClickAuto;
 
-            UIEventListener.Get(uibClean.gameObject).onClick -= Prog_ClickClean;
-            UIEventListener.Get(uibClean.gameObject).onClick += Prog_ClickClean;
+            UIEventListener.Get(uibClean.gameObject).onClick -= ClickClean;
+            UIEventListener.Get(uibClean.gameObject).onClick += ClickClean;
 
             goAutoSign = uibAuto.transform.Find("Sign").gameObject;
             isAuto = false;
@@ -274,19 +274,19 @@ namespace DaltaTia
             uibClose = tUIPart.Find("SecondMenu/Sign/Close").GetComponent<UIButton>();
 
             UIButton button = goOneButton.transform.Find("Button").GetComponent<UIButton>();
-            UIEventListener.Get(button.gameObject).onClick -= Prog_ClickOneButton;
-            UIEventListener.Get(button.gameObject).onClick += Prog_ClickOneButton;
+            UIEventListener.Get(button.gameObject).onClick -= ClickOneButton;
+            UIEventListener.Get(button.gameObject).onClick += ClickOneButton;
 
             button = goTwoButton.transform.Find("Button").GetComponent<UIButton>();
-            UIEventListener.Get(button.gameObject).onClick -= Prog_ClickGreenButton;
-            UIEventListener.Get(button.gameObject).onClick += Prog_ClickGreenButton;
+            UIEventListener.Get(button.gameObject).onClick -= ClickGreenButton;
+            UIEventListener.Get(button.gameObject).onClick += ClickGreenButton;
 
             button = goTwoButton.transform.Find("RedButton").GetComponent<UIButton>();
-            UIEventListener.Get(button.gameObject).onClick -= Prog_ClickRedButton;
-            UIEventListener.Get(button.gameObject).onClick += Prog_ClickRedButton;
+            UIEventListener.Get(button.gameObject).onClick -= ClickRedButton;
+            UIEventListener.Get(button.gameObject).onClick += ClickRedButton;
 
-            UIEventListener.Get(uibClose.gameObject).onClick -= Prog_ClickSecondMenuClose;
-            UIEventListener.Get(uibClose.gameObject).onClick += Prog_ClickSecondMenuClose;
+            UIEventListener.Get(uibClose.gameObject).onClick -= ClickSecondMenuClose;
+            UIEventListener.Get(uibClose.gameObject).onClick += ClickSecondMenuClose;
 
             uibClose.gameObject.SetActive(false);
             // iWinAnimal is still 0 here, so this points at animal 0 until a win sets it
@@ -298,7 +298,7 @@ namespace DaltaTia
 
             tUIPart.Find("Center/Win").gameObject.SetActive(false);
 
-            Prog_InitData();
+            InitData();
 
             for (int i = 0; i < 6; i++)
             {
@@ -320,11 +320,11 @@ namespace DaltaTia
                 iArray[i] = 0;
                 uibArray[i].transform.Find("Avatar").gameObject.SetActive(false);
 
-                UIEventListener.Get(uibArray[i].gameObject).onClick -= Prog_ClickAnimal;
-                UIEventListener.Get(uibArray[i].gameObject).onClick += Prog_ClickAnimal;
+                UIEventListener.Get(uibArray[i].gameObject).onClick -= ClickAnimal;
+                UIEventListener.Get(uibArray[i].gameObject).onClick += ClickAnimal;
 
-                UIEventListener.Get(_view.transform.Find("effect/tips/AnimalGroup/Animal" + i).gameObject).onClick -= Prog_ClickAnimalTip;
-                UIEventListener.Get(_view.transform.Find("effect/tips/AnimalGroup/Animal" + i).gameObject).onClick += Prog_ClickAnimalTip;
+                UIEventListener.Get(_view.transform.Find("effect/tips/AnimalGroup/Animal" + i).gameObject).onClick -= ClickAnimalTip;
+                UIEventListener.Get(_view.transform.Find("effect/tips/AnimalGroup/Animal" + i).gameObject).onClick += ClickAnimalTip;
 
                 uibArray[i].GetComponent<UIButton>().pressedSprite = "头像-光";
             }
@@ -359,19 +359,19 @@ namespace DaltaTia
             goExit.transform.localPosition = new Vector3(vec.x, vec.y, vec.z);
         }
 
-        private void Prog_CloseTeach()
+        private void CloseTeach()
         {
             _view.transform.Find("effect/tips").gameObject.SetActive(false);
             PlayerPrefs.SetInt("AnimalRun new player", 1);
             PlayerPrefs.Save();
         }
 
-        private void Prog_WinEnd()
+        private void WinEnd()
         {
-            CoroutineManager.Instance.Play(0.05f, Prog_WinEndRestart);
+            CoroutineManager.Instance.Play(0.05f, WinEndRestart);
         }
 
-        private void Prog_WinEndRestart()
+        private void WinEndRestart()
         {
             //clear all
             goSmallCoins.transform.parent.gameObject.SetActive(false);
@@ -379,13 +379,13 @@ namespace DaltaTia
 
             iRandom = Convert.ToInt32(uilGold.text);
             iRandomMax = iRandom + iWinCount;
-            Main.updateEvent -= Prog_WinGold;
-            Main.updateEvent += Prog_WinGold;
+            Main.updateEvent -= WinGold;
+            Main.updateEvent += WinGold;
 
             RALREVANAudioClipManager.Instance.PlaySoundStart(26411000);
         }
 
-        private void Prog_WinGold()
+        private void WinGold()
         {
             if (BririBex.DaltaTiaPController.bIsShowTip)
             {
@@ -402,21 +402,21 @@ namespace DaltaTia
             if (iRandom >= iRandomMax)
             {
                 iRandom = iRandomMax;
-                Main.updateEvent -= Prog_WinGold;
-                CoroutineManager.Instance.Play(1.0f, Prog_Restart);
+                Main.updateEvent -= WinGold;
+                CoroutineManager.Instance.Play(1.0f, Restart);
             }
 
             uilGold.text = "" + iRandom;
         }
 
-        private void Prog_InitData()
+        private void InitData()
         {
             isStart = false;
             fWinDistance = 0.0m;
             iBetReady = 0;
             iSurplus = 0;
 
-            // These decimal values drive both the end-of-race check in Prog_CurrentState and the
+            // These decimal values drive both the end-of-race check in CurrentState and the
             // per-second speed table index.
             iMaxDistance = 4000.0m;
             iMaxTime = 10.0m;
@@ -429,7 +429,7 @@ namespace DaltaTia
             iCameraStartMovePoint = 568;
 
             // 4000 units over 10 seconds gives 400 units per second. This is the scroll speed, and
-            // it is the value Prog_GetNewArray balances the winner's speeds against.
+            // it is the value GetNewArray balances the winner's speeds against.
             fSpeedMainSV = (decimal)iMaxDistance / (decimal)iMaxTime;
 
             //设置bet
@@ -451,7 +451,7 @@ namespace DaltaTia
             lAnimalStand = new List<GameObject>();
         }
 
-        public void Prog_InitSetData()
+        public void InitSetData()
         {
             if (GameClient.IsConnectionOk())
             {
@@ -467,7 +467,7 @@ namespace DaltaTia
                     jetonset = new int[6];
                     jetonodds = new int[6];
                     bIsDATAError = true;
-                    Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                    ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                 }
             }
             else
@@ -475,7 +475,7 @@ namespace DaltaTia
                 jetonset = new int[6];
                 jetonodds = new int[6];
                 bIsDATAError = true;
-                Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
             }
             for (int i = 0; i < 6; i++)
             {
@@ -492,13 +492,13 @@ namespace DaltaTia
                 catch (SystemException e)
                 {
                     bIsDATAError = true;
-                    Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                    ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                 }
             }
             else
             {
                 bIsDATAError = true;
-                Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
             }
             iSurplus = iGold - iBetReady;
             uilGold.text = "" + iSurplus;
@@ -520,7 +520,7 @@ namespace DaltaTia
             iMaxBetCount = jetonset[5];
         }
 
-        private void Prog_InitConfig(List<string> lString)
+        private void InitConfig(List<string> lString)
         {
             lConfig = new List<string>();
 
@@ -533,7 +533,7 @@ namespace DaltaTia
 
         }
 
-        private void Prog_SetData()
+        private void SetData()
         {
             int iRow = 0;
             int iCol = 0;
@@ -559,7 +559,7 @@ namespace DaltaTia
                         catch (SystemException e)
                         {
                             bIsDATAError = true;
-                            Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                            ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                         }
 
                         fArrayDistance[i, j] = (decimal)ff[0];
@@ -571,17 +571,17 @@ namespace DaltaTia
                     else
                     {
                         bIsDATAError = true;
-                        Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                        ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                     }
                 }
             }
 
-            Prog_GetNewArray(fArrayDistance);//在这个函数里进行了平均数切割如果10秒快了或者慢了可去掉
+            GetNewArray(fArrayDistance);//在这个函数里进行了平均数切割如果10秒快了或者慢了可去掉
         }
 
         //true or false controlls the button start groups saturation.
         //no logical feedings. Just to make it looks more saturated
-        private void Prog_setBetAnimalCount(bool isAllFalse)
+        private void setBetAnimalCount(bool isAllFalse)
         {
             //each round might set it
             for (int i = 0; i < 6; i++)
@@ -614,7 +614,7 @@ namespace DaltaTia
         /// seconds) lined up with the other lanes. Only the row of iWinAnimal is touched;
         /// other animals keep the server values.
         /// </summary>
-        private void Prog_GetNewArray(decimal[,] f)
+        private void GetNewArray(decimal[,] f)
         {
             decimal iWinHaxValueSpeed;
             decimal dDEcimalTempWinHaxValueSpeed;
@@ -789,13 +789,13 @@ namespace DaltaTia
         }
 
         //beginning anim first frame
-        private void Prog_Animationfinish()
+        private void Animationfinish()
         {
-            Prog_ClickStart(null);
+            ClickStart(null);
         }
 
         //最后跑圈圈动画播放完,其他过程事件直接传导给animalrun
-        private void Prog_WinEffectfinish()
+        private void WinEffectfinish()
         {
             tWinEffect.gameObject.SetActive(false);
             aMainAnimation.Play("winAnimal" + iWinAnimal);
@@ -821,12 +821,12 @@ namespace DaltaTia
         }
 
         //跑跑跑过程中找到的最近的那个动物的事件,形成延迟,等待固定时间派发给Animalrun继续播放
-        private void Prog_MainAnimationfinish()
+        private void MainAnimationfinish()
         {
             //如果未中奖,直接等及开始结束
             if (iWinCount == 0)
             {
-                CoroutineManager.Instance.Play(2.0f, Prog_Restart);
+                CoroutineManager.Instance.Play(2.0f, Restart);
             }
             else
             {
@@ -843,19 +843,19 @@ namespace DaltaTia
                 else
                 {
                     uilBigWin.transform.parent.gameObject.SetActive(true);
-                    Main.updateEvent -= Prog_BigWinAnimation;
-                    Main.updateEvent += Prog_BigWinAnimation;
+                    Main.updateEvent -= BigWinAnimation;
+                    Main.updateEvent += BigWinAnimation;
                     RALREVANAudioClipManager.Instance.PlaySoundStart(26406000);
                 }
             }
         }
 
-        private void Prog_ReadyFinish()
+        private void ReadyFinish()
         {
-            CoroutineManager.Instance.Play(0.5f, Prog_Ready);
+            CoroutineManager.Instance.Play(0.5f, Ready);
         }
 
-        private void Prog_Ready()
+        private void Ready()
         {
             RALREVANAudioClipManager.Instance.PlaySoundStart(26408000);
             goReady.SetActive(false);
@@ -864,34 +864,34 @@ namespace DaltaTia
         }
 
         //开始阶段结束,开始撒金币and跑跑跑,一些初始化状态
-        private void Prog_StartFinish()
+        private void StartFinish()
         {
             for (int i = 0; i < 6; i++)
             {
                 lAnimalMove[i].SetActive(true);
                 lAnimalStand[i].SetActive(false);
             }
-            Prog_ReleaseUpdateEvent();
-            Prog_CreateUpdateEvent();
+            ReleaseUpdateEvent();
+            CreateUpdateEvent();
             RALREVANAudioClipManager.Instance.PlayBKSoundStart(26210000, false);
             goReady.SetActive(false);
             goStart.SetActive(false);
         }
 
-        private void Prog_WinEndAnimation()
+        private void WinEndAnimation()
         {
-            Prog_WinAnimation();
+            WinAnimation();
         }
 
-        private void Prog_WinAnimation()
+        private void WinAnimation()
         {
             RALREVANAudioClipManager.Instance.PlaySoundStart(26410000);
 
-            Main.updateEvent -= Prog_WinLabelAndFinish;
-            Main.updateEvent += Prog_WinLabelAndFinish;
+            Main.updateEvent -= WinLabelAndFinish;
+            Main.updateEvent += WinLabelAndFinish;
         }
 
-        private void Prog_WinLabelAndFinish()
+        private void WinLabelAndFinish()
         {
             if (BririBex.DaltaTiaPController.bIsShowTip)
             {
@@ -907,13 +907,13 @@ namespace DaltaTia
             if (iRandom >= iWinCount)
             {
                 iRandom = iWinCount;
-                Main.updateEvent -= Prog_WinLabelAndFinish;
-                CoroutineManager.Instance.Play(1.0f, Prog_StartCoinFly);
+                Main.updateEvent -= WinLabelAndFinish;
+                CoroutineManager.Instance.Play(1.0f, StartCoinFly);
             }
             uilWin.text = "" + iRandom;
         }
 
-        private void Prog_StartCoinFly()
+        private void StartCoinFly()
         {
             aWin[iWinAnimal].Play("win_num_disappear");
             Vector3 v3Temp = goSmallCoins.transform.localPosition;
@@ -931,10 +931,10 @@ namespace DaltaTia
             RALREVANAudioClipManager.Instance.PlaySoundStart(26409000);
             // The last argument true makes this a one-shot callback, so reusing the tween does not
             // stack restart calls.
-            EventDelegate.Add(goSmallCoins.transform.parent.GetComponent<TweenPosition>().onFinished, Prog_WinEnd, true);
+            EventDelegate.Add(goSmallCoins.transform.parent.GetComponent<TweenPosition>().onFinished, WinEnd, true);
         }
 
-        private void Prog_BigWinAnimation()
+        private void BigWinAnimation()
         {
             if (BririBex.DaltaTiaPController.bIsShowTip)
             {
@@ -949,14 +949,14 @@ namespace DaltaTia
             if (iRandom >= iWinCount)
             {
                 iRandom = iWinCount;
-                Main.updateEvent -= Prog_BigWinAnimation;
-                CoroutineManager.Instance.Play(1.0f, Prog_BigWinFinish);
+                Main.updateEvent -= BigWinAnimation;
+                CoroutineManager.Instance.Play(1.0f, BigWinFinish);
             }
 
             uilBigWin.text = "" + iRandom;
         }
 
-        private void Prog_BigWinFinish()
+        private void BigWinFinish()
         {
             uilWin.text = "" + iWinCount;
             uilBigWin.transform.parent.gameObject.SetActive(false);
@@ -965,7 +965,7 @@ namespace DaltaTia
             goBigCoins.transform.parent.localPosition = new Vector3(-0.5f, 16, 0);
             goBigCoins.transform.parent.gameObject.SetActive(true);
 
-            EventDelegate.Add(goBigCoins.transform.parent.GetComponent<TweenPosition>().onFinished, Prog_WinEnd, true);
+            EventDelegate.Add(goBigCoins.transform.parent.GetComponent<TweenPosition>().onFinished, WinEnd, true);
             goBigCoins.transform.parent.GetComponent<TweenPosition>().tweenFactor = 0;
             goBigCoins.transform.parent.GetComponent<TweenPosition>().PlayForward();
             goBigCoins.transform.parent.GetComponent<TweenScale>().tweenFactor = 0;
@@ -983,7 +983,7 @@ namespace DaltaTia
         }
 
         //mouse clicked on the start button
-        private void Prog_ClickStart(GameObject go)
+        private void ClickStart(GameObject go)
         {
             BririBex.DaltaTiaPController.isGameAnimationPlay = false;
             aWinBoard["winboard_out"].normalizedTime = 0;
@@ -1002,13 +1002,13 @@ namespace DaltaTia
                 catch (SystemException e)
                 {
                     bIsDATAError = true;
-                    Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                    ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                 }
             }
             else
             {
                 bIsDATAError = true;
-                Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
             }
 
             // Counts consecutive starts with no bet toward the config entry 3 kick-out limit; any
@@ -1042,19 +1042,19 @@ namespace DaltaTia
         }
 
         /*离开按钮*/
-        private void Prog_ClickExit(GameObject go)
+        private void ClickExit(GameObject go)
         {
             BririBex.DaltaTiaPController.isGameWin = false;
             BririBex.DaltaTiaPController.bIsShowTip = false;
 
             // The screen is locked before the exit callback; exit must be assigned or this
             // throws.
-            SSWYUIMask.Instance.Prog_Lock("AnimalrunMediatordestroy", 99);
+            SSWYUIMask.Instance.Lock("AnimalrunMediatordestroy", 99);
             exit();
         }
 
         /*押注事件*/
-        private void Prog_ClickADD(GameObject go)
+        private void ClickADD(GameObject go)
         {
             if(iBetArrayIndex == iBetArray.Length - 1)
             {
@@ -1073,7 +1073,7 @@ namespace DaltaTia
         }
 
         //substraction
-        private void Prog_ClickSUB(GameObject go)
+        private void ClickSUB(GameObject go)
         {
             if(iBetArrayIndex == 0)
             {
@@ -1087,14 +1087,14 @@ namespace DaltaTia
         }
 
         //点击底部指示,代码位置表达与点击按钮一致
-        private void Prog_ClickAnimalTip(GameObject go)
+        private void ClickAnimalTip(GameObject go)
         {
             int index = Convert.ToInt32(go.name.Substring(6));
-            Prog_ClickAnimal(uibArray[index].gameObject);
+            ClickAnimal(uibArray[index].gameObject);
         }
 
         //增加一个光点,tween完成后destroy自己
-        private void Prog_AddLightPoint(int iIndex)
+        private void AddLightPoint(int iIndex)
         {
             // Light point copies destroy themselves when their tween finishes; the x step of 120
             // per animal matches the bet buttons.
@@ -1113,13 +1113,13 @@ namespace DaltaTia
             goTemp.SetActive(true);
         }
 
-        private void Prog_DelLightPoint(object ob)
+        private void DelLightPoint(object ob)
         {
             GameFacade.Instance.SendNotification("LuckBoxMediatorupdateprogress local", (int)ob);
         }
 
         //押注事件
-        private void Prog_ClickAnimal(GameObject go)
+        private void ClickAnimal(GameObject go)
         {
             // The bet checks run in this order: too many animals already, balance below the
             // minimum chip (jetonset[1]), balance below the current chip, then the total cap
@@ -1226,11 +1226,11 @@ namespace DaltaTia
 
             if (iCurrentBetCount == iMaxBetCount)
             {
-                Prog_setBetAnimalCount(false);
+                setBetAnimalCount(false);
             }
         }
 
-        private void Prog_ClickAuto(GameObject go)
+        private void ClickAuto(GameObject go)
         {
             if(go != null)
             {
@@ -1240,7 +1240,7 @@ namespace DaltaTia
             goAutoSign.SetActive(isAuto);
         }
 
-        private void Prog_ClickClean(GameObject go)
+        private void ClickClean(GameObject go)
         {
             if(go != null)
             {
@@ -1265,15 +1265,15 @@ namespace DaltaTia
             // Clearing bets also turns auto off. Passing null skips the click sound.
             if(isAuto)
             {
-                Prog_ClickAuto(null);
+                ClickAuto(null);
             }
 
             GameFacade.Instance.SendNotification("LuckBoxMediatorupdateprogress local", 0);
 
-            Prog_setBetAnimalCount(true);
+            setBetAnimalCount(true);
         }
 
-        private void Prog_ClickOneButton(GameObject go)
+        private void ClickOneButton(GameObject go)
         {
             goSecondMenu.SetActive(false);
             BririBex.DaltaTiaPController.bIsShowTip = false;
@@ -1281,7 +1281,7 @@ namespace DaltaTia
             // state after a bet error, and leaves the screen after any data error.
             if(iKickOut >= Convert.ToInt32(lConfig[3]))
             {
-                Prog_ClickExit(null);
+                ClickExit(null);
             }
             if(bIsBetError)
             {
@@ -1295,42 +1295,42 @@ namespace DaltaTia
                     catch (SystemException e)
                     {
                         bIsDATAError = true;
-                        Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                        ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                     }
                 }
                 else
                 {
                     bIsDATAError = true;
-                    Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                    ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                 }
             }
             if(bIsDATAError)
             {
-                Prog_ClickExit(null);
+                ClickExit(null);
                 bIsDATAError = false;
             }
         }
 
-        private void Prog_ClickGreenButton(GameObject go)
+        private void ClickGreenButton(GameObject go)
         {
             goSecondMenu.SetActive(false);
         }
 
-        private void Prog_ClickRedButton(GameObject go)
+        private void ClickRedButton(GameObject go)
         {
             goSecondMenu.SetActive(false);
         }
 
-        private void Prog_ClickSecondMenuClose(GameObject go)
+        private void ClickSecondMenuClose(GameObject go)
         {
             goSecondMenu.SetActive(false);
             if (iKickOut >= Convert.ToInt32(lConfig[3]))
             {
-                Prog_ClickExit(null);
+                ClickExit(null);
             }
         }
 
-        public void Prog_StartBet(string sData)
+        public void StartBet(string sData)
         {
             BririBex.DaltaTiaPController.isGameAnimationPlay = true;
             if (PlayerPrefs.HasKey("AnimalRun new player") && PlayerPrefs.GetInt("AnimalRun new player") != 0)
@@ -1340,7 +1340,7 @@ namespace DaltaTia
             else
             {
                 _view.transform.Find("effect/tips").gameObject.SetActive(true);
-                CoroutineManager.Instance.Play(4f, Prog_CloseTeach);
+                CoroutineManager.Instance.Play(4f, CloseTeach);
             }
             // Once enough rounds without a bet have passed (config entry 3), no new round is
             // prepared.
@@ -1349,8 +1349,8 @@ namespace DaltaTia
                 return;
             }
 
-            Prog_Reset();
-            Prog_ReleaseUpdateEvent();
+            Reset();
+            ReleaseUpdateEvent();
             int iStart = 0;
             List<int> lPrincess = new List<int>();
             if (GameClient.IsConnectionOk())
@@ -1362,13 +1362,13 @@ namespace DaltaTia
                 catch (SystemException e)
                 {
                     bIsDATAError = true;
-                    Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                    ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                 }
             }
             else
             {
                 bIsDATAError = true;
-                Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
             }
             // Shows at most the latest ten results. Example: 14 results give iStart 4, so rounds
             // 0..9 show results 4..13. Lanes with no result hide every animal.
@@ -1416,7 +1416,7 @@ namespace DaltaTia
             // is clicked after 2 seconds.
             if (isAuto == true && iBetReady != 0)
             {
-                CoroutineManager.Instance.Play(2f, Prog_Animationfinish);
+                CoroutineManager.Instance.Play(2f, Animationfinish);
             }
             else
             {
@@ -1439,13 +1439,13 @@ namespace DaltaTia
         /// <summary>
         /// sWinData is comma-separated: field 1 is the winning animal, field 2 a big-win flag
         /// (non-zero means big win), field 3 the payout. Speeds are loaded right after so
-        /// Prog_GetNewArray knows the winner.
+        /// GetNewArray knows the winner.
         /// </summary>
-        public void Prog_Start(string sWinData)
+        public void Start(string sWinData)
         {
             isStart = true;
-            Main.updateEvent -= Prog_WaitToStart;
-            Main.updateEvent += Prog_WaitToStart;
+            Main.updateEvent -= WaitToStart;
+            Main.updateEvent += WaitToStart;
             fWaitTime = 0;
             string[] tempSourceArray = sWinData.Split(',');
 
@@ -1453,11 +1453,11 @@ namespace DaltaTia
             iBigWin = Convert.ToInt32(tempSourceArray[2]);
             iWinCount = Convert.ToInt32(tempSourceArray[3]);
 
-            Prog_SetData();
+            SetData();
             goStartNow.SetActive(false);
         }
 
-        private void Prog_WaitToStart()
+        private void WaitToStart()
         {
             if (BririBex.DaltaTiaPController.bIsShowTip)
             {
@@ -1474,21 +1474,21 @@ namespace DaltaTia
             if (isStart && fWaitTime > fWait)
             {
                 goReady.GetComponent<Animation>().Play("game_ready_out");
-                Main.updateEvent -= Prog_WaitToStart;
+                Main.updateEvent -= WaitToStart;
             }
         }
 
-        private void Prog_CreateUpdateEvent()
+        private void CreateUpdateEvent()
         {
-            Main.updateEvent += Prog_CurrentState;
-            Main.updateEvent += Prog_FloorMove;
-            Main.updateEvent += Prog_BackgroundMove;
-            Main.updateEvent += Prog_AnimalRun;
-            Main.updateEvent += Prog_LineMove;
+            Main.updateEvent += CurrentState;
+            Main.updateEvent += FloorMove;
+            Main.updateEvent += BackgroundMove;
+            Main.updateEvent += AnimalRun;
+            Main.updateEvent += LineMove;
         }
 
         //setUpdateCurrentState
-        private void Prog_CurrentState()
+        private void CurrentState()
         {
             if (BririBex.DaltaTiaPController.bIsShowTip)
             {
@@ -1498,7 +1498,7 @@ namespace DaltaTia
             // Update events are released before the win effect starts so no lane moves during it.
             if (fCurrentDistance >= iMaxDistance || fCurrentTime >= iMaxTime)
             {
-                Prog_ReleaseUpdateEvent();
+                ReleaseUpdateEvent();
                 for(int i=0; i< 6; i++)
                 {
                     lAnimalMove[i].GetComponent<UISpriteAnimation>().enabled = false;
@@ -1518,7 +1518,7 @@ namespace DaltaTia
             }
 
             // Frame delta is stored once so all five update handlers use the same step;
-            // Prog_CurrentState is subscribed first in Prog_CreateUpdateEvent so it sets the step
+            // CurrentState is subscribed first in CreateUpdateEvent so it sets the step
             // before the others read it.
             fCurrentFrameTime = (decimal)Time.deltaTime;
 
@@ -1526,11 +1526,11 @@ namespace DaltaTia
             fCurrentTime = fCurrentTime + fCurrentFrameTime;
         }
 
-        public void Prog_RestartAction()
+        public void RestartAction()
         {
             if (iKickOut >= Convert.ToInt32(lConfig[3]))
             {
-                Prog_ClickExit(null);
+                ClickExit(null);
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"),RALREVANTextManager.Instance.GetByID("300008"),RALREVANTextManager.Instance.GetByID("290011"), true));
                 return;
             }
@@ -1545,24 +1545,24 @@ namespace DaltaTia
                 catch (SystemException e)
                 {
                     bIsDATAError = true;
-                    Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                    ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                 }
             }
             else
             {
                 //对话框无法继续游戏返回youxidating
                 bIsDATAError = true;
-                Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
             }
         }
 
-        private void Prog_Restart()
+        private void Restart()
         {
            GameFacade.Instance.SendNotification("openluckybox", LuckyType.ToPlayEffect);//动物奔跑特意设置
         }
 
         //大到小的重置事件
-        private void Prog_Reset()
+        private void Reset()
         {
             BririBex.DaltaTiaPController.isGameWin = false;
 
@@ -1627,12 +1627,12 @@ namespace DaltaTia
                 if (iGold < jetonset[1])
                 {
                     GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("290009", SSWYUnitConvert.TransformTextUnit(jetonset[1])), 2, MsgType.Nomal));//额度不足
-                    Prog_ClickClean(null);
+                    ClickClean(null);
                 }
                 else if (iGold < iBetReady)
                 {
                     GameFacade.Instance.SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("300005"), 2, MsgType.Nomal));//金币不足
-                    Prog_ClickClean(null);
+                    ClickClean(null);
                 }
                 else
                 {
@@ -1645,7 +1645,7 @@ namespace DaltaTia
             }
             else
             {
-                Prog_ClickClean(null);
+                ClickClean(null);
             }
 
             if (ts == null)
@@ -1660,13 +1660,13 @@ namespace DaltaTia
                     catch (SystemException e)
                     {
                         bIsDATAError = true;
-                        Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                        ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                     }
                 }
                 else
                 {
                     bIsDATAError = true;
-                    Prog_ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
+                    ShowTip(RALREVANTextManager.Instance.GetByID("300012"), 1, RALREVANTextManager.Instance.GetByID("300013"), "");
                 }
             }
             iSurplus = iGold - iBetReady;
@@ -1682,7 +1682,7 @@ namespace DaltaTia
             goBigCoins.transform.parent.gameObject.SetActive(false);
         }
 
-        private void Prog_LineMove()
+        private void LineMove()
         {
             if (BririBex.DaltaTiaPController.bIsShowTip)
             {
@@ -1712,7 +1712,7 @@ namespace DaltaTia
             tNumber.localPosition = new Vector3(tempVector.x, tempVector.y, tempVector.z);
         }
 
-        private void Prog_FloorMove()
+        private void FloorMove()
         {
             if (BririBex.DaltaTiaPController.bIsShowTip)
             {
@@ -1731,7 +1731,7 @@ namespace DaltaTia
             uisvMain.GetComponent<UIPanel>().clipOffset = new Vector2(-tempVector.x, 0);
         }
 
-        private void Prog_BackgroundMove()
+        private void BackgroundMove()
         {
             if (BririBex.DaltaTiaPController.bIsShowTip)
             {
@@ -1767,7 +1767,7 @@ namespace DaltaTia
             uisvTop2.GetComponent<UIPanel>().clipOffset = new Vector2(-tempVector.x, 0);
         }
 
-        private void Prog_AnimalRun()
+        private void AnimalRun()
         {
             if (BririBex.DaltaTiaPController.bIsShowTip)
             {
@@ -1801,7 +1801,7 @@ namespace DaltaTia
                     }
 
                     // The speed table is indexed by whole seconds elapsed, so
-                    // (int)fCurrentTime must stay in 0..9; Prog_AnimalRun returns once time
+                    // (int)fCurrentTime must stay in 0..9; AnimalRun returns once time
                     // reaches iMaxTime (10) to keep this index in range.
                     decimal iDistance = fArrayDistance[i, (int)fCurrentTime] * fCurrentFrameTime;
 
@@ -1858,21 +1858,21 @@ namespace DaltaTia
             }
         }
 
-        private void Prog_ReleaseUpdateEvent()
+        private void ReleaseUpdateEvent()
         {
-            Main.updateEvent -= Prog_CurrentState;
-            Main.updateEvent -= Prog_FloorMove;
-            Main.updateEvent -= Prog_BackgroundMove;
-            Main.updateEvent -= Prog_AnimalRun;
-            Main.updateEvent -= Prog_LineMove;
+            Main.updateEvent -= CurrentState;
+            Main.updateEvent -= FloorMove;
+            Main.updateEvent -= BackgroundMove;
+            Main.updateEvent -= AnimalRun;
+            Main.updateEvent -= LineMove;
         }
 
-        public GameObject Prog_SceneView
+        public GameObject SceneView
         {
             get { return _view; }
         }
 
-        public void Prog_ShowTips(int iMode)
+        public void ShowTips(int iMode)
         {
             string sTemp = "押注失败，数据异常请重试";
             switch (iMode)
@@ -1896,10 +1896,10 @@ namespace DaltaTia
                     break;
             }
             bIsBetError = true;
-            Prog_ShowTip(sTemp,1,RALREVANTextManager.Instance.GetByID("300013"),"");
+            ShowTip(sTemp,1,RALREVANTextManager.Instance.GetByID("300013"),"");
         }
 
-        private void Prog_ShowTip(string sText, int iMode, string uibText1, string uibText2)
+        private void ShowTip(string sText, int iMode, string uibText1, string uibText2)
         {
             uilTipText.text = sText;
             goOneButton.transform.Find("Button/Label").GetComponent<UILabel>().text = uibText1;
@@ -1920,13 +1920,13 @@ namespace DaltaTia
             BririBex.DaltaTiaPController.bIsShowTip = true;
         }
 
-        public override void Prog_Destroy()
+        public override void Destroy()
         {
-            base.Prog_Destroy();
+            base.Destroy();
 
             // Detaches the race update handlers so they stop running on the static event after the
             // view is gone.
-            Prog_ReleaseUpdateEvent();
+            ReleaseUpdateEvent();
         }
     }
 }

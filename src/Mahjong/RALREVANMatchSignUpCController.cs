@@ -11,7 +11,7 @@ namespace Mahjong
         {
             // The proxy is fetched by its NAME constant, and sign-up is left to the current game.
             TordaTia.RALREVANGamePController gameProxy = BririBex.GameFacade.Instance.RetrieveProxy(TordaTia.RALREVANGamePController.NAME) as TordaTia.RALREVANGamePController;
-            gameProxy.CurGame.Prog_ZLSMatchSignUp();
+            gameProxy.CurGame.ZLSMatchSignUp();
         }
     }
 }

@@ -56,7 +56,7 @@ namespace PririRex
             this.ddzproxy = Facade.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
 
             // This is the shared poker manager singleton. Its bundle list is the load checklist
-            // that Prog_LoadResCallBack drains.
+            // that LoadResCallBack drains.
             this.pm = RALREVANPokerManager.instance;
 
         }
@@ -64,7 +64,7 @@ namespace PririRex
         /// <summary>
         /// 初始化执行流程游戏加载流程列表
         /// </summary>
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
             // The list is cleared first so that names left over from an earlier load cannot keep
             // the count above zero and block completion.
@@ -72,17 +72,17 @@ namespace PririRex
             pm.bundleName.Add("BubbleMediator");
             pm.bundleName.Add("PlayerCareMediator");
             // Subclasses can override this hook to change which optional screens go on the
-            // checklist. Every name added here must later be reported by Prog_LoadResCallBack, or
+            // checklist. Every name added here must later be reported by LoadResCallBack, or
             // loading never finishes.
-            Prog_InitLoadNonCommonList();
+            InitLoadNonCommonList();
             //general part
             this.pm.bundleName.Add("JzdDeskMediator");
             this.pm.bundleName.Add("JzdPokerMediator");
             this.pm.bundleName.Add("JzdMenuMediator");
             this.pm.bundleName.Add("JzdSettlementMediator");
             this.pm.bundleName.Add("JzdHandPokerMediator");
-            // "audio" is not a mediator. Prog_LoadAudioFinish removes it directly, and not through
-            // Prog_LoadBunlefinish.
+            // "audio" is not a mediator. LoadAudioFinish removes it directly, and not through
+            // LoadBunlefinish.
             this.pm.bundleName.Add("audio");
         }
 
@@ -90,9 +90,9 @@ namespace PririRex
         /// 初始化执行流程游戏加载流程列表
         /// 异游的资源加载
         /// </summary>
-        public virtual void Prog_InitLoadNonCommonList()
+        public virtual void InitLoadNonCommonList()
         {
-            // These names must match the mediators that Prog_LoadNonCommonRes asks to load, one
+            // These names must match the mediators that LoadNonCommonRes asks to load, one
             // for one.
             pm.bundleName.Add("LuckBoxMediator");
             pm.bundleName.Add("ChallengTaskMediator");
@@ -102,45 +102,45 @@ namespace PririRex
         /// <summary>
         /// 斗地主游戏资源加载
         /// </summary>
-        public override void Prog_Load()
+        public override void Load()
         {
             // Input is locked under the "JzdbarGamebase" key. The same key must be used to unlock
-            // it, in Prog_LoadComplete, Prog_WaitUnlock, Prog_ShowEmptyDesk or
-            // Prog_BackLoginUnLoad.
-            SSWYUIMask.Instance.Prog_Lock("JzdbarGamebase", 99);
-            SSWYUILoading.Instance.Prog_Show("JzdbarGamebase");
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
-            PririRexSoundHelper.instance.Prog_StopDdzBkMusic();
+            // it, in LoadComplete, WaitUnlock, ShowEmptyDesk or
+            // BackLoginUnLoad.
+            SSWYUIMask.Instance.Lock("JzdbarGamebase", 99);
+            SSWYUILoading.Instance.Show("JzdbarGamebase");
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
+            PririRexSoundHelper.instance.StopDdzBkMusic();
             // The loading mediator must be fetched before any load callback runs, because
-            // Prog_LoadBunlefinish reads it.
+            // LoadBunlefinish reads it.
             this.loadingMediator = Facade.RetrieveMediator("LoadingMediator") as RALREVANLoadingMController;
             // Audio and shared screens start loading while the scene loads. The table screens only
             // start once the scene has finished loading.
-            Prog_LoadRes();
-            RALREVANSceneManager.Instance.Prog_LoadCurrentScene(Prog_LoadSceneFinish);
+            LoadRes();
+            RALREVANSceneManager.Instance.LoadCurrentScene(LoadSceneFinish);
         }
 
         /// <summary>
         ///  加载场景界面完成
         /// </summary>
-        public virtual void Prog_LoadSceneFinish()
+        public virtual void LoadSceneFinish()
         {
             // 预加载各中介者类界面
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("JzdDeskMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("JzdDeskMediator", LoadBunlefinish);
             // The callback is registered before the load notification is sent, so a mediator that
             // finishes loading at once still reports back.
             this.SendNotification("JzdDeskMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("JzdPokerMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("JzdPokerMediator", LoadBunlefinish);
             this.SendNotification("JzdPokerMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("JzdMenuMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("JzdMenuMediator", LoadBunlefinish);
             this.SendNotification("JzdMenuMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("JzdSettlementMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("JzdSettlementMediator", LoadBunlefinish);
             this.SendNotification("JzdSettlementMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("JzdHandPokerMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("JzdHandPokerMediator", LoadBunlefinish);
             this.SendNotification("JzdHandPokerMediatorload");
         }
 
@@ -148,45 +148,45 @@ namespace PririRex
         /// 读取声音完成处理
         /// </summary>
         /// <param name="flag">成功与否标识</param>
-        private void Prog_LoadAudioFinish(bool flag)
+        private void LoadAudioFinish(bool flag)
         {
             // The success flag is ignored. The audio entry is removed from the checklist even when
             // loading fails, so a failure never blocks the table.
-            Prog_LoadResCallBack("audio");
+            LoadResCallBack("audio");
         }
 
         /// <summary>
         /// 读取资源
         /// </summary>
-        private void Prog_LoadRes()
+        private void LoadRes()
         {
             // 开始声音资源加载
-            RALREVANAudioClipManager.Instance.StartLoadingCur(Prog_LoadAudioFinish);
+            RALREVANAudioClipManager.Instance.StartLoadingCur(LoadAudioFinish);
             // This follows the same rule as the table screens: register the completion callback
             // first, then request the load.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("BubbleMediator", LoadBunlefinish);
             this.SendNotification("BubbleMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("PlayerCareMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("PlayerCareMediator", LoadBunlefinish);
             this.SendNotification("PlayerCareMediatorload");
 
             // Subclasses may override this to load a different set of optional screens. It must
-            // stay in step with Prog_InitLoadNonCommonList.
-            Prog_LoadNonCommonRes();
+            // stay in step with InitLoadNonCommonList.
+            LoadNonCommonRes();
         }
 
         /// <summary>
         /// 读取异游额外的资源
         /// </summary>
-        public virtual void Prog_LoadNonCommonRes()
+        public virtual void LoadNonCommonRes()
         {
             // Each of these three must call back once. Otherwise its checklist entry is never
             // removed.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", LoadBunlefinish);
             this.SendNotification("LuckBoxMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChallengTaskMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChallengTaskMediator", LoadBunlefinish);
             this.SendNotification("ChallengTaskMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("InterestingMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("InterestingMediator", LoadBunlefinish);
             this.SendNotification("InterestingMediatorload");
 
         }
@@ -195,7 +195,7 @@ namespace PririRex
         /// 读取完毕另外通过读取来自各中介者界面的通知的资源完成情况来判断
         /// </summary>
         /// <param name="mediator">发出通知的中介者</param>
-        public void Prog_LoadBunlefinish(RALREVANMediatorBase mediator)
+        public void LoadBunlefinish(RALREVANMediatorBase mediator)
         {
             //设置进度
             if (loadingMediator.ViewComponent != null)
@@ -212,17 +212,17 @@ namespace PririRex
             }
             // The handler detaches itself, so one mediator is counted at most once, even if it
             // raises its event again.
-            mediator.loadFinishWithMediator -= Prog_LoadBunlefinish;
+            mediator.loadFinishWithMediator -= LoadBunlefinish;
             // The mediator reports under its MediatorName. That name has to equal the string put
             // on the checklist.
-            Prog_LoadResCallBack(mediator.MediatorName);
+            LoadResCallBack(mediator.MediatorName);
         }
 
         /// <summary>
         /// 资源加载完成处理
         /// </summary>
         /// <param name="name">中介者类名</param>
-        private void Prog_LoadResCallBack(string name)
+        private void LoadResCallBack(string name)
         {
             //显示
             if (this.pm.bundleName.Count > 0 && this.pm.bundleName.Contains(name))
@@ -245,42 +245,42 @@ namespace PririRex
                 PririRexHandPokerMController jzdhandPokerMed = GameFacade.Instance.RetrieveMediator("JzdHandPokerMediator") as PririRexHandPokerMController;
                 // Coroutines are later started through Main.instance. This line gives Main the
                 // hand-poker view's scene transform, which persists while the table exists.
-                Main.instance.scene = jzdhandPokerMed.ViewComponent.Prog_GetSceneTransform();
+                Main.instance.scene = jzdhandPokerMed.ViewComponent.GetSceneTransform();
 
-                // Sound is initialised before Prog_Init, which shows the screens, and before
-                // Prog_WaitPeople, which may play music.
-                PririRexSoundHelper.instance.Prog_Init();       //声音 
-                this.Prog_Init();
+                // Sound is initialised before Init, which shows the screens, and before
+                // WaitPeople, which may play music.
+                PririRexSoundHelper.instance.Init();       //声音 
+                this.Init();
                 this.SendNotification("resourceloadcoplete");
                 // This runs last, after every screen is shown, because it either starts recovery
                 // or sits the player down.
-                this.Prog_WaitPeople();
+                this.WaitPeople();
             }
         }
 
         /// <summary>
         /// 资源加载完成处理函数
         /// </summary>
-        public override void Prog_LoadComplete()
+        public override void LoadComplete()
         {
-            // The base class runs first. Then the lock and loading panel that Prog_Load opened
+            // The base class runs first. Then the lock and loading panel that Load opened
             // under the same key are released.
-            base.Prog_LoadComplete();
-            SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
+            base.LoadComplete();
+            SSWYUIMask.Instance.UnLock("JzdbarGamebase");
+            SSWYUILoading.Instance.Hide("JzdbarGamebase");
         }
 
         /// <summary>
         /// 等军神进场
         /// </summary>
-        protected virtual void Prog_WaitChampinPeople()
+        protected virtual void WaitChampinPeople()
         {
         }
 
         /// <summary>
         /// 初始化
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             SendNotification("JzdHandPokerMediatorclearmyhandpoker");
             // Only the seats the proxy reports are cleared. The deal handlers below always loop
@@ -305,13 +305,13 @@ namespace PririRex
             
             // The optional-screen setup runs after the common screens are shown. Subclasses
             // override it to change what is opened.
-            Prog_InitNonCommonRes();
+            InitNonCommonRes();
         }
 
         /// <summary>
         /// 初始化异游特有内容
         /// </summary>
-        public virtual void Prog_InitNonCommonRes()
+        public virtual void InitNonCommonRes()
         {
             SendNotification("ChallengTaskMediatorshow");
             SendNotification("open funny view");
@@ -320,7 +320,7 @@ namespace PririRex
         /// <summary>
         /// 赢得游戏，目前逻辑无处理
         /// </summary>
-        public override void Prog_Win()
+        public override void Win()
         {
         }
         
@@ -328,7 +328,7 @@ namespace PririRex
         /// <summary>
         /// 每局游戏结束表现
         /// </summary>
-        public override void Prog_End()
+        public override void End()
         {
             // This room is fetched before any reset. It is only used to decide whether the exit
             // state is pushed to the client.
@@ -383,7 +383,7 @@ namespace PririRex
             if (!this.ddzproxy.IsEmptyDesk)
             {
                 ElteNo.GameHall.GameClient.SetCanStartNextPart();
-                PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
+                PririRexSoundHelper.instance.PlayBgMusic(false);
             }
             // The challenging seat is reset to -1 so a leftover seat cannot trigger the challenge
             // animation in the next hand.
@@ -400,9 +400,9 @@ namespace PririRex
         /// <summary>
         /// 刷新界面使用人信息和表情
         /// </summary>
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
-            // Showing players marks the desk as occupied. Prog_End and Prog_ShowEmptyDesk branch
+            // Showing players marks the desk as occupied. End and ShowEmptyDesk branch
             // on this flag.
             this.ddzproxy.IsEmptyDesk = false;
             GameTable gameTable = TableMessageEvent.m_gameTable;
@@ -422,7 +422,7 @@ namespace PririRex
                 }
             }
             SendNotification("JzdMenuMediatorshowemptydeskmens", false);
-            PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
+            PririRexSoundHelper.instance.PlayBgMusic(false);
             // The continue-table request is sent after the seats are drawn.
             ElteNo.GameHall.GameClient.start_get_continueTable();
         }
@@ -430,15 +430,15 @@ namespace PririRex
         /// <summary>
         /// 等待断线重连
         /// </summary>
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            // A resumable game locks input under the "recoverygame" key. Prog_WaitUnlock or
-            // Prog_ShowEmptyDesk releases that lock once restoration is done.
+            // A resumable game locks input under the "recoverygame" key. WaitUnlock or
+            // ShowEmptyDesk releases that lock once restoration is done.
             if (this.ddzproxy.CanRecoveryGame)
             {
-                SSWYUILoading.Instance.Prog_Show("recoverygame");
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
+                SSWYUILoading.Instance.Show("recoverygame");
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", 99);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
             else
@@ -449,14 +449,14 @@ namespace PririRex
             }
             // This hook is empty here. Subclasses use it for extra work once waiting starts,
             // whichever branch was taken.
-            this.Prog_WaitChampinPeople();
+            this.WaitChampinPeople();
         }
 
         /// <summary>
         /// 发牌
         /// </summary>
         /// <param name="cmd">发牌指令</param>
-        public override void Prog_DealCards(string cmd)
+        public override void DealCards(string cmd)
         {
             // An empty or null deal command is ignored entirely. No per-hand state is reset in
             // that case.
@@ -473,10 +473,10 @@ namespace PririRex
                 this.ddzproxy.IsSendDuiHong4 = false;
                 this.ddzproxy.NDizhuSite = -1;
                 this.ddzproxy.CurDifen = 0;
-                // The bid counter used by Prog_DealCommandsI to shorten message delays is reset to
+                // The bid counter used by DealCommandsI to shorten message delays is reset to
                 // 0.
                 RALREVANPokerManager.instance.jCount = 0;
-                PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
+                PririRexSoundHelper.instance.PlayBgMusic(false);
                 this.ddzproxy._nSetHeroHeadCount = 0;
                 SendNotification("JzdMenuMediatorhidechupaibuttons");
                 SendNotification("JzdMenuMediatorhide jiaofen button");
@@ -520,11 +520,11 @@ namespace PririRex
                 this.SendNotification("openluckybox", LuckyType.Open);
                 this.SendNotification("openluckybox", LuckyType.Update);
                 // The exchange pop-up is shown only on the first deal. The index goes up each
-                // deal, so it is 0 only once, until Prog_BackLoginUnLoad resets it.
+                // deal, so it is 0 only once, until BackLoginUnLoad resets it.
                 this.SendNotification("LuckBoxMediatorsetduihuafeipopactive", this.ddzproxy.ShouDuihuanHuafeiQipaoIndex == 0);
                 this.ddzproxy.ShouDuihuanHuafeiQipaoIndex++;
 
-                PririRexSoundHelper.instance.Prog_PlayEffectSound("07");
+                PririRexSoundHelper.instance.PlayEffectSound("07");
                 SendNotification("ChallengTaskMediatorsettaskbarenable", true);
                 GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");
             }
@@ -535,7 +535,7 @@ namespace PririRex
         /// H指令，抢地主    一般来说，第一阶段服务端发送H3指令倒计时开始表现，然后遍历指令位置，依次发送Hi指令
         /// </summary>
         /// <param name="cmd">"H1,7"(表示从服务器获取的cmd H指令)</param>
-        public override void Prog_DealCommandsH(string cmd)//抢地主,设置活动玩家的气泡
+        public override void DealCommandsH(string cmd)//抢地主,设置活动玩家的气泡
         {
             SendNotification("JzdMenuMediatorshowwaitting", string.Empty);
             SendNotification("JzdPokerMediatorshowdipaiback");
@@ -564,7 +564,7 @@ namespace PririRex
             if (tag == 0)
             {
                 // Every seat turns its head toward the player whose turn it is.
-                Main.instance.StartCoroutine(Prog_PlayLook(whichPlayer));
+                Main.instance.StartCoroutine(PlayLook(whichPlayer));
                 if (whichPlayer == 0)
                 {
                     // The bid options follow the two digits in the first field. For "01abc,15",
@@ -603,8 +603,8 @@ namespace PririRex
                         SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.chipai));
                     }
                 }
-                // -1 makes each seat look straight ahead (see Prog_PlayLook).
-                Main.instance.StartCoroutine(Prog_PlayLook(-1));
+                // -1 makes each seat look straight ahead (see PlayLook).
+                Main.instance.StartCoroutine(PlayLook(-1));
                 if (whichPlayer == 0)
                 {
                     SendNotification("JzdMenuMediatorshow chuai button");
@@ -620,7 +620,7 @@ namespace PririRex
                 SendNotification("JzdMenuMediatorhide chuai button");
                 SendNotification("JzdMenuMediatorhide jiaofen button");
                 // In the counter-challenge phase, all seats look at the landlord.
-                Main.instance.StartCoroutine(Prog_PlayLook(this.ddzproxy.NDizhuSite));
+                Main.instance.StartCoroutine(PlayLook(this.ddzproxy.NDizhuSite));
                 for (int i = 0; i < 3; i++)
                 {
                     if (i != this.ddzproxy.NDizhuSite)
@@ -648,7 +648,7 @@ namespace PririRex
         /// 轮换 看牌的 角色
         /// </summary>
         /// <param name="nPos"></param>
-        public virtual IEnumerator Prog_PlayLook(int nPos)
+        public virtual IEnumerator PlayLook(int nPos)
         {
             // It waits 0.2 s, then turns one seat every 0.1 s, so all three have turned after 0.5
             // s. With -1, each seat looks at itself. Otherwise every seat looks at nPos.
@@ -671,7 +671,7 @@ namespace PririRex
         /// H指令操作类型处理
         /// </summary>
         /// <param name="cmd">相应命令 </param>
-        public override void Prog_DealCommandsI(string cmd)
+        public override void DealCommandsI(string cmd)
         {
 
             // The command is three ASCII digits: phase, seat and choice. Example: "021" means
@@ -701,7 +701,7 @@ namespace PririRex
             {
                 case 0:
                     SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(whichPlayer, TextInfo.jiaofen[operation]));
-                    PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(whichPlayer, "0" + operation, HeroAction.Jiaofen);
+                    PririRexSoundHelper.instance.PlayHeroSoundEffect(whichPlayer, "0" + operation, HeroAction.Jiaofen);
                     break;
                 case 1://开始踹炸弹
                     SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(whichPlayer, TextInfo.chuai[operation]));
@@ -716,11 +716,11 @@ namespace PririRex
                     }
                     if (operation == 1)
                     {
-                        PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(whichPlayer, "07", HeroAction.Chuai);
+                        PririRexSoundHelper.instance.PlayHeroSoundEffect(whichPlayer, "07", HeroAction.Chuai);
                     }
                     else
                     {
-                        PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(whichPlayer, "04", HeroAction.Meishi);
+                        PririRexSoundHelper.instance.PlayHeroSoundEffect(whichPlayer, "04", HeroAction.Meishi);
                     }
                     if (whichPlayer == 0)//我的界面隐藏踹按钮
                     {
@@ -738,11 +738,11 @@ namespace PririRex
                     }
                     if (operation == 1)
                     {
-                        PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(whichPlayer, "08", HeroAction.Fanchuai);
+                        PririRexSoundHelper.instance.PlayHeroSoundEffect(whichPlayer, "08", HeroAction.Fanchuai);
                     }
                     else
                     {
-                        PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(whichPlayer, "04", HeroAction.Meishi);
+                        PririRexSoundHelper.instance.PlayHeroSoundEffect(whichPlayer, "04", HeroAction.Meishi);
                     }
                     if (whichPlayer == 0)
                     {
@@ -762,14 +762,14 @@ namespace PririRex
         /// QZI指令
         /// </summary>
         /// <param name="cmd">"QZI2,12,15,25"</param>
-        public override void Prog_GetCard(string cmd)
+        public override void GetCard(string cmd)
         {
             // More than three fields means the command carries bottom cards. Fewer fields mean it
             // only carries the score and multiplier.
             string[] shou = cmd.Split(',');
             if (shou.Length > 3)
             {
-                // This flag tells the next Prog_CardEvent to clear the bid labels once.
+                // This flag tells the next CardEvent to clear the bid labels once.
                 _isJiaofenOver = true;
                 TableMessageEvent.SetMessageDelayTime(0.5f);//是否存在bug？接收底牌指令距离上一个指令时间过长会导致连续出牌游戏结束
             }
@@ -833,7 +833,7 @@ namespace PririRex
         /// H指令，踹 
         /// </summary>
         /// <param name="cmd">"5110"</param>
-        public override void Prog_CardEvent(string cmd)
+        public override void CardEvent(string cmd)
         {
             SendNotification("JzdMenuMediatorshowwaitting", string.Empty);
             string msg = cmd;
@@ -921,7 +921,7 @@ namespace PririRex
                 this.ddzproxy._bombsite = -1;
             }
             SendNotification("JzdDeskMediatorshowshineanmition", new RALREVANDeskInfo(player, true));
-            Main.instance.StartCoroutine(Prog_PlayLook(player));
+            Main.instance.StartCoroutine(PlayLook(player));
             SendNotification("LuckBoxMediatorsetbtnboxenable", !(player == 0));
             SendNotification("LuckBoxMediatorsetbtnduihuanhuafeialpha", !(player == 0));
 
@@ -965,10 +965,10 @@ namespace PririRex
         }
 
         /// <summary>
-        /// Prog_PlayCard   //H指令，出牌
+        /// PlayCard   //H指令，出牌
         /// </summary>
         /// <param name="cmd">"111,9,1,1,0,1,-1;-1;-1"</param>
-        public override void Prog_PlayCard(string cmd)
+        public override void PlayCard(string cmd)
         {
             float time;
             int tag;
@@ -997,7 +997,7 @@ namespace PririRex
             {
                 TableMessageEvent.SetMessageDelayTime(0.25f);
 
-                PririRexSoundHelper.instance.Prog_PlayCardSound(8, 3, tag, false);//不出的声音
+                PririRexSoundHelper.instance.PlayCardSound(8, 3, tag, false);//不出的声音
                 SendNotification("JzdDeskMediatorshowyaotouanmition", new HeroInfo(tag, true));
                 SendNotification("JzdPokerMediatorclearsendpokerbysite", tag);
                 SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(tag, TextInfo.buchu));
@@ -1065,7 +1065,7 @@ namespace PririRex
                 }
                 if (tag == 0)
                 {
-                    RALREVANPokerManager.instance.Prog_UpdateMyHandPokerByMySelf();
+                    RALREVANPokerManager.instance.UpdateMyHandPokerByMySelf();
                     // When the local hand reaches zero, the client itself sends "Q" to ask for
                     // settlement.
                     if (this.ddzproxy.cardNum[0] == 0)
@@ -1080,7 +1080,7 @@ namespace PririRex
                 {
                     SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(tag, string.Empty));
                 }
-                PririRexSoundHelper.instance.Prog_PlayCardSound(tag1, tag2, tag, (tag3 == 1));
+                PririRexSoundHelper.instance.PlayCardSound(tag1, tag2, tag, (tag3 == 1));
             }
         }
 
@@ -1088,7 +1088,7 @@ namespace PririRex
         /// 托管状态处理 
         /// </summary>
         /// <param name="msg">相应指令状态</param>
-        public override void Prog_AutoPlayState(string msg)
+        public override void AutoPlayState(string msg)
         {
             // Only the first character is read. '0' turns auto-play off and '1' turns it on. Any
             // other value is ignored.
@@ -1108,24 +1108,24 @@ namespace PririRex
         /// 牌型提示
         /// </summary>
         /// <param name="cmd">"4,2"或"4,0"表示不出以及原因(原因可以是不能出牌或者出牌序列为空)</param>
-        public override void Prog_CardShape(string cmd)
+        public override void CardShape(string cmd)
         {
             // The end-of-hand reveal runs 0.5 s later, so the last play can be seen first.
-            CoroutineManager.Instance.Play(0.5f, Prog_DelayExcueCommandV, cmd);
+            CoroutineManager.Instance.Play(0.5f, DelayExcueCommandV, cmd);
         }
 
         /// <summary>
         /// 牌型提示继续表现
         /// </summary>
         /// <param name="cmd">相应命令</param>
-        public virtual void Prog_DelayExcueCommandV(object cmd)
+        public virtual void DelayExcueCommandV(object cmd)
         {
             // The whole table is reset, and then the remaining cards from the command are shown.
             SendNotification("JzdHandPokerMediatorsetmypokerbg", false);
             SendNotification("JzdMenuMediatorsettopinfoactive", true);
             SendNotification("JzdPokerMediatorsettopdipaiactive", false);
             SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
-            PririRexSoundHelper.instance.Prog_StopDdzBkMusic();
+            PririRexSoundHelper.instance.StopDdzBkMusic();
             for (int i = 0; i < this.ddzproxy.SiteCount; i++)
             {
                 SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.Idle));
@@ -1146,20 +1146,20 @@ namespace PririRex
         /// 结算处理
         /// </summary>
         /// <param name="str">相应结算指令</param>
-        public override void Prog_Settlement(string str)//胜利的玩家播放开心动画
+        public override void Settlement(string str)//胜利的玩家播放开心动画
         {
             // Bomb clones and play buttons are removed right away. The rest of the settlement runs
             // after 0.5 s.
             SendNotification("JzdPokerMediatorclearbombcloneobj");
             SendNotification("JzdMenuMediatorhidechupaibuttons");
-            CoroutineManager.Instance.Play(0.5f, Prog_DelayExcueCommandL, str);
+            CoroutineManager.Instance.Play(0.5f, DelayExcueCommandL, str);
         }
         
         /// <summary>
         /// 结算延迟处理
         /// </summary>
         /// <param name="cmd">相应的结算指令</param>
-        public virtual void Prog_DelayExcueCommandL(object cmd)
+        public virtual void DelayExcueCommandL(object cmd)
         {
             this.ddzproxy._isShowHeitao4 = false;
             this.ddzproxy.NfirstOnePosi = -1;
@@ -1183,7 +1183,7 @@ namespace PririRex
                     finallyjiesuan[i] = cmd.ToString()[0] + "";
                 }
             }
-            Main.instance.StartCoroutine(Prog_PlayLook(-1));
+            Main.instance.StartCoroutine(PlayLook(-1));
             for (int i = 0; i < this.ddzproxy.SiteCount; i++)
             {
                 // A positive score plays the win pose. A negative score plays the lose pose,
@@ -1229,7 +1229,7 @@ namespace PririRex
         /// 更新界面上的牌
         /// </summary>
         /// <param name="cmd">相应指令</param>
-        public override void Prog_UpdateCards(string cmd)
+        public override void UpdateCards(string cmd)
         {
             string msg = cmd;
             if (!string.IsNullOrEmpty(msg) && msg.Contains(";"))
@@ -1284,7 +1284,7 @@ namespace PririRex
         /// <summary>
         /// 恢复的过程中不接受出牌或者下一轮的事件
         /// </summary>
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
             // The first character is skipped. The rest is split on ';': [0] landlord or -1, [3]
             // multiplier, [4] base score, [5] bottom cards, [6..8] each seat's last play, [10]
@@ -1292,10 +1292,10 @@ namespace PririRex
             string msg = cmd.Substring(1);
             string[] message = msg.Split(';');
             GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");
-            SSWYUILoading.Instance.Prog_Show("recoverygame");
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            // Input stays locked until Prog_WaitUnlock releases it, 0.5 s after the restore.
-            SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
+            SSWYUILoading.Instance.Show("recoverygame");
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            // Input stays locked until WaitUnlock releases it, 0.5 s after the restore.
+            SSWYUIMask.Instance.Lock("recoverygame", 99);
             SendNotification("JzdMenuMediatorhidechupaibuttons");
             SendNotification("JzdMenuMediatorhide chuai button");
             SendNotification("JzdMenuMediatorhide fan chuai button");
@@ -1317,7 +1317,7 @@ namespace PririRex
                 }
                 SendNotification("JzdPokerMediatorclearsendpokerbysite", i);
             }
-            Prog_RestitutionNonCommonRes();
+            RestitutionNonCommonRes();
             SendNotification("JzdMenuMediatorsetbuttonexittoggleactive", true);
 
             TableSite tableSite = ElteNo.GameHall.GameClient.getMyPlaySite();
@@ -1379,14 +1379,14 @@ namespace PririRex
                 SendNotification("JzdMenuMediatorsettopinfoactive", true);
                 SendNotification("JzdPokerMediatorsettopdipaiactive", false);
             }
-            this.Prog_ShowUserTalk(message);
+            this.ShowUserTalk(message);
             int chuai = int.Parse(message[10]);
             // Icons are shown at the seats given in fields 10 and 11.
             SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(chuai, 0, true));
             int fanChuai = int.Parse(message[11]);
             SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(fanChuai, 1, true));
 
-            Prog_ShowUserTalkInJiaofenState(message, endState);
+            ShowUserTalkInJiaofenState(message, endState);
             SendNotification("JzdMenuMediatorshowwaitting", string.Empty);
             for (int i = 0; i < 3; i++)
             {
@@ -1415,16 +1415,16 @@ namespace PririRex
             }
             if (this.ddzproxy.IsOnPlaying)
             {
-                PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
+                PririRexSoundHelper.instance.PlayBgMusic(false);
             }
             // The unlock is delayed so the restored screens are drawn first.
-            Main.instance.StartCoroutine(Prog_WaitUnlock());
+            Main.instance.StartCoroutine(WaitUnlock());
         }
 
         /// <summary>
         /// 恢复的非异游特有内容
         /// </summary>
-        public virtual void Prog_RestitutionNonCommonRes()
+        public virtual void RestitutionNonCommonRes()
         {
             this.SendNotification("openluckybox", LuckyType.Open);
             this.SendNotification("openluckybox", LuckyType.Update);
@@ -1435,7 +1435,7 @@ namespace PririRex
         /// </summary>
         /// <param name="operArr"></param>
         /// <param name="isjiaofenover"></param>
-        public virtual void Prog_ShowUserTalkInJiaofenState(string[] operArr, bool isjiaofenover)
+        public virtual void ShowUserTalkInJiaofenState(string[] operArr, bool isjiaofenover)
         {
             if (!isjiaofenover)
             {
@@ -1471,22 +1471,22 @@ namespace PririRex
         /// It waits 0.5 s, then releases every lock and loading panel that load or restore may have
         /// opened.
         /// </summary>
-        public IEnumerator Prog_WaitUnlock()
+        public IEnumerator WaitUnlock()
         {
             //解锁界面点击事件
             yield return new WaitForSeconds(0.5f);
-            SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
-            SSWYUILoading.Instance.Prog_Hide("toppricematch");
+            SSWYUIMask.Instance.UnLock("JzdbarGamebase");
+            SSWYUILoading.Instance.Hide("JzdbarGamebase");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("toppricematch");
         }
 
         /// <summary>
         /// 显示聊天
         /// </summary>
         /// <param name="operArr"></param>
-        public virtual void Prog_ShowUserTalk(string[] operArr)
+        public virtual void ShowUserTalk(string[] operArr)
         {
             for (int i = 0; i < 3; i++)
             {
@@ -1512,7 +1512,7 @@ namespace PririRex
                     SendNotification("JzdPokerMediatorshowsendpokers", new PokerInfo(i, cards));
                     if (i == 0)
                     {
-                        RALREVANPokerManager.instance.Prog_UpdateMyHandPokerByMySelf();
+                        RALREVANPokerManager.instance.UpdateMyHandPokerByMySelf();
                         string[] s = cards.Split(',');
                         // The local count is lowered by the restored play. If it reaches 0,
                         // settlement is requested with "Q", the same as in a live play.
@@ -1549,7 +1549,7 @@ namespace PririRex
         /// H指令，底注
         /// </summary>
         /// <param name="cmd">H指令，底注信息</param>
-        public override void Prog_DealCommandsY(string cmd)
+        public override void DealCommandsY(string cmd)
         {
             string msg = cmd;
             Debug.Log("低分背书：" + cmd);
@@ -1566,7 +1566,7 @@ namespace PririRex
         /// 处理出牌点击状态
         /// </summary>
         /// <param name="cmd"></param>
-        public override void Prog_DealCommandsP(string cmd)
+        public override void DealCommandsP(string cmd)
         {
             string msg = cmd;
             // An empty command, or an empty local hand, is ignored, so no card selection is made
@@ -1587,7 +1587,7 @@ namespace PririRex
         /// 显示指示
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_ShowFirst(string msg)
+        public override void ShowFirst(string msg)
         {
             // The first character is the seat digit of the new round's leader.
             int whichPlayer = msg[0] - 48;
@@ -1599,16 +1599,16 @@ namespace PririRex
                 SendNotification("JzdHandPokerMediatorsetmypokerbg", false);
             }
             // The leader's label appears 1 s later.
-            CoroutineManager.Instance.Play(1f, Prog_DelayDealShowFirst, whichPlayer);
+            CoroutineManager.Instance.Play(1f, DelayDealShowFirst, whichPlayer);
         }
 
         /// <summary>
         /// F指令，延迟显示聊天
         /// </summary>
         /// <param name="msg">弹出气泡信息</param>
-        private void Prog_DelayDealShowFirst(object msg)
+        private void DelayDealShowFirst(object msg)
         {
-            // The argument must be the boxed int passed in by Prog_ShowFirst.
+            // The argument must be the boxed int passed in by ShowFirst.
             int site = (int)msg;
             SendNotification("JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(site, false));
             SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(site, AnmiName.Idle));
@@ -1619,7 +1619,7 @@ namespace PririRex
         /// F指令，延迟显示聊天
         /// </summary>
         /// <param name="site">弹出气泡的位置</param>
-        IEnumerator Prog_DelayDealShowFirst(int site)
+        IEnumerator DelayDealShowFirst(int site)
         {
             // This iterator version is not started anywhere in this file. The delayed work goes
             // through the object overload above.
@@ -1639,39 +1639,39 @@ namespace PririRex
         /// 任务完成情况
         /// </summary>
         /// <param name="cmd"></param>
-        public override void Prog_Task(string cmd)
+        public override void Task(string cmd)
         {
         }
 
         /// <summary>
         /// 恢复牌局
         /// </summary>
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
         {
             //恢复牌局，需要等待回复指令发放才解锁画面
-            SSWYUILoading.Instance.Prog_Show("recoverygame");
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
+            SSWYUILoading.Instance.Show("recoverygame");
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Lock("recoverygame", 99);
         }
 
         /// <summary>
         /// 恢复牌局结束
         /// </summary>
         /// <param name="arrayList"></param>
-        public override void Prog_RecoveryGameAtEnd(System.Collections.ArrayList arrayList)
+        public override void RecoveryGameAtEnd(System.Collections.ArrayList arrayList)
         {
             // The arrayList argument is not used. The table is simply cleared.
-            Prog_CleatTable();
+            CleatTable();
         }
 
         /// <summary>
         /// 清除桌面
         /// </summary>
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             // The desk is emptied first, then the empty-desk menu is shown, the task bar is
             // disabled and any auto alert is hidden.
-            Prog_ShowEmptyDesk();
+            ShowEmptyDesk();
             SendNotification("JzdMenuMediatorshowemptydeskmens", true);
             SendNotification("ChallengTaskMediatorsettaskbarenable", false);
             SendNotification("AlertMediatorhideautotweenalert");
@@ -1680,7 +1680,7 @@ namespace PririRex
         /// <summary>
         /// 显示空桌面
         /// </summary>
-        public override void Prog_ShowEmptyDesk()
+        public override void ShowEmptyDesk()
         {
             // 当前处理是开始游戏时才显示空桌面消息;
             if (!this.ddzproxy.IsEmptyDesk)
@@ -1752,13 +1752,13 @@ namespace PririRex
             SendNotification("JzdDeskMediatorsetpokernumner", new RALREVANDeskInfo(1, 0));
             SendNotification("JzdMenuMediatorshowwaitting", string.Empty);
             // All load and restore locks are released, in case the clear interrupted either one.
-            SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUIMask.Instance.UnLock("JzdbarGamebase");
+            SSWYUILoading.Instance.Hide("JzdbarGamebase");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
             if (gameRoom != null && !gameRoom.IsMatchRoom())
             {
-                PririRexSoundHelper.instance.Prog_StopDdzBkMusic();
+                PririRexSoundHelper.instance.StopDdzBkMusic();
             }
             SendNotification("JzdMenuMediatorshowwaitting", string.Empty);
             GameFacade.Instance.SendNotification("JzdDeskMediatorupdatemybean");
@@ -1767,14 +1767,14 @@ namespace PririRex
             SendNotification("PlayerCareMediatorhide card");
         }
 
-        public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+        public override void TakeInCallBack(int tableid, int err_code, string err_msg)
         {
             // When the table already exists, the desk is marked occupied so the clear below also
             // resets the message queue. No leave request is made.
             if (err_code == (int)TOGD_DDZ_UI_COMMON_ERR.UI_ERR_TABLE_EXIST)//alertdlg后台不做退桌子逻辑
             {
                 this.ddzproxy.IsEmptyDesk = false;
-                this.Prog_CleatTable();
+                this.CleatTable();
             }
             // These codes show the server message for 2 s, and so does the next group.
             if (err_code == (int)TOGD_DDZ_UI_COMMON_ERR.UI_ERR_INVALID_GOLD || err_code == (int)TOGD_DDZ_UI_COMMON_ERR.UI_ERR_SUC
@@ -1789,7 +1789,7 @@ namespace PririRex
             
         }
 
-        public override void Prog_NetWorkDelayNotify(string state)
+        public override void NetWorkDelayNotify(string state)
         {
             // "1" shows a network-delay alert and hides the disconnection bubble. "2" shows the
             // matching text. "0" does nothing.
@@ -1810,14 +1810,14 @@ namespace PririRex
         /// <summary>
         /// 由断线重连引发的请求收到回复指令的回调
         /// </summary>
-        public override void Prog_ReConnectCallBack(int state)
+        public override void ReConnectCallBack(int state)
         {
         }
 
         /// <summary>
         /// 新春长度接口更新回调
         /// </summary>
-        public override void Prog_LuckBoxCallBack()
+        public override void LuckBoxCallBack()
         {
         }
 
@@ -1825,7 +1825,7 @@ namespace PririRex
         /// 幸运宝箱-获取奖励回调
         /// </summary>
         /// <param name="carbCount">金钱数量</param>
-        public override void Prog_LuckBoxCrabCallBack(int carbCount)
+        public override void LuckBoxCrabCallBack(int carbCount)
         {
             GameFacade.Instance.SendNotification("JzdDeskMediatorupdatemycrab");
             SendNotification("JzdMenuMediatorshowgetcrabtips");
@@ -1834,7 +1834,7 @@ namespace PririRex
         /// <summary>
         /// 幸运宝箱-获取物品回调
         /// </summary>
-        public override void Prog_LuckBoxAwardCallBack()
+        public override void LuckBoxAwardCallBack()
         {
             SendNotification("JzdMenuMediatorshowgetcrabtips");
         }
@@ -1843,14 +1843,14 @@ namespace PririRex
         /// 听牌翻译处理
         /// </summary>
         /// <param name="id">听牌ID</param>
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
 
             // The phrase ID is sent to the server with an "F" prefix, then its sound and text play
             // locally at seat 0.
             ElteNo.GameHall.GameClient.sendPlayAction("F" + id);
 
-            PririRexSoundHelper.instance.Prog_PlayInsterTingSound(id, 0);
+            PririRexSoundHelper.instance.PlayInsterTingSound(id, 0);
 
             RALREVANInterestingPController interestingProxy = Facade.RetrieveProxy("InterestingProxy") as RALREVANInterestingPController;
             string text = interestingProxy.GetInterestringText(id);
@@ -1861,7 +1861,7 @@ namespace PririRex
         /// 播放听牌的内容
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // The first digit is the seat, and the rest is the phrase ID. Example: "207" gives
             // seat 2 and ID "07".
@@ -1870,33 +1870,33 @@ namespace PririRex
 
             RALREVANInterestingPController interestingProxy = Facade.RetrieveProxy("InterestingProxy") as RALREVANInterestingPController;
             string text = interestingProxy.GetInterestringText(id);
-            PririRexSoundHelper.instance.Prog_PlayInsterTingSound(id, site);
+            PririRexSoundHelper.instance.PlayInsterTingSound(id, site);
             SendNotification("JzdMenuMediatorshowintertinglabel", new HeroInfo(site, text));
         }
 
         /// <summary>
         /// 断网,是否有无网络发生
         /// </summary>
-        public override void Prog_DisConnect()
+        public override void DisConnect()
         {
-            SSWYUILoading.Instance.Prog_Show("newwork");
-            // The "newwork" lock is only released in Prog_BackLoginUnLoad.
-            SSWYUIMask.Instance.Prog_Lock("newwork",99);
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
+            SSWYUILoading.Instance.Show("newwork");
+            // The "newwork" lock is only released in BackLoginUnLoad.
+            SSWYUIMask.Instance.Lock("newwork",99);
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
         }
 
         /// <summary>
         /// 处理结算界面里积分榜数据
         /// </summary>
         /// <param name="list">指令处理后的数据</param>
-        public override void Prog_GameEnd( List<string> list)
+        public override void GameEnd( List<string> list)
         {
         }
 
         /// <summary>
         /// 返回大厅
         /// </summary>
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
             // The player logs out of the room before the game resources are destroyed.
             XDataMessage.m_GameClient.LogoutGameRoom();
@@ -1906,7 +1906,7 @@ namespace PririRex
         /// <summary>
         /// 返回登录界面的时候需要卸载的东西
         /// </summary>
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
             SendNotification("AlertMediatorhideautotweenalert");
             // Clearing this flag means a new load has to finish before the scene counts as ready.
@@ -1917,13 +1917,13 @@ namespace PririRex
 
             SendNotification("AlertMediatorhidegetcrabeffect");
 
-            PririRexSoundHelper.instance.Prog_StopDdzBkMusic();
-            SSWYUILoading.Instance.Prog_Hide("newwork");
-            SSWYUIMask.Instance.Prog_UnLock("newwork");
-            SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            PririRexSoundHelper.instance.StopDdzBkMusic();
+            SSWYUILoading.Instance.Hide("newwork");
+            SSWYUIMask.Instance.UnLock("newwork");
+            SSWYUIMask.Instance.UnLock("JzdbarGamebase");
+            SSWYUILoading.Instance.Hide("JzdbarGamebase");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
             // All table state is reset to the same defaults as at start: -1 for no seat, 0 for
             // counts, 1 for total time.
             this.ddzproxy.IsEmptyDesk = false;
@@ -1949,7 +1949,7 @@ namespace PririRex
             RALREVANPokerManager.instance.lpokerMySend.Clear();
             RALREVANPokerManager.instance.lpokerp1send.Clear();
             RALREVANPokerManager.instance.lpokerp2send.Clear();
-            // Unloading runs as a coroutine. Prog_UnLoadFinish reports false until it is done.
+            // Unloading runs as a coroutine. UnLoadFinish reports false until it is done.
             Main.instance.StartCoroutine(UnLoad());
         }
 
@@ -1983,7 +1983,7 @@ namespace PririRex
         /// 卸载完成
         /// </summary>
         /// <returns></returns>
-        public override bool Prog_UnLoadFinish()
+        public override bool UnLoadFinish()
         {
             return this._unloadFinish;
         }
@@ -1991,20 +1991,20 @@ namespace PririRex
         /// <summary>
         /// 退出房间
         /// </summary>
-        public override void Prog_ExitGameTable()
+        public override void ExitGameTable()
         {
             // The desk is marked occupied so the clear also resets the message queue.
             this.ddzproxy.IsEmptyDesk = false;
-            this.Prog_CleatTable();
+            this.CleatTable();
         }
 
         /// <summary>
         /// 更新游戏时间
         /// </summary>
         /// <param name="time">时间</param>
-        public override void Prog_UpdatePlayTime(float time)
+        public override void UpdatePlayTime(float time)
         {
-            // This only decreases the remaining time. Prog_BackLoginUnLoad resets it.
+            // This only decreases the remaining time. BackLoginUnLoad resets it.
             this.ddzproxy.ExpTime -= time;
         }
 
@@ -2012,7 +2012,7 @@ namespace PririRex
         /// 更新电池状态
         /// </summary>
         /// <param name="values">电池剩余电量</param>
-        public override void Prog_UpdateAndroidBattery(string values)
+        public override void UpdateAndroidBattery(string values)
         {
             // The value must be numeric text, and it is passed to the menu as is.
             float process = float.Parse(values);
@@ -2022,7 +2022,7 @@ namespace PririRex
         /// <summary>
         /// 更新自己信息
         /// </summary>
-        public override void Prog_UpdateMyInfo()
+        public override void UpdateMyInfo()
         {
             SendNotification("JzdDeskMediatorupdatemybean");
             SendNotification("JzdDeskMediatorupdatemycrab");
@@ -2035,7 +2035,7 @@ namespace PririRex
         /// <param name="siteTo"></param>
         /// <param name="type"></param>
         /// <param name="count"></param>
-        public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
+        public override void UsedProps(int siteFrom, int siteTo, int type, int count)
         {
             RALREVANPropVo vo;
             // The flag is true when either site is 0 or less, and false only when both are
@@ -2055,14 +2055,14 @@ namespace PririRex
         /// <summary>
         /// 销毁资源
         /// </summary>
-        public override void Prog_DestoryExclusiveResource()
+        public override void DestoryExclusiveResource()
         {
             // Only the two optional screens are destroyed here. The rest stay loaded.
             this.SendNotification("LuckBoxMediatordestroy");
             this.SendNotification("ChallengTaskMediatordestroy");
         }
 
-        public virtual void Prog_FlushPlayer()
+        public virtual void FlushPlayer()
         {
         }
     }

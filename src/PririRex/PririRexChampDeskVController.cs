@@ -19,8 +19,8 @@ namespace PririRex
         {
             base.Prog_InitView();
             // Removing before adding keeps a repeated init from attaching the press handler twice.
-            UIEventListener.Get(_myHead).onPress -= Prog_OnPressMyHead;
-            UIEventListener.Get(_myHead).onPress += Prog_OnPressMyHead;
+            UIEventListener.Get(_myHead).onPress -= OnPressMyHead;
+            UIEventListener.Get(_myHead).onPress += OnPressMyHead;
 
             MatchRoom matchRoom = XDataMessage.m_GameClient.curMatchRoom;
             // As in the update method below, a missing match object or ranking leaves the panel as
@@ -50,7 +50,7 @@ namespace PririRex
         }
 
         //鼠标按下自己头像
-        void Prog_OnPressMyHead(GameObject go, bool pressed)
+        void OnPressMyHead(GameObject go, bool pressed)
         {
             // The balance tip is visible only while the avatar is held: pressed true shows it,
             // release hides it, and values are refreshed on each press.
@@ -66,7 +66,7 @@ namespace PririRex
         /// Each missing link (room, match, ranking) returns early and leaves the existing labels
         /// untouched.
         /// </summary>
-        public override void Prog_UpdateMyChampinShipInfo()
+        public override void UpdateMyChampinShipInfo()
         {
             MatchRoom matchRoom = XDataMessage.m_GameClient.curMatchRoom;
             if (matchRoom == null)
@@ -100,7 +100,7 @@ namespace PririRex
         /// The index is ignored: every chair gets the same cushion sprite, resized to its native
         /// pixel size.
         /// </summary>
-        public override void Prog_UpdateZuodian(int index)
+        public override void UpdateZuodian(int index)
         {
             foreach (var item in _chair)
             {
@@ -109,7 +109,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
+        public override void SetUsername(RALREVANDeskInfo dinfo)
         {
             // Only seats 0 to 2 exist at a three-player table; any other seat number is dropped
             // instead of indexing out of range.

@@ -19,16 +19,16 @@ namespace PririRex
             base.Prog_InitView();
 
         }
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
-            base.Prog_InitUI();
+            base.InitUI();
 
             _btnExitToogle.SetActive(false);
             _btnRanking.SetActive(true);
             // This uses += without a prior -=, so each call of this method adds another handler.
-            UIEventListener.Get(_btnRanking).onPress += Prog_OnPressRankIng;
+            UIEventListener.Get(_btnRanking).onPress += OnPressRankIng;
             _btnExitBisai.SetActive(true);
-            UIEventListener.Get(_btnExitBisai).onPress += Prog_Onpress;
+            UIEventListener.Get(_btnExitBisai).onPress += Onpress;
 
             baseParent = threePeople;
             baseParent.gameObject.SetActive(true);
@@ -36,14 +36,14 @@ namespace PririRex
 
 
         //排行
-        void Prog_OnPressRankIng(GameObject go, bool pressed)
+        void OnPressRankIng(GameObject go, bool pressed)
         {
             if (go != null)
             {
                 onPressRanking(pressed);
             }
         }
-        public override void Prog_SetBtnExitBiSaiActive(bool flag)
+        public override void SetBtnExitBiSaiActive(bool flag)
         {
             // Showing the leave-match button always hides the exit toggle, so the two never appear
             // together.
@@ -58,7 +58,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_SetBtnExitBiSaiState(bool canPressed)
+        public override void SetBtnExitBiSaiState(bool canPressed)
         {
             if (_view == null)
                 return;
@@ -76,17 +76,17 @@ namespace PririRex
         /// <summary>
         /// The argument is ignored; the exit toggle stays hidden in tournament mode.
         /// </summary>
-        public override void Prog_ShowExitToggleButton(bool active)
+        public override void ShowExitToggleButton(bool active)
         {
             _btnExitToogle.SetActive(false);
         }
 
-        public override void Prog_SetBtnRankIngActive(bool actived)
+        public override void SetBtnRankIngActive(bool actived)
         {
             _btnRanking.SetActive(actived);
         }
 
-        public override void Prog_SetBtnRankIngState(bool canPressed)
+        public override void SetBtnRankIngState(bool canPressed)
         {
             if (_view == null)
                 return;
@@ -99,12 +99,12 @@ namespace PririRex
             _btnRanking.GetComponent<UnityEngine.Collider>().enabled = canPressed;
         }
 
-        public override void Prog_ShowWaiting(string msg)
+        public override void ShowWaiting(string msg)
         {
             // Base waiting display runs, then its indicator is hidden and the proxy's waiting flag
             // is cleared, so tournaments never show a waiting overlay.
             var proxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
-            base.Prog_ShowWaiting(msg);
+            base.ShowWaiting(msg);
             _waitting.SetActive(false);
             proxy.waitingState = false;
         }

@@ -20,7 +20,7 @@ namespace PririRex
 
             settlementParent = _settlement;
         }
-        public override void Prog_SeltDeskBg()
+        public override void SeltDeskBg()
         {
             _deskBg[4].SetActive(true);
             // Both notifications pass index 4, so the border and cushions match the background

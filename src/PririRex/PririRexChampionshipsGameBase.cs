@@ -13,12 +13,12 @@ namespace PririRex
         int currsecond;
         int persecone;  
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
         }
 
-        public override void Prog_InitLoadNonCommonList()
+        public override void InitLoadNonCommonList()
         {
             { pm.bundleName.Add("ChampionshipMediator"); }
             { pm.bundleName.Add("ChampinShipRankingMediator"); }
@@ -26,37 +26,37 @@ namespace PririRex
             
         }
 
-        public override void Prog_Load()
+        public override void Load()
         {
             // Locks input and shows the loading label before the base load starts.
-            // Prog_InitNonCommonRes later hides a loading key different from the one shown here.
-            SSWYUIMask.Instance.Prog_Lock("JzdbarGamebase", 99);
-            SSWYUILoading.Instance.Prog_Show("JzdbarGamebase");  
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));           
-            base.Prog_Load();           
+            // InitNonCommonRes later hides a loading key different from the one shown here.
+            SSWYUIMask.Instance.Lock("JzdbarGamebase", 99);
+            SSWYUILoading.Instance.Show("JzdbarGamebase");  
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));           
+            base.Load();           
         }
 
-        public override void Prog_LoadNonCommonRes()
+        public override void LoadNonCommonRes()
         {
             // Each mediator's completion callback is registered before its load notification is
             // sent, so the callback is in place when the load finishes.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("InterestingMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("InterestingMediator", LoadBunlefinish);
             SendNotification("InterestingMediatorload");           
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChampionshipMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChampionshipMediator", LoadBunlefinish);
             SendNotification("ChampionshipMediatorload");           
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChampinShipRankingMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChampinShipRankingMediator", LoadBunlefinish);
             SendNotification("ChampinShipRankingMediatorload");           
         }
 
-        public override void Prog_InitNonCommonRes()
+        public override void InitNonCommonRes()
         {
             SendNotification("JzdMenuMediatorshowwaitting", string.Empty);            
-            SSWYUILoading.Instance.Prog_Hide("toppricematch");
+            SSWYUILoading.Instance.Hide("toppricematch");
             // Removing the handler before adding it keeps it registered once even if this runs
             // more than once. Otherwise each extra call would add another copy, and the refresh
             // would fire once per copy every frame.
-            Main.updateEvent -= Prog_UpdateChampinshiInfo;
-            Main.updateEvent += Prog_UpdateChampinshiInfo;
+            Main.updateEvent -= UpdateChampinshiInfo;
+            Main.updateEvent += UpdateChampinshiInfo;
             SendNotification("ChampionshipMediatorshow");
             SendNotification("ChampinShipRankingMediatorshow");
             SendNotification("JzdSettlementMediatorseletbackground");
@@ -65,7 +65,7 @@ namespace PririRex
             SendNotification("JzdMenuMediatorsetbtnexitbisai", true);
             SendNotification("open funny view");
             SendNotification("JzdDeskMediatorupdatemychampinshioinfo");
-            Prog_UpdateGameState();
+            UpdateGameState();
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace PririRex
         /// to 10, so the countdown wraps. With persecone starting at 0, the first frame floors to 9
         /// and triggers a refresh.
         /// </summary>
-        void Prog_UpdateChampinshiInfo()
+        void UpdateChampinshiInfo()
         {
             expectTime -= Time.deltaTime;
             currsecond = Mathf.FloorToInt(expectTime);
@@ -95,7 +95,7 @@ namespace PririRex
         /// <summary>
         /// 初始化比赛状态
         /// </summary> 
-        public void Prog_UpdateGameState()
+        public void UpdateGameState()
         {
             // Marks the table as initialised before the state notification goes out. The order
             // suggests its handlers may read this flag.
@@ -103,14 +103,14 @@ namespace PririRex
             SendNotification("update championship state");
         }
 
-          protected override void Prog_WaitChampinPeople()
+          protected override void WaitChampinPeople()
         {        
             XDataMessage.click_site_down();         
         }
 
-        public override void Prog_DealCards(string cmd)
+        public override void DealCards(string cmd)
         {
-            base.Prog_DealCards(cmd);
+            base.DealCards(cmd);
             SendNotification("JzdMenuMediatorsetbtnrankingactive", true);
             SendNotification("JzdMenuMediatorsetbtnexitbisai", true);
             SendNotification("JzdMenuMediatorsetbtnexitbisaienable", true);
@@ -120,30 +120,30 @@ namespace PririRex
             SendNotification("JzdPokerMediatorsettopdipaiactive", false);
         }
 
-        public override void Prog_LuckBoxCallBack()
+        public override void LuckBoxCallBack()
         {
         }
 
-        public override void Prog_End()
+        public override void End()
         {
             // Refreshes the tournament state before the base end handling runs.
-            Prog_UpdateGameState();
+            UpdateGameState();
             SendNotification("JzdDeskMediatorsetheroheadnoanmation", ddzproxy.NDizhuSite);
-            base.Prog_End();
+            base.End();
         }
 
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
-            base.Prog_InitPlayerInfo();
+            base.InitPlayerInfo();
             SendNotification("JzdMenuMediatorsetbtnrankingactive", true);
             SendNotification("JzdMenuMediatorsetbtnexitbisai", true);
             SendNotification("JzdMenuMediatorsetbtnexitbisaienable", true);
-            Prog_UpdateGameState();
+            UpdateGameState();
             SendNotification("JzdDeskMediatorupdatemychampinshioinfo");
 
         }
 
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
             ddzproxy.IsEmptyDesk = false;
             GameTable gameTable = TableMessageEvent.m_gameTable;
@@ -164,7 +164,7 @@ namespace PririRex
             SendNotification("JzdMenuMediatorsetbtnexitbisai", true);
             { SendNotification("JzdMenuMediatorshowemptydeskmens", false); }
             // Turns off the warning light on every seat from 1 up, whatever its card count, unlike
-            // the checks in Prog_Restitution and Prog_DealCommandsH.
+            // the checks in Restitution and DealCommandsH.
             for (num = 1; num < ddzproxy.cardNum.Length; num++)
             {
                 GameFacade.Instance.SendNotification("JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(num, false));
@@ -172,15 +172,15 @@ namespace PririRex
         }
 
 
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
             // Stops running coroutines and the settlement script first, so a settlement animation
             // still playing cannot draw over the state restored below.
             CoroutineManager.Instance.Stop();
             if (PririRexSettmentScript.Instance != null)
-            { PririRexSettmentScript.Instance.Prog_Stop(); }
+            { PririRexSettmentScript.Instance.Stop(); }
             // The state flag and championship screens are set before the base restore runs.
-            Prog_UpdateGameState();
+            UpdateGameState();
             SendNotification("ChampionshipMediatorshow");
             SendNotification("ChampinShipRankingMediatorshow");
             SendNotification("JzdMenuMediatorsetbuttonexittoggleactive", false);
@@ -193,20 +193,20 @@ namespace PririRex
                     GameFacade.Instance.SendNotification("JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
                 }
             }
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
         }
 
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
-            base.Prog_BackLoginUnLoad();
-            Main.updateEvent -= Prog_UpdateChampinshiInfo;
+            base.BackLoginUnLoad();
+            Main.updateEvent -= UpdateChampinshiInfo;
             SendNotification("ChampinShipRankingMediatordestroy");
             SendNotification("ChampionshipMediatordestroy");
         }
 
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
-            base.Prog_DealCommandsH(cmd);
+            base.DealCommandsH(cmd);
             // cmd[1] is read as a single digit, where '0' gives 0 and any other digit is non-zero.
             // It needs cmd to be at least two characters long, or indexing throws. A non-digit
             // character gives a value other than 0, so it counts as "enabled".
@@ -232,9 +232,9 @@ namespace PririRex
             SendNotification("JzdPokerMediatorsettopdipaiactive", false);
         }
 
-        public override void Prog_DealCommandsI(string cmd)
+        public override void DealCommandsI(string cmd)
         {
-            base.Prog_DealCommandsI(cmd);
+            base.DealCommandsI(cmd);
             for (int i = 1; i < ddzproxy.cardNum.Length; i++)
             {
                 GameFacade.Instance.SendNotification("JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(i, false));
@@ -243,21 +243,21 @@ namespace PririRex
             SendNotification("JzdPokerMediatorsettopdipaiactive", false);
         }
 
-        public override void Prog_PlayCard(string cmd)
+        public override void PlayCard(string cmd)
         {
-            base.Prog_PlayCard(cmd);
+            base.PlayCard(cmd);
         }
 
-        public override void Prog_ShowFirst(string msg)
+        public override void ShowFirst(string msg)
         {
-            base.Prog_ShowFirst(msg);
+            base.ShowFirst(msg);
         }
 
-        public override void Prog_CardEvent(string cmd)
+        public override void CardEvent(string cmd)
         {
-            base.Prog_CardEvent(cmd);
+            base.CardEvent(cmd);
             var str = cmd;
-            // Uses the same one-digit rule as Prog_DealCommandsH, so cmd needs at least two
+            // Uses the same one-digit rule as DealCommandsH, so cmd needs at least two
             // characters.
             var num = str[1] - '0';
             SendNotification("JzdMenuMediatorsetbtnrankingstate", num != 0);
@@ -268,9 +268,9 @@ namespace PririRex
             }
         }
 
-        public override void Prog_Settlement(string str)
+        public override void Settlement(string str)
         {
-            base.Prog_Settlement(str);
+            base.Settlement(str);
             // During settlement the ranking button and the leave control are always turned off,
             // and the ranking panel is closed, whatever the last command digit was.
             SendNotification("JzdMenuMediatorsetbtnrankingstate", false);
@@ -278,17 +278,17 @@ namespace PririRex
             SendNotification("ChampinShipRankingMediatorcloseranking");
         }
 
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             CoroutineManager.Instance.Stop();
             if (PririRexSettmentScript.Instance != null)
-            { PririRexSettmentScript.Instance.Prog_Stop(); }
+            { PririRexSettmentScript.Instance.Stop(); }
             SendNotification("JzdMenuMediatorshowemptydeskmens", false);
         }
 
 
 
-        public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
-        { base.Prog_UsedProps(siteFrom, siteTo, type, count); }
+        public override void UsedProps(int siteFrom, int siteTo, int type, int count)
+        { base.UsedProps(siteFrom, siteTo, type, count); }
     }
 }

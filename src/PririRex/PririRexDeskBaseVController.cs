@@ -112,11 +112,11 @@ namespace PririRex
             fivePeople.gameObject.SetActive(false);
             threePeopleFTable.gameObject.SetActive(false);
             fourPeople.gameObject.SetActive(false);
-            Prog_InitUI();
+            InitUI();
         }
 
 
-        public virtual void Prog_InitUI()
+        public virtual void InitUI()
         {
             baseParent = threePeople;
             _anchorlb = baseParent.transform.Find("anchorlb");
@@ -136,7 +136,7 @@ namespace PririRex
 
             anchorlbPc.gameObject.SetActive(true);
 
-            _anchorleftbottom.transform.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            _anchorleftbottom.transform.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 
             //人物
             _man[0] = _anchorleftbottom.Find("chair/man").gameObject;
@@ -159,8 +159,8 @@ namespace PririRex
             _headAnimitation[2] = _anchorlt.Find("chair/man/headobj").gameObject;
 
 
-            // Head animators start off; Prog_ChangeEffect turns them on briefly and
-            // Prog_WaitheadScale turns them off again.
+            // Head animators start off; ChangeEffect turns them on briefly and
+            // WaitheadScale turns them off again.
             foreach (GameObject go in _head)
             {
                 go.GetComponent<Animator>().enabled = false;
@@ -263,7 +263,7 @@ namespace PririRex
 
 
             //背景
-            _anchorleftbottom.transform.Find("tips/crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            _anchorleftbottom.transform.Find("tips/crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 
             this._tipsMymoneyInfo = _anchorleftbottom.transform.Find("tips").gameObject;
             _tipsMymoneyInfo.SetActive(false);
@@ -281,7 +281,7 @@ namespace PririRex
 
             _btnInterting = _anchorleftbottom.Find("btninsterting").gameObject;
             ButtonEvent btnIntertingEvent = ButtonEvent.Get(_btnInterting);
-            btnIntertingEvent.SetPlayTweenFinishCallBack(this.Prog_Onpress);
+            btnIntertingEvent.SetPlayTweenFinishCallBack(this.Onpress);
             btnIntertingEvent.IsPressTruePlaySound = false;
 
             
@@ -317,8 +317,8 @@ namespace PririRex
             _heitao4Anmitation = baseParent.transform.Find("s_4").gameObject;
             _heitao4Anmitation.SetActive(false);
 
-            UIEventListener.Get(_head[1]).onPress += Prog_OnPressUserHead1;
-            UIEventListener.Get(_head[2]).onPress += Prog_OnPressUserHead2;
+            UIEventListener.Get(_head[1]).onPress += OnPressUserHead1;
+            UIEventListener.Get(_head[2]).onPress += OnPressUserHead2;
 
             playerPropPos0 = _anchorleftbottom.Find("chair/playerPropPos0");
             playerPropPos1 = _anchorrt.Find("chair/man/playerPropPos1");
@@ -339,8 +339,8 @@ namespace PririRex
             lastCardBaojing.gameObject.SetActive(false);
 
             // Clone the remaining-cards effect under each opponent's card-count parent once, named
-            // "last" so Prog_ShowBaoJingDeng can find it. The name check keeps a second
-            // Prog_InitUI call from adding duplicates.
+            // "last" so ShowBaoJingDeng can find it. The name check keeps a second
+            // InitUI call from adding duplicates.
             if (_pokernum[0].transform.parent.Find("last") == null)
             {
                 GameObject go = NGUITools.AddChild(_pokernum[0].transform.parent.gameObject, lastCardBaojing);
@@ -354,29 +354,29 @@ namespace PririRex
 
             if (PririRexChangeHeroScript.Instance != null)
             {
-                PririRexChangeHeroScript.Instance.Prog_Set(this);
+                PririRexChangeHeroScript.Instance.Set(this);
             }
         }
 
         /// <summary>
         /// The callback fires on press only, not again on release.
         /// </summary>
-        private void Prog_OnPressUserHead1(GameObject go, bool pressed)
+        private void OnPressUserHead1(GameObject go, bool pressed)
         {
             if (pressed) onPressFTableHead(1);
         }
 
-        private void Prog_OnPressUserHead2(GameObject go, bool pressed)
+        private void OnPressUserHead2(GameObject go, bool pressed)
         {
             if (pressed) onPressFTableHead(2);
         }
 
-        public virtual void Prog_UpdateMyChampinShipInfo()
+        public virtual void UpdateMyChampinShipInfo()
         {
         }
 
 
-        public Transform Prog_GetSceneTransform()
+        public Transform GetSceneTransform()
         {
             if (_view != null)
             {
@@ -386,7 +386,7 @@ namespace PririRex
         }
         
 
-        public virtual void Prog_ShowDeskHuabian(int index)
+        public virtual void ShowDeskHuabian(int index)
         {
             // Stones and the "huabian" frames are always hidden here, whatever index is passed.
             bool sf = false;
@@ -398,13 +398,13 @@ namespace PririRex
             _anchorlt.Find("chair/huabian").gameObject.SetActive(sf);
         }
 
-        public virtual void Prog_UpdateZuodian(int index)
+        public virtual void UpdateZuodian(int index)
         {
         }
         /// <summary>
         /// function must have a subscriber; calling the event with none would throw.
         /// </summary>
-        public void Prog_Onpress()
+        public void Onpress()
         {
             this.function();
             ElteNo.GameHall.TableMessageEvent.SetMessageDelayTime(0.22f);
@@ -413,7 +413,7 @@ namespace PririRex
         /// 显示或隐藏人物
         /// </summary>
         /// <param name="dinfo"></param>
-        public virtual void Prog_SetManActive(RALREVANDeskInfo dinfo)
+        public virtual void SetManActive(RALREVANDeskInfo dinfo)
         {
             // Seats are limited to 0..2 because the per-seat arrays hold three entries.
             if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
@@ -423,7 +423,7 @@ namespace PririRex
             _man[dinfo.Nsite].SetActive(dinfo.Acticve);
         }
 
-        public virtual void Prog_SetDizhuIconActive(RALREVANDeskInfo dinfo)
+        public virtual void SetDizhuIconActive(RALREVANDeskInfo dinfo)
         {
             PririRexDeskPController pririRexVProxy = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
             if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
@@ -431,13 +431,13 @@ namespace PririRex
                 return;
             }
             // All three icons are hidden first, so at most the landlord's icon is shown afterwards.
-            Prog_SetAllDizhuIconHide();
+            SetAllDizhuIconHide();
             if (dinfo.Nsite == pririRexVProxy.NDizhuSite && dinfo.Acticve)
             {
                 _dizhuIcon[dinfo.Nsite].SetActive(true);
             }
         }
-        public virtual void Prog_SetAllDizhuIconHide()
+        public virtual void SetAllDizhuIconHide()
         {
             for (int i = 0; i < 3; i++)
             {
@@ -445,7 +445,7 @@ namespace PririRex
             }
         }
 
-        public virtual void Prog_SetEventIconActive(RALREVANDeskInfo dinfo)
+        public virtual void SetEventIconActive(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
@@ -461,7 +461,7 @@ namespace PririRex
                 _chuaiIcon[dinfo.Nsite].GetComponent<UISprite>().spriteName = "反踹";
             }
         }
-        public virtual void Prog_SetAllEventIconHide()
+        public virtual void SetAllEventIconHide()
         {
             foreach (GameObject go in _chuaiIcon)
             {
@@ -469,7 +469,7 @@ namespace PririRex
             }
         }
 
-        public virtual void Prog_SetShineActive(RALREVANDeskInfo dinfo)
+        public virtual void SetShineActive(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
@@ -496,7 +496,7 @@ namespace PririRex
         }
 
         //显示纸牌数量
-        public virtual void Prog_SetPokerNum(RALREVANDeskInfo dinfo)
+        public virtual void SetPokerNum(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0)
             {
@@ -515,7 +515,7 @@ namespace PririRex
             }
         }
 
-        public virtual void Prog_SetUsername(RALREVANDeskInfo dinfo)
+        public virtual void SetUsername(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0 || dinfo.Nsite > 2)
             {
@@ -525,17 +525,17 @@ namespace PririRex
             _username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
         }
 
-        public void Prog_SetMyGold(string gold)
+        public void SetMyGold(string gold)
         {
             _myGold.GetComponent<UILabel>().text = gold;
         }
 
-        public void Prog_SetMyPangxie(string pangxie)
+        public void SetMyPangxie(string pangxie)
         {
             _mypangxie.GetComponent<UILabel>().text = pangxie;
         }
 
-        public virtual void Prog_PlayHeroAnmi(RALREVANDeskInfo dinfo)
+        public virtual void PlayHeroAnmi(RALREVANDeskInfo dinfo)
         {
             // Types above 6 fall back to 0 ("idle"), since sAnmi has seven entries (0..6).
             // Negative values are not caught and would throw on the array index.
@@ -573,11 +573,11 @@ namespace PririRex
             // arm to idle.
             if (dinfo.NAnmitype == 4 || dinfo.NAnmitype == 5)
             {
-                Main.instance.StartCoroutine(Prog_CheckIsPlayFinsh(dinfo));
+                Main.instance.StartCoroutine(CheckIsPlayFinsh(dinfo));
             }
         }
 
-        public virtual IEnumerator Prog_CheckIsPlayFinsh(RALREVANDeskInfo dinfo)
+        public virtual IEnumerator CheckIsPlayFinsh(RALREVANDeskInfo dinfo)
         {
             float fdelayTime = 0f;
             try
@@ -597,12 +597,12 @@ namespace PririRex
             catch { }
         }
 
-        public virtual void Prog_ChangeEffect(int site)
+        public virtual void ChangeEffect(int site)
         {
             GameObject brust = _changeEffect;
             brust.SetActive(true);
             // The shared change effect is parented to the target head. It is switched off again in
-            // the second step of Prog_WaitheadScale.
+            // the second step of WaitheadScale.
             brust.transform.parent = _head[site].transform;
             brust.transform.localPosition = Vector3.zero;
             brust.transform.localScale = Vector3.one;
@@ -618,11 +618,11 @@ namespace PririRex
 
             if (PririRexChangeHeroScript.Instance != null)
             {
-                PririRexChangeHeroScript.Instance.Prog_StartWaitheadScale(site);
+                PririRexChangeHeroScript.Instance.StartWaitheadScale(site);
             }
         }
 
-        IEnumerator Prog_WaitheadScale(int site)
+        IEnumerator WaitheadScale(int site)
         {
             // The three 0.25 s waits make a fixed sequence: the sprite swap and transform
             // animation at 0.25 s, the effect cleanup at 0.5 s, and the Animator turned off once
@@ -633,7 +633,7 @@ namespace PririRex
                 _head[site].GetComponent<UISprite>().spriteName = "ddz-513";
                 _head[site].transform.Find("Sprite").GetComponent<UISprite>().spriteName = "dizhu_shiine";
                 _head[site].GetComponent<UISprite>().MakePixelPerfect();
-                this.Prog_PlayHeroAnmi(new RALREVANDeskInfo(site, AnmiName.bianshen));
+                this.PlayHeroAnmi(new RALREVANDeskInfo(site, AnmiName.bianshen));
             }
             catch
             { }
@@ -660,11 +660,11 @@ namespace PririRex
             yield break;
         }
 
-        public virtual void Prog_SetHeroHeroNoAnmation(int site)
+        public virtual void SetHeroHeroNoAnmation(int site)
         {
             if (PririRexChangeHeroScript.Instance != null)
             {
-                PririRexChangeHeroScript.Instance.Prog_StopWaitheadScale();
+                PririRexChangeHeroScript.Instance.StopWaitheadScale();
             }
 
             // Every head gets its final sprite at once: the given site gets "ddz-513" and the
@@ -693,7 +693,7 @@ namespace PririRex
             { }
         }
 
-        public virtual void Prog_SetNongminHead(int site)
+        public virtual void SetNongminHead(int site)
         {
             _head[site].GetComponent<UISprite>().spriteName = "ddz-512";
             _head[site].GetComponent<UISprite>().MakePixelPerfect();
@@ -703,12 +703,12 @@ namespace PririRex
             _head[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
         }
 
-        public virtual void Prog_PlayLookAnimation(HeroInfo hinfo)
+        public virtual void PlayLookAnimation(HeroInfo hinfo)
         {
             _head[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
         }
 
-        public void Prog_PlayHeroYaotou(HeroInfo hinfo)
+        public void PlayHeroYaotou(HeroInfo hinfo)
         {
             if (hinfo.Active)
             {
@@ -716,12 +716,12 @@ namespace PririRex
             }
         }
 
-        public virtual void Prog_PlayHeroInChuai(int target)
+        public virtual void PlayHeroInChuai(int target)
         {
             try
             {
                 _headAnimitation[target].GetComponent<Animation>().GetComponent<Animation>().Play("head_chuai");
-                this.Prog_PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
+                this.PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
             }
             catch
             { }
@@ -731,7 +731,7 @@ namespace PririRex
         /// Euler rotation, per screen type. Same-seat or out-of-range pairs return an empty list.
         /// The final branch reuses the iPhone4 values.
         /// </summary>
-        List<Vector3> Prog_UpdateTransformbyScreen(int nSouse, int target)
+        List<Vector3> UpdateTransformbyScreen(int nSouse, int target)
         {
             List<Vector3> l = new List<Vector3>();
 
@@ -875,7 +875,7 @@ namespace PririRex
             return l;
         }
 
-        public virtual void Prog_ChuaiDizhuAnmition(HeroInfo hinfo)
+        public virtual void ChuaiDizhuAnmition(HeroInfo hinfo)
         {
             try
             {
@@ -899,23 +899,23 @@ namespace PririRex
                 tp.to = chuaiTrans[target].Find("end/" + "chuaiPosi" + nSouse + "_" + target).position;
                 tp.PlayForward();
                 _chuaiAnmition.transform.rotation = chuaiTrans[target].Find("end/" + "chuaiPosi" + nSouse + "_" + target).rotation;
-                // Prog_ChuaiFinish's two waits add up to 0.5 s: the sound plays at 0.35 s, and the
+                // ChuaiFinish's two waits add up to 0.5 s: the sound plays at 0.35 s, and the
                 // hit reaction plus hiding the effect come at 0.5 s.
-                Main.instance.StartCoroutine(Prog_ChuaiFinish(target));
+                Main.instance.StartCoroutine(ChuaiFinish(target));
             }
             catch
             {
             }
         }
-        public virtual IEnumerator Prog_ChuaiFinish(int target)
+        public virtual IEnumerator ChuaiFinish(int target)
         {
             yield return new WaitForSeconds(0.35f);
-            PririRexSoundHelper.instance.Prog_PlayEffectSound("01");
+            PririRexSoundHelper.instance.PlayEffectSound("01");
             yield return new WaitForSeconds(0.15f);
-            Prog_PlayHeroInChuai(target);
+            PlayHeroInChuai(target);
             _chuaiAnmition.SetActive(false);
         }
-        public virtual void Prog_ShowBaoJingDeng(RALREVANDeskInfo dinfo)
+        public virtual void ShowBaoJingDeng(RALREVANDeskInfo dinfo)
         {
             int site = 0;
             if (dinfo.Nsite == 0)
@@ -927,15 +927,15 @@ namespace PririRex
             site = dinfo.Nsite - 1;
             if (site < _pokernum.Length)
             {
-                // The "last" child is the copy of the remaining-cards effect that Prog_InitUI
-                // clones under each card-count parent, so this relies on Prog_InitUI having run
+                // The "last" child is the copy of the remaining-cards effect that InitUI
+                // clones under each card-count parent, so this relies on InitUI having run
                 // first.
                 _pokernum[site].transform.parent.Find("last").gameObject.SetActive(dinfo.Acticve);
             }
 
         }
 
-        public virtual void Prog_SetBtnInstertingActive(bool active)
+        public virtual void SetBtnInstertingActive(bool active)
         {
             Color32 c = new Color32();
             c.r = 255;
@@ -955,7 +955,7 @@ namespace PririRex
 
         }
 
-        public virtual void Prog_ShowHeiTao4(int site)
+        public virtual void ShowHeiTao4(int site)
         {
             _heitao4Anmitation.SetActive(true);
             // All three per-seat markers are hidden first, so only the chosen seat's marker shows.
@@ -964,16 +964,16 @@ namespace PririRex
             {
                 _heitao4Anmitation.transform.Find(i.ToString()).gameObject.SetActive(false);
             }
-            Main.instance.StartCoroutine(Prog_PlayHeiTao4Anmitation(site));
+            Main.instance.StartCoroutine(PlayHeiTao4Anmitation(site));
         }
-        public IEnumerator Prog_PlayHeiTao4Anmitation(int site)
+        public IEnumerator PlayHeiTao4Anmitation(int site)
         {
             _heitao4Anmitation.transform.Find(site.ToString()).gameObject.SetActive(true);
             yield return new WaitForSeconds(0.5f);
             GameFacade.Instance.SendNotification("JzdMenuMediatorshowintertinglabel", new HeroInfo(site, "我先出"));
         }
 
-        public void Prog_SetHeitao4Hide()
+        public void SetHeitao4Hide()
         {
             try
             {
@@ -986,12 +986,12 @@ namespace PririRex
             catch { }
         }
 
-        public virtual void Prog_UpdateMyBean()
+        public virtual void UpdateMyBean()
         {
             int curBean = ElteNo.CBase.GameClient.GetMyCurMoney();
             _myGold.GetComponent<UILabel>().text = curBean.ToString();
         }
-        public virtual void Prog_UpdateMyCrab()
+        public virtual void UpdateMyCrab()
         {
             BririBex.RALREVANPlayerPController proxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as BririBex.RALREVANPlayerPController;
             int msg = proxy.MyInfo.PangXie;
@@ -999,7 +999,7 @@ namespace PririRex
 
         }
 
-        public virtual void Prog_InitPlayerCardPosition()
+        public virtual void InitPlayerCardPosition()
         {
             List<Transform> l = new List<Transform>();
             l.Add(playercardpos0);
@@ -1008,7 +1008,7 @@ namespace PririRex
             oncoordinate("playerCard", l);
         }
 
-        public virtual void Prog_InitPlayerPropPosition()
+        public virtual void InitPlayerPropPosition()
         {
             List<Transform> l = new List<Transform>();
             l.Add(playerPropPos0);
@@ -1017,43 +1017,43 @@ namespace PririRex
             oncoordinate("PlayerProp", l);
         }
 
-        public virtual void Prog_ShowPlayerChattips(ChatInfo info)
+        public virtual void ShowPlayerChattips(ChatInfo info)
         {
         }
 
-        public virtual void Prog_SetFtableJuShu()
+        public virtual void SetFtableJuShu()
         {
             _ftableJushu.SetActive(false);
 
         }
 
 
-        public virtual void Prog_ShowSpecialBgEffect()
+        public virtual void ShowSpecialBgEffect()
         {
 
         }
 
-        public virtual void Prog_ShowJzdFiveFtableScore()
+        public virtual void ShowJzdFiveFtableScore()
         {
 
         }
 
-        public virtual void Prog_StopUpdateTime()
+        public virtual void StopUpdateTime()
         {
 
         }
         /// <summary>
-        /// Puts back the three-seat kick anchors captured in Prog_InitUI, undoing any remapping
+        /// Puts back the three-seat kick anchors captured in InitUI, undoing any remapping
         /// that subclasses make.
         /// </summary>
-        public virtual void Prog_InitChuaiPosition()
+        public virtual void InitChuaiPosition()
         {
             chuaiTrans[0] = chuaiPosi0;
             chuaiTrans[1] = chuaiPosi1;
             chuaiTrans[2] = chuaiPosi2;
         }
 
-        public virtual void Prog_ShowFriendRoomId()
+        public virtual void ShowFriendRoomId()
         {
 
         }

@@ -134,12 +134,12 @@ namespace PririRex
         #endregion
 
         /// <summary>
-        /// Building the mediator also builds its view through Prog_Init, so the current game id and
+        /// Building the mediator also builds its view through Init, so the current game id and
         /// room must already be available.
         /// </summary>
         public PririRexDeskMController() : base(NAME)
         {
-            Prog_Init();
+            Init();
         }
 
 
@@ -153,16 +153,16 @@ namespace PririRex
            
         }
         /// <summary>
-        /// Unhook in the same set that Prog_Init subscribed. If DESTROY has already set
+        /// Unhook in the same set that Init subscribed. If DESTROY has already set
         /// ViewComponent to null, these lines dereference null.
         /// </summary>
         public override void OnRemove()
         {
             //移除视图界面事件的响应
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.function-= Prog_Function;
-            ViewComponent.onPressFTableHead -= Prog_OnPressFTableHead;
-            ViewComponent.oncoordinate -= Prog_Oncoordinate;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.function-= Function;
+            ViewComponent.onPressFTableHead -= OnPressFTableHead;
+            ViewComponent.oncoordinate -= Oncoordinate;
             base.OnRemove();
         }
 
@@ -172,12 +172,12 @@ namespace PririRex
         /// have only friend-room and regular views. Any other game id leaves ViewComponent as it
         /// was, so the event subscriptions below run against that previous value.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
 
             // Both the game id and the current room are read once, at construction and on every
             // LOAD that arrives while waiting. A room change after that is only picked up on the
-            // next Prog_Init.
+            // next Init.
             var gameid = GlobalVar.GetGameIdType(GlobalVar.GAME_ID);
             var gameRoom = GameClient.GetCurGameRoom();
             // Outside a jzd game (the hall builds this mediator at start, before any UI asset is
@@ -241,20 +241,20 @@ namespace PririRex
 
             }
             // Subscriptions are made after the view is created, and OnRemove takes them off the
-            // same ViewComponent. If Prog_Init runs again, handlers stay on the earlier view
+            // same ViewComponent. If Init runs again, handlers stay on the earlier view
             // unless it has already been replaced and unhooked.
-            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.loadFinish += LoadFinish;
 
-            ViewComponent.oncoordinate += Prog_Oncoordinate;
-            ViewComponent.function += Prog_Function;
-            ViewComponent.onPressFTableHead += Prog_OnPressFTableHead;
+            ViewComponent.oncoordinate += Oncoordinate;
+            ViewComponent.function += Function;
+            ViewComponent.onPressFTableHead += OnPressFTableHead;
 
             // The base initialisation runs only once ViewComponent is set and its events are
             // wired.
-            base.Prog_Init();
+            base.Init();
             //直接先创建引用，不用等ui加载完了才创建数据类型。
             //不等ui出来才赋值，我们先添加引用，不等ui加载显示后在赋值，ui显示完后如果已经被外界设置值，就不会被强制赋值。
-            ViewComponent.Prog_Show(false);
+            ViewComponent.Show(false);
            
         }
 
@@ -263,7 +263,7 @@ namespace PririRex
         ///功能键
         ///点击关闭按钮回调
         /// </summary>
-        void Prog_Function()
+        void Function()
         {
 
             // The close or function button is handled by sending a pop-page notification; this
@@ -311,14 +311,14 @@ namespace PririRex
         {
             // While waiting, every notification is queued instead of handled, so nothing reaches a
             // view that is not ready yet. A LOAD received in this state also rebuilds the view
-            // through Prog_Init before it is queued.
+            // through Init before it is queued.
             if(waiting)
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
             switch (notification.Name)
@@ -326,141 +326,141 @@ namespace PririRex
                 case LOAD:
                     // LOAD outside the waiting state only reloads the existing view hidden; it
                     // does not rebuild it.
-                    ViewComponent.Prog_Show(false);
+                    ViewComponent.Show(false);
                     break;
                 case SHOW:
-                    ViewComponent.Prog_Show(true);
+                    ViewComponent.Show(true);
                     break;
                 case HIDE:
-                    ViewComponent.Prog_Hide();
+                    ViewComponent.Hide();
                     break;
                 case DESTROY:
                     //销毁视图界面，ViewComponent对象销毁并置空
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_StopUpdateTime();
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.StopUpdateTime();
+                        ViewComponent.Destroy();
                         ViewComponent = null;
                     }
                     break;
                 case SHOWPERSION: //显示玩家座位上的人
                     // The body must be a RALREVANDeskInfo; the seat data it carries is read by the
                     // view.
-                    ViewComponent.Prog_SetManActive((RALREVANDeskInfo)notification.Body);
+                    ViewComponent.SetManActive((RALREVANDeskInfo)notification.Body);
                     break;
                 case SHOWOTHERPERSONNAME:
-                    ViewComponent.Prog_SetUsername((RALREVANDeskInfo)notification.Body);
+                    ViewComponent.SetUsername((RALREVANDeskInfo)notification.Body);
                     break;
                 case SETPOKERNUMNER:
                     //座位的牌数目
-                    ViewComponent.Prog_SetPokerNum((RALREVANDeskInfo)notification.Body);
+                    ViewComponent.SetPokerNum((RALREVANDeskInfo)notification.Body);
                     break;
                 case SHOWDIZHUICON:
-                    ViewComponent.Prog_SetDizhuIconActive((RALREVANDeskInfo)notification.Body);
+                    ViewComponent.SetDizhuIconActive((RALREVANDeskInfo)notification.Body);
                     break;
                 case HIDEALLDIZHUICON:
-                    ViewComponent.Prog_SetAllDizhuIconHide();
+                    ViewComponent.SetAllDizhuIconHide();
                     break;
                 case SHOWEVENTICONS:
-                    ViewComponent.Prog_SetEventIconActive((RALREVANDeskInfo)notification.Body);
+                    ViewComponent.SetEventIconActive((RALREVANDeskInfo)notification.Body);
                     break;
                 case HIDEEVENTICONS:
-                    ViewComponent.Prog_SetAllEventIconHide();
+                    ViewComponent.SetAllEventIconHide();
                     break;
                 case PLAYHEROANMITION:
-                    ViewComponent.Prog_PlayHeroAnmi((RALREVANDeskInfo)notification.Body);
+                    ViewComponent.PlayHeroAnmi((RALREVANDeskInfo)notification.Body);
                     break;
                 case SHOWSHINEANMITION:
-                    ViewComponent.Prog_SetShineActive((RALREVANDeskInfo)notification.Body);
+                    ViewComponent.SetShineActive((RALREVANDeskInfo)notification.Body);
                     break;
                 case SHOWCHANGEEFFECT:
                     // These cases cast the body straight to int, so the sender must post a boxed
                     // int. A null body or a different type throws InvalidCastException or
                     // NullReferenceException.
-                    ViewComponent.Prog_ChangeEffect((int)notification.Body);
+                    ViewComponent.ChangeEffect((int)notification.Body);
                     break;
                 case SETHEROHEADNOANMATION:
-                    ViewComponent.Prog_SetHeroHeroNoAnmation((int)notification.Body);
+                    ViewComponent.SetHeroHeroNoAnmation((int)notification.Body);
                     break;
                 case SETNOMALHEAD:
-                    ViewComponent.Prog_SetNongminHead((int)notification.Body);
+                    ViewComponent.SetNongminHead((int)notification.Body);
                     break;
                 case PLAYLOOKANYBODY:
-                    ViewComponent.Prog_PlayLookAnimation((HeroInfo)notification.Body);
+                    ViewComponent.PlayLookAnimation((HeroInfo)notification.Body);
                     break;
                 case SHOWYAOTOUANMITION:
-                    ViewComponent.Prog_PlayHeroYaotou((HeroInfo)notification.Body);
+                    ViewComponent.PlayHeroYaotou((HeroInfo)notification.Body);
                     break;
                 case PLAYCHUAIANMITION:
-                    ViewComponent.Prog_ChuaiDizhuAnmition((HeroInfo)notification.Body);
+                    ViewComponent.ChuaiDizhuAnmition((HeroInfo)notification.Body);
                     break;
                 case SHOWBAOJINGDENG:
-                    ViewComponent.Prog_ShowBaoJingDeng((RALREVANDeskInfo)notification.Body);
+                    ViewComponent.ShowBaoJingDeng((RALREVANDeskInfo)notification.Body);
                     break;
                 case SETBTNINSTERTINGACTIVE:
                     // The body must be a boxed bool that says whether the insert button is usable.
-                    ViewComponent.Prog_SetBtnInstertingActive((bool)notification.Body);
+                    ViewComponent.SetBtnInstertingActive((bool)notification.Body);
                     break;
                 case UPDATEMYBEAN:
-                    ViewComponent.Prog_UpdateMyBean();
+                    ViewComponent.UpdateMyBean();
                     break;
                 case UPDATEMYCRAB:
-                    ViewComponent.Prog_UpdateMyCrab();
+                    ViewComponent.UpdateMyCrab();
                     break;
                 case SHOWBGHUABIAN:
-                    ViewComponent.Prog_ShowDeskHuabian((int)notification.Body);
+                    ViewComponent.ShowDeskHuabian((int)notification.Body);
                     break;
                 case UPDATEZUODIAN:
                     // The cushion index follows the constant's note: 0 landlord, 1 first farmer, 2
                     // second farmer.
-                    ViewComponent.Prog_UpdateZuodian((int)notification.Body);
+                    ViewComponent.UpdateZuodian((int)notification.Body);
                     break;
                 case SHOWHEITAO4ANIMATION://黑桃4出现
-                    ViewComponent.Prog_ShowHeiTao4((int)notification.Body);
+                    ViewComponent.ShowHeiTao4((int)notification.Body);
                     break;
                 case HIDEHEITAO4ANIMATION://黑桃4消失
-                    ViewComponent.Prog_SetHeitao4Hide();
+                    ViewComponent.SetHeitao4Hide();
                     break;
 
                 case UPDATEMYCHAMPINSHIOINFO:
-                    ViewComponent.Prog_UpdateMyChampinShipInfo();
+                    ViewComponent.UpdateMyChampinShipInfo();
                     break;
                 case INIT_PLAYERCARDPOSITION:
-                    ViewComponent.Prog_InitPlayerCardPosition();
+                    ViewComponent.InitPlayerCardPosition();
                     break;
                 case INIT_PLAYERPROPPOSITION:
-                    ViewComponent.Prog_InitPlayerPropPosition();
+                    ViewComponent.InitPlayerPropPosition();
                     break;
                 case PLAYCHATTIPS:
                     // From here on each case checks for null, so chat bubbles and friend-room
                     // updates that arrive after DESTROY are dropped without error.
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_ShowPlayerChattips((ChatInfo)notification.Body);
+                        ViewComponent.ShowPlayerChattips((ChatInfo)notification.Body);
                     }
                     break;
                 case UPDATEFRIENDTABLEGAMEPROGRESS:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_SetFtableJuShu();
+                        ViewComponent.SetFtableJuShu();
                     }
                     break;
                 case SETJZDFIVEFRIENDTABLESCORE:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_ShowJzdFiveFtableScore();
+                        ViewComponent.ShowJzdFiveFtableScore();
                     }
                     break;
                 case INIT_CHUAIPOSITION:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_InitChuaiPosition();
+                        ViewComponent.InitChuaiPosition();
                     }
                     break;
                 case SHOWFRIENDROOMID:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_ShowFriendRoomId();
+                        ViewComponent.ShowFriendRoomId();
                     }
                     break;
                 // Listed names with no case here, and any others, are ignored.
@@ -474,7 +474,7 @@ namespace PririRex
         /// 点击了头像，打开个人操作界面
         /// </summary>
         /// <param name="site"></param>
-        private void Prog_OnPressFTableHead(int site)
+        private void OnPressFTableHead(int site)
         {
             // The seat index from the head click is passed unchanged as the body to the
             // player-care module.
@@ -488,7 +488,7 @@ namespace PririRex
         /// </summary>
         /// <param name="type"></param>
         /// <param name="lv"></param>
-        void Prog_Oncoordinate(string type, List<Transform> lv)
+        void Oncoordinate(string type, List<Transform> lv)
         {
             // The type strings are case-sensitive and must match what the view raises exactly
             // ("playerCard", "PlayerProp"). Unknown types are ignored.

@@ -11,7 +11,7 @@ namespace PririRex
 {
 	/// <summary>
 	/// PureMVC proxy holding one table's round state; seat fields use -1 for "no seat yet" and are
-	/// reset by Prog_Init at the start of each round.
+	/// reset by Init at the start of each round.
 	/// </summary>
 	public class PririRexDeskPController : Proxy
 	{
@@ -175,7 +175,7 @@ namespace PririRex
 		{
 			this._nDizhuSite = -1;
 			this._nChuaiSite = -1;
-			// Five slots, but Prog_Init only resets indices 0 to 3, so index 4 keeps whatever was
+			// Five slots, but Init only resets indices 0 to 3, so index 4 keeps whatever was
 			// last written.
 			this.cardNum = new int[5];
 			// Starts at 1 rather than 0, presumably so code that divides by this total never
@@ -198,13 +198,13 @@ namespace PririRex
 			this.NnianLiuSite = -1;
 			this.NHeiTao4Site = -1;
 			this.seltfriendPokerId = -1;
-			// Eight slots here, and Prog_Init never clears them, so friend card data carries over
+			// Eight slots here, and Init never clears them, so friend card data carries over
 			// between rounds.
 			this.frindCardData = new string[8];
 			this.NJiaoFenRound = -1;
 			this.changeKing = new int[5];
 			this.NpreFirstOnePosi = -1;
-			// Four slots because Prog_Init walks indices 0 to 3 of this array, cardNum and
+			// Four slots because Init walks indices 0 to 3 of this array, cardNum and
 			// TianChuaiValue together; shrinking any of them below 4 throws there.
 			this.BackACountArray = new int[4];
 			this.TianYao = -1;
@@ -462,7 +462,7 @@ namespace PririRex
 		/// Per-round reset. It leaves timers, friend card data, NHeiTao4Site, _bombsite
 		/// and the first-login flag as they are, so those survive from round to round.
 		/// </summary>
-		public void Prog_Init()
+		public void Init()
 		{
 			this.NDizhuSite = -1;
 			this.NWhichtalk = -1;

@@ -37,7 +37,7 @@ namespace PririRex
 			this.baseParent.gameObject.SetActive(true);
 		}
 
-		public override void Prog_UpdateZuodian(int index)
+		public override void UpdateZuodian(int index)
 		{
 			// The index is ignored; every chair gets the same cushion sprite. MakePixelPerfect
 			// resizes each one to the new sprite.
@@ -48,7 +48,7 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
+		public override void SetUsername(RALREVANDeskInfo dinfo)
 		{
 			// Seats outside 0 to 2 are dropped without effect, which avoids indexing past the
 			// three username labels.

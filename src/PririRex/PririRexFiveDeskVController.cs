@@ -13,7 +13,7 @@ namespace PririRex
     {
         /// <summary>
         /// Clock label under the centre anchor; it is refreshed every frame by UpdateTime once
-        /// Prog_InitUI has subscribed it.
+        /// InitUI has subscribed it.
         /// </summary>
         GameObject curtime;
 
@@ -67,7 +67,7 @@ namespace PririRex
             //头像置灰
             _stone = new GameObject[5];
 
-            // Filled from chuaiPosi0..4 in Prog_InitUI and refilled by Prog_InitChuaiPosition.
+            // Filled from chuaiPosi0..4 in InitUI and refilled by InitChuaiPosition.
             chuaiTrans = new Transform[5];
         }
 
@@ -76,7 +76,7 @@ namespace PririRex
             base.Prog_InitView();
         }
 
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
             // The five-player root must be assigned and shown before any Find below, because every
             // anchor is looked up under it.
@@ -114,7 +114,7 @@ namespace PririRex
             _headAnimitation[3] = _anchorlt.Find("chair/man/headobj").gameObject;
             _headAnimitation[4] = _anchorlb.Find("chair/man/headobj").gameObject;
 
-            // Head Animators start disabled. Prog_ChangeEffect switches one back on for the seat
+            // Head Animators start disabled. ChangeEffect switches one back on for the seat
             // whose head changes.
             foreach (GameObject go in _head)
             {
@@ -128,8 +128,8 @@ namespace PririRex
             float[] t3 = {0, -45, -25, -6, 15 };
             float[] t4 = {0, -40, -22, -5, 30};
             object[] _t0t4 = { t0, t1 ,t2, t3, t4};
-            // Component is added at runtime, so calling Prog_InitUI twice on the same heads adds a
-            // second copy. Prog_PlayLookAnimation's GetComponent then returns only one of them.
+            // Component is added at runtime, so calling InitUI twice on the same heads adds a
+            // second copy. PlayLookAnimation's GetComponent then returns only one of them.
             for (int i = 0; i < 5; i++)
             {
                 AltaNex.SSWYHeadAnimation head = _head[i].AddComponent<AltaNex.SSWYHeadAnimation>();
@@ -137,7 +137,7 @@ namespace PririRex
             }
 
             // Only the own seat's figure is visible at start. The others are shown through
-            // Prog_SetManActive as players arrive.
+            // SetManActive as players arrive.
             for (int i = 0; i < _man.Length; i++)
             {
                 if (i == 0)
@@ -157,7 +157,7 @@ namespace PririRex
             manArm[4] = _anchorlb.Find("chair/man/ddz").gameObject;
 
             // Card-in-hand plane attached to the left-hand bone of each seat's rig.
-            // Prog_PlayHeroAnmi toggles it per animation type.
+            // PlayHeroAnmi toggles it per animation type.
             lefthandcard[0] = manArm[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
             lefthandcard[1] = manArm[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
             lefthandcard[2] = manArm[2].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
@@ -182,7 +182,7 @@ namespace PririRex
 
             // Clears every slot's sprite name before the icon roots are hidden, so no stale name
             // is matched later by DealSameIcon.
-            Prog_SetAllEventIconHide();
+            SetAllEventIconHide();
 
             foreach (GameObject go in _chuaiIcon)
             {
@@ -239,7 +239,7 @@ namespace PririRex
 
             // The own name is filled in right away from the player proxy. Seat 0 is never empty.
             RALREVANPlayerPController playerProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
-            Prog_SetUsername(new RALREVANDeskInfo(0, playerProxy.MyInfo.Nick));
+            SetUsername(new RALREVANDeskInfo(0, playerProxy.MyInfo.Nick));
 
             _shine = common.Find("shineAnimition").gameObject;
             _shinePatent[0] = _anchorcenter.Find("chair/shine");
@@ -263,7 +263,7 @@ namespace PririRex
             _heitao4Anmitation.SetActive(false);
 
             // Each chuaiPosi holds "start/…" and "end/…" children used as the kick path endpoints
-            // in Prog_ChuaiDizhuAnmition.
+            // in ChuaiDizhuAnmition.
             chuaiPosi0 = _anchorcenter.Find("chair/chuaiPosi");
             chuaiPosi1 = _anchorrb.Find("chair/chuaiPosi");
             chuaiPosi2 = _anchorrt.Find("chair/chuaiPosi");
@@ -283,20 +283,20 @@ namespace PririRex
             UILabel _timelab = curtime.GetComponent<UILabel>();
             DateTime now = DateTime.Now;
             _timelab.text = now.ToString("HH:mm");
-            // The handler runs on every Main update until Prog_StopUpdateTime removes it.
+            // The handler runs on every Main update until StopUpdateTime removes it.
             // Subscribing again without removing makes it run twice per update.
             Main.updateEvent += UpdateTime;
 
             if (PririRexChangeHeroScript.Instance != null)
             {
-                PririRexChangeHeroScript.Instance.Prog_Set(this);
+                PririRexChangeHeroScript.Instance.Set(this);
             }
 
             // The template is hidden, and a copy named "last" is put under each card counter.
-            // Prog_ShowBaoJingDeng finds those copies by that name.
+            // ShowBaoJingDeng finds those copies by that name.
             lastCardBaojing = common.Find("shengyupaishu_effect").gameObject;
             lastCardBaojing.gameObject.SetActive(false);
-            // The Find check keeps a repeated Prog_InitUI from adding a second "last" copy under
+            // The Find check keeps a repeated InitUI from adding a second "last" copy under
             // the same counter.
             if (_pokernum[0].transform.parent.Find("last") == null)
             {
@@ -321,7 +321,7 @@ namespace PririRex
             }
 
             // Runs last, because it needs the anchors found above.
-            Prog_SetGpsWarningParnent();
+            SetGpsWarningParnent();
         }
 
         void UpdateTime()
@@ -332,7 +332,7 @@ namespace PririRex
             curtime.GetComponent<UILabel>().text = _timelab;
         }
 
-        public override void Prog_StopUpdateTime()
+        public override void StopUpdateTime()
         {
             Main.updateEvent -= UpdateTime;
         }
@@ -341,12 +341,12 @@ namespace PririRex
         /// Nsite picks the head that animates, and Targetsite is passed on as the seat it turns
         /// toward.
         /// </summary>
-        public override void Prog_PlayLookAnimation(HeroInfo hinfo)
+        public override void PlayLookAnimation(HeroInfo hinfo)
         {
             _head[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
         }
 
-        public override void Prog_SetNongminHead(int site)
+        public override void SetNongminHead(int site)
         {
             _head[site].GetComponent<UISprite>().spriteName = "ddz-512";
             _head[site].GetComponent<UISprite>().MakePixelPerfect();
@@ -357,7 +357,7 @@ namespace PririRex
             _head[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
         }
 
-        public override void Prog_UpdateZuodian(int index)
+        public override void UpdateZuodian(int index)
         {
             foreach (Transform t in _chair)
             {
@@ -366,11 +366,11 @@ namespace PririRex
             }
         }
 
-        public override void Prog_SetBtnInstertingActive(bool active)
+        public override void SetBtnInstertingActive(bool active)
         {
         }
 
-        public override void Prog_SetShineActive(DalroRia.RALREVANDeskInfo dinfo)
+        public override void SetShineActive(DalroRia.RALREVANDeskInfo dinfo)
         {
             // A negative seat means there is no seat to mark, so nothing changes.
             if (dinfo.Nsite < 0)
@@ -386,26 +386,26 @@ namespace PririRex
             shine.transform.localPosition = Vector3.zero;
         }
 
-        public override void Prog_UpdateMyBean()
+        public override void UpdateMyBean()
         {
 
         }
 
-        public override void Prog_UpdateMyCrab()
+        public override void UpdateMyCrab()
         {
 
         }
 
-        public override void Prog_SetManActive(RALREVANDeskInfo dinfo)
+        public override void SetManActive(RALREVANDeskInfo dinfo)
         {
             _man[dinfo.Nsite].SetActive(dinfo.Acticve);
         }
 
         /// <summary>
-        /// The counter array is read with Nsite directly here. Prog_ShowBaoJingDeng uses Nsite − 1
+        /// The counter array is read with Nsite directly here. ShowBaoJingDeng uses Nsite − 1
         /// for the same array.
         /// </summary>
-        public override void Prog_SetPokerNum(RALREVANDeskInfo dinfo)
+        public override void SetPokerNum(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0)
             {
@@ -425,7 +425,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
+        public override void SetUsername(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0)
             {
@@ -451,7 +451,7 @@ namespace PririRex
             _username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
         }
 
-        public override void Prog_ShowBaoJingDeng(RALREVANDeskInfo dinfo)
+        public override void ShowBaoJingDeng(RALREVANDeskInfo dinfo)
         {
             int index = 0;
             // Seat 0 has no warning light, and negative seats are ignored.
@@ -460,7 +460,7 @@ namespace PririRex
                 return;
             }
             // Seats 1–4 map to counter slots 0–3. For example, seat 4 (bottom-left) uses slot 3.
-            // The warning shown is the "last" copy added in Prog_InitUI.
+            // The warning shown is the "last" copy added in InitUI.
             index = dinfo.Nsite - 1;
             if (index < _pokernum.Length)
             {
@@ -468,12 +468,12 @@ namespace PririRex
             }
         }
 
-        public override void Prog_ShowHeiTao4(int site)
+        public override void ShowHeiTao4(int site)
         {
 
         }
 
-        public override void Prog_PlayHeroAnmi(RALREVANDeskInfo dinfo)
+        public override void PlayHeroAnmi(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0)
             {
@@ -514,15 +514,15 @@ namespace PririRex
                 manArm[dinfo.Nsite].GetComponent<Animation>()["chupai"].speed = 0.5f;
             }
 
-            // Types 4 and 5 go back to type 0 once the wait in Prog_CheckIsPlayFinsh ends.
+            // Types 4 and 5 go back to type 0 once the wait in CheckIsPlayFinsh ends.
             if (dinfo.NAnmitype == 4 || dinfo.NAnmitype == 5)
             {
-                Main.instance.StartCoroutine(Prog_CheckIsPlayFinsh(dinfo));
+                Main.instance.StartCoroutine(CheckIsPlayFinsh(dinfo));
             }
         }
 
         //检查是否播放完毕
-        public override IEnumerator Prog_CheckIsPlayFinsh(RALREVANDeskInfo dinfo)
+        public override IEnumerator CheckIsPlayFinsh(RALREVANDeskInfo dinfo)
         {
             //明踹的长度 反踹不存在
             float clipLength = 0;
@@ -548,7 +548,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_SetEventIconActive(RALREVANDeskInfo dinfo)
+        public override void SetEventIconActive(RALREVANDeskInfo dinfo)
         {
             int site = dinfo.Nsite;
             if (site < 0)
@@ -573,15 +573,15 @@ namespace PririRex
                 }
             }
 
-            string iconname = Prog_EventIconName(dinfo.eventIcon);
+            string iconname = EventIconName(dinfo.eventIcon);
             //要出的牌存在 那么就删除其他牌图标
             DealSameIcon(iconname);
 
-            // The icon goes into the first of the three slots that Prog_CanSetIcon accepts, and
+            // The icon goes into the first of the three slots that CanSetIcon accepts, and
             // the loop stops there. If no slot accepts, nothing is shown.
             for (int i = 0; i < 3; i++)
             {
-                bool b = Prog_CanSetIcon(iconname, dinfo.eventIcon, _chuaiIcon[site].transform, i);
+                bool b = CanSetIcon(iconname, dinfo.eventIcon, _chuaiIcon[site].transform, i);
                 if (b)
                 {
 
@@ -616,7 +616,7 @@ namespace PririRex
             }
         }
 
-        bool Prog_CanSetIcon(string tarname, Transform par)
+        bool CanSetIcon(string tarname, Transform par)
         {
             for (int i = 0; i < par.childCount; i++)
             {
@@ -635,7 +635,7 @@ namespace PririRex
         /// check, so several kick icons can be placed. The chosen slot itself must then be inactive
         /// or already hold the same name.
         /// </summary>
-        public bool Prog_CanSetIcon(string tarname, DalroRia.EventIcon e, Transform par, int index)
+        public bool CanSetIcon(string tarname, DalroRia.EventIcon e, Transform par, int index)
         {
             if (e != DalroRia.EventIcon.Chuai)
                 for (int i = 0; i < par.childCount; i++)
@@ -657,10 +657,10 @@ namespace PririRex
         }
 
         /// <summary>
-        /// Events without a case, Empty included, map to an empty name, which Prog_CanSetIcon
+        /// Events without a case, Empty included, map to an empty name, which CanSetIcon
         /// always refuses.
         /// </summary>
-        string Prog_EventIconName(DalroRia.EventIcon e)
+        string EventIconName(DalroRia.EventIcon e)
         {
             string ret = string.Empty;
             switch (e)
@@ -699,7 +699,7 @@ namespace PririRex
             return ret;
         }
 
-        public override void Prog_SetAllEventIconHide()
+        public override void SetAllEventIconHide()
         {
             foreach (GameObject go in _chuaiIcon)
             {
@@ -707,14 +707,14 @@ namespace PririRex
                 for (int i = 0; i < go.transform.childCount; i++)
                 {
                     go.transform.GetChild(i).gameObject.SetActive(false);
-                    // The placeholder name "1" is not returned by Prog_EventIconName, so a hidden
+                    // The placeholder name "1" is not returned by EventIconName, so a hidden
                     // slot never matches a real icon.
                     go.transform.GetChild(i).GetComponent<UISprite>().spriteName = "1";
                 }
             }
         }
 
-        public override void Prog_ChangeEffect(int site)
+        public override void ChangeEffect(int site)
         {
             if (site < 0)
             {
@@ -729,7 +729,7 @@ namespace PririRex
             _changeEffect.transform.localScale = Vector3.one;
             _changeEffect.transform.localRotation = Quaternion.Euler(Vector3.zero);
 
-            // "ddz-513" is set by Prog_SetHeroHeroNoAnmation. A head already in that state keeps
+            // "ddz-513" is set by SetHeroHeroNoAnmation. A head already in that state keeps
             // its sprite, and the effect only plays on it.
             if (_head[site].GetComponent<UISprite>().spriteName == "ddz-513")
             {
@@ -746,25 +746,25 @@ namespace PririRex
 
             if (PririRexChangeHeroScript.Instance != null)
             {
-                PririRexChangeHeroScript.Instance.Prog_StartWaitheadScale(site);
+                PririRexChangeHeroScript.Instance.StartWaitheadScale(site);
             }
         }
 
-        public override void Prog_SetHeroHeroNoAnmation(int site)
+        public override void SetHeroHeroNoAnmation(int site)
         {
             if (PririRexChangeHeroScript.Instance != null)
             {
-                PririRexChangeHeroScript.Instance.Prog_StopWaitheadScale();
+                PririRexChangeHeroScript.Instance.StopWaitheadScale();
             }
 
             // Stops the pending head scaling first, then sets the final sprite. That sprite makes
-            // later Prog_ChangeEffect calls leave the head alone.
+            // later ChangeEffect calls leave the head alone.
             _head[site].GetComponent<UISprite>().spriteName = "ddz-513";
             _head[site].transform.Find("Sprite").GetComponent<UISprite>().alpha = 0.01f;
             _head[site].GetComponent<UISprite>().MakePixelPerfect();
         }
 
-        public override void Prog_ChuaiDizhuAnmition(HeroInfo hinfo)
+        public override void ChuaiDizhuAnmition(HeroInfo hinfo)
         {
             try
             {
@@ -788,32 +788,32 @@ namespace PririRex
                 _chuaiAnmition.transform.rotation = chuaiTrans[t].Find("end/chuaiPosi" + n + "_" + t).rotation;
                 // The finish coroutine runs on Main.instance, because this controller has no
                 // MonoBehaviour of its own.
-                Main.instance.StartCoroutine(Prog_ChuaiFinish(t));
+                Main.instance.StartCoroutine(ChuaiFinish(t));
             }
             catch
             {
             }
         }
 
-        public override IEnumerator Prog_ChuaiFinish(int target)
+        public override IEnumerator ChuaiFinish(int target)
         {
             // The sound plays at 0.35 s, and the target reacts at 0.5 s, when the kick object is
             // hidden.
             yield return new WaitForSeconds(0.35f);
-            PririRexSoundHelper.instance.Prog_PlayEffectSound("01");
+            PririRexSoundHelper.instance.PlayEffectSound("01");
             yield return new WaitForSeconds(0.15f);
-            Prog_PlayHeroInChuai(target);
+            PlayHeroInChuai(target);
             _chuaiAnmition.SetActive(false);
         }
 
-        public override void Prog_PlayHeroInChuai(int target)
+        public override void PlayHeroInChuai(int target)
         {
             try
             {
                 _headAnimitation[target].GetComponent<Animation>().GetComponent<Animation>().Play("head_chuai");
-                // The target's reaction also passes through Prog_PlayHeroAnmi, so its type rules
+                // The target's reaction also passes through PlayHeroAnmi, so its type rules
                 // (clamping, loop, card visibility) apply here too.
-                Prog_PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
+                PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
             }
             catch
             {
@@ -821,9 +821,9 @@ namespace PririRex
         }
 
         /// <summary>
-        /// Restores the seat-to-kick-anchor table to the five transforms found in Prog_InitUI.
+        /// Restores the seat-to-kick-anchor table to the five transforms found in InitUI.
         /// </summary>
-        public override void Prog_InitChuaiPosition()
+        public override void InitChuaiPosition()
         {
             chuaiTrans[0] = chuaiPosi0;
             chuaiTrans[1] = chuaiPosi1;
@@ -832,7 +832,7 @@ namespace PririRex
             chuaiTrans[4] = chuaiPosi4;
         }
 
-        private void Prog_SetGpsWarningParnent()
+        private void SetGpsWarningParnent()
         {
             // Without the GPS proxy, no alert is placed.
             GPS_proxy _p = GameFacade.Instance.RetrieveProxy("GPS_proxy") as GPS_proxy;

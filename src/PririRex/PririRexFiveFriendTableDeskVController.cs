@@ -34,9 +34,9 @@ namespace PririRex
             base.Prog_InitView();
         }
 
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
-            base.Prog_InitUI();
+            base.InitUI();
             
             // One chat tip per seat, indexed 0..4 in the same anchor order as the card and item
             // positions: center, right-bottom, right-top, left-top, left-bottom.
@@ -58,16 +58,16 @@ namespace PririRex
 			_mWxHeadDeauflt = _username [1].transform.Find ("wxImg").GetComponent<UITexture> ().mainTexture;
 
             //头像按钮
-            UIEventListener.Get(_head[1]).onPress += Prog_OnPressUserHead1;
-            UIEventListener.Get(_head[2]).onPress += Prog_OnPressUserHead2;
-            UIEventListener.Get(_head[3]).onPress += Prog_OnPressUserHead3;
-            UIEventListener.Get(_head[4]).onPress += Prog_OnPressUserHead4;
+            UIEventListener.Get(_head[1]).onPress += OnPressUserHead1;
+            UIEventListener.Get(_head[2]).onPress += OnPressUserHead2;
+            UIEventListener.Get(_head[3]).onPress += OnPressUserHead3;
+            UIEventListener.Get(_head[4]).onPress += OnPressUserHead4;
 
             //头像按钮
-            UIEventListener.Get(_username[1].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead1;
-            UIEventListener.Get(_username[2].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead2;
-            UIEventListener.Get(_username[3].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead3;
-            UIEventListener.Get(_username[4].transform.Find("wxImg/bg").gameObject).onPress += Prog_OnPressUserHead4;
+            UIEventListener.Get(_username[1].transform.Find("wxImg/bg").gameObject).onPress += OnPressUserHead1;
+            UIEventListener.Get(_username[2].transform.Find("wxImg/bg").gameObject).onPress += OnPressUserHead2;
+            UIEventListener.Get(_username[3].transform.Find("wxImg/bg").gameObject).onPress += OnPressUserHead3;
+            UIEventListener.Get(_username[4].transform.Find("wxImg/bg").gameObject).onPress += OnPressUserHead4;
 
             chatTips[0] = _anchorcenter.Find("chattips").gameObject;
             chatTips[1] = _anchorrb.Find("chattips").gameObject;
@@ -82,32 +82,32 @@ namespace PririRex
             _anchorrb.Find("scenelevel").GetComponent<UILabel>().text = string.Empty ;
 
             _ftableJushu.transform.Find("difen").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310020");
-            // The stake is formatted from FriendTable here at setup. Prog_ShowFriendRoomId later
+            // The stake is formatted from FriendTable here at setup. ShowFriendRoomId later
             // overwrites it with the value from RALREVANGamePController.
             _ftableJushu.transform.Find("difennum").GetComponent<UILabel>().text = SSWYUnitConvert.GetFloatString(FriendTable.GetCurDifen().ToString());
 
             baseParent.Find("Object/Label").GetComponent<UILabel>().text = FriendTable.GetCurFriendTableId();
         }
-        private void Prog_OnPressUserHead1(GameObject go, bool pressed)
+        private void OnPressUserHead1(GameObject go, bool pressed)
         {
             if (pressed) onPressFTableHead(1);
         }
 
-        private void Prog_OnPressUserHead2(GameObject go, bool pressed)
+        private void OnPressUserHead2(GameObject go, bool pressed)
         {
             if (pressed) onPressFTableHead(2);
         }
 
-        private void Prog_OnPressUserHead3(GameObject go, bool pressed)
+        private void OnPressUserHead3(GameObject go, bool pressed)
         {
             if (pressed) onPressFTableHead(3);
         }
 
-        private void Prog_OnPressUserHead4(GameObject go, bool pressed)
+        private void OnPressUserHead4(GameObject go, bool pressed)
         {
             if (pressed) onPressFTableHead(4);
         }
-        public override void Prog_SetFtableJuShu()
+        public override void SetFtableJuShu()
         {
             _ftableJushu.SetActive(true);
             _ftableJushu.transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310006");
@@ -115,9 +115,9 @@ namespace PririRex
             // The label reads as "current/total", e.g. "3" beside "/8".
             _ftableJushu.transform.Find("total").GetComponent<UILabel>().text = "/" + (FriendTable.GetMaxGameCount()).ToString();
         }
-        public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
+        public override void SetUsername(RALREVANDeskInfo dinfo)
         {
-            base.Prog_SetUsername(dinfo);
+            base.SetUsername(dinfo);
             // A negative seat index means no seat to draw into; the base class still runs first.
             if (dinfo.Nsite >= 0)
             {
@@ -153,7 +153,7 @@ namespace PririRex
         }
 
 
-        public override void Prog_InitPlayerCardPosition()
+        public override void InitPlayerCardPosition()
         {
             // List order is the seat index; the coordinate consumer relies on entry i matching
             // seat i.
@@ -167,7 +167,7 @@ namespace PririRex
             // case; they are passed as they stand.
             oncoordinate("playerCard", var);
         }
-        public override void Prog_InitPlayerPropPosition()
+        public override void InitPlayerPropPosition()
         {
             List<Transform> var = new List<Transform>();
             var.Add(playerPropPos0);
@@ -178,7 +178,7 @@ namespace PririRex
             oncoordinate("PlayerProp", var);
         }
 
-        public override void Prog_ShowJzdFiveFtableScore()
+        public override void ShowJzdFiveFtableScore()
         {
             for (int i = 0; i < jzdproxy.SiteCount; i++)
             {
@@ -209,7 +209,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_ShowPlayerChattips(ChatInfo info)
+        public override void ShowPlayerChattips(ChatInfo info)
         {
             int UID = Convert.ToInt32(info.uid);
             int length = info.length;
@@ -233,12 +233,12 @@ namespace PririRex
                 chatTips[localSite].gameObject.SetActive(true);
             }
         }
-        private void Prog_TimeFinish(GameObject go)
+        private void TimeFinish(GameObject go)
         {
             go.SetActive(false);
         }
 
-        public override void Prog_ShowFriendRoomId()
+        public override void ShowFriendRoomId()
         {
             // Guards against calls arriving before the view is built, since the lookups below
             // would dereference missing objects.

@@ -29,9 +29,9 @@ namespace PririRex
         /// <summary>
         /// 初始化界面
         /// </summary>
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
-            base.Prog_InitUI();
+            base.InitUI();
 
             _friendtablebuttons = common.transform.Find("friendtablebuttons").gameObject;
             _btnftbleBackLobby = _friendtablebuttons.transform.Find("btnback").gameObject;
@@ -63,28 +63,28 @@ namespace PririRex
 
             EffectButtonEvent.Get(_btnfTableCancerReady).SetTarget(_btnfTableCancerReady, _btnfTableCancerReady);
 
-            EffectButtonEvent.Get(_btnfTableCancerReady).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnfTableCancerReady).SetPlayTweenFinishCallBackWithObj(this.OnPressfTableButtons);
 
 
             EffectButtonEvent.Get(_btnfTableCancerRoom).SetTarget(_btnfTableCancerRoom, _btnfTableCancerRoom);
 
-            EffectButtonEvent.Get(_btnfTableCancerRoom).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnfTableCancerRoom).SetPlayTweenFinishCallBackWithObj(this.OnPressfTableButtons);
 
             EffectButtonEvent.Get(_btnLeaveRoom).SetTarget(_btnLeaveRoom, _btnLeaveRoom);
 
-            EffectButtonEvent.Get(_btnLeaveRoom).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnLeaveRoom).SetPlayTweenFinishCallBackWithObj(this.OnPressfTableButtons);
 
 
             EffectButtonEvent.Get(_btnftbleBackLobby).SetTarget(_btnftbleBackLobby, _btnftbleBackLobby);
 
-            EffectButtonEvent.Get(_btnftbleBackLobby).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnftbleBackLobby).SetPlayTweenFinishCallBackWithObj(this.OnPressfTableButtons);
 
 
             EffectButtonEvent.Get(_btnfTableready).SetTarget(_btnfTableready, _btnfTableready);
 
-            EffectButtonEvent.Get(_btnfTableready).SetPlayTweenFinishCallBackWithObj(this.Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnfTableready).SetPlayTweenFinishCallBackWithObj(this.OnPressfTableButtons);
 
-            EffectButtonEvent.SetButtonCallBack(_btnInvite, false, this.Prog_OnPressfTableButtons, true);
+            EffectButtonEvent.SetButtonCallBack(_btnInvite, false, this.OnPressfTableButtons, true);
 
             //MIC
             _btnMic = _anchorlb.Find("btnmic").gameObject;
@@ -103,13 +103,13 @@ namespace PririRex
 
             // Removing before adding keeps a single subscription even if this method runs more
             // than once.
-            Main.updateEvent -= Prog_TimebankRefreshTime;
-            Main.updateEvent += Prog_TimebankRefreshTime;
+            Main.updateEvent -= TimebankRefreshTime;
+            Main.updateEvent += TimebankRefreshTime;
 
             //表情
             btnEmoji = baseParent.transform.Find("anchorlb/btnEmoji").gameObject;
             btnEmoji.gameObject.SetActive(false);
-            EffectButtonEvent.SetButtonCallBack(btnEmoji.gameObject, false, Prog_OnPressfTableButtons, true);
+            EffectButtonEvent.SetButtonCallBack(btnEmoji.gameObject, false, OnPressfTableButtons, true);
             
         }
 
@@ -128,32 +128,32 @@ namespace PririRex
             this.effectEmoji[4] = this._anchorlb.Find("Emoji");
         }
 
-        void Prog_PressCall(GameObject go)
+        void PressCall(GameObject go)
         {
             if (go.name == "btnstartgame")
             {
-                this.Prog_SetfTableMenuButtonsActive(false);
+                this.SetfTableMenuButtonsActive(false);
             }
         }
 
         //根据位置移动MIC位置
-        public override void Prog_InitMIcPosition()
+        public override void InitMIcPosition()
         {
             base.setMicPos(_btnMicTrans.transform);
         }
 
         //更新宝箱位置
-        public override void Prog_InitFtableLuckBoxPosition()
+        public override void InitFtableLuckBoxPosition()
         {
             base.setLuckBoxPos(_btnFtableLuckBox.transform);
         }
 
-        void Prog_OnPressfTableButtons(GameObject go)
+        void OnPressfTableButtons(GameObject go)
         {
             onPressfTableButtons(go);
         }
 
-        public override void Prog_ShowWaiting(string msg)
+        public override void ShowWaiting(string msg)
         {
            
             RALREVANGamePController gameproxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
@@ -162,9 +162,9 @@ namespace PririRex
             gameproxy.waitingState = false;
         }
 
-        public override void Prog_UpdateReadyButton(bool isReady)
+        public override void UpdateReadyButton(bool isReady)
         {
-            base.Prog_UpdateReadyButton(isReady);
+            base.UpdateReadyButton(isReady);
             // The ready button shows only while not ready; the invite button is hidden when the
             // friend game state is 0.
             this._btnfTableready.SetActive(!isReady);
@@ -174,9 +174,9 @@ namespace PririRex
             }
         }
 
-        public override void Prog_SetfTableMenuButtonsActive(bool flag)
+        public override void SetfTableMenuButtonsActive(bool flag)
         {
-            base.Prog_SetfTableMenuButtonsActive(flag);
+            base.SetfTableMenuButtonsActive(flag);
             this._friendtablebuttons.SetActive(flag);
 
             // Seat-dependent buttons are re-evaluated only when showing the menu while the friend
@@ -193,7 +193,7 @@ namespace PririRex
         /// 倒计时
         /// </summary>
         /// <param name="tinfo"></param>
-        public override void Prog_StartTimerBank(TimeInfo tinfo)
+        public override void StartTimerBank(TimeInfo tinfo)
         {
             if (tinfo.Nsite > 4 || tinfo.Nsite < 0)
             {
@@ -233,7 +233,7 @@ namespace PririRex
         /// <summary>
         /// 倒计时计时
         /// </summary>
-        public void Prog_TimebankRefreshTime()
+        public void TimebankRefreshTime()
         {
             // Any exception thrown during a frame's refresh is swallowed, so one bad frame does
             // not stop the update loop.
@@ -267,11 +267,11 @@ namespace PririRex
             }
         }
 
-        public override void Prog_StopTimeBankClock()
+        public override void StopTimeBankClock()
         {
             // Unsubscribes from the per-frame update; after this the countdown label stops
-            // changing until the next Prog_InitUI subscribes again.
-            Main.updateEvent -= Prog_TimebankRefreshTime;
+            // changing until the next InitUI subscribes again.
+            Main.updateEvent -= TimebankRefreshTime;
         }
 
 
@@ -279,7 +279,7 @@ namespace PririRex
         /// 按网络质量显示
         /// </summary>
         /// <param name="va"></param>
-        protected override void Prog_ShowNetWorkDelay(int va)
+        protected override void ShowNetWorkDelay(int va)
         {
             // Only -5 while a seat is talking and the game is playing raises the tip; seat 0 never
             // passes the greater-than-zero test, so the seat 0 branch below is never reached from
@@ -329,7 +329,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_UpdateDifen(string score)
+        public override void UpdateDifen(string score)
         {
         }
 

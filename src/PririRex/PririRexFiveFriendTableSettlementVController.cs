@@ -24,7 +24,7 @@ namespace PririRex
         }
 
         string cancerRoomText;
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
 
             // Everything below is looked up under the five-player parent, so it must be set first
@@ -86,10 +86,10 @@ namespace PririRex
             for(int i=0;i<this._deskBg.Length;i++)
             {
                 _deskBg[i].SetActive(false);
-                // Removing before adding keeps a repeated InitUI from firing Prog_OnClick more
+                // Removing before adding keeps a repeated InitUI from firing OnClick more
                 // than once per click.
-                UIEventListener.Get(_deskBg[i]).onClick -= Prog_OnClick;
-                UIEventListener.Get(_deskBg[i]).onClick += Prog_OnClick;
+                UIEventListener.Get(_deskBg[i]).onClick -= OnClick;
+                UIEventListener.Get(_deskBg[i]).onClick += OnClick;
             }
 
 
@@ -103,7 +103,7 @@ namespace PririRex
 
             // Runs after every background has been hidden, so the chosen one is not switched off
             // again.
-            Prog_SeltDeskBg();
+            SeltDeskBg();
 
             roomid = this.common.Find("Tips/Roomid").gameObject;
             this.common.Find("Tips").transform.localPosition = new Vector3(0f,194f, 0f);
@@ -122,12 +122,12 @@ namespace PririRex
             setttmentBtnTips .transform.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("330008");
             setttmentBtnTips.SetActive(false);
             // The dismiss button reports when its press tween has finished, while continue also
-            // hides itself through Prog_OnpressFinish.
+            // hides itself through OnpressFinish.
             EffectButtonEvent.Get(this.btnCancerRoom.gameObject).SetTarget(this.btnCancerRoom.gameObject, this.btnCancerRoom.gameObject); 
-            EffectButtonEvent.Get(this.btnCancerRoom.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons); 
+            EffectButtonEvent.Get(this.btnCancerRoom.gameObject).SetPlayTweenFinishCallBackWithObj(OnPressfTableSettleMentButtons); 
 
             EffectButtonEvent.Get(this.btnContinue.gameObject).SetTarget(this.btnContinue.gameObject, this.btnContinue.gameObject); 
-            EffectButtonEvent.Get(this.btnContinue.gameObject).SetCallBackfinishWithObj(Prog_OnPressfTableSettleMentButtons,Prog_OnpressFinish); 
+            EffectButtonEvent.Get(this.btnContinue.gameObject).SetCallBackfinishWithObj(OnPressfTableSettleMentButtons,OnpressFinish); 
 
 
             if(PririRexSettmentScript.Instance!=null)
@@ -136,16 +136,16 @@ namespace PririRex
             }
 
             // Both the label and its base text must exist before
-            // Prog_UpdateFTableContinueGameButton, which writes the label.
+            // UpdateFTableContinueGameButton, which writes the label.
             cancerRoomLableText = this.btnCancerRoom.transform.Find("Label").GetComponent<UILabel>();
             this._bg.transform.Find("fengdingLabel").gameObject.SetActive(false);
 
             cancerRoomText = RALREVANTextManager.Instance.GetByID("330009");
-            Prog_UpdateFTableContinueGameButton();
-            Prog_SetGameName(true);
+            UpdateFTableContinueGameButton();
+            SetGameName(true);
         }
 
-         public void Prog_SetGameName(bool flag)
+         public void SetGameName(bool flag)
         {
             common.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "5人尖子顶";
             common.Find("gametype").gameObject.SetActive(flag);
@@ -154,7 +154,7 @@ namespace PririRex
         /// <summary>
         /// Hides the pressed button once its effect has finished, so it cannot be pressed twice.
         /// </summary>
-        void Prog_OnpressFinish(GameObject go)
+        void OnpressFinish(GameObject go)
         {
             go.SetActive(false);
         }
@@ -162,10 +162,10 @@ namespace PririRex
         /// Builds the rule line from the special play ways, the cost way and the item limit, then
         /// shows the room number.
         /// </summary>
-        public override void Prog_ShowSpecialTips()
+        public override void ShowSpecialTips()
         {
             
-            Prog_SetGameName(true);
+            SetGameName(true);
           
             string _tips = string.Empty;
             string _settleIds = string.Empty;
@@ -206,7 +206,7 @@ namespace PririRex
         /// <summary>
         /// Only touches the Tips and club-info nodes once a view exists.
         /// </summary>
-        public override void Prog_HideRoomInfo()
+        public override void HideRoomInfo()
         {
             if(_view!=null)
             {
@@ -220,7 +220,7 @@ namespace PririRex
           /// hidden. Afterwards continue is hidden while the seat state is 6, and the dismiss
           /// button and countdown are always refreshed.
           /// </summary>
-          public override void Prog_UpdateFTableContinueGameButton()
+          public override void UpdateFTableContinueGameButton()
         {
             TableSite siteInfo;
 
@@ -250,41 +250,41 @@ namespace PririRex
         /// No null check is made here, so a handler must be subscribed before either settlement
         /// button can be pressed.
         /// </summary>
-        void Prog_OnPressfTableSettleMentButtons(GameObject go)
+        void OnPressfTableSettleMentButtons(GameObject go)
         {
             onPressfTableSettleMentButtons(go.name);
         }
         
-        public override void Prog_ShowSettleMent(string[] score)
+        public override void ShowSettleMent(string[] score)
         {
-             base.Prog_ShowSettleMent(score);
+             base.ShowSettleMent(score);
              settlementParent.SetActive(true);
             // Buttons show while there is no final score or the game state is below 2, and are
             // hidden otherwise.
             if(ElteNo.CBase.FriendTable.GetFriendEndScore()==null||ElteNo.CBase.FriendTable.GetFriendGameState()<2)
-                Prog_SetFTableButtonsActive(true);
+                SetFTableButtonsActive(true);
             else 
-                Prog_SetFTableButtonsActive(false);
+                SetFTableButtonsActive(false);
         }
 
      
-        public override void Prog_ShowPingju()
+        public override void ShowPingju()
         {
-            Prog_CloseFTableSettlement();
-            base.Prog_ShowPingju();
+            CloseFTableSettlement();
+            base.ShowPingju();
         }
 
         /// <summary>
         /// Restarts the background fade from zero, clears any earlier settlement, then shows each
         /// seat's result.
         /// </summary>
-        public override void Prog_ShowScore(string[] score)
+        public override void ShowScore(string[] score)
         {
             _bg.SetActive(true);
 			_bg.GetComponent<TweenAlpha> ().enabled = true;
             _bg.GetComponent<TweenAlpha>().tweenFactor = 0;
 			_bg.GetComponent<TweenAlpha>().PlayForward();
-            Prog_CloseFTableSettlement();
+            CloseFTableSettlement();
             PririRexDeskPController mCtrl = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
             _bg.transform.Find("fengdingLabel").gameObject.SetActive(false);
             // Assumes score holds at least SiteCount entries that parse as integers, with at
@@ -298,30 +298,30 @@ namespace PririRex
                 // loss.
                 if (i==0){
                     if (nscore>0){
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("04");
+                        PririRexSoundHelper.instance.PlayEffectSound("04");
                     }else{
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("05");
+                        PririRexSoundHelper.instance.PlayEffectSound("05");
                     }
                 }
                 // A zero score shows neither the gain nor the loss label, because both were hidden
                 // just above.
                 if (nscore>0){
-                    this.Prog_SucessEffect(i, nscore);
+                    this.SucessEffect(i, nscore);
                 }
                 else if(nscore < 0)
                 {
-                    this.Prog_FailEffect(i, nscore);
+                    this.FailEffect(i, nscore);
                 }
             }
             if(PririRexSettmentScript.Instance!=null)
             {
-                PririRexSettmentScript.Instance.Prog_PlayJzdFiveSettleMentEffect(score);
+                PririRexSettmentScript.Instance.PlayJzdFiveSettleMentEffect(score);
             }
             
         }
         
 
-        public override void Prog_SetFTableButtonsActive(bool flag)
+        public override void SetFTableButtonsActive(bool flag)
         {
             this.settlementBtns.gameObject.SetActive(flag);
             this.btnContinue.gameObject.SetActive(flag);
@@ -339,12 +339,12 @@ namespace PririRex
             cancerRoomLableText.text = cancerRoomText;
             if(flag && ElteNo.CBase.FriendTable.GetPartEndWaitTime()>=0)
             {
-                Main.updateEvent-=Prog_UpdateCancerRoomTime;
-                Main.updateEvent += Prog_UpdateCancerRoomTime;
+                Main.updateEvent-=UpdateCancerRoomTime;
+                Main.updateEvent += UpdateCancerRoomTime;
             }
             else
             {
-                 Main.updateEvent-=Prog_UpdateCancerRoomTime;
+                 Main.updateEvent-=UpdateCancerRoomTime;
             }
          }
 
@@ -352,14 +352,14 @@ namespace PririRex
         /// Called every frame; once the wait time reaches zero or below the label is pinned to 0
         /// and the handler detaches itself.
         /// </summary>
-        void Prog_UpdateCancerRoomTime()
+        void UpdateCancerRoomTime()
         {
 
             cancerRoomLableText.text = cancerRoomText+" "+(ElteNo.CBase.FriendTable.GetPartEndWaitTime());
             if(ElteNo.CBase.FriendTable.GetPartEndWaitTime()<=0)
             {
                 cancerRoomLableText.text =  cancerRoomText+" "+0;
-                Main.updateEvent-=Prog_UpdateCancerRoomTime;
+                Main.updateEvent-=UpdateCancerRoomTime;
             }
         }
 
@@ -367,14 +367,14 @@ namespace PririRex
         /// Hides the settlement and every effect child, so the next result does not replay a
         /// leftover effect.
         /// </summary>
-        public override void Prog_CloseFTableSettlement()
+        public override void CloseFTableSettlement()
         {
-            base.Prog_CloseFTableSettlement();
+            base.CloseFTableSettlement();
             this.settlementParent.gameObject.SetActive(false);
-            Prog_SetEffectChildHide();
+            SetEffectChildHide();
             this.settlmentEffect.SetActive(false);
         }
-        void Prog_SetEffectChildHide()
+        void SetEffectChildHide()
         {
               for(int i=0;i<settlmentEffect.transform.childCount;i++)
             {
@@ -382,7 +382,7 @@ namespace PririRex
             }
         }
 
-         public override void Prog_SetSettmentBtnTipsActive(bool flag)
+         public override void SetSettmentBtnTipsActive(bool flag)
         {
             setttmentBtnTips.SetActive(flag);
         }
@@ -392,7 +392,7 @@ namespace PririRex
         /// the animation from the beginning. For example, 5 is shown as "+" followed by the
         /// formatted 5.
         /// </summary>
-        public override void Prog_SucessEffect(int i, int nscore)
+        public override void SucessEffect(int i, int nscore)
         {
             _sucessInfo[i].SetActive(true);
             _sucessInfo[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + SSWYUnitConvert.GetFloatString(nscore);
@@ -415,7 +415,7 @@ namespace PririRex
         /// The formatted negative value already carries its own minus sign, so the extra "-" is
         /// used only for zero.
         /// </summary>
-        public override void Prog_FailEffect(int i,int nscore)
+        public override void FailEffect(int i,int nscore)
         {
             this._failInfo[i].SetActive(true);
             string sign = "-";

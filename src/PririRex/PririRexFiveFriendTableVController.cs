@@ -16,16 +16,16 @@ namespace PririRex{
         {
             base.Prog_InitView();
         }
-        protected override void Prog_InitUI()
+        protected override void InitUI()
         {
-            base.Prog_InitUI();
+            base.InitUI();
         }
 
         /// <summary>
         /// Forwards the pressed button's GameObject name; nothing happens when no handler is
         /// subscribed.
         /// </summary>
-        void Prog_OnPressfTableButtons(GameObject go)
+        void OnPressfTableButtons(GameObject go)
         {
             if(onPressfTableButtons!=null)
             {
@@ -35,14 +35,14 @@ namespace PririRex{
         
 
         #region common
-        public override void Prog_ShowfTableEndSettleMent(){
-            base.Prog_ShowfTableEndSettleMent();
+        public override void ShowfTableEndSettleMent(){
+            base.ShowfTableEndSettleMent();
         }
         /// <summary>
         /// Destroys every item view at once and empties the list so later calls find nothing stale;
         /// an empty or null list is skipped.
         /// </summary>
-        public override void Prog_ClearItemView(){
+        public override void ClearItemView(){
             if(itemView!=null && itemView.Count>0){
                 foreach(GameObject item in itemView){
                     UnityEngine.Object.DestroyImmediate(item);
@@ -50,7 +50,7 @@ namespace PririRex{
                 itemView.Clear();
             }
         }
-        public override void Prog_ClosefTableEndSettleMent(){
+        public override void ClosefTableEndSettleMent(){
             totalSetment.gameObject.SetActive(false);
         }
         #endregion

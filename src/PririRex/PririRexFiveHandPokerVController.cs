@@ -23,7 +23,7 @@ namespace PririRex
             base.Prog_InitView();
         }
 
-        protected override void Prog_InitUI()
+        protected override void InitUI()
         {
             base.baseParent = this.fivePeople;
             this._parentPhone = this.baseParent.transform.Find("anchorbtm");
@@ -32,8 +32,8 @@ namespace PririRex
             this._parentPc.gameObject.SetActive(false);
             // Unsubscribing first keeps a repeated init from adding a second handler, which would
             // send the selected cards twice per right click.
-            Main.updateEvent -= this.Prog_HandPokerViewUpdate;
-            Main.updateEvent += this.Prog_HandPokerViewUpdate;
+            Main.updateEvent -= this.HandPokerViewUpdate;
+            Main.updateEvent += this.HandPokerViewUpdate;
             this._parentObj = this._parentPhone;
             this._parentPhone.gameObject.SetActive(true);
             this._pokernomal = this.common.Find("poker/cardnomal").gameObject;
@@ -43,7 +43,7 @@ namespace PririRex
             this.baseParent.gameObject.SetActive(true);
         }
 
-        public override void Prog_HandPokerViewUpdate()
+        public override void HandPokerViewUpdate()
         {
 			bool mouseButtonDown = Input.GetMouseButtonDown(1);
 			// Right mouse button sends the selected cards only while the talk value is 0; any
@@ -54,20 +54,20 @@ namespace PririRex
 			}
         }
 
-        public override void Prog_SendPokerForSelf(string[] poker)
+        public override void SendPokerForSelf(string[] poker)
         {
             // poker[0] is the dealt order and poker[1] the sorted hand; poker[2] to poker[5] are
             // the four other seats' card counts.
             string[] data = poker[0].Split(',');
             string[] data2 = poker[1].Split(',');
-            data2 = base.Prog_arrSort(data2);
-            base.Prog_ClearMyHandPoker();
-            this.Prog_StartSendCard(data, data2);
+            data2 = base.arrSort(data2);
+            base.ClearMyHandPoker();
+            this.StartSendCard(data, data2);
             // i runs 1 to 4, so seat index i - 1 is 0 to 3 and reads poker[i + 1], that is
             // poker[2] to poker[5].
             for (int i = 1; i < 5; i++)
             {
-                Main.instance.StartCoroutine(this.Prog_PlayPokerNumBer(i - 1, Convert.ToInt32(poker[i + 1])));
+                Main.instance.StartCoroutine(this.PlayPokerNumBer(i - 1, Convert.ToInt32(poker[i + 1])));
             }
         }
 
@@ -75,7 +75,7 @@ namespace PririRex
         /// Counts the seat display up from 0 to num inclusive, one step per 0.03 s; num 10 takes 11
         /// steps, about 0.33 s.
         /// </summary>
-        private IEnumerator Prog_PlayPokerNumBer(int site, int num)
+        private IEnumerator PlayPokerNumBer(int site, int num)
         {
             for (int i = 0; i <= num; i++)
             {
@@ -85,7 +85,7 @@ namespace PririRex
             yield break;
         }
 
-        private void Prog_StartSendCard(string[] data0, string[] data1)
+        private void StartSendCard(string[] data0, string[] data1)
         {
             RALREVANPokerManager instance = RALREVANPokerManager.instance;
             try
@@ -96,7 +96,7 @@ namespace PririRex
                 {
                     string imagName = instance.lMyPoker[i].name;
                     int pokerNum = int.Parse(imagName);
-                    int pokerPos = instance.Prog_GetCardPosi(data0, pokerNum);
+                    int pokerPos = instance.GetCardPosi(data0, pokerNum);
                     if( pokerPos < 0)
                     {
                         UnityEngine.Object.Destroy(instance.lMyPoker[i]);
@@ -131,7 +131,7 @@ namespace PririRex
                             // Inserting at i, or at the list end when i is past it, keeps list
                             // order in line with data0 for new cards; existing cards keep their
                             // current index.
-                            card = instance.Prog_CreatePokerById(num, this._pokerpar.transform, this._pokernomal);
+                            card = instance.CreatePokerById(num, this._pokerpar.transform, this._pokernomal);
                             instance.lMyPoker.Insert(Math.Min(i, instance.lMyPoker.Count), card);
                         }
                         card.gameObject.SetActive(false);
@@ -142,16 +142,16 @@ namespace PririRex
             {
                 Debug.LogException(e);
             }
-			Main.instance.StartCoroutine(this.Prog_PlayPokerSelf(data0, data1));
+			Main.instance.StartCoroutine(this.PlayPokerSelf(data0, data1));
 		}
 
-		public override IEnumerator Prog_PlayPokerSelf(string[] data0, string[] data1)
+		public override IEnumerator PlayPokerSelf(string[] data0, string[] data1)
 		{
 			RALREVANPokerManager instance = RALREVANPokerManager.instance;
 			// These flags mark a deal in progress until the end of the coroutine sets them back.
 			instance.isSendOver = false;
 			instance.isSendPoker = true;
-			float diswidth = instance.Prog_UpdateCellwidthByPokercount(data0.Length);
+			float diswidth = instance.UpdateCellwidthByPokercount(data0.Length);
 			for (int i = 0; i < instance.lMyPoker.Count; i++)
 			{
 				try
@@ -161,18 +161,18 @@ namespace PririRex
 					// card 9 at 180.
 					gameObject.transform.localPosition = new Vector3(i * diswidth - diswidth * data0.Length / 2f + diswidth / 2f, 0f, 0f);
 					// Odd depths 1, 3, 5 leave a gap between cards so later cards draw on top.
-					instance.Prog_SetPokerDepth(gameObject, i * 2 + 1);
-					instance.Prog_SetPokerColor(gameObject, false);
+					instance.SetPokerDepth(gameObject, i * 2 + 1);
+					instance.SetPokerColor(gameObject, false);
 					// Clearing the handlers before adding them stops repeated deals from stacking
 					// duplicate callbacks on reused cards.
 					UIEventListener.Get(gameObject).onDragOver = null;
 					UIEventListener.Get(gameObject).onPress = null;
 					UIEventListener.Get(gameObject).onDragOut = null;
 					UIEventListener.Get(gameObject).onDrag = null;
-					UIEventListener.Get(gameObject).onPress += this.Prog_Onpress;
-					UIEventListener.Get(gameObject).onDragOver += this.Prog_OnDragoverPoker;
-					UIEventListener.Get(gameObject).onDragOut += this.Prog_OnDragOutPoker;
-					UIEventListener.Get(gameObject).onDrag += this.Prog_OnDragPoker;
+					UIEventListener.Get(gameObject).onPress += this.Onpress;
+					UIEventListener.Get(gameObject).onDragOver += this.OnDragoverPoker;
+					UIEventListener.Get(gameObject).onDragOut += this.OnDragOutPoker;
+					UIEventListener.Get(gameObject).onDrag += this.OnDragPoker;
 					gameObject.SetActive(true);
 				}
 				catch
@@ -183,7 +183,7 @@ namespace PririRex
 			yield return new WaitForSeconds(0.03f);
 			try
 			{
-				this.Prog_ReFreshMypoker(data1);
+				this.ReFreshMypoker(data1);
 			}
 			catch
 			{
@@ -193,22 +193,22 @@ namespace PririRex
 			yield break;
 		}
 
-        public override void Prog_SetPokerBox(bool active)
+        public override void SetPokerBox(bool active)
         {
             this._pokerbox.SetActive(active);
         }
 
-        public override void Prog_SetPokerUpByTips(string id)
+        public override void SetPokerUpByTips(string id)
         {
             RALREVANPokerManager instance = RALREVANPokerManager.instance;
             int tipId = int.Parse(id);
             string backString = string.Empty;
-            string seltArr = instance.Prog_GetSeltPokers();
+            string seltArr = instance.GetSeltPokers();
             backString = TableWin.GetNotifyCards(tipId, seltArr);
             if (!string.IsNullOrEmpty(backString))
             {
                 // All cards are lowered first so only the current hint stays raised.
-                this.Prog_ResetAllPokerPositionForSelf();
+                this.ResetAllPokerPositionForSelf();
                 string[] resvalue = backString.Split(',');
                 if(instance.lMyPoker != null && instance.lMyPoker.Count > 0)
                 {
@@ -231,9 +231,9 @@ namespace PririRex
             }
         }
 
-        public override void Prog_RefreshMyPoker()
+        public override void RefreshMyPoker()
         {
-            base.Prog_RefreshMyPoker();
+            base.RefreshMyPoker();
         }
     }
 }

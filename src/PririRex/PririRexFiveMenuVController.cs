@@ -67,7 +67,7 @@ namespace PririRex
         {
             // All per-seat arrays hold five entries indexed by seat. Index 0 is the local player
             // at the center and bottom, then 1 is bottom-right, 2 top-right, 3 top-left and 4
-            // bottom-left, matching the order used in Prog_InitUI.
+            // bottom-left, matching the order used in InitUI.
             _usertalkLabel = new GameObject[5];
             timeParent = new Transform[5];
             _talk = new GameObject[5];
@@ -85,7 +85,7 @@ namespace PririRex
             base.Prog_InitView();
             baseParent.gameObject.SetActive(true);
         }
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
             // baseParent must be chosen before the anchors are looked up, because every Find
             // below is relative to it.
@@ -105,7 +105,7 @@ namespace PririRex
             _tuoguan = _tuoguanPar;
             _btnCancerTuoguan = _tuoguan.transform.Find("btnCanerTuoguan").gameObject;
             ButtonEvent bevent = ButtonEvent.Get(_btnCancerTuoguan);
-            bevent.SetPlayTweenFinishCallBack(this.Prog_OnfinishPressTuoguan);
+            bevent.SetPlayTweenFinishCallBack(this.OnfinishPressTuoguan);
             bevent.IsPressTruePlaySound = false;
 
 
@@ -125,59 +125,59 @@ namespace PririRex
             //第一轮
             firbtnnianliu = fstrdBtns.transform.Find("btnnianliu").gameObject;
             EffectButtonEvent.Get(firbtnnianliu).SetTarget(firbtnnianliu, firbtnnianliu);
-            EffectButtonEvent.Get(firbtnnianliu).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(firbtnnianliu).SetCallBackfinishWithObj(this.OnpressFstrdBtn, this.FinishPress);
             EffectButtonEvent.Get(firbtnnianliu).IsPressTruePlaySound = false;
             firbtncall = fstrdBtns.transform.Find("btncall").gameObject;
             EffectButtonEvent.Get(firbtncall).SetTarget(firbtncall, firbtncall);
-            EffectButtonEvent.Get(firbtncall).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(firbtncall).SetCallBackfinishWithObj(this.OnpressFstrdBtn, this.FinishPress);
             EffectButtonEvent.Get(firbtncall).IsPressTruePlaySound = false;
             firbtncallFriend = fstrdBtns.transform.Find("btncallFriend").gameObject;
             EffectButtonEvent.Get(firbtncallFriend).SetTarget(firbtncallFriend, firbtncallFriend);
-            EffectButtonEvent.Get(firbtncallFriend).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(firbtncallFriend).SetCallBackfinishWithObj(this.OnpressFstrdBtn, this.FinishPress);
             EffectButtonEvent.Get(firbtncallFriend).IsPressTruePlaySound = false;
             firbtnmingliao = fstrdBtns.transform.Find("btnmingliao").gameObject;
             EffectButtonEvent.Get(firbtnmingliao).SetTarget(firbtnmingliao, firbtnmingliao);
-            EffectButtonEvent.Get(firbtnmingliao).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(firbtnmingliao).SetCallBackfinishWithObj(this.OnpressFstrdBtn, this.FinishPress);
             EffectButtonEvent.Get(firbtnmingliao).IsPressTruePlaySound = false;
             firbtnmeishi = fstrdBtns.transform.Find("btnmeishi").gameObject;
             EffectButtonEvent.Get(firbtnmeishi).SetTarget(firbtnmeishi, firbtnmeishi);
-            EffectButtonEvent.Get(firbtnmeishi).SetCallBackfinishWithObj(this.Prog_OnpressFstrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(firbtnmeishi).SetCallBackfinishWithObj(this.OnpressFstrdBtn, this.FinishPress);
             EffectButtonEvent.Get(firbtnmeishi).IsPressTruePlaySound = false;
             //第二轮
             secbtnmeishi = secrdBtns.transform.Find("btnmeishi").gameObject;
             EffectButtonEvent.Get(secbtnmeishi).SetTarget(secbtnmeishi, secbtnmeishi);
-            EffectButtonEvent.Get(secbtnmeishi).SetCallBackfinishWithObj(this.Prog_OnpressSecrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(secbtnmeishi).SetCallBackfinishWithObj(this.OnpressSecrdBtn, this.FinishPress);
             EffectButtonEvent.Get(secbtnmeishi).IsPressTruePlaySound = false;
             secbtnliangwang = secrdBtns.transform.Find("btnliangwang").gameObject;
             EffectButtonEvent.Get(secbtnliangwang).SetTarget(secbtnliangwang, secbtnliangwang);
-            EffectButtonEvent.Get(secbtnliangwang).SetCallBackfinishWithObj(this.Prog_OnpressSecrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(secbtnliangwang).SetCallBackfinishWithObj(this.OnpressSecrdBtn, this.FinishPress);
             EffectButtonEvent.Get(secbtnliangwang).IsPressTruePlaySound = false;
             //第三轮
             thrbtnmeishi = thdrdBtns.transform.Find("btnmeishi").gameObject;
             EffectButtonEvent.Get(thrbtnmeishi).SetTarget(thrbtnmeishi, thrbtnmeishi);
-            EffectButtonEvent.Get(thrbtnmeishi).SetCallBackfinishWithObj(this.Prog_OnpressThdrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(thrbtnmeishi).SetCallBackfinishWithObj(this.OnpressThdrdBtn, this.FinishPress);
             EffectButtonEvent.Get(thrbtnmeishi).IsPressTruePlaySound = false;
             thrbtnjiuwang = thdrdBtns.transform.Find("btnjiuwang").gameObject;
             EffectButtonEvent.Get(thrbtnjiuwang).SetTarget(thrbtnjiuwang, thrbtnjiuwang);
-            EffectButtonEvent.Get(thrbtnjiuwang).SetCallBackfinishWithObj(this.Prog_OnpressThdrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(thrbtnjiuwang).SetCallBackfinishWithObj(this.OnpressThdrdBtn, this.FinishPress);
             EffectButtonEvent.Get(thrbtnjiuwang).IsPressTruePlaySound = false;
             //第四轮
             foubtnchuai = fourdBtns.transform.Find("btnchuai").gameObject;
             EffectButtonEvent.Get(foubtnchuai).SetTarget(foubtnchuai, foubtnchuai);
-            EffectButtonEvent.Get(foubtnchuai).SetCallBackfinishWithObj(this.Prog_OnpressFouthrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(foubtnchuai).SetCallBackfinishWithObj(this.OnpressFouthrdBtn, this.FinishPress);
             EffectButtonEvent.Get(foubtnchuai).IsPressTruePlaySound = false;
             foubtncmeishi = fourdBtns.transform.Find("btncmeishi").gameObject;
             EffectButtonEvent.Get(foubtncmeishi).SetTarget(foubtncmeishi, foubtncmeishi);
-            EffectButtonEvent.Get(foubtncmeishi).SetCallBackfinishWithObj(this.Prog_OnpressFouthrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(foubtncmeishi).SetCallBackfinishWithObj(this.OnpressFouthrdBtn, this.FinishPress);
             EffectButtonEvent.Get(foubtncmeishi).IsPressTruePlaySound = false;
             //第五轮
             fifbtnfanchuai = fifrdBtns.transform.Find("btnfanchuai").gameObject;
             EffectButtonEvent.Get(fifbtnfanchuai).SetTarget(fifbtnfanchuai, fifbtnfanchuai);
-            EffectButtonEvent.Get(fifbtnfanchuai).SetCallBackfinishWithObj(this.Prog_OnpressFifthrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(fifbtnfanchuai).SetCallBackfinishWithObj(this.OnpressFifthrdBtn, this.FinishPress);
             EffectButtonEvent.Get(fifbtnfanchuai).IsPressTruePlaySound = false;
             fifbtnfmeishi = fifrdBtns.transform.Find("btnfmeishi").gameObject;
             EffectButtonEvent.Get(fifbtnfmeishi).SetTarget(fifbtnfmeishi, fifbtnfmeishi);
-            EffectButtonEvent.Get(fifbtnfmeishi).SetCallBackfinishWithObj(this.Prog_OnpressFifthrdBtn, this.Prog_FinishPress);
+            EffectButtonEvent.Get(fifbtnfmeishi).SetCallBackfinishWithObj(this.OnpressFifthrdBtn, this.FinishPress);
             EffectButtonEvent.Get(fifbtnfmeishi).IsPressTruePlaySound = false;
 
             //出牌按钮相关
@@ -189,18 +189,18 @@ namespace PririRex
             _btnYaoibuqi = _chupai.transform.Find("btnyaobuqi").gameObject;
 
             EffectButtonEvent.Get(_btnBuchu).SetTarget(_btnBuchu, _btnBuchu);
-            EffectButtonEvent.Get(_btnBuchu).SetCallBackfinishWithObj(this.Prog_OnButtonPress, this.Prog_FinishPress);
+            EffectButtonEvent.Get(_btnBuchu).SetCallBackfinishWithObj(this.OnButtonPress, this.FinishPress);
             EffectButtonEvent.Get(_btnBuchu).IsPressTruePlaySound = false;
             EffectButtonEvent.Get(_btnTishi).SetTarget(_btnTishi, _btnTishi);
             // The hint button has no finish callback, so pressing it leaves the play buttons
             // visible, unlike the other play buttons, which hide their group and the timer.
-            EffectButtonEvent.Get(_btnTishi).SetCallBackfinishWithObj(this.Prog_OnButtonPress, null);
+            EffectButtonEvent.Get(_btnTishi).SetCallBackfinishWithObj(this.OnButtonPress, null);
             EffectButtonEvent.Get(_btnTishi).IsPressTruePlaySound = false;
             EffectButtonEvent.Get(_btnChupai).SetTarget(_btnChupai, _btnChupai);
-            EffectButtonEvent.Get(_btnChupai).SetCallBackfinishWithObj(this.Prog_OnButtonPress, this.Prog_FinishPress);
+            EffectButtonEvent.Get(_btnChupai).SetCallBackfinishWithObj(this.OnButtonPress, this.FinishPress);
             EffectButtonEvent.Get(_btnChupai).IsPressTruePlaySound = false;
             EffectButtonEvent.Get(_btnYaoibuqi).SetTarget(_btnYaoibuqi, _btnYaoibuqi);
-            EffectButtonEvent.Get(_btnYaoibuqi).SetCallBackfinishWithObj(this.Prog_OnButtonPress, this.Prog_FinishPress);
+            EffectButtonEvent.Get(_btnYaoibuqi).SetCallBackfinishWithObj(this.OnButtonPress, this.FinishPress);
             EffectButtonEvent.Get(_btnYaoibuqi).IsPressTruePlaySound = false;
 
 
@@ -251,9 +251,9 @@ namespace PririRex
 
 
             // Unsubscribing before subscribing keeps the handler registered only once if
-            // Prog_InitUI runs again.
-            Main.updateEvent -= this.Prog_RefreshTime;
-            Main.updateEvent += this.Prog_RefreshTime;
+            // InitUI runs again.
+            Main.updateEvent -= this.RefreshTime;
+            Main.updateEvent += this.RefreshTime;
 
         }
 
@@ -261,7 +261,7 @@ namespace PririRex
         /// 挖坑页面电量电池等
         /// </summary>
         /// <param name="per">Per.</param>
-        public override void Prog_UpdateBatterty(float per)
+        public override void UpdateBatterty(float per)
         {
 
         }
@@ -272,7 +272,7 @@ namespace PririRex
         /// <summary>
         /// 显示用户出牌后的状态提示
         /// </summary>
-        public override void Prog_ShowUserTurnlabel(TextInfo info)
+        public override void ShowUserTurnlabel(TextInfo info)
         {
             if (_view == null || info.Nsite < 0)
             { return; }
@@ -283,7 +283,7 @@ namespace PririRex
             pl.enabled = false;
             pl.enabled = true;
 
-            // An empty sprite name hides that seat's bubble. Prog_ShowJzdFiveCallButtons uses this
+            // An empty sprite name hides that seat's bubble. ShowJzdFiveCallButtons uses this
             // to clear all five seats.
             if (info.TextSpitename == string.Empty)
             {
@@ -304,7 +304,7 @@ namespace PririRex
         /// <summary>
         /// 隐藏用户的特殊语音表现,及过脸牌
         /// </summary>
-        public override void Prog_HideAllUserTalkEffect()
+        public override void HideAllUserTalkEffect()
         {
             for (int i = 0; i < 5; i++)
             {
@@ -318,7 +318,7 @@ namespace PririRex
 
         }
 
-        public override void Prog_ShowUserTalkEffect(SpeakEffectInfo info)
+        public override void ShowUserTalkEffect(SpeakEffectInfo info)
         {
             if (_view != null)
             {
@@ -368,7 +368,7 @@ namespace PririRex
                 }
                 if (info.Avitve)
                 {
-                    PririRexSoundHelper.instance.Prog_PlayEffectSound("21");
+                    PririRexSoundHelper.instance.PlayEffectSound("21");
                 }
 
                 // The seat's effect root follows the same flag as the child, so an inactive
@@ -383,7 +383,7 @@ namespace PririRex
         /// 显示隐藏托管标记
         /// </summary>
         /// <param name="active">If set to <c>true</c> active.</param>
-        public override void Prog_ShowOrHideTuoGuan(bool active)
+        public override void ShowOrHideTuoGuan(bool active)
         {
             if (active)
             {
@@ -410,16 +410,16 @@ namespace PririRex
         /// 显示隐藏空桌面时的按钮群
         /// </summary>
         /// <param name="active">If set to <c>true</c> active.</param>
-        public override void Prog_ShowEmptyDeskBtn(bool active)
+        public override void ShowEmptyDeskBtn(bool active)
         {
 
         }
 
-        public override void Prog_UpdateDifen(string score)
+        public override void UpdateDifen(string score)
         {
         }
 
-        public override void Prog_Updatebeishu(string beishu)
+        public override void Updatebeishu(string beishu)
         {
 
         }
@@ -428,7 +428,7 @@ namespace PririRex
         /// 显示哪个位置的时间
         /// </summary>
         /// <param name="tinfo">Tinfo.</param>
-        public override void Prog_ShowTimeBySite(TimeInfo tinfo)
+        public override void ShowTimeBySite(TimeInfo tinfo)
         {
             // A negative seat means no seat and is ignored. Seats above 4 would overrun the
             // five-element anchor array.
@@ -467,7 +467,7 @@ namespace PririRex
         /// 显示网络延迟信息
         /// </summary>
         /// <param name="va">-5为延迟 其他不知</param>
-        protected override void Prog_ShowNetWorkDelay(int va)
+        protected override void ShowNetWorkDelay(int va)
         {
             // Only code -5 while playing, with a remote seat (1..4) to act, shows a tip. Because
             // seat 0 is excluded here, the seat-0 branch below is never reached.
@@ -509,7 +509,7 @@ namespace PririRex
 
         }
 
-        public override void Prog_SetChuaiOrFanchuailabel(int type)
+        public override void SetChuaiOrFanchuailabel(int type)
         {
             ShowWaitingTips.transform.parent.gameObject.SetActive(true);
             ShowWaitingTips.SetActive(true);
@@ -530,7 +530,7 @@ namespace PririRex
             ShowWaitingTips.GetComponent<UISprite>().MakePixelPerfect();
         }
 
-        public override void Prog_ShowWaitingLabel(int round)
+        public override void ShowWaitingLabel(int round)
         {
             if (_view == null)
             { return; }
@@ -570,7 +570,7 @@ namespace PririRex
         /// 设置顶部信息栏消失显示
         /// </summary>
         /// <param name="active">If set to <c>true</c> active.</param>
-        public override void Prog_SetTopInfoActive(bool active)
+        public override void SetTopInfoActive(bool active)
         {
         }
 
@@ -578,7 +578,7 @@ namespace PririRex
         /// 显示等待提示
         /// </summary>
         /// <param name="msg">Message.</param>
-        public override void Prog_ShowWaiting(string msg)
+        public override void ShowWaiting(string msg)
         {
 
             var proxy = GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
@@ -602,7 +602,7 @@ namespace PririRex
         /// Show role 'jiaodizhu' operation button.
         /// </summary>
         /// <param name="data"></param>
-        public override void Prog_ShowJzdFiveCallButtons(string data)
+        public override void ShowJzdFiveCallButtons(string data)
         {
             // Payload is comma-separated: [0] round (0..4), [1] seat to act next, [2] countdown
             // length, [3] optional round-specific data. For example "0,0,15,1" means round 0,
@@ -617,7 +617,7 @@ namespace PririRex
             float hideMenuTime = Convert.ToInt32(strs[2]);
             dproxy.NWhichtalk = nSite_Next;
             _chupai.SetActive(false);
-            Prog_ShowWaitingLabel(currRound);
+            ShowWaitingLabel(currRound);
             // The seat bubbles are cleared and the timer is reset only when the round number
             // changes. A repeated message for the same round keeps the bubbles and only restarts
             // the timer if seat 0 acts again.
@@ -625,17 +625,17 @@ namespace PririRex
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    Prog_ShowUserTurnlabel(new TextInfo(i, string.Empty));
+                    ShowUserTurnlabel(new TextInfo(i, string.Empty));
                 }
 
                 //初始化时间条
                 if (nSite_Next == 0 && strs.Length > 3)
                 {
-                    Prog_ShowTimeBySite(new TimeInfo(0, hideMenuTime, true));
+                    ShowTimeBySite(new TimeInfo(0, hideMenuTime, true));
                 }
                 else
                 {
-                    Prog_ShowTimeBySite(new TimeInfo(0, 0f, false));
+                    ShowTimeBySite(new TimeInfo(0, 0f, false));
                 }
                 // Recording the round here is what makes a later message for the same round skip
                 // the clear above.
@@ -645,7 +645,7 @@ namespace PririRex
             {
                 if (nSite_Next == 0 && strs.Length > 3)
                 {
-                    Prog_ShowTimeBySite(new TimeInfo(0, hideMenuTime, true));
+                    ShowTimeBySite(new TimeInfo(0, hideMenuTime, true));
                 }
             }
             switch (currRound)
@@ -744,52 +744,52 @@ namespace PririRex
         }
 
         //第一轮按钮选择事件
-        void Prog_OnpressFstrdBtn(GameObject go)
+        void OnpressFstrdBtn(GameObject go)
         {
             onpressFirstRoundButtons(go);
         }
         //第二轮按钮选择事件
-        void Prog_OnpressSecrdBtn(GameObject go)
+        void OnpressSecrdBtn(GameObject go)
         {
             onpressSecondRoundButtons(go);
         }
         //第三轮按钮选择事件
-        void Prog_OnpressThdrdBtn(GameObject go)
+        void OnpressThdrdBtn(GameObject go)
         {
             onpressThirdRoundButtons(go);
         }
         //第四轮按钮选择事件
-        void Prog_OnpressFouthrdBtn(GameObject go)
+        void OnpressFouthrdBtn(GameObject go)
         {
             onpressFouthRoundButtons(go);
         }
         //第五轮按钮选择事件
-        void Prog_OnpressFifthrdBtn(GameObject go)
+        void OnpressFifthrdBtn(GameObject go)
         {
             onpressFifthRoundButtons(go);
         }
 
 
-        void Prog_FinishPress(GameObject go)
+        void FinishPress(GameObject go)
         {
 
             // This hides the button's whole round group, not only the pressed button. It relies on
             // each bid button being a direct child of its round group.
             go.transform.parent.gameObject.SetActive(false);
             // A negative duration together with an inactive flag hides the seat-0 countdown after
-            // any bid button finishes. The same call appears in Prog_CloseCallScoreButtons.
-            Prog_ShowTimeBySite(new TimeInfo(0, -10f, false));
+            // any bid button finishes. The same call appears in CloseCallScoreButtons.
+            ShowTimeBySite(new TimeInfo(0, -10f, false));
         }
         /// <summary>
         /// 关闭选择叫分按钮
         /// </summary>
-        public override void Prog_CloseCallScoreButtons(int nRound)
+        public override void CloseCallScoreButtons(int nRound)
         {
             if (_view == null)
             { return; }
 
-            // nRound is 1-based here (1..5), while Prog_ShowJzdFiveCallButtons and
-            // Prog_ShowWaitingLabel use 0-based rounds (0..4). Values outside 1..5 hide no group
+            // nRound is 1-based here (1..5), while ShowJzdFiveCallButtons and
+            // ShowWaitingLabel use 0-based rounds (0..4). Values outside 1..5 hide no group
             // but still reset the timer.
             switch (nRound)
             {
@@ -809,10 +809,10 @@ namespace PririRex
                     fifrdBtns.SetActive(false);
                     break;
             }
-            Prog_ShowTimeBySite(new TimeInfo(0, -10f, false));
+            ShowTimeBySite(new TimeInfo(0, -10f, false));
         }
 
-        public override void Prog_ShowInstertingTalk(HeroInfo hinfo)
+        public override void ShowInstertingTalk(HeroInfo hinfo)
         {
             _talk[hinfo.Nsite].SetActive(true);
             BririBex.TipDirection direc = BririBex.TipDirection.LeftBottom;
@@ -846,7 +846,7 @@ namespace PririRex
         }
         //隐藏所有按钮
 
-        public override void Prog_SetJiaofenButtonHide()
+        public override void SetJiaofenButtonHide()
         {
             fstrdBtns.SetActive(false);
             secrdBtns.SetActive(false);
@@ -857,19 +857,19 @@ namespace PririRex
 
         }
 
-        public override void Prog_ShowchuaiButton()
+        public override void ShowchuaiButton()
         {
 
         }
-        public override void Prog_SetChuaiButtonHide()
+        public override void SetChuaiButtonHide()
         {
 
         }
-        public override void Prog_ShowFanchuaiButton()
+        public override void ShowFanchuaiButton()
         {
 
         }
-        public override void Prog_SetFanChuaiButtonHide()
+        public override void SetFanChuaiButtonHide()
         {
 
         }
@@ -878,9 +878,9 @@ namespace PririRex
         /// <summary>
         /// 设置出牌按钮是否显示
         /// </summary>
-        public override void Prog_ShowChupaiButton(bool isnewturn)
+        public override void ShowChupaiButton(bool isnewturn)
         {
-            Prog_SetJiaofenButtonHide();
+            SetJiaofenButtonHide();
             controlBtns.SetActive(true);
             _chupai.SetActive(true);
             _btnYaoibuqi.SetActive(false);
@@ -912,7 +912,7 @@ namespace PririRex
                         isShowYaofeng = false;
                     }
                 }
-                Prog_UpdateBtnBuChu(_btnBuchu, isShowYaofeng);
+                UpdateBtnBuChu(_btnBuchu, isShowYaofeng);
                 _btnBuchu.SetActive(true);
                 _btnTishi.SetActive(true);
                 // The wind flag is consumed after one showing, so the next turn shows a normal
@@ -922,15 +922,15 @@ namespace PririRex
             }
             // The play button's enabled state comes from whether the currently selected cards can
             // be sent.
-            var isover = RALREVANPokerManager.instance.Prog_DidPokerCanSend();
-            Prog_SetBtnChupaiState(isover);
+            var isover = RALREVANPokerManager.instance.DidPokerCanSend();
+            SetBtnChupaiState(isover);
         }
         /// <summary>
         /// 更新不出牌按钮显示的文字
         /// </summary>
         /// <param name="go"></param>
         /// <param name="isShowYaofeng"></param>
-        public override void Prog_UpdateBtnBuChu(GameObject go, bool isShowYaofeng)
+        public override void UpdateBtnBuChu(GameObject go, bool isShowYaofeng)
         {
             string label = "不出";
             // The "要风" label wins over the button's own name. Otherwise the label comes from the
@@ -953,9 +953,9 @@ namespace PririRex
         /// <summary>
         /// 显示要不起按钮
         /// </summary>
-        public override void Prog_ShowYaobuqiBtn()
+        public override void ShowYaobuqiBtn()
         {
-            Prog_SetJiaofenButtonHide();
+            SetJiaofenButtonHide();
             controlBtns.SetActive(true);
             _chupai.SetActive(true);
             _btnChupai.SetActive(false);
@@ -978,7 +978,7 @@ namespace PririRex
 
             }
 
-            Prog_UpdateBtnBuChu(_btnYaoibuqi, isShowYaofeng);
+            UpdateBtnBuChu(_btnYaoibuqi, isShowYaofeng);
             dproxy.bFengBtn = false;
 
         }

@@ -9,7 +9,7 @@ namespace PririRex
 {
     /// <summary>
     /// Table view for the five-seat layout. Every per-seat array below is indexed by seat 0 to 4,
-    /// in the order center, rb, rt, lt, lb, which matches the anchors in Prog_InitUI.
+    /// in the order center, rb, rt, lt, lb, which matches the anchors in InitUI.
     /// </summary>
     public class PririRexFivePokerVController : PririRexPokerBaseVController
     {
@@ -34,7 +34,7 @@ namespace PririRex
             : base(asset)
         {
             // The base class arrays for bomb and rocket anchors and card grids are sized here for
-            // five seats before Prog_InitUI fills them by seat index.
+            // five seats before InitUI fills them by seat index.
             _zhadanpar = new GameObject[5];
             _roketPar = new GameObject[5];
             pokergird = new Transform[5];
@@ -46,12 +46,12 @@ namespace PririRex
         {
             base.Prog_InitView();
             // baseParent has to point at the five-player root before it is activated,
-            // because Prog_InitUI looks up every anchor and child under it.
+            // because InitUI looks up every anchor and child under it.
             baseParent = fivePeople;
             baseParent.gameObject.SetActive(true);
         }
 
-        protected override void Prog_InitUI()
+        protected override void InitUI()
         {
             baseParent = fivePeople;
             _anchorCenter = baseParent.transform.Find("anchorcenter");
@@ -115,7 +115,7 @@ namespace PririRex
             _pokernomalFive.SetActive(false);
 
             // The top friend-card slot starts hidden, and so does its parent.
-            // Prog_ShowSeltFriendCardInTop shows and hides both together.
+            // ShowSeltFriendCardInTop shows and hides both together.
             friendCardInTop = baseParent.Find("top/friendcard/cardnomalfive");
             friendCardInTop.gameObject.SetActive(false);
             friendCardInTop.transform.parent.gameObject.SetActive(false);
@@ -129,17 +129,17 @@ namespace PririRex
         /**
      * 展示可供选择的牌
      */
-        public override void Prog_ShowSeltFriendCardUI(string[] data)
+        public override void ShowSeltFriendCardUI(string[] data)
         {
-            // The countdown starts from the proxy's remaining time. From here on, Prog_RefreshTime
+            // The countdown starts from the proxy's remaining time. From here on, RefreshTime
             // lowers it every frame.
             this.curTime = this.ddzproxy.ExpTime;
             this.seltFriendCard.SetActive(true);
             this.cardData = data;
             // The handler is removed before it is added, so reopening the panel never leaves two
             // handlers that would count down twice per frame.
-            Main.updateEvent -= this.Prog_RefreshTime;
-            Main.updateEvent += this.Prog_RefreshTime;
+            Main.updateEvent -= this.RefreshTime;
+            Main.updateEvent += this.RefreshTime;
 
             RALREVANPokerManager spm = RALREVANPokerManager.instance;
 
@@ -148,19 +148,19 @@ namespace PririRex
             for (int i = 0; i < data.Length; i++)
             {
                 GameObject card = this.seltFriendCard.transform.Find("cardList").GetChild(i).gameObject;
-                // The card object is renamed to its id. Prog_OnClickCard and Prog_PlaySeltCard use
+                // The card object is renamed to its id. OnClickCard and PlaySeltCard use
                 // the name to identify the clicked card.
                 card.name = data[i];
-                card.GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(spm.Prog_GetPrefixTextureName() + "牌白底");
-                card.transform.Find("type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(spm.Prog_GetPokerType(Convert.ToInt32(data[i])));
-                card.transform.Find("num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(spm.Prog_GetPokerPoint(Convert.ToInt32(data[i])));
+                card.GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.GetCurTextureByName(spm.GetPrefixTextureName() + "牌白底");
+                card.transform.Find("type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.GetCurTextureByName(spm.GetPokerType(Convert.ToInt32(data[i])));
+                card.transform.Find("num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.GetCurTextureByName(spm.GetPokerPoint(Convert.ToInt32(data[i])));
                 card.transform.Find("effect/selected").gameObject.SetActive(false);
                 card.transform.Find("effect/unselected").gameObject.SetActive(false);
-                spm.Prog_SetPokerPointColor(card, Convert.ToInt32(data[i]));
+                spm.SetPokerPointColor(card, Convert.ToInt32(data[i]));
                 // The click handler is removed before it is added, so a card reused across rounds
                 // fires only once per click.
-                UIEventListener.Get(card).onClick -= this.Prog_OnClickCard;
-                UIEventListener.Get(card).onClick += this.Prog_OnClickCard;
+                UIEventListener.Get(card).onClick -= this.OnClickCard;
+                UIEventListener.Get(card).onClick += this.OnClickCard;
 
                 // Sampling both clips at time 0 puts the card back in its starting pose before any
                 // selection animation plays.
@@ -172,20 +172,20 @@ namespace PririRex
         /**
      * 点击选择可供选择的牌
      */
-        private void Prog_OnClickCard(GameObject go)
+        private void OnClickCard(GameObject go)
         {
             // The countdown stops as soon as a card is picked, so the timeout callback cannot fire
             // after a choice.
-            Main.updateEvent -= this.Prog_RefreshTime;
+            Main.updateEvent -= this.RefreshTime;
             this.onSeltCardId(go.name);
         }
 
         /**
      * 播放选择的动画
      */
-        public override void Prog_PlaySeltCard(string id)
+        public override void PlaySeltCard(string id)
         {
-            // This walks the same cardList children that Prog_ShowSeltFriendCardUI filled. One
+            // This walks the same cardList children that ShowSeltFriendCardUI filled. One
             // card plays the selected clip and every other card plays the unselected clip.
             for (int i = 0; i < this.cardData.Length; i++)
             {
@@ -206,7 +206,7 @@ namespace PririRex
         /**
      * 关闭可供选择的牌界面
      */
-        public override void Prog_CloseSletCardUI()
+        public override void CloseSletCardUI()
         {
             // This does nothing once the view is gone, because the panel reference would no longer
             // be usable.
@@ -225,7 +225,7 @@ namespace PririRex
         /// Per-frame countdown for the friend-card choice. It shows the rounded seconds left and
         /// reports a timeout once they reach zero.
         /// </summary>
-        protected void Prog_RefreshTime()
+        protected void RefreshTime()
         {
             try
             {
@@ -252,7 +252,7 @@ namespace PririRex
                 if (this.currsecond <= 0)
                 {
                     this.seltTimeOver(0.ToString());
-                    Main.updateEvent -= this.Prog_RefreshTime;
+                    Main.updateEvent -= this.RefreshTime;
                 }
             }
             catch
@@ -263,26 +263,26 @@ namespace PririRex
         /// <summary>
         /// The grid is made fully visible before the played cards are built into it.
         /// </summary>
-        public override void Prog_ShowCard(PokerInfo pinfo)
+        public override void ShowCard(PokerInfo pinfo)
         {
             Transform par = this.pokergird[pinfo.Nsite];
             par.GetComponent<UIWidget>().alpha = 1;
-            this.Prog_ShowSendCard(par, pinfo.Nsite, pinfo.Data, pinfo.Hvalue);
+            this.ShowSendCard(par, pinfo.Nsite, pinfo.Data, pinfo.Hvalue);
         }
 
         /// <summary>
         /// Rebuilds one seat's played cards from data of the form "id,id,...;rest". Only the part
         /// before the first ';' is read.
         /// </summary>
-        public override void Prog_ShowSendCard(Transform par, int nsite, string data, int hval)
+        public override void ShowSendCard(Transform par, int nsite, string data, int hval)
         {
             try
             {
                 RALREVANPokerManager spm = RALREVANPokerManager.instance;
-                List<GameObject> parList = this.Prog_GetCurParentPokerList(nsite);
+                List<GameObject> parList = this.GetCurParentPokerList(nsite);
                 // The seat is cleared first, so a new play replaces the previous one instead of
                 // adding to it.
-                this.Prog_ClearPokerBySite(nsite);
+                this.ClearPokerBySite(nsite);
                 // Each seat gets its own band of 50 depths. For example, seat 2 starts at 150, so
                 // its third card (i = 2) gets depth 152.
                 int depth = 50 + nsite * 50;
@@ -300,23 +300,23 @@ namespace PririRex
                             GameObject par2;
                             if (id > 52)
                             {
-                                par2 = spm.Prog_CreatePokerById(id, par, this._pokernomal);
+                                par2 = spm.CreatePokerById(id, par, this._pokernomal);
                             }
                             else
                             {
-                                par2 = spm.Prog_CreateJzdFiveSendPokerById(id, par, this._pokernomalFive);
+                                par2 = spm.CreateJzdFiveSendPokerById(id, par, this._pokernomalFive);
                             }
                             // The colliders are turned off so that played cards cannot be clicked.
                             par2.GetComponent<Collider>().enabled = false;
-                            spm.Prog_SetPokerDepth(par2, depth + i);
-                            spm.Prog_ShowDizhuPokerIcon(nsite, cardList, i, par2);
+                            spm.SetPokerDepth(par2, depth + i);
+                            spm.ShowDizhuPokerIcon(nsite, cardList, i, par2);
                             parList.Add(par2);
                         }
                     }
                     // The grid is repositioned before the tween starts, so the cards are laid out
                     // when the fly-in begins.
                     par.GetComponent<UIGrid>().repositionNow = true;
-                    Main.instance.StartCoroutine(this.Prog_TweenPoker(par.gameObject, nsite, hval));
+                    Main.instance.StartCoroutine(this.TweenPoker(par.gameObject, nsite, hval));
                 }
             }
             catch
@@ -328,7 +328,7 @@ namespace PririRex
         /// Maps a seat to its played-card list in the poker manager. Any seat outside 0 to 4 gets
         /// null.
         /// </summary>
-        public override List<GameObject> Prog_GetCurParentPokerList(int site)
+        public override List<GameObject> GetCurParentPokerList(int site)
         {
             RALREVANPokerManager spm = RALREVANPokerManager.instance;
             if (site == 0)
@@ -358,7 +358,7 @@ namespace PririRex
         /// Flies the grid from the seat's "send/start" point to its "send/end" point, then plays
         /// the landing effect.
         /// </summary>
-        public override IEnumerator Prog_TweenPoker(GameObject go, int nsite, int hval)
+        public override IEnumerator TweenPoker(GameObject go, int nsite, int hval)
         {
             // The short wait gives NGUI a frame to apply repositionNow before the tween takes the
             // grid's position.
@@ -385,7 +385,7 @@ namespace PririRex
             yield return new WaitForSeconds(0.16f);
             try
             {
-                this.Prog_PlaySendPokerEndEffect(go, nsite, hval);
+                this.PlaySendPokerEndEffect(go, nsite, hval);
             }
             catch (Exception)
             {
@@ -393,7 +393,7 @@ namespace PririRex
             yield break;
         }
 
-        public override void Prog_PlaySendPokerEndEffect(GameObject go, int nsite, int hval)
+        public override void PlaySendPokerEndEffect(GameObject go, int nsite, int hval)
         {
             try
             {
@@ -402,7 +402,7 @@ namespace PririRex
                 // The clip length is stored so other code can time what follows the landing. The
                 // bomb animation for this play is started right after.
                 this.sendLendlength = go.GetComponent<Animation>()["send_p5"].clip.length;
-                this.Prog_PlayZhaDanAnimition(new AnmitionInfo(nsite, hval));
+                this.PlayZhaDanAnimition(new AnmitionInfo(nsite, hval));
             }
             catch
             {
@@ -413,7 +413,7 @@ namespace PririRex
         /// Destroys seat 0's played cards and moves its grid back to the start point, ready for the
         /// next fly-in.
         /// </summary>
-        public override void Prog_ClearMySendPoker()
+        public override void ClearMySendPoker()
         {
             if (this._view == null)
             {
@@ -433,28 +433,28 @@ namespace PririRex
             this._anchorCenter.Find("card/gird").localPosition = this.send[0].transform.Find("start").localPosition;
         }
 
-        public override void Prog_ClearPokerBySite(int site)
+        public override void ClearPokerBySite(int site)
         {
             switch (site)
             {
                 case 0:
-                    this.Prog_ClearMySendPoker();
+                    this.ClearMySendPoker();
                     break;
 
                 case 1:
-                    this.Prog_Clearp1SendPoker();
+                    this.Clearp1SendPoker();
                     break;
 
                 case 2:
-                    this.Prog_Clearp2SendPoker();
+                    this.Clearp2SendPoker();
                     break;
 
                 case 3:
-                    this.Prog_Clearp3SendPoker();
+                    this.Clearp3SendPoker();
                     break;
 
                 case 4:
-                    this.Prog_Clearp4SendPoker();
+                    this.Clearp4SendPoker();
                     break;
             }
         }
@@ -463,7 +463,7 @@ namespace PririRex
         /// Seats 1 to 4 follow the same clear-and-reset steps as seat 0, each with its own list and
         /// anchor.
         /// </summary>
-        public override void Prog_Clearp1SendPoker()
+        public override void Clearp1SendPoker()
         {
             if (this._view == null)
             {
@@ -481,7 +481,7 @@ namespace PririRex
             this._anchorrb.Find("card/gird").localPosition = this.send[1].transform.Find("start").localPosition;
         }
 
-        public override void Prog_Clearp2SendPoker()
+        public override void Clearp2SendPoker()
         {
             if (this._view == null)
             {
@@ -499,7 +499,7 @@ namespace PririRex
             this._anchorrt.Find("card/gird").localPosition = this.send[2].transform.Find("start").localPosition;
         }
 
-        public override void Prog_Clearp3SendPoker()
+        public override void Clearp3SendPoker()
         {
             if (this._view == null)
             {
@@ -517,7 +517,7 @@ namespace PririRex
             this._anchorlt.Find("card/gird").localPosition = this.send[3].transform.Find("start").localPosition;
         }
 
-        public override void Prog_Clearp4SendPoker()
+        public override void Clearp4SendPoker()
         {
             if (this._view == null)
             {
@@ -535,11 +535,11 @@ namespace PririRex
             this._anchorlb.Find("card/gird").localPosition = this.send[4].transform.Find("start").localPosition;
         }
 
-        public override void Prog_ClearDipai()
+        public override void ClearDipai()
         {
         }
 
-        public override void Prog_SetTopDiPaiActive(bool active)
+        public override void SetTopDiPaiActive(bool active)
         {
         }
 
@@ -547,7 +547,7 @@ namespace PririRex
         /// Restores a seat's last play without the fly-in. The grid is placed directly at the end
         /// point at reduced scale. Any seat other than 1 to 4 falls back to seat 0.
         /// </summary>
-        public override void Prog_ShowLastCardByData(int site, string data)
+        public override void ShowLastCardByData(int site, string data)
         {
             Transform par = this._anchorCenter.Find("card/gird").transform;
             List<GameObject> list = DalroRia.RALREVANPokerManager.instance.lpokerMySend;
@@ -581,12 +581,12 @@ namespace PririRex
             par.localPosition = this.send[site].transform.Find("end").localPosition;
             // The grid is set to the same resting size the fly-in and scale tweens end at.
             par.localScale = new Vector3(0.525f, 0.5f, 1f);
-            this.Prog_CreateLastCard(par, site, list, data);
+            this.CreateLastCard(par, site, list, data);
         }
 
-        public override void Prog_CreateLastCard(Transform par, int site, List<GameObject> list, string data)
+        public override void CreateLastCard(Transform par, int site, List<GameObject> list, string data)
         {
-            // The depth band matches Prog_ShowSendCard but steps by 2 with an offset of 5. For
+            // The depth band matches ShowSendCard but steps by 2 with an offset of 5. For
             // example, seat 1 with i = 3 gives 100 + 6 + 5 = 111.
             int dep = 50 + site * 50;
             par.GetComponent<UIWidget>().alpha = 1f;
@@ -602,18 +602,18 @@ namespace PririRex
                         GameObject par2;
                         if (id > 52)
                         {
-                            par2 = DalroRia.RALREVANPokerManager.instance.Prog_CreatePokerById(id, par, this._pokernomal);
+                            par2 = DalroRia.RALREVANPokerManager.instance.CreatePokerById(id, par, this._pokernomal);
                         }
                         else
                         {
-                            par2 = DalroRia.RALREVANPokerManager.instance.Prog_CreateJzdFiveSendPokerById(id, par, this._pokernomalFive);
+                            par2 = DalroRia.RALREVANPokerManager.instance.CreateJzdFiveSendPokerById(id, par, this._pokernomalFive);
                         }
-                        // The icon child is hidden before Prog_ShowDizhuPokerIcon decides whether
+                        // The icon child is hidden before ShowDizhuPokerIcon decides whether
                         // this card should show it.
                         par2.transform.Find("icon").gameObject.SetActive(false);
                         par2.GetComponent<Collider>().enabled = false;
-                        DalroRia.RALREVANPokerManager.instance.Prog_SetPokerDepth(par2, dep + i * 2 + 5);
-                        DalroRia.RALREVANPokerManager.instance.Prog_ShowDizhuPokerIcon(site, cardsp, i, par2);
+                        DalroRia.RALREVANPokerManager.instance.SetPokerDepth(par2, dep + i * 2 + 5);
+                        DalroRia.RALREVANPokerManager.instance.ShowDizhuPokerIcon(site, cardsp, i, par2);
                         list.Add(par2);
                     }
                 }
@@ -622,7 +622,7 @@ namespace PririRex
             par.GetComponent<UIGrid>().repositionNow = true;
         }
 
-        public override void Prog_ShowDipai()
+        public override void ShowDipai()
         {
         }
 
@@ -630,7 +630,7 @@ namespace PririRex
         /// Shows the open hand for seats 1 to 4. Seat 0, or any lower seat, is ignored. A null
         /// pinfo hides the open hands at every seat.
         /// </summary>
-        public override void Prog_ShowMingPai(PokerInfo pinfo)
+        public override void ShowMingPai(PokerInfo pinfo)
         {
             if (pinfo != null)
             {
@@ -694,7 +694,7 @@ namespace PririRex
         /// msg is "site,pokenum", for example "0,2". A clone of the pokenum seat's grid plays the
         /// bomb clip "2_0_p5".
         /// </summary>
-        public override void Prog_PlayGetBombPokerAnmition(string msg)
+        public override void PlayGetBombPokerAnmition(string msg)
         {
             if (!string.IsNullOrEmpty(msg))
             {
@@ -703,7 +703,7 @@ namespace PririRex
                 int pokenum = int.Parse(ms[1]);
                 // The depths are changed before the clone is made, so the clone copies the updated
                 // order.
-                this.Prog_ChangePlayerCardDepthBySite(pokenum);
+                this.ChangePlayerCardDepthBySite(pokenum);
                 Transform par = this.pokergird[pokenum];
                 // Only one bomb clone exists at a time. The previous clone is destroyed before a
                 // new one is made.
@@ -720,14 +720,14 @@ namespace PririRex
                 string clipName = pokenum + "_" + site + "_p5";
                 Main.instance.AnimationSample(this.bombCloneObj.GetComponent<Animation>(), clipName, 0f);
                 this.bombCloneObj.GetComponent<Animation>().Play(clipName);
-                this.Prog_ClearPokerBySite(pokenum);
+                this.ClearPokerBySite(pokenum);
             }
         }
 
         /// <summary>
         /// All five first-player markers are hidden first. A negative site only hides them.
         /// </summary>
-        public override void Prog_ShowHeiTao4Animition(int site)
+        public override void ShowHeiTao4Animition(int site)
         {
             for (int i = 0; i < 5; i++)
             {
@@ -735,7 +735,7 @@ namespace PririRex
             }
             if (site >= 0)
             {
-                Main.instance.StartCoroutine(this.Prog_PlayHeiTao4Anmitation(site));
+                Main.instance.StartCoroutine(this.PlayHeiTao4Anmitation(site));
             }
         }
 
@@ -743,7 +743,7 @@ namespace PririRex
         /// Plays the first-player marker at the seat. After 0.5 s it sends the "我先出" label
         /// notification for that seat.
         /// </summary>
-        public IEnumerator Prog_PlayHeiTao4Anmitation(int site)
+        public IEnumerator PlayHeiTao4Anmitation(int site)
         {
             Animation ani = this.baseParent.transform.Find("s_4/" + site + "/s4").GetComponent<Animation>();
             Main.instance.AnimationSample(ani, "s4_" + site + "_5p", 0f);
@@ -758,7 +758,7 @@ namespace PririRex
         /// A valid seat and a card id from 1 to 54 show the friend card at that seat. Any other
         /// input resets and hides the friend card at all five seats.
         /// </summary>
-        public override void Prog_ShowFriendCardAnimition(RALREVANDeskInfo dinfo)
+        public override void ShowFriendCardAnimition(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite >= 0 && dinfo.Pokernum > 0 && dinfo.Pokernum < 55)
             {
@@ -788,13 +788,13 @@ namespace PririRex
         /// Shows the chosen friend card under a seat's anchor, using the same 1 to 54 range.
         /// Invalid input hides every seat's friend card.
         /// </summary>
-        public override void Prog_ShowSeltFriendCard(RALREVANDeskInfo dinfo)
+        public override void ShowSeltFriendCard(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite >= 0 && dinfo.Pokernum > 0 && dinfo.Pokernum < 55)
             {
-                this.friendCard[dinfo.Nsite].Find("cardnomal/num").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerPoint(dinfo.Pokernum));
-                DalroRia.RALREVANPokerManager.instance.Prog_SetPokerPointColor(this.friendCard[dinfo.Nsite].Find("cardnomal").gameObject, dinfo.Pokernum);
-                this.friendCard[dinfo.Nsite].Find("cardnomal/type").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerType(dinfo.Pokernum));
+                this.friendCard[dinfo.Nsite].Find("cardnomal/num").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.Instance.GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.GetPokerPoint(dinfo.Pokernum));
+                DalroRia.RALREVANPokerManager.instance.SetPokerPointColor(this.friendCard[dinfo.Nsite].Find("cardnomal").gameObject, dinfo.Pokernum);
+                this.friendCard[dinfo.Nsite].Find("cardnomal/type").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.Instance.GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.GetPokerType(dinfo.Pokernum));
                 // Pixel-perfect sizing is applied first, and the fixed scales afterwards, so the
                 // 1.2 and 0.9 sizes are what remain.
                 this.friendCard[dinfo.Nsite].Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
@@ -815,10 +815,10 @@ namespace PririRex
         }
 
         /// <summary>
-        /// Mirrors Prog_ShowSeltFriendCard for the top bar. It uses Acticve instead of a seat
+        /// Mirrors ShowSeltFriendCard for the top bar. It uses Acticve instead of a seat
         /// and shows or hides the parent together with the card.
         /// </summary>
-        public override void Prog_ShowSeltFriendCardInTop(RALREVANDeskInfo dinfo)
+        public override void ShowSeltFriendCardInTop(RALREVANDeskInfo dinfo)
         {
             if (this._view == null)
             {
@@ -828,9 +828,9 @@ namespace PririRex
             {
                 // The icon child stays hidden on the top friend card.
                 this.friendCardInTop.Find("icon").gameObject.SetActive(false);
-                this.friendCardInTop.Find("num").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerPoint(dinfo.Pokernum));
-                DalroRia.RALREVANPokerManager.instance.Prog_SetPokerPointColor(this.friendCardInTop.gameObject, dinfo.Pokernum);
-                this.friendCardInTop.Find("type").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.Prog_GetPokerType(dinfo.Pokernum));
+                this.friendCardInTop.Find("num").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.Instance.GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.GetPokerPoint(dinfo.Pokernum));
+                DalroRia.RALREVANPokerManager.instance.SetPokerPointColor(this.friendCardInTop.gameObject, dinfo.Pokernum);
+                this.friendCardInTop.Find("type").GetComponent<UITexture>().mainTexture = BririBex.RALREVANPokerResManager.Instance.GetCurTextureByName(DalroRia.RALREVANPokerManager.instance.GetPokerType(dinfo.Pokernum));
                 this.friendCardInTop.Find("num").GetComponent<UITexture>().MakePixelPerfect();
                 this.friendCardInTop.Find("type").GetComponent<UITexture>().MakePixelPerfect();
                 this.friendCardInTop.Find("num").localScale = new Vector3(1.2f, 1.2f, 1f);
@@ -847,12 +847,12 @@ namespace PririRex
 
         /// <summary>
         /// Closes the choice panel, stops the countdown, and reports cardid through the timeout
-        /// callback, which Prog_RefreshTime uses with "0" when time runs out.
+        /// callback, which RefreshTime uses with "0" when time runs out.
         /// </summary>
-        public override void Prog_CancerSeltFriendCard(int cardid)
+        public override void CancerSeltFriendCard(int cardid)
         {
-            this.Prog_CloseSletCardUI();
-            Main.updateEvent -= this.Prog_RefreshTime;
+            this.CloseSletCardUI();
+            Main.updateEvent -= this.RefreshTime;
             this.seltTimeOver(cardid.ToString());
         }
         #endregion

@@ -27,7 +27,7 @@ namespace PririRex
             base.Prog_InitView();
         }
 
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
             // Every later lookup is relative to the five-player root, so this assignment has to
             // come first.
@@ -66,8 +66,8 @@ namespace PririRex
             this._chuntian = this._chuntianAnmition.transform.Find("chuantian").gameObject;
             this._fanchuntian = this._chuntianAnmition.transform.Find("fanchuntian").gameObject;
             // The slots 0 to 5 are filled here, so the desk background array must have at least
-            // six entries. Slot 5 must stay the five-player background, because Prog_SeltDeskBg
-            // and Prog_ShowSpecialBgEffect rely on the last slot being it.
+            // six entries. Slot 5 must stay the five-player background, because SeltDeskBg
+            // and ShowSpecialBgEffect rely on the last slot being it.
             this._deskBgs = this.common.Find("deskbgpanel").gameObject;
             this._deskBgs.SetActive(true);
             this._deskBg[0] = this._deskBgs.transform.Find("xinshoubg").gameObject;
@@ -79,10 +79,10 @@ namespace PririRex
             foreach (GameObject obj2 in this._deskBg)
             {
                 obj2.SetActive(false);
-                // The handler is removed before it is added, so calling Prog_InitUI again leaves
+                // The handler is removed before it is added, so calling InitUI again leaves
                 // one click handler per background instead of stacking duplicates.
-                UIEventListener.Get(obj2).onClick -= new UIEventListener.VoidDelegate(this.Prog_OnClick);
-                UIEventListener.Get(obj2).onClick += new UIEventListener.VoidDelegate(this.Prog_OnClick);
+                UIEventListener.Get(obj2).onClick -= new UIEventListener.VoidDelegate(this.OnClick);
+                UIEventListener.Get(obj2).onClick += new UIEventListener.VoidDelegate(this.OnClick);
             }
             this.settlementBtns = this.baseParent.transform.Find("fTablebuttons");
             this.btnCancerRoom = this.settlementBtns.Find("btnCancerRoom");
@@ -90,7 +90,7 @@ namespace PririRex
             this.settlementBtns.gameObject.SetActive(false);
             // This runs after the backgrounds are hidden in the loop above, so only the
             // five-player background ends up active.
-            this.Prog_SeltDeskBg();
+            this.SeltDeskBg();
             this.roomid = this.common.transform.Find("Tips/Roomid").gameObject;
             this.roomid.GetComponent<UILabel>().text = string.Empty;
             this.roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
@@ -106,7 +106,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_SeltDeskBg()
+        public override void SeltDeskBg()
         {
             // Only the last entry is shown and every other entry is hidden. With six entries, that
             // leaves the "fivepeople" background on.
@@ -125,7 +125,7 @@ namespace PririRex
             GameFacade.Instance.SendNotification("JzdDeskMediatorupdatezuodian", 0);
         }
 
-        public override void Prog_ShowSettleMent(string[] score)
+        public override void ShowSettleMent(string[] score)
         {
             // The whole screen is skipped until the view exists, because the objects touched below
             // are found only when the UI is built.
@@ -137,18 +137,18 @@ namespace PririRex
                 this._bg.SetActive(false);
                 this._pingjuBg.SetActive(false);
                 this.settlmentEffect.SetActive(false);
-                if (this.Prog_PingJu(score))
+                if (this.PingJu(score))
                 {
-                    this.Prog_ShowPingju();
+                    this.ShowPingju();
                 }
                 else
                 {
-                    this.Prog_ShowScore(score);
+                    this.ShowScore(score);
                 }
             }
         }
 
-        public override void Prog_ShowScore(string[] score)
+        public override void ShowScore(string[] score)
         {
             this._bg.SetActive(true);
             // Resetting tweenFactor to 0 before PlayForward restarts the fade from the start each
@@ -180,28 +180,28 @@ namespace PririRex
                 {
                     if (num2 > 0)
                     {
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("04");
+                        PririRexSoundHelper.instance.PlayEffectSound("04");
                     }
                     else
                     {
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("05");
+                        PririRexSoundHelper.instance.PlayEffectSound("05");
                     }
                 }
                 // A score of exactly 0 shows neither the win panel nor the loss panel for that
                 // seat.
                 if (num2 > 0)
                 {
-                    this.Prog_SucessEffect(i, num2);
+                    this.SucessEffect(i, num2);
                 }
                 else if (num2 < 0)
                 {
-                    this.Prog_FailEffect(i, num2);
+                    this.FailEffect(i, num2);
                 }
             }
             if (PririRexSettmentScript.Instance != null)
             {
-                PririRexSettmentScript.Instance.Prog_PlayJzdFiveSettleMentEffect(score);
-                PririRexSettmentScript.Instance.Prog_StartCheckLuckyBox();
+                PririRexSettmentScript.Instance.PlayJzdFiveSettleMentEffect(score);
+                PririRexSettmentScript.Instance.StartCheckLuckyBox();
             }
         }
 
@@ -209,7 +209,7 @@ namespace PririRex
         /// The round counts as drawn only if the first five entries are all exactly the string "0".
         /// Text such as "00" or "-0" does not count, and fewer than five entries throws.
         /// </summary>
-        private bool Prog_PingJu(string[] data)
+        private bool PingJu(string[] data)
         {
             for (int i = 0; i < 5; i++)
             {
@@ -221,7 +221,7 @@ namespace PririRex
             return true;
         }
 
-        public override void Prog_FailEffect(int i, int nscore)
+        public override void FailEffect(int i, int nscore)
         {
             this._failInfo[i].SetActive(true);
             // A negative score already carries its own minus sign, so no prefix is added. For
@@ -249,10 +249,10 @@ namespace PririRex
             this._failInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
 
-        public override void Prog_SucessEffect(int i, int nscore)
+        public override void SucessEffect(int i, int nscore)
         {
             this._sucessInfo[i].SetActive(true);
-            // Only positive scores reach this method from Prog_ShowScore, so the "+" prefix turns
+            // Only positive scores reach this method from ShowScore, so the "+" prefix turns
             // 25 into "+25".
             this._sucessInfo[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + nscore.ToString();
             this._sucessInfo[i].transform.Find("Labelbg").GetComponent<UILabel>().text = "+" + nscore.ToString();
@@ -270,9 +270,9 @@ namespace PririRex
             this._sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
 
-        public override void Prog_ShowPingju()
+        public override void ShowPingju()
         {
-            // On a draw the effect root is turned back on, because Prog_ShowSettleMent hid it just
+            // On a draw the effect root is turned back on, because ShowSettleMent hid it just
             // before.
             this._anchorcenter.Find("effect").gameObject.SetActive(true);
             this._pingjuBg.SetActive(false);
@@ -291,18 +291,18 @@ namespace PririRex
             }
             if (PririRexSettmentScript.Instance != null)
             {
-                PririRexSettmentScript.Instance.Prog_StartPlayPingjuAnmition();
+                PririRexSettmentScript.Instance.StartPlayPingjuAnmition();
             }
         }
 
-        public override void Prog_ShowSpecialBgEffect(bool flag)
+        public override void ShowSpecialBgEffect(bool flag)
         {
             // The flag switches the effect child of the five-player background. Background music
             // restarts only when the effect is turned on.
             this._deskBg[5].transform.Find("effect").gameObject.SetActive(flag);
             if (flag)
             {
-                PririRexSoundHelper.instance.Prog_PlayBgMusic(true);
+                PririRexSoundHelper.instance.PlayBgMusic(true);
             }
         }
     }

@@ -44,7 +44,7 @@ namespace PririRex
             base.Prog_InitView();
         }
 
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
             // Every lookup below is relative to the four-player root, so this root has to be set
             // before any Find call.
@@ -66,7 +66,7 @@ namespace PririRex
             _headAnimitation[1] = baseParent.Find("1/chair/man/headobj").gameObject;
             _headAnimitation[2] = baseParent.Find("2/chair/man/headobj").gameObject;
             _headAnimitation[3] = baseParent.Find("3/chair/man/headobj").gameObject;
-            // Head animators start disabled. Prog_ChangeEffect re-enables one head's animator when
+            // Head animators start disabled. ChangeEffect re-enables one head's animator when
             // that head changes.
             foreach (GameObject head in _head)
             {
@@ -89,7 +89,7 @@ namespace PririRex
             for (int k = 0; k < _man.Length; k++)
             {
                 // Only the local player's figure is visible at start. The other seats are shown
-                // through Prog_SetManActive.
+                // through SetManActive.
                 _man[k].SetActive(k == 0);
             }
             manArm[0] = baseParent.Find("0/chair/man/ddz").gameObject;
@@ -107,7 +107,7 @@ namespace PririRex
             _chuaiIcon[3] = baseParent.Find("3/eventIcon").gameObject;
             // This also names each icon slot sprite "1", so no slot matches a real icon name until
             // one is set.
-            Prog_SetAllEventIconHide();
+            SetAllEventIconHide();
             foreach (var item in _chuaiIcon)
             {
                 item.SetActive(false);
@@ -149,7 +149,7 @@ namespace PririRex
             }
             RALREVANPlayerPController playerP = (BririBex.GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController);
             // Fills in the local player's name right away, before any seat data arrives.
-            Prog_SetUsername(new RALREVANDeskInfo(0, playerP.MyInfo.Nick));
+            SetUsername(new RALREVANDeskInfo(0, playerP.MyInfo.Nick));
 
             _shine = common.Find("shineAnimition").gameObject;
             _shinePatent[0] = baseParent.Find("0/chair/shine");
@@ -165,7 +165,7 @@ namespace PririRex
             chuaiPosi1 = baseParent.Find("1/chair/chuaiPosi");
             chuaiPosi2 = baseParent.Find("2/chair/chuaiPosi");
             chuaiPosi3 = baseParent.Find("3/chair/chuaiPosi");
-            // Kept in separate fields so Prog_InitChuaiPosition can restore this array later.
+            // Kept in separate fields so InitChuaiPosition can restore this array later.
             chuaiTrans[0] = chuaiPosi0;
             chuaiTrans[1] = chuaiPosi1;
             chuaiTrans[2] = chuaiPosi2;
@@ -174,11 +174,11 @@ namespace PririRex
             curtime = baseParent.Find("0/curtime").gameObject;
             // Set once here so the clock does not stay blank until the first update tick.
             curtime.GetComponent<UILabel>().text = System.DateTime.Now.ToString("HH:mm");
-            // Each Prog_InitUI call adds another handler. Prog_StopUpdateTime removes one.
+            // Each InitUI call adds another handler. StopUpdateTime removes one.
             Main.updateEvent += UpdateTime;
             if (PririRexChangeHeroScript.Instance != null)
             {
-                PririRexChangeHeroScript.Instance.Prog_Set(this);
+                PririRexChangeHeroScript.Instance.Set(this);
             }
             lastCardBaojing = common.Find("shengyupaishu_effect").gameObject;
             lastCardBaojing.gameObject.SetActive(false);
@@ -218,7 +218,7 @@ namespace PririRex
         /// <summary>
         /// 停止时间刷新
         /// </summary>
-        public override void Prog_StopUpdateTime()
+        public override void StopUpdateTime()
         {
             Main.updateEvent -= UpdateTime;
         }
@@ -226,7 +226,7 @@ namespace PririRex
         /// <summary>
         /// 播放看牌头像动画
         /// </summary>
-        public override void Prog_PlayLookAnimation(HeroInfo hinfo)
+        public override void PlayLookAnimation(HeroInfo hinfo)
         {
             // Nsite picks the head that plays; Targetsite is passed to that head's animation.
             _head[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
@@ -235,7 +235,7 @@ namespace PririRex
         /// <summary>
         /// 设置农民头像
         /// </summary>
-        public override void Prog_SetNongminHead(int site)
+        public override void SetNongminHead(int site)
         {
             _head[site].GetComponent<UISprite>().spriteName = "ddz-512";
             _head[site].GetComponent<UISprite>().MakePixelPerfect();
@@ -248,7 +248,7 @@ namespace PririRex
         /// <summary>
         /// 设置坐垫
         /// </summary>
-        public override void Prog_UpdateZuodian(int index)
+        public override void UpdateZuodian(int index)
         {
             // The index is not used. Every chair gets the same cushion sprite.
             foreach (Transform chairObj in _chair)
@@ -263,7 +263,7 @@ namespace PririRex
         /// <summary>
         /// 是否激活插入按钮
         /// </summary>
-        public override void Prog_SetBtnInstertingActive(bool active)
+        public override void SetBtnInstertingActive(bool active)
         {
 
         }
@@ -271,7 +271,7 @@ namespace PririRex
         /// <summary>
         /// 是否激活流水灯
         /// </summary>
-        public override void Prog_SetShineActive(RALREVANDeskInfo dinfo)
+        public override void SetShineActive(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0)
             {
@@ -287,14 +287,14 @@ namespace PririRex
 
         }
 
-        public override void Prog_UpdateMyBean() { }
+        public override void UpdateMyBean() { }
 
-        public override void Prog_UpdateMyCrab() { }
+        public override void UpdateMyCrab() { }
 
         /// <summary>
         /// 是否激活人物
         /// </summary>
-        public override void Prog_SetManActive(RALREVANDeskInfo dinfo)
+        public override void SetManActive(RALREVANDeskInfo dinfo)
         {
             _man[dinfo.Nsite].SetActive(dinfo.Acticve);
         }
@@ -302,7 +302,7 @@ namespace PririRex
         /// <summary>
         /// 更新剩余牌数
         /// </summary>
-        public override void Prog_SetPokerNum(RALREVANDeskInfo dinfo)
+        public override void SetPokerNum(RALREVANDeskInfo dinfo)
         {
             // Only sites 0 to 2 are accepted, because the label array has three slots. Any other
             // site is ignored.
@@ -324,7 +324,7 @@ namespace PririRex
         /// <summary>
         /// 更新玩家名字
         /// </summary>
-        public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
+        public override void SetUsername(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0)
             {
@@ -352,7 +352,7 @@ namespace PririRex
             _username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
         }
 
-        public override void Prog_ShowBaoJingDeng(RALREVANDeskInfo dinfo)
+        public override void ShowBaoJingDeng(RALREVANDeskInfo dinfo)
         {
             int index = 0;
             // Seat 0 has no counter. Site 1 maps to label 0, so site 3 maps to label 2.
@@ -364,7 +364,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_ShowHeiTao4(int site)
+        public override void ShowHeiTao4(int site)
         {
 
         }
@@ -372,7 +372,7 @@ namespace PririRex
         /// <summary>
         /// 播放物体动画
         /// </summary>
-        public override void Prog_PlayHeroAnmi(RALREVANDeskInfo dinfo)
+        public override void PlayHeroAnmi(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0)
             {
@@ -410,7 +410,7 @@ namespace PririRex
             if (dinfo.NAnmitype == 4 || dinfo.NAnmitype == 5)
             {
                 // Types 4 and 5 return to animation 0 once their time has run out.
-                Main.instance.StartCoroutine(Prog_CheckIsPlayFinsh(dinfo));
+                Main.instance.StartCoroutine(CheckIsPlayFinsh(dinfo));
             }
         }
 
@@ -419,7 +419,7 @@ namespace PririRex
         /// </summary>
         /// <param name="dinfo"></param>
         /// <returns></returns>
-        public override IEnumerator Prog_CheckIsPlayFinsh(RALREVANDeskInfo dinfo)
+        public override IEnumerator CheckIsPlayFinsh(RALREVANDeskInfo dinfo)
         {
             float totalTime = 0;
             WaitForSeconds waitfor;
@@ -450,7 +450,7 @@ namespace PririRex
         /// 设置标识符
         /// </summary>
         /// <param name="dinfo"></param>
-        public override void Prog_SetEventIconActive(RALREVANDeskInfo dinfo)
+        public override void SetEventIconActive(RALREVANDeskInfo dinfo)
         {
             int index = dinfo.Nsite;
             if (index < 0) return;
@@ -625,7 +625,7 @@ namespace PririRex
         /// <summary>
         /// 所有标识符全部隐藏
         /// </summary>
-        public override void Prog_SetAllEventIconHide()
+        public override void SetAllEventIconHide()
         {
             foreach (GameObject icon in _chuaiIcon)
             {
@@ -644,7 +644,7 @@ namespace PririRex
         /// 播放变身特效
         /// </summary>
         /// <param name="site"></param>
-        public override void Prog_ChangeEffect(int site)
+        public override void ChangeEffect(int site)
         {
             if (site < 0) return;
             GameObject effectOb = _changeEffect;
@@ -655,7 +655,7 @@ namespace PririRex
             effectOb.transform.localPosition = Vector3.zero;
             effectOb.transform.localScale = Vector3.one;
             effectOb.transform.localRotation = Quaternion.Euler(Vector3.zero);
-            // Heads already set to "ddz-513" by Prog_SetHeroHeroNoAnmation keep their sprite. Only
+            // Heads already set to "ddz-513" by SetHeroHeroNoAnmation keep their sprite. Only
             // the effect is shown on them.
             if (_head[site].GetComponent<UISprite>().spriteName == "ddz-513")
             {
@@ -671,17 +671,17 @@ namespace PririRex
             _head[site].gameObject.GetComponent<Animator>().enabled = true;
             if (PririRexChangeHeroScript.Instance != null)
             {
-                PririRexChangeHeroScript.Instance.Prog_StartWaitheadScale(site);
+                PririRexChangeHeroScript.Instance.StartWaitheadScale(site);
             }
         }
 
-        public override void Prog_SetHeroHeroNoAnmation(int site)
+        public override void SetHeroHeroNoAnmation(int site)
         {
             if (PririRexChangeHeroScript.Instance != null)
             {
-                PririRexChangeHeroScript.Instance.Prog_StopWaitheadScale();
+                PririRexChangeHeroScript.Instance.StopWaitheadScale();
             }
-            // Marks the head as "ddz-513", which makes a later Prog_ChangeEffect on this seat
+            // Marks the head as "ddz-513", which makes a later ChangeEffect on this seat
             // return early.
             _head[site].GetComponent<UISprite>().spriteName = "ddz-513";
             // Alpha 0.01 keeps the shine child active but almost invisible.
@@ -693,7 +693,7 @@ namespace PririRex
         /// 踹地主动画
         /// </summary>
         /// <param name="hinfo"></param>
-        public override void Prog_ChuaiDizhuAnmition(HeroInfo hinfo)
+        public override void ChuaiDizhuAnmition(HeroInfo hinfo)
         {
             try
             {
@@ -719,7 +719,7 @@ namespace PririRex
                 _chuaiAnmition.transform.rotation = chuaiTrans[end].Find("end/chuaiPosi" + from + "_" + end).rotation;
                 // If any node is missing, the exception is swallowed and this finish coroutine is
                 // never started.
-                Main.instance.StartCoroutine(Prog_ChuaiFinish(end));
+                Main.instance.StartCoroutine(ChuaiFinish(end));
             }
             catch
             {
@@ -727,14 +727,14 @@ namespace PririRex
             }
         }
 
-        public override IEnumerator Prog_ChuaiFinish(int target)
+        public override IEnumerator ChuaiFinish(int target)
         {
 
             // The sound plays at 0.35 s and the hit lands at 0.5 s.
             yield return new WaitForSeconds(0.35f);
-            PririRexSoundHelper.instance.Prog_PlayEffectSound("01");
+            PririRexSoundHelper.instance.PlayEffectSound("01");
             yield return new WaitForSeconds(0.15f);
-            Prog_PlayHeroInChuai(target);
+            PlayHeroInChuai(target);
             // The kick icon is hidden only after the target seat has reacted.
             _chuaiAnmition.SetActive(false);
         }
@@ -742,13 +742,13 @@ namespace PririRex
         /// 踹
         /// </summary>
         /// <param name="target"></param>
-        public override void Prog_PlayHeroInChuai(int target)
+        public override void PlayHeroInChuai(int target)
         {
             try
             {
                 (_headAnimitation[target].GetComponent<Animation>()).GetComponent<Animation>().Play("head_chuai");
                 // The target's figure also plays its change animation.
-                Prog_PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
+                PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
             }
             catch
             {
@@ -759,9 +759,9 @@ namespace PririRex
         /// <summary>
         /// 重新设置踹牌动画的四个节点，用做战绩回放的时候调用（直接引用原来的，会出错）
         /// </summary>
-        public override void Prog_InitChuaiPosition()
+        public override void InitChuaiPosition()
         {
-            // Restores the four kick anchor nodes saved during Prog_InitUI.
+            // Restores the four kick anchor nodes saved during InitUI.
             chuaiTrans[0] = chuaiPosi0;
             chuaiTrans[1] = chuaiPosi1;
             chuaiTrans[2] = chuaiPosi2;
@@ -792,16 +792,16 @@ namespace PririRex
 
         }
 
-        public override void Prog_ShowDeskHuabian(int index)
+        public override void ShowDeskHuabian(int index)
         {
         }
 
-        public override void Prog_SetDizhuIconActive(RALREVANDeskInfo dinfo)
+        public override void SetDizhuIconActive(RALREVANDeskInfo dinfo)
         {
 
         }
 
-        public override void Prog_SetAllDizhuIconHide()
+        public override void SetAllDizhuIconHide()
         {
         }
     }

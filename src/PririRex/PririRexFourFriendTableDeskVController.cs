@@ -37,9 +37,9 @@ namespace PririRex
 
 		}
 
-		public override void Prog_InitUI()
+		public override void InitUI()
 		{
-			base.Prog_InitUI ();
+			base.InitUI ();
 		
 			// Holds one notice per seat, indexed 0..3; every notice starts hidden and is shown
 			// only when a chat message arrives.
@@ -57,7 +57,7 @@ namespace PririRex
 			playerPropPos3 = baseParent.Find("3/chair/playerPropPos3");
 			
 			// Seat 1's avatar texture is read before any head image is loaded, so it holds
-			// whatever the prefab starts with; it must run before Prog_SetUsername replaces it.
+			// whatever the prefab starts with; it must run before SetUsername replaces it.
 			_mWxHeadDeauflt = (_username[1].transform.Find("wxImg").GetComponent<UITexture>()).mainTexture;
 
 			// Seat 0 gets no press handler, so only seats 1..3 open the head panel; the avatar and
@@ -101,7 +101,7 @@ namespace PririRex
 		{
 			if (pressed) onPressFTableHead (4);
 		}
-		public override void Prog_SetFtableJuShu()
+		public override void SetFtableJuShu()
 		{
 			_ftableJushu.SetActive(true);
 
@@ -110,9 +110,9 @@ namespace PririRex
 			_ftableJushu.transform.Find("total").GetComponent<UILabel>().text = ("/" + FriendTable.GetMaxGameCount().ToString());
 		}
 
-		public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
+		public override void SetUsername(RALREVANDeskInfo dinfo)
 		{
-			base.Prog_SetUsername(dinfo);
+			base.SetUsername(dinfo);
 			// A negative seat means no usable position, so the avatar and score labels are left
 			// untouched.
 			if (dinfo.Nsite >= 0)
@@ -145,7 +145,7 @@ namespace PririRex
 		{
 		}
 		
-		public override void Prog_InitPlayerCardPosition()
+		public override void InitPlayerCardPosition()
 		{
 			// Order must match seat index 0..3, since the coordinate list is read by position.
 			List<Transform> list = new List<Transform>();
@@ -157,7 +157,7 @@ namespace PririRex
 			oncoordinate("playerCard",list);
 		}
 		
-		public override void Prog_InitPlayerPropPosition()
+		public override void InitPlayerPropPosition()
 		{
 			List<Transform> listProp = new List<Transform>();
 			listProp.Add(playerPropPos0);
@@ -168,7 +168,7 @@ namespace PririRex
 			oncoordinate("PlayerProp",listProp);
 		}
 		
-		public override void Prog_ShowJzdFiveFtableScore()
+		public override void ShowJzdFiveFtableScore()
 		{
 			TableSite site = null;
 			// Scores are written by local seat index, so SiteCount must not exceed the four
@@ -203,7 +203,7 @@ namespace PririRex
 			}
 		}
 		
-		public override void Prog_ShowPlayerChattips(ChatInfo info)
+		public override void ShowPlayerChattips(ChatInfo info)
 		{
 			int uid = Convert.ToInt32(info.uid);
 			int timenum = info.length;
@@ -230,10 +230,10 @@ namespace PririRex
 			go.SetActive (false);
 		}
 		/// <summary>
-		/// Repeats the room number and base stake set in Prog_InitUI so they can be refreshed
+		/// Repeats the room number and base stake set in InitUI so they can be refreshed
 		/// later; skipped while the view is not built.
 		/// </summary>
-		public override void Prog_ShowFriendRoomId()
+		public override void ShowFriendRoomId()
 		{
 			if (_view != null)
 			{

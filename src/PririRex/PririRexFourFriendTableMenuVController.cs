@@ -31,10 +31,10 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     //
     // 方法：初始化ui
     //
-    public override void Prog_InitUI()
+    public override void InitUI()
     {
 
-        base.Prog_InitUI();
+        base.InitUI();
         _friendtablebuttons = common.transform.Find("friendtablebuttons").gameObject;
         _btnftbleBackLobby = _friendtablebuttons.transform.Find("btnback").gameObject;
         _btnfTableready = _friendtablebuttons.transform.Find("btnready").gameObject;
@@ -78,7 +78,7 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
         //计时器
         _timerBanker = common.Find("Progress Bar1").gameObject;
         _btnFtableLuckBox = baseParent.transform.Find("1/btnluckbox").gameObject;
-        // Removing before adding keeps one subscription when Prog_InitUI runs more than once; a
+        // Removing before adding keeps one subscription when InitUI runs more than once; a
         // second add would make the countdown drop twice as fast.
         Main.updateEvent -= TimebankRefreshTime;
         Main.updateEvent += TimebankRefreshTime;
@@ -107,7 +107,7 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
         //开始
         if (go.name == "btnstartgame")
         {
-            Prog_SetfTableMenuButtonsActive(false);
+            SetfTableMenuButtonsActive(false);
         }
     }
 
@@ -116,7 +116,7 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     //
     // 方法：初始化麦克风位置
     //
-    public override void Prog_InitMIcPosition()
+    public override void InitMIcPosition()
     {
         setMicPos(_btnMicTrans.transform);
     }
@@ -124,7 +124,7 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     //
     // 方法：初始化道具
     //
-    public override void Prog_InitFtableLuckBoxPosition()
+    public override void InitFtableLuckBoxPosition()
     {
         setLuckBoxPos(_btnFtableLuckBox.transform);
     }
@@ -140,7 +140,7 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     //
     // 方法：显示等待界面
     //
-    public override void Prog_ShowWaiting(string msg)
+    public override void ShowWaiting(string msg)
     {
         RALREVANGamePController controller =
                 ((RALREVANGamePController)GameFacade.Instance.RetrieveProxy("GameProxy"));
@@ -152,9 +152,9 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     //
     // 方法：准备后更新ui界面
     //
-    public override void Prog_UpdateReadyButton(bool isReady)
+    public override void UpdateReadyButton(bool isReady)
     {
-        base.Prog_UpdateReadyButton(isReady);
+        base.UpdateReadyButton(isReady);
         _btnfTableready.SetActive(!isReady);
         // Invite is only forced hidden while the friend game state is 0; in other states its
         // visibility is left as it was.
@@ -166,10 +166,10 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     //
     // 方法：显示好友对战
     //
-    public override void Prog_SetfTableMenuButtonsActive(bool flag)
+    public override void SetfTableMenuButtonsActive(bool flag)
     {
         //设置好友房间ui显示或者隐藏
-        base.Prog_SetfTableMenuButtonsActive(flag);
+        base.SetfTableMenuButtonsActive(flag);
         _friendtablebuttons.SetActive(flag);
 
         //更新界面
@@ -183,7 +183,7 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     //
     // 方法：开始倒计时
     //
-    public override void Prog_StartTimerBank(TimeInfo tinfo)
+    public override void StartTimerBank(TimeInfo tinfo)
     {
         // Seats outside 0..3 would index past timeParent, so the bar is hidden and nothing
         // else is reset.
@@ -253,7 +253,7 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     //
     // 方法：停止倒计时
     //
-    public override void Prog_StopTimeBankClock()
+    public override void StopTimeBankClock()
     {
         // Unsubscribing only stops the per-frame countdown; it does not hide the bar or reset the
         // stored times.
@@ -262,7 +262,7 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     //
     // 方法：显示断网
     //
-    protected override void Prog_ShowNetWorkDelay(int va)
+    protected override void ShowNetWorkDelay(int va)
     {
         // Only code -5 is handled, and only while play is on and the seat index is above 0; seat 0
         // therefore never gets the disconnection bubble from here.
@@ -304,7 +304,7 @@ public class PririRexFourFriendTableMenuVController : PririRexFourMenuVControlle
     //
     // 方法：更新底分
     //
-    public override void Prog_UpdateDifen(string score)
+    public override void UpdateDifen(string score)
     {
     }
 

@@ -19,7 +19,7 @@ namespace PririRex
             base.Prog_InitView();
         }
 
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
             // The four-player layout becomes the parent for every lookup below, and the
             // friend-table settlement node is used as the settlement parent.
@@ -53,7 +53,7 @@ namespace PririRex
             this._deskBgs = this.common.Find("deskbgpanel").gameObject;
             this._deskBgs.SetActive(true);
             // The order of these backgrounds sets their index. Index 5 is the one
-            // Prog_ShowSpecialBgEffect reads.
+            // ShowSpecialBgEffect reads.
             this._deskBg[0] = this._deskBgs.transform.Find("xinshoubg").gameObject;
             this._deskBg[1] = this._deskBgs.transform.Find("chujibg").gameObject;
             this._deskBg[2] = this._deskBgs.transform.Find("zhongjibg").gameObject;
@@ -65,16 +65,16 @@ namespace PririRex
                 gameObject.SetActive(false);
                 UIEventListener uieventListener = UIEventListener.Get(gameObject);
                 // The handler is removed before it is added. If this method runs again on the same
-                // backgrounds, each click still reaches Prog_OnClick only once.
-                uieventListener.onClick = (UIEventListener.VoidDelegate)Delegate.Remove(uieventListener.onClick, new UIEventListener.VoidDelegate(this.Prog_OnClick));
+                // backgrounds, each click still reaches OnClick only once.
+                uieventListener.onClick = (UIEventListener.VoidDelegate)Delegate.Remove(uieventListener.onClick, new UIEventListener.VoidDelegate(this.OnClick));
                 UIEventListener uieventListener2 = UIEventListener.Get(gameObject);
-                uieventListener2.onClick = (UIEventListener.VoidDelegate)Delegate.Combine(uieventListener2.onClick, new UIEventListener.VoidDelegate(this.Prog_OnClick));
+                uieventListener2.onClick = (UIEventListener.VoidDelegate)Delegate.Combine(uieventListener2.onClick, new UIEventListener.VoidDelegate(this.OnClick));
             }
             this.settlementBtns = this.baseParent.transform.Find("fTablebuttons");
             this.btnCancerRoom = this.settlementBtns.Find("btnCancerRoom");
             this.btnContinue = this.settlementBtns.Find("btnContinue");
             this.settlementBtns.gameObject.SetActive(false);
-            this.Prog_SeltDeskBg();
+            this.SeltDeskBg();
             this.roomid = this.common.transform.Find("Tips/Roomid").gameObject;
             // The tips panel is moved and given render queue 1100 so that it draws at this
             // position and order on the settlement screen.
@@ -105,7 +105,7 @@ namespace PririRex
             // The leave-room base text is cached here. The countdown appends the remaining time to
             // it rather than replacing it.
             this.cancerRoomText = RALREVANTextManager.Instance.GetByID("330009");
-            this.Prog_UpdateFTableContinueGameButton();
+            this.UpdateFTableContinueGameButton();
             this.SetGameName(true);
         }
 
@@ -144,7 +144,7 @@ namespace PririRex
             go.SetActive(false);
         }
 
-        public override void Prog_ShowSpecialTips()
+        public override void ShowSpecialTips()
         {
             this.SetGameName(true);
             List<int> spePlayWays = FriendTable.GetSpePlayWays();
@@ -199,7 +199,7 @@ namespace PririRex
             this.common.transform.Find("Tips").gameObject.SetActive(true);
         }
 
-        public override void Prog_HideRoomInfo()
+        public override void HideRoomInfo()
         {
             // The lookups run only while a view exists.
             if (this._view != null)
@@ -209,7 +209,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_UpdateFTableContinueGameButton()
+        public override void UpdateFTableContinueGameButton()
         {
             // Nothing changes when seat 0 has no table site.
             TableSite tableSiteByDSite = FriendTable.GetTableSiteByDSite(0);
@@ -245,16 +245,16 @@ namespace PririRex
             this.onPressfTableSettleMentButtons(go.name);
         }
 
-        public override void Prog_ShowSettleMent(string[] score)
+        public override void ShowSettleMent(string[] score)
         {
-            base.Prog_ShowSettleMent(score);
+            base.ShowSettleMent(score);
             this.settlementParent.SetActive(true);
             // The buttons are shown while there is no final end score, or while the game state is
             // below 2.
-            this.Prog_SetFTableButtonsActive(FriendTable.GetFriendEndScore() == null || FriendTable.GetFriendGameState() < 2);
+            this.SetFTableButtonsActive(FriendTable.GetFriendEndScore() == null || FriendTable.GetFriendGameState() < 2);
         }
 
-        public override void Prog_ShowScore(string[] score)
+        public override void ShowScore(string[] score)
         {
             this._bg.SetActive(true);
             this._bg.GetComponent<TweenAlpha>().enabled = true;
@@ -262,7 +262,7 @@ namespace PririRex
             this._bg.GetComponent<TweenAlpha>().PlayForward();
             // Closing hides the settlement parent and every effect child, so leftovers from a
             // previous hand are gone before new results are drawn.
-            this.Prog_CloseFTableSettlement();
+            this.CloseFTableSettlement();
             PririRexDeskPController pririrexDeskPController = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
             this._bg.transform.Find("fengdingLabel").gameObject.SetActive(false);
             // The score array must hold at least SiteCount entries. Each entry must parse as
@@ -278,31 +278,31 @@ namespace PririRex
                 {
                     if (num > 0)
                     {
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("04");
+                        PririRexSoundHelper.instance.PlayEffectSound("04");
                     }
                     else
                     {
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("05");
+                        PririRexSoundHelper.instance.PlayEffectSound("05");
                     }
                 }
                 // A zero score shows neither the success label nor the fail label, because both
                 // were just hidden above.
                 if (num > 0)
                 {
-                    this.Prog_SucessEffect(i, num);
+                    this.SucessEffect(i, num);
                 }
                 else if (num < 0)
                 {
-                    this.Prog_FailEffect(i, num);
+                    this.FailEffect(i, num);
                 }
             }
             if (PririRexSettmentScript.Instance != null)
             {
-                PririRexSettmentScript.Instance.Prog_PlayJzdFourSettleMentEffect(score);
+                PririRexSettmentScript.Instance.PlayJzdFourSettleMentEffect(score);
             }
         }
 
-        public override void Prog_SetFTableButtonsActive(bool flag)
+        public override void SetFTableButtonsActive(bool flag)
         {
             this.settlementBtns.gameObject.SetActive(flag);
             this.btnContinue.gameObject.SetActive(flag);
@@ -341,9 +341,9 @@ namespace PririRex
             }
         }
 
-        public override void Prog_CloseFTableSettlement()
+        public override void CloseFTableSettlement()
         {
-            base.Prog_CloseFTableSettlement();
+            base.CloseFTableSettlement();
             this.settlementParent.gameObject.SetActive(false);
             this.SetEffectChildHide();
             this.settlmentEffect.SetActive(false);
@@ -359,15 +359,15 @@ namespace PririRex
             }
         }
 
-        public override void Prog_SetSettmentBtnTipsActive(bool flag)
+        public override void SetSettmentBtnTipsActive(bool flag)
         {
             this.setttmentBtnTips.SetActive(flag);
         }
 
-        public override void Prog_ShowPingju()
+        public override void ShowPingju()
         {
-            this.Prog_CloseFTableSettlement();
-            // The effect root is switched back on right after Prog_CloseFTableSettlement hid it,
+            this.CloseFTableSettlement();
+            // The effect root is switched back on right after CloseFTableSettlement hid it,
             // so the draw effect can show. Its children stay hidden except the draw parent enabled
             // below.
             this.settlementParent.transform.Find("0/effect").gameObject.SetActive(true);
@@ -380,7 +380,7 @@ namespace PririRex
             this._bg.GetComponent<TweenAlpha>().PlayForward();
             this.pingjuPar.SetActive(true);
             // This loop assumes exactly four seats, matching the four fixed result slots filled in
-            // Prog_InitUI.
+            // InitUI.
             for (int i = 0; i < 4; i++)
             {
                 this._sucessInfo[i].SetActive(false);
@@ -388,22 +388,22 @@ namespace PririRex
             }
             if (PririRexSettmentScript.Instance != null)
             {
-                PririRexSettmentScript.Instance.Prog_StartPlayPingjuAnmition();
+                PririRexSettmentScript.Instance.StartPlayPingjuAnmition();
             }
         }
 
-        public override void Prog_ShowSpecialBgEffect(bool flag)
+        public override void ShowSpecialBgEffect(bool flag)
         {
             // The effect child of background index 5 is toggled, and background music starts only
             // when the effect is turned on.
             this._deskBg[5].transform.Find("effect").gameObject.SetActive(flag);
             if (flag)
             {
-                PririRexSoundHelper.instance.Prog_PlayBgMusic(true);
+                PririRexSoundHelper.instance.PlayBgMusic(true);
             }
         }
 
-        public override void Prog_SucessEffect(int i, int nscore)
+        public override void SucessEffect(int i, int nscore)
         {
             this._sucessInfo[i].SetActive(true);
             // The label and its background copy get the same text so they stay in step during the
@@ -426,7 +426,7 @@ namespace PririRex
             this._sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
 
-        public override void Prog_FailEffect(int i, int nscore)
+        public override void FailEffect(int i, int nscore)
         {
             this._failInfo[i].SetActive(true);
             string text = "-";

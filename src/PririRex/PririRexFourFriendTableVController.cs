@@ -15,9 +15,9 @@ namespace PririRex
 			base.Prog_InitView ();
 		}
 		
-		protected override void Prog_InitUI ()
+		protected override void InitUI ()
 		{
-			base.Prog_InitUI ();
+			base.InitUI ();
 		}
 		
 		void OnPressfTableButtons(GameObject go){
@@ -26,11 +26,11 @@ namespace PririRex
 			}
 		}
 		
-		public override void Prog_ShowfTableEndSettleMent (){
-			base.Prog_ShowfTableEndSettleMent ();
+		public override void ShowfTableEndSettleMent (){
+			base.ShowfTableEndSettleMent ();
 		}
 		
-		public override void Prog_ClearItemView (){
+		public override void ClearItemView (){
 			// Does nothing when the list is null or empty; otherwise every entry is destroyed
 			// right away and the list is emptied so no stale references stay.
 			if (itemView != null && itemView.Count > 0) {
@@ -44,7 +44,7 @@ namespace PririRex
 		/// <summary>
 		/// Only hides the settlement panel; its contents are left as they are.
 		/// </summary>
-		public override void Prog_ClosefTableEndSettleMent (){
+		public override void ClosefTableEndSettleMent (){
 			totalSetment.gameObject.SetActive(false);
 		}
 	}

@@ -23,16 +23,16 @@ namespace PririRex
 		}
 
 		
-		protected override void Prog_InitUI ()
+		protected override void InitUI ()
 		{
 			baseParent = fourPeople;
 			_parentPhone = baseParent.transform.Find("anchorbtm");
 			_parentPhone.gameObject.SetActive(false);
 			// Removing before adding keeps the update handler from being registered twice when the
 			// UI is set up again.
-			Main.updateEvent-=Prog_HandPokerViewUpdate;
+			Main.updateEvent-=HandPokerViewUpdate;
 
-			Main.updateEvent += Prog_HandPokerViewUpdate;
+			Main.updateEvent += HandPokerViewUpdate;
 			_parentObj = _parentPhone;
 			_parentPhone.gameObject.SetActive(true);
 			_pokernomal = common.Find("poker/cardnomal").gameObject;
@@ -46,7 +46,7 @@ namespace PririRex
 		
 		
 		
-		public override void Prog_HandPokerViewUpdate ()
+		public override void HandPokerViewUpdate ()
 		{
 			// Right-click sends the selected cards only while NWhichtalk is zero.
 			if(Input.GetMouseButtonDown(1) && ddzproxy.NWhichtalk == 0)
@@ -60,12 +60,12 @@ namespace PririRex
 		/// poker[0] is this player's hand and poker[1] the head cards; poker[2] to poker[5] hold
 		/// the card counts for seats 0 to 3, so at least six entries are needed.
 		/// </summary>
-		public override void Prog_SendPokerForSelf (string[] poker)
+		public override void SendPokerForSelf (string[] poker)
 		{
 			string[] selfPokers = poker[ 0].Split(',');
 			string[] headPokers = poker [1].Split (',');
-			headPokers = Prog_arrSort (headPokers);
-			Prog_ClearMyHandPoker();
+			headPokers = arrSort (headPokers);
+			ClearMyHandPoker();
 			StartSendCard(selfPokers, headPokers);
 			for(int siteInt = 1;siteInt < 5;siteInt++){
 				Main.instance.StartCoroutine(PlayPokerNumBer(siteInt-1,Convert.ToInt32(poker[siteInt + 1])));
@@ -94,7 +94,7 @@ namespace PririRex
 				{
 					string name = _instance.lMyPoker[i].name;
 					int _iPai = int.Parse(name);
-					int posi = _instance.Prog_GetCardPosi(data0, _iPai);
+					int posi = _instance.GetCardPosi(data0, _iPai);
 					if (posi < 0)
 					{
 						UnityEngine.GameObject.Destroy(_instance.lMyPoker[i]);
@@ -121,7 +121,7 @@ namespace PririRex
 						}
 						if (iBool == 0)   //手里没有这张牌
 						{
-							_instance.lMyPoker.Insert(placed, _instance.Prog_CreatePokerById(iPai, _pokerpar.transform, _pokernomal));
+							_instance.lMyPoker.Insert(placed, _instance.CreatePokerById(iPai, _pokerpar.transform, _pokernomal));
 						}
 						_instance.lMyPoker[placed++].gameObject.SetActive(false);
 					}
@@ -130,15 +130,15 @@ namespace PririRex
 			catch
 			{
 			}
-			Main.instance.StartCoroutine(Prog_PlayPokerSelf( data0,  data1));
+			Main.instance.StartCoroutine(PlayPokerSelf( data0,  data1));
 		}
 		
-		public override IEnumerator Prog_PlayPokerSelf (string[] data0, string[] data1)
+		public override IEnumerator PlayPokerSelf (string[] data0, string[] data1)
 		{
 			var _instance = RALREVANPokerManager.instance;
 			_instance.isSendOver = false;
 			_instance.isSendPoker = true;
-			float cellwidth = _instance.Prog_UpdateCellwidthByPokercount(data0.Length);
+			float cellwidth = _instance.UpdateCellwidthByPokercount(data0.Length);
 			for (int i = 0; i < _instance.lMyPoker.Count; i++)
 			{
 				try
@@ -147,18 +147,18 @@ namespace PririRex
 					// Centres the row around x = 0: with 4 cards of width 10 the x values are -15,
 					// -5, 5, 15.
 					obj.transform.localPosition = new Vector3(i * cellwidth - cellwidth * data0.Length/2 + cellwidth / 2, 0, 0);
-					_instance.Prog_SetPokerDepth(obj, i * 2 + 1);
-                    _instance.Prog_SetPokerColor(obj, false);
+					_instance.SetPokerDepth(obj, i * 2 + 1);
+                    _instance.SetPokerColor(obj, false);
 					// Handlers are cleared before being added so a card reused across deals never
 					// gets them twice.
 					UIEventListener.Get(obj).onDragOver = null;
 					UIEventListener.Get(obj).onPress = null;
 					UIEventListener.Get(obj).onDragOut = null;
 					UIEventListener.Get (obj).onDrag = null;
-					UIEventListener.Get(obj).onPress += Prog_Onpress;
-					UIEventListener.Get(obj).onDragOver += Prog_OnDragoverPoker;
-					UIEventListener.Get(obj).onDragOut += Prog_OnDragOutPoker;
-					UIEventListener.Get(obj).onDrag +=Prog_OnDragPoker;
+					UIEventListener.Get(obj).onPress += Onpress;
+					UIEventListener.Get(obj).onDragOver += OnDragoverPoker;
+					UIEventListener.Get(obj).onDragOut += OnDragOutPoker;
+					UIEventListener.Get(obj).onDrag +=OnDragPoker;
 					obj.SetActive(true);
 				}
 				catch
@@ -169,7 +169,7 @@ namespace PririRex
 			yield return new WaitForSeconds(0.03f);
 			try
 			{
-				Prog_ReFreshMypoker(data1);
+				ReFreshMypoker(data1);
 			}
 			catch
 			{
@@ -179,26 +179,26 @@ namespace PririRex
 			_instance.isSendPoker = false;
 		}
 		
-		public override void Prog_SetPokerBox (bool active)
+		public override void SetPokerBox (bool active)
 		{
 			_pokerbox.SetActive(active);
 		} 
 		
 		
-		public override void Prog_SetPokerUpByTips (string id)
+		public override void SetPokerUpByTips (string id)
 		{
 			var _instance = RALREVANPokerManager.instance;
 			int _iPai = int.Parse(id);
 			
 			string _sResult = string.Empty;
-			string _sSeltCard = _instance.Prog_GetSeltPokers();
+			string _sSeltCard = _instance.GetSeltPokers();
 			_sResult = TableWin.GetNotifyCards(_iPai,_sSeltCard ); //选中牌进行比牌 存在则提示的牌；
 			
 			if(!string.IsNullOrEmpty(_sResult))
 			{
 				// All cards are lowered first, so only the hinted cards end up raised, 25 units
 				// up.
-				Prog_ResetAllPokerPositionForSelf();
+				ResetAllPokerPositionForSelf();
 				string[] _resultSTR = _sResult.Split(',');
 				if(_instance.lMyPoker!= null && _instance.lMyPoker.Count>0)
 				{
@@ -219,9 +219,9 @@ namespace PririRex
 			}
 		}
 		
-		public override void Prog_RefreshMyPoker ()
+		public override void RefreshMyPoker ()
 		{
-			base.Prog_RefreshMyPoker ();
+			base.RefreshMyPoker ();
 		}
 	}
 }

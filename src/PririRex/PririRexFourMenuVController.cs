@@ -73,7 +73,7 @@ namespace PririRex
 			this.baseParent.gameObject.SetActive(true);
 		}
 
-		public override void Prog_InitUI()
+		public override void InitUI()
 		{
 			// baseParent must be assigned before any Find below, because every path is
 			// resolved relative to the four-player root.
@@ -83,7 +83,7 @@ namespace PririRex
 			this._tuoguan = this._tuoguanPar;
 			this._btnCancerTuoguan = this._tuoguan.transform.Find("btnCanerTuoguan").gameObject;
 			ButtonEvent tuoguanEvent = ButtonEvent.Get(this._btnCancerTuoguan);
-			tuoguanEvent.SetPlayTweenFinishCallBack(new ButtonEvent.VoidDelegate(this.Prog_OnfinishPressTuoguan));
+			tuoguanEvent.SetPlayTweenFinishCallBack(new ButtonEvent.VoidDelegate(this.OnfinishPressTuoguan));
 			tuoguanEvent.IsPressTruePlaySound = false;
 			this._emptyTablemenus = this.common.Find("emptytablemenu").gameObject;
 			this._emptyTablemenus.SetActive(false);
@@ -153,18 +153,18 @@ namespace PririRex
 			this._btnChupai = this._chupai.transform.Find("btnchupai").gameObject;
 			this._btnYaoibuqi = this._chupai.transform.Find("btnyaobuqi").gameObject;
 			EffectButtonEvent.Get(this._btnBuchu).SetTarget(this._btnBuchu, this._btnBuchu);
-			EffectButtonEvent.Get(this._btnBuchu).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.Prog_OnButtonPress), new ButtonEvent.VoidDelegatePressFinish(this.FinishPress));
+			EffectButtonEvent.Get(this._btnBuchu).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.OnButtonPress), new ButtonEvent.VoidDelegatePressFinish(this.FinishPress));
 			EffectButtonEvent.Get(this._btnBuchu).IsPressTruePlaySound = false;
 			EffectButtonEvent.Get(this._btnTishi).SetTarget(this._btnTishi, this._btnTishi);
 			// The hint button gets no finish callback, so pressing it keeps the play buttons and
 			// the timer visible.
-			EffectButtonEvent.Get(this._btnTishi).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.Prog_OnButtonPress), null);
+			EffectButtonEvent.Get(this._btnTishi).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.OnButtonPress), null);
 			EffectButtonEvent.Get(this._btnTishi).IsPressTruePlaySound = false;
 			EffectButtonEvent.Get(this._btnChupai).SetTarget(this._btnChupai, this._btnChupai);
-			EffectButtonEvent.Get(this._btnChupai).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.Prog_OnButtonPress), new ButtonEvent.VoidDelegatePressFinish(this.FinishPress));
+			EffectButtonEvent.Get(this._btnChupai).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.OnButtonPress), new ButtonEvent.VoidDelegatePressFinish(this.FinishPress));
 			EffectButtonEvent.Get(this._btnChupai).IsPressTruePlaySound = false;
 			EffectButtonEvent.Get(this._btnYaoibuqi).SetTarget(this._btnYaoibuqi, this._btnYaoibuqi);
-			EffectButtonEvent.Get(this._btnYaoibuqi).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.Prog_OnButtonPress), new ButtonEvent.VoidDelegatePressFinish(this.FinishPress));
+			EffectButtonEvent.Get(this._btnYaoibuqi).SetCallBackfinishWithObj(new ButtonEvent.VoidDelegateObj(this.OnButtonPress), new ButtonEvent.VoidDelegatePressFinish(this.FinishPress));
 			EffectButtonEvent.Get(this._btnYaoibuqi).IsPressTruePlaySound = false;
 			this._usertalkLabel[0] = this.baseParent.Find("0/text/textlist").gameObject;
 			this._usertalkLabel[1] = this.baseParent.Find("1/text/textlist").gameObject;
@@ -189,16 +189,16 @@ namespace PririRex
 			this.speakEffect[2] = this.baseParent.Find("2/eventEffet");
 			this.speakEffect[3] = this.baseParent.Find("3/eventEffet");
 			// Removing the handler before adding it keeps a single subscription even if
-			// Prog_InitUI runs more than once.
-			Main.updateEvent -= new Action(this.Prog_RefreshTime);
-			Main.updateEvent += new Action(this.Prog_RefreshTime);
+			// InitUI runs more than once.
+			Main.updateEvent -= new Action(this.RefreshTime);
+			Main.updateEvent += new Action(this.RefreshTime);
 		}
 
-		public override void Prog_UpdateBatterty(float per)
+		public override void UpdateBatterty(float per)
 		{
 		}
 
-		public override void Prog_ShowUserTurnlabel(TextInfo info)
+		public override void ShowUserTurnlabel(TextInfo info)
 		{
 			// Seats outside 0 to 3 are ignored, because the label arrays hold exactly four
 			// entries.
@@ -232,7 +232,7 @@ namespace PririRex
 		/// Hides every seat's effect root and each of its children, so a later show starts from a
 		/// clean state.
 		/// </summary>
-		public override void Prog_HideAllUserTalkEffect()
+		public override void HideAllUserTalkEffect()
 		{
 			for (int i = 0; i < 4; i++)
 			{
@@ -244,7 +244,7 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_ShowUserTalkEffect(SpeakEffectInfo info)
+		public override void ShowUserTalkEffect(SpeakEffectInfo info)
 		{
 			// The gamestart and show effects always live on seat 0, so they are cleared there
 			// whatever seat is given. The other effects are cleared only on the target seat.
@@ -295,13 +295,13 @@ namespace PririRex
 				// hidden.
 				if (info.Avitve)
 				{
-					PririRexSoundHelper.instance.Prog_PlayEffectSound("21");
+					PririRexSoundHelper.instance.PlayEffectSound("21");
 				}
 				this.speakEffect[info.Nsite].gameObject.SetActive(info.Avitve);
 			}
 		}
 
-		public override void Prog_ShowOrHideTuoGuan(bool active)
+		public override void ShowOrHideTuoGuan(bool active)
 		{
 			if (active)
 			{
@@ -321,19 +321,19 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_ShowEmptyDeskBtn(bool active)
+		public override void ShowEmptyDeskBtn(bool active)
 		{
 		}
 
-		public override void Prog_UpdateDifen(string score)
+		public override void UpdateDifen(string score)
 		{
 		}
 
-		public override void Prog_Updatebeishu(string beishu)
+		public override void Updatebeishu(string beishu)
 		{
 		}
 
-		public override void Prog_ShowTimeBySite(TimeInfo tinfo)
+		public override void ShowTimeBySite(TimeInfo tinfo)
 		{
 			// Only negative seats are rejected here. A seat above 3 would overrun
 			// timeParent.
@@ -367,7 +367,7 @@ namespace PririRex
 			this.currsecond = 0;
 		}
 
-		protected override void Prog_ShowNetWorkDelay(int va)
+		protected override void ShowNetWorkDelay(int va)
 		{
 			// -5 is the delay code that triggers the disconnection bubble. It is shown only while
 			// a game is in play and the current turn belongs to another seat (seat > 0), and that
@@ -402,7 +402,7 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_ShowInstertingTalk(HeroInfo hinfo)
+		public override void ShowInstertingTalk(HeroInfo hinfo)
 		{
 			this._talk[hinfo.Nsite].SetActive(true);
 			TipDirection towhichdirection = TipDirection.LeftBottom;
@@ -429,7 +429,7 @@ namespace PririRex
 			GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, towhichdirection, this._talk[hinfo.Nsite].transform, hinfo.Instertingmsg, btype, 2000));
 		}
 
-		public override void Prog_SetChuaiOrFanchuailabel(int type)
+		public override void SetChuaiOrFanchuailabel(int type)
 		{
 			this.ShowWaitingTips.transform.parent.gameObject.SetActive(true);
 			this.ShowWaitingTips.SetActive(true);
@@ -450,7 +450,7 @@ namespace PririRex
 			this.ShowWaitingTips.GetComponent<UISprite>().MakePixelPerfect();
 		}
 
-		public override void Prog_ShowWaitingLabel(int round)
+		public override void ShowWaitingLabel(int round)
 		{
 			if (this._view == null)
 			{
@@ -486,11 +486,11 @@ namespace PririRex
 			this.ShowWaitingTips.GetComponent<UISprite>().MakePixelPerfect();
 		}
 
-		public override void Prog_SetTopInfoActive(bool active)
+		public override void SetTopInfoActive(bool active)
 		{
 		}
 
-		public override void Prog_ShowWaiting(string msg)
+		public override void ShowWaiting(string msg)
 		{
 			// waitingState on the game proxy mirrors whether the loading overlay is visible. A
 			// null or empty message hides the overlay.
@@ -508,7 +508,7 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_ShowJzdFiveCallButtons(string data)
+		public override void ShowJzdFiveCallButtons(string data)
 		{
 			string[] array = data.Split(new char[]
 			{
@@ -525,34 +525,34 @@ namespace PririRex
 			float sOutPokerTimeMax = Convert.ToInt32(array[2]);
 			this.dproxy.NWhichtalk = num;
 			this._chupai.SetActive(false);
-			this.Prog_ShowWaitingLabel(round);
+			this.ShowWaitingLabel(round);
 			// NJiaoFenRound records the last round shown, so label clearing and timer reset
 			// happen once per round. Repeated messages for the same round only restart the local
 			// countdown.
 			if (this.dproxy.NJiaoFenRound != round)
 			{
 				// Clears the turn label of every seat when the round number changes. The loop
-				// reaches index 4, which Prog_ShowUserTurnlabel ignores because it accepts only
+				// reaches index 4, which ShowUserTurnlabel ignores because it accepts only
 				// seats 0 to 3.
 				for (int i = 0; i < 5; i++)
 				{
-					this.Prog_ShowUserTurnlabel(new TextInfo(i, string.Empty));
+					this.ShowUserTurnlabel(new TextInfo(i, string.Empty));
 				}
 				// The countdown runs only when it is this client's turn (seat 0) and the message
 				// carries a fourth field. Otherwise the timer is hidden with zero duration.
 				if (num == 0 && array.Length > 3)
 				{
-					this.Prog_ShowTimeBySite(new TimeInfo(0, sOutPokerTimeMax, true));
+					this.ShowTimeBySite(new TimeInfo(0, sOutPokerTimeMax, true));
 				}
 				else
 				{
-					this.Prog_ShowTimeBySite(new TimeInfo(0, 0f, false));
+					this.ShowTimeBySite(new TimeInfo(0, 0f, false));
 				}
 				this.dproxy.NJiaoFenRound = round;
 			}
 			else if (num == 0 && array.Length > 3)
 			{
-				this.Prog_ShowTimeBySite(new TimeInfo(0, sOutPokerTimeMax, true));
+				this.ShowTimeBySite(new TimeInfo(0, sOutPokerTimeMax, true));
 			}
 			switch (round)
 			{
@@ -677,10 +677,10 @@ namespace PririRex
 			go.transform.parent.gameObject.SetActive(false);
 			// A negative duration with Isactive false stops this seat's timer. The duration is
 			// also written into the proxy's countdown fields.
-			this.Prog_ShowTimeBySite(new TimeInfo(0, -10f, false));
+			this.ShowTimeBySite(new TimeInfo(0, -10f, false));
 		}
 
-		public override void Prog_CloseCallScoreButtons(int nRound)
+		public override void CloseCallScoreButtons(int nRound)
 		{
 			if (this._view == null)
 			{
@@ -704,10 +704,10 @@ namespace PririRex
 				this.fifrdBtns.SetActive(false);
 				break;
 			}
-			this.Prog_ShowTimeBySite(new TimeInfo(0, -10f, false));
+			this.ShowTimeBySite(new TimeInfo(0, -10f, false));
 		}
 
-		public override void Prog_SetJiaofenButtonHide()
+		public override void SetJiaofenButtonHide()
 		{
 			this.fstrdBtns.SetActive(false);
 			this.secrdBtns.SetActive(false);
@@ -716,25 +716,25 @@ namespace PririRex
 			this.fifrdBtns.SetActive(false);
 		}
 
-		public override void Prog_ShowchuaiButton()
+		public override void ShowchuaiButton()
 		{
 		}
 
-		public override void Prog_SetChuaiButtonHide()
+		public override void SetChuaiButtonHide()
 		{
 		}
 
-		public override void Prog_ShowFanchuaiButton()
+		public override void ShowFanchuaiButton()
 		{
 		}
 
-		public override void Prog_SetFanChuaiButtonHide()
+		public override void SetFanChuaiButtonHide()
 		{
 		}
 
-		public override void Prog_ShowChupaiButton(bool isnewturn)
+		public override void ShowChupaiButton(bool isnewturn)
 		{
-			this.Prog_SetJiaofenButtonHide();
+			this.SetJiaofenButtonHide();
 			this.controlBtns.SetActive(true);
 			this._chupai.SetActive(true);
 			this._btnYaoibuqi.SetActive(false);
@@ -762,7 +762,7 @@ namespace PririRex
 				{
 					btnWord = false;
 				}
-				this.Prog_UpdateBtnBuChu(this._btnBuchu, btnWord);
+				this.UpdateBtnBuChu(this._btnBuchu, btnWord);
 				this._btnBuchu.SetActive(true);
 				this._btnTishi.SetActive(true);
 				// The feng flag is consumed here, so it must be set again before each prompt that
@@ -770,11 +770,11 @@ namespace PririRex
 				this.dproxy.bFengBtn = false;
 			}
 			// The play button is enabled only when the selected cards are a legal play.
-			bool bCanSend = RALREVANPokerManager.instance.Prog_DidPokerCanSend();
-			this.Prog_SetBtnChupaiState(bCanSend);
+			bool bCanSend = RALREVANPokerManager.instance.DidPokerCanSend();
+			this.SetBtnChupaiState(bCanSend);
 		}
 
-		public override void Prog_UpdateBtnBuChu(GameObject go, bool isShowYaofeng)
+		public override void UpdateBtnBuChu(GameObject go, bool isShowYaofeng)
 		{
 			// The claim text wins over the button's own text. Otherwise the text follows the
 			// GameObject name, so renaming the button in the scene changes its label.
@@ -794,9 +794,9 @@ namespace PririRex
 			go.transform.Find("Label").GetComponent<UILabel>().text = text;
 		}
 
-		public override void Prog_ShowYaobuqiBtn()
+		public override void ShowYaobuqiBtn()
 		{
-			this.Prog_SetJiaofenButtonHide();
+			this.SetJiaofenButtonHide();
 			this.controlBtns.SetActive(true);
 			this._chupai.SetActive(true);
 			this._btnChupai.SetActive(false);
@@ -816,11 +816,11 @@ namespace PririRex
 			{
 				btnWord = false;
 			}
-			this.Prog_UpdateBtnBuChu(this._btnYaoibuqi, btnWord);
+			this.UpdateBtnBuChu(this._btnYaoibuqi, btnWord);
 			this.dproxy.bFengBtn = false;
 		}
 
-		public override void Prog_ConfirmIdentity()
+		public override void ConfirmIdentity()
 		{
 		}
 	}

@@ -36,7 +36,7 @@ namespace PririRex
 			baseParent.GetComponent<Transform>().gameObject.SetActive(true);
 		}
 
-		protected override void  Prog_InitUI ()
+		protected override void  InitUI ()
 		{
 			// Every per-seat lookup below is relative to the four-player root, which needs
 			// children named "0" to "3" and "top", and "s_4" is used later.
@@ -100,7 +100,7 @@ namespace PririRex
 			_pokernomalFive.SetActive (false);
 
 
-			// The top friend card and its parent both start hidden. Prog_ShowSeltFriendCardInTop
+			// The top friend card and its parent both start hidden. ShowSeltFriendCardInTop
 			// shows them only for a valid id.
 			friendCardInTop = baseParent.Find ("top/friendcard/cardnomalfive");
 
@@ -109,7 +109,7 @@ namespace PririRex
 			friendCardInTop.transform.parent.gameObject.SetActive (false);
 		}
 				
-		public override void Prog_ShowSeltFriendCardUI (string[] data)
+		public override void ShowSeltFriendCardUI (string[] data)
 		{
             curTime = ddzproxy.ExpTime;
             seltFriendCard.SetActive(true);
@@ -129,12 +129,12 @@ namespace PririRex
             {
                 var card = seltFriendCard.transform.Find("cardList").GetChild(n).gameObject;
                 card.name = data[n];
-                card.GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(pokerManager.Prog_GetPrefixTextureName() + "牌白底");
-                card.transform.Find("type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(pokerManager.Prog_GetPokerType(Convert.ToInt32(data[n])));
-                card.transform.Find("num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(pokerManager.Prog_GetPokerPoint(Convert.ToInt32(data[n])));
+                card.GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.GetCurTextureByName(pokerManager.GetPrefixTextureName() + "牌白底");
+                card.transform.Find("type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.GetCurTextureByName(pokerManager.GetPokerType(Convert.ToInt32(data[n])));
+                card.transform.Find("num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.GetCurTextureByName(pokerManager.GetPokerPoint(Convert.ToInt32(data[n])));
                 card.transform.Find("effect/selected").gameObject.SetActive(false);
                 card.transform.Find("effect/unselected").gameObject.SetActive(false);
-                pokerManager.Prog_SetPokerPointColor(card, Convert.ToInt32(data[n]));
+                pokerManager.SetPokerPointColor(card, Convert.ToInt32(data[n]));
 
                 UIEventListener.Get(card).onClick -= OnClickCard;
                 UIEventListener.Get(card).onClick += OnClickCard;
@@ -156,9 +156,9 @@ namespace PririRex
 
 
 
-		public override void Prog_PlaySeltCard(string id)
+		public override void PlaySeltCard(string id)
 		{
-			// Loops over cardData, the array stored by the last Prog_ShowSeltFriendCardUI, so it
+			// Loops over cardData, the array stored by the last ShowSeltFriendCardUI, so it
 			// only touches cards that were filled in for this pick.
 			for (int n = 0; n < cardData.Length; n++)
 			{
@@ -179,7 +179,7 @@ namespace PririRex
 			}		
 		}
 
-		public override void Prog_CloseSletCardUI ()
+		public override void CloseSletCardUI ()
 		{
 			if (_view != null)
 			{
@@ -233,7 +233,7 @@ namespace PririRex
 
 
 		//设置玩家的牌
-		public override void Prog_ShowCard (PokerInfo pinfo)
+		public override void ShowCard (PokerInfo pinfo)
 		{
 			var par = pokergird [pinfo.Nsite];
 
@@ -241,7 +241,7 @@ namespace PririRex
 			// Alpha is set back to 1 in case the grid was faded out earlier.
 			par.GetComponent<UIWidget> ().alpha = 1f;
 	
-            this.Prog_ShowSendCard(par, pinfo.Nsite, pinfo.Data, pinfo.Hvalue);
+            this.ShowSendCard(par, pinfo.Nsite, pinfo.Data, pinfo.Hvalue);
 		}
 
       
@@ -251,14 +251,14 @@ namespace PririRex
         /// cards are cleared first, so calling this again replaces the cards instead of stacking
         /// them.
         /// </summary>
-        public override void Prog_ShowSendCard(Transform par, int nsite, string data, int hval)
+        public override void ShowSendCard(Transform par, int nsite, string data, int hval)
         {
             try
             {
             var pmanager = RALREVANPokerManager.instance;
-            var pokerList = Prog_GetCurParentPokerList(nsite);
+            var pokerList = GetCurParentPokerList(nsite);
 
-            Prog_ClearPokerBySite(nsite);
+            ClearPokerBySite(nsite);
 
             // Each seat gets its own band of 50 depths so played cards of different seats never
             // interleave. For example, seat 2 starts at 150, and its third card gets depth 152.
@@ -277,16 +277,16 @@ namespace PririRex
                         // Jzd five-card builder. Both use the cardFour prefab here.
                         if (pValue > 52)
                         {
-                            newGo = pmanager.Prog_CreatePokerById(pValue, par, _pokernomalFive);
+                            newGo = pmanager.CreatePokerById(pValue, par, _pokernomalFive);
                         }
                         else
                         {
-                            newGo = pmanager.Prog_CreateJzdFiveSendPokerById(pValue, par, _pokernomalFive);
+                            newGo = pmanager.CreateJzdFiveSendPokerById(pValue, par, _pokernomalFive);
                         }
                         
 						newGo.GetComponent<Collider>().enabled = false;
-                        pmanager.Prog_SetPokerDepth(newGo, startIndex + i);
-						pmanager.Prog_ShowDizhuPokerIcon(nsite, p, i, newGo);
+                        pmanager.SetPokerDepth(newGo, startIndex + i);
+						pmanager.ShowDizhuPokerIcon(nsite, p, i, newGo);
                       
                         pokerList.Add(newGo);
 					}
@@ -295,7 +295,7 @@ namespace PririRex
 				// Repositions the grid before the tween coroutine starts. The coroutine waits a
 				// moment first, so the layout is settled when the fly-in begins.
 				par.GetComponent<UIGrid>().repositionNow = true;
-                Main.instance.StartCoroutine(Prog_TweenPoker(par.gameObject,nsite,hval));
+                Main.instance.StartCoroutine(TweenPoker(par.gameObject,nsite,hval));
 			}
             }
             catch (Exception)
@@ -308,7 +308,7 @@ namespace PririRex
         /// Maps a seat to the played-card list that RALREVANPokerManager owns. Seats 0 to 4 are
         /// handled; any other seat gets null.
         /// </summary>
-        public override List<GameObject> Prog_GetCurParentPokerList(int site)
+        public override List<GameObject> GetCurParentPokerList(int site)
         {
             var pm = RALREVANPokerManager.instance;
             if (site == 0)
@@ -339,7 +339,7 @@ namespace PririRex
         /// both tweens to factor 0 so every play animates from the beginning. After 0.16 s the end
         /// effect runs.
         /// </summary>
-        public override IEnumerator Prog_TweenPoker(GameObject go,int nsite,int hval)
+        public override IEnumerator TweenPoker(GameObject go,int nsite,int hval)
         {
             // The short wait lets the grid repositioning requested by the caller take effect
             // before positions are read.
@@ -367,7 +367,7 @@ namespace PririRex
 
             try
             {
-                Prog_PlaySendPokerEndEffect(go, nsite,hval);
+                PlaySendPokerEndEffect(go, nsite,hval);
             }
             catch (Exception)
             {
@@ -375,7 +375,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_PlaySendPokerEndEffect(GameObject go,int nsite,int hval)
+        public override void PlaySendPokerEndEffect(GameObject go,int nsite,int hval)
         {
             try
             {
@@ -384,7 +384,7 @@ namespace PririRex
                 // sendLendlength stores the length of the send_p4 clip for the base class. It is
                 // recorded before the bomb check runs.
                 sendLendlength = go.GetComponent<Animation>()["send_p4"].clip.length;
-                Prog_PlayZhaDanAnimition(new AnmitionInfo(nsite,hval));
+                PlayZhaDanAnimition(new AnmitionInfo(nsite,hval));
             }
             catch (Exception)
             { }
@@ -393,7 +393,7 @@ namespace PririRex
 		/// <summary>
 		/// 描述:清除玩家的打牌
 		/// </summary>
-		public override void Prog_ClearMySendPoker ()
+		public override void ClearMySendPoker ()
 		{
 			if (_view == null)
 			{
@@ -410,7 +410,7 @@ namespace PririRex
 
                 pokerm.lpokerMySend.Clear();
             }
-           // The grid is moved back to send/start, so the next Prog_TweenPoker and the next
+           // The grid is moved back to send/start, so the next TweenPoker and the next
            // last-card display both begin from a known position.
            baseParent.Find ("0/card/gird").localPosition = send [0].transform.Find ("start").localPosition;
 		}
@@ -419,24 +419,24 @@ namespace PririRex
         ///  根据位置 清理 牌型
         /// </summary>
         /// <param name="site"></param>
-        public override void Prog_ClearPokerBySite(int site)
+        public override void ClearPokerBySite(int site)
         {
             switch (site)
             {
                 case 0:
-                    Prog_ClearMySendPoker();
+                    ClearMySendPoker();
                     break;
                 case 1:
-                    Prog_Clearp1SendPoker();
+                    Clearp1SendPoker();
                     break;
                 case 2:
-                    Prog_Clearp2SendPoker();
+                    Clearp2SendPoker();
                     break;
                 case 3:
-                    Prog_Clearp3SendPoker();
+                    Clearp3SendPoker();
                     break;
                 case 4:
-                    Prog_Clearp4SendPoker();
+                    Clearp4SendPoker();
                     break;
                 default:
                     break;
@@ -445,7 +445,7 @@ namespace PririRex
         /// <summary>
 		/// 描述:清除上家的打牌
 		/// </summary>
-        public override void Prog_Clearp1SendPoker()
+        public override void Clearp1SendPoker()
 		{
 			if (_view == null)
 			{
@@ -466,7 +466,7 @@ namespace PririRex
 		/// <summary>
 		/// 描述:清除对家的打牌
 		/// </summary>
-        public override void Prog_Clearp2SendPoker()
+        public override void Clearp2SendPoker()
 		{
 			if (_view == null)
 			{
@@ -487,7 +487,7 @@ namespace PririRex
 		/// <summary>
 		/// 描述:清除下家的打牌
 		/// </summary>
-        public override void Prog_Clearp3SendPoker()
+        public override void Clearp3SendPoker()
 		{
 			if (_view == null)
 			{
@@ -506,12 +506,12 @@ namespace PririRex
 
 		}
 
-		public override void Prog_ClearDipai ()
+		public override void ClearDipai ()
 		{
 		
 		}
 
-		public override void  Prog_SetTopDiPaiActive(bool active)
+		public override void  SetTopDiPaiActive(bool active)
 		{
 
 		}
@@ -522,7 +522,7 @@ namespace PririRex
 		/// send/end and shrunk. For a site outside 0 to 3, par and list stay on seat 0, but
 		/// send[site] is still indexed.
 		/// </summary>
-		public override void Prog_ShowLastCardByData (int site, string data)
+		public override void ShowLastCardByData (int site, string data)
 		{
 			Transform par =baseParent.Find ("0/card/gird").transform;
 			List<GameObject> list = RALREVANPokerManager.instance.lpokerMySend;
@@ -552,12 +552,12 @@ namespace PririRex
 			// 0.5.
 			par.localScale = new Vector3(0.525f,0.5f,1);
 
-			Prog_CreateLastCard (par, site, list, data);
+			CreateLastCard (par, site, list, data);
 		}
 
-		public override void Prog_CreateLastCard (Transform par, int site, List<GameObject> list, string data)
+		public override void CreateLastCard (Transform par, int site, List<GameObject> list, string data)
 		{
-			// Uses the same 50-per-seat depth band as Prog_ShowSendCard, but spaced by 2 and
+			// Uses the same 50-per-seat depth band as ShowSendCard, but spaced by 2 and
 			// offset by 5. For example, seat 1, card index 3 gets 100 + 6 + 5 = 111.
 			int startIndex = 50 + site * 50;
 			par.GetComponent<UIWidget> ().alpha = 1f;
@@ -574,19 +574,19 @@ namespace PririRex
 						GameObject newGo = null;
                         if (pValue > 52)
                         {
-                            newGo = RALREVANPokerManager.instance.Prog_CreatePokerById(pValue, par, _pokernomal);
+                            newGo = RALREVANPokerManager.instance.CreatePokerById(pValue, par, _pokernomal);
                         }
                         else
                         {
-                            newGo = RALREVANPokerManager.instance.Prog_CreateJzdFiveSendPokerById(pValue, par, _pokernomalFive);
+                            newGo = RALREVANPokerManager.instance.CreateJzdFiveSendPokerById(pValue, par, _pokernomalFive);
                         }
 
 						// The "icon" child is hidden on every last-played card.
-						// Prog_ShowDizhuPokerIcon is still called afterwards.
+						// ShowDizhuPokerIcon is still called afterwards.
 						newGo.transform.Find ("icon").gameObject.SetActive (false);
 						newGo.GetComponent<Collider>().enabled = false;
-						RALREVANPokerManager.instance.Prog_SetPokerDepth (newGo, startIndex + (i * 2) + 5);
-						RALREVANPokerManager.instance.Prog_ShowDizhuPokerIcon(site, p, i, newGo);
+						RALREVANPokerManager.instance.SetPokerDepth (newGo, startIndex + (i * 2) + 5);
+						RALREVANPokerManager.instance.ShowDizhuPokerIcon(site, p, i, newGo);
 						list.Add (newGo);
 					}
                 }
@@ -598,14 +598,14 @@ namespace PririRex
 		/// <summary>
 		/// 描述:显示底牌
 		/// </summary>
-		public override void 	Prog_ShowDipai ()
+		public override void 	ShowDipai ()
 		{
 		
 		}
 
 		//显示上家的明牌
      
-        public override void Prog_ShowMingPai(PokerInfo pinfo)
+        public override void ShowMingPai(PokerInfo pinfo)
 		{
 			// Seat 0 and below are skipped, so only the other seats' revealed hands are drawn. A
 			// null pinfo hides every revealed card on seats 1 to 3.
@@ -673,14 +673,14 @@ namespace PririRex
 		/// named "&lt;seat&gt;_&lt;id&gt;_p4", for example "2_5_p4". The real cards of that seat
 		/// are then cleared, so only the copy stays visible.
 		/// </summary>
-		public override void Prog_PlayGetBombPokerAnmition(string msg)
+		public override void PlayGetBombPokerAnmition(string msg)
 		{
 			if (!string.IsNullOrEmpty(msg))
 			{
 				var param = msg.Split(',');
 				int id = int.Parse(param[0]);
 				int index = int.Parse(param[1]);
-				Prog_ChangePlayerCardDepthBySite(index);
+				ChangePlayerCardDepthBySite(index);
 
 				var parent = pokergird[index];
 				// Only one bomb copy exists at a time: a previous one is destroyed before the new
@@ -701,7 +701,7 @@ namespace PririRex
 				bombCloneObj.GetComponent<Animation>().Play(animationNameTemp);
                 
                
-                Prog_ClearPokerBySite (index);
+                ClearPokerBySite (index);
             }
 		}
 
@@ -710,7 +710,7 @@ namespace PririRex
 		/// Hides the spade-four marker on all four seats first. A negative site therefore only
 		/// clears the markers.
 		/// </summary>
-		public override void Prog_ShowHeiTao4Animition(int site)
+		public override void ShowHeiTao4Animition(int site)
 		{
             int i;
             for (i = 0; i < 4; i++)
@@ -735,7 +735,7 @@ namespace PririRex
 			BririBex.GameFacade.Instance.SendNotification("JzdMenuMediatorshowintertinglabel",new HeroInfo(site,"我先出"));
 		}
 
-        public override void Prog_ShowFriendCardAnimition(RALREVANDeskInfo dinfo)
+        public override void ShowFriendCardAnimition(RALREVANDeskInfo dinfo)
         {
 
             // A seat of 0 or more and a card id from 1 to 54 shows that seat's friend-card
@@ -764,15 +764,15 @@ namespace PririRex
         }
 
 
-        public override void Prog_ShowSeltFriendCard(RALREVANDeskInfo dinfo)
+        public override void ShowSeltFriendCard(RALREVANDeskInfo dinfo)
         {
             // Uses the same range check as the friend-card animation. Invalid input hides the
             // friend card on every seat.
             if (dinfo.Nsite >= 0 && dinfo.Pokernum > 0 && dinfo.Pokernum < 55)
             {
-                friendCard[dinfo.Nsite].Find("cardnomal/num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(RALREVANPokerManager.instance.Prog_GetPokerPoint(dinfo.Pokernum));
-                RALREVANPokerManager.instance.Prog_SetPokerPointColor(friendCard[dinfo.Nsite].Find("cardnomal").gameObject, dinfo.Pokernum);
-                friendCard[dinfo.Nsite].Find("cardnomal/type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(RALREVANPokerManager.instance.Prog_GetPokerType(dinfo.Pokernum));
+                friendCard[dinfo.Nsite].Find("cardnomal/num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.GetCurTextureByName(RALREVANPokerManager.instance.GetPokerPoint(dinfo.Pokernum));
+                RALREVANPokerManager.instance.SetPokerPointColor(friendCard[dinfo.Nsite].Find("cardnomal").gameObject, dinfo.Pokernum);
+                friendCard[dinfo.Nsite].Find("cardnomal/type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.GetCurTextureByName(RALREVANPokerManager.instance.GetPokerType(dinfo.Pokernum));
                 friendCard[dinfo.Nsite].Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
                 friendCard[dinfo.Nsite].Find("cardnomal/type").GetComponent<UITexture>().MakePixelPerfect();
                 // The scales are applied after MakePixelPerfect, because MakePixelPerfect resets
@@ -792,7 +792,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_ShowSeltFriendCardInTop(RALREVANDeskInfo dinfo)
+        public override void ShowSeltFriendCardInTop(RALREVANDeskInfo dinfo)
         {
 
             if (_view == null)
@@ -801,13 +801,13 @@ namespace PririRex
             }
 
             // The top friend card is shown only when dinfo marks it active and the id is 1 to 54.
-            // Its parent is toggled together with it, because Prog_InitUI starts both hidden.
+            // Its parent is toggled together with it, because InitUI starts both hidden.
             if (dinfo.Acticve && dinfo.Pokernum > 0 && dinfo.Pokernum < 55)
             {
 				friendCardInTop.Find("icon").gameObject.SetActive(false);
-                friendCardInTop.Find("num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(RALREVANPokerManager.instance.Prog_GetPokerPoint(dinfo.Pokernum));
-                RALREVANPokerManager.instance.Prog_SetPokerPointColor(friendCardInTop.gameObject, dinfo.Pokernum);
-                friendCardInTop.Find("type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(RALREVANPokerManager.instance.Prog_GetPokerType(dinfo.Pokernum));
+                friendCardInTop.Find("num").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.GetCurTextureByName(RALREVANPokerManager.instance.GetPokerPoint(dinfo.Pokernum));
+                RALREVANPokerManager.instance.SetPokerPointColor(friendCardInTop.gameObject, dinfo.Pokernum);
+                friendCardInTop.Find("type").GetComponent<UITexture>().mainTexture = RALREVANPokerResManager.Instance.GetCurTextureByName(RALREVANPokerManager.instance.GetPokerType(dinfo.Pokernum));
                 friendCardInTop.Find("num").GetComponent<UITexture>().MakePixelPerfect();
                 friendCardInTop.Find("type").GetComponent<UITexture>().MakePixelPerfect();
                 friendCardInTop.Find("num").localScale = new Vector3(1.2f, 1.2f, 1);
@@ -827,9 +827,9 @@ namespace PririRex
 		/// Closes the pick UI, stops the countdown, and reports the given card id through the same
 		/// callback the timeout uses.
 		/// </summary>
-		public override void Prog_CancerSeltFriendCard(int cardid)
+		public override void CancerSeltFriendCard(int cardid)
 		{
-			Prog_CloseSletCardUI ();
+			CloseSletCardUI ();
 			Main.updateEvent -= RefreshTime;
 
 			seltTimeOver(cardid.ToString());
@@ -842,7 +842,7 @@ namespace PririRex
         /// example, with 1 already shown and body[0] = 2, slots 1 and 2 play.
         /// isShowSmallBackAFinish stays false until PlayBackAFinish runs.
         /// </summary>
-        public override void Prog_ShowSmallBackAanimation(string[] body, string site)
+        public override void ShowSmallBackAanimation(string[] body, string site)
         {
             ddzproxy.isShowSmallBackAFinish = false;
             Transform anmi = baseParent.Find ("s_4/" + site + "/redA/anmi");
@@ -1020,7 +1020,7 @@ namespace PririRex
         /// when redrawing a table. Unlike the animated path, this replaces the lit slots rather
         /// than adding to them.
         /// </summary>
-        public override void Prog_ShowSmallBackANoanimation(string[] body, string site)
+        public override void ShowSmallBackANoanimation(string[] body, string site)
         {
             Transform down = baseParent.Find("s_4/" + site + "/redA/down");
             int b = Convert.ToInt32(body[0]);
@@ -1070,7 +1070,7 @@ namespace PririRex
 
         }
 
-        public override void Prog_ClearBackA(int site)
+        public override void ClearBackA(int site)
         {
             if (_view != null)
             {
@@ -1091,7 +1091,7 @@ namespace PririRex
         /// Nothing happens if the seat's showA node is already active, so a repeated call does not
         /// restart an animation that is already playing.
         /// </summary>
-        public override void Prog_ShowRedAAnimation(string site, string type)
+        public override void ShowRedAAnimation(string site, string type)
         {
             if (_view != null) 
             {
@@ -1110,7 +1110,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_ShowRedANoAnimation(string site, string type)
+        public override void ShowRedANoAnimation(string site, string type)
         {
             if (_view != null)
             {
@@ -1126,10 +1126,10 @@ namespace PririRex
         }
 
         /// <summary>
-        /// Hides the red-ace display and rewinds it to frame 0, so the next Prog_ShowRedAAnimation
+        /// Hides the red-ace display and rewinds it to frame 0, so the next ShowRedAAnimation
         /// starts from the beginning.
         /// </summary>
-        public override void Prog_ClearRedA(string site)
+        public override void ClearRedA(string site)
         {
             Transform anmi = baseParent.Find ("s_4/" + site + "/showA/showA");
             anmi.gameObject.SetActive (false);

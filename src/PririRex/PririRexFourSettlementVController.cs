@@ -14,7 +14,7 @@ namespace PririRex
     {
         /// <summary>
         /// The info arrays are indexed by seat: 0 center, 1 right-bottom, 2 right-top, 3 left-top,
-        /// matching Prog_InitUI.
+        /// matching InitUI.
         /// </summary>
         public PririRexFourSettlementVController(SSWYUIAsset asset) : base(asset)
         {
@@ -27,7 +27,7 @@ namespace PririRex
             base.Prog_InitView();
         }
 
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
             // The four-player layout root must be assigned first, because every lookup below
             // resolves through it.
@@ -61,28 +61,28 @@ namespace PririRex
             this._deskBgs = this.common.Find("deskbgpanel").gameObject;
             this._deskBgs.SetActive(true);
             // _deskBg is allocated elsewhere and must hold at least six slots, filled here
-            // in a fixed order that Prog_SeltDeskBg and Prog_ShowSpecialBgEffect depend on.
+            // in a fixed order that SeltDeskBg and ShowSpecialBgEffect depend on.
             this._deskBg[0] = this._deskBgs.transform.Find("xinshoubg").gameObject;
             this._deskBg[1] = this._deskBgs.transform.Find("chujibg").gameObject;
             this._deskBg[2] = this._deskBgs.transform.Find("zhongjibg").gameObject;
             this._deskBg[3] = this._deskBgs.transform.Find("gaojibg").gameObject;
             this._deskBg[4] = this._deskBgs.transform.Find("champinshigamebg").gameObject;
             this._deskBg[5] = this._deskBgs.transform.Find("fivepeople").gameObject;
-            // Every desk background starts hidden. Prog_SeltDeskBg then chooses the one to show.
+            // Every desk background starts hidden. SeltDeskBg then chooses the one to show.
             for (int i = 0; i < this._deskBg.Length; i++)
             {
                 GameObject gameObject = this._deskBg[i];
                 gameObject.SetActive(false);
                 // Removing the handler before adding it keeps exactly one click handler per
                 // background when this method runs more than once.
-                UIEventListener.Get(gameObject).onClick -= new UIEventListener.VoidDelegate(this.Prog_OnClick);
-                UIEventListener.Get(gameObject).onClick += new UIEventListener.VoidDelegate(this.Prog_OnClick);
+                UIEventListener.Get(gameObject).onClick -= new UIEventListener.VoidDelegate(this.OnClick);
+                UIEventListener.Get(gameObject).onClick += new UIEventListener.VoidDelegate(this.OnClick);
             }
             this.settlementBtns = this.baseParent.transform.Find("fTablebuttons");
             this.btnCancerRoom = this.settlementBtns.Find("btnCancerRoom");
             this.btnContinue = this.settlementBtns.Find("btnContinue");
             this.settlementBtns.gameObject.SetActive(false);
-            this.Prog_SeltDeskBg();
+            this.SeltDeskBg();
             this.roomid = this.common.transform.Find("Tips/Roomid").gameObject;
             this.roomid.GetComponent<UILabel>().text = string.Empty;
             this.roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
@@ -98,7 +98,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_SeltDeskBg()
+        public override void SeltDeskBg()
         {
             // Only the last background, index 5, stays visible. All the others are hidden.
             for (int i = 0; i < this._deskBg.Length; i++)
@@ -122,7 +122,7 @@ namespace PririRex
         /// the background, draw background and effect are reset before one of the two branches
         /// turns the right ones back on.
         /// </summary>
-        public override void Prog_ShowSettleMent(string[] score)
+        public override void ShowSettleMent(string[] score)
         {
             if (this._view == null)
             {
@@ -146,15 +146,15 @@ namespace PririRex
             }
             if (this.PingJu(score))
             {
-                this.Prog_ShowPingju();
+                this.ShowPingju();
             }
             else
             {
-                this.Prog_ShowScore(score);
+                this.ShowScore(score);
             }
         }
 
-        public override void Prog_ShowScore(string[] score)
+        public override void ShowScore(string[] score)
         {
             this._bg.SetActive(true);
             // Enabling the tween and rewinding it to 0 makes the background fade in again each
@@ -185,30 +185,30 @@ namespace PririRex
                 {
                     if (num2 > 0)
                     {
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("04");
+                        PririRexSoundHelper.instance.PlayEffectSound("04");
                     }
                     else
                     {
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("05");
+                        PririRexSoundHelper.instance.PlayEffectSound("05");
                     }
                 }
                 // A seat with exactly zero points shows neither label, because both were hidden
                 // just above.
                 if (num2 > 0)
                 {
-                    this.Prog_SucessEffect(i, num2);
+                    this.SucessEffect(i, num2);
                 }
                 else if (num2 < 0)
                 {
-                    this.Prog_FailEffect(i, num2);
+                    this.FailEffect(i, num2);
                 }
             }
             // The settlement effect and lucky box check run only when the settlement script
             // instance exists, after all seats have been shown.
             if (PririRexSettmentScript.Instance != null)
             {
-                PririRexSettmentScript.Instance.Prog_PlayJzdFourSettleMentEffect(score);
-                PririRexSettmentScript.Instance.Prog_StartCheckLuckyBox();
+                PririRexSettmentScript.Instance.PlayJzdFourSettleMentEffect(score);
+                PririRexSettmentScript.Instance.StartCheckLuckyBox();
             }
         }
 
@@ -235,7 +235,7 @@ namespace PririRex
         /// Only called for negative scores, so the prefix below is always cleared and the minus
         /// sign comes from ToString. For example, -30 shows "-30".
         /// </summary>
-        public override void Prog_FailEffect(int i, int nscore)
+        public override void FailEffect(int i, int nscore)
         {
             this._failInfo[i].SetActive(true);
             string str = "-";
@@ -261,7 +261,7 @@ namespace PririRex
             this._failInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
 
-        public override void Prog_SucessEffect(int i, int nscore)
+        public override void SucessEffect(int i, int nscore)
         {
             this._sucessInfo[i].SetActive(true);
             this._sucessInfo[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + nscore.ToString();
@@ -282,7 +282,7 @@ namespace PririRex
             this._sucessInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
 
-        public override void Prog_ShowPingju()
+        public override void ShowPingju()
         {
             // In a draw all score labels are hidden, and the draw animation is left to the
             // settlement script when one exists.
@@ -300,7 +300,7 @@ namespace PririRex
             }
             if (PririRexSettmentScript.Instance != null)
             {
-                PririRexSettmentScript.Instance.Prog_StartPlayPingjuAnmition();
+                PririRexSettmentScript.Instance.StartPlayPingjuAnmition();
             }
         }
 
@@ -308,12 +308,12 @@ namespace PririRex
         /// The effect child of background 5 is toggled. Background music starts only when it is
         /// switched on, and nothing stops it when it is switched off.
         /// </summary>
-        public override void Prog_ShowSpecialBgEffect(bool flag)
+        public override void ShowSpecialBgEffect(bool flag)
         {
             this._deskBg[5].transform.Find("effect").gameObject.SetActive(flag);
             if (flag)
             {
-                PririRexSoundHelper.instance.Prog_PlayBgMusic(true);
+                PririRexSoundHelper.instance.PlayBgMusic(true);
             }
         }
     }

@@ -17,58 +17,58 @@ namespace PririRex
                 GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
         }
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
         }
 
-        public override void Prog_InitLoadNonCommonList()
+        public override void InitLoadNonCommonList()
         {
             pm.bundleName.Add("LuckBoxMediator");
             pm.bundleName.Add("ChatMediator");
             pm.bundleName.Add("JzdFriendTableMediator");
         }
 
-        public override void Prog_Load()
+        public override void Load()
         {
-            base.Prog_Load();
+            base.Load();
         }
 
-        public override void Prog_LoadSceneFinish()
+        public override void LoadSceneFinish()
         {
-            base.Prog_LoadSceneFinish();
+            base.LoadSceneFinish();
             // The table callback is registered before the load notification, so the completion
             // call has a target when it arrives.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack(
-                "JzdFriendTableMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack(
+                "JzdFriendTableMediator", LoadBunlefinish);
             SendNotification("JzdFriendTableMediatorload");
         }
 
-        public override void Prog_LoadNonCommonRes()
+        public override void LoadNonCommonRes()
         {
-            RALREVANMediatorBase.Prog_SetMediatorCallBack(
-                "LuckBoxMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack(
+                "LuckBoxMediator", LoadBunlefinish);
             SendNotification("LuckBoxMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack(
-                "ChatMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack(
+                "ChatMediator", LoadBunlefinish);
             SendNotification("ChatMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("GPSMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("GPSMediator", LoadBunlefinish);
             SendNotification("GPSMediatorload");
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            base.Prog_Init();
+            base.Init();
             SendNotification("ChatMediatorshow");
             SendNotification("openluckybox", LuckyType.Update);
             SendNotification("LuckBoxMediatorsetbtnboxenable", true);
             SendNotification("LuckBoxMediatorsetluckboxbuttonpaneldepth", 4);
-            // Prog_End resets the table view after the initial show, so the client starts from a
+            // End resets the table view after the initial show, so the client starts from a
             // cleared table.
-            Prog_End();
+            End();
         }
 
-        public override void Prog_InitNonCommonRes()
+        public override void InitNonCommonRes()
         {
             SendNotification("JzdMenuMediatorinit_micposition");
             SendNotification("JzdMenuMediatorinit_ftableluckboxposition");
@@ -76,36 +76,36 @@ namespace PririRex
             SendNotification("JzdMenuMediatorsetemojitransform");
         }
 
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
-            Prog_FlushPlayer();
+            FlushPlayer();
             ElteNo.GameHall.GameClient.start_get_continueTable();
         }
 
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
         {
-            base.Prog_RecoveryGame();
-            Prog_FlushPlayer();
+            base.RecoveryGame();
+            FlushPlayer();
         }
 
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
             XDataMessage.click_site_down();
             // When the proxy reports a recoverable game, a locked loading screen stays up until
-            // Prog_DealCards hides "recoverygame" and unlocks its mask.
+            // DealCards hides "recoverygame" and unlocks its mask.
             if (ddzproxy.CanRecoveryGame)
             {
-                SSWYUILoading.Instance.Prog_Show("recoverygame");
-                SSWYUILoading.Instance.Prog_ShowLodingLable(
+                SSWYUILoading.Instance.Show("recoverygame");
+                SSWYUILoading.Instance.ShowLodingLable(
                     RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
+                SSWYUIMask.Instance.Lock("recoverygame", 99);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
 
             SendNotification("JzdMenuMediatorshowemptydeskmens", false);
         }
 
-        public override void Prog_OnSiteDown(int usite)
+        public override void OnSiteDown(int usite)
         {
             var tableSite =
                 TableMessageEvent.m_gameTable.GetTableSiteByDSite(usite);
@@ -129,7 +129,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_OnSiteStandUp(int usite, bool isKicked = false)
+        public override void OnSiteStandUp(int usite, bool isKicked = false)
         {
             // Seat 0 is the local player. When the local player stands up and is not the room
             // owner, this client leaves the room, and only a kick shows an alert before returning
@@ -144,11 +144,11 @@ namespace PririRex
                             RALREVANTextManager.Instance.GetByID("260008"),
                             RALREVANTextManager.Instance.GetByID("280015"),
                             RALREVANTextManager.Instance.GetByID("260007"),
-                            Prog_ConfirmKickedOut, false));
+                            ConfirmKickedOut, false));
                 }
                 else
                 {
-                    Prog_ConfirmKickedOut();
+                    ConfirmKickedOut();
                 }
             }
             else
@@ -160,7 +160,7 @@ namespace PririRex
                                                   string.Empty, -1));
                 SendNotification("JzdMenuMediatorshowusercalltextlabel",
                                  new TextInfo(usite, string.Empty));
-                Prog_UpdateReadyState();
+                UpdateReadyState();
                 SendNotification("JzdSettlementMediatorupdateftablecontinuegamebutton");
                 if (FriendTable.GetGameCount() == 0 && usite != 0 &&
                     !ElteNo.CBase.GameClient.IsOnPlaying())
@@ -170,15 +170,15 @@ namespace PririRex
             }
         }
 
-        private void Prog_ConfirmKickedOut()
+        private void ConfirmKickedOut()
         {
             SendNotification("back lobby");
         }
 
-        public override void Prog_OnUserReady(int usite, int isReady)
+        public override void OnUserReady(int usite, int isReady)
         {
             // The ready button is driven only before the first game. Once games have been played,
-            // the local player's ready resets the table through Prog_End.
+            // the local player's ready resets the table through End.
             if (usite == 0 && FriendTable.GetGameCount() == 0)
             {
                 SendNotification("JzdMenuMediatorupdate_readybutton", isReady == 1);
@@ -186,14 +186,14 @@ namespace PririRex
 
             if (FriendTable.GetGameCount() != 0 && usite == 0)
             {
-                Prog_End();
+                End();
             }
 
             SendNotification("JzdSettlementMediatorupdateftablecontinuegamebutton");
-            Prog_UpdateReadyState();
+            UpdateReadyState();
         }
 
-        private void Prog_UpdateReadyState()
+        private void UpdateReadyState()
         {
             var text = string.Empty;
             for (var i = 0; i < ddzproxy.SiteCount; i++)
@@ -232,7 +232,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_Settlement(string str)
+        public override void Settlement(string str)
         {
             PureSingleton<RALREVANUtilityTools>.Instance.ClearFlagSecure();
             if (!RALREVANGamePController.IsFriendTableEnd)
@@ -240,7 +240,7 @@ namespace PririRex
                 SendNotification("openluckybox", LuckyType.ToPlayEffect);
             }
 
-            base.Prog_Settlement(str);
+            base.Settlement(str);
             SendNotification("PlayerCareMediatorhide card");
             SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", false);
             SendNotification("JzdDeskMediatorupdatefriendtablegameprogress");
@@ -252,7 +252,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_DelayExcueCommandL(object cmd)
+        public override void DelayExcueCommandL(object cmd)
         {
             ddzproxy._isShowHeitao4 = false;
             ddzproxy.NfirstOnePosi = -1;
@@ -287,7 +287,7 @@ namespace PririRex
                 }
             }
 
-            Main.instance.StartCoroutine(Prog_PlayLook(-1));
+            Main.instance.StartCoroutine(PlayLook(-1));
             // Convert.ToInt32 parses each seat value; with more seats than values, or a value that
             // is not a number, this throws before any animations are sent.
             for (var j = 0; j < ddzproxy.SiteCount; j++)
@@ -338,28 +338,28 @@ namespace PririRex
             SendNotification("openluckybox", LuckyType.Update);
         }
 
-        public override void Prog_GetCard(string cmd)
+        public override void GetCard(string cmd)
         {
-            base.Prog_GetCard(cmd);
+            base.GetCard(cmd);
             SendNotification("openluckybox", LuckyType.Update);
         }
 
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             SendNotification("JzdMenuMediatorshowemptydeskmens", false);
         }
 
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
             SendNotification(
                 "JzdSettlementMediatorsetftablebuttons", !ddzproxy.IsOnPlaying);
             SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
             SendNotification("openluckybox", LuckyType.Update);
             if (!ddzproxy.IsOnPlaying)
             {
                 SendNotification("JzdPokerMediatorcleardipai");
-                Prog_UpdateReadyState();
+                UpdateReadyState();
                 SendNotification("JzdSettlementMediatorupdateftablecontinuegamebutton");
             }
             else
@@ -369,11 +369,11 @@ namespace PririRex
             }
         }
 
-        public override void Prog_RestitutionNonCommonRes()
+        public override void RestitutionNonCommonRes()
         {
         }
 
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
             var playerPController =
                 GameFacade.Instance.RetrieveProxy("PlayerProxy") as
@@ -385,50 +385,50 @@ namespace PririRex
             SendNotification("leavechatroom", new RALREVANChatPack(num, num2));
             SendNotification("disconnectchatservercmd");
             PureSingleton<RALREVANUtilityTools>.Instance.ClearFlagSecure();
-            base.Prog_BackLobby();
+            base.BackLobby();
         }
 
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
             SendNotification("GPSMediatordestroy");
             SendNotification("ChatMediatordestroy");
             SendNotification("JzdFriendTableMediatordestroy");
             SendNotification("PlayerCareMediatordestroy");
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
         }
 
-        public override void Prog_UsedProps(
+        public override void UsedProps(
           int siteFrom, int siteTo, int type, int count)
         {
-            base.Prog_UsedProps(siteFrom, siteTo, type, count);
+            base.UsedProps(siteFrom, siteTo, type, count);
         }
 
-        public override void Prog_DealCards(string cmd)
+        public override void DealCards(string cmd)
         {
             SendNotification("JzdSettlementMediatorhideroominfo");
             SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", false);
             SendNotification("JzdSettlementMediatorclosefriendtablesettlement");
             SendNotification("JzdSettlementMediatorsetftablebuttons", false);
-            // The secure flag is set while cards are dealt and cleared again in Prog_Settlement
-            // and Prog_BackLobby.
+            // The secure flag is set while cards are dealt and cleared again in Settlement
+            // and BackLobby.
             PureSingleton<RALREVANUtilityTools>.Instance.SetFlagSecure();
             // The table is reset before the base deal handler runs, so old hands and icons do not
             // stay on screen with the new cards.
-            Prog_End();
-            base.Prog_DealCards(cmd);
+            End();
+            base.DealCards(cmd);
             SendNotification("JzdDeskMediatorupdatefriendtablegameprogress");
             SendNotification("openluckybox", LuckyType.Update);
-            SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
-            SSWYUILoading.Instance.Prog_Hide("toppricematch");
+            SSWYUIMask.Instance.UnLock("JzdbarGamebase");
+            SSWYUILoading.Instance.Hide("JzdbarGamebase");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("toppricematch");
             SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
         }
 
-        public override void Prog_End()
+        public override void End()
         {
-            ddzproxy.Prog_Init();
+            ddzproxy.Init();
             // The base score and multiplier labels are refreshed only once at least one game has
             // been played.
             if (FriendTable.GetGameCount() > 0)
@@ -487,7 +487,7 @@ namespace PririRex
             SendNotification("PlayerCareMediatorhide card");
             SendNotification("JzdDeskMediatorhidealldizhuicon");
             SendNotification("JzdDeskMediatorhideeventicons");
-            PririRexSoundHelper.instance.Prog_StopDdzBkMusic();
+            PririRexSoundHelper.instance.StopDdzBkMusic();
             SendNotification("JzdSettlementMediatorsetftablebuttons", false);
             SendNotification("JzdSettlementMediatorclosefriendtablesettlement");
             SendNotification("JzdFriendTableMediatorshowtotalsettlement");
@@ -496,50 +496,50 @@ namespace PririRex
             SendNotification("openluckybox", LuckyType.Update);
         }
 
-        public override void Prog_PlayVoice(string id, int length)
+        public override void PlayVoice(string id, int length)
         {
-            base.Prog_PlayVoice(id, length);
+            base.PlayVoice(id, length);
             SendNotification("JzdDeskMediatorplaychattips", new ChatInfo(id, length));
         }
 
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
             // The second character of cmd holds the seat digit, so cmd must be at least two
             // characters long. The seat's timer bar is cleared before the base handler runs.
             var num = cmd[1] - '0';
-            base.Prog_DealCommandsH(cmd);
+            base.DealCommandsH(cmd);
             SendNotification(
                 "JzdMenuMediatorstarttimeerbank", new TimeInfo(num, -1f, false));
         }
 
-        public override void Prog_CardEvent(string cmd)
+        public override void CardEvent(string cmd)
         {
-            // The seat comes from the second character, as in Prog_DealCommandsH. The timer is
+            // The seat comes from the second character, as in DealCommandsH. The timer is
             // stopped before the base handler processes the event.
             var num = cmd[1] - '0';
             SendNotification("JzdMenuMediatorstarttimeerbank", new TimeInfo(num, -1f, false));
-            base.Prog_CardEvent(cmd);
+            base.CardEvent(cmd);
             SendNotification("openluckybox", LuckyType.Update);
         }
 
-        public override void Prog_PlayCard(string cmd)
+        public override void PlayCard(string cmd)
         {
             // Here the seat is the first character of cmd, unlike the H and card-event commands,
             // which use the second.
             var num = cmd[0] - '0';
             SendNotification("JzdMenuMediatorstarttimeerbank", new TimeInfo(num, -1f, false));
-            base.Prog_PlayCard(cmd);
+            base.PlayCard(cmd);
         }
 
-        public override void Prog_RecoveryGameAtEnd(ArrayList arrayList)
+        public override void RecoveryGameAtEnd(ArrayList arrayList)
         {
-            base.Prog_RecoveryGameAtEnd(arrayList);
+            base.RecoveryGameAtEnd(arrayList);
             CoroutineManager.Instance.Stop();
         }
 
-        public override void Prog_BackGameException()
+        public override void BackGameException()
         {
-            base.Prog_BackGameException();
+            base.BackGameException();
             var friendEndScore = FriendTable.GetFriendEndScore();
             // With no final score, a game state of 2 or higher leaves the room and returns to the
             // lobby. Any other case resets the table in place.
@@ -552,21 +552,21 @@ namespace PririRex
                 }
                 else
                 {
-                    Prog_End();
+                    End();
                 }
             }
             else
             {
-                Prog_End();
+                End();
             }
         }
 
-        public override void Prog_SetGiveUpTip(bool state)
+        public override void SetGiveUpTip(bool state)
         {
             SendNotification("JzdSettlementMediatorshowsettmentbtntips", state);
         }
 
-        public override void Prog_NetWork(string msg)
+        public override void NetWork(string msg)
         {
             // Messages shorter than three characters are ignored, because both leading characters
             // are read as digits and an integer must follow them.
@@ -590,7 +590,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_FlushPlayer()
+        public override void FlushPlayer()
         {
             SendNotification("JzdMenuMediatorsetemojibtn");
             var text = string.Empty;
@@ -668,7 +668,7 @@ namespace PririRex
 
             if (!ddzproxy.IsOnPlaying)
             {
-                Prog_UpdateReadyState();
+                UpdateReadyState();
             }
 
             SendNotification("JzdDeskMediatorupdatefriendtablegameprogress");
@@ -696,34 +696,34 @@ namespace PririRex
             SendNotification("openluckybox", LuckyType.OpenFtableLuckBox);
         }
 
-        public override void Prog_LuckBoxAwardCallBack()
+        public override void LuckBoxAwardCallBack()
         {
         }
 
-        public override void Prog_LuckBoxCrabCallBack(int carbCount)
+        public override void LuckBoxCrabCallBack(int carbCount)
         {
         }
 
-        public override void Prog_UpdateCards(string cmd)
+        public override void UpdateCards(string cmd)
         {
-            base.Prog_UpdateCards(cmd);
+            base.UpdateCards(cmd);
             RALREVANPokerManager.instance.SetCommonPokerFlagSecure();
         }
 
-        public override void Prog_ShareFinish()
+        public override void ShareFinish()
         {
-            base.Prog_ShareFinish();
+            base.ShareFinish();
             SendNotification("JzdFriendTableMediatorinitbuttons");
         }
 
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
             // A local emoji is sent to the server as "F" plus the id and played at once on seat 0.
             ElteNo.GameHall.GameClient.sendPlayAction($"F{id}");
             SendNotification("EmoJiMediatorplayeffect", 0, id);
         }
 
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // The first character is the sender's seat digit, and the rest is the effect id.
             var num = msg[0] - '0';

@@ -27,10 +27,10 @@ namespace PririRex
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            Prog_InitUI();
+            InitUI();
         }
 
-        protected virtual void Prog_InitUI()
+        protected virtual void InitUI()
         {
             totalSetment = _view.transform.Find("totalSettment");
             totalSetment.gameObject.SetActive(false);
@@ -46,24 +46,24 @@ namespace PririRex
 
             baseItem = totalSetment.Find("baseitem");
 
-            Prog_ShareButtonInit();
+            ShareButtonInit();
             EffectButtonEvent.Get(btnBack).SetTarget(btnBack, btnBack);
-            EffectButtonEvent.Get(btnBack).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(btnBack).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
 
             EffectButtonEvent.Get(btnShare).SetTarget(btnShare, btnShare);
-            EffectButtonEvent.Get(btnShare).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(btnShare).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
 
             EffectButtonEvent.Get(btnSavePhoto).SetTarget(btnSavePhoto, btnSavePhoto);
-            EffectButtonEvent.Get(btnSavePhoto).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(btnSavePhoto).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
         }
 
-        void Prog_OnPressfTableButtons(GameObject go)
+        void OnPressfTableButtons(GameObject go)
         {
             if (onPressfTableButtons != null)
                 onPressfTableButtons(go.name);
         }
 
-        void Prog_OnPressExitRunningAccount(GameObject go, bool pressed)
+        void OnPressExitRunningAccount(GameObject go, bool pressed)
         {
             if (pressed)
             {
@@ -72,7 +72,7 @@ namespace PririRex
         }
 
         #region item
-        public virtual void Prog_ClearItemView()
+        public virtual void ClearItemView()
         {
             if (itemView != null && itemView.Count > 0)
             {
@@ -86,14 +86,14 @@ namespace PririRex
         #endregion
 
         //结算界面
-        public virtual void Prog_ShowfTableEndSettleMent()
+        public virtual void ShowfTableEndSettleMent()
         {
             FriendEndScore endSro = FriendTable.GetFriendEndScore();
             // A missing end score, or a game state at or below FINISH, means there is nothing to
             // settle, so the panel is hidden rather than left showing stale rows.
             if (endSro == null || FriendTable.GetFriendGameState() <= (int)FriendTable_Step_Type.FINISH)
             {
-                Prog_ClosefTableEndSettleMent();
+                ClosefTableEndSettleMent();
                 return;
             }
             // Grid_3, Grid_4 and Grid_5 are separate layouts, and the game type picks one. Any
@@ -125,7 +125,7 @@ namespace PririRex
             totalSetment.Find("titlebg/SpriteJzd_5").gameObject.SetActive(gameType == GameId_Type.ZZ);
             totalSetment.Find("titlebg/SpriteJzd_4").gameObject.SetActive(gameType == GameId_Type.JZD);
             totalSetment.Find("titlebg/SpriteJzd_YSWS").gameObject.SetActive(gameType == GameId_Type.PDK);
-            totalSetment.Find("logo").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("jiesuan-logo");
+            totalSetment.Find("logo").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("jiesuan-logo");
             totalSetment.Find("logo").GetComponent<UITexture>().MakePixelPerfect();
             totalSetment.Find("logo").gameObject.SetActive(false);
             // Old rows are destroyed first so that reopening the screen never stacks duplicate
@@ -221,7 +221,7 @@ namespace PririRex
                 }
 
                 goItem.transform.Find("cost/bg2/Label2").GetComponent<UILabel>().text = "+" + costvalue;
-                goItem.transform.Find("cost/bg2/iconpx").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
+                goItem.transform.Find("cost/bg2/iconpx").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_09");
                 // An award_type of 1 shows the texture icon and 0 shows the diamond icon. Any
                 // other value shows neither.
                 goItem.transform.Find("cost/bg2/iconpx").gameObject.SetActive(awardtype == 1);
@@ -312,7 +312,7 @@ namespace PririRex
             totalSetment.transform.Find("time").GetComponent<UILabel>().text = endSro.room_ex_time;
 
             // Button and logo states are reset here in case an earlier share left them hidden.
-            Prog_ShareButtonInit();
+            ShareButtonInit();
             totalSetment.gameObject.SetActive(true);
             // The connection is closed only after the screen has been filled, since the code above
             // reads table state through FriendTable.
@@ -321,15 +321,15 @@ namespace PririRex
             GameFacade.Instance.SendNotification("openluckybox", LuckyType.ToPlayEffect);
         }
 
-        public virtual void Prog_ClosefTableEndSettleMent()
+        public virtual void ClosefTableEndSettleMent()
         {
             totalSetment.gameObject.SetActive(false);
         }
 
-        public virtual void Prog_ShareSettleMent(Sdk sdk)
+        public virtual void ShareSettleMent(Sdk sdk)
         {
             // The buttons are hidden and the logo is shown so the screenshot taken by the share
-            // callback holds only the results. Prog_ShareButtonInit restores them.
+            // callback holds only the results. ShareButtonInit restores them.
             btnBack.SetActive(false);
             btnShare.SetActive(false);
             btnSavePhoto.SetActive(false);
@@ -347,7 +347,7 @@ namespace PririRex
         /// The share button always ends up hidden and save-picture shown. Any later change to the
         /// share button must be made after both SetActive(false) calls.
         /// </summary>
-        public virtual void Prog_ShareButtonInit()
+        public virtual void ShareButtonInit()
         {
             btnBack.SetActive(true);
             btnShare.SetActive(false);

@@ -46,7 +46,7 @@ namespace PririRex
 			base.Prog_InitView();
 		}
 
-		public override void Prog_InitUI()
+		public override void InitUI()
 		{
 			baseParent = threePeopleFTable;
 			_anchorlb = ((Component)baseParent).transform.Find("anchorlb");
@@ -62,7 +62,7 @@ namespace PririRex
 			((Component)anchorlbPc).gameObject.SetActive(value: false);
 			_anchorleftbottom = anchorlbPc;
 			((Component)anchorlbPc).gameObject.SetActive(value: true);
-			((Component)_anchorleftbottom).transform.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+			((Component)_anchorleftbottom).transform.Find("pangxie/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 			_man[0] = ((Component)_anchorleftbottom.Find("chair/man")).gameObject;
 			_man[1] = ((Component)_anchorrt.Find("chair/man")).gameObject;
 			_man[2] = ((Component)_anchorlt.Find("chair/man")).gameObject;
@@ -162,7 +162,7 @@ namespace PririRex
 			{
 				item5.SetActive(value: false);
 			}
-			((Component)_anchorleftbottom).transform.Find("tips/crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+			((Component)_anchorleftbottom).transform.Find("tips/crab").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 			_tipsMymoneyInfo = ((Component)_anchorleftbottom).transform.Find("tips").gameObject;
 			_tipsMymoneyInfo.SetActive(value: false);
 			_champininfo = ((Component)_anchorleftbottom).transform.Find("champininfo").gameObject;
@@ -174,7 +174,7 @@ namespace PririRex
 			_myHead = ((Component)_anchorleftbottom).transform.Find("chair/man/headobj/head").gameObject;
 			_btnInterting = ((Component)_anchorleftbottom.Find("btninsterting")).gameObject;
 			ButtonEvent buttonEvent = ButtonEvent.Get(_btnInterting);
-			buttonEvent.SetPlayTweenFinishCallBack(Prog_Onpress);
+			buttonEvent.SetPlayTweenFinishCallBack(Onpress);
 			buttonEvent.IsPressTruePlaySound = false;
 			_shine = ((Component)common.Find("shineAnimition")).gameObject;
 			_myShine = ((Component)_anchorleftbottom.Find("myshine")).gameObject;
@@ -205,7 +205,7 @@ namespace PririRex
 			_username[1] = ((Component)_anchorrt.Find("userinfo")).gameObject;
 			_username[2] = ((Component)_anchorlt.Find("userinfo")).gameObject;
 			// The default avatar is read from seat 1's wxImg here, before any web texture is
-			// loaded into it. Prog_SetUsername falls back to this texture when a player has no
+			// loaded into it. SetUsername falls back to this texture when a player has no
 			// image.
 			_mWxHeadDeauflt = ((Component)_username[1].transform.Find("wxImg")).GetComponent<UITexture>().mainTexture;
 			for (int k = 0; k < _username.Length; k++)
@@ -227,10 +227,10 @@ namespace PririRex
 			((Component)_anchorrb.Find("scenelevel")).GetComponent<UILabel>().text = "尖子顶";
 			// Only the two opponent heads and their avatar backgrounds respond to presses. The
 			// local head has no handler attached.
-			UIEventListener.Get(_head[1]).onPress += Prog_OnPressUserHead1;
-			UIEventListener.Get(_head[2]).onPress += Prog_OnPressUserHead2;
-			UIEventListener.Get(((Component)_username[1].transform.Find("wxImg/bg")).gameObject).onPress += Prog_OnPressUserHead1;
-			UIEventListener.Get(((Component)_username[2].transform.Find("wxImg/bg")).gameObject).onPress += Prog_OnPressUserHead2;
+			UIEventListener.Get(_head[1]).onPress += OnPressUserHead1;
+			UIEventListener.Get(_head[2]).onPress += OnPressUserHead2;
+			UIEventListener.Get(((Component)_username[1].transform.Find("wxImg/bg")).gameObject).onPress += OnPressUserHead1;
+			UIEventListener.Get(((Component)_username[2].transform.Find("wxImg/bg")).gameObject).onPress += OnPressUserHead2;
 			playerPropPos0 = _anchorleftbottom.Find("chair/playerPropPos0");
 			playerPropPos1 = _anchorrt.Find("chair/man/playerPropPos1");
 			playerPropPos2 = _anchorlt.Find("chair/man/playerPropPos2");
@@ -268,12 +268,12 @@ namespace PririRex
 			}
 			if (PririRexChangeHeroScript.Instance != null)
 			{
-				PririRexChangeHeroScript.Instance.Prog_Set(this);
+				PririRexChangeHeroScript.Instance.Set(this);
 			}
-			Prog_SetGpsWarningParnent();
+			SetGpsWarningParnent();
 		}
 
-		private void Prog_OnPressUserHead0(GameObject go, bool pressed)
+		private void OnPressUserHead0(GameObject go, bool pressed)
 		{
 			if (pressed)
 			{
@@ -282,9 +282,9 @@ namespace PririRex
 		}
 
 		/// <summary>
-		/// Like Prog_OnPressUserHead0, this checks pressed, so the callback fires only on press.
+		/// Like OnPressUserHead0, this checks pressed, so the callback fires only on press.
 		/// </summary>
-		private void Prog_OnPressUserHead1(GameObject go, bool pressed)
+		private void OnPressUserHead1(GameObject go, bool pressed)
 		{
 			if (pressed)
 			{
@@ -295,7 +295,7 @@ namespace PririRex
 		/// <summary>
 		/// Same as seat 1: it fires only on press.
 		/// </summary>
-		private void Prog_OnPressUserHead2(GameObject go, bool pressed)
+		private void OnPressUserHead2(GameObject go, bool pressed)
 		{
 			if (pressed)
 			{
@@ -307,7 +307,7 @@ namespace PririRex
 		/// The index is ignored. Every chair gets the same sprite, and MakePixelPerfect resizes
 		/// each sprite to match its new image.
 		/// </summary>
-		public override void Prog_UpdateZuodian(int index)
+		public override void UpdateZuodian(int index)
 		{
 			Transform[] array = _chair;
 			foreach (Transform obj in array)
@@ -317,7 +317,7 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_SetUsername(DalroRia.RALREVANDeskInfo dinfo)
+		public override void SetUsername(DalroRia.RALREVANDeskInfo dinfo)
 		{
 			// A negative seat means the player has no place at this table, so nothing is updated.
 			if (dinfo.Nsite < 0)
@@ -332,7 +332,7 @@ namespace PririRex
 				// shown instead.
 				if (!string.IsNullOrEmpty(userimage) && !userimage.Equals("-"))
 				{
-					RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(((Component)_username[dinfo.Nsite].transform.Find("wxImg")).gameObject, userimage, -1, null, null);
+					RALREVANLoadWebTexture.Instance.LoadTexture2D(((Component)_username[dinfo.Nsite].transform.Find("wxImg")).gameObject, userimage, -1, null, null);
 				}
 				else
 				{
@@ -376,7 +376,7 @@ namespace PririRex
 		{
 		}
 
-		public override void Prog_InitPlayerCardPosition()
+		public override void InitPlayerCardPosition()
 		{
 			List<Transform> list = new List<Transform>();
 			list.Add(playercardpos0);
@@ -385,7 +385,7 @@ namespace PririRex
 			oncoordinate("playerCard", list);
 		}
 
-		public override void Prog_InitPlayerPropPosition()
+		public override void InitPlayerPropPosition()
 		{
 			List<Transform> list = new List<Transform>();
 			list.Add(playerPropPos0);
@@ -394,7 +394,7 @@ namespace PririRex
 			oncoordinate("PlayerProp", list);
 		}
 
-		public override void Prog_ShowPlayerChattips(DalroRia.ChatInfo info)
+		public override void ShowPlayerChattips(DalroRia.ChatInfo info)
 		{
 			// Convert.ToInt32 throws if uid is not numeric text. A returned seat of -1 means the
 			// speaker is not seated, and then no bubble is shown.
@@ -416,14 +416,14 @@ namespace PririRex
 			}
 		}
 
-		private void Prog_TimeFinish(GameObject go)
+		private void TimeFinish(GameObject go)
 		{
 			go.SetActive(value: false);
 		}
 
-		public override void Prog_SetFtableJuShu()
+		public override void SetFtableJuShu()
 		{
-			base.Prog_SetFtableJuShu();
+			base.SetFtableJuShu();
 			_ftableJushu.SetActive(value: true);
 			((Component)_ftableJushu.transform.Find("Label")).GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("310006");
 			UILabel component = ((Component)_ftableJushu.transform.Find("cur")).GetComponent<UILabel>();
@@ -436,7 +436,7 @@ namespace PririRex
 			component2.text = text + num;
 		}
 
-		public override void Prog_ShowJzdFiveFtableScore()
+		public override void ShowJzdFiveFtableScore()
 		{
 			// The "uid" label is reused to show each seat's running score in the room.
 			for (int i = 0; i < jzdproxy.SiteCount; i++)
@@ -466,7 +466,7 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_ShowFriendRoomId()
+		public override void ShowFriendRoomId()
 		{
 			// This guard covers room-id updates that arrive before the view has been created.
 			if (_view != null)
@@ -477,7 +477,7 @@ namespace PririRex
 			}
 		}
 
-		private void Prog_SetGpsWarningParnent()
+		private void SetGpsWarningParnent()
 		{
 			GPS_proxy gPS_proxy = GameFacade.Instance.RetrieveProxy("GPS_proxy") as GPS_proxy;
 			if (gPS_proxy != null)
@@ -493,7 +493,7 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_SetPokerNum(DalroRia.RALREVANDeskInfo dinfo)
+		public override void SetPokerNum(DalroRia.RALREVANDeskInfo dinfo)
 		{
 			if (dinfo.Nsite < 0)
 			{

@@ -61,9 +61,9 @@ namespace PririRex
         }
 
         /// <summary>
-        /// Prog_Init
+        /// Init
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             // The seat count picks the view: 3 uses the base view, 4 and 5 their own subclasses.
             // Any other count leaves ViewComponent unset, and the event wiring below then fails.
@@ -82,22 +82,22 @@ namespace PririRex
                 ViewComponent = new PririRexFourFriendTableVController(ssWYUIAsset);
             }
 
-            // Handlers are attached before base.Prog_Init so the view can raise them from its
+            // Handlers are attached before base.Init so the view can raise them from its
             // first load. OnRemove detaches the same three.
-            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.loadFinish += LoadFinish;
 
-            ViewComponent.onPressfTableButtons += this.Prog_OnPressfTableButtons;
-            ViewComponent.initShareFinish += this.Prog_InitShareFinish;
-            base.Prog_Init();
+            ViewComponent.onPressfTableButtons += this.OnPressfTableButtons;
+            ViewComponent.initShareFinish += this.InitShareFinish;
+            base.Init();
             // The view starts hidden; it appears only on a SHOW notification.
-            ViewComponent.Prog_Show(false);
+            ViewComponent.Show(false);
         }
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.onPressfTableButtons -= this.Prog_OnPressfTableButtons;
-            ViewComponent.initShareFinish -= this.Prog_InitShareFinish;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.onPressfTableButtons -= this.OnPressfTableButtons;
+            ViewComponent.initShareFinish -= this.InitShareFinish;
             base.OnRemove();
         }
 
@@ -124,9 +124,9 @@ namespace PririRex
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    this.Prog_Init();
+                    this.Init();
                 }
-                this.Prog_Enqueue(notification);
+                this.Enqueue(notification);
                 return;
             }
 
@@ -134,23 +134,23 @@ namespace PririRex
             {
                 case LOAD:
                     // LOAD after initialisation only makes sure the view stays hidden.
-                    ViewComponent.Prog_Show(false);
+                    ViewComponent.Show(false);
                     break;
                 case SHOW:
-                    ViewComponent.Prog_Show();
+                    ViewComponent.Show();
                     break;
                 case CLOSE:
                     break;
                 case HIDE:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                     }
                     break;
                 case DESTROY:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.Destroy();
                         // The view is dropped after destroy, so later notifications reach the null
                         // checks below instead of a destroyed view.
                         ViewComponent = null;
@@ -159,19 +159,19 @@ namespace PririRex
                 case SHOWTOTALSETTLEMENT:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_ShowfTableEndSettleMent();
+                        ViewComponent.ShowfTableEndSettleMent();
                     }
                     break;
                 case CLOSETOTALSETTLEMENT:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_ClosefTableEndSettleMent();
+                        ViewComponent.ClosefTableEndSettleMent();
                     }
                     break;
                 case INITBUTTTONS:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_ShareButtonInit();
+                        ViewComponent.ShareButtonInit();
                     }
                     break;
                 default:
@@ -196,7 +196,7 @@ namespace PririRex
         /// 按钮回调
         /// </summary>
         /// <param name="name"></param>
-        private void Prog_OnPressfTableButtons(string name)
+        private void OnPressfTableButtons(string name)
         {
             switch (name)
             {
@@ -205,12 +205,12 @@ namespace PririRex
                     break;
                 case "btnshare":
                     // The share panel calls ShareImage with the chosen sdk, which leads back to
-                    // Prog_ShareSettleMentToFriend.
+                    // ShareSettleMentToFriend.
                     SendNotification("ShareMediatorshow", new ShareDispath(ShareTarget.ShareImage, ShareImage));
                     break;
                 case "btnSaveToPhoto":
                     // Saving to the photo album uses the share path with Sdk.NONE.
-                    Prog_ShareSettleMentToFriend(Sdk.NONE);
+                    ShareSettleMentToFriend(Sdk.NONE);
                     break;
                 default:
                     break;
@@ -220,7 +220,7 @@ namespace PririRex
         /// <summary>
         /// 分享截图到微信好友或微信朋友圈
         /// </summary>
-        void Prog_ShareSettleMentToFriend(Sdk sdk)
+        void ShareSettleMentToFriend(Sdk sdk)
         {
 
             if (ViewComponent != null)
@@ -228,28 +228,28 @@ namespace PririRex
                 // Any auto-tween alert is hidden before the screenshot is taken, so it does not
                 // show in the picture.
                 SendNotification("AlertMediatorhideautotweenalert");
-                ViewComponent.Prog_ShareSettleMent(sdk);
+                ViewComponent.ShareSettleMent(sdk);
             }
         }
 
-        void Prog_InitShareFinish(Sdk sdk)
+        void InitShareFinish(Sdk sdk)
         {
             // This class is not a MonoBehaviour, so the coroutine runs on Main.instance.
-            Main.instance.StartCoroutine(Prog_Share(sdk));
+            Main.instance.StartCoroutine(Share(sdk));
         }
 
         /// <summary>
         /// 分享包括获得截图，存到桌面，向SDK发送分享请求
         /// </summary>
-        IEnumerator Prog_Share(Sdk sdk)
+        IEnumerator Share(Sdk sdk)
         {
             // The half-second delay lets the view settle before the picture is saved. The button
             // reset 0.1 s after the request assumes the capture has already been made by then.
             yield return new WaitForSeconds(0.5f);
-            SendNotification("save picture to desktop", new PictureInfo(Prog_ShareFinishAlert, null));
+            SendNotification("save picture to desktop", new PictureInfo(ShareFinishAlert, null));
 
             yield return new WaitForSeconds(0.1f);
-            ViewComponent.Prog_ShareButtonInit();
+            ViewComponent.ShareButtonInit();
         }
 
         /// <summary>
@@ -257,7 +257,7 @@ namespace PririRex
         /// </summary>
         void ShareImage(Sdk sdk)
         {
-            Prog_ShareSettleMentToFriend(sdk);
+            ShareSettleMentToFriend(sdk);
         }
 
         /// <summary>
@@ -290,18 +290,18 @@ namespace PririRex
         /// <summary>
         /// 分享成功或失败弹窗提示
         /// </summary>
-        void Prog_ShareFinishAlert(bool state)
+        void ShareFinishAlert(bool state)
         {
 
             if (state)
             {
                 // Text "160017" is shown on success and "160034" on failure; title and button text
                 // are the same in both cases.
-                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160017"), RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertOk));
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160017"), RALREVANTextManager.Instance.GetByID("160018"), AlertOk));
             }
             else
             {
-                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160034"), RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertOk));
+                GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160034"), RALREVANTextManager.Instance.GetByID("160018"), AlertOk));
             }
 
         }
@@ -309,7 +309,7 @@ namespace PririRex
         /// <summary>
         /// The alert needs a callback, but OK does nothing beyond closing it.
         /// </summary>
-        void Prog_AlertOk()
+        void AlertOk()
         {
         }
     }

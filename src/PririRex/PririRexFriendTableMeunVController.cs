@@ -41,21 +41,21 @@ namespace PririRex
             _btnfTableready.SetActive(false);
 
             EffectButtonEvent.Get(_btnfTableCancerReady).SetTarget(_btnfTableCancerReady, _btnfTableCancerReady); // 设置
-            EffectButtonEvent.Get(_btnfTableCancerReady).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnfTableCancerReady).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
 
             EffectButtonEvent.Get(_btnfTableCancerRoom).SetTarget(_btnfTableCancerRoom, _btnfTableCancerRoom);
-            EffectButtonEvent.Get(_btnfTableCancerRoom).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnfTableCancerRoom).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
 
             EffectButtonEvent.Get(_btnLeaveRoom).SetTarget(_btnLeaveRoom, _btnLeaveRoom);
-            EffectButtonEvent.Get(_btnLeaveRoom).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnLeaveRoom).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
 
             EffectButtonEvent.Get(_btnftbleBackLobby).SetTarget(_btnftbleBackLobby, _btnftbleBackLobby);
-            EffectButtonEvent.Get(_btnftbleBackLobby).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnftbleBackLobby).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
 
             EffectButtonEvent.Get(_btnfTableready).SetTarget(_btnfTableready, _btnfTableready);
-            EffectButtonEvent.Get(_btnfTableready).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableButtons);
+            EffectButtonEvent.Get(_btnfTableready).SetPlayTweenFinishCallBackWithObj(OnPressfTableButtons);
 
-            EffectButtonEvent.SetButtonCallBack(_btnInvite, false, Prog_OnPressfTableButtons, true);
+            EffectButtonEvent.SetButtonCallBack(_btnInvite, false, OnPressfTableButtons, true);
 
             // The second assignment overwrites the first, so the mic position follows
             // _btnMicPc.
@@ -64,7 +64,7 @@ namespace PririRex
 
             btnEmoji = baseParent.transform.Find("anchorlb/btnEmoji").gameObject;
             btnEmoji.gameObject.SetActive(false);
-            EffectButtonEvent.SetButtonCallBack(btnEmoji.gameObject, false, Prog_OnPressfTableButtons, true);
+            EffectButtonEvent.SetButtonCallBack(btnEmoji.gameObject, false, OnPressfTableButtons, true);
             // baseParent is used for the lookups above, before it is switched to the
             // three-player parent here.
             this.baseParent = threePeople;
@@ -79,7 +79,7 @@ namespace PririRex
         /// 隐藏（返回）按钮
         /// 显示麦克风按钮
         /// </summary>
-        public override void Prog_InitMIcPosition()
+        public override void InitMIcPosition()
         {
             setMicPos(_btnMicTrans.transform);
         }
@@ -88,7 +88,7 @@ namespace PririRex
         /// 隐藏（返回）按钮
         /// 显示幸运盒子按钮
         /// </summary>
-        public override void Prog_InitFtableLuckBoxPosition()
+        public override void InitFtableLuckBoxPosition()
         {
             setLuckBoxPos(_btnFtableLuckBox.transform);
         }
@@ -98,7 +98,7 @@ namespace PririRex
         /// 按钮事件分发
         /// </summary>
         /// <param name="go"> 按钮名称或其父容器名称 </param>
-        private void Prog_OnPressfTableButtons(GameObject go)
+        private void OnPressfTableButtons(GameObject go)
         {
             onPressfTableButtons(go);
         }
@@ -106,7 +106,7 @@ namespace PririRex
         /// <summary>
         /// 隐藏（返回）
         /// </summary>
-        public override void Prog_ShowExitToggleButton(bool active)
+        public override void ShowExitToggleButton(bool active)
         {
             _btnExitToogle.SetActive(false);
         }
@@ -116,9 +116,9 @@ namespace PririRex
         /// isReady true  离开房间和退出房间
         /// </summary>
         /// <param name="isReady"></param>
-        public override void Prog_UpdateReadyButton(bool isReady)
+        public override void UpdateReadyButton(bool isReady)
         {
-            base.Prog_UpdateReadyButton(isReady);
+            base.UpdateReadyButton(isReady);
             _btnfTableready.SetActive(!isReady);
 
             if (FriendTable.GetFriendGameState() == FriendGameState.StandBy)
@@ -128,12 +128,12 @@ namespace PririRex
         }
 
         /// <summary>
-        /// Prog_SetfTableMenuButtonsActive
+        /// SetfTableMenuButtonsActive
         /// </summary>
         /// <param name="flag">active</param>
-        public override void Prog_SetfTableMenuButtonsActive(bool flag)
+        public override void SetfTableMenuButtonsActive(bool flag)
         {
-            base.Prog_SetfTableMenuButtonsActive(flag);
+            base.SetfTableMenuButtonsActive(flag);
             _friendtablebuttons.SetActive(flag);
 
             if (flag && FriendTable.GetFriendGameState() == FriendGameState.StandBy)
@@ -149,11 +149,11 @@ namespace PririRex
         /// 设置 “等待” 文本
         /// </summary>
         /// <param name="msg">文本</param>
-        public override void Prog_ShowWaiting(string msg)
+        public override void ShowWaiting(string msg)
         {
             RALREVANGamePController dproxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
 
-            base.Prog_ShowWaiting(msg);
+            base.ShowWaiting(msg);
             _waitting.SetActive(false);
             dproxy.waitingState = false;
         }
@@ -162,7 +162,7 @@ namespace PririRex
         /// 显示、隐藏网络延迟
         /// </summary>
         /// <param name="va">-5 为显示掉线 大于0时显示延迟值</param>
-        protected override void Prog_ShowNetWorkDelay(int va)
+        protected override void ShowNetWorkDelay(int va)
         {
             // -5 means disconnected. A tip is shown only for a positive talk seat and only while a
             // game is in progress.
@@ -202,7 +202,7 @@ namespace PririRex
         /// 计时银行开始
         /// </summary>
         /// <param name="tinfo">自定义参数</param>
-        public override void Prog_StartTimerBank(TimeInfo tinfo)
+        public override void StartTimerBank(TimeInfo tinfo)
         {
 
             // Only seats 0 to 2 have a time parent here; any other seat just hides the bar.
@@ -276,7 +276,7 @@ namespace PririRex
         /// <summary>
         /// 停止计时器倒计时
         /// </summary>
-        public override void Prog_StopTimeBankClock()
+        public override void StopTimeBankClock()
         {
             // Unsubscribing stops the countdown. Prog_InitView subscribes again, so stopping is
             // not permanent after re-init.
@@ -287,7 +287,7 @@ namespace PririRex
         /// 更新底分
         /// </summary>
         /// <param name="score">底分</param>
-        public override void Prog_UpdateDifen(string score)
+        public override void UpdateDifen(string score)
         {
             // A null or empty score clears the label but leaves the top anchor as it is.
             if (string.IsNullOrEmpty(score))
@@ -296,7 +296,7 @@ namespace PririRex
                 return;
             }
             _difennum.text = SSWYUnitConvert.GetFloatString(score);
-            Debug.Log("UniProg_UpdateDifen_:" + score);
+            Debug.Log("UpdateDifen_:" + score);
             // The top anchor hidden in Prog_InitView is shown again only once a non-empty base
             // score arrives.
             _anchortop.gameObject.SetActive(true);
@@ -305,9 +305,9 @@ namespace PririRex
         /// <summary>
         /// 关闭到位置
         /// </summary>
-        public override void Prog_CloseTop()
+        public override void CloseTop()
         {
-            base.Prog_CloseTop();
+            base.CloseTop();
             if (_view != null)
             {
                 FriendEndScore fTableEndScore = ElteNo.CBase.FriendTable.GetFriendEndScore();

@@ -65,10 +65,10 @@ namespace PririRex
             setttmentBtnTips.SetActive(false);
 
             EffectButtonEvent.Get(btnCancerRoom.gameObject).SetTarget(btnCancerRoom.gameObject,btnCancerRoom.gameObject);
-            EffectButtonEvent.Get(btnCancerRoom.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons);
+            EffectButtonEvent.Get(btnCancerRoom.gameObject).SetPlayTweenFinishCallBackWithObj(OnPressfTableSettleMentButtons);
 
             EffectButtonEvent.Get(btnContinue.gameObject).SetTarget(btnContinue.gameObject, btnContinue.gameObject);
-            EffectButtonEvent.Get(btnContinue.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_OnPressfTableSettleMentButtons);
+            EffectButtonEvent.Get(btnContinue.gameObject).SetPlayTweenFinishCallBackWithObj(OnPressfTableSettleMentButtons);
             
             // The settlement script may not exist yet; when present it gets this controller so it
             // can drive the win and draw animations.
@@ -77,12 +77,12 @@ namespace PririRex
                 PririRexSettmentScript.Instance.SetPrarm(this);
             }
 
-            // Room id and rule labels start empty and are filled only by Prog_ShowSpecialTips.
+            // Room id and rule labels start empty and are filled only by ShowSpecialTips.
             common.transform.Find("Tips").transform.localPosition = new Vector3(0, 160f, 0);
             roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
             roomid.GetComponent<UILabel>().text = string.Empty;
 
-            // The label must be cached before Prog_UpdateFTableContinueGameButton, which may write
+            // The label must be cached before UpdateFTableContinueGameButton, which may write
             // the countdown text into it.
             cancerRoomLableText = btnCancerRoom.transform.Find("Label").GetComponent<UILabel>();
             _bg.transform.Find("fengdingLabel").gameObject.SetActive(false);
@@ -91,24 +91,24 @@ namespace PririRex
             // time to it.
             cancerRoomText = RALREVANTextManager.Instance.GetByID("330009");
             
-            Prog_UpdateFTableContinueGameButton();
-            Prog_SetGameName(true);
+            UpdateFTableContinueGameButton();
+            SetGameName(true);
         }
 
-        public void Prog_SetGameName(bool flag)
+        public void SetGameName(bool flag)
         {
             common.Find("gametype/Label_gametype").GetComponent<UILabel>().text = "3人尖子顶";
             common.Find("gametype").gameObject.SetActive(flag);
         }
 
-        private void Prog_OnPressfTableSettleMentButtons(UnityEngine.GameObject go)
+        private void OnPressfTableSettleMentButtons(UnityEngine.GameObject go)
         {
             onPressfTableSettleMentButtons(go.name);
         }
 
-        public override void Prog_ShowSpecialTips()
+        public override void ShowSpecialTips()
         {
-            Prog_SetGameName(true);
+            SetGameName(true);
 
             List<int> specialWays =ElteNo.CBase.FriendTable.GetSpePlayWays();
             string[] costShow = new string[] { "340009", "340010", "340011" };
@@ -157,7 +157,7 @@ namespace PririRex
             common.transform.Find("Tips").gameObject.SetActive(true);
         }
         
-        public override void Prog_HideRoomInfo()
+        public override void HideRoomInfo()
         {
             if (_view != null)
             {
@@ -166,7 +166,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_SeltDeskBg()
+        public override void SeltDeskBg()
         {
             _deskBg[0].SetActive(true);
 
@@ -174,16 +174,16 @@ namespace PririRex
             GameFacade.Instance.SendNotification("JzdDeskMediatorupdatezuodian", 0);
         }
 
-        public override void Prog_ShowSettleMent(string[] score)
+        public override void ShowSettleMent(string[] score)
         {
-            base.Prog_ShowSettleMent(score);
+            base.ShowSettleMent(score);
             settlementParent.SetActive(true);
             // The continue and cancel buttons stay available when there is no final score yet or
             // the friend game state is below 2; otherwise the room has ended and they are hidden.
-            Prog_SetFTableButtonsActive(ElteNo.CBase.FriendTable.GetFriendEndScore()==null|| ElteNo.CBase.FriendTable.GetFriendGameState() < 2);
+            SetFTableButtonsActive(ElteNo.CBase.FriendTable.GetFriendEndScore()==null|| ElteNo.CBase.FriendTable.GetFriendGameState() < 2);
         }
 
-        public override void Prog_ShowScore(string[] score)
+        public override void ShowScore(string[] score)
         {
             _bg.SetActive(true);
             // The background fade restarts from fully transparent each time, so repeated
@@ -212,22 +212,22 @@ namespace PririRex
                 {
                     if (nscore > 0)
                     {
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("04");
+                        PririRexSoundHelper.instance.PlayEffectSound("04");
                         ifplaywinanimtion = true;
                     }
                     else
                     {
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("05");
+                        PririRexSoundHelper.instance.PlayEffectSound("05");
                         ifplaywinanimtion = false;
                     }
                 }
                 if (nscore > 0)
                 {
-                    Prog_SucessEffect(i, nscore);
+                    SucessEffect(i, nscore);
                 }
                 else if (nscore < 0)
                 {
-                    Prog_FailEffect(i, nscore);
+                    FailEffect(i, nscore);
                 }
                 else if (nscore == 0)
                 {
@@ -240,11 +240,11 @@ namespace PririRex
                         //不是我开的窜
                         if (zhuang == 1)
                         {
-                            Prog_FailEffect(i, nscore);
+                            FailEffect(i, nscore);
                         }
                         else
                         {
-                            Prog_SucessEffect(i, nscore);
+                            SucessEffect(i, nscore);
                         }
                     }
                     else
@@ -252,11 +252,11 @@ namespace PririRex
                         //自已开的窜
                         if (zhuang == 1)
                         {
-                            Prog_SucessEffect(i, nscore);
+                            SucessEffect(i, nscore);
                         }
                         else
                         {
-                            Prog_FailEffect(i, nscore);
+                            FailEffect(i, nscore);
                         }
                     }
                 }
@@ -266,12 +266,12 @@ namespace PririRex
 
             if (PririRexSettmentScript.Instance != null)
             {
-                PririRexSettmentScript.Instance.Prog_StartCheckIswin(ifplaywinanimtion);
+                PririRexSettmentScript.Instance.StartCheckIswin(ifplaywinanimtion);
             }
             
         }
 
-        public override void Prog_ShowPingju()
+        public override void ShowPingju()
         {
             _pingjuBg.SetActive(true);
             _pingjuBg.GetComponent<TweenAlpha>().enabled = true;
@@ -288,13 +288,13 @@ namespace PririRex
             }
             if (PririRexSettmentScript.Instance != null)
             {
-                PririRexSettmentScript.Instance.Prog_StartPlayPingjuAnmition();
+                PririRexSettmentScript.Instance.StartPlayPingjuAnmition();
             }
         }
 
-        public override void Prog_CloseFTableSettlement()
+        public override void CloseFTableSettlement()
         {
-            base.Prog_CloseFTableSettlement();
+            base.CloseFTableSettlement();
             settlementParent.gameObject.SetActive(false);
             _youwinPar.SetActive(false);
             // The win and draw animation objects are switched off on close so the next settlement
@@ -303,35 +303,35 @@ namespace PririRex
             _pingjuAnmitation.SetActive(false);
         }
 
-        public override void Prog_SetFTableButtonsActive(bool flag)
+        public override void SetFTableButtonsActive(bool flag)
         {
-            base.Prog_SetFTableButtonsActive(flag);
+            base.SetFTableButtonsActive(flag);
             settlementBtns.gameObject.SetActive(flag);
-            Prog_UpdateCancerRoomBtn(flag);
+            UpdateCancerRoomBtn(flag);
             btnContinue.gameObject.SetActive(flag);
         }
 
-        private void Prog_UpdateCancerRoomBtn(bool flag)
+        private void UpdateCancerRoomBtn(bool flag)
         {
             settlementBtns.gameObject.SetActive(flag);
             btnCancerRoom.gameObject.SetActive(flag);
             cancerRoomLableText.text = cancerRoomText;
             // The countdown is attached only while the buttons are shown and the wait time is not
             // negative. Removing before adding keeps exactly one subscription when this runs
-            // repeatedly, since Prog_SetFTableButtonsActive and
-            // Prog_UpdateFTableContinueGameButton both call it.
+            // repeatedly, since SetFTableButtonsActive and
+            // UpdateFTableContinueGameButton both call it.
             if (flag && ElteNo.CBase.FriendTable.GetPartEndWaitTime() >= 0)
             {
-                Main.updateEvent -= Prog_UpdateCancerRoomTime;
-                Main.updateEvent += Prog_UpdateCancerRoomTime;
+                Main.updateEvent -= UpdateCancerRoomTime;
+                Main.updateEvent += UpdateCancerRoomTime;
             }
             else
             {
-                Main.updateEvent -= Prog_UpdateCancerRoomTime;
+                Main.updateEvent -= UpdateCancerRoomTime;
             }
         }
 
-        private void Prog_UpdateCancerRoomTime()
+        private void UpdateCancerRoomTime()
         {
             cancerRoomLableText.text = cancerRoomText + " " + ElteNo.CBase.FriendTable.GetPartEndWaitTime();
             // Once the wait reaches zero the label is pinned to "0" and the handler unsubscribes
@@ -339,11 +339,11 @@ namespace PririRex
             if (ElteNo.CBase.FriendTable.GetPartEndWaitTime() <= 0)
             {
                 cancerRoomLableText.text = cancerRoomText + " 0";
-                Main.updateEvent -= Prog_UpdateCancerRoomTime;
+                Main.updateEvent -= UpdateCancerRoomTime;
             }
         }
 
-        public override void Prog_UpdateFTableContinueGameButton()
+        public override void UpdateFTableContinueGameButton()
         {
             ElteNo.CBase.TableSite tsl =ElteNo.CBase.FriendTable.GetTableSiteByDSite(0);
             if (tsl != null)
@@ -366,17 +366,17 @@ namespace PririRex
                     {
                         btnContinue.gameObject.SetActive(true);
                     }
-                    Prog_UpdateCancerRoomBtn(true);
+                    UpdateCancerRoomBtn(true);
                 }
             }
         }
 
-        public override void Prog_SetSettmentBtnTipsActive(bool flag)
+        public override void SetSettmentBtnTipsActive(bool flag)
         {
             setttmentBtnTips.SetActive(flag);
         }
 
-        public override void Prog_FailEffect(int i, int nscore)
+        public override void FailEffect(int i, int nscore)
         {
             _failInfo[i].SetActive(true);
             string zhengfu = "-";
@@ -407,7 +407,7 @@ namespace PririRex
             _failInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
 
-        public override void Prog_SucessEffect(int i, int nscore)
+        public override void SucessEffect(int i, int nscore)
         {
             _sucessInfo[i].SetActive(true);
              
@@ -440,62 +440,62 @@ namespace PririRex
 
         private void BaseShowSpecialTips()
         {
-            base.Prog_ShowSpecialTips();
+            base.ShowSpecialTips();
         }
 
         private void BaseHideRoomInfo()
         {
-            base.Prog_HideRoomInfo();
+            base.HideRoomInfo();
         }
 
         private void BaseSeltDeskBg()
         {
-            base.Prog_SeltDeskBg();
+            base.SeltDeskBg();
         }
 
         private void BaseShowSettleMent(string[] P0)
         {
-            base.Prog_ShowSettleMent(P0);
+            base.ShowSettleMent(P0);
         }
 
         private void BaseShowScore(string[] P0)
         {
-            base.Prog_ShowScore(P0);
+            base.ShowScore(P0);
         }
 
         private void BaseShowPingju()
         {
-            base.Prog_ShowPingju();
+            base.ShowPingju();
         }
 
         private void BaseCloseFTableSettlement()
         {
-            base.Prog_CloseFTableSettlement();
+            base.CloseFTableSettlement();
         }
 
         private void BaseSetFTableButtonsActive(bool P0)
         {
-            base.Prog_SetFTableButtonsActive(P0);
+            base.SetFTableButtonsActive(P0);
         }
 
         private void BaseUpdateFTableContinueGameButton()
         {
-            base.Prog_UpdateFTableContinueGameButton();
+            base.UpdateFTableContinueGameButton();
         }
 
         private void BaseSetSettmentBtnTipsActive(bool P0)
         {
-            base.Prog_SetSettmentBtnTipsActive(P0);
+            base.SetSettmentBtnTipsActive(P0);
         }
 
         private void BaseFailEffect(int P0, int P1)
         {
-            base.Prog_FailEffect(P0, P1);
+            base.FailEffect(P0, P1);
         }
 
         private void BaseSucessEffect(int P0, int P1)
         {
-            base.Prog_SucessEffect(P0, P1);
+            base.SucessEffect(P0, P1);
         }
 
         #endregion

@@ -56,10 +56,10 @@ namespace PririRex
             fivePeople.gameObject.SetActive(false);
             fourPeople.gameObject.SetActive(false);
 
-            Prog_InitUI();
+            InitUI();
         }
 
-        protected virtual void Prog_InitUI()
+        protected virtual void InitUI()
         {
             baseParent = threePeople;
 
@@ -73,8 +73,8 @@ namespace PririRex
 
             // Removing the handler before adding it prevents a second subscription if the UI is
             // initialised again.
-            Main.updateEvent -= Prog_HandPokerViewUpdate;
-            Main.updateEvent += Prog_HandPokerViewUpdate;
+            Main.updateEvent -= HandPokerViewUpdate;
+            Main.updateEvent += HandPokerViewUpdate;
 
             _pokernomal = common.Find("poker/cardnomal").gameObject;
             _pokerpar = _parentObj.Find("mypoker").gameObject;
@@ -82,7 +82,7 @@ namespace PririRex
             _pokerbox.SetActive(false);
         }
 
-        public Transform Prog_GetSceneTransform()
+        public Transform GetSceneTransform()
         {
             if (_view != null)
             {
@@ -91,7 +91,7 @@ namespace PririRex
             return null;
         }
 
-        public virtual void Prog_HandPokerViewUpdate()
+        public virtual void HandPokerViewUpdate()
         {
             // A right click sends the selected cards, but only when no talk state is active.
             if (Input.GetMouseButtonDown(1))
@@ -103,31 +103,31 @@ namespace PririRex
             }
         }
 
-        public virtual void Prog_SetPokerBox(bool active)
+        public virtual void SetPokerBox(bool active)
         {
             _pokerbox.SetActive(active);
         }
 
-        public virtual void Prog_SendPokerForSelf(string[] poker)
+        public virtual void SendPokerForSelf(string[] poker)
         {
             string[] cover = poker[0].Split(',');
             string[] pokers = poker[1].Split(',');
             // Returns the elements in reverse order. No comparison is made, so the input must
             // already be in the reverse of the display order. Null or empty input returns null.
-            pokers = Prog_arrSort(pokers);
+            pokers = arrSort(pokers);
             //清理地牌
             GameFacade.Instance.SendNotification("JzdPokerMediatorcleardipai");
             //清理手牌
-            Prog_ClearMyHandPoker();
+            ClearMyHandPoker();
             // Started on Main's runner, so the deal continues even if this controller does no
             // updating itself.
-            Main.instance.StartCoroutine(Prog_PlayPokerSelf(cover, pokers));
+            Main.instance.StartCoroutine(PlayPokerSelf(cover, pokers));
         }
 
         /// <summary>
         /// 排序
         /// </summary>
-        public string[] Prog_arrSort(string[] arr)
+        public string[] arrSort(string[] arr)
         {
             if (arr == null || arr.Length == 0)
             {
@@ -145,22 +145,22 @@ namespace PririRex
             return arrayDesOrder;
         }
 
-        public virtual IEnumerator Prog_PlayPokerSelf(string[] data0, string[] data1)
+        public virtual IEnumerator PlayPokerSelf(string[] data0, string[] data1)
         {
             RALREVANPokerManager pokerMgr = RALREVANPokerManager.instance;
-            // These two flags mark a deal in progress. Prog_UpdateMypokers waits on them.
+            // These two flags mark a deal in progress. UpdateMypokers waits on them.
             pokerMgr.isSendOver = false;
             pokerMgr.isSendPoker = true;
             // The cell width is derived from the number of ids that were sent.
-            float offsetx = pokerMgr.Prog_UpdateCellwidthByPokercount(data0.Length);
+            float offsetx = pokerMgr.UpdateCellwidthByPokercount(data0.Length);
 
             //清理不是本轮的牌
             if (ddzproxy.IsEmptyDesk)
             {
                 // If the desk is already empty, dealing stops before any card is placed and the
                 // dealing sound is stopped.
-                Prog_ClearMyHandPoker();
-                PririRexSoundHelper.instance.Prog_StopEffectSound("07");
+                ClearMyHandPoker();
+                PririRexSoundHelper.instance.StopEffectSound("07");
                 pokerMgr.isSendOver = true;
                 pokerMgr.isSendPoker = false;
                 yield break;
@@ -174,7 +174,7 @@ namespace PririRex
                 {
                     string iName = pokerMgr.lMyPoker[i].name;
                     int cid = int.Parse(iName);
-                    int index = pokerMgr.Prog_GetCardPosi(data0, cid);
+                    int index = pokerMgr.GetCardPosi(data0, cid);
                     //删除不符合的牌
                     if (index < 0)
                     {
@@ -209,7 +209,7 @@ namespace PririRex
                             // Inserting after the cards placed so far keeps the list in the same
                             // order as data0. Later indexes, depths and positions all depend on
                             // that order.
-                            pokerMgr.lMyPoker.Insert(placed, pokerMgr.Prog_CreatePokerById(_id, _pokerpar.transform, _pokernomal));
+                            pokerMgr.lMyPoker.Insert(placed, pokerMgr.CreatePokerById(_id, _pokerpar.transform, _pokernomal));
                         }
 
                         // Every card is hidden here and shown again one at a time in the next
@@ -235,17 +235,17 @@ namespace PririRex
                     // cards, i = 0, 1, 2 gives x = -40, 0, 40. The width uses data0.Length rather
                     // than the list count, so the list should end up matching data0.
                     poker.transform.localPosition = new Vector3(offsetx * i - offsetx * data0.Length / 2 + offsetx / 2, 0, 0);
-                    pokerMgr.Prog_SetPokerDepth(poker, i * 2 + 1);
-                    pokerMgr.Prog_SetPokerColor(poker, false);
+                    pokerMgr.SetPokerDepth(poker, i * 2 + 1);
+                    pokerMgr.SetPokerColor(poker, false);
                     //解绑新绑端子平台交互事件
                     UIEventListener.Get(poker).onDragOver = null;
                     UIEventListener.Get(poker).onPress = null;
                     UIEventListener.Get(poker).onDragOut = null;
                     UIEventListener.Get(poker).onDrag = null;
-                    UIEventListener.Get(poker).onPress += Prog_Onpress;
-                    UIEventListener.Get(poker).onDragOver += Prog_OnDragoverPoker;
-                    UIEventListener.Get(poker).onDragOut += Prog_OnDragOutPoker;
-                    UIEventListener.Get(poker).onDrag += Prog_OnDragPoker;
+                    UIEventListener.Get(poker).onPress += Onpress;
+                    UIEventListener.Get(poker).onDragOver += OnDragoverPoker;
+                    UIEventListener.Get(poker).onDragOut += OnDragOutPoker;
+                    UIEventListener.Get(poker).onDrag += OnDragPoker;
 
                     // Receives the number of cards shown so far, from 1 up to the count. It must
                     // be assigned before dealing. If it throws, the catch skips SetActive and that
@@ -267,14 +267,14 @@ namespace PririRex
                 // above. In that case the hand is cleared and the face refresh is skipped.
                 if (ddzproxy.IsEmptyDesk)
                 {
-                    Prog_ClearMyHandPoker();
+                    ClearMyHandPoker();
                     pokerMgr.isSendOver = true;
                     pokerMgr.isSendPoker = false;
                     yield break;
                 }
                 else
                 {
-                    Prog_ReFreshMypoker(data1);
+                    ReFreshMypoker(data1);
                 }
             }
             catch
@@ -291,14 +291,14 @@ namespace PririRex
             pokerMgr.isSendPoker = false;
         }
 
-        protected void Prog_ReFreshMypoker(string[] data)
+        protected void ReFreshMypoker(string[] data)
         {
             if (data != null)
             {
                 if (data.Length > 0)
                 {
                     RALREVANPokerManager pokerMgr = RALREVANPokerManager.instance;
-                    float offsetx = pokerMgr.Prog_UpdateCellwidthByPokercount(data.Length);
+                    float offsetx = pokerMgr.UpdateCellwidthByPokercount(data.Length);
 
                     for (int i = 0; i < pokerMgr.lMyPoker.Count; i++)
                     {
@@ -313,7 +313,7 @@ namespace PririRex
                         // point.
                         poker.name = data[i];
                         int id = int.Parse(poker.name);
-                        pokerMgr.Prog_UpdatePokerById(poker, id);
+                        pokerMgr.UpdatePokerById(poker, id);
 
                         poker.transform.localPosition = new Vector3(offsetx * i - offsetx * data.Length / 2 + offsetx / 2, 0, 0);
                     }
@@ -321,7 +321,7 @@ namespace PririRex
             }
         }
 
-        protected void Prog_Onpress(GameObject go, bool ispress)
+        protected void Onpress(GameObject go, bool ispress)
         {
             isPressPoker = ispress;
             RALREVANPokerManager pokerMgr = RALREVANPokerManager.instance;
@@ -332,7 +332,7 @@ namespace PririRex
                 {
                     GameObject poker = pokerMgr.lMyPoker[i] as GameObject;
                     Transform ts = poker.transform;
-                    bool _ispress = pokerMgr.Prog_IsPokerPressIconShow(ts);
+                    bool _ispress = pokerMgr.IsPokerPressIconShow(ts);
 
                     if (_ispress)
                     {
@@ -350,14 +350,14 @@ namespace PririRex
 
                         }
                     }
-                    pokerMgr.Prog_SetPokerColor(ts.gameObject, false);
+                    pokerMgr.SetPokerColor(ts.gameObject, false);
                 }
                 // Tips are requested only when exactly one card was newly raised, and they use the
                 // card under the release.
                 if (k == 1)
                 {
                     //如果只选中了一张牌给提示
-                    Prog_SetPokerUpByTips(go.name);
+                    SetPokerUpByTips(go.name);
                 }
 
                 pressGo = null;
@@ -365,17 +365,17 @@ namespace PririRex
                 startvector = Vector2.zero;
 
                 // Every release refreshes the play button's state from the current selection.
-                bool isOkSelt = pokerMgr.Prog_DidPokerCanSend();
+                bool isOkSelt = pokerMgr.DidPokerCanSend();
                 GameFacade.Instance.SendNotification("JzdMenuMediatorsetbtnchupaialpha", isOkSelt);
             }
             else
             {
                 pressGo = go;
-                pokerMgr.Prog_SetPokerColor(go, ispress);
+                pokerMgr.SetPokerColor(go, ispress);
             }
         }
 
-        protected void Prog_OnDragoverPoker(GameObject go)
+        protected void OnDragoverPoker(GameObject go)
         {
             if (isPressPoker == false)
             {
@@ -387,12 +387,12 @@ namespace PririRex
             // card itself.
             if (pressGo != null && pressGo.name != go.name && curvector.x * startvector.x >= 0)
             {
-                RALREVANPokerManager.instance.Prog_SetPokerColor(go, true);
+                RALREVANPokerManager.instance.SetPokerColor(go, true);
             }
-            Prog_CheckPokerColor(go);
+            CheckPokerColor(go);
         }
 
-        protected void Prog_OnDragOutPoker(GameObject go)
+        protected void OnDragOutPoker(GameObject go)
         {
             if (isPressPoker == false)
             {
@@ -407,12 +407,12 @@ namespace PririRex
             }
             else if (startvector.x * curvector.x < 0)
             {
-                RALREVANPokerManager.instance.Prog_SetPokerColor(go, false);
+                RALREVANPokerManager.instance.SetPokerColor(go, false);
             }
-            Prog_CheckPokerColor(go);
+            CheckPokerColor(go);
         }
 
-        protected void Prog_OnDragPoker(GameObject go, Vector2 vector)
+        protected void OnDragPoker(GameObject go, Vector2 vector)
         {
             if (isPressPoker == false)
             {
@@ -431,7 +431,7 @@ namespace PririRex
             }
         }
 
-        protected void Prog_CheckPokerColor(GameObject go)
+        protected void CheckPokerColor(GameObject go)
         {
             RALREVANPokerManager pokerMgr = RALREVANPokerManager.instance;
             int startIndex = pokerMgr.lMyPoker.IndexOf(pressGo);
@@ -452,11 +452,11 @@ namespace PririRex
             {
                 if (i < tempStart || i > tempEnd)
                 {
-                    pokerMgr.Prog_SetPokerColor(pokerMgr.lMyPoker[i], false);
+                    pokerMgr.SetPokerColor(pokerMgr.lMyPoker[i], false);
                 }
                 else
                 {
-                    pokerMgr.Prog_SetPokerColor(pokerMgr.lMyPoker[i], true);
+                    pokerMgr.SetPokerColor(pokerMgr.lMyPoker[i], true);
                 }
             }
         }
@@ -465,7 +465,7 @@ namespace PririRex
         /// 断线重连的时候自动向上提醒可以出的牌
         /// </summary>
         /// <param name="msg"></param>
-        public void Prog_UpdateClickPoker(string msg)
+        public void UpdateClickPoker(string msg)
         {
             if (string.IsNullOrEmpty(msg) == false)
             {
@@ -497,20 +497,20 @@ namespace PririRex
         /// <summary>
         /// 所有相同的牌遍历一边上提
         /// </summary>
-        public virtual void Prog_SetPokerUpByTips(string id)
+        public virtual void SetPokerUpByTips(string id)
         {
             RALREVANPokerManager pokerMgr = RALREVANPokerManager.instance;
             int _Id = int.Parse(id);
 
             string resetr = string.Empty;
-            string currdata = pokerMgr.Prog_GetSeltPokers();
+            string currdata = pokerMgr.GetSeltPokers();
             resetr = TableWin.GetNotifyCards(_Id, currdata);
 
             if (string.IsNullOrEmpty(resetr) == false)
             {
                 // All cards are lowered before the suggested ones are raised. An empty suggestion
                 // leaves the current selection unchanged.
-                Prog_ResetAllPokerPositionForSelf();
+                ResetAllPokerPositionForSelf();
                 string[] poker = resetr.Split(',');
                 if (pokerMgr.lMyPoker != null && pokerMgr.lMyPoker.Count > 0)
                 {
@@ -536,7 +536,7 @@ namespace PririRex
             }
         }
 
-        private bool Prog_GetIsSamePokerId(int id)
+        private bool GetIsSamePokerId(int id)
         {
             bool isfinded = false;
             if (RALREVANPokerManager.instance.lMyPoker != null && RALREVANPokerManager.instance.lMyPoker.Count > 0)
@@ -554,7 +554,7 @@ namespace PririRex
             return isfinded;
         }
 
-        public void Prog_ResetAllPokerPositionForSelf()
+        public void ResetAllPokerPositionForSelf()
         {
             if (RALREVANPokerManager.instance.lMyPoker != null && RALREVANPokerManager.instance.lMyPoker.Count > 0)
             {
@@ -574,7 +574,7 @@ namespace PririRex
         /// <summary>
         /// 清理我的手牌
         /// </summary>
-        public void Prog_ClearMyHandPoker()
+        public void ClearMyHandPoker()
         {
             if (RALREVANPokerManager.instance.lMyPoker != null && RALREVANPokerManager.instance.lMyPoker.Count > 0)
             {
@@ -592,15 +592,15 @@ namespace PririRex
         /// 刷新手牌 杀跑胡的时候显示手牌用
         /// </summary>
         /// <param name="data"></param>
-        public void Prog_UpdateMypoker(string data)
+        public void UpdateMypoker(string data)
         {
             if (_view != null)
             {
-                Main.instance.StartCoroutine(Prog_UpdateMypokers(data));
+                Main.instance.StartCoroutine(UpdateMypokers(data));
             }
         }
 
-        public virtual IEnumerator Prog_UpdateMypokers(string data)
+        public virtual IEnumerator UpdateMypokers(string data)
         {
             while (_view != null)
             {
@@ -616,7 +616,7 @@ namespace PririRex
                     // The single string "0" means the hand is now empty.
                     if (data.Length == 1 && data == "0")
                     {
-                        Prog_ClearMyHandPoker();
+                        ClearMyHandPoker();
                     }
                     else
                     {
@@ -632,7 +632,7 @@ namespace PririRex
                             pokerMgr.lAddPokers.Clear();
 
                             string[] datas = data.Split(',');
-                            datas = Prog_arrSort(datas);
+                            datas = arrSort(datas);
                             for (int i = 0; i < pokerMgr.lMyPoker.Count; i++)
                             {
                                 // Stops at the first null entry, so any entries after it are not
@@ -643,7 +643,7 @@ namespace PririRex
                                 }
                                 string iName = pokerMgr.lMyPoker[i].name;
                                 int cid = int.Parse(iName);
-                                int index = pokerMgr.Prog_GetCardPosi(datas, cid);
+                                int index = pokerMgr.GetCardPosi(datas, cid);
                                 //删除不符合的牌
                                 if (index < 0)
                                 {
@@ -683,16 +683,16 @@ namespace PririRex
                                 if (finded == 0)
                                 {
                                     pokerMgr.lAddPokers.Add(_id.ToString());
-                                    pokerMgr.lMyPoker.Insert(placed, pokerMgr.Prog_CreatePokerById(_id, _pokerpar.transform, _pokernomal));
+                                    pokerMgr.lMyPoker.Insert(placed, pokerMgr.CreatePokerById(_id, _pokerpar.transform, _pokernomal));
                                 }
                                 placed++;
                             }
-                            float offsetx = pokerMgr.Prog_UpdateCellwidthByPokercount(pokerMgr.lMyPoker.Count);
+                            float offsetx = pokerMgr.UpdateCellwidthByPokercount(pokerMgr.lMyPoker.Count);
                             for (int i = 0; i < pokerMgr.lMyPoker.Count; i++)
                             {
                                 GameObject poker = pokerMgr.lMyPoker[i];
-                                pokerMgr.Prog_SetPokerColor(poker, false);
-                                pokerMgr.Prog_SetPokerDepth(poker, i * 2 + 1);
+                                pokerMgr.SetPokerColor(poker, false);
+                                pokerMgr.SetPokerDepth(poker, i * 2 + 1);
                                 // Any earlier position tween is replaced so that two tweens never
                                 // fight over the same card.
                                 if (poker.GetComponent(typeof(TweenPosition)) != null)
@@ -722,22 +722,22 @@ namespace PririRex
 
                                 tween.to = new Vector3(offsetx * i - offsetx * datas.Length / 2 + offsetx / 2, 0, 0);
                                 tween.duration = 0.3f;
-                                pokerMgr.Prog_ShowDizhuPokerIcon(0, datas, i, poker);
+                                pokerMgr.ShowDizhuPokerIcon(0, datas, i, poker);
                                 //解绑新绑端子平台交互事件
                                 UIEventListener.Get(poker).onDragOver = null;
                                 UIEventListener.Get(poker).onPress = null;
                                 UIEventListener.Get(poker).onDragOut = null;
                                 UIEventListener.Get(poker).onDrag = null;
-                                UIEventListener.Get(poker).onPress += Prog_Onpress;
-                                UIEventListener.Get(poker).onDragOver += Prog_OnDragoverPoker;
-                                UIEventListener.Get(poker).onDragOut += Prog_OnDragOutPoker;
-                                UIEventListener.Get(poker).onDrag += Prog_OnDragPoker;
+                                UIEventListener.Get(poker).onPress += Onpress;
+                                UIEventListener.Get(poker).onDragOver += OnDragoverPoker;
+                                UIEventListener.Get(poker).onDragOut += OnDragOutPoker;
+                                UIEventListener.Get(poker).onDrag += OnDragPoker;
                             }
                             // The raise animation plays only when exactly three cards were added
                             // by this refresh.
                             if (pokerMgr.lAddPokers.Count == 3)
                             {
-                                Main.instance.StartCoroutine(Prog_PlayInsertPokerAnmition());
+                                Main.instance.StartCoroutine(PlayInsertPokerAnmition());
                             }
 
                         }
@@ -752,7 +752,7 @@ namespace PririRex
             }
         }
         //播放插入牌动画
-        public IEnumerator Prog_PlayInsertPokerAnmition()
+        public IEnumerator PlayInsertPokerAnmition()
         {
             RALREVANPokerManager pokerMgr = RALREVANPokerManager.instance;
             if (pokerMgr.lAddPokers == null && pokerMgr.lAddPokers.Count == 0)
@@ -808,7 +808,7 @@ namespace PririRex
 
         }
 
-        public virtual void Prog_RefreshMyPoker()
+        public virtual void RefreshMyPoker()
         {
             RALREVANPokerManager pokerMgr = RALREVANPokerManager.instance;
             if (pokerMgr.lMyPoker.Count > 0)
@@ -827,9 +827,9 @@ namespace PririRex
                     poker.SetActive(true);
                     poker.name = data[i];
                     int id = int.Parse(poker.name);
-                    pokerMgr.Prog_UpdatePokerById(poker, id);
+                    pokerMgr.UpdatePokerById(poker, id);
                     // The bottom-card mark is evaluated against the current order of the hand.
-                    pokerMgr.Prog_ShowDizhuPokerIcon(0, data, i, poker);
+                    pokerMgr.ShowDizhuPokerIcon(0, data, i, poker);
                 }
             }
         }

@@ -39,7 +39,7 @@ namespace PririRex
 
         public override void OnRegister() { base.OnRegister(); }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             // Only JZD, JZDFIVE, JZDFOUR and WSDDZ get a view; for any other game id ViewComponent
             // stays unset and the event hookups below fail.
@@ -62,21 +62,21 @@ namespace PririRex
             {
                 ViewComponent = new RALREVANYsWangSanHandPokerVController(panelAsset);
             }
-            // Handlers are attached before base.Prog_Init so the view's load and count callbacks
+            // Handlers are attached before base.Init so the view's load and count callbacks
             // are caught; OnRemove detaches the same three.
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.refreshPokerNum += Prog_RefreshPokerNum;
-            ViewComponent.refreshJzdFivePokerNum += Prog_RefreshJzdFivePokerNum;
-            base.Prog_Init();
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.refreshPokerNum += RefreshPokerNum;
+            ViewComponent.refreshJzdFivePokerNum += RefreshJzdFivePokerNum;
+            base.Init();
             // The hand starts hidden until a SHOW message arrives.
-            ViewComponent.Prog_Show(false);
+            ViewComponent.Show(false);
         }
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.refreshPokerNum -= Prog_RefreshPokerNum;
-            ViewComponent.refreshJzdFivePokerNum -= Prog_RefreshJzdFivePokerNum;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.refreshPokerNum -= RefreshPokerNum;
+            ViewComponent.refreshJzdFivePokerNum -= RefreshJzdFivePokerNum;
             base.OnRemove();
         }
 
@@ -93,61 +93,61 @@ namespace PririRex
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
 
             switch (notification.Name)
             {
                 case LOAD:
-                    ViewComponent.Prog_Show(false);
+                    ViewComponent.Show(false);
                     break;
                 case SHOW:
-                    ViewComponent.Prog_Show(true);
+                    ViewComponent.Show(true);
                     break;
                 // CLOSE is accepted but does nothing.
                 case CLOSE:
                     break;
                 case HIDE:
-                    Prog_Exit();
+                    Exit();
                     break;
                 case SENDPOKER:
                     // A body that is not a string array reaches the view as null.
-                    ViewComponent.Prog_SendPokerForSelf(notification.Body as string[]);
+                    ViewComponent.SendPokerForSelf(notification.Body as string[]);
                     break;
                 case SETMYPOKERBG:
                     // The body must be a bool; any other type throws on the cast.
-                    ViewComponent.Prog_SetPokerBox((bool)notification.Body);
+                    ViewComponent.SetPokerBox((bool)notification.Body);
                     break;
                 case UPDATECARDS:
-                    ViewComponent.Prog_UpdateMypoker(notification.Body.ToString());
+                    ViewComponent.UpdateMypoker(notification.Body.ToString());
                     break;
                 case UPDATECLICKPOKERS:
-                    ViewComponent.Prog_UpdateClickPoker(notification.Body.ToString());
+                    ViewComponent.UpdateClickPoker(notification.Body.ToString());
                     break;
                 case RESTMYPOKERPOSITION:
-                    ViewComponent.Prog_ResetAllPokerPositionForSelf();
+                    ViewComponent.ResetAllPokerPositionForSelf();
                     break;
                 case CLEARMYHANDPOKER:
                     // After DESTROY clears the view, only this case, DESTROY and RERFESHHANDPOKERS
                     // still check for null; the others would throw.
                     if(ViewComponent!=null)
                     {
-                        ViewComponent.Prog_ClearMyHandPoker();
+                        ViewComponent.ClearMyHandPoker();
                     }
                     break;
                 case DESTROY:
                     if (ViewComponent != null) {
-                        ViewComponent.Prog_Destroy();
+                        ViewComponent.Destroy();
                         ViewComponent = null;
                     }
                     break;
                 case RERFESHHANDPOKERS:
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_RefreshMyPoker();
+                        ViewComponent.RefreshMyPoker();
                     }
                     break;
                 default:
@@ -166,14 +166,14 @@ namespace PririRex
 
   
 
-        private void Prog_Exit()
+        private void Exit()
         {
-            ViewComponent.Prog_Destroy();
+            ViewComponent.Destroy();
         }
         /// <summary>
         /// Sends the same count to table seats 0 and 1 in turn, so n = 17 updates both seats to 17.
         /// </summary>
-        void Prog_RefreshPokerNum(int n)
+        void RefreshPokerNum(int n)
         {
             this.SendNotification("JzdDeskMediatorsetpokernumner", new RALREVANDeskInfo(0, n));
             this.SendNotification("JzdDeskMediatorsetpokernumner", new RALREVANDeskInfo(1, n));
@@ -181,7 +181,7 @@ namespace PririRex
         /// <summary>
         /// Five-player variant: only the given seat is updated.
         /// </summary>
-        void Prog_RefreshJzdFivePokerNum(int site, int num)
+        void RefreshJzdFivePokerNum(int site, int num)
         {
             this.SendNotification("JzdDeskMediatorsetpokernumner", new RALREVANDeskInfo(site, num));
         }

@@ -105,7 +105,7 @@ namespace PririRex
         /// the variant's normal menu. Every event wired up here has a matching unsubscribe in
         /// OnRemove.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             this.createRoomProxy = GameFacade.Instance.RetrieveProxy(Proxy.NAME) as RALREVANCreateRoomPController;
             GameId_Type gameType = GlobalVar.GetGameIdType(GlobalVar.GAME_ID);
@@ -161,75 +161,75 @@ namespace PririRex
             }
             // This and the lines below assume one of the four branches above set ViewComponent. A
             // game type that none of them covers leaves the property unassigned.
-            this.ViewComponent.loadFinish += new Action(this.Prog_LoadFinish);
-            this.ViewComponent.function += new Action<string>(this.Prog_Function);
-            this.ViewComponent.btnbacktolobby += new Action(this.Prog_BtnBackToLobby);
-            this.ViewComponent.btnstartgame += new Action(this.Prog_BtnStartGame);
-            this.ViewComponent.functionnomal += new Action<string, bool>(this.Prog_Functionnomal);
-            this.ViewComponent.functionTuoguan += new Action(this.Prog_FunctionTuoguan);
-            this.ViewComponent.onPressRanking += new Action<bool>(this.Prog_OnPressRanking);
-            this.ViewComponent.onPressfTableButtons += new Action<GameObject>(this.Prog_OnPressfTableButtons);
-            this.ViewComponent.setMicPos += new Action<Transform>(this.Prog_SetMicPos);
-            this.ViewComponent.onpressFirstRoundButtons += new Action<GameObject>(this.Prog_OnpressFirstRoundButtons);
-            this.ViewComponent.onpressSecondRoundButtons += new Action<GameObject>(this.Prog_OnpressSecondRoundButtons);
-            this.ViewComponent.onpressThirdRoundButtons += new Action<GameObject>(this.Prog_OnpressThirdRoundButtons);
-            this.ViewComponent.onpressFouthRoundButtons += new Action<GameObject>(this.Prog_OnpressFouthRoundButtons);
-            this.ViewComponent.onpressFifthRoundButtons += new Action<GameObject>(this.Prog_OnpressFifthRoundButtons);
-            this.ViewComponent.onSetFriendCardData += new Action<string[]>(this.Prog_OnSetFriendCardData);
-            this.ViewComponent.onpressYsFirstRoundButtons += new Action<GameObject>(this.Prog_OnpressYsFirstRoundButtons);
-            this.ViewComponent.onpressYsSecondRoundButtons += new Action<GameObject>(this.Prog_OnpressYsSecondRoundButtons);
-            this.ViewComponent.onpressYsThirdRoundButtons += new Action<GameObject>(this.Prog_OnpressYsThirdRoundButtons);
-            this.ViewComponent.onpressYsFouthRoundButtons += new Action<GameObject>(this.Prog_OnpressYsFouthRoundButtons);
-            this.ViewComponent.onpressYsFifthRoundButtons += new Action<GameObject>(this.Prog_OnpressYsFifthRoundButtons);
-            this.ViewComponent.onPressConfirmGiveUp += new Action<GameObject>(this.Prog_OnPressConfirmGiveUp);
-            this.ViewComponent.setLuckBoxPos += new Action<Transform>(this.Prog_SetLuckBoxPos);
+            this.ViewComponent.loadFinish += new Action(this.LoadFinish);
+            this.ViewComponent.function += new Action<string>(this.Function);
+            this.ViewComponent.btnbacktolobby += new Action(this.BtnBackToLobby);
+            this.ViewComponent.btnstartgame += new Action(this.BtnStartGame);
+            this.ViewComponent.functionnomal += new Action<string, bool>(this.Functionnomal);
+            this.ViewComponent.functionTuoguan += new Action(this.FunctionTuoguan);
+            this.ViewComponent.onPressRanking += new Action<bool>(this.OnPressRanking);
+            this.ViewComponent.onPressfTableButtons += new Action<GameObject>(this.OnPressfTableButtons);
+            this.ViewComponent.setMicPos += new Action<Transform>(this.SetMicPos);
+            this.ViewComponent.onpressFirstRoundButtons += new Action<GameObject>(this.OnpressFirstRoundButtons);
+            this.ViewComponent.onpressSecondRoundButtons += new Action<GameObject>(this.OnpressSecondRoundButtons);
+            this.ViewComponent.onpressThirdRoundButtons += new Action<GameObject>(this.OnpressThirdRoundButtons);
+            this.ViewComponent.onpressFouthRoundButtons += new Action<GameObject>(this.OnpressFouthRoundButtons);
+            this.ViewComponent.onpressFifthRoundButtons += new Action<GameObject>(this.OnpressFifthRoundButtons);
+            this.ViewComponent.onSetFriendCardData += new Action<string[]>(this.OnSetFriendCardData);
+            this.ViewComponent.onpressYsFirstRoundButtons += new Action<GameObject>(this.OnpressYsFirstRoundButtons);
+            this.ViewComponent.onpressYsSecondRoundButtons += new Action<GameObject>(this.OnpressYsSecondRoundButtons);
+            this.ViewComponent.onpressYsThirdRoundButtons += new Action<GameObject>(this.OnpressYsThirdRoundButtons);
+            this.ViewComponent.onpressYsFouthRoundButtons += new Action<GameObject>(this.OnpressYsFouthRoundButtons);
+            this.ViewComponent.onpressYsFifthRoundButtons += new Action<GameObject>(this.OnpressYsFifthRoundButtons);
+            this.ViewComponent.onPressConfirmGiveUp += new Action<GameObject>(this.OnPressConfirmGiveUp);
+            this.ViewComponent.setLuckBoxPos += new Action<Transform>(this.SetLuckBoxPos);
             // The base init runs after all handlers are attached, so callbacks raised while it
             // runs reach this mediator. The view then starts hidden until SHOW arrives.
-            base.Prog_Init();
-            this.ViewComponent.Prog_Show(false);
+            base.Init();
+            this.ViewComponent.Show(false);
         }
 
         /// <summary>
-        /// This list must mirror the subscriptions in Prog_Init. Removing a new delegate works
+        /// This list must mirror the subscriptions in Init. Removing a new delegate works
         /// because delegates with the same target and method compare equal, so a handler left off
         /// here stays attached to the view.
         /// </summary>
         public override void OnRemove()
         {
-            this.ViewComponent.loadFinish -= new Action(this.Prog_LoadFinish);
-            this.ViewComponent.function -= new Action<string>(this.Prog_Function);
-            this.ViewComponent.btnbacktolobby -= new Action(this.Prog_BtnBackToLobby);
-            this.ViewComponent.btnstartgame -= new Action(this.Prog_BtnStartGame);
-            this.ViewComponent.functionnomal -= new Action<string, bool>(this.Prog_Functionnomal);
-            this.ViewComponent.functionTuoguan -= new Action(this.Prog_FunctionTuoguan);
-            this.ViewComponent.onPressRanking -= new Action<bool>(this.Prog_OnPressRanking);
-            this.ViewComponent.onPressfTableButtons -= new Action<GameObject>(this.Prog_OnPressfTableButtons);
-            this.ViewComponent.setMicPos -= new Action<Transform>(this.Prog_SetMicPos);
-            this.ViewComponent.onpressFirstRoundButtons -= new Action<GameObject>(this.Prog_OnpressFirstRoundButtons);
-            this.ViewComponent.onpressSecondRoundButtons -= new Action<GameObject>(this.Prog_OnpressSecondRoundButtons);
-            this.ViewComponent.onpressThirdRoundButtons -= new Action<GameObject>(this.Prog_OnpressThirdRoundButtons);
-            this.ViewComponent.onpressFouthRoundButtons -= new Action<GameObject>(this.Prog_OnpressFouthRoundButtons);
-            this.ViewComponent.onpressFifthRoundButtons -= new Action<GameObject>(this.Prog_OnpressFifthRoundButtons);
-            this.ViewComponent.onSetFriendCardData -= new Action<string[]>(this.Prog_OnSetFriendCardData);
-            this.ViewComponent.onpressYsFirstRoundButtons -= new Action<GameObject>(this.Prog_OnpressYsFirstRoundButtons);
-            this.ViewComponent.onpressYsSecondRoundButtons -= new Action<GameObject>(this.Prog_OnpressYsSecondRoundButtons);
-            this.ViewComponent.onpressYsThirdRoundButtons -= new Action<GameObject>(this.Prog_OnpressYsThirdRoundButtons);
-            this.ViewComponent.onpressYsFouthRoundButtons -= new Action<GameObject>(this.Prog_OnpressYsFouthRoundButtons);
-            this.ViewComponent.onpressYsFifthRoundButtons -= new Action<GameObject>(this.Prog_OnpressYsFifthRoundButtons);
-            this.ViewComponent.onPressConfirmGiveUp -= new Action<GameObject>(this.Prog_OnPressConfirmGiveUp);
-            this.ViewComponent.setLuckBoxPos -= new Action<Transform>(this.Prog_SetLuckBoxPos);
+            this.ViewComponent.loadFinish -= new Action(this.LoadFinish);
+            this.ViewComponent.function -= new Action<string>(this.Function);
+            this.ViewComponent.btnbacktolobby -= new Action(this.BtnBackToLobby);
+            this.ViewComponent.btnstartgame -= new Action(this.BtnStartGame);
+            this.ViewComponent.functionnomal -= new Action<string, bool>(this.Functionnomal);
+            this.ViewComponent.functionTuoguan -= new Action(this.FunctionTuoguan);
+            this.ViewComponent.onPressRanking -= new Action<bool>(this.OnPressRanking);
+            this.ViewComponent.onPressfTableButtons -= new Action<GameObject>(this.OnPressfTableButtons);
+            this.ViewComponent.setMicPos -= new Action<Transform>(this.SetMicPos);
+            this.ViewComponent.onpressFirstRoundButtons -= new Action<GameObject>(this.OnpressFirstRoundButtons);
+            this.ViewComponent.onpressSecondRoundButtons -= new Action<GameObject>(this.OnpressSecondRoundButtons);
+            this.ViewComponent.onpressThirdRoundButtons -= new Action<GameObject>(this.OnpressThirdRoundButtons);
+            this.ViewComponent.onpressFouthRoundButtons -= new Action<GameObject>(this.OnpressFouthRoundButtons);
+            this.ViewComponent.onpressFifthRoundButtons -= new Action<GameObject>(this.OnpressFifthRoundButtons);
+            this.ViewComponent.onSetFriendCardData -= new Action<string[]>(this.OnSetFriendCardData);
+            this.ViewComponent.onpressYsFirstRoundButtons -= new Action<GameObject>(this.OnpressYsFirstRoundButtons);
+            this.ViewComponent.onpressYsSecondRoundButtons -= new Action<GameObject>(this.OnpressYsSecondRoundButtons);
+            this.ViewComponent.onpressYsThirdRoundButtons -= new Action<GameObject>(this.OnpressYsThirdRoundButtons);
+            this.ViewComponent.onpressYsFouthRoundButtons -= new Action<GameObject>(this.OnpressYsFouthRoundButtons);
+            this.ViewComponent.onpressYsFifthRoundButtons -= new Action<GameObject>(this.OnpressYsFifthRoundButtons);
+            this.ViewComponent.onPressConfirmGiveUp -= new Action<GameObject>(this.OnPressConfirmGiveUp);
+            this.ViewComponent.setLuckBoxPos -= new Action<Transform>(this.SetLuckBoxPos);
             base.OnRemove();
         }
 
         /// <summary>
         /// Friend-room buttons, chosen by the GameObject name. Names not listed are ignored.
         /// </summary>
-        private void Prog_OnPressfTableButtons(GameObject go)
+        private void OnPressfTableButtons(GameObject go)
         {
             switch (go.name)
             {
                 case "btnInvite":
-                    this.Prog_InviteFriend();
+                    this.InviteFriend();
                     break;
                 case "btncancerroom":
                     base.SendNotification("give up friend table", true);
@@ -240,7 +240,7 @@ namespace PririRex
                     base.SendNotification("ready friend table", true);
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_SetfTableMenuButtonsActive(false);
+                        this.ViewComponent.SetfTableMenuButtonsActive(false);
                     }
                     break;
                 case "btnLeaveRoom":
@@ -275,12 +275,12 @@ namespace PririRex
         /// swallowed, so a failure anywhere here means no share page is shown and nothing is
         /// reported.
         /// </summary>
-        private void Prog_InviteFriend()
+        private void InviteFriend()
         {
             try
             {
                 string tableId = FriendTable.GetCurFriendTableId();
-                Texture2D icon = (Texture2D) RALREVANShareIconResManager.Instance.Prog_GetCurTextureByName("share_04");
+                Texture2D icon = (Texture2D) RALREVANShareIconResManager.Instance.GetCurTextureByName("share_04");
                 RALREVANAssetsManager.Asset config = RALREVANAssetsManager.Instance.SvrConfig[100100026u];
                 string baseUrl = config.url;
                 int chatPlatform = FriendTable.cur_chat_platform;
@@ -413,10 +413,10 @@ namespace PririRex
 
         /// <summary>
         /// Text-only version of the invite. It fills the same share proxy fields as
-        /// Prog_InviteFriend but does not stop when there is no table or no play-way list. It then
+        /// InviteFriend but does not stop when there is no table or no play-way list. It then
         /// asks for the text share.
         /// </summary>
-        private void Prog_SendTxtInviteFriend()
+        private void SendTxtInviteFriend()
         {
             string tableId = FriendTable.GetCurFriendTableId();
             int playerNum = 0;
@@ -493,7 +493,7 @@ namespace PririRex
             GameFacade.Instance.SendNotification("open wechat share with text");
         }
 
-        private void Prog_OnPressRanking(bool pressed)
+        private void OnPressRanking(bool pressed)
         {
             if (pressed)
             {
@@ -509,7 +509,7 @@ namespace PririRex
         /// Sends the auto-play toggle action "Q". There is no local state change; the view's
         /// auto-play state is set later through SHOWORHIDECANCERTUOGUAN.
         /// </summary>
-        private void Prog_FunctionTuoguan()
+        private void FunctionTuoguan()
         {
             ElteNo.GameHall.GameClient.sendPlayAction("Q");
         }
@@ -517,7 +517,7 @@ namespace PririRex
         /// <summary>
         /// Only acts on press (isprsss true), so the release of the same button does nothing.
         /// </summary>
-        private void Prog_Functionnomal(string name, bool isprsss)
+        private void Functionnomal(string name, bool isprsss)
         {
             if (!isprsss)
             {
@@ -536,7 +536,7 @@ namespace PririRex
                     {
                         this.ddzproxy.IsSelecteExit = true;
                     }
-                    this.ViewComponent.Prog_SetBtnToogleExitState(this.ddzproxy.IsSelecteExit);
+                    this.ViewComponent.SetBtnToogleExitState(this.ddzproxy.IsSelecteExit);
                     ElteNo.GameHall.GameClient.SetExitAfterPartEnd(this.ddzproxy.IsSelecteExit);
                     // The tip is shown only when turning the flag on, and at most once every 3
                     // seconds of Time.time. Rapid toggling therefore does not stack alerts.
@@ -561,21 +561,21 @@ namespace PririRex
                     }
                     break;
                 case "btnExitGame":
-                    // The confirm dialog routes cancel to Prog_CancerExit, which does nothing, and
-                    // confirm to Prog_ConfirmExit.
-                    base.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("2301113"), RALREVANTextManager.Instance.GetByID("2301118"), RALREVANTextManager.Instance.GetByID("2301117"), new Action(this.Prog_CancerExit), new Action(this.Prog_ConfirmExit), BtnColor.red, BtnColor.green, true));
+                    // The confirm dialog routes cancel to CancerExit, which does nothing, and
+                    // confirm to ConfirmExit.
+                    base.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("2301113"), RALREVANTextManager.Instance.GetByID("2301118"), RALREVANTextManager.Instance.GetByID("2301117"), new Action(this.CancerExit), new Action(this.ConfirmExit), BtnColor.red, BtnColor.green, true));
                     break;
             }
         }
 
-        private void Prog_CancerExit()
+        private void CancerExit()
         {
         }
 
         /// <summary>
         /// Giving up applies only in a match room. Outside one, confirming does nothing.
         /// </summary>
-        private void Prog_ConfirmExit()
+        private void ConfirmExit()
         {
             MatchRoom matchRoom = XDataMessage.m_GameClient.curMatchRoom;
             if (matchRoom != null)
@@ -585,7 +585,7 @@ namespace PririRex
             }
         }
 
-        private void Prog_BtnBackToLobby()
+        private void BtnBackToLobby()
         {
             base.SendNotification("back lobby");
         }
@@ -594,7 +594,7 @@ namespace PririRex
         /// Sits the player down, shows the "matching a new table" waiting text and brings back the
         /// exit toggle.
         /// </summary>
-        private void Prog_BtnStartGame()
+        private void BtnStartGame()
         {
             XDataMessage.click_site_down();
             base.SendNotification(SHOWWAITTING, "  新桌匹配中...");
@@ -606,7 +606,7 @@ namespace PririRex
         /// and "btnyaobuqi" both send the bare "K". The hint button "btntishi" sends "P" without
         /// setting the message delay.
         /// </summary>
-        private void Prog_Function(string name)
+        private void Function(string name)
         {
             switch (name)
             {
@@ -634,7 +634,7 @@ namespace PririRex
                     ElteNo.GameHall.GameClient.sendPlayAction("P");
                     break;
                 case "btnchupai":
-                    this.Prog_SendPoker();
+                    this.SendPoker();
                     break;
                 case "btnyaobuqi":
                     TableMessageEvent.SetMessageDelayTime(this.delaytime);
@@ -682,9 +682,9 @@ namespace PririRex
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    this.Prog_Init();
+                    this.Init();
                 }
-                base.Prog_Enqueue(notification);
+                base.Enqueue(notification);
                 return;
             }
             switch (notification.Name)
@@ -693,170 +693,170 @@ namespace PririRex
                 // After DESTROY sets ViewComponent to null, any of these notifications would
                 // throw.
                 case LOAD:
-                    this.ViewComponent.Prog_Show(false);
+                    this.ViewComponent.Show(false);
                     break;
                 case SHOW:
-                    this.ViewComponent.Prog_Show(true);
+                    this.ViewComponent.Show(true);
                     break;
                 case CLOSE:
                     break;
                 case HIDE:
-                    this.ViewComponent.Prog_Hide();
+                    this.ViewComponent.Hide();
                     break;
                 case DESTROY:
-                    this.Prog_Exit();
+                    this.Exit();
                     break;
                 case UPDATEDIFEN:
-                    this.ViewComponent.Prog_UpdateDifen(notification.Body.ToString());
+                    this.ViewComponent.UpdateDifen(notification.Body.ToString());
                     break;
                 case UPDATEBEISHU:
-                    this.ViewComponent.Prog_Updatebeishu(notification.Body.ToString());
+                    this.ViewComponent.Updatebeishu(notification.Body.ToString());
                     break;
                 case SHOWJIAOFENBUTTON:
-                    this.ViewComponent.Prog_ShowJiaofenButton(notification.Body.ToString());
+                    this.ViewComponent.ShowJiaofenButton(notification.Body.ToString());
                     break;
                 case HIDEJIAOFENBUTTON:
-                    this.ViewComponent.Prog_SetJiaofenButtonHide();
+                    this.ViewComponent.SetJiaofenButtonHide();
                     break;
                 case SHOWCHUAIBUTTON:
-                    this.ViewComponent.Prog_ShowchuaiButton();
+                    this.ViewComponent.ShowchuaiButton();
                     break;
                 case HIDECHUAIBUTTON:
-                    this.ViewComponent.Prog_SetChuaiButtonHide();
+                    this.ViewComponent.SetChuaiButtonHide();
                     break;
                 case SHOWFANCHUAIBUTTON:
-                    this.ViewComponent.Prog_ShowFanchuaiButton();
+                    this.ViewComponent.ShowFanchuaiButton();
                     break;
                 case HIDEFANCHUAIBUTTON:
-                    this.ViewComponent.Prog_SetFanChuaiButtonHide();
+                    this.ViewComponent.SetFanChuaiButtonHide();
                     break;
                 case SHOWUSERCALLTEXTLABEL:
                     // The body casts below must match the sender's type. For example,
                     // SHOWCHUAIORFANCHUAILABEL needs a boxed int, and a different type throws
                     // InvalidCastException.
-                    this.ViewComponent.Prog_ShowUserTurnlabel((TextInfo) notification.Body);
+                    this.ViewComponent.ShowUserTurnlabel((TextInfo) notification.Body);
                     break;
                 case SHOWCHUPAIBUTTONS:
-                    this.ViewComponent.Prog_ShowChupaiButton((bool) notification.Body);
+                    this.ViewComponent.ShowChupaiButton((bool) notification.Body);
                     break;
                 case HIDECHUPAIBUTTONS:
-                    this.ViewComponent.Prog_SetChupaiButtonHide();
+                    this.ViewComponent.SetChupaiButtonHide();
                     break;
                 case SHOWYAPBUQIBTN:
-                    this.ViewComponent.Prog_ShowYaobuqiBtn();
+                    this.ViewComponent.ShowYaobuqiBtn();
                     break;
                 case HIDEYAOBUQIBTN:
-                    this.ViewComponent.Prog_SetYaoBuQiBtnHide();
+                    this.ViewComponent.SetYaoBuQiBtnHide();
                     break;
                 case SHOWCHUAIORFANCHUAILABEL:
-                    this.ViewComponent.Prog_SetChuaiOrFanchuailabel((int) notification.Body);
+                    this.ViewComponent.SetChuaiOrFanchuailabel((int) notification.Body);
                     break;
                 case SHOWTIMECLOCK:
-                    this.ViewComponent.Prog_ShowTimeBySite((TimeInfo) notification.Body);
+                    this.ViewComponent.ShowTimeBySite((TimeInfo) notification.Body);
                     break;
                 case SETBUTTONEXITTOGGLEACTIVE:
-                    this.ViewComponent.Prog_ShowExitToggleButton((bool) notification.Body);
+                    this.ViewComponent.ShowExitToggleButton((bool) notification.Body);
                     break;
                 case SHOWORHIDECANCERTUOGUAN:
-                    this.ViewComponent.Prog_ShowOrHideTuoGuan((bool) notification.Body);
+                    this.ViewComponent.ShowOrHideTuoGuan((bool) notification.Body);
                     break;
                 case SHOWWAITTING:
-                    this.ViewComponent.Prog_ShowWaiting(notification.Body.ToString());
+                    this.ViewComponent.ShowWaiting(notification.Body.ToString());
                     break;
                 case SETBTNTOGGLEEXITSTATE:
-                    this.ViewComponent.Prog_SetBtnToogleExitState((bool) notification.Body);
+                    this.ViewComponent.SetBtnToogleExitState((bool) notification.Body);
                     break;
                 case SETTOPINFOACTIVE:
-                    this.ViewComponent.Prog_SetTopInfoActive((bool) notification.Body);
+                    this.ViewComponent.SetTopInfoActive((bool) notification.Body);
                     break;
                 case SHOWINTERTINGLABEL:
-                    this.ViewComponent.Prog_ShowInstertingTalk((HeroInfo) notification.Body);
+                    this.ViewComponent.ShowInstertingTalk((HeroInfo) notification.Body);
                     break;
                 case SHOWGETAWARDTIPSBYOPENBOX:
-                    this.ViewComponent.Prog_ShowGetAwardTips();
+                    this.ViewComponent.ShowGetAwardTips();
                     break;
                 case SETBTNCHUPAIALPHA:
-                    this.ViewComponent.Prog_SetBtnChupaiState((bool) notification.Body);
+                    this.ViewComponent.SetBtnChupaiState((bool) notification.Body);
                     break;
                 case UPDATEBATTERY:
-                    this.ViewComponent.Prog_UpdateBatterty((float) notification.Body);
+                    this.ViewComponent.UpdateBatterty((float) notification.Body);
                     break;
                 case SHOWEMPTYDESKMENS:
-                    this.ViewComponent.Prog_ShowEmptyDeskBtn((bool) notification.Body);
+                    this.ViewComponent.ShowEmptyDeskBtn((bool) notification.Body);
                     break;
                 case SENDPOKERS:
-                    this.Prog_SendPoker();
+                    this.SendPoker();
                     break;
                 case SETBTNEXITBISAI:
-                    this.ViewComponent.Prog_SetBtnExitBiSaiActive((bool) notification.Body);
+                    this.ViewComponent.SetBtnExitBiSaiActive((bool) notification.Body);
                     break;
                 case SETBTNRANKINGSTATE:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_SetBtnRankIngState((bool) notification.Body);
+                        this.ViewComponent.SetBtnRankIngState((bool) notification.Body);
                     }
                     break;
                 case SETBTNRANKINGACTIVE:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_SetBtnRankIngActive((bool) notification.Body);
+                        this.ViewComponent.SetBtnRankIngActive((bool) notification.Body);
                     }
                     break;
                 case SETBTNEXITBISAIENABLE:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_SetBtnExitBiSaiState((bool) notification.Body);
+                        this.ViewComponent.SetBtnExitBiSaiState((bool) notification.Body);
                     }
                     break;
                 case UPDATE_READYBUTTON:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_UpdateReadyButton((bool) notification.Body);
+                        this.ViewComponent.UpdateReadyButton((bool) notification.Body);
                     }
                     break;
                 case SET_FRIENDTABLEBUTTONSACTIVE:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_SetfTableMenuButtonsActive((bool) notification.Body);
+                        this.ViewComponent.SetfTableMenuButtonsActive((bool) notification.Body);
                     }
                     break;
                 case UPDATEFTABLESTARTGAMEBUTTON:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_UpdateFTableStartGameButton();
+                        this.ViewComponent.UpdateFTableStartGameButton();
                     }
                     break;
                 case SHOWJZDFIVECALLBUTTONS:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_ShowJzdFiveCallButtons(notification.Body.ToString());
+                        this.ViewComponent.ShowJzdFiveCallButtons(notification.Body.ToString());
                     }
                     break;
                 case SHOWUSERTALKEFFECT:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_ShowUserTalkEffect((SpeakEffectInfo) notification.Body);
+                        this.ViewComponent.ShowUserTalkEffect((SpeakEffectInfo) notification.Body);
                     }
                     break;
                 case SHOWWAITINGLABLE:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_ShowWaitingLabel((int) notification.Body);
+                        this.ViewComponent.ShowWaitingLabel((int) notification.Body);
                     }
                     break;
                 case HIDEALLUSERTALKEFFECT:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_HideAllUserTalkEffect();
+                        this.ViewComponent.HideAllUserTalkEffect();
                     }
                     break;
                 case INIT_MICPOSITION:
-                    this.ViewComponent.Prog_InitMIcPosition();
+                    this.ViewComponent.InitMIcPosition();
                     break;
                 case SETALLOPERBUTTONHIDE:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_SetAllOperButtonHide();
+                        this.ViewComponent.SetAllOperButtonHide();
                     }
                     break;
                 case STARTTIMEERBANK:
@@ -864,55 +864,55 @@ namespace PririRex
                     {
                         // Uses "as", so a body that is not a TimeInfo reaches the view as null
                         // instead of throwing.
-                        this.ViewComponent.Prog_StartTimerBank(notification.Body as TimeInfo);
+                        this.ViewComponent.StartTimerBank(notification.Body as TimeInfo);
                     }
                     break;
                 case CLOSECALLSCOREBUTTONS:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_CloseCallScoreButtons((int) notification.Body);
+                        this.ViewComponent.CloseCallScoreButtons((int) notification.Body);
                     }
                     break;
                 case CONFIRM_IDENTITY:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_ConfirmIdentity();
+                        this.ViewComponent.ConfirmIdentity();
                     }
                     break;
                 case SHOWYSWANGSANCALLBUTTONS:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_ShowYsWangSanCallScoreButons(notification.Body.ToString());
+                        this.ViewComponent.ShowYsWangSanCallScoreButons(notification.Body.ToString());
                     }
                     break;
                 case INIT_FTABLELUCKBOXPOSITION:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_InitFtableLuckBoxPosition();
+                        this.ViewComponent.InitFtableLuckBoxPosition();
                     }
                     break;
                 case UPDATETOPINFO:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_UpdateTopInfo(notification.Body.ToString());
+                        this.ViewComponent.UpdateTopInfo(notification.Body.ToString());
                     }
                     break;
                 case SHOWGIVEUPBUTTONS:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_ShowGiveUpButtons((bool) notification.Body);
+                        this.ViewComponent.ShowGiveUpButtons((bool) notification.Body);
                     }
                     break;
                 case HIDEJIAOFENBUTTONBYROUND:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_HideJiaoFenButtonsByRound((int) notification.Body);
+                        this.ViewComponent.HideJiaoFenButtonsByRound((int) notification.Body);
                     }
                     break;
                 case CLOSETOP:
                     if (this.ViewComponent != null)
                     {
-                        this.ViewComponent.Prog_CloseTop();
+                        this.ViewComponent.CloseTop();
                     }
                     break;
                 case SETEMOJITRANSFORM:
@@ -931,10 +931,10 @@ namespace PririRex
         /// Shows the turn label after a 0.2 s delay, then waits another 0.2 s. It must be run as a
         /// coroutine, and nothing in this class starts it.
         /// </summary>
-        private IEnumerator Prog_ShowLabel(TextInfo tinfo)
+        private IEnumerator ShowLabel(TextInfo tinfo)
         {
             yield return new WaitForSeconds(0.2f);
-            this.ViewComponent.Prog_ShowUserTurnlabel(tinfo);
+            this.ViewComponent.ShowUserTurnlabel(tinfo);
             yield return new WaitForSeconds(0.2f);
         }
 
@@ -955,14 +955,14 @@ namespace PririRex
         /// cleared. The null checks in HandleNotification rely on this, and a second DESTROY does
         /// nothing.
         /// </summary>
-        private void Prog_Exit()
+        private void Exit()
         {
             if (this.ViewComponent != null)
             {
-                this.ViewComponent.Prog_StopUpdateTime();
+                this.ViewComponent.StopUpdateTime();
                 this.ViewComponent.StopUpdateClock();
-                this.ViewComponent.Prog_StopTimeBankClock();
-                this.ViewComponent.Prog_Destroy();
+                this.ViewComponent.StopTimeBankClock();
+                this.ViewComponent.Destroy();
                 this.ViewComponent = null;
             }
         }
@@ -971,11 +971,11 @@ namespace PririRex
         /// Builds the play action as "K" followed by the selected cards separated by commas. For
         /// example, cards "A" and "B" give "KA,B".
         /// </summary>
-        private void Prog_SendPoker()
+        private void SendPoker()
         {
             StringBuilder action = new StringBuilder(80);
             action.Append('K');
-            List<string> pokers = RALREVANPokerManager.instance.Prog_GetSendPokes();
+            List<string> pokers = RALREVANPokerManager.instance.GetSendPokes();
             if ((pokers != null) && (pokers.Count > 0))
             {
                 foreach (string poker in pokers)
@@ -996,7 +996,7 @@ namespace PririRex
             }
         }
 
-        private void Prog_SetMicPos(Transform t)
+        private void SetMicPos(Transform t)
         {
             base.SendNotification("ChatMediatorsetmictransform", t);
         }
@@ -1005,7 +1005,7 @@ namespace PririRex
         /// First-round bid buttons. "btnnianliu" and "btnmeishi" both send "I0". "btncallFriend"
         /// sends no action; it opens the friend-card picker and records that the picker is showing.
         /// </summary>
-        private void Prog_OnpressFirstRoundButtons(GameObject go)
+        private void OnpressFirstRoundButtons(GameObject go)
         {
             switch (go.name)
             {
@@ -1018,7 +1018,7 @@ namespace PririRex
                     ElteNo.GameHall.GameClient.sendPlayAction("I2");
                     break;
                 case "btncallFriend":
-                    this.Prog_ShowSeltFriendCard();
+                    this.ShowSeltFriendCard();
                     this.ddzproxy.isShowSeltFriendCardUi = true;
                     break;
                 case "btnmeishi":
@@ -1032,7 +1032,7 @@ namespace PririRex
             }
         }
 
-        private void Prog_OnpressSecondRoundButtons(GameObject go)
+        private void OnpressSecondRoundButtons(GameObject go)
         {
             switch (go.name)
             {
@@ -1047,7 +1047,7 @@ namespace PririRex
             }
         }
 
-        private void Prog_OnpressThirdRoundButtons(GameObject go)
+        private void OnpressThirdRoundButtons(GameObject go)
         {
             switch (go.name)
             {
@@ -1062,7 +1062,7 @@ namespace PririRex
             }
         }
 
-        private void Prog_OnpressFouthRoundButtons(GameObject go)
+        private void OnpressFouthRoundButtons(GameObject go)
         {
             switch (go.name)
             {
@@ -1077,7 +1077,7 @@ namespace PririRex
             }
         }
 
-        private void Prog_OnpressFifthRoundButtons(GameObject go)
+        private void OnpressFifthRoundButtons(GameObject go)
         {
             switch (go.name)
             {
@@ -1097,7 +1097,7 @@ namespace PririRex
         /// slot of the proxy array. So data must hold at least 7 + frindCardData.Length
         /// entries, or indexing throws.
         /// </summary>
-        private void Prog_OnSetFriendCardData(string[] data)
+        private void OnSetFriendCardData(string[] data)
         {
             for (int i = 0; i < this.ddzproxy.frindCardData.Length; i++)
             {
@@ -1106,11 +1106,11 @@ namespace PririRex
             // The picker is refreshed with the new data only while it is marked as showing.
             if (this.ddzproxy.isShowSeltFriendCardUi)
             {
-                this.Prog_ShowSeltFriendCard();
+                this.ShowSeltFriendCard();
             }
         }
 
-        private void Prog_ShowSeltFriendCard()
+        private void ShowSeltFriendCard()
         {
             base.SendNotification("JzdPokerMediatorshowseltfriendcardui", this.ddzproxy.frindCardData);
         }
@@ -1120,7 +1120,7 @@ namespace PririRex
         /// second is the choice. For example, round 3 with choice 1 sends "I31", and a no-bid
         /// choice always ends in 0.
         /// </summary>
-        private void Prog_OnpressYsFirstRoundButtons(GameObject go)
+        private void OnpressYsFirstRoundButtons(GameObject go)
         {
             switch (go.name)
             {
@@ -1135,7 +1135,7 @@ namespace PririRex
             }
         }
 
-        private void Prog_OnpressYsSecondRoundButtons(GameObject go)
+        private void OnpressYsSecondRoundButtons(GameObject go)
         {
             switch (go.name)
             {
@@ -1150,7 +1150,7 @@ namespace PririRex
             }
         }
 
-        private void Prog_OnpressYsThirdRoundButtons(GameObject go)
+        private void OnpressYsThirdRoundButtons(GameObject go)
         {
             switch (go.name)
             {
@@ -1173,7 +1173,7 @@ namespace PririRex
             }
         }
 
-        private void Prog_OnpressYsFouthRoundButtons(GameObject go)
+        private void OnpressYsFouthRoundButtons(GameObject go)
         {
             switch (go.name)
             {
@@ -1188,7 +1188,7 @@ namespace PririRex
             }
         }
 
-        private void Prog_OnpressYsFifthRoundButtons(GameObject go)
+        private void OnpressYsFifthRoundButtons(GameObject go)
         {
             switch (go.name)
             {
@@ -1206,13 +1206,13 @@ namespace PririRex
         /// <summary>
         /// Sends the give-up action "K100" whatever button raised the event.
         /// </summary>
-        private void Prog_OnPressConfirmGiveUp(GameObject go)
+        private void OnPressConfirmGiveUp(GameObject go)
         {
             TableMessageEvent.SetMessageDelayTime(this.delaytime);
             ElteNo.GameHall.GameClient.sendPlayAction("K100");
         }
 
-        private void Prog_SetLuckBoxPos(Transform t)
+        private void SetLuckBoxPos(Transform t)
         {
             base.SendNotification("LuckBoxMediatorsetftablebtnboxposition", t);
         }

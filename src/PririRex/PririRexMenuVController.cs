@@ -18,10 +18,10 @@ namespace PririRex
 			baseParent = threePeople;
 			baseParent.gameObject.SetActive (true);
 			_btnExitToogle.SetActive (true);
-			UIEventListener.Get (_btnExitToogle).onPress += Prog_Onpress;
+			UIEventListener.Get (_btnExitToogle).onPress += Onpress;
 		}
 
-		public override void Prog_SetBtnToogleExitState (bool state)
+		public override void SetBtnToogleExitState (bool state)
 		{
 			// The stored selection and the visible "Checkmark" child are set together so they stay
 			// in step.
@@ -29,12 +29,12 @@ namespace PririRex
 			_btnExitToogle.transform.Find ("Checkmark").gameObject.SetActive (state);
 		}
 
-		public override void Prog_ShowExitToggleButton (bool active)
+		public override void ShowExitToggleButton (bool active)
 		{
 			_btnExitToogle.SetActive (active);
 		}
 
-		public override void Prog_SetBtnExitBiSaiActive (bool flag)
+		public override void SetBtnExitBiSaiActive (bool flag)
 		{
 			// Both branches hide the exit-match button; only a true flag also shows the exit
 			// toggle.

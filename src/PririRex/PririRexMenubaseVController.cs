@@ -218,18 +218,18 @@ namespace PririRex
 			fivePeople.gameObject.SetActive (false);
 			fourPeople.gameObject.SetActive (false);
 			fourPeople_WS.gameObject.SetActive (false);
-			Prog_InitUI ();
+			InitUI ();
 			SetEffectEmojiParentArray ();
 		}
 
 		/// <summary>
 		/// Binds every widget from the three-player layout. The centre and auto-play references
 		/// always point at the pc variants, which are then re-shown after being hidden. This also
-		/// registers Prog_UpdateTime and Prog_RefreshTime on Main.updateEvent. They are removed
-		/// only through Prog_StopUpdateTime and StopUpdateClock, so those must be called when the
+		/// registers UpdateTime and RefreshTime on Main.updateEvent. They are removed
+		/// only through StopUpdateTime and StopUpdateClock, so those must be called when the
 		/// view goes away.
 		/// </summary>
-		public virtual void Prog_InitUI()
+		public virtual void InitUI()
 		{
 			baseParent = threePeople;
 			_anchorlt = baseParent.transform.Find ("anchorlt");
@@ -247,7 +247,7 @@ namespace PririRex
 			DateTime now = DateTime.Now;
 			string text = now.ToString ("HH:mm");
 			_time.text = text;
-			Main.updateEvent += new Action (Prog_UpdateTime);
+			Main.updateEvent += new Action (UpdateTime);
 			_charge = _anchortop.Find ("bgtop/bgin/Progress Bar").GetComponent<UIProgressBar> ();
 			_charge.value = Main.instance.GetCurrentBattery ();
 			_charge.gameObject.SetActive (false);
@@ -269,16 +269,16 @@ namespace PririRex
 			_btnExitBisai = _anchortop.Find ("btnExitGame").gameObject;
 			_btnExitBisai.SetActive (false);
 			EffectButtonEvent.Get (_btnExit.transform.Find ("Sprite").gameObject).SetTarget (_btnExit.transform.Find ("Sprite").gameObject, _btnExit.transform.Find ("Sprite").gameObject);
-			EffectButtonEvent.Get (_btnExit.transform.Find ("Sprite").gameObject).SetCallBackfinishWithObj (Prog_PressBtnExit, Prog_CloseEmptyDesk);
+			EffectButtonEvent.Get (_btnExit.transform.Find ("Sprite").gameObject).SetCallBackfinishWithObj (PressBtnExit, CloseEmptyDesk);
 			EffectButtonEvent.Get (_btnExit.transform.Find ("Sprite").gameObject).IsPressTruePlaySound = false;
 			_btnStart = _emptyTablemenus.transform.Find ("start/btnstart").gameObject;
 			_btnStart.SetActive (false);
 			EffectButtonEvent.Get (_btnStart.transform.Find ("Sprite").gameObject).SetTarget (_btnStart.transform.Find ("Sprite").gameObject, _btnStart.transform.Find ("Sprite").gameObject);
-			EffectButtonEvent.Get (_btnStart.transform.Find ("Sprite").gameObject).SetCallBackfinishWithObj (Prog_PressBtnStart, Prog_CloseEmptyDesk);
+			EffectButtonEvent.Get (_btnStart.transform.Find ("Sprite").gameObject).SetCallBackfinishWithObj (PressBtnStart, CloseEmptyDesk);
 			EffectButtonEvent.Get (_btnStart.transform.Find ("Sprite").gameObject).IsPressTruePlaySound = false;
 			_btnBgin = _anchortop.Find ("bgtop/bgin").gameObject;
 			_topbg = _anchortop.Find ("bgtop/bg").gameObject;
-			UIEventListener.Get(_topbg).onPress += Prog_Onpress;
+			UIEventListener.Get(_topbg).onPress += Onpress;
 			_jiaofen = _center.Find ("jiaofen").gameObject;
 			_jiaofen.SetActive (false);
 			_chupai = _center.Find ("chupai").gameObject;
@@ -291,7 +291,7 @@ namespace PririRex
 			_btnTwo = _jiaofen.transform.Find ("btntwo").gameObject;
 			_btnThree = _jiaofen.transform.Find ("btnthree").gameObject;
 			_btnnocall = _jiaofen.transform.Find ("btnnocall").gameObject;
-			// Order matters: the array index equals the bid value, and Prog_ShowJiaofenButton
+			// Order matters: the array index equals the bid value, and ShowJiaofenButton
 			// relies on it.
 			_jiaofens [0] = _btnnocall;
 			_jiaofens [1] = _btnOne;
@@ -306,40 +306,40 @@ namespace PririRex
 			_btnfanchuai = _fanchuai.transform.Find ("btnfanchuai").gameObject;
 			_btnmeishif = _fanchuai.transform.Find ("btnfmeishi").gameObject;
 			ButtonEvent buttonEvent = ButtonEvent.Get (_btnOne);
-			buttonEvent.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent.SetCallBackfinishWithObj (OnButtonPress, OnfinishPress);
 			buttonEvent.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent2 = ButtonEvent.Get (_btnTwo);
-			buttonEvent2.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent2.SetCallBackfinishWithObj (OnButtonPress, OnfinishPress);
 			buttonEvent2.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent3 = ButtonEvent.Get (_btnThree);
-			buttonEvent3.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent3.SetCallBackfinishWithObj (OnButtonPress, OnfinishPress);
 			buttonEvent3.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent4 = ButtonEvent.Get (_btnnocall);
-			buttonEvent4.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent4.SetCallBackfinishWithObj (OnButtonPress, OnfinishPress);
 			buttonEvent4.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent5 = ButtonEvent.Get (_btnBuchu);
-			buttonEvent5.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent5.SetCallBackfinishWithObj (OnButtonPress, OnfinishPress);
 			buttonEvent5.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent6 = ButtonEvent.Get (_btnTishi);
-			buttonEvent6.SetPressCallBackObj (Prog_OnButtonPress);
+			buttonEvent6.SetPressCallBackObj (OnButtonPress);
 			buttonEvent6.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent7 = ButtonEvent.Get (_btnChupai);
-			buttonEvent7.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnChuPaifinishPress);
+			buttonEvent7.SetCallBackfinishWithObj (OnButtonPress, OnChuPaifinishPress);
 			buttonEvent7.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent8 = ButtonEvent.Get (_btnYaoibuqi);
-			buttonEvent8.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent8.SetCallBackfinishWithObj (OnButtonPress, OnfinishPress);
 			buttonEvent8.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent9 = ButtonEvent.Get (_btnchuai);
 			buttonEvent9.IsPressTruePlaySound = false;
-			buttonEvent9.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent9.SetCallBackfinishWithObj (OnButtonPress, OnfinishPress);
 			ButtonEvent buttonEvent10 = ButtonEvent.Get (_btnmeishi);
-			buttonEvent10.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent10.SetCallBackfinishWithObj (OnButtonPress, OnfinishPress);
 			buttonEvent10.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent11 = ButtonEvent.Get (_btnfanchuai);
-			buttonEvent11.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent11.SetCallBackfinishWithObj (OnButtonPress, OnfinishPress);
 			buttonEvent11.IsPressTruePlaySound = false;
 			ButtonEvent buttonEvent12 = ButtonEvent.Get (_btnmeishif);
-			buttonEvent12.SetCallBackfinishWithObj (Prog_OnButtonPress, Prog_OnfinishPress);
+			buttonEvent12.SetCallBackfinishWithObj (OnButtonPress, OnfinishPress);
 			buttonEvent12.IsPressTruePlaySound = false;
 			// Seat order across the per-seat arrays is 0 centre (own seat), 1 right and 2 left.
 			// Other arrays here use the left-bottom anchor for seat 0.
@@ -355,7 +355,7 @@ namespace PririRex
 			_showChuailabel.SetActive (false);
 			_timer = common.Find("Progress Bar").gameObject;
 			_timer.SetActive (false);
-			Main.updateEvent += new Action (Prog_RefreshTime);
+			Main.updateEvent += new Action (RefreshTime);
 			timeParent [0] = _center.Find ("Time");
 			timeParent [1] = _anchorrt.Find ("Time");
 			timeParent [2] = _anchorlt.Find ("Time");
@@ -363,13 +363,13 @@ namespace PririRex
 			_tuoguanPar.SetActive (false);
 			_tuoguanParPc = _anchorbtm.Find ("tuoguanpc").gameObject;
 			_tuoguanParPc.SetActive (false);
-			// The auto-play references point at the pc variant, which Prog_ShowOrHideTuoGuan
+			// The auto-play references point at the pc variant, which ShowOrHideTuoGuan
 			// tweens.
 			_tuoguan = _tuoguanParPc;
 			_tuoguanParPc.SetActive (true);
 			_btnCancerTuoguan = _tuoguan.transform.Find ("btnCanerTuoguan").gameObject;
 			ButtonEvent buttonEvent13 = ButtonEvent.Get (_btnCancerTuoguan);
-			buttonEvent13.SetPlayTweenFinishCallBack (Prog_OnfinishPressTuoguan);
+			buttonEvent13.SetPlayTweenFinishCallBack (OnfinishPressTuoguan);
 			buttonEvent13.IsPressTruePlaySound = false;
 			_waitting = _center.Find ("ddzloding").gameObject;
 			_waitting.SetActive (false);
@@ -377,7 +377,7 @@ namespace PririRex
 			_talk [1] = _anchorrt.Find ("talk").gameObject;
 			_talk [2] = _anchorlt.Find ("talk").gameObject;
 			_getCrabTips = _anchorlb.Find ("crabpop").gameObject;
-			_getCrabTips.transform.Find ("crab").GetComponent<UITexture> ().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName ("common_01");
+			_getCrabTips.transform.Find ("crab").GetComponent<UITexture> ().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName ("common_01");
 			_getCrabTips.SetActive (false);
 			_getCoinTips = _anchorlb.Find ("coinpop").gameObject;
 			_getCoinTips.SetActive (false);
@@ -403,23 +403,23 @@ namespace PririRex
 			effectEmoji[2] = _anchorlt.Find("Emoji");
 		}
 
-		public virtual void Prog_SetBtnExitBiSaiActive(bool flag)
+		public virtual void SetBtnExitBiSaiActive(bool flag)
 		{
 		}
 
-		public virtual void Prog_SetBtnExitBiSaiState(bool canPressed)
+		public virtual void SetBtnExitBiSaiState(bool canPressed)
 		{
 		}
 
-		public virtual void Prog_SetBtnRankIngActive(bool actived)
+		public virtual void SetBtnRankIngActive(bool actived)
 		{
 		}
 
-		public virtual void Prog_SetBtnRankIngState(bool canPressed)
+		public virtual void SetBtnRankIngState(bool canPressed)
 		{
 		}
 
-		public void Prog_OnfinishPressTuoguan()
+		public void OnfinishPressTuoguan()
 		{
 			if (functionTuoguan != null)
 			{
@@ -427,7 +427,7 @@ namespace PririRex
 			}
 		}
 
-		public void Prog_UpdateTime()
+		public void UpdateTime()
 		{
 			DateTime now = DateTime.Now;
 			string text = now.ToString ("HH:mm");
@@ -438,12 +438,12 @@ namespace PririRex
 		/// Delegate.Remove matches by target and method, so a new delegate instance still removes
 		/// the registered handler.
 		/// </summary>
-		public void Prog_StopUpdateTime()
+		public void StopUpdateTime()
 		{
-			Main.updateEvent -= new Action (Prog_UpdateTime);
+			Main.updateEvent -= new Action (UpdateTime);
 		}
 
-		public virtual void Prog_UpdateBatterty(float per)
+		public virtual void UpdateBatterty(float per)
 		{
 			if (_view != null)
 			{
@@ -451,7 +451,7 @@ namespace PririRex
 			}
 		}
 
-		public virtual void Prog_ShowEmptyDeskBtn(bool active)
+		public virtual void ShowEmptyDeskBtn(bool active)
 		{
 			if (_view != null)
 			{
@@ -465,7 +465,7 @@ namespace PririRex
 		/// A non-empty message shows the waiting overlay and sets the game proxy's waitingState.
 		/// Null or empty hides it and clears the flag, so both must stay in step.
 		/// </summary>
-		public virtual void Prog_ShowWaiting(string msg)
+		public virtual void ShowWaiting(string msg)
 		{
 			RALREVANGamePController ralreVanGamePController = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
 			if (!string.IsNullOrEmpty(msg))
@@ -486,7 +486,7 @@ namespace PririRex
 		/// position check skips a tween when it is already there. Hiding also zeroes x and z, while
 		/// showing keeps them.
 		/// </summary>
-		public virtual void Prog_ShowOrHideTuoGuan(bool active)
+		public virtual void ShowOrHideTuoGuan(bool active)
 		{
 			if (active)
 			{
@@ -506,11 +506,11 @@ namespace PririRex
 			}
 		}
 
-		public virtual void Prog_SetBtnToogleExitState(bool state)
+		public virtual void SetBtnToogleExitState(bool state)
 		{
 		}
 
-		public virtual void Prog_ShowExitToggleButton(bool active)
+		public virtual void ShowExitToggleButton(bool active)
 		{
 		}
 
@@ -547,7 +547,7 @@ namespace PririRex
 		/// group is up so it does not overlap the buttons. The first entry of TextInfo.number sits
 		/// at y 251 for seat 0 and -25 for other seats, others at 276 or origin.
 		/// </summary>
-		public virtual void Prog_ShowUserTurnlabel(TextInfo info)
+		public virtual void ShowUserTurnlabel(TextInfo info)
 		{
 			if (_view == null)
 			{
@@ -600,7 +600,7 @@ namespace PririRex
 		/// <summary>
 		/// An empty score clears the label but leaves the top bar visibility as it is.
 		/// </summary>
-		public virtual void Prog_UpdateDifen(string score)
+		public virtual void UpdateDifen(string score)
 		{
 			if (string.IsNullOrEmpty(score))
 			{
@@ -615,7 +615,7 @@ namespace PririRex
 		/// The scale tween runs only when the multiplier value changes; resetting tweenFactor to 0
 		/// replays it from the start.
 		/// </summary>
-		public virtual void Prog_Updatebeishu(string beishu)
+		public virtual void Updatebeishu(string beishu)
 		{
 			if (string.IsNullOrEmpty(beishu))
 			{
@@ -641,9 +641,9 @@ namespace PririRex
 		/// a button to alpha 102 and turns off its collider; anything else enables it. A state
 		/// longer than 4 characters would index past the array.
 		/// </summary>
-		public void Prog_ShowJiaofenButton(string state)
+		public void ShowJiaofenButton(string state)
 		{
-			Prog_SetAllOperButtonHide();
+			SetAllOperButtonHide();
 			_jiaofen.SetActive(true);
 			Color32 color = new Color32(255, 255, 255, 255);
 			bool[] array = new bool[state.Length];
@@ -674,29 +674,29 @@ namespace PririRex
 			}
 		}
 
-		public virtual void Prog_SetJiaofenButtonHide()
+		public virtual void SetJiaofenButtonHide()
 		{
 			_jiaofen.SetActive(false);
 		}
 
-		public virtual void Prog_ShowchuaiButton()
+		public virtual void ShowchuaiButton()
 		{
-			Prog_SetAllOperButtonHide();
+			SetAllOperButtonHide();
 			_chuai.SetActive(true);
 		}
 
-		public virtual void Prog_SetChuaiButtonHide()
+		public virtual void SetChuaiButtonHide()
 		{
 			_chuai.SetActive(false);
 		}
 
-		public virtual void Prog_ShowFanchuaiButton()
+		public virtual void ShowFanchuaiButton()
 		{
-			Prog_SetAllOperButtonHide();
+			SetAllOperButtonHide();
 			_fanchuai.SetActive(true);
 		}
 
-		public virtual void Prog_SetFanChuaiButtonHide()
+		public virtual void SetFanChuaiButtonHide()
 		{
 			_fanchuai.SetActive(false);
 		}
@@ -707,9 +707,9 @@ namespace PririRex
 		/// following turn relabels the pass button. NYaofengCount counts how often this was
 		/// handled, so later turns after a non-zero count do not relabel.
 		/// </summary>
-		public virtual void Prog_ShowChupaiButton(bool isnewturn)
+		public virtual void ShowChupaiButton(bool isnewturn)
 		{
-			Prog_SetAllOperButtonHide();
+			SetAllOperButtonHide();
 			_chupai.SetActive(true);
 			_btnYaoibuqi.SetActive(false);
 			_btnTishi.SetActive(true);
@@ -740,21 +740,21 @@ namespace PririRex
 				{
 					isShowYaofeng = false;
 				}
-				this.Prog_UpdateBtnBuChu(this._btnBuchu, isShowYaofeng);
+				this.UpdateBtnBuChu(this._btnBuchu, isShowYaofeng);
 				this._btnBuchu.SetActive(true);
 				this._btnTishi.SetActive(true);
 			}
 			// The play button is dimmed and its collider turned off until the selected cards can
 			// be played.
-			bool flag3 = RALREVANPokerManager.instance.Prog_DidPokerCanSend();
-			this.Prog_SetBtnChupaiState(flag3);
+			bool flag3 = RALREVANPokerManager.instance.DidPokerCanSend();
+			this.SetBtnChupaiState(flag3);
 		}
 
 		/// <summary>
 		/// Pass and cannot-beat share this labeller. The relabel takes priority over the object
 		/// name. A name matching neither keeps the default text.
 		/// </summary>
-		public virtual void Prog_UpdateBtnBuChu(GameObject go, bool isShowYaofeng)
+		public virtual void UpdateBtnBuChu(GameObject go, bool isShowYaofeng)
 		{
 			string text = "不出";
 			if (isShowYaofeng)
@@ -775,7 +775,7 @@ namespace PririRex
 		/// <summary>
 		/// Does nothing while the play group is hidden. A disabled button is dimmed to alpha 150.
 		/// </summary>
-		public void Prog_SetBtnChupaiState(bool isenable)
+		public void SetBtnChupaiState(bool isenable)
 		{
 			if (!_chupai.activeSelf)
 			{
@@ -802,7 +802,7 @@ namespace PririRex
 			_btnChupai.GetComponent<BoxCollider>().enabled = isenable;
 		}
 
-		private void Prog_OnfinishPress(GameObject go)
+		private void OnfinishPress(GameObject go)
 		{
 			go.transform.parent.gameObject.SetActive(false);
 		}
@@ -811,32 +811,32 @@ namespace PririRex
 		/// The play group is hidden only if cards were actually selected, so a failed press leaves
 		/// the buttons up.
 		/// </summary>
-		private void Prog_OnChuPaifinishPress(GameObject go)
+		private void OnChuPaifinishPress(GameObject go)
 		{
-			List<string> list = RALREVANPokerManager.instance.Prog_GetSendPokes();
+			List<string> list = RALREVANPokerManager.instance.GetSendPokes();
 			if (list != null && list.Count > 0)
 			{
 				go.transform.parent.gameObject.SetActive(false);
 			}
 		}
 
-		private void Prog_CloseEmptyDesk(GameObject go)
+		private void CloseEmptyDesk(GameObject go)
 		{
-			Prog_ShowEmptyDeskBtn(false);
+			ShowEmptyDeskBtn(false);
 		}
 
-		public void Prog_SetChupaiButtonHide()
+		public void SetChupaiButtonHide()
 		{
 			_chupai.SetActive(false);
 		}
 
 		/// <summary>
-		/// Same relabel rule as the follow branch of Prog_ShowChupaiButton, applied to the
+		/// Same relabel rule as the follow branch of ShowChupaiButton, applied to the
 		/// cannot-beat button, and it shares the same counter.
 		/// </summary>
-		public virtual void Prog_ShowYaobuqiBtn()
+		public virtual void ShowYaobuqiBtn()
 		{
-			Prog_SetAllOperButtonHide();
+			SetAllOperButtonHide();
 			_chupai.SetActive(true);
 			_btnChupai.SetActive(false);
 			_btnTishi.SetActive(false);
@@ -852,28 +852,28 @@ namespace PririRex
 			{
 				isShowYaofeng = false;
 			}
-			this.Prog_UpdateBtnBuChu(this._btnYaoibuqi, isShowYaofeng);
+			this.UpdateBtnBuChu(this._btnYaoibuqi, isShowYaofeng);
 		}
 
-		public void Prog_SetYaoBuQiBtnHide()
+		public void SetYaoBuQiBtnHide()
 		{
 			_btnYaoibuqi.SetActive(false);
 		}
 
-		public void Prog_SetAllOperButtonHide()
+		public void SetAllOperButtonHide()
 		{
-			Prog_SetFanChuaiButtonHide();
-			Prog_SetJiaofenButtonHide();
-			Prog_SetChupaiButtonHide();
-			Prog_SetChuaiButtonHide();
-			Prog_SetYaoBuQiBtnHide();
+			SetFanChuaiButtonHide();
+			SetJiaofenButtonHide();
+			SetChupaiButtonHide();
+			SetChuaiButtonHide();
+			SetYaoBuQiBtnHide();
 		}
 
 		/// <summary>
 		/// functionnomal and function are invoked without a null check, so a listener
 		/// must be attached before the top bar or action buttons can be pressed.
 		/// </summary>
-		public void Prog_Onpress(GameObject go, bool ispress)
+		public void Onpress(GameObject go, bool ispress)
 		{
 			if (go != null)
 			{
@@ -881,7 +881,7 @@ namespace PririRex
 			}
 		}
 
-		public void Prog_OnButtonPress(GameObject go)
+		public void OnButtonPress(GameObject go)
 		{
 			if (go != null)
 			{
@@ -889,12 +889,12 @@ namespace PririRex
 			}
 		}
 
-		private void Prog_PressBtnExit(GameObject go)
+		private void PressBtnExit(GameObject go)
 		{
 			btnbacktolobby();
 		}
 
-		private void Prog_PressBtnStart(GameObject go)
+		private void PressBtnStart(GameObject go)
 		{
 			btnstartgame();
 		}
@@ -903,7 +903,7 @@ namespace PririRex
 		/// Type 0 and 1 pick the waiting sprite; anything else hides the label but still shows the
 		/// text parent.
 		/// </summary>
-		public virtual void Prog_SetChuaiOrFanchuailabel(int type)
+		public virtual void SetChuaiOrFanchuailabel(int type)
 		{
 			_center.Find("text").gameObject.SetActive(true);
 			_showChuailabel.SetActive(true);
@@ -927,7 +927,7 @@ namespace PririRex
 		/// it. ExpTime and TotalTime are both reset to DutTime, so the countdown
 		/// restarts from the full duration.
 		/// </summary>
-		public virtual void Prog_ShowTimeBySite(TimeInfo tinfo)
+		public virtual void ShowTimeBySite(TimeInfo tinfo)
 		{
 			if (tinfo.Nsite < 0 || tinfo.Nsite > 2)
 			{
@@ -962,7 +962,7 @@ namespace PririRex
 		/// time and is rounded to whole seconds, e.g. 4.6 remaining gives 5 and 4.4 gives 4. Any
 		/// exception is swallowed so one bad frame never breaks the shared update loop.
 		/// </summary>
-		protected virtual void Prog_RefreshTime()
+		protected virtual void RefreshTime()
 		{
 			try
 			{
@@ -998,7 +998,7 @@ namespace PririRex
 					// waiting player.
 					if (persecone == -5)
 					{
-						Prog_ShowNetWorkDelay(persecone);
+						ShowNetWorkDelay(persecone);
 					}
 				}
 			}
@@ -1012,7 +1012,7 @@ namespace PririRex
 		/// game is in play. Seat 1 gets a right-bottom bubble, every other seat a left-bottom one.
 		/// The last argument is passed as 2000, the same value the chat bubble uses.
 		/// </summary>
-		protected virtual void Prog_ShowNetWorkDelay(int va)
+		protected virtual void ShowNetWorkDelay(int va)
 		{
 			if (va == -5 && dproxy.NWhichtalk > 0 && dproxy.IsOnPlaying)
 			{
@@ -1034,14 +1034,14 @@ namespace PririRex
 
 		public void StopUpdateClock()
 		{
-			Main.updateEvent -= new Action (Prog_RefreshTime);
+			Main.updateEvent -= new Action (RefreshTime);
 		}
 
 		/// <summary>
 		/// Wobbles the clock for one second, then restores zero rotation, since disabling the tween
 		/// leaves it at a partial angle.
 		/// </summary>
-		private IEnumerator Prog_ClockShake()
+		private IEnumerator ClockShake()
 		{
 			_timer.transform.Find("Texture").GetComponent<TweenRotation>().enabled = true;
 			yield return new WaitForSeconds(1f);
@@ -1049,7 +1049,7 @@ namespace PririRex
 			_timer.transform.Find("Texture").localRotation = Quaternion.Euler(Vector3.zero);
 		}
 
-		public virtual void Prog_SetTopInfoActive(bool active)
+		public virtual void SetTopInfoActive(bool active)
 		{
 			_btnBgin.SetActive(active);
 		}
@@ -1057,7 +1057,7 @@ namespace PririRex
 		/// <summary>
 		/// Seat 1 bubbles open to the right-bottom; seats 0 and 2 open to the left-bottom.
 		/// </summary>
-		public virtual void Prog_ShowInstertingTalk(HeroInfo hinfo)
+		public virtual void ShowInstertingTalk(HeroInfo hinfo)
 		{
 			_talk[hinfo.Nsite].SetActive(true);
 			TipDirection direction = TipDirection.LeftBottom;
@@ -1076,10 +1076,10 @@ namespace PririRex
 			GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, direction, _talk[hinfo.Nsite].transform, hinfo.Instertingmsg, BubbleType.Type2, 2000));
 		}
 
-		public void Prog_ShowGetAwardTips()
+		public void ShowGetAwardTips()
 		{
 			RALREVANLuckBoxPController ralreVanLuckBoxPController = GameFacade.Instance.RetrieveProxy("LuckBoxProxy") as RALREVANLuckBoxPController;
-			Main.instance.StartCoroutine(Prog_PlayGetCrabTipsAnmition());
+			Main.instance.StartCoroutine(PlayGetCrabTipsAnmition());
 		}
 
 		/// <summary>
@@ -1087,7 +1087,7 @@ namespace PririRex
 		/// 1) or coin (AwardType 0) pop-up for 2 s. Toggling it off and on restarts its enable-time
 		/// animation. Errors are swallowed in case the view is destroyed during the waits.
 		/// </summary>
-		private IEnumerator Prog_PlayGetCrabTipsAnmition()
+		private IEnumerator PlayGetCrabTipsAnmition()
 		{
 			RALREVANLuckBoxPController lboxproxy = GameFacade.Instance.RetrieveProxy("LuckBoxProxy") as RALREVANLuckBoxPController;
 			yield return new WaitForSeconds(3f);
@@ -1123,47 +1123,47 @@ namespace PririRex
 			yield break;
 		}
 
-		public virtual void Prog_UpdateReadyButton(bool isReady)
+		public virtual void UpdateReadyButton(bool isReady)
 		{
 		}
 
-		public virtual void Prog_SetfTableMenuButtonsActive(bool flag)
+		public virtual void SetfTableMenuButtonsActive(bool flag)
 		{
 		}
 
-		public virtual void Prog_UpdateFTableStartGameButton()
+		public virtual void UpdateFTableStartGameButton()
 		{
 		}
 
-		public virtual void Prog_ShowJzdFiveCallButtons(string data)
+		public virtual void ShowJzdFiveCallButtons(string data)
 		{
 		}
 
-		public virtual void Prog_ShowUserTalkEffect(SpeakEffectInfo info)
+		public virtual void ShowUserTalkEffect(SpeakEffectInfo info)
 		{
 		}
 
-		public virtual void Prog_HideAllUserTalkEffect()
+		public virtual void HideAllUserTalkEffect()
 		{
 		}
 
-		public virtual void Prog_ShowWaitingLabel(int round)
+		public virtual void ShowWaitingLabel(int round)
 		{
 		}
 
-		public virtual void Prog_InitMIcPosition()
+		public virtual void InitMIcPosition()
 		{
 		}
 
-		public virtual void Prog_StartTimerBank(TimeInfo tinfo)
+		public virtual void StartTimerBank(TimeInfo tinfo)
 		{
 		}
 
-		public virtual void Prog_StopTimeBankClock()
+		public virtual void StopTimeBankClock()
 		{
 		}
 
-		public virtual void Prog_CloseCallScoreButtons(int nRound)
+		public virtual void CloseCallScoreButtons(int nRound)
 		{
 		}
 
@@ -1179,31 +1179,31 @@ namespace PririRex
 			}
 		}
 
-		public virtual void Prog_ConfirmIdentity()
+		public virtual void ConfirmIdentity()
 		{
 		}
 
-		public virtual void Prog_ShowYsWangSanCallScoreButons(string cmd)
+		public virtual void ShowYsWangSanCallScoreButons(string cmd)
 		{
 		}
 
-		public virtual void Prog_UpdateTopInfo(string data)
+		public virtual void UpdateTopInfo(string data)
 		{
 		}
 
-		public virtual void Prog_ShowGiveUpButtons(bool active)
+		public virtual void ShowGiveUpButtons(bool active)
 		{
 		}
 
-		public virtual void Prog_HideJiaoFenButtonsByRound(int round)
+		public virtual void HideJiaoFenButtonsByRound(int round)
 		{
 		}
 
-		public virtual void Prog_InitFtableLuckBoxPosition()
+		public virtual void InitFtableLuckBoxPosition()
 		{
 		}
 
-		public virtual void Prog_CloseTop()
+		public virtual void CloseTop()
 		{
 		}
 

@@ -12,7 +12,7 @@ namespace PririRex
 			// this throws.
 			string text = (string)notification.Body;
 			RALREVANGamePController ralreVanGamePController = base.Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
-			ralreVanGamePController.CurGame.Prog_ShowFirst(text);
+			ralreVanGamePController.CurGame.ShowFirst(text);
 		}
 	}
 }

@@ -54,7 +54,7 @@ namespace PririRex
         protected override void Prog_InitView()
         {
             base.Prog_InitView();
-            // All four layouts are hidden; Prog_InitUI picks the parent, which is the three-seat
+            // All four layouts are hidden; InitUI picks the parent, which is the three-seat
             // layout in this class.
             threePeople = _view.transform.Find("ThreePeople");
             fivePeople = _view.transform.Find("FivePeople");
@@ -65,9 +65,9 @@ namespace PririRex
             fivePeople.gameObject.SetActive(false);
             fourPeople.gameObject.SetActive(false);
             fourPeople_WS.gameObject.SetActive(false);
-            Prog_InitUI();
+            InitUI();
         }
-        protected virtual void Prog_InitUI()
+        protected virtual void InitUI()
         {
             baseParent = threePeople;
             _anchorlt = baseParent.transform.Find("anchorlt");
@@ -110,7 +110,7 @@ namespace PririRex
         }
 
         //显示反面的底牌
-        public virtual void Prog_ShowDipai()
+        public virtual void ShowDipai()
         {
             try
             {
@@ -136,7 +136,7 @@ namespace PririRex
 
             }
         }
-        public void Prog_UpdateDipai(string[] str)
+        public void UpdateDipai(string[] str)
         {
             var info = RALREVANPokerManager.instance;
             info.sDipai.Clear();
@@ -154,20 +154,20 @@ namespace PririRex
             _dipaiLarge.GetComponent<Animation>().GetComponent<Animation>().Play("dipai");
             if (_view != null)
             {
-                Main.instance.StartCoroutine(Prog_PlayeChangeCard(str));
+                Main.instance.StartCoroutine(PlayeChangeCard(str));
             }
         }
-        IEnumerator Prog_PlayeChangeCard(string[] str)
+        IEnumerator PlayeChangeCard(string[] str)
         {
             // The four waits total 1.1666667 s; the three face-up swaps are staggered 0.0833 s
             // apart, and the final wait lets the "dipai" clip finish before the small row replaces
             // the large one.
             yield return new WaitForSeconds(0.1666667f);
-            Prog_ChangePokerimage(str, 0);
+            ChangePokerimage(str, 0);
             yield return new WaitForSeconds(0.08333333f);
-            Prog_ChangePokerimage(str, 1);
+            ChangePokerimage(str, 1);
             yield return new WaitForSeconds(0.08333333f);
-            Prog_ChangePokerimage(str, 2);
+            ChangePokerimage(str, 2);
             yield return new WaitForSeconds(0.7833333f);
             try
             {
@@ -187,7 +187,7 @@ namespace PririRex
 
             }
         }
-        void Prog_ChangePokerimage(string[] str, int index)
+        void ChangePokerimage(string[] str, int index)
         {
             if (_view != null)
             {
@@ -197,10 +197,10 @@ namespace PririRex
                 var num = int.Parse(str[index]);
                 _dipaicard[index].GetComponent<UISprite>().enabled = false;
                 _dipaicard[index].transform.Find("cardnomal").GetComponent<UITexture>().mainTexture =
-                    RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(info.Prog_GetPrefixTextureName() + "牌白底");
+                    RALREVANPokerResManager.Instance.GetCurTextureByName(info.GetPrefixTextureName() + "牌白底");
                 _dipaicard[index].transform.Find("cardnomal").gameObject.SetActive(true);
                 _dipaicard[index].transform.Find("cardnomal/num").GetComponent<UITexture>().mainTexture =
-                    RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(info.Prog_GetPokerPoint(num));
+                    RALREVANPokerResManager.Instance.GetCurTextureByName(info.GetPokerPoint(num));
 
                  var pointNode = _dipaicard[index].transform.Find("cardnomal/num");
 
@@ -216,17 +216,17 @@ namespace PririRex
                  }
               
                 _dipaicard[index].transform.Find("cardnomal/type").GetComponent<UITexture>().mainTexture =
-                    RALREVANPokerResManager.Instance.Prog_GetCurTextureByName(info.Prog_GetPokerType(num));
+                    RALREVANPokerResManager.Instance.GetCurTextureByName(info.GetPokerType(num));
 
 
-                info.Prog_SetPokerPointColor(_dipaicard[index].transform.Find("cardnomal").gameObject, num);
+                info.SetPokerPointColor(_dipaicard[index].transform.Find("cardnomal").gameObject, num);
                 _dipaicard[index].transform.Find("cardnomal/num").GetComponent<UITexture>().MakePixelPerfect();
                 _dipaicard[index].transform.Find("cardnomal/type").GetComponent<UITexture>().MakePixelPerfect();
 
             }
         }
         //刷新并显示地牌面板
-        public void Prog_UpdateDipaiWithOutAnmition(string[] str)
+        public void UpdateDipaiWithOutAnmition(string[] str)
         {
             _dipaireal.SetActive(true);
             _dipaiLarge.GetComponent<Animation>().GetComponent<Animation>().Stop("dipai");
@@ -252,9 +252,9 @@ namespace PririRex
 
         }
 
-        public virtual void Prog_ShowCard(PokerInfo pinfo)
+        public virtual void ShowCard(PokerInfo pinfo)
         {
-            var parent = Prog_GetPokerSendParent(pinfo.Nsite);
+            var parent = GetPokerSendParent(pinfo.Nsite);
             // Alpha is restored because the grid may have been faded by an earlier effect.
             parent.GetComponent<UIWidget>().alpha = 1.0f;
             var point = Vector3.zero;
@@ -273,13 +273,13 @@ namespace PririRex
                 point = new Vector3(113f, -152f, 0f);
             }
             parent.transform.localPosition = point;
-            Prog_ShowSendCard(parent, pinfo.Nsite, pinfo.Data, pinfo.Hvalue);
+            ShowSendCard(parent, pinfo.Nsite, pinfo.Data, pinfo.Hvalue);
         }
 
         /// <summary>
         /// Returns null for seats other than 0 to 2, so callers that use the result directly throw.
         /// </summary>
-        public virtual Transform Prog_GetPokerSendParent(int nsite)
+        public virtual Transform GetPokerSendParent(int nsite)
         {
             if (nsite == 0)
             {
@@ -297,7 +297,7 @@ namespace PririRex
         }
 
         protected float sendLendlength = 0;
-        public virtual Vector3 Prog_GetEndPoint(int nsite)
+        public virtual Vector3 GetEndPoint(int nsite)
         {
             Vector3 point = Vector3.zero;
             if (nsite == 0)
@@ -319,7 +319,7 @@ namespace PririRex
         /// The lists live on the shared RALREVANPokerManager, so every view and clear method
         /// changes the same per-seat collections.
         /// </summary>
-        public virtual List<GameObject> Prog_GetCurParentPokerList(int site)
+        public virtual List<GameObject> GetCurParentPokerList(int site)
         {
             var info = RALREVANPokerManager.instance;
             if (site == 0)
@@ -337,9 +337,9 @@ namespace PririRex
             return null;
         }
 
-        protected void Prog_ChangePlayerCardDepthBySite(int site)
+        protected void ChangePlayerCardDepthBySite(int site)
         {
-            var parentList = Prog_GetCurParentPokerList(site);
+            var parentList = GetCurParentPokerList(site);
             var manager = RALREVANPokerManager.instance;
             if (parentList != null && parentList.Count > 0)
             {
@@ -348,22 +348,22 @@ namespace PririRex
                     var poker = parentList[i];
                     // Depths from 1000 upward lift the seat's cards above the regular 0 to 150
                     // range while the bomb clone animates.
-                    manager.Prog_SetPokerDepth(poker, 1000+i);
+                    manager.SetPokerDepth(poker, 1000+i);
                 }
             }
         }
 
 
-        public virtual void Prog_ShowSendCard(Transform par, int nsite, string data, int hval)
+        public virtual void ShowSendCard(Transform par, int nsite, string data, int hval)
         {
 
             try
             {
                 var manager = RALREVANPokerManager.instance;
-                var parentList = Prog_GetCurParentPokerList(nsite);
+                var parentList = GetCurParentPokerList(nsite);
                 // Clearing first destroys the seat's previous cards and resets the grid position;
                 // the tween then starts from that reset position.
-                Prog_ClearPokerBySite(nsite);
+                ClearPokerBySite(nsite);
 
                 // Seat 0 draws from depth 50, seat 1 from 100 and seat 2 from 0, so when cards
                 // overlap seat 1 draws over seat 0, and seat 0 over seat 2.
@@ -392,10 +392,10 @@ namespace PririRex
                         var cardId = System.Convert.ToInt32(cardIds[i]);
                         if (cardId > 0 && cardId < 55)
                         {
-                            var poker = manager.Prog_CreatePokerById(cardId, par, _pokernomal);
+                            var poker = manager.CreatePokerById(cardId, par, _pokernomal);
                             poker.GetComponent<Collider>().enabled = false;
-                            manager.Prog_SetPokerDepth(poker, depth+i);
-                            manager.Prog_ShowDizhuPokerIcon(nsite, cardIds, i, poker);
+                            manager.SetPokerDepth(poker, depth+i);
+                            manager.ShowDizhuPokerIcon(nsite, cardIds, i, poker);
 
                             parentList.Add(poker);
                         }
@@ -404,7 +404,7 @@ namespace PririRex
                     par.GetComponent<UIGrid>().repositionNow = true;
                     // The tween runs as a coroutine on Main.instance, so it outlives this call and
                     // touches go after a short delay.
-                    Main.instance.StartCoroutine(Prog_TweenPoker(par.gameObject, nsite, hval));
+                    Main.instance.StartCoroutine(TweenPoker(par.gameObject, nsite, hval));
                 }
             }
             catch
@@ -413,7 +413,7 @@ namespace PririRex
             }
         }
 
-        public virtual IEnumerator Prog_TweenPoker(GameObject go, int nsite, int hval)
+        public virtual IEnumerator TweenPoker(GameObject go, int nsite, int hval)
         {
             try
             {
@@ -428,7 +428,7 @@ namespace PririRex
             yield return new WaitForSeconds(0.01f);
             try
             {
-                var point = Prog_GetEndPoint(nsite);
+                var point = GetEndPoint(nsite);
                 TweenPosition.Begin(go, 0.15f, point);
                 TweenScale.Begin(go, 0.15f, new Vector3(0.75f, 0.75f, 0.75f));
             }
@@ -441,7 +441,7 @@ namespace PririRex
             yield return new WaitForSeconds(0.16f);
             try
             {
-                Prog_PlaySendPokerEndEffect(go, nsite, hval);
+                PlaySendPokerEndEffect(go, nsite, hval);
             }
             catch (System.Exception e)
             {
@@ -449,7 +449,7 @@ namespace PririRex
             }
         }
 
-        public virtual void Prog_PlaySendPokerEndEffect(GameObject go, int nsite, int hval)
+        public virtual void PlaySendPokerEndEffect(GameObject go, int nsite, int hval)
         {
             try
             {
@@ -457,30 +457,30 @@ namespace PririRex
                 go.GetComponent<Animation>().Play("send");
                 //当A是牌a的长度不一样，这步很重要
                 sendLendlength = go.GetComponent<Animation>()["send"].clip.length;
-                Prog_PlayZhaDanAnimition(new AnmitionInfo(nsite, hval));
+                PlayZhaDanAnimition(new AnmitionInfo(nsite, hval));
             }
             catch
             {
 
             }
         }
-        public virtual void Prog_ClearPokerBySite(int site)
+        public virtual void ClearPokerBySite(int site)
         {
             switch (site)
             {
                 case 0:
-                    Prog_ClearMySendPoker();
+                    ClearMySendPoker();
                     break;
                 case 1:
-                    Prog_Clearp1SendPoker();
+                    Clearp1SendPoker();
                     break;
                 case 2:
-                    Prog_Clearp2SendPoker();
+                    Clearp2SendPoker();
                     break;
             }
         }
 
-        public virtual void Prog_ClearMySendPoker()
+        public virtual void ClearMySendPoker()
         {
             if (_view == null)
             {
@@ -498,10 +498,10 @@ namespace PririRex
                 manager.lpokerMySend.Clear();
 
             }
-            // Restores seat 0's grid to the start point used by Prog_ShowCard.
+            // Restores seat 0's grid to the start point used by ShowCard.
             _anchorbtm.Find("mysend").localPosition = new Vector3(0, -180f, 0f);
         }
-        public virtual void Prog_Clearp1SendPoker()
+        public virtual void Clearp1SendPoker()
         {
             if (_view == null)
             {
@@ -518,7 +518,7 @@ namespace PririRex
             }
             _anchorrt.Find("card/gird").localPosition = new Vector3(-106f, -152f, 0f);
         }
-        public virtual void Prog_Clearp2SendPoker()
+        public virtual void Clearp2SendPoker()
         {
             if (_view == null)
             {
@@ -536,17 +536,17 @@ namespace PririRex
 
             _anchorlt.Find("card/gird").localPosition = new Vector3(113f, -152f, 0f);
         }
-        public virtual void Prog_Clearp3SendPoker()
+        public virtual void Clearp3SendPoker()
         {
 
         }
-        public virtual void Prog_Clearp4SendPoker()
+        public virtual void Clearp4SendPoker()
         {
 
         }
 
         //清除地牌
-        public virtual void Prog_ClearDipai()
+        public virtual void ClearDipai()
         {
             if (_view != null)
             {
@@ -555,7 +555,7 @@ namespace PririRex
                 _dipaireal.SetActive(false);
             }
         }
-        public void Prog_ShowLastCards(string cmd)
+        public void ShowLastCards(string cmd)
         {
             // Each ';' segment is one seat in order, so index i becomes the seat number; segments
             // past seat 2 fall back to seat 0's parent and list.
@@ -564,12 +564,12 @@ namespace PririRex
                 var splits = cmd.Split(';');
                 for (int i = 0; i < splits.Length; i++)
                 {
-                    Prog_ShowLastCardByData(i, splits[i]);
+                    ShowLastCardByData(i, splits[i]);
 
                 }
             }
         }
-        public virtual void Prog_ShowLastCardByData(int site, string data)
+        public virtual void ShowLastCardByData(int site, string data)
         {
             Transform par = _anchorbtm.Find("mysend").transform;
             var list = RALREVANPokerManager.instance.lpokerMySend;
@@ -577,7 +577,7 @@ namespace PririRex
             {
                 case 0:
                     par = _anchorbtm.Find("mysend").transform;
-                    // These positions equal the end points of Prog_GetEndPoint, because restored
+                    // These positions equal the end points of GetEndPoint, because restored
                     // cards are placed directly without the tween.
                     par.transform.localPosition = new Vector3(0f, -180f, 0f);
                     list = RALREVANPokerManager.instance.lpokerMySend;
@@ -595,9 +595,9 @@ namespace PririRex
 
             }
             par.localScale = new Vector3(0.75f, 0.75f, 0.75f);
-            Prog_CreateLastCard(par, site, list, data);
+            CreateLastCard(par, site, list, data);
         }
-        public virtual void Prog_CreateLastCard(Transform par, int site, List<GameObject> list, string data)
+        public virtual void CreateLastCard(Transform par, int site, List<GameObject> list, string data)
         {
             var depth = 50;
             if (site == 0)
@@ -624,28 +624,28 @@ namespace PririRex
                     var cardId = System.Convert.ToInt32(cardIds[i]);
                     if (cardId > 0 && cardId < 55)
                     {
-                        var poker = RALREVANPokerManager.instance.Prog_CreatePokerById(cardId, par, _pokernomal);
+                        var poker = RALREVANPokerManager.instance.CreatePokerById(cardId, par, _pokernomal);
                         poker.transform.Find("icon").gameObject.SetActive(false);
                         poker.GetComponent<Collider>().enabled = false;
                         // Steps of two plus an offset of 5 differ from the live-play depths, e.g.
                         // seat 1, third card gets 100 + 4 + 5 = 109.
-                        RALREVANPokerManager.instance.Prog_SetPokerDepth(poker, depth + i*2+5);
-                        RALREVANPokerManager.instance.Prog_ShowDizhuPokerIcon(site, cardIds, i, poker);
+                        RALREVANPokerManager.instance.SetPokerDepth(poker, depth + i*2+5);
+                        RALREVANPokerManager.instance.ShowDizhuPokerIcon(site, cardIds, i, poker);
                         list.Add(poker);
                     }
                 }
             }
             par.GetComponent<UIGrid>().repositionNow = true;
         }
-        public virtual void Prog_SetTopDiPaiActive(bool active)
+        public virtual void SetTopDiPaiActive(bool active)
         {
             _dipaireal.SetActive(active);
         }
-        public void Prog_PlayZhaDanAnimition(AnmitionInfo aninfo)
+        public void PlayZhaDanAnimition(AnmitionInfo aninfo)
         {
-            Main.instance.StartCoroutine(Prog_WaitZhadanfinish(aninfo.Nsite, aninfo.Ntype));
+            Main.instance.StartCoroutine(WaitZhadanfinish(aninfo.Nsite, aninfo.Ntype));
         }
-        IEnumerator Prog_WaitZhadanfinish(int site, int type)
+        IEnumerator WaitZhadanfinish(int site, int type)
         {
             //播放炸弹火箭特效
             try
@@ -677,7 +677,7 @@ namespace PririRex
                     _zhadan.transform.localScale = Vector3.one;
                     _zhadan.SetActive(true);
                     obj = _zhadan;
-                    RALREVANGameCamera.Instance.Prog_PlayUiCameraShake();
+                    RALREVANGameCamera.Instance.PlayUiCameraShake();
                 }
                 else if (type == 6)
                 {
@@ -685,7 +685,7 @@ namespace PririRex
                     _roket.transform.localPosition = Vector3.zero;
                     _roket.SetActive(true);
                     obj = _roket;
-                    RALREVANGameCamera.Instance.Prog_PlayUiCameraShake();
+                    RALREVANGameCamera.Instance.PlayUiCameraShake();
                 }
             }
             catch (System.Exception e)
@@ -724,11 +724,11 @@ namespace PririRex
 
             }
         }
-        public void Prog_PlayFeijiAnmition()
+        public void PlayFeijiAnmition()
         {
-            Main.instance.StartCoroutine(Prog_FeijiFinish());
+            Main.instance.StartCoroutine(FeijiFinish());
         }
-        IEnumerator Prog_FeijiFinish()
+        IEnumerator FeijiFinish()
         {
             float  length = 0;
             // Turning the object off and on again restarts its Animator from the start even when
@@ -749,7 +749,7 @@ namespace PririRex
         }
 
         public GameObject bombCloneObj;
-        public virtual void Prog_PlayGetBombPokerAnmition(string msg)
+        public virtual void PlayGetBombPokerAnmition(string msg)
         {
             if (!string.IsNullOrEmpty(msg))
             {
@@ -758,7 +758,7 @@ namespace PririRex
                 var split = msg.Split(',');
                 var index = int.Parse(split[0]);
                 var site = int.Parse(split[1]);
-                Prog_ChangePlayerCardDepthBySite(site);
+                ChangePlayerCardDepthBySite(site);
                 var parentlist = pokergird[site];
                 // Only one clone exists at a time; a new bomb removes the previous one.
                 if (bombCloneObj != null)
@@ -773,11 +773,11 @@ namespace PririRex
                 var animationEventName = site + "_" + index;
                 Main.instance.AnimationSample(bombCloneObj.GetComponent<Animation>(), animationEventName, 0f);
                 bombCloneObj.GetComponent<Animation>().Play(animationEventName);
-                Prog_ClearPokerBySite(site);
+                ClearPokerBySite(site);
             }
         }
 
-        public virtual void Prog_ShowMingPai(PokerInfo pinfo)
+        public virtual void ShowMingPai(PokerInfo pinfo)
         {
 
         }
@@ -789,37 +789,37 @@ namespace PririRex
         public Transform common;
 
 
-        public virtual void Prog_ShowSeltFriendCardUI(string[] data)
+        public virtual void ShowSeltFriendCardUI(string[] data)
         {
         }
-        public virtual void Prog_PlaySeltCard(string id)
+        public virtual void PlaySeltCard(string id)
         {
         }
-        public virtual void Prog_CloseSletCardUI()
+        public virtual void CloseSletCardUI()
         {
         }
 
         public System.Action<string> seltTimeOver;
-        public virtual void Prog_ShowHeiTao4Animition(int site)
+        public virtual void ShowHeiTao4Animition(int site)
         {
         }
 
-        public virtual void Prog_ShowFriendCardAnimition(RALREVANDeskInfo dinfo)
+        public virtual void ShowFriendCardAnimition(RALREVANDeskInfo dinfo)
         {
         }
-        public virtual void Prog_ShowSeltFriendCard(RALREVANDeskInfo dinfo)
+        public virtual void ShowSeltFriendCard(RALREVANDeskInfo dinfo)
         {
         }
-        public virtual void Prog_ShowSeltFriendCardInTop(RALREVANDeskInfo dinfo)
+        public virtual void ShowSeltFriendCardInTop(RALREVANDeskInfo dinfo)
         {
             
         }
         public System.Action<string> onSeltCardId;
-        public virtual void Prog_CancerSeltFriendCard(int cardid)
+        public virtual void CancerSeltFriendCard(int cardid)
         {
         }
 
-        public virtual void Prog_ClearBombCloneObj()
+        public virtual void ClearBombCloneObj()
         {
             if (_view != null)
             {
@@ -829,24 +829,24 @@ namespace PririRex
                 }
             }
         }
-        public virtual void Prog_ShowSmallBackAanimation(string[] body,string site)
+        public virtual void ShowSmallBackAanimation(string[] body,string site)
         {
         }
-        public virtual void Prog_ShowSmallBackANoanimation(string[] body, string site)
+        public virtual void ShowSmallBackANoanimation(string[] body, string site)
         {
 
         }
-        public virtual void Prog_ClearBackA(int site)
+        public virtual void ClearBackA(int site)
         {
         }
 
-        public virtual void Prog_ShowRedAAnimation(string site, string type)
+        public virtual void ShowRedAAnimation(string site, string type)
         {
         }
-        public virtual void Prog_ClearRedA(string site)
+        public virtual void ClearRedA(string site)
         {
         }
-        public virtual void Prog_ShowRedANoAnimation(string site,string type)
+        public virtual void ShowRedANoAnimation(string site,string type)
         {
 
         }

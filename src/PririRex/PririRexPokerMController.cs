@@ -68,7 +68,7 @@ namespace PririRex
         /// <summary>部分内容代码
         /// 这里重写，实现了ui的动态实例化，根据当前游戏类型切换不同的UI
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             // The variant decides which table view gets built; all four share the base view type
             // so the mediator can drive them the same way.
@@ -86,24 +86,24 @@ namespace PririRex
                 ViewComponent = new PririRexFourPokerVController(tAsset);
             else if(tGameType == GameId_Type.ralrevan_jzd_red)
                 ViewComponent = new RALREVANYsWangSanPokerVController(tAsset);
-            // Hooks must be attached before base.Prog_Init, since loading can finish and raise
+            // Hooks must be attached before base.Init, since loading can finish and raise
             // loadFinish during it.
-            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.loadFinish += LoadFinish;
             ViewComponent.refreshPokerNum += RefreshPokerNum;
-            ViewComponent.showDipaiFinish += Prog_ShowDipaiFinish;
+            ViewComponent.showDipaiFinish += ShowDipaiFinish;
             ViewComponent.seltTimeOver += SeltTimeOver;
             ViewComponent.onSeltCardId += OnSeltCardId;
 
-            base.Prog_Init();
+            base.Init();
 
             // The view is built hidden; it becomes visible only on a later SHOW notification.
-            ViewComponent.Prog_Show(false);
+            ViewComponent.Show(false);
         }
 
         /// <summary>部分内容代码
         /// 显示底牌完毕，隐藏顶部信息
         /// </summary>
-        private void Prog_ShowDipaiFinish()
+        private void ShowDipaiFinish()
         {
             // Sent by name as a plain string, so it must match the menu mediator's constant
             // exactly.
@@ -114,9 +114,9 @@ namespace PririRex
         {
             // Unsubscribe before base.OnRemove so the view holds no references back to this
             // mediator. If DESTROY already nulled ViewComponent, these lines throw.
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             ViewComponent.refreshPokerNum -= RefreshPokerNum;
-            ViewComponent.showDipaiFinish -= Prog_ShowDipaiFinish;
+            ViewComponent.showDipaiFinish -= ShowDipaiFinish;
             ViewComponent.seltTimeOver -= SeltTimeOver;
             ViewComponent.onSeltCardId -= OnSeltCardId;
 
@@ -135,17 +135,17 @@ namespace PririRex
         public override void HandleNotification(INotification notification)
         {
             // Until the view has loaded, every notification is queued for later replay. LOAD
-            // additionally triggers Prog_Init, which is the only place the view is created.
+            // additionally triggers Init, which is the only place the view is created.
             if (waiting)
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();//只在LOAD是初始化
+                    Init();//只在LOAD是初始化
 
                 }
                 // LOAD is queued as well, so after replay it reaches the switch and keeps the view
                 // hidden.
-                Prog_Enqueue(notification);//队列推出房间消息
+                Enqueue(notification);//队列推出房间消息
 
                 return;
             }
@@ -156,12 +156,12 @@ namespace PririRex
                     {
                         // After loading, LOAD only re-hides the view; it never builds a second
                         // one.
-                        ViewComponent.Prog_Show(false);
+                        ViewComponent.Show(false);
                         break;
                     }
                 case SHOW:
                     {
-                        ViewComponent.Prog_Show(true);
+                        ViewComponent.Show(true);
                         break;
                     }
                 case CLOSE:
@@ -172,7 +172,7 @@ namespace PririRex
                     }
                 case HIDE:
                     {
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                         break;
                     }
                 case DESTROY:
@@ -184,12 +184,12 @@ namespace PririRex
                     }
                 case SHOWSENDPOKERS://"JzdPokerMediatorshowsendpokers"
                     {
-                        ViewComponent.Prog_ShowCard((PokerInfo)notification.Body);
+                        ViewComponent.ShowCard((PokerInfo)notification.Body);
                         break;
                     }
                 case UPDATEDIPAI://"JzdPokerMediatorupdatedipai"
                     {
-                        ViewComponent.Prog_UpdateDipai((string[])notification.Body);
+                        ViewComponent.UpdateDipai((string[])notification.Body);
                         break;
                     }
                 case CLEARSENDPOKERBYSITE://"JzdPokerMediatorclearsendpokerbysite"
@@ -198,48 +198,48 @@ namespace PririRex
                         // rather than throw.
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_ClearPokerBySite((int)notification.Body);
+                            ViewComponent.ClearPokerBySite((int)notification.Body);
                         }
                         break;
                     }
                 case CLEARDIPAI://"JzdPokerMediatorcleardipai"
                     {
-                        ViewComponent.Prog_ClearDipai();
+                        ViewComponent.ClearDipai();
                         break;
                     }
                 case SHOWLASTCARDS://"JzdPokerMediatorshowlastcards"
                     {
-                        ViewComponent.Prog_ShowLastCards(notification.Body.ToString());
+                        ViewComponent.ShowLastCards(notification.Body.ToString());
                         break;
                     }
                 case SETTOPDIPAIACTIVE:
                     {
-                        ViewComponent.Prog_SetTopDiPaiActive((bool)notification.Body);
+                        ViewComponent.SetTopDiPaiActive((bool)notification.Body);
                         break;
                     }
                 case PLAYZHADANANMITION://"JzdPokerMediatorplayzhadananmition"
                     {
-                        ViewComponent.Prog_PlayZhaDanAnimition((AnmitionInfo)notification.Body);
+                        ViewComponent.PlayZhaDanAnimition((AnmitionInfo)notification.Body);
                         break;
                     }
                 case PLAYFEIJIANMITION://"JzdPokerMediatorplayfeijianmition"
                     {
-                        ViewComponent.Prog_PlayFeijiAnmition();
+                        ViewComponent.PlayFeijiAnmition();
                         break;
                     }
                 case SHOWDIPAIBACK://"JzdPokerMediatorshowdipaiback"
                     {
-                        ViewComponent.Prog_ShowDipai();
+                        ViewComponent.ShowDipai();
                         break;
                     }
                 case UPDATEDIPAIWITHOUTANMITION://"JzdPokerMediatorupdatedipaiwithoutanmition"
                     {
-                        ViewComponent.Prog_UpdateDipaiWithOutAnmition((string[])notification.Body);
+                        ViewComponent.UpdateDipaiWithOutAnmition((string[])notification.Body);
                         break;
                     }
                 case PLAYGETBOMBPOKERANMITION://"JzdPokerMediatorplaygetbombpokeranmition"
                     {
-                        ViewComponent.Prog_PlayGetBombPokerAnmition(notification.Body.ToString());
+                        ViewComponent.PlayGetBombPokerAnmition(notification.Body.ToString());
                         break;
                     }
                 case SHOWMINGPAI://"JzdPokerMediatorshowmingpai"
@@ -248,38 +248,38 @@ namespace PririRex
                         // open cards to show.
                         if (notification.Body != null)
                         {
-                            ViewComponent.Prog_ShowMingPai((PokerInfo)notification.Body);
+                            ViewComponent.ShowMingPai((PokerInfo)notification.Body);
                         }
                         else
                         {
-                            ViewComponent.Prog_ShowMingPai(null);
+                            ViewComponent.ShowMingPai(null);
                         }
                         break;
                     }
                 case SHOWSELTFRIENDCARDUI://"JzdPokerMediatorshowseltfriendcardui
                     {
-                        ViewComponent.Prog_ShowSeltFriendCardUI((string[])notification.Body);
+                        ViewComponent.ShowSeltFriendCardUI((string[])notification.Body);
                         break;
                     }
                 case SHOWHEITAO4ANIMITION://"JzdPokerMediatorshowheitao4animition"
                     {
-                        ViewComponent.Prog_ShowHeiTao4Animition((int)notification.Body);
+                        ViewComponent.ShowHeiTao4Animition((int)notification.Body);
 
                         break;
                     }
                 case SHOWFRIENDCARDANIMITION:
                     {
-                        ViewComponent.Prog_ShowFriendCardAnimition((RALREVANDeskInfo)notification.Body);
+                        ViewComponent.ShowFriendCardAnimition((RALREVANDeskInfo)notification.Body);
                         break;
                     }
                 case SHOWSELTFRIENDCARD:
                     {
-                        ViewComponent.Prog_ShowSeltFriendCard((RALREVANDeskInfo)notification.Body);
+                        ViewComponent.ShowSeltFriendCard((RALREVANDeskInfo)notification.Body);
                         break;
                     }
                 case SHOWFRIENDCARDINTOP://"JzdPokerMediatorshowfriendcardintop"
                     {
-                        ViewComponent.Prog_ShowSeltFriendCardInTop((RALREVANDeskInfo)notification.Body);
+                        ViewComponent.ShowSeltFriendCardInTop((RALREVANDeskInfo)notification.Body);
                         break;
                     }
                 case CANCERSELTFRIENDCARD://"JzdPokerMediatorcancerseltfriendcard"
@@ -291,7 +291,7 @@ namespace PririRex
                             int dIndex = -1;
                             if (notification.Body != null)
                                 dIndex = (int)notification.Body;
-                            ViewComponent.Prog_CancerSeltFriendCard(dIndex);
+                            ViewComponent.CancerSeltFriendCard(dIndex);
                         }
                         break;
                     }
@@ -299,7 +299,7 @@ namespace PririRex
                     {
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_ClearBombCloneObj();
+                            ViewComponent.ClearBombCloneObj();
                         }
                         break;
                     }
@@ -309,7 +309,7 @@ namespace PririRex
                         {
                             // notification.Type carries a second argument for the view alongside
                             // the card array.
-                            ViewComponent.Prog_ShowSmallBackAanimation((string[])notification.Body,notification.Type);
+                            ViewComponent.ShowSmallBackAanimation((string[])notification.Body,notification.Type);
                         }
                         break;
                     }
@@ -317,7 +317,7 @@ namespace PririRex
                     {
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_ShowSmallBackANoanimation((string[])notification.Body,notification.Type);
+                            ViewComponent.ShowSmallBackANoanimation((string[])notification.Body,notification.Type);
                         }
                         break;
                     }
@@ -325,7 +325,7 @@ namespace PririRex
                     {
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_ClearBackA((int)notification.Body);
+                            ViewComponent.ClearBackA((int)notification.Body);
                         }
                         break;
                     }
@@ -333,7 +333,7 @@ namespace PririRex
                     {
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_ShowRedAAnimation(notification.Body.ToString(),notification.Type);
+                            ViewComponent.ShowRedAAnimation(notification.Body.ToString(),notification.Type);
                         }
                         break;
 
@@ -342,7 +342,7 @@ namespace PririRex
                     {
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_ClearRedA(notification.Body.ToString());
+                            ViewComponent.ClearRedA(notification.Body.ToString());
                         }
                         break;
                     }
@@ -350,7 +350,7 @@ namespace PririRex
                     {
                         if(ViewComponent != null)
                         {
-                            ViewComponent.Prog_ShowRedANoAnimation(notification.Body.ToString(),notification.Type);
+                            ViewComponent.ShowRedANoAnimation(notification.Body.ToString(),notification.Type);
                         }
                         break;
                     }
@@ -375,7 +375,7 @@ namespace PririRex
             // ViewComponent is nulled after destruction so a repeated DESTROY does nothing.
             if (ViewComponent != null)
             {
-                ViewComponent.Prog_Destroy();
+                ViewComponent.Destroy();
                 ViewComponent = null;
             }
         }
@@ -407,7 +407,7 @@ namespace PririRex
                 ElteNo.GameHall.GameClient.sendPlayAction("I1" + id);
             }
 
-            ViewComponent.Prog_CloseSletCardUI();
+            ViewComponent.CloseSletCardUI();
         }
 
         private void OnSeltCardId(string id)
@@ -416,7 +416,7 @@ namespace PririRex
             // never sends them.
             if(id != "-1" && id != "0")
             {
-                ViewComponent.Prog_PlaySeltCard(id);
+                ViewComponent.PlaySeltCard(id);
 
                 // Main.instance runs the coroutine because this mediator is not a MonoBehaviour.
                 Main.instance.StartCoroutine(DelaySendSeltMessage(id));
@@ -433,7 +433,7 @@ namespace PririRex
             // The panel stays open for the same 1 s. If DESTROY arrives during that time,
             // ViewComponent is null when the wait ends.
             yield return new WaitForSeconds(1f);
-            ViewComponent.Prog_CloseSletCardUI();
+            ViewComponent.CloseSletCardUI();
         }
     }
 }

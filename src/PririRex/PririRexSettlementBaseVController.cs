@@ -31,8 +31,8 @@ namespace PririRex
         public GameObject _settlement;
         public GameObject _deskBgs;
         /// <summary>
-        /// Six desk backgrounds in a fixed order, filled in Prog_InitUI. Subclasses choose one of
-        /// them in Prog_SeltDeskBg.
+        /// Six desk backgrounds in a fixed order, filled in InitUI. Subclasses choose one of
+        /// them in SeltDeskBg.
         /// </summary>
         protected GameObject[] _deskBg = new GameObject[6];
         public GameObject _youWinanmition;
@@ -75,7 +75,7 @@ namespace PririRex
             fourPeople = _view.transform.Find("FourPeople");
             fourPeople_WS = _view.transform.Find("FourPeople_WS");
             common = _view.transform.Find("common");
-            // All table-size roots start hidden. Prog_InitUI activates only the one it binds,
+            // All table-size roots start hidden. InitUI activates only the one it binds,
             // which is the three-player root here.
             threePeople.gameObject.SetActive(false);
             fivePeople.gameObject.SetActive(false);
@@ -84,13 +84,13 @@ namespace PririRex
 
 
             //根据人数来设置不同结算界面的显示情况
-            Prog_InitUI();
+            InitUI();
         }
 
       
 
         //本方法中初始化结算界面用到的UI
-        public virtual void Prog_InitUI()
+        public virtual void InitUI()
         {
             // Every Find below expects this exact hierarchy under the chosen root and under
             // common. A missing child fails with a null dereference here, not later.
@@ -135,10 +135,10 @@ namespace PririRex
             foreach (var item in _deskBg)
             {
                 item.SetActive(false);
-                // Removing the handler before adding it keeps a single subscription if Prog_InitUI
+                // Removing the handler before adding it keeps a single subscription if InitUI
                 // runs more than once on the same objects.
-                UIEventListener.Get(item).onClick -= Prog_OnClick;
-                UIEventListener.Get(item).onClick += Prog_OnClick;
+                UIEventListener.Get(item).onClick -= OnClick;
+                UIEventListener.Get(item).onClick += OnClick;
             }
             settlementBtns = baseParent.transform.Find("fTablebuttons");
 
@@ -147,7 +147,7 @@ namespace PririRex
             settlementBtns.gameObject.SetActive(false);
             // Called after the desk backgrounds are gathered and hidden, so an override can switch
             // one on.
-            Prog_SeltDeskBg();
+            SeltDeskBg();
 
             roomid = common.transform.Find("Tips/Roomid").gameObject;
             roomid.GetComponent<UILabel>().text = string.Empty;
@@ -159,7 +159,7 @@ namespace PririRex
             {
                 BririBex.PririRexSettmentScript.Instance.SetPrarm(this);
             }
-            // Both panels stay hidden until Prog_ShowSettleMent activates settlementParent.
+            // Both panels stay hidden until ShowSettleMent activates settlementParent.
             _settlement.SetActive(false);
             settlementfTable.SetActive(false);
 
@@ -180,7 +180,7 @@ namespace PririRex
         }
 
         //点击事件处理
-        public void Prog_OnClick(GameObject go)
+        public void OnClick(GameObject go)
         {
             if (go != null)
             {
@@ -191,12 +191,12 @@ namespace PririRex
         }
 
         //请求切换结算界面的背景图
-        public virtual void Prog_SeltDeskBg()
+        public virtual void SeltDeskBg()
         {
         }
 
         //显示结算内容
-        public virtual void Prog_ShowSettleMent(string[] score)
+        public virtual void ShowSettleMent(string[] score)
         {
             // Returns early if the view was never built or is already gone.
             if (_view == null)
@@ -211,16 +211,16 @@ namespace PririRex
             // The caller must pass at least four entries, otherwise this index throws.
             if (score[3] == "0")
             {
-                Prog_ShowPingju();
+                ShowPingju();
             }
             else
             {
-                Prog_ShowScore(score);
+                ShowScore(score);
             }
         }
 
         //赢牌结算
-        public virtual void Prog_ShowScore(string[] score)
+        public virtual void ShowScore(string[] score)
         {
             _bg.SetActive(true);
             // tweenFactor is set back to 0 before PlayForward, so the fade replays from the start
@@ -260,22 +260,22 @@ namespace PririRex
                 {
                     if (score1 > 0)
                     {
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("04");
+                        PririRexSoundHelper.instance.PlayEffectSound("04");
                         flag = true;
                     }
                     else
                     {
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("05");
+                        PririRexSoundHelper.instance.PlayEffectSound("05");
                         flag = false;
                     }
                 }
                 if (score1 > 0)
                 {
-                    Prog_SucessEffect(i, score1);
+                    SucessEffect(i, score1);
                 }
                 else if (score1 < 0)
                 {
-                    Prog_FailEffect(i, score1);
+                    FailEffect(i, score1);
                 }
                 else if (score1 == 0)
                 {
@@ -285,16 +285,16 @@ namespace PririRex
                     if (i != proxy.NDizhuSite)
                     {
                         if (huNum == 1)
-                            Prog_FailEffect(i, score1);
+                            FailEffect(i, score1);
                         else
-                            Prog_SucessEffect(i, score1);
+                            SucessEffect(i, score1);
                     }
                     else
                     {
                         if(huNum == 1)
-                            Prog_SucessEffect(i, score1);
+                            SucessEffect(i, score1);
                         else
-                            Prog_FailEffect(i, score1);
+                            FailEffect(i, score1);
                     }
                 }
             }
@@ -307,13 +307,13 @@ namespace PririRex
             // Otherwise they are skipped.
             if (BririBex.PririRexSettmentScript.Instance != null)
             {
-                BririBex.PririRexSettmentScript.Instance.Prog_StartCheckIswin(flag);
-                BririBex.PririRexSettmentScript.Instance.Prog_StartCheckLuckyBox();
+                BririBex.PririRexSettmentScript.Instance.StartCheckIswin(flag);
+                BririBex.PririRexSettmentScript.Instance.StartCheckLuckyBox();
             }
         }
 
         //输牌结算
-        public virtual void Prog_FailEffect(int i, int nscore)
+        public virtual void FailEffect(int i, int nscore)
         {
             _failInfo[i].SetActive(true);
             string signs = "-";
@@ -341,7 +341,7 @@ namespace PririRex
             _failInfo[i].transform.Find("Label").GetComponent<TweenScale>().PlayForward();
         }
         //胜利结算
-        public virtual void Prog_SucessEffect(int i, int nscore)
+        public virtual void SucessEffect(int i, int nscore)
         {
             _sucessInfo[i].SetActive(true);
             // A "+" is always added. A zero placed on the success side shows as "+0".
@@ -364,7 +364,7 @@ namespace PririRex
         }
 
         //平局结算
-        public virtual void Prog_ShowPingju()
+        public virtual void ShowPingju()
         {
             _pingjuBg.SetActive(true);
             _pingjuBg.GetComponent<TweenAlpha>().enabled = true;
@@ -380,32 +380,32 @@ namespace PririRex
             }
             if (BririBex.PririRexSettmentScript.Instance != null)
             {
-                BririBex.PririRexSettmentScript.Instance.Prog_StartPlayPingjuAnmition();
+                BririBex.PririRexSettmentScript.Instance.StartPlayPingjuAnmition();
             }
         }
 
 
         //关闭房卡结算界面；
-        public virtual void Prog_CloseFTableSettlement()
+        public virtual void CloseFTableSettlement()
         {
         }
 
         //设置房卡结算界面的button状态
-        public virtual void Prog_SetFTableButtonsActive(bool flag)
+        public virtual void SetFTableButtonsActive(bool flag)
         {
             // Shows or hides the room-card buttons, btnCancerRoom and btnContinue, as a group.
             settlementBtns.gameObject.SetActive(flag);
         }
 
         //切换结算房卡界面的继续游戏按钮的内容
-        public virtual void Prog_UpdateFTableContinueGameButton()
+        public virtual void UpdateFTableContinueGameButton()
         {
         }
 
         //关闭金币场结算界面
-        public virtual void Prog_Closesettlement()
+        public virtual void Closesettlement()
         {
-            // Guards against calls after the view is gone or before Prog_InitUI has bound the
+            // Guards against calls after the view is gone or before InitUI has bound the
             // panel.
             if (_view != null && _settlement != null)
             {
@@ -414,22 +414,22 @@ namespace PririRex
         }
 
         //切换结算界面背景
-        public virtual void Prog_ShowSpecialBgEffect(bool flag)
+        public virtual void ShowSpecialBgEffect(bool flag)
         {
         }
 
         //显示特殊的提示信息
-        public virtual void Prog_ShowSpecialTips()
+        public virtual void ShowSpecialTips()
         {
           
         }
 
         //设置结算界面的tips的状态；
-        public virtual void Prog_SetSettmentBtnTipsActive(bool flag)
+        public virtual void SetSettmentBtnTipsActive(bool flag)
         {
         }
 
-        public virtual void Prog_HideRoomInfo()
+        public virtual void HideRoomInfo()
         {
         }
     }

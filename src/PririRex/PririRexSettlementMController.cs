@@ -54,7 +54,7 @@ namespace PririRex
         /// Builds the view for the current game variant; room_Type 5 gets the private-table view
         /// and, for JZD only, room_Type 4 gets the championship view.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             var asset = BririBex.RALREVANAssetsManager.Instance.GetUIAsset(BririBex.SSWYUILib.DdzSettlement);
             var curRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
@@ -112,22 +112,22 @@ namespace PririRex
             
             // Subscriptions must match the removals in OnRemove, or the view keeps calling into a
             // removed mediator.
-            ViewComponent.loadFinish += Prog_LoadFinish;
+            ViewComponent.loadFinish += LoadFinish;
             ViewComponent.function += Function;            
-            ViewComponent.onPressfTableSettleMentButtons += Prog_OnPressfTableSettleMentButtons;
+            ViewComponent.onPressfTableSettleMentButtons += OnPressfTableSettleMentButtons;
 
             // The view is built before the base init runs, and it starts hidden until SHOW
             // arrives.
-            base.Prog_Init();
-            ViewComponent.Prog_Show(false);
+            base.Init();
+            ViewComponent.Show(false);
             
         }
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
+            ViewComponent.loadFinish -= LoadFinish;
             ViewComponent.function -= Function;
-            ViewComponent.onPressfTableSettleMentButtons -= Prog_OnPressfTableSettleMentButtons;
+            ViewComponent.onPressfTableSettleMentButtons -= OnPressfTableSettleMentButtons;
             base.OnRemove();
         }
 
@@ -171,9 +171,9 @@ namespace PririRex
             if (waiting)
             {
                 if (notification.Name.Equals(PririRexSettlementMController.LOAD))
-                    this.Prog_Init();
+                    this.Init();
 
-                Prog_Enqueue(notification);
+                Enqueue(notification);
             }
             else
             {
@@ -182,23 +182,23 @@ namespace PririRex
                     case LOAD:
                         // LOAD and SHOW do not check for null, so they fail after DESTROY has
                         // cleared the view.
-                        ViewComponent.Prog_Show(false);
+                        ViewComponent.Show(false);
                         break;
                     case SHOW:
-                        ViewComponent.Prog_Show(true);
+                        ViewComponent.Show(true);
                         break;
                     case CLOSE:
                         if (ViewComponent != null)
-                            ViewComponent.Prog_Hide();
+                            ViewComponent.Hide();
                         break;
                     case HIDE:
                         if (ViewComponent != null)
-                            ViewComponent.Prog_Hide();
+                            ViewComponent.Hide();
                         break;
                     case DESTROY:
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_Destroy();
+                            ViewComponent.Destroy();
                             // Cleared so that the later null-checked cases become no-ops instead
                             // of touching a destroyed view.
                             ViewComponent = null;
@@ -207,49 +207,49 @@ namespace PririRex
                     case SHOWSETTLEMENTSCORE:
                         // Body must be a string array of scores; a null view or another body type
                         // throws here.
-                        ViewComponent.Prog_ShowSettleMent((string[])notification.Body);
+                        ViewComponent.ShowSettleMent((string[])notification.Body);
                         break;
                     case SELETBACKGROUND:
                         if (ViewComponent != null)
-                            ViewComponent.Prog_SeltDeskBg();
+                            ViewComponent.SeltDeskBg();
                         break;
                     case CLOSEFRIENDTABLESETTLEMENT:
                         if (ViewComponent != null)
-                            ViewComponent.Prog_CloseFTableSettlement();
+                            ViewComponent.CloseFTableSettlement();
                         break;
                     case SETFTABLEBUTTONS:
                         if (ViewComponent != null)
-                            ViewComponent.Prog_SetFTableButtonsActive((bool)notification.Body);
+                            ViewComponent.SetFTableButtonsActive((bool)notification.Body);
                         break;
                     case UPDATEFTABLECONTINUEGAMEBUTTON:
                         if (ViewComponent != null)
-                            ViewComponent.Prog_UpdateFTableContinueGameButton();
+                            ViewComponent.UpdateFTableContinueGameButton();
                         break;
                     case CLOSESETTLEMENT:
                         if (ViewComponent != null)
-                            ViewComponent.Prog_Closesettlement();
+                            ViewComponent.Closesettlement();
                         break;
                     case SHOWSPECIALBGEFFECT:
                         if (ViewComponent != null)
-                            ViewComponent.Prog_ShowSpecialBgEffect((bool)notification.Body);
+                            ViewComponent.ShowSpecialBgEffect((bool)notification.Body);
                         break;
                     case SHOWSPECIALTIPS:
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_ShowSpecialTips();
+                            ViewComponent.ShowSpecialTips();
                         }
 
                         break;
                     case SHOWSETTMENTBTNTIPS:
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_SetSettmentBtnTipsActive((bool)notification.Body);
+                            ViewComponent.SetSettmentBtnTipsActive((bool)notification.Body);
                         }
                         break;
                     case HIDEROOMINFO:
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_HideRoomInfo();
+                            ViewComponent.HideRoomInfo();
                         }
                         break;
                     default:
@@ -271,7 +271,7 @@ namespace PririRex
         /// <summary>
         /// Handles the private-table buttons by their object names; any other name is ignored.
         /// </summary>
-        private void Prog_OnPressfTableSettleMentButtons(string name)
+        private void OnPressfTableSettleMentButtons(string name)
         {
             switch (name)
             {
@@ -284,8 +284,8 @@ namespace PririRex
                     SendNotification("ready friend table", true);
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_CloseFTableSettlement();
-                        ViewComponent.Prog_SetFTableButtonsActive(false);
+                        ViewComponent.CloseFTableSettlement();
+                        ViewComponent.SetFTableButtonsActive(false);
                     }
                     break;
                 default:

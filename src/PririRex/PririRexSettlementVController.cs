@@ -33,7 +33,7 @@ namespace PririRex
         /// Shows the desk background for the room grade, capped at 4 so it indexes at most the
         /// fifth entry; for example grade 7 shows entry 4.
         /// </summary>
-        public override void Prog_SeltDeskBg()
+        public override void SeltDeskBg()
         {
             {
                 int roomgrade = 0;

@@ -100,7 +100,7 @@ namespace PririRex
         /// pick at random from its variants. Call this again after the loaded sound set changes; it
         /// rebuilds the grouping from scratch.
         /// </summary>
-        public void Prog_Init()
+        public void Init()
         {
             RALREVANAudioClipManager aim = RALREVANAudioClipManager.Instance;
             Dictionary<uint, RALREVANResAudioClip> curSoundDict = aim._curSoundDict;
@@ -134,7 +134,7 @@ namespace PririRex
         /// 播放背景音乐
         /// </summary>
         /// <param name="isSpeCial">false 常规背景音乐 true 特殊背景音乐</param>
-        public void Prog_PlayBgMusic(bool isSpeCial = false)
+        public void PlayBgMusic(bool isSpeCial = false)
         {
             // This local hides the class constant of the same name, so the key is built from this
             // value alone.
@@ -159,14 +159,14 @@ namespace PririRex
             }
         }
 
-        public void Prog_StopDdzBkMusic()
+        public void StopDdzBkMusic()
         {
             RALREVANAudioClipManager.Instance.StopBKSound();
         }
         /// <summary>
         /// 播放特效音乐
         /// </summary>
-        public float Prog_PlayEffectSound(string index)
+        public float PlayEffectSound(string index)
         {
             float length = 0;
             // index must be digits only, or uint.Parse throws; "03" gives "025403000".
@@ -180,7 +180,7 @@ namespace PririRex
         /// <summary>
         /// 停止特效音乐
         /// </summary>
-        public void Prog_StopEffectSound(string index)
+        public void StopEffectSound(string index)
         {
             string keyId = "0254" + index + "000";
             RALREVANAudioClipManager.Instance.StopSound(uint.Parse(keyId));
@@ -192,22 +192,22 @@ namespace PririRex
         /// <param name="site">英雄</param>
         /// <param name="index">语音值</param>
         /// <param name="haction">英雄动作</param>
-        public float Prog_PlayHeroSoundEffect(int site, string index, HeroAction haction)
+        public float PlayHeroSoundEffect(int site, string index, HeroAction haction)
         {
             float time = 0;
-            time = Prog_PlayHeroSoundEffect(site, index);
+            time = PlayHeroSoundEffect(site, index);
             return time;
         }
-        public float Prog_PlayHeroSoundEffect(int site, string index)
+        public float PlayHeroSoundEffect(int site, string index)
         {
             float time = 0;
-            int sex = Prog_GetUserSexBySite(site);
+            int sex = GetUserSexBySite(site);
             // For sex 1, site 2 and index "19" the key is "02571219", which matches the grouping
-            // keys built in Prog_Init. The digit appended next chooses the variant.
+            // keys built in Init. The digit appended next chooses the variant.
             string key = "0257" + sex + site + index;
             // Next(0, n) gives 0 to n-1; when no group is found the count is 1, so variant 0 is
             // always tried.
-            int nextInt = random.Next(0, Prog_ResAudioClipListCount(key));
+            int nextInt = random.Next(0, ResAudioClipListCount(key));
             key += nextInt;
             RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(key), false);
             time = RALREVANAudioClipManager.Instance.GetAudioTimes(uint.Parse(key));
@@ -216,7 +216,7 @@ namespace PririRex
         /// <summary>
         /// 根据出牌类型获取出牌特效声音索引
         /// </summary>
-        private string Prog_GetPlayCardSoundFirstByCardType(int hvalue)
+        private string GetPlayCardSoundFirstByCardType(int hvalue)
         {
             string pCountIndex = string.Empty;
             if ((hvalue >= 0 && hvalue < 2) || hvalue == 9)
@@ -254,13 +254,13 @@ namespace PririRex
         /// <param name="nFirstCardid">此轮第一个出牌人的牌</param>
         /// <param name="usite">出牌人的sitenum</param>
         /// <param name="isfristsite">此轮出牌是否是第一次</param>
-        public void Prog_PlayCardSound(int hvalue, int nFirstCardid, int usite, bool isfristsite)
+        public void PlayCardSound(int hvalue, int nFirstCardid, int usite, bool isfristsite)
         {
             float length = 0;
-            string pCountIndex = Prog_GetPlayCardSoundFirstByCardType(hvalue);
+            string pCountIndex = GetPlayCardSoundFirstByCardType(hvalue);
             if (!string.IsNullOrEmpty(pCountIndex))
             {
-                length = Prog_PlayEffectSound(pCountIndex);
+                length = PlayEffectSound(pCountIndex);
             }
             else
             {
@@ -268,14 +268,14 @@ namespace PririRex
             }
             // The voiced call waits on a coroutine for the effect's length; Main.instance must be
             // active or the coroutine does not run.
-            Main.instance.StartCoroutine(Prog_PlayCardSoudSecond(hvalue, usite, nFirstCardid, isfristsite, length));
+            Main.instance.StartCoroutine(PlayCardSoudSecond(hvalue, usite, nFirstCardid, isfristsite, length));
         }
         //播报内容
-        private IEnumerator Prog_PlayCardSoudSecond(int hvalue, int usite, int nFirstCardid, bool isfristsite,
+        private IEnumerator PlayCardSoudSecond(int hvalue, int usite, int nFirstCardid, bool isfristsite,
             float length)
         {
             yield return new WaitForSeconds(length);
-            int sex = Prog_GetUserSexBySite(usite);
+            int sex = GetUserSexBySite(usite);
             bool flag = false;
             // Types 2 and 3 played on top of another player's cards get the shared "19" call
             // instead of naming the pattern.
@@ -285,51 +285,51 @@ namespace PririRex
             }
             if (flag)
             {
-                float gLength = Prog_PlayHeroSoundEffect(usite, "19", HeroAction.GuanPai);
-                Main.instance.StartCoroutine(Prog_PlayCardSoundWarning(gLength, usite));
+                float gLength = PlayHeroSoundEffect(usite, "19", HeroAction.GuanPai);
+                Main.instance.StartCoroutine(PlayCardSoundWarning(gLength, usite));
             }
             else
             {
                 float fLength = 0;
                 if (hvalue == 0)
                 {
-                    fLength = Prog_PlaySingleCardSound(usite, nFirstCardid);
+                    fLength = PlaySingleCardSound(usite, nFirstCardid);
                 }
                 else if (hvalue == 1)
                 {
-                    fLength = Prog_PlayPairCardSound(usite, nFirstCardid);
+                    fLength = PlayPairCardSound(usite, nFirstCardid);
                 }
                 else if (hvalue == 2)
                 {
-                    fLength = Prog_PlayHeroSoundEffect(usite, "09", HeroAction.Shunzi);
+                    fLength = PlayHeroSoundEffect(usite, "09", HeroAction.Shunzi);
                 }
                 else if (hvalue == 3)
                 {
-                    fLength = Prog_PlayHeroSoundEffect(usite, "23", HeroAction.Deauflt);
+                    fLength = PlayHeroSoundEffect(usite, "23", HeroAction.Deauflt);
                 }
                 else if (hvalue == 4)
                 {
-                    fLength = Prog_PlayHeroSoundEffect(usite, "17", HeroAction.Zhadan);
+                    fLength = PlayHeroSoundEffect(usite, "17", HeroAction.Zhadan);
                 }
                 else if (hvalue == 5)
                 {
-                    fLength = Prog_PlayHeroSoundEffect(usite, "34", HeroAction.Hong);
+                    fLength = PlayHeroSoundEffect(usite, "34", HeroAction.Hong);
                 }
                 else if (hvalue == 6)
                 {
-                    fLength = Prog_PlayHeroSoundEffect(usite, "27", HeroAction.Wangzha);
+                    fLength = PlayHeroSoundEffect(usite, "27", HeroAction.Wangzha);
                 }
                 else if (hvalue == 7)
                 {
-                    fLength = Prog_PlayHeroSoundEffect(usite, "32", HeroAction.DuiHong5);
+                    fLength = PlayHeroSoundEffect(usite, "32", HeroAction.DuiHong5);
                 }
                 else if (hvalue == 8)
                 {
-                    fLength = Prog_PlayHeroSoundEffect(usite, "18", HeroAction.Buyao);
+                    fLength = PlayHeroSoundEffect(usite, "18", HeroAction.Buyao);
                 }
                 else if (hvalue == 9)
                 {
-                    fLength = Prog_PlayHeroSoundEffect(usite, "31", HeroAction.DuiHong4);
+                    fLength = PlayHeroSoundEffect(usite, "31", HeroAction.DuiHong4);
                 }
                 else if (hvalue == 10)
                 {
@@ -338,11 +338,11 @@ namespace PririRex
                     GameId_Type pLxType = GlobalVar.GetGameIdType(GlobalVar.GAME_ID);
                     if (pLxType == GameId_Type.DRAW)
                     {
-                        fLength = Prog_PlayHeroSoundEffect(usite, "09", HeroAction.Shunzi);
+                        fLength = PlayHeroSoundEffect(usite, "09", HeroAction.Shunzi);
                     }
                     else
                     {
-                        fLength = Prog_PlayHeroSoundEffect(usite, "29", HeroAction.JianZiDing);
+                        fLength = PlayHeroSoundEffect(usite, "29", HeroAction.JianZiDing);
                     }
                 }
                 else
@@ -352,7 +352,7 @@ namespace PririRex
                 // Type 8 skips the card-count warning.
                 if (hvalue != 8)
                 {
-                    Main.instance.StartCoroutine(Prog_PlayCardSoundWarning(fLength, usite));
+                    Main.instance.StartCoroutine(PlayCardSoundWarning(fLength, usite));
                 }
                 // The warning coroutine is started and not waited for.
                 yield break;
@@ -364,14 +364,14 @@ namespace PririRex
         /// </summary>
         /// <param name="len">等待时长</param>
         /// <param name="site">播报人站位</param>
-        private IEnumerator Prog_PlayCardSoundWarning(float len, int site)
+        private IEnumerator PlayCardSoundWarning(float len, int site)
         {
             yield return new WaitForSeconds(len);
             PririRexDeskPController proxy =
                 GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
             // cardNum is read only after the voiced call has finished, so the count is taken after
             // the play has been applied. A missing proxy throws here.
-            Prog_GetBaojingSound(proxy.cardNum[site], site);
+            GetBaojingSound(proxy.cardNum[site], site);
         }
 
         /// <summary>
@@ -380,20 +380,20 @@ namespace PririRex
         /// <param name="site">出牌人站位</param>
         /// <param name="cardid">出牌牌ID</param>
         /// <returns>播报声音长度</returns>
-        private float Prog_PlaySingleCardSound(int site, int cardid)
+        private float PlaySingleCardSound(int site, int cardid)
         {
             float length = 0;
-            int sex = Prog_GetUserSexBySite(site);
+            int sex = GetUserSexBySite(site);
             // Card ids below 10 are padded to two digits: card 7 at site 1, sex 0 gives "02550107"
             // before the variant digit.
-            string key = "0255" + sex + site + Prog_GetCardSoundIndex(cardid, false); ;
-            int nextInt = random.Next(0, Prog_ResAudioClipListCount(key));
+            string key = "0255" + sex + site + GetCardSoundIndex(cardid, false); ;
+            int nextInt = random.Next(0, ResAudioClipListCount(key));
             key += nextInt;
             RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(key), false);
             length = RALREVANAudioClipManager.Instance.GetAudioTimes(uint.Parse(key));
             return length;
         }
-        private string Prog_GetCardSoundIndex(int id, bool ispair)
+        private string GetCardSoundIndex(int id, bool ispair)
         {
             /*
             1-A 2-2 3-3 4-4 5-5 6-6 7-7 8-8 9-9 10-10 11-J 12-Q 13-K 14-小王 15-大王
@@ -412,12 +412,12 @@ namespace PririRex
         /// <param name="site">出牌人站位</param>
         /// <param name="cardid">出牌牌ID</param>
         /// <returns>播报声音长度</returns>
-        private float Prog_PlayPairCardSound(int site, int cardid)
+        private float PlayPairCardSound(int site, int cardid)
         {
             float length = 0;
-            int sex = Prog_GetUserSexBySite(site);
-            string key = "0256" + sex + site + Prog_GetCardSoundIndex(cardid, true);
-            int nextInt = random.Next(0, Prog_ResAudioClipListCount(key));
+            int sex = GetUserSexBySite(site);
+            string key = "0256" + sex + site + GetCardSoundIndex(cardid, true);
+            int nextInt = random.Next(0, ResAudioClipListCount(key));
             key += nextInt;
             RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(key), false);
             length = RALREVANAudioClipManager.Instance.GetAudioTimes(uint.Parse(key));
@@ -428,7 +428,7 @@ namespace PririRex
         /// </summary>
         /// <param name="site"></param>
         /// <returns>0 男 1 女 2 其他</returns>
-        private int Prog_GetUserSexBySite(int site)
+        private int GetUserSexBySite(int site)
         {
             int sex = 0;
             if (site == 0)
@@ -469,7 +469,7 @@ namespace PririRex
         ///   检测警报声音
         /// </summary>
         /// <param name="csize">剩余牌数量</param>
-        private void Prog_GetBaojingSound(int csize, int usite)
+        private void GetBaojingSound(int csize, int usite)
         {
             // A count of 0, or more than 3, turns the warning light off. Counts 1 to 3 pick calls
             // 20 to 22 and show the remaining number.
@@ -489,7 +489,7 @@ namespace PririRex
                     ide = 20;
                 }
                 string sdata = "就剩" + csize + "张了";
-                Prog_PlayHeroSoundEffect(usite, ide.ToString(), HeroAction.Baojing);
+                PlayHeroSoundEffect(usite, ide.ToString(), HeroAction.Baojing);
                 GameFacade.Instance.SendNotification("JzdDeskMediatorshowbaojingdeng", new RALREVANDeskInfo(usite, true));
                 GameFacade.Instance.SendNotification("JzdMenuMediatorshowintertinglabel", new HeroInfo(usite, sdata));
             }
@@ -503,14 +503,14 @@ namespace PririRex
         /// </summary>
         /// <param name="index">播放声音名称</param>
         /// <param name="site">播放者站位</param>
-        public void Prog_PlayInsterTingSound(string index, int site)
+        public void PlayInsterTingSound(string index, int site)
         {
-            int mSex = Prog_GetUserSexBySite(site);
+            int mSex = GetUserSexBySite(site);
             // index needs at least five characters. Characters 3 and 4 are replaced by the sex
             // digit and the seat's sound digit.
             string gNamestart = index.Substring(0, 3);
             string gNameend = index.Substring(5);
-            string pKeyId = gNamestart + mSex + RALREVANPokerManager.instance.Prog_GetSiteSoundBySex(mSex, site) + gNameend;
+            string pKeyId = gNamestart + mSex + RALREVANPokerManager.instance.GetSiteSoundBySex(mSex, site) + gNameend;
             RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(pKeyId), false);
         }
 
@@ -518,7 +518,7 @@ namespace PririRex
         /// <summary>
         /// 倒计时提示声音
         /// </summary>
-        public void Prog_PlayeClockSound(bool isPlay)
+        public void PlayeClockSound(bool isPlay)
         {
             // Fixed clock key; the same id is used to start and to stop it, so both must stay the
             // same.
@@ -533,7 +533,7 @@ namespace PririRex
         /// <summary>
         /// 播放声音集的数量
         /// </summary>
-        private int Prog_ResAudioClipListCount(string key)
+        private int ResAudioClipListCount(string key)
         {
             int count = 0;
             List<RALREVANResAudioClip> value = null;

@@ -20,51 +20,51 @@ namespace PririRex
         }
 
         #region 构建初始数据
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
         }
 
-        public override void Prog_InitLoadNonCommonList()
+        public override void InitLoadNonCommonList()
         {
             pm.bundleName.Add("LuckBoxMediator");
             pm.bundleName.Add("ChatMediator");
             pm.bundleName.Add("JzdFriendTableMediator");
         }
 
-        public override void Prog_Load()
+        public override void Load()
         {
-            base.Prog_Load();
+            base.Load();
         }
         #endregion
 
         #region 初始化场景
-        public override void Prog_LoadSceneFinish()
+        public override void LoadSceneFinish()
         {
 
-            base.Prog_LoadSceneFinish();
+            base.LoadSceneFinish();
 
             // The table mediator's finish callback is set before the load notice, so the callback
             // is already in place when the load completes.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("JzdFriendTableMediator", base.Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("JzdFriendTableMediator", base.LoadBunlefinish);
             base.SendNotification("JzdFriendTableMediatorload");
         }
 
-        public override void Prog_LoadNonCommonRes()
+        public override void LoadNonCommonRes()
         {
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", base.Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", base.LoadBunlefinish);
             base.SendNotification("LuckBoxMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChatMediator", base.Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChatMediator", base.LoadBunlefinish);
             base.SendNotification("ChatMediatorload");
             
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("GPSMediator", base.Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("GPSMediator", base.LoadBunlefinish);
             base.SendNotification("GPSMediatorload");
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            base.Prog_Init();
+            base.Init();
 
             base.SendNotification("ChatMediatorshow");
             base.SendNotification("openluckybox", LuckyType.Update);
@@ -72,10 +72,10 @@ namespace PririRex
             base.SendNotification("LuckBoxMediatorsetluckboxbuttonpaneldepth", 4);
             // Called at the end of init so the table starts from the same reset state as the end
             // of a hand.
-            Prog_End();
+            End();
         }
 
-        public override void Prog_InitNonCommonRes()
+        public override void InitNonCommonRes()
         {
             SendNotification("JzdMenuMediatorinit_micposition");
             SendNotification("JzdMenuMediatorinit_ftableluckboxposition");
@@ -85,22 +85,22 @@ namespace PririRex
         #endregion
 
         #region 初始化牌局
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
             #region 初始化人物
-            Prog_FlushPlayer();
+            FlushPlayer();
             #endregion
 
             ElteNo.GameHall.GameClient.start_get_continueTable();
         }
         
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
         {
-            base.Prog_RecoveryGame();
-            Prog_FlushPlayer();
+            base.RecoveryGame();
+            FlushPlayer();
         }
 
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
             // The sit-down request goes out first; when a recovery is pending, the screen is
             // locked under the "recoverygame" key, and a later deal unlocks it.
@@ -108,15 +108,15 @@ namespace PririRex
 
             if (ddzproxy.CanRecoveryGame)
             {
-                SSWYUILoading.Instance.Prog_Show("recoverygame");
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
+                SSWYUILoading.Instance.Show("recoverygame");
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", 99);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
             SendNotification("JzdMenuMediatorshowemptydeskmens", false);
         }
 
-        public override void Prog_OnSiteDown(int usite)
+        public override void OnSiteDown(int usite)
         {
             TableSite tableSite = TableMessageEvent.m_gameTable.GetTableSiteByDSite(usite);
 
@@ -134,7 +134,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_OnSiteStandUp(int usite, bool isKicked = false)
+        public override void OnSiteStandUp(int usite, bool isKicked = false)
         {
             // Seat 0 standing up while the viewer is not the room owner means the viewer has left
             // the room. It logs out and goes back to the lobby, first showing a confirm dialog
@@ -144,11 +144,11 @@ namespace PririRex
                 XDataMessage.m_GameClient.LogoutGameRoom();
                 if (isKicked) 
                 {
-                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("280015"), RALREVANTextManager.Instance.GetByID("260007"), Prog_ConfirmKickedOut, false));                    
+                    SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("280015"), RALREVANTextManager.Instance.GetByID("260007"), ConfirmKickedOut, false));                    
                 }
                 else
                 {
-                    Prog_ConfirmKickedOut();
+                    ConfirmKickedOut();
                 }
             }
             else
@@ -157,7 +157,7 @@ namespace PririRex
                 SendNotification("JzdDeskMediatorshow other person name", new RALREVANDeskInfo(usite, string.Empty, string.Empty, string.Empty, -1));
                 SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(usite, string.Empty));
 
-                Prog_UpdateReadyState();
+                UpdateReadyState();
 
                 if (FriendTable.GetGameCount() == 0 && usite != 0 && !ElteNo.CBase.GameClient.IsOnPlaying())
                 {
@@ -166,15 +166,15 @@ namespace PririRex
             }
         }
 
-        private void Prog_ConfirmKickedOut()
+        private void ConfirmKickedOut()
         {
             SendNotification("back lobby");
         }
 
-        public override void Prog_OnUserReady(int usite, int isReady)
+        public override void OnUserReady(int usite, int isReady)
         {
             // The ready button is only used before the first game; after that, readying at seat 0
-            // resets the table through Prog_End instead.
+            // resets the table through End instead.
             if (usite == 0 && FriendTable.GetGameCount() == 0)
             {
                 SendNotification("JzdMenuMediatorupdate_readybutton", isReady == 1);
@@ -182,15 +182,15 @@ namespace PririRex
 
             if (FriendTable.GetGameCount() != 0 && usite == 0)
             {
-                Prog_End();
+                End();
             }
 
             SendNotification("JzdSettlementMediatorupdateftablecontinuegamebutton");
 
-            Prog_UpdateReadyState();
+            UpdateReadyState();
         }
 
-        public override void Prog_UpdateReadyState()
+        public override void UpdateReadyState()
         {
             string readystate = string.Empty;
             int readycount = 0;
@@ -228,7 +228,7 @@ namespace PririRex
         }
         #endregion
 
-        public override void Prog_Settlement(string str)
+        public override void Settlement(string str)
         {
             if (!TordaTia.RALREVANGamePController.IsFriendTableEnd)
             {
@@ -237,7 +237,7 @@ namespace PririRex
             PureSingleton<RALREVANUtilityTools>.Instance.ClearFlagSecure();
             // The lucky-box effect is started before the base settlement, but only while the room
             // series has not ended.
-            base.Prog_Settlement(str);
+            base.Settlement(str);
 
             ddzproxy.NpreFirstOnePosi = -1;
 
@@ -255,23 +255,23 @@ namespace PririRex
             SendNotification("openluckybox", LuckyType.Update);
         }
 
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             SendNotification("JzdMenuMediatorshowemptydeskmens", false);
         }
 
         #region 重连
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
             // Run before the base restore so the settlement buttons match whether a hand is in
             // progress. Afterwards the ready labels are shown between hands, and the room info and
             // settlement views are hidden during one.
             SendNotification("JzdSettlementMediatorsetftablebuttons", !ElteNo.CBase.GameClient.IsOnPlaying());
             SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
             if (!ElteNo.CBase.GameClient.IsOnPlaying())
             {
-                Prog_UpdateReadyState();
+                UpdateReadyState();
                 SendNotification("JzdSettlementMediatorupdateftablecontinuegamebutton");
             }
             else
@@ -284,12 +284,12 @@ namespace PririRex
 
         }
 
-        public override void Prog_RestitutionNonCommonRes()
+        public override void RestitutionNonCommonRes()
         {
         }
         #endregion
 
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
             RALREVANPlayerPController playerpx = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Convert.ToInt32 throws if the user id or the room id is not numeric; in that case
@@ -302,10 +302,10 @@ namespace PririRex
             SendNotification("leavechatroom", new RALREVANChatPack(userid, roomid));
             SendNotification("disconnectchatservercmd");
             PureSingleton<RALREVANUtilityTools>.Instance.ClearFlagSecure();
-            base.Prog_BackLobby();
+            base.BackLobby();
         }
 
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
             SendNotification("GPSMediatordestroy");
             SendNotification("ChatMediatordestroy");
@@ -315,12 +315,12 @@ namespace PririRex
             // it unloads.
             RALREVANPokerManager.instance.lpokerp3send.Clear();
             RALREVANPokerManager.instance.lpokerp4send.Clear();
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
         }
         #region 收到Cmd
-        public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
+        public override void UsedProps(int siteFrom, int siteTo, int type, int count)
         {
-            base.Prog_UsedProps(siteFrom, siteTo, type, count);
+            base.UsedProps(siteFrom, siteTo, type, count);
         }
         #region 发牌头
         /// <summary>
@@ -328,26 +328,26 @@ namespace PririRex
         /// is flagged secure while the hand is live, and ClearFlagSecure in settlement and on
         /// leaving undoes it.
         /// </summary>
-        public override void Prog_DealCards(string cmd)
+        public override void DealCards(string cmd)
         {
             SendNotification("JzdSettlementMediatorhideroominfo");
             SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", false);
             SendNotification("JzdSettlementMediatorclosefriendtablesettlement");
             SendNotification("JzdSettlementMediatorsetftablebuttons", false);
             PureSingleton<RALREVANUtilityTools>.Instance.SetFlagSecure();
-            // Prog_End runs before the base deal so it resets timers and icons left from the last
+            // End runs before the base deal so it resets timers and icons left from the last
             // hand rather than clearing the new one.
-            Prog_End();
-            base.Prog_DealCards(cmd);
+            End();
+            base.DealCards(cmd);
             SendNotification("JzdDeskMediatorupdatefriendtablegameprogress");
 
             // Every loading or mask key that a wait or recovery path may have opened is released
             // here, because the deal is the first sign that play has started.
-            SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
-            SSWYUILoading.Instance.Prog_Hide("toppricematch");
+            SSWYUIMask.Instance.UnLock("JzdbarGamebase");
+            SSWYUILoading.Instance.Hide("JzdbarGamebase");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("toppricematch");
 
             SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
             // Reset to -1 here and in settlement so that no first-player position carries over
@@ -357,9 +357,9 @@ namespace PririRex
             SendNotification("openluckybox", LuckyType.Update);
         }
         #endregion
-        public override void Prog_End()
+        public override void End()
         {
-            base.Prog_End();
+            base.End();
             // The cancel-auto-play button is hidden only when no hand is running.
             if(!ddzproxy.IsOnPlaying)
             {
@@ -375,7 +375,7 @@ namespace PririRex
             SendNotification("JzdDeskMediatorhidealldizhuicon");
             SendNotification("JzdDeskMediatorhideeventicons");
 
-            PririRexSoundHelper.instance.Prog_StopDdzBkMusic();
+            PririRexSoundHelper.instance.StopDdzBkMusic();
             SendNotification("JzdSettlementMediatorsetftablebuttons", false);
             SendNotification("JzdSettlementMediatorclosefriendtablesettlement");
 
@@ -385,13 +385,13 @@ namespace PririRex
 
         }
 
-        public override void Prog_PlayVoice(string id, int length)
+        public override void PlayVoice(string id, int length)
         {
-            base.Prog_PlayVoice(id, length);
+            base.PlayVoice(id, length);
             SendNotification("JzdDeskMediatorplaychattips", new ChatInfo(id, length));
         }
 
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
             int site = -1;
             // Only a comma-separated command carries a seat, in its second field; a command
@@ -402,45 +402,45 @@ namespace PririRex
                 site = Convert.ToInt32(cardlist[1]);
                 SendNotification("JzdMenuMediatorstarttimeerbank", new TimeInfo(site, -1f, false));
             }
-            base.Prog_DealCommandsH(cmd);
+            base.DealCommandsH(cmd);
         }
-        public override void Prog_CardEvent(string cmd)
+        public override void CardEvent(string cmd)
         {
             // Reads a single digit right after the first character as the seat, so seats above 9
             // or a string shorter than two characters are not handled here; the seat's turn timer
             // is cleared before the base class applies the event.
             int userpos = cmd[1] - '0';
             SendNotification("JzdMenuMediatorstarttimeerbank", new TimeInfo(userpos, -1f, false));
-            base.Prog_CardEvent(cmd);
+            base.CardEvent(cmd);
             SendNotification("openluckybox", LuckyType.Update);
         }
 
-        public override void Prog_PlayCard(string cmd)
+        public override void PlayCard(string cmd)
         {
             // The first character is taken as a one-digit seat index; with an empty cmd this
             // indexing throws before the base class runs.
             int userpos = cmd[0] - '0';
             SendNotification("JzdMenuMediatorstarttimeerbank", new TimeInfo(userpos, -1f, false));
-            base.Prog_PlayCard(cmd);
+            base.PlayCard(cmd);
         }
 
 
 
-        public override void Prog_RecoveryGameAtEnd(ArrayList arrayList)
+        public override void RecoveryGameAtEnd(ArrayList arrayList)
         {
-            base.Prog_RecoveryGameAtEnd(arrayList);
+            base.RecoveryGameAtEnd(arrayList);
             // All coroutines are stopped after the base restore, so nothing started by the
             // recovery keeps running.
             CoroutineManager.Instance.Stop();
         }
 
-        public override void Prog_BackGameException()
+        public override void BackGameException()
         {
-            base.Prog_BackGameException();
+            base.BackGameException();
 
             FriendEndScore friendTableEndScore = ElteNo.CBase.FriendTable.GetFriendEndScore();
             // With no end score on record, a room whose game state is 2 or more makes the client
-            // log out to the lobby; any other state is reset with Prog_End. When an end score
+            // log out to the lobby; any other state is reset with End. When an end score
             // exists, the table is always reset.
             if (friendTableEndScore == null)
             {
@@ -451,21 +451,21 @@ namespace PririRex
                 }
                 else
                 {
-                    Prog_End();
+                    End();
                 }
 
                 return;
             }
             
-            Prog_End();        
+            End();        
         }
         
-        public override void Prog_SetGiveUpTip(bool state)
+        public override void SetGiveUpTip(bool state)
         {
             SendNotification("JzdSettlementMediatorshowsettmentbtntips", state);
         }
 
-        public override void Prog_NetWork(string msg)
+        public override void NetWork(string msg)
         {
             if (string.IsNullOrEmpty(msg) || msg.Length < 3)
             {
@@ -492,7 +492,7 @@ namespace PririRex
         /// Every seat is cleared first and then filled again if it is occupied, so seats that were
         /// left leave nothing behind.
         /// </summary>
-        public override void Prog_FlushPlayer()
+        public override void FlushPlayer()
         {
             SendNotification("JzdMenuMediatorsetemojibtn");
             string onePos = string.Empty;
@@ -557,7 +557,7 @@ namespace PririRex
 
             if (!ddzproxy.IsOnPlaying)
             {
-                Prog_UpdateReadyState();
+                UpdateReadyState();
             }
             SendNotification("JzdDeskMediatorupdatefriendtablegameprogress");
             SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
@@ -571,7 +571,7 @@ namespace PririRex
             if (ElteNo.CBase.FriendTable.GetGameCount() == 0 && !ElteNo.CBase.GameClient.IsOnPlaying())
             {
                 // Empty seats are sent with "0" and occupied ones with "1", the same flags that
-                // Prog_OnSiteDown and Prog_OnSiteStandUp use.
+                // OnSiteDown and OnSiteStandUp use.
                 SendNotification("GPSMediatorFlushPlayer", threePos, "0");
                 SendNotification("GPSMediatorFlushPlayer", onePos, "1");
             }
@@ -580,36 +580,36 @@ namespace PririRex
         }
 
 
-        public override void Prog_GetCard(string cmd)
+        public override void GetCard(string cmd)
         {
-            base.Prog_GetCard(cmd);
+            base.GetCard(cmd);
             SendNotification("openluckybox", LuckyType.Update);
         }
 
-        public override void Prog_LuckBoxAwardCallBack()
+        public override void LuckBoxAwardCallBack()
         {
             
         }
 
-        public override void Prog_LuckBoxCrabCallBack(int carbCount)
+        public override void LuckBoxCrabCallBack(int carbCount)
         {
             
         }
 
-        public override void Prog_UpdateCards(string cmd)
+        public override void UpdateCards(string cmd)
         {
-            base.Prog_UpdateCards(cmd);
+            base.UpdateCards(cmd);
 
             RALREVANPokerManager.instance.SetCommonPokerFlagSecure();
         }
 
-        public override void Prog_ShareFinish()
+        public override void ShareFinish()
         {
-            base.Prog_ShareFinish();
+            base.ShareFinish();
             SendNotification("JzdFriendTableMediatorinitbuttons");
         }
         
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
             // The local effect plays at seat 0, the viewer's own seat, straight after the action
             // is sent, without waiting for the server echo.
@@ -617,7 +617,7 @@ namespace PririRex
             SendNotification("EmoJiMediatorplayeffect", 0, id);
         }
 
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // The first character is the seat digit and the rest is the effect id, e.g. "3abc"
             // plays effect "abc" at seat 3.

@@ -19,20 +19,20 @@ namespace PririRex
 		{
 		}
 
-		public override void Prog_Load()
+		public override void Load()
 		{
-			base.Prog_Load();
+			base.Load();
 		}
 
-		public override void Prog_Init()
+		public override void Init()
 		{
-			base.Prog_Init();
+			base.Init();
 		}
 
 		/// <summary>
 		/// 初始化玩家信息
 		/// </summary>
-		public override void Prog_InitPlayerInfo()
+		public override void InitPlayerInfo()
 		{
 			ddzproxy.IsEmptyDesk = false;
 			GameTable currentGameTable = ElteNo.GameHall.TableMessageEvent.m_gameTable;
@@ -49,25 +49,25 @@ namespace PririRex
 				}
 			}
 			this.SendNotification("JzdMenuMediatorshowemptydeskmens", false);
-			PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
+			PririRexSoundHelper.instance.PlayBgMusic(false);
 			ElteNo.GameHall.GameClient.start_get_continueTable();
 		}
 
 		/// <summary>
 		/// 发底牌函数
 		/// </summary>
-		public override void Prog_DealCards(string cmd)
+		public override void DealCards(string cmd)
 		{
 			this.SendNotification("JzdPokerMediatorclearbombcloneobj", null);
 
 			//重置桌面相关的变量
-			ddzproxy.Prog_Init();
+			ddzproxy.Init();
 
 			this.SendNotification("JzdPokerMediatorcancerseltfriendcard", null);
 			ddzproxy.isShowSeltFriendCardUi = false;
 			//重置b的记录
 			RALREVANPokerManager.instance.jCount = 0;
-			PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
+			PririRexSoundHelper.instance.PlayBgMusic(false);
 			ddzproxy._nSetHeroHeadCount = 0;
 
 			this.SendNotification("JzdMenuMediatorhidechupaibuttons", null);
@@ -102,7 +102,7 @@ namespace PririRex
 			this.SendNotification("openluckybox", LuckyType.Update);
 			this.SendNotification("LuckBoxMediatorsetduihuafeipopactive", !Convert.ToBoolean(ddzproxy.ShouDuihuanHuafeiQipaoIndex));
 			ddzproxy.ShouDuihuanHuafeiQipaoIndex++;
-			PririRexSoundHelper.instance.Prog_PlayEffectSound("07");
+			PririRexSoundHelper.instance.PlayEffectSound("07");
 			this.SendNotification("ChallengTaskMediatorsettaskbarenable", true);
 
 			GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip", null);
@@ -111,9 +111,9 @@ namespace PririRex
 		/// <summary>
 		/// 桌面初始化信息
 		/// </summary>
-		public override void Prog_DealCommandsAtH(string cmd)
+		public override void DealCommandsAtH(string cmd)
 		{
-			base.Prog_DealCommandsAtH(cmd);
+			base.DealCommandsAtH(cmd);
 			if (!cmd.Contains(","))
 			{
 				//位置
@@ -126,14 +126,14 @@ namespace PririRex
 				string[] arry_1 = cmd.Split(new char[] { ',' });
 				ddzproxy.NfitstKingPosi = Convert.ToInt32(arry_1[0]);
 				ddzproxy.NsecondKingPosi = Convert.ToInt32(arry_1[1]);
-				this.Prog_UpdateKing();
+				this.UpdateKing();
 			}
 		}
 
 		/// <summary>
 		/// 动作信息
 		/// </summary>
-		public override void Prog_DealCommandsI(string cmd)
+		public override void DealCommandsI(string cmd)
 		{
 			string[] arry = cmd.Split(new char[] { ',' });
 			int p = Convert.ToInt32(arry[0]);
@@ -160,13 +160,13 @@ namespace PririRex
 						if (p == 0)
 						{
 							this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(p, TextInfo.jzdfiveLable[0]));
-							PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(p, "04");
+							PririRexSoundHelper.instance.PlayHeroSoundEffect(p, "04");
 						}
 					}
 					else
 					{
 						this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(p, TextInfo.jzdfiveLable[0]));
-						PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(p, "04");
+						PririRexSoundHelper.instance.PlayHeroSoundEffect(p, "04");
 					}
 					break;
 				case 1:
@@ -185,7 +185,7 @@ namespace PririRex
 							}
 						}
 						this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(p, TextInfo.jzdfiveLable[1]));
-						PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(p, "30");
+						PririRexSoundHelper.instance.PlayHeroSoundEffect(p, "30");
 					}
 					break;
 				case 2:
@@ -193,7 +193,7 @@ namespace PririRex
 					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(p, (EventIcon)type));
 					this.SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(p, (SpakeEffectType)type, true));
 					this.SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
-					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(p, "33");
+					PririRexSoundHelper.instance.PlayHeroSoundEffect(p, "33");
 					break;
 				case 3:
 					// For mingpai, fields 5 onward are the revealed cards; e.g. "2,3,x,2,4,11,25"
@@ -210,19 +210,19 @@ namespace PririRex
 					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(p, (EventIcon)type));
 					this.SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(p, (SpakeEffectType)type, true));
 					this.SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
-					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(p, "28");
+					PririRexSoundHelper.instance.PlayHeroSoundEffect(p, "28");
 					break;
 				case 4:
 					ddzproxy.NLiangWangSite = p;
 					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(p, (EventIcon)type));
 					this.SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(p, (SpakeEffectType)type, true));
-					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(p, "36");
+					PririRexSoundHelper.instance.PlayHeroSoundEffect(p, "36");
 					break;
 				case 5:
 					ddzproxy.NJiuWangSite = p;
 					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(p, (EventIcon)type));
 					this.SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(p, (SpakeEffectType)type, true));
-					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(p, "35");
+					PririRexSoundHelper.instance.PlayHeroSoundEffect(p, "35");
 					break;
 				case 6:
 					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(p, EventIcon.Chuai));
@@ -230,14 +230,14 @@ namespace PririRex
 					// same holds for fanchuai[1] below.
 					this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(p, type == 0 ? TextInfo.chuai[0] : TextInfo.chuai[1]));
 					ddzproxy.NChuaiSite = p;
-					Prog_SetChuaiAction(p);
+					SetChuaiAction(p);
 					break;
 				case 7:
 					this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(p, EventIcon.FanChuai));
 					this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(p, type == 0 ? TextInfo.fanchuai[0] : TextInfo.fanchuai[1]));
 					ddzproxy.NFanChuaiSite = p;
 					this.SendNotification("JzdDeskMediatorplaychuaianmition", new HeroInfo(p, ddzproxy.NChuaiSite));
-					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(p, "08");
+					PririRexSoundHelper.instance.PlayHeroSoundEffect(p, "08");
 					break;
 			}
 			// Any action other than a pass closes the partner-card picker.
@@ -261,7 +261,7 @@ namespace PririRex
 			// effects and partner animation are refreshed.
 			if (type > 3)
 			{
-				Prog_UpdateKing();
+				UpdateKing();
 
 				if (ddzproxy.NfitstKingPosi >= 0 && ddzproxy.NsecondKingPosi >= 0 && ddzproxy.NfitstKingPosi == ddzproxy.NsecondKingPosi)
 				{
@@ -272,7 +272,7 @@ namespace PririRex
 					}
 					this.SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
 				}
-				Prog_PlayFriendCardAnimation();
+				PlayFriendCardAnimation();
 			}
 			this.SendNotification("BubbleMediatorhide disconnection tip", null);
 
@@ -303,7 +303,7 @@ namespace PririRex
 		/// later non -1 value overwrites the earlier one, so the jiu-wang seat wins over mingpai,
 		/// which wins over call, then liang-wang, then the first king holder.
 		/// </summary>
-		private void Prog_SetChuaiAction(int site)
+		private void SetChuaiAction(int site)
 		{
 			int preSite = -1;
 			if (ddzproxy.NfitstKingPosi != -1)
@@ -335,11 +335,11 @@ namespace PririRex
 			if (preSite != -1 && preSite != site)
 			{
 				this.SendNotification("JzdDeskMediatorplaychuaianmition", new HeroInfo(site, preSite));
-				PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(site, "07");
+				PririRexSoundHelper.instance.PlayHeroSoundEffect(site, "07");
 			}
 		}
 
-		public void Prog_UpdateKing()
+		public void UpdateKing()
 		{
 			// Same test as the command handler: equal positions with a non-negative product means
 			// one seat holds both kings, so only one change effect is sent for it; a pair of -1
@@ -376,7 +376,7 @@ namespace PririRex
 		/// double-king holder (with the kick icon), and only otherwise the two separate king icons,
 		/// which isShow can suppress.
 		/// </summary>
-		public virtual void Prog_SetIcon(bool isShow = true)
+		public virtual void SetIcon(bool isShow = true)
 		{
 			if (ddzproxy.NCallSite != -1)
 			{
@@ -410,7 +410,7 @@ namespace PririRex
 		/// <summary>
 		/// 已经发牌
 		/// </summary>
-		public override void Prog_GetCard(string cmd)
+		public override void GetCard(string cmd)
 		{
 			this.SendNotification("JzdMenuMediatorshowwaitinglable", -1);
 			this.SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(0, SpakeEffectType.GameStart, true));
@@ -418,7 +418,7 @@ namespace PririRex
 			this.SendNotification("JzdMenuMediatorhide jiaofen button", null);
 			ddzproxy.NJiaoFenRound = -1;
 
-			Prog_SetIcon(true);
+			SetIcon(true);
 
 			this.SendNotification("JzdHandPokerMediatorRERFESHHANDPOKERS", null);
 			for (int i = 0; i < ddzproxy.SiteCount; i++)
@@ -430,7 +430,7 @@ namespace PririRex
 		/// <summary>
 		/// 叫分信息，桌子同步信息
 		/// </summary>
-		public override void Prog_DealCommandsH(string cmd)
+		public override void DealCommandsH(string cmd)
 		{
 			// First character is the call round as a digit; round 9 may be followed by a card id
 			// to cancel in the friend-card picker.
@@ -466,7 +466,7 @@ namespace PririRex
 			}
 		}
 
-		public override IEnumerator Prog_PlayLook(int nPos)
+		public override IEnumerator PlayLook(int nPos)
 		{
 			yield return new WaitForSeconds(0.2f);
 			for (int i = 0; i < ddzproxy.SiteCount; i++)
@@ -483,7 +483,7 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_PlayCard(string cmd)
+		public override void PlayCard(string cmd)
 		{
 			string tmp = cmd;
 			// First character is the seat digit; a one-character command is a pass by that seat.
@@ -505,7 +505,7 @@ namespace PririRex
 			if (tmp.Length == 1)
 			{
 				ElteNo.GameHall.TableMessageEvent.SetMessageDelayTime(0.25f);
-				PririRexSoundHelper.instance.Prog_PlayCardSound(8, 3, site, false);
+				PririRexSoundHelper.instance.PlayCardSound(8, 3, site, false);
 				this.SendNotification("JzdDeskMediatorshowyaotouanmition", new HeroInfo(site, true));
 
 
@@ -598,7 +598,7 @@ namespace PririRex
 
 			if (site == 0)
 			{
-				RALREVANPokerManager.instance.Prog_UpdateMyHandPokerByMySelf();
+				RALREVANPokerManager.instance.UpdateMyHandPokerByMySelf();
 				// When the local hand is empty the player leaves play by sending "Q" to the
 				// server.
 				if (ddzproxy.cardNum[0] == 0)
@@ -614,7 +614,7 @@ namespace PririRex
 				this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(site, string.Empty));
 			}
 
-			PririRexSoundHelper.instance.Prog_PlayCardSound(type, paixingIndex, site, nHua == 1 ? true : false);
+			PririRexSoundHelper.instance.PlayCardSound(type, paixingIndex, site, nHua == 1 ? true : false);
 		}
 
 		/// <summary>
@@ -622,7 +622,7 @@ namespace PririRex
 		/// still hold cards but have nothing on the table, stopping at the first seat with cards on
 		/// the table. This assumes five seats.
 		/// </summary>
-		public void Prog_ClearText(int site)
+		public void ClearText(int site)
 		{
 			int[] indexAry = new int[] { 0, 1, 2, 3, 4 };
 			int index = site + 1;
@@ -634,7 +634,7 @@ namespace PririRex
 			RALREVANPokerManager pm = RALREVANPokerManager.instance;
 			for (int i = 0; i < indexAry.Length; i++)
 			{
-				List<GameObject> tempList = pm.Prog_GetCurParentPokerList(indexAry[index]);
+				List<GameObject> tempList = pm.GetCurParentPokerList(indexAry[index]);
 				if (tempList.Count > 0)
 				{
 					break;
@@ -656,7 +656,7 @@ namespace PririRex
 		/// <summary>
 		/// 恢复游戏信息
 		/// </summary>
-		public override void Prog_Restitution(string cmd)
+		public override void Restitution(string cmd)
 		{
 			// Tracks whether a special background effect was shown, since background music is
 			// started only when none was.
@@ -667,9 +667,9 @@ namespace PririRex
 			string[] strArr = cmd.Substring(1).Split(new char[] { ';' });
 			//恢复游戏去除网络层断开提示
 			GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip", null);
-			SSWYUILoading.Instance.Prog_Show("recoverygame");
-			SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-			SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
+			SSWYUILoading.Instance.Show("recoverygame");
+			SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+			SSWYUIMask.Instance.Lock("recoverygame", 99);
 
 			int nTuoguan = int.Parse(strArr[1]);
 
@@ -730,7 +730,7 @@ namespace PririRex
 				this.SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(i, AnmiName.chipai));
 			}
 
-			this.Prog_PlayFriendCardAnimation();
+			this.PlayFriendCardAnimation();
 
 			//国王
 			if (ddzproxy.NfitstKingPosi != -1)
@@ -783,12 +783,12 @@ namespace PririRex
 				isSpecialBgEffect = true;
 			}
 
-			this.Prog_ShowUserTalk(strArr);
-			this.Prog_SetIcon(nTuoguan == 1);
+			this.ShowUserTalk(strArr);
+			this.SetIcon(nTuoguan == 1);
 
 			if (ddzproxy.IsOnPlaying && !isSpecialBgEffect)
 			{
-				PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
+				PririRexSoundHelper.instance.PlayBgMusic(false);
 			}
 			ddzproxy._isShowHeitao4 = nTuoguan == 1 ? true : false;
 			this.SendNotification("JzdPokerMediatorshowheitao4animition", -1);
@@ -796,9 +796,9 @@ namespace PririRex
 			//紫色封标识
 			if (ddzproxy.NpreFirstOnePosi != ddzproxy.NfirstOnePosi)
 			{
-				Prog_SetFengButtonFlag(ddzproxy.NfirstOnePosi);
+				SetFengButtonFlag(ddzproxy.NfirstOnePosi);
 			}
-			Main.instance.StartCoroutine(Prog_WaitUnlock());
+			Main.instance.StartCoroutine(WaitUnlock());
 		}
 
 		/// <summary>
@@ -806,7 +806,7 @@ namespace PririRex
 		/// other than the caller; while the second king is still unknown (&lt; 0) the card stays
 		/// shown on top.
 		/// </summary>
-		public void Prog_PlayFriendCardAnimation()
+		public void PlayFriendCardAnimation()
 		{
 			if (ddzproxy.seltfriendPokerId > 0)
 			{
@@ -834,7 +834,7 @@ namespace PririRex
 		/// Fields 4 + seat hold each seat's table cards: "-1" is a pass, "-2" is nothing shown,
 		/// anything else is a card list.
 		/// </summary>
-		public override void Prog_ShowUserTalk(string[] operArr)
+		public override void ShowUserTalk(string[] operArr)
 		{
 			for (int i = 0; i < ddzproxy.SiteCount; i++)
 			{
@@ -852,7 +852,7 @@ namespace PririRex
 					this.SendNotification("JzdPokerMediatorshowsendpokers", new PokerInfo(i, crads));
 					if (i == 0)
 					{
-						RALREVANPokerManager.instance.Prog_UpdateMyHandPokerByMySelf();
+						RALREVANPokerManager.instance.UpdateMyHandPokerByMySelf();
 						string[] cards = crads.Split(new char[] { ',' });
 						// During restore the local count is reduced by the cards already on the
 						// table, and an empty hand sends "Q" just as in normal play.
@@ -867,12 +867,12 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_ShowUserTalkInJiaofenState(string[] operArr, bool isjiaofenover)
+		public override void ShowUserTalkInJiaofenState(string[] operArr, bool isjiaofenover)
 		{
 
 		}
 
-		public override void Prog_CardEvent(string cmd)
+		public override void CardEvent(string cmd)
 		{
 			string temp = cmd;
 			// The first digit is the turn type and the second the acting seat; the rest is the
@@ -896,7 +896,7 @@ namespace PririRex
 			this.SendNotification("JzdPokerMediatorcancerseltfriendcard", null);
 			ddzproxy.isShowSeltFriendCardUi = false;
 
-			this.Prog_ClearText(nSite);
+			this.ClearText(nSite);
 			ddzproxy.NWhichtalk = nSite;
 
 			// Types 5 and up mean the seat cannot beat the table; 5 is taken off to get the base
@@ -957,7 +957,7 @@ namespace PririRex
 
 			this.SendNotification("JzdDeskMediatorshowshineanmition", new RALREVANDeskInfo(nSite, true));
 
-			Main.instance.StartCoroutine(Prog_PlayLook(nSite));
+			Main.instance.StartCoroutine(PlayLook(nSite));
 
 			this.SendNotification("LuckBoxMediatorsetbtnboxenable", nSite != 0 ? true : false);
 			this.SendNotification("LuckBoxMediatorsetbtnduihuanhuafeialpha", nSite != 0 ? true : false);
@@ -1003,14 +1003,14 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_CleatTable()
+		public override void CleatTable()
 		{
-			base.Prog_CleatTable();
+			base.CleatTable();
 		}
 
-		public override void Prog_DaGuoDi(string cmd)
+		public override void DaGuoDi(string cmd)
 		{
-			base.Prog_DaGuoDi(cmd);
+			base.DaGuoDi(cmd);
 			// The first digit is the seat and the rest the card id; 54 sets the first king holder
 			// and every other id the second.
 			int posi = cmd[0] - 48;
@@ -1032,16 +1032,16 @@ namespace PririRex
 				this.SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(posi, EventIcon.Xiaowang));
 			}
 
-			Prog_UpdateKing();
+			UpdateKing();
 		}
 
-		public override void Prog_DealCommandsAtY(string cmd)
+		public override void DealCommandsAtY(string cmd)
 		{
 			// The nian-liu effect runs after a one second delay.
-			CoroutineManager.Instance.Play(1.0f, Prog_DelayExcueCommandAtY, cmd);
+			CoroutineManager.Instance.Play(1.0f, DelayExcueCommandAtY, cmd);
 		}
 
-		public virtual void Prog_DelayExcueCommandAtY(object cmd)
+		public virtual void DelayExcueCommandAtY(object cmd)
 		{
 			int p = Convert.ToInt32(cmd);
 			ddzproxy.NnianLiuSite = p;
@@ -1053,10 +1053,10 @@ namespace PririRex
 
 			this.SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
 
-			this.Prog_SetIcon();
+			this.SetIcon();
 		}
 
-		public override void Prog_UpdateCards(string cmd)
+		public override void UpdateCards(string cmd)
 		{
 			string temp = cmd;
 			// Per-seat ';' fields: seat 0 lists its own cards, the others give a count, or the
@@ -1102,7 +1102,7 @@ namespace PririRex
 								RALREVANPokerManager.instance.playerLastCardCount[i - 1] = tempList.Length;
 								this.SendNotification("JzdDeskMediatorsetpokernumner", new RALREVANDeskInfo(i - 1, tempList.Length));
 								// Revealed cards are shown in reverse of the server order.
-								tempList = this.Prog_ArrayReverse(tempList);
+								tempList = this.ArrayReverse(tempList);
 								this.SendNotification("JzdPokerMediatorshowmingpai", new PokerInfo(ddzproxy.NmingpaiSite, tempList));
 							}
 							else
@@ -1129,7 +1129,7 @@ namespace PririRex
 		/// <summary>
 		/// Returns a reversed copy, or null for a null or empty input, e.g. {a,b,c} gives {c,b,a}.
 		/// </summary>
-		public string[] Prog_ArrayReverse(string[] arr)
+		public string[] ArrayReverse(string[] arr)
 		{
 			if (arr == null || arr.Length == 0)
 			{
@@ -1147,9 +1147,9 @@ namespace PririRex
 			return b;
 		}
 
-		public override void Prog_End()
+		public override void End()
 		{
-			ddzproxy.Prog_Init();
+			ddzproxy.Init();
 			ElteNo.GameHall.GameClient.sendPlayAction("Q");
 
 			this.SendNotification("JzdPokerMediatorshowheitao4animition", -1);
@@ -1201,22 +1201,22 @@ namespace PririRex
 
 			if (PririRexChangeHeroScript.Instance != null)
 			{
-				PririRexChangeHeroScript.Instance.Prog_StopWaitheadScale();
+				PririRexChangeHeroScript.Instance.StopWaitheadScale();
 			}
 			this.SendNotification("JzdMenuMediatorHIDEALLUSERTALKEFFECT");
 			this.SendNotification("JzdSettlementMediatorshowspecialbgeffect", false);
 		}
 
-		public override void Prog_Settlement(string str)
+		public override void Settlement(string str)
 		{
 			SendNotification("JzdMenuMediatorsetalloperbuttonhide", null);
-			base.Prog_Settlement(str);
+			base.Settlement(str);
 			ddzproxy.isShowSeltFriendCardUi = false;
 		}
 		/// <summary>
 		/// 显示结算信息
 		/// </summary>
-		public override void Prog_DelayExcueCommandL(object cmd)
+		public override void DelayExcueCommandL(object cmd)
 		{
 			this.SendNotification("JzdSettlementMediatorshowspecialbgeffect", false);
 			ddzproxy._isShowHeitao4 = false;
@@ -1231,7 +1231,7 @@ namespace PririRex
 			// negative the loss one, except for the dizhu seat.
 			string[] tempArr = cmd.ToString().Split(new char[] { ',' });
 
-			Main.instance.StartCoroutine(Prog_PlayLook(-1));
+			Main.instance.StartCoroutine(PlayLook(-1));
 			for (int i = 0; i < ddzproxy.SiteCount; i++)
 			{
 				int sScore = Convert.ToInt32(tempArr[i]);
@@ -1264,7 +1264,7 @@ namespace PririRex
 		/// <summary>
 		/// True only when every score is "0", which is also true for an empty array.
 		/// </summary>
-		private bool Prog_PingJu(string[] data)
+		private bool PingJu(string[] data)
 		{
 			foreach (string i in data)
 			{
@@ -1278,11 +1278,11 @@ namespace PririRex
 		/// <summary>
 		/// 显示赢家
 		/// </summary>
-		public override void Prog_DelayExcueCommandV(object cmd)
+		public override void DelayExcueCommandV(object cmd)
 		{
 			this.SendNotification("JzdHandPokerMediatorsetmypokerbg", false);
 			this.SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
-			PririRexSoundHelper.instance.Prog_StopDdzBkMusic();
+			PririRexSoundHelper.instance.StopDdzBkMusic();
 
 			for (int i = 0; i < ddzproxy.SiteCount; i++)
 			{
@@ -1297,7 +1297,7 @@ namespace PririRex
 			this.SendNotification("JzdPokerMediatorshowlastcards", cmd);
 		}
 
-		public override void Prog_ShowFirst(string msg)
+		public override void ShowFirst(string msg)
 		{
 			// Two digits: the seat that finished and the count of cards it played, used to pick
 			// its rank label after one second.
@@ -1316,12 +1316,12 @@ namespace PririRex
 			//紫色封标识
 			if (ddzproxy.NpreFirstOnePosi != ddzproxy.NfirstOnePosi)
 			{
-				Prog_SetFengButtonFlag(site);
+				SetFengButtonFlag(site);
 			}
-			CoroutineManager.Instance.Play(1.0f, Prog_DelayDealShowFirst, msg);
+			CoroutineManager.Instance.Play(1.0f, DelayDealShowFirst, msg);
 		}
 
-		private void Prog_DelayDealShowFirst(object msg)
+		private void DelayDealShowFirst(object msg)
 		{
 			string temp = msg.ToString();
 			int site = temp[0] - 48;//当前显示为第一个人出牌的玩家位置
@@ -1340,7 +1340,7 @@ namespace PririRex
 		/// <summary>
 		/// 设置紫色封标记
 		/// </summary>
-		public void Prog_SetFengButtonFlag(int posi)
+		public void SetFengButtonFlag(int posi)
 		{
 			if (posi == ddzproxy.SiteCount - 1)
 			{
@@ -1367,7 +1367,7 @@ namespace PririRex
 			}
 		}
 
-		IEnumerator Prog_DelayDealShowFirst(int site, int num)
+		IEnumerator DelayDealShowFirst(int site, int num)
 		{
 			if (site == 0)
 			{
@@ -1383,19 +1383,19 @@ namespace PririRex
 			this.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(site, TextInfo.number[num - 1]));
 		}
 
-		public override void Prog_DisConnect()
+		public override void DisConnect()
 		{
-			base.Prog_DisConnect();
+			base.DisConnect();
 			this.SendNotification("JzdPokerMediatorcancerseltfriendcard", null);
 		}
 
-		public virtual void Prog_UpdateReadyState()
+		public virtual void UpdateReadyState()
 		{
 		}
 
-		public override void Prog_BackLoginUnLoad()
+		public override void BackLoginUnLoad()
 		{
-			base.Prog_BackLoginUnLoad();
+			base.BackLoginUnLoad();
 			RALREVANPokerManager.instance.lpokerp3send.Clear();
 			RALREVANPokerManager.instance.lpokerp4send.Clear();
 		}

@@ -30,40 +30,40 @@ namespace PririRex
 
 
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
         }
 
-        public override void Prog_InitLoadNonCommonList()
+        public override void InitLoadNonCommonList()
         {
             pm.bundleName.Add("LuckBoxMediator");
             pm.bundleName.Add("ChatMediator");
             pm.bundleName.Add("JzdFriendTableMediator");
         }
-        public override void Prog_Load()
+        public override void Load()
         {
-            base.Prog_Load();
+            base.Load();
         }
-        public override void Prog_LoadSceneFinish()
+        public override void LoadSceneFinish()
         {
-            base.Prog_LoadSceneFinish();
+            base.LoadSceneFinish();
             // The callback is registered before the load notification is sent, so that a load
-            // finishing right away still reaches Prog_LoadBunlefinish. Prog_LoadNonCommonRes
+            // finishing right away still reaches LoadBunlefinish. LoadNonCommonRes
             // follows the same order.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("JzdFriendTableMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("JzdFriendTableMediator", LoadBunlefinish);
             SendNotification("JzdFriendTableMediatorload");
         }
 
      
 
-        public override void Prog_LoadNonCommonRes()
+        public override void LoadNonCommonRes()
         {
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", LoadBunlefinish);
             SendNotification("LuckBoxMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChatMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChatMediator", LoadBunlefinish);
             SendNotification("ChatMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("GPSMediator", Prog_LoadBunlefinish);
+            RALREVANMediatorBase.SetMediatorCallBack("GPSMediator", LoadBunlefinish);
             SendNotification("GPSMediatorload");
         }
 
@@ -71,20 +71,20 @@ namespace PririRex
 
 
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            base.Prog_Init();
+            base.Init();
             SendNotification("ChatMediatorshow");
             SendNotification("openluckybox", LuckyType.Update);
             SendNotification("LuckBoxMediatorsetbtnboxenable", true);
             SendNotification("LuckBoxMediatorsetluckboxbuttonpaneldepth", 4);
-            // Prog_End is called at the end of init to put the table into its between-round state:
+            // End is called at the end of init to put the table into its between-round state:
             // timers cleared and buttons set from the friend game state.
-            Prog_End();
+            End();
 
         }
 
-        public override void Prog_InitNonCommonRes()
+        public override void InitNonCommonRes()
         {
              SendNotification("JzdMenuMediatorinit_micposition");
             SendNotification("JzdMenuMediatorinit_ftableluckboxposition");
@@ -93,37 +93,37 @@ namespace PririRex
         }
 
 
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
-            Prog_FlushPlayer();
+            FlushPlayer();
                 // The continue-table request is sent after the seats are drawn.
                 ElteNo.GameHall.GameClient.start_get_continueTable();
         }
 
 
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
         {
         
-            base.Prog_RecoveryGame();
-            Prog_FlushPlayer();
+            base.RecoveryGame();
+            FlushPlayer();
         }
 
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
 
             XDataMessage.click_site_down();
             if (ddzproxy.CanRecoveryGame)
             {
-                SSWYUILoading.Instance.Prog_Show("recoverygame");
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
+                SSWYUILoading.Instance.Show("recoverygame");
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", 99);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
 
             SendNotification("JzdMenuMediatorshowemptydeskmens", false);
         }
 
-        public override void Prog_OnSiteDown(int usite)
+        public override void OnSiteDown(int usite)
         {
 
 
@@ -142,7 +142,7 @@ namespace PririRex
 
                 // Location markers are only updated for other seats, before the first round, and
                 // while no game is in progress. "1" marks the seat as occupied and "0" as vacated.
-                // Prog_FlushPlayer follows the same rule.
+                // FlushPlayer follows the same rule.
                 if (FriendTable.GetGameCount() == 0 && usite != 0 && !GameClient.IsOnPlaying())
                 {
                     SendNotification("GPSMediatorset_site_down", usite, "1");
@@ -151,12 +151,12 @@ namespace PririRex
             }
         }
         //踢出用户回大厅方法
-        private void Prog_ConfirmKickedOut()
+        private void ConfirmKickedOut()
         {
             SendNotification("back lobby");
         }
 
-        public override void Prog_OnSiteStandUp(int usite, bool isKicked = false)
+        public override void OnSiteStandUp(int usite, bool isKicked = false)
         {
             // Seat 0 is the local player. A non-owner who leaves or is kicked logs out of the room
             // and goes back to the lobby, so none of the seat clearing below applies to them. The
@@ -172,11 +172,11 @@ namespace PririRex
                     SendNotification("AlertMediatorshow_message_public",
                         new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"),
                         RALREVANTextManager.Instance.GetByID("280015"),
-                        RALREVANTextManager.Instance.GetByID("260007"), Prog_ConfirmKickedOut, false));
+                        RALREVANTextManager.Instance.GetByID("260007"), ConfirmKickedOut, false));
                 }
                 else
                 {
-                    Prog_ConfirmKickedOut();
+                    ConfirmKickedOut();
                 }
                 return;
             }
@@ -187,7 +187,7 @@ namespace PririRex
                 new RALREVANDeskInfo(usite, string.Empty, string.Empty, string.Empty, -1));
             SendNotification("JzdMenuMediatorshowusercalltextlabel",
                 new TextInfo(usite, string.Empty));
-            Prog_UpdateReadyState();
+            UpdateReadyState();
             if (FriendTable.GetGameCount() == 0 && usite != 0 && !GameClient.IsOnPlaying())
             {
 
@@ -197,11 +197,11 @@ namespace PririRex
 
 
 
-        public override void Prog_OnUserReady(int usite, int isReady)
+        public override void OnUserReady(int usite, int isReady)
         {
 
             // The ready button only reflects the local seat's state before the first round. In
-            // later rounds, the local player getting ready instead runs Prog_End to reset the
+            // later rounds, the local player getting ready instead runs End to reset the
             // table for the next round.
             if (usite == 0 && FriendTable.GetGameCount() == 0)
             {
@@ -209,14 +209,14 @@ namespace PririRex
             }
             if (FriendTable.GetGameCount() != 0 && usite == 0)
             {
-                Prog_End();
+                End();
             }
 
             SendNotification("JzdSettlementMediatorupdateftablecontinuegamebutton");
-            Prog_UpdateReadyState();
+            UpdateReadyState();
         }
 
-        public override void Prog_UpdateReadyState()
+        public override void UpdateReadyState()
         {
             string readystate = string.Empty;
             int readyCount = 0;
@@ -253,7 +253,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_Settlement(string str)
+        public override void Settlement(string str)
         {
             // The lucky box effect only plays while the friend table series has not ended. The box
             // is refreshed at the end of this method either way.
@@ -261,11 +261,11 @@ namespace PririRex
             {
                 SendNotification("openluckybox", LuckyType.ToPlayEffect);
             }
-            base.Prog_Settlement(str);
+            base.Settlement(str);
 
             PureSingleton<RALREVANUtilityTools>.Instance.ClearFlagSecure();
             // -1 clears the recorded first-play position so that the next round starts without
-            // one. Prog_DealCards does the same.
+            // one. DealCards does the same.
             ddzproxy.NpreFirstOnePosi = -1;
             SendNotification("JzdMenuMediatorset_friendtablebuttonsactive",
                 false);
@@ -283,14 +283,14 @@ namespace PririRex
 
         }
 
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
 
             SendNotification("JzdMenuMediatorshowemptydeskmens", false);
         }
 
 
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
 
 
@@ -302,7 +302,7 @@ namespace PririRex
 
 
 
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
 
 
 
@@ -310,7 +310,7 @@ namespace PririRex
             // If it lands mid-round, any leftover settlement or room info panel is closed.
             if (!GameClient.IsOnPlaying())
             {
-                Prog_UpdateReadyState();
+                UpdateReadyState();
                 SendNotification("JzdSettlementMediatorupdateftablecontinuegamebutton");
             }
             else
@@ -323,17 +323,17 @@ namespace PririRex
 
 
 
-        public override void Prog_RestitutionNonCommonRes()
+        public override void RestitutionNonCommonRes()
         {
 
         }
 
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
             RALREVANPlayerPController _playerproxy =
                 GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Both ids must parse as 32-bit integers, or Convert throws before the chat room is
-            // left and base.Prog_BackLobby never runs.
+            // left and base.BackLobby never runs.
             int userid = Convert.ToInt32(_playerproxy.MyInfo.UserID);
             int roomid = Convert.ToInt32(FriendTable.GetCurFriendTableId());
             SendNotification("leavechatroom",
@@ -341,51 +341,51 @@ namespace PririRex
 
             SendNotification("disconnectchatservercmd");
             PureSingleton<RALREVANUtilityTools>.Instance.ClearFlagSecure();
-            base.Prog_BackLobby();
+            base.BackLobby();
         }
 
 
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
             SendNotification("GPSMediatordestroy");
             SendNotification("ChatMediatordestroy");
             SendNotification("JzdFriendTableMediatordestroy");
             SendNotification("PlayerCareMediatordestroy");
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
         }
 
 
         /// <summary>
         /// 使用道具
         /// </summary>
-        public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
+        public override void UsedProps(int siteFrom, int siteTo, int type, int count)
         {
-            base.Prog_UsedProps(siteFrom, siteTo, type, count);
+            base.UsedProps(siteFrom, siteTo, type, count);
 
         }
 
-        public override void Prog_DealCards(string cmd)
+        public override void DealCards(string cmd)
         {
             SendNotification("JzdSettlementMediatorhideroominfo");
             SendNotification("JzdMenuMediatorset_friendtablebuttonsactive",
                 false);
             SendNotification("JzdSettlementMediatorclosefriendtablesettlement");
             SendNotification("JzdSettlementMediatorsetftablebuttons", false);
-            // The secure flag is set at deal time and cleared in Prog_Settlement and
-            // Prog_BackLobby, so it stays on for the whole round.
+            // The secure flag is set at deal time and cleared in Settlement and
+            // BackLobby, so it stays on for the whole round.
             PureSingleton<RALREVANUtilityTools>.Instance.SetFlagSecure();
-            // Prog_End runs before the base deal so that timers, icons and settlement panels from
+            // End runs before the base deal so that timers, icons and settlement panels from
             // the previous round are cleared before new cards arrive.
-            Prog_End();
-            base.Prog_DealCards(cmd);
+            End();
+            base.DealCards(cmd);
             SendNotification("JzdDeskMediatorupdatefriendtablegameprogress");
-            SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
+            SSWYUIMask.Instance.UnLock("JzdbarGamebase");
 
-            SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
+            SSWYUILoading.Instance.Hide("JzdbarGamebase");
             //防止状态迟迟未接受
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
-            SSWYUILoading.Instance.Prog_Hide("toppricematch");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("toppricematch");
 
             SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
             ddzproxy.NpreFirstOnePosi = -1;
@@ -394,9 +394,9 @@ namespace PririRex
 
         }
 
-        public override void Prog_End()
+        public override void End()
         {
-            base.Prog_End();
+            base.End();
             if (!ddzproxy.IsOnPlaying)
             {
                 SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
@@ -412,7 +412,7 @@ namespace PririRex
             }
             SendNotification("JzdDeskMediatorhidealldizhuicon");
             SendNotification("JzdDeskMediatorhideeventicons");
-            PririRexSoundHelper.instance.Prog_StopDdzBkMusic();
+            PririRexSoundHelper.instance.StopDdzBkMusic();
             SendNotification("JzdSettlementMediatorsetftablebuttons", false);
             SendNotification("JzdSettlementMediatorclosefriendtablesettlement");
             SendNotification("JzdFriendTableMediatorshowtotalsettlement");
@@ -420,9 +420,9 @@ namespace PririRex
             SendNotification("openluckybox", LuckyType.Update);
         }
 
-        public override void Prog_PlayVoice(string id, int length)
+        public override void PlayVoice(string id, int length)
         {
-            base.Prog_PlayVoice(id, length);
+            base.PlayVoice(id, length);
             SendNotification("JzdDeskMediatorplaychattips", new ChatInfo(id, length));
         }
 
@@ -430,7 +430,7 @@ namespace PririRex
 
 
 
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
             int site = -1;
             if (cmd.Contains(","))
@@ -444,10 +444,10 @@ namespace PririRex
                     -1, false));
             }
 
-            base.Prog_DealCommandsH(cmd);
+            base.DealCommandsH(cmd);
         }
 
-        public override void Prog_CardEvent(string cmd)
+        public override void CardEvent(string cmd)
         {
             // The seat is read from the second character of cmd, so the first character is a
             // prefix that is not a seat. Each seat must be a single digit 0–9, and cmd must have
@@ -456,34 +456,34 @@ namespace PririRex
             SendNotification("JzdMenuMediatorstarttimeerbank",
                 new TimeInfo(usite, -1, false));
 
-            base.Prog_CardEvent(cmd);
+            base.CardEvent(cmd);
             SendNotification("openluckybox", LuckyType.Update);
         }
 
 
-        public override void Prog_PlayCard(string cmd)
+        public override void PlayCard(string cmd)
         {
 
-            // Here the seat is the first character of cmd, unlike Prog_CardEvent. Subtracting '0'
+            // Here the seat is the first character of cmd, unlike CardEvent. Subtracting '0'
             // gives 0–9 only for a digit character.
             int usite = cmd[0] - '0';
             SendNotification("JzdMenuMediatorstarttimeerbank",
                 new TimeInfo(usite, -1, false));
 
-            base.Prog_PlayCard(cmd);
+            base.PlayCard(cmd);
         }
 
-        public override void Prog_RecoveryGameAtEnd(ArrayList arrayList)
+        public override void RecoveryGameAtEnd(ArrayList arrayList)
         {
-            base.Prog_RecoveryGameAtEnd(arrayList);
+            base.RecoveryGameAtEnd(arrayList);
             // All coroutines run by CoroutineManager are stopped once recovery completes at round
             // end.
             CoroutineManager.Instance.Stop();
         }
 
-        public override void Prog_BackGameException()
+        public override void BackGameException()
         {
-            base.Prog_BackGameException();
+            base.BackGameException();
 
             FriendEndScore curFriendEndScore = FriendTable.GetFriendEndScore();
 
@@ -498,12 +498,12 @@ namespace PririRex
                 }
                 else
                 {
-                    Prog_End();
+                    End();
                 }
             }
             else
             {
-                Prog_End();
+                End();
             }
         }
 
@@ -511,13 +511,13 @@ namespace PririRex
 
 
 
-        public override void Prog_SetGiveUpTip(bool state)
+        public override void SetGiveUpTip(bool state)
         {
             SendNotification("JzdSettlementMediatorshowsettmentbtntips", state);
         }
 
 
-        public override void Prog_NetWork(string msg)
+        public override void NetWork(string msg)
         {
 
             // Guards the fixed layout used below: character 0 is the seat digit, character 1 the
@@ -549,7 +549,7 @@ namespace PririRex
         }
 
 
-        public override void Prog_FlushPlayer()
+        public override void FlushPlayer()
         {
             SendNotification("JzdMenuMediatorsetemojibtn");
             // Despite the names, emptyDeskPosi collects occupied seats and notEmptyDeskPosi
@@ -629,7 +629,7 @@ namespace PririRex
             // show other text.
             if (!ddzproxy.IsOnPlaying)
             {
-                Prog_UpdateReadyState();
+                UpdateReadyState();
             }
             SendNotification("JzdDeskMediatorupdatefriendtablegameprogress");
             SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
@@ -650,35 +650,35 @@ namespace PririRex
             SendNotification("openluckybox", LuckyType.Update);
         }
 
-        public override void Prog_GetCard(string cmd)
+        public override void GetCard(string cmd)
         {
-            base.Prog_GetCard(cmd);
+            base.GetCard(cmd);
             SendNotification("openluckybox", LuckyType.Update);
         }
 
-        public override void Prog_LuckBoxAwardCallBack()
+        public override void LuckBoxAwardCallBack()
         {
 
         }
 
-        public override void Prog_LuckBoxCrabCallBack(int carbCount)
+        public override void LuckBoxCrabCallBack(int carbCount)
         {
 
         }
 
-        public override void Prog_UpdateCards(string cmd)
+        public override void UpdateCards(string cmd)
         {
-            base.Prog_UpdateCards(cmd);
+            base.UpdateCards(cmd);
             RALREVANPokerManager.instance.SetCommonPokerFlagSecure();
         }
 
-        public override void Prog_ShareFinish()
+        public override void ShareFinish()
         {
-            base.Prog_ShareFinish();
+            base.ShareFinish();
             SendNotification("JzdFriendTableMediatorinitbuttons");
         }
 
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
 
             // The local seat plays its own effect right away as seat 0, rather than waiting for
@@ -687,7 +687,7 @@ namespace PririRex
             SendNotification("EmoJiMediatorplayeffect", 0, id);
         }
 
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // The first character is the sender's seat digit and the remainder is the emoji id. An
             // empty msg throws. A one-character msg gives an empty type.

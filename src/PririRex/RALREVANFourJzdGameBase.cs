@@ -13,7 +13,7 @@ namespace PririRex
     {
         // Methods
 
-		public override void Prog_Restitution(string cmd)
+		public override void Restitution(string cmd)
 		{
 			bool flag = false;
 			string value = cmd.Substring(1);
@@ -24,9 +24,9 @@ namespace PririRex
 			});
             GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");
 
-			SSWYUILoading.Instance.Prog_Show("recoverygame");
-			SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-			SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
+			SSWYUILoading.Instance.Show("recoverygame");
+			SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+			SSWYUIMask.Instance.Lock("recoverygame", 99);
 			// Ace markers are cleared first so that stale markers from before the disconnect do
 			// not outlive the state rebuilt below.
 			for (int i = 0; i < this.ddzproxy.SiteCount; i++)
@@ -86,7 +86,7 @@ namespace PririRex
 				SendNotification("JzdDeskMediatorsetnomalhead", k);
 				SendNotification("JzdDeskMediatorplayherpanmition", new RALREVANDeskInfo(k, AnmiName.chipai));
 			}
-			Prog_PlayFriendCardAnimation();
+			PlayFriendCardAnimation();
 			if (this.ddzproxy.NfitstKingPosi != -1)
 			{
 				SendNotification("JzdDeskMediatorsetheroheadnoanmation", (int)ddzproxy.NfitstKingPosi);
@@ -186,11 +186,11 @@ namespace PririRex
 				this.ddzproxy.IsConfirmIdentity = true;
 				ddzproxy.IsConfirmIdentity = true;
 			}
-			Prog_ShowUserTalk(array);
-			Prog_SetIcon(Convert.ToInt32(num) == 1);
+			ShowUserTalk(array);
+			SetIcon(Convert.ToInt32(num) == 1);
 			if (this.ddzproxy.IsOnPlaying && !flag)
 			{
-				PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
+				PririRexSoundHelper.instance.PlayBgMusic(false);
 			}
 			this.ddzproxy._isShowHeitao4 = ((num == 1) ? true : false);
 			SendNotification("JzdPokerMediatorshowheitao4animition", -1);
@@ -199,15 +199,15 @@ namespace PririRex
             // The feng button flag is reset only when the first-player seat has changed.
             if (ddzproxy.NpreFirstOnePosi != ddzproxy.NfirstOnePosi)
             {
-                Prog_SetFengButtonFlag((int)ddzproxy.NfirstOnePosi);
+                SetFengButtonFlag((int)ddzproxy.NfirstOnePosi);
             }
 			
-            // The loading lock taken above is released by Prog_WaitUnlock, so this must stay the
+            // The loading lock taken above is released by WaitUnlock, so this must stay the
             // last step.
-            Main.instance.StartCoroutine(Prog_WaitUnlock());
+            Main.instance.StartCoroutine(WaitUnlock());
 		}
 
-		public override void Prog_DealCommandAtK(string cmd)
+		public override void DealCommandAtK(string cmd)
 		{
 			int num = -1;
 			int num2 = -1;
@@ -240,7 +240,7 @@ namespace PririRex
 					}
 					// Field order is count delta, fields 7, 9, 6, 8, then the new total; the
 					// mediator reads them by position, so keep this order in step with
-					// Prog_Restitution.
+					// Restitution.
 					string[] array3 = new string[]
 					{
                         num6.ToString(),
@@ -270,8 +270,8 @@ namespace PririRex
 					ddzproxy.IsConfirmIdentity = true;
 					SendNotification("JzdMenuMediatorshowusertalkeffect", new SpeakEffectInfo(0, SpakeEffectType.CONFIRMIDENTITY, true));
 				}
-				Prog_SetIcon(true);
-				Prog_UpdateKing();
+				SetIcon(true);
+				UpdateKing();
 				if (num3 == 4)
 				{
 					for (int j = 0; j < this.ddzproxy.SiteCount; j++)
@@ -279,7 +279,7 @@ namespace PririRex
 						SendNotification("JzdPokerMediatorhide_smallback_a", j);
 						SendNotification("JzdPokerMediatorhide_red_a", j);
 					}
-					Prog_DealCommandsAtY(ddzproxy.NnianLiuSite.ToString());
+					DealCommandsAtY(ddzproxy.NnianLiuSite.ToString());
 				}
 				if (num == 0 || num2 == 0)
 				{
@@ -292,7 +292,7 @@ namespace PririRex
 					if (num == num2)
 					{
 						this.ddzproxy.NnianLiuSite = (int)ddzproxy.NfitstKingPosi;
-						Prog_DealCommandsAtY(ddzproxy.NnianLiuSite.ToString());
+						DealCommandsAtY(ddzproxy.NnianLiuSite.ToString());
 						for (int k = 0; k < this.ddzproxy.SiteCount; k++)
 						{
 							SendNotification("JzdPokerMediatorhide_smallback_a", k);
@@ -323,9 +323,9 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_End()
+		public override void End()
 		{
-			base.Prog_End();
+			base.End();
 			for (int i = 0; i < this.ddzproxy.SiteCount; i++)
 			{
 				SendNotification("JzdPokerMediatorhide_smallback_a", i);
@@ -333,7 +333,7 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_DaGuoDi(string cmd)
+		public override void DaGuoDi(string cmd)
 		{
 			// The seat comes from the first character as a single digit, so it works only for
 			// seats 0 to 9; the rest of the string is the card id.
@@ -353,10 +353,10 @@ namespace PririRex
 				this.ddzproxy.NsecondKingPosi = index;
 				SendNotification("JzdDeskMediatorshoweventicons", new RALREVANDeskInfo(index, EventIcon.RedA));
 			}
-			Prog_UpdateKing();
+			UpdateKing();
 		}
 
-		public override void Prog_SetIcon(bool isShow = true)
+		public override void SetIcon(bool isShow = true)
 		{
 			if (ddzproxy.NCallSite != -1)
 			{
@@ -384,9 +384,9 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_Settlement(string str)
+		public override void Settlement(string str)
 		{
-			base.Prog_Settlement(str);
+			base.Settlement(str);
 			// Red-ace markers stay up through scoring; only the small back markers are cleared.
 			for (int i = 0; i < ddzproxy.SiteCount; i++)
 			{
@@ -394,15 +394,15 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_DealCommandsAtY(string cmd)
+		public override void DealCommandsAtY(string cmd)
 		{
-			base.Prog_DealCommandsAtY(cmd);
+			base.DealCommandsAtY(cmd);
 			// The hand is refreshed after the base handler, since the double-ace result can change
 			// the local player's cards.
-			DalroRia.RALREVANPokerManager.instance.Prog_UpdateMyHandPokerByMySelf();
+			DalroRia.RALREVANPokerManager.instance.UpdateMyHandPokerByMySelf();
 		}
 
-		public override void Prog_DelayExcueCommandAtY(object cmd)
+		public override void DelayExcueCommandAtY(object cmd)
 		{
 			int num = Convert.ToInt32(cmd);
 			ddzproxy.NnianLiuSite = num;
@@ -415,7 +415,7 @@ namespace PririRex
 			}
 			// The special background stays on only while the hand has not ended.
 			SendNotification("JzdSettlementMediatorshowspecialbgeffect", !ddzproxy.IsPardEnd);
-			Prog_SetIcon(true);
+			SetIcon(true);
 		}
 
     }

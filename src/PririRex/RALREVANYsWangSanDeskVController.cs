@@ -44,7 +44,7 @@ namespace PririRex
             base.Prog_InitView();
         }
 
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
             // All seat lookups below are paths under this parent ("0/..." to "3/..."), so it has
             // to be assigned and activated before any Find call.
@@ -99,7 +99,7 @@ namespace PririRex
             for (int i = 0; i < _man.Length; i++)
             {
                 // Only the local player's figure shows at first. The other seats are shown later
-                // through Prog_SetManActive.
+                // through SetManActive.
                 if (i == 0)
                 {
                     _man[i].SetActive(true);
@@ -114,7 +114,7 @@ namespace PririRex
             manArm[2] = baseParent.Find("2/chair/man/ddz").gameObject;
             manArm[3] = baseParent.Find("3/chair/man/ddz").gameObject;
 
-            // Card plane held in the left hand of each rig. Prog_PlayHeroAnmi shows or hides it by
+            // Card plane held in the left hand of each rig. PlayHeroAnmi shows or hides it by
             // animation type.
             lefthandcard[0] = manArm[0].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
             lefthandcard[1] = manArm[1].transform.Find("Dummy01/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand/Plane01/").gameObject;
@@ -130,7 +130,7 @@ namespace PririRex
 
 
             //所有op图片初始化
-            Prog_SetAllEventIconHide();
+            SetAllEventIconHide();
 
             //显示 的设置为隐藏
             foreach (GameObject chuaiIcon in _chuaiIcon)
@@ -184,7 +184,7 @@ namespace PririRex
             RALREVANPlayerPController player = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             // Seat 0 shows the local player's nickname straight away, before any seat data
             // arrives.
-            Prog_SetUsername(new RALREVANDeskInfo(0, player.MyInfo.Nick));
+            SetUsername(new RALREVANDeskInfo(0, player.MyInfo.Nick));
 
             _shine = common.Find("shineAnimition").gameObject;
             _shinePatent[0] = baseParent.Find("0/chair/shine");
@@ -208,7 +208,7 @@ namespace PririRex
             chuaiTrans[3] = chuaiPosi3;
 
             // The clock label starts with the current time, then refreshes every frame through
-            // Main.updateEvent. Prog_StopUpdateTime must remove the handler, or it stays
+            // Main.updateEvent. StopUpdateTime must remove the handler, or it stays
             // subscribed after this view goes away.
             curtime = baseParent.Find("0/curtime").gameObject;
             UILabel curtimeDustin = curtime.GetComponent<UILabel>();
@@ -220,13 +220,13 @@ namespace PririRex
 
             if (BririBex.PririRexChangeHeroScript.Instance != null)
             {
-                BririBex.PririRexChangeHeroScript.Instance.Prog_Set(this);
+                BririBex.PririRexChangeHeroScript.Instance.Set(this);
             }
 
             lastCardBaojing = common.Find("shengyupaishu_effect").gameObject;
             lastCardBaojing.gameObject.SetActive(false);
             // The warning effect is cloned once under each card-count holder and named "last". The
-            // null check stops duplicates if this runs again, and Prog_ShowBaoJingDeng finds the
+            // null check stops duplicates if this runs again, and ShowBaoJingDeng finds the
             // clone by this name.
             if (_pokernum[0].transform.parent.Find("last") == null)
             {
@@ -256,17 +256,17 @@ namespace PririRex
             curtime.GetComponent<UILabel>().text = dateTime;
         }
 
-        public override void Prog_StopUpdateTime()
+        public override void StopUpdateTime()
         {
             Main.updateEvent -= UpdateTime;
         }
 
-        public override void Prog_PlayLookAnimation(HeroInfo hinfo)
+        public override void PlayLookAnimation(HeroInfo hinfo)
         {
             _head[hinfo.Nsite].GetComponent<AltaNex.SSWYHeadAnimation>().Play(hinfo.Targetsite);
         }
 
-        public override void Prog_SetNongminHead(int site)
+        public override void SetNongminHead(int site)
         {
             _head[site].GetComponent<UISprite>().spriteName = "ddz-512";
             _head[site].GetComponent<UISprite>().MakePixelPerfect();
@@ -276,7 +276,7 @@ namespace PririRex
             _head[site].transform.Find("Sprite").GetComponent<UISprite>().MakePixelPerfect();
         }
 
-        public override void Prog_UpdateZuodian(int index)
+        public override void UpdateZuodian(int index)
         {
             foreach (Transform zuodian in _chair)
             {
@@ -286,11 +286,11 @@ namespace PririRex
             }
         }
 
-        public override void Prog_SetBtnInstertingActive(bool active)
+        public override void SetBtnInstertingActive(bool active)
         {
         }
 
-        public override void Prog_SetShineActive(RALREVANDeskInfo dinfo)
+        public override void SetShineActive(RALREVANDeskInfo dinfo)
         {
             // A negative seat means no seat, so the call is ignored.
             if (dinfo.Nsite < 0)
@@ -307,22 +307,22 @@ namespace PririRex
             obj.transform.localPosition = Vector3.zero;
         }
 
-        public override void Prog_UpdateMyBean()
+        public override void UpdateMyBean()
         {
             
         }
 
-        public override void Prog_UpdateMyCrab()
+        public override void UpdateMyCrab()
         {
             
         }
 
-        public override void Prog_SetManActive(RALREVANDeskInfo dinfo)
+        public override void SetManActive(RALREVANDeskInfo dinfo)
         {
             _man[dinfo.Nsite].SetActive(dinfo.Acticve);
         }
 
-        public override void Prog_SetPokerNum(RALREVANDeskInfo dinfo)
+        public override void SetPokerNum(RALREVANDeskInfo dinfo)
         {
             // Only seats 0 to 2 are accepted here, and they index the label array directly. A
             // count of -1 clears the label and hides its holder.
@@ -343,7 +343,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_SetUsername(RALREVANDeskInfo dinfo)
+        public override void SetUsername(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0)
             {
@@ -371,7 +371,7 @@ namespace PririRex
             _username[dinfo.Nsite].transform.Find("uid").gameObject.SetActive(false);
         }
 
-        public override void Prog_ShowBaoJingDeng(RALREVANDeskInfo dinfo)
+        public override void ShowBaoJingDeng(RALREVANDeskInfo dinfo)
         {
             int index = 0;
             // Seat 0 has no warning light. Seat s uses holder s-1, so seat 3 maps to index 2.
@@ -387,12 +387,12 @@ namespace PririRex
             }
         }
 
-        public override void Prog_ShowHeiTao4(int site)
+        public override void ShowHeiTao4(int site)
         {
 
         }
 
-        public override void Prog_PlayHeroAnmi(RALREVANDeskInfo dinfo)
+        public override void PlayHeroAnmi(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0)
             {
@@ -435,11 +435,11 @@ namespace PririRex
             // when they end.
             if (dinfo.NAnmitype == 4 || dinfo.NAnmitype == 5)
             {
-                Main.instance.StartCoroutine(Prog_CheckIsPlayFinsh(dinfo));
+                Main.instance.StartCoroutine(CheckIsPlayFinsh(dinfo));
             }
         }
 
-        public override IEnumerator Prog_CheckIsPlayFinsh(RALREVANDeskInfo dinfo)
+        public override IEnumerator CheckIsPlayFinsh(RALREVANDeskInfo dinfo)
         {
             float tempTime = 0;
             // If the clip cannot be read, the wait is 0 and the reset runs on the next frame.
@@ -463,7 +463,7 @@ namespace PririRex
 
         }
 
-        public override void Prog_SetEventIconActive(RALREVANDeskInfo dinfo)
+        public override void SetEventIconActive(RALREVANDeskInfo dinfo)
         {
             if (dinfo.Nsite < 0)
             {
@@ -597,7 +597,7 @@ namespace PririRex
             return _name;
         }
 
-        public override void Prog_SetAllEventIconHide()
+        public override void SetAllEventIconHide()
         {
             foreach (GameObject chuaiObj in _chuaiIcon)
             {
@@ -612,7 +612,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_ChangeEffect(int site)
+        public override void ChangeEffect(int site)
         {
             if (site < 0)
             {
@@ -645,15 +645,15 @@ namespace PririRex
 
             if (PririRexChangeHeroScript.Instance != null)
             {
-                PririRexChangeHeroScript.Instance.Prog_StartWaitheadScale(site);
+                PririRexChangeHeroScript.Instance.StartWaitheadScale(site);
             }
         }
 
-        public override void Prog_SetHeroHeroNoAnmation(int site)
+        public override void SetHeroHeroNoAnmation(int site)
         {
             if (PririRexChangeHeroScript.Instance != null)
             {
-                PririRexChangeHeroScript.Instance.Prog_StopWaitheadScale();
+                PririRexChangeHeroScript.Instance.StopWaitheadScale();
             }
 
             _head[site].GetComponent<UISprite>().spriteName = "ddz-513";
@@ -663,7 +663,7 @@ namespace PririRex
             _head[site].GetComponent<UISprite>().MakePixelPerfect();
         }
 
-        public override void Prog_ChuaiDizhuAnmition(HeroInfo hinfo)
+        public override void ChuaiDizhuAnmition(HeroInfo hinfo)
         {
             try
             {
@@ -688,7 +688,7 @@ namespace PririRex
                 tp.PlayForward();
 
                 _chuaiAnmition.transform.rotation = chuaiTrans[target].Find("end/chuaiPosi" + site + "_" + target).rotation;
-                Main.instance.StartCoroutine(Prog_ChuaiFinish(target));
+                Main.instance.StartCoroutine(ChuaiFinish(target));
             }
             catch
             {
@@ -697,26 +697,26 @@ namespace PririRex
 
         }
 
-        public override IEnumerator Prog_ChuaiFinish(int target)
+        public override IEnumerator ChuaiFinish(int target)
         {
             // The sound plays 0.35s in. After another 0.15s (0.5s in total), the target reacts and
             // the flying object is hidden.
             yield return new WaitForSeconds(0.35f);
-            PririRexSoundHelper.instance.Prog_PlayEffectSound("01");
+            PririRexSoundHelper.instance.PlayEffectSound("01");
             yield return new WaitForSeconds(0.15f);
 
-            Prog_PlayHeroInChuai(target);
+            PlayHeroInChuai(target);
             _chuaiAnmition.SetActive(false);
         }
 
-        public override void Prog_PlayHeroInChuai(int target)
+        public override void PlayHeroInChuai(int target)
         {
             try
             {
                 // Plays the hit animation on the target's head, then switches the target's body
                 // animation to bianshen.
                 _headAnimitation[target].GetComponent<Animation>().GetComponent<Animation>().Play("head_chuai");
-                Prog_PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
+                PlayHeroAnmi(new RALREVANDeskInfo(target, AnmiName.bianshen));
 
             }
             catch
@@ -727,9 +727,9 @@ namespace PririRex
         }
 
         /// <summary>
-        /// Points the kick anchors back at the seat markers found in Prog_InitUI.
+        /// Points the kick anchors back at the seat markers found in InitUI.
         /// </summary>
-        public override void Prog_InitChuaiPosition()
+        public override void InitChuaiPosition()
         {
             chuaiTrans[0] = chuaiPosi0;
             chuaiTrans[1] = chuaiPosi1;
@@ -755,15 +755,15 @@ namespace PririRex
 
         }
 
-        public override void Prog_ShowDeskHuabian(int index)
+        public override void ShowDeskHuabian(int index)
         {
         }
 
-        public override void Prog_SetDizhuIconActive(RALREVANDeskInfo dinfo)
+        public override void SetDizhuIconActive(RALREVANDeskInfo dinfo)
         {
         }
 
-        public override void Prog_SetAllDizhuIconHide()
+        public override void SetAllDizhuIconHide()
         {
         }
     }

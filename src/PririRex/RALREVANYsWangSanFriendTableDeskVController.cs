@@ -45,9 +45,9 @@ namespace PririRex
             base.Prog_InitView();
 
         }
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
-            base.Prog_InitUI();
+            base.InitUI();
 
             // Four entries, one per seat folder; any display seat outside 0 to 3 would fall
             // outside this array.
@@ -107,7 +107,7 @@ namespace PririRex
         {
             if (pressed) onPressFTableHead(4);
         }
-        public override void Prog_SetFtableJuShu()
+        public override void SetFtableJuShu()
         {
             _ftableJushu.SetActive(true);
             // Shows progress as played over maximum, e.g. cur "3" and total "/8".
@@ -115,9 +115,9 @@ namespace PririRex
             _ftableJushu.transform.Find("cur").GetComponent<UILabel>().text = ElteNo.CBase.FriendTable.GetGameCount().ToString();
             _ftableJushu.transform.Find("total").GetComponent<UILabel>().text = "/" + ElteNo.CBase.FriendTable.GetMaxGameCount().ToString();
         }
-        public override void Prog_SetUsername(DalroRia.RALREVANDeskInfo dinfo)
+        public override void SetUsername(DalroRia.RALREVANDeskInfo dinfo)
         {
-            base.Prog_SetUsername(dinfo);
+            base.SetUsername(dinfo);
             // A negative seat means the player has no seat on this view, so nothing is drawn.
             if (dinfo.Nsite >= 0)
             {
@@ -153,7 +153,7 @@ namespace PririRex
         {
 
         }
-        public override void Prog_InitPlayerCardPosition()
+        public override void InitPlayerCardPosition()
         {
             // Order matters: list position i is taken as the anchor of display seat i.
             System.Collections.Generic.List<Transform> transforms = new System.Collections.Generic.List<Transform>();
@@ -164,7 +164,7 @@ namespace PririRex
             transforms.Add(playercardpos3);
             oncoordinate("playerCard", transforms);
         }
-        public override void Prog_InitPlayerPropPosition()
+        public override void InitPlayerPropPosition()
         {
             // Same seat order as the card anchors, index i for seat i.
             System.Collections.Generic.List<Transform> transforms = new System.Collections.Generic.List<Transform>();
@@ -176,7 +176,7 @@ namespace PririRex
             oncoordinate("PlayerProp", transforms);
         }
 
-        public override void Prog_ShowJzdFiveFtableScore()
+        public override void ShowJzdFiveFtableScore()
         {
             // A seat with no table entry gets an empty score rather than a stale one.
             for (int i = 0; i < jzdproxy.SiteCount; i++)
@@ -200,7 +200,7 @@ namespace PririRex
                     _username[i].transform.Find("uid").GetComponent<UILabel>().text = String.Empty;
             }
         }
-        public override void Prog_ShowPlayerChattips(DalroRia.ChatInfo info)
+        public override void ShowPlayerChattips(DalroRia.ChatInfo info)
         {
             // Throws if the id is not a whole number.
             int uid = System.Convert.ToInt32(info.uid);
@@ -235,7 +235,7 @@ namespace PririRex
         /// <summary>
         /// 房间Id
         /// </summary>
-        public override void Prog_ShowFriendRoomId()
+        public override void ShowFriendRoomId()
         {
             // Guards against updates that come before the view is built, since the labels would
             // not exist yet.

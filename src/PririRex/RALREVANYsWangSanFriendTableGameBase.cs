@@ -19,53 +19,53 @@ namespace PririRex
 			this.chatproxy = (GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController);
 		}
 
-		public override void Prog_InitLoadList()
+		public override void InitLoadList()
 		{
-			base.Prog_InitLoadList();
+			base.InitLoadList();
 		}
 
-		public override void Prog_InitLoadNonCommonList()
+		public override void InitLoadNonCommonList()
 		{
 			this.pm.bundleName.Add("LuckBoxMediator");
 			this.pm.bundleName.Add("ChatMediator");
 			this.pm.bundleName.Add("JzdFriendTableMediator");
 		}
 
-		public override void Prog_Load()
+		public override void Load()
 		{
-			base.Prog_Load();
+			base.Load();
 		}
 
-		public override void Prog_LoadSceneFinish()
+		public override void LoadSceneFinish()
 		{
-			base.Prog_LoadSceneFinish();
+			base.LoadSceneFinish();
 			// The callback is registered before the load notification, so it is in place when
-			// loading finishes. The same order is used in Prog_LoadNonCommonRes.
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("JzdFriendTableMediator", new Action<RALREVANMediatorBase>(this.Prog_LoadBunlefinish));
+			// loading finishes. The same order is used in LoadNonCommonRes.
+			RALREVANMediatorBase.SetMediatorCallBack("JzdFriendTableMediator", new Action<RALREVANMediatorBase>(this.LoadBunlefinish));
 			base.SendNotification("JzdFriendTableMediatorload");
 		}
 
-		public override void Prog_LoadNonCommonRes()
+		public override void LoadNonCommonRes()
 		{
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", new Action<RALREVANMediatorBase>(this.Prog_LoadBunlefinish));
+			RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", new Action<RALREVANMediatorBase>(this.LoadBunlefinish));
 			base.SendNotification("LuckBoxMediatorload");
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("ChatMediator", new Action<RALREVANMediatorBase>(this.Prog_LoadBunlefinish));
+			RALREVANMediatorBase.SetMediatorCallBack("ChatMediator", new Action<RALREVANMediatorBase>(this.LoadBunlefinish));
 			base.SendNotification("ChatMediatorload");
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("GPSMediator", new Action<RALREVANMediatorBase>(this.Prog_LoadBunlefinish));
+			RALREVANMediatorBase.SetMediatorCallBack("GPSMediator", new Action<RALREVANMediatorBase>(this.LoadBunlefinish));
 			base.SendNotification("GPSMediatorload");
 		}
 
-		public override void Prog_Init()
+		public override void Init()
 		{
-			base.Prog_Init();
+			base.Init();
 			base.SendNotification("ChatMediatorshow");
 			base.SendNotification("openluckybox", LuckyType.Update);
 			base.SendNotification("LuckBoxMediatorsetbtnboxenable", true);
 			base.SendNotification("LuckBoxMediatorsetluckboxbuttonpaneldepth", 4);
-			this.Prog_End();
+			this.End();
 		}
 
-		public override void Prog_InitNonCommonRes()
+		public override void InitNonCommonRes()
 		{
 			base.SendNotification("JzdMenuMediatorinit_micposition");
 			base.SendNotification("JzdMenuMediatorinit_ftableluckboxposition");
@@ -73,35 +73,35 @@ namespace PririRex
 			base.SendNotification("JzdMenuMediatorsetemojitransform");
 		}
 
-		public override void Prog_InitPlayerInfo()
+		public override void InitPlayerInfo()
 		{
-			this.Prog_FlushPlayer();
+			this.FlushPlayer();
 			// Players are drawn first, then the server is asked about continuing the table.
 			ElteNo.GameHall.GameClient.start_get_continueTable();
 		}
 
-		public override void Prog_RecoveryGame()
+		public override void RecoveryGame()
 		{
-			base.Prog_RecoveryGame();
-			this.Prog_FlushPlayer();
+			base.RecoveryGame();
+			this.FlushPlayer();
 		}
 
-		public override void Prog_WaitPeople()
+		public override void WaitPeople()
 		{
 			XDataMessage.click_site_down();
 			// While recovering, a loading screen and mask are locked under "recoverygame" until
 			// the deal arrives.
 			if (this.ddzproxy.CanRecoveryGame)
 			{
-				SSWYUILoading.Instance.Prog_Show("recoverygame");
-				SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-				SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);
+				SSWYUILoading.Instance.Show("recoverygame");
+				SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+				SSWYUIMask.Instance.Lock("recoverygame", 99);
 				XDataMessage.m_GameClient.CanRecoveryGame();
 			}
 			base.SendNotification("JzdMenuMediatorshowemptydeskmens", false);
 		}
 
-		public override void Prog_OnSiteDown(int usite)
+		public override void OnSiteDown(int usite)
 		{
 			TableSite tableSiteByDSite = TableMessageEvent.m_gameTable.GetTableSiteByDSite(usite);
 			if (tableSiteByDSite != null)
@@ -118,7 +118,7 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_OnSiteStandUp(int usite, bool isKicked = false)
+		public override void OnSiteStandUp(int usite, bool isKicked = false)
 		{
 			// When seat 0 stands up and this client does not own the room, the room is left. If
 			// kicked, an alert is shown and its confirm returns to the lobby. Otherwise the lobby
@@ -128,11 +128,11 @@ namespace PririRex
 				XDataMessage.m_GameClient.LogoutGameRoom();
 				if (isKicked)
 				{
-					base.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("280015"), RALREVANTextManager.Instance.GetByID("260007"), new Action(this.Prog_ConfirmKickedOut), false));
+					base.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("280015"), RALREVANTextManager.Instance.GetByID("260007"), new Action(this.ConfirmKickedOut), false));
 				}
 				else
 				{
-					this.Prog_ConfirmKickedOut();
+					this.ConfirmKickedOut();
 				}
 			}
 			else
@@ -142,7 +142,7 @@ namespace PririRex
 				base.SendNotification("JzdDeskMediatorshow persion", new RALREVANDeskInfo(usite, false));
 				base.SendNotification("JzdDeskMediatorshow other person name", new RALREVANDeskInfo(usite, string.Empty, string.Empty, string.Empty, -1));
 				base.SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(usite, string.Empty));
-				this.Prog_UpdateReadyState();
+				this.UpdateReadyState();
 				if (ElteNo.CBase.FriendTable.GetGameCount() == 0 && usite != 0 && !ElteNo.CBase.GameClient.IsOnPlaying())
 				{
 					base.SendNotification("GPSMediatorset_site_down", usite, "0");
@@ -150,12 +150,12 @@ namespace PririRex
 			}
 		}
 
-		private void Prog_ConfirmKickedOut()
+		private void ConfirmKickedOut()
 		{
 			base.SendNotification("back lobby");
 		}
 
-		public override void Prog_OnUserReady(int usite, int isReady)
+		public override void OnUserReady(int usite, int isReady)
 		{
 			// The ready button only reflects seat 0 before any game has been counted. After that,
 			// seat 0 becoming ready ends the round display instead.
@@ -165,17 +165,17 @@ namespace PririRex
 			}
 			if (ElteNo.CBase.FriendTable.GetGameCount() != 0 && usite == 0)
 			{
-				this.Prog_End();
+				this.End();
 			}
 			base.SendNotification("JzdSettlementMediatorupdateftablecontinuegamebutton");
-			this.Prog_UpdateReadyState();
+			this.UpdateReadyState();
 		}
 
 		/// <summary>
 		/// Rebuilds every seat's ready label and counts seats in state 6, which is the state shown
 		/// as ready.
 		/// </summary>
-		public override void Prog_UpdateReadyState()
+		public override void UpdateReadyState()
 		{
 			string str = string.Empty;
 			int num = 0;
@@ -209,14 +209,14 @@ namespace PririRex
 			}
 		}
 
-		public override void Prog_Settlement(string str)
+		public override void Settlement(string str)
 		{
 			// The lucky-box effect is played only for a round settlement, not the final one.
 			if (!RALREVANGamePController.IsFriendTableEnd)
 			{
 				base.SendNotification("openluckybox", LuckyType.ToPlayEffect);
 			}
-			base.Prog_Settlement(str);
+			base.Settlement(str);
 			// Resets to -1 so the next round starts with no stored position.
 			this.ddzproxy.NpreFirstOnePosi = -1;
 			base.SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", false);
@@ -231,21 +231,21 @@ namespace PririRex
 			base.SendNotification("openluckybox", LuckyType.Update);
 		}
 
-		public override void Prog_CleatTable()
+		public override void CleatTable()
 		{
 			base.SendNotification("JzdMenuMediatorshowemptydeskmens", false);
 		}
 
-		public override void Prog_Restitution(string cmd)
+		public override void Restitution(string cmd)
 		{
 			// Settlement buttons are shown only when not playing. While playing, settlement panels
 			// are closed instead.
 			base.SendNotification("JzdSettlementMediatorsetftablebuttons", !ElteNo.CBase.GameClient.IsOnPlaying());
 			base.SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
-			base.Prog_Restitution(cmd);
+			base.Restitution(cmd);
 			if (!ElteNo.CBase.GameClient.IsOnPlaying())
 			{
-				this.Prog_UpdateReadyState();
+				this.UpdateReadyState();
 				base.SendNotification("JzdSettlementMediatorupdateftablecontinuegamebutton");
 			}
 			else
@@ -256,11 +256,11 @@ namespace PririRex
 			base.SendNotification("openluckybox", LuckyType.Update);
 		}
 
-		public override void Prog_RestitutionNonCommonRes()
+		public override void RestitutionNonCommonRes()
 		{
 		}
 
-		public override void Prog_BackLobby()
+		public override void BackLobby()
 		{
 			// The chat room is left and the chat server disconnected before the base return to the
 			// lobby. The user and table ids are converted to int for the chat pack.
@@ -269,25 +269,25 @@ namespace PririRex
 			int value = Convert.ToInt32(ElteNo.CBase.FriendTable.GetCurFriendTableId());
 			base.SendNotification("leavechatroom", new RALREVANChatPack(user_id, value));
 			base.SendNotification("disconnectchatservercmd");
-			base.Prog_BackLobby();
+			base.BackLobby();
 		}
 
-		public override void Prog_BackLoginUnLoad()
+		public override void BackLoginUnLoad()
 		{
 			// The table mediators are destroyed before the base unload runs.
 			base.SendNotification("GPSMediatordestroy");
 			base.SendNotification("ChatMediatordestroy");
 			base.SendNotification("JzdFriendTableMediatordestroy");
 			base.SendNotification("PlayerCareMediatordestroy");
-			base.Prog_BackLoginUnLoad();
+			base.BackLoginUnLoad();
 		}
 
-		public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
+		public override void UsedProps(int siteFrom, int siteTo, int type, int count)
 		{
-			base.Prog_UsedProps(siteFrom, siteTo, type, count);
+			base.UsedProps(siteFrom, siteTo, type, count);
 		}
 
-		public override void Prog_DealCards(string cmd)
+		public override void DealCards(string cmd)
 		{
 			// A leading '0' means the room UI is reset before the cards are dealt: room info,
 			// settlement panels and buttons are closed and the round display is ended.
@@ -297,32 +297,32 @@ namespace PririRex
 				base.SendNotification("JzdMenuMediatorset_friendtablebuttonsactive", false);
 				base.SendNotification("JzdSettlementMediatorclosefriendtablesettlement");
 				base.SendNotification("JzdSettlementMediatorsetftablebuttons", false);
-				this.Prog_End();
+				this.End();
 				base.SendNotification("JzdDeskMediatorupdatefriendtablegameprogress");
 				base.SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
 			}
 			PureSingleton<RALREVANUtilityTools>.Instance.SetFlagSecure();
-			base.Prog_DealCards(cmd);
+			base.DealCards(cmd);
 			// Releases the loading and mask keys, including "recoverygame" locked in
-			// Prog_WaitPeople. The deal is what ends a recovery wait.
-			SSWYUIMask.Instance.Prog_UnLock("JzdbarGamebase");
-			SSWYUILoading.Instance.Prog_Hide("JzdbarGamebase");
-			SSWYUILoading.Instance.Prog_Hide("recoverygame");
-			SSWYUIMask.Instance.Prog_UnLock("recoverygame");
-			SSWYUILoading.Instance.Prog_Hide("toppricematch");
+			// WaitPeople. The deal is what ends a recovery wait.
+			SSWYUIMask.Instance.UnLock("JzdbarGamebase");
+			SSWYUILoading.Instance.Hide("JzdbarGamebase");
+			SSWYUILoading.Instance.Hide("recoverygame");
+			SSWYUIMask.Instance.UnLock("recoverygame");
+			SSWYUILoading.Instance.Hide("toppricematch");
 		}
 
-		public override void Prog_DaGuoDi(string cmd)
+		public override void DaGuoDi(string cmd)
 		{
-			base.Prog_DaGuoDi(cmd);
+			base.DaGuoDi(cmd);
 			base.SendNotification("openluckybox", LuckyType.Update);
 		}
 
-		public override void Prog_End()
+		public override void End()
 		{
 			// The count is reset before the base end runs.
 			RALREVANPokerManager.instance.jCount = 0;
-			base.Prog_End();
+			base.End();
 			if (!this.ddzproxy.IsOnPlaying)
 			{
 				base.SendNotification("JzdMenuMediatorshoworhidecancertuoguan", false);
@@ -343,7 +343,7 @@ namespace PririRex
 			}
 			base.SendNotification("JzdDeskMediatorhidealldizhuicon");
 			base.SendNotification("JzdDeskMediatorhideeventicons");
-			PririRexSoundHelper.instance.Prog_StopDdzBkMusic();
+			PririRexSoundHelper.instance.StopDdzBkMusic();
 			if (ElteNo.CBase.FriendTable.GetGameCount() == 0)
 			{
 				base.SendNotification("JzdMenuMediatorupdatetopinfo", string.Empty);
@@ -355,13 +355,13 @@ namespace PririRex
 			base.SendNotification("openluckybox", LuckyType.Update);
 		}
 
-		public override void Prog_PlayVoice(string id, int length)
+		public override void PlayVoice(string id, int length)
 		{
-			base.Prog_PlayVoice(id, length);
+			base.PlayVoice(id, length);
 			base.SendNotification("JzdDeskMediatorplaychattips", new ChatInfo(id, length));
 		}
 
-		public override void Prog_DealCommandsH(string cmd)
+		public override void DealCommandsH(string cmd)
 		{
 			// Stays -1 when there is no comma, and then no seat's clock is touched. With a comma,
 			// the second field is the seat, so "x,1" clears seat 1.
@@ -375,38 +375,38 @@ namespace PririRex
 				num = Convert.ToInt32(array[1]);
 				base.SendNotification("JzdMenuMediatorstarttimeerbank", new TimeInfo(num, -1f, false));
 			}
-			base.Prog_DealCommandsH(cmd);
+			base.DealCommandsH(cmd);
 		}
 
-		public override void Prog_CardEvent(string cmd)
+		public override void CardEvent(string cmd)
 		{
 			// The seat is read from the second character as one digit, so only seats 0 to 9 can be
 			// addressed. For example, a command whose second character is '2' clears seat 2's
 			// clock.
 			int num = cmd[1] - '0';
 			base.SendNotification("JzdMenuMediatorstarttimeerbank", new TimeInfo(num, -1f, false));
-			base.Prog_CardEvent(cmd);
+			base.CardEvent(cmd);
 			base.SendNotification("openluckybox", LuckyType.Update);
 		}
 
-		public override void Prog_PlayCard(string cmd)
+		public override void PlayCard(string cmd)
 		{
 			// Here the seat is the first character of the command, not the second as in
-			// Prog_CardEvent.
+			// CardEvent.
 			int num = cmd[0] - '0';
 			base.SendNotification("JzdMenuMediatorstarttimeerbank", new TimeInfo(num, -1f, false));
-			base.Prog_PlayCard(cmd);
+			base.PlayCard(cmd);
 		}
 
-		public override void Prog_RecoveryGameAtEnd(ArrayList arrayList)
+		public override void RecoveryGameAtEnd(ArrayList arrayList)
 		{
-			base.Prog_RecoveryGameAtEnd(arrayList);
+			base.RecoveryGameAtEnd(arrayList);
 			CoroutineManager.Instance.Stop();
 		}
 
-		public override void Prog_BackGameException()
+		public override void BackGameException()
 		{
-			base.Prog_BackGameException();
+			base.BackGameException();
 			// With no end score and a room state of 2 or more, the room is left for the lobby. In
 			// every other case only the round display is ended.
 			FriendEndScore friendEndScore = ElteNo.CBase.FriendTable.GetFriendEndScore();
@@ -419,21 +419,21 @@ namespace PririRex
 				}
 				else
 				{
-					this.Prog_End();
+					this.End();
 				}
 			}
 			else
 			{
-				this.Prog_End();
+				this.End();
 			}
 		}
 
-		public override void Prog_SetGiveUpTip(bool state)
+		public override void SetGiveUpTip(bool state)
 		{
 			base.SendNotification("JzdSettlementMediatorshowsettmentbtntips", state);
 		}
 
-		public override void Prog_NetWork(string msg)
+		public override void NetWork(string msg)
 		{
 			if (string.IsNullOrEmpty(msg) || msg.Length < 3)
 			{
@@ -457,7 +457,7 @@ namespace PririRex
 		/// Redraws the whole table from the current seat data. This is used on entry and after
 		/// recovery.
 		/// </summary>
-		public override void Prog_FlushPlayer()
+		public override void FlushPlayer()
 		{
 			base.SendNotification("JzdMenuMediatorsetemojibtn");
 			string text = string.Empty;
@@ -515,7 +515,7 @@ namespace PririRex
 			}
 			if (!this.ddzproxy.IsOnPlaying)
 			{
-				this.Prog_UpdateReadyState();
+				this.UpdateReadyState();
 			}
 			base.SendNotification("JzdDeskMediatorupdatefriendtablegameprogress");
 			base.SendNotification("JzdDeskMediatorsetjzdfivefriendtablescore");
@@ -527,7 +527,7 @@ namespace PririRex
 			if (ElteNo.CBase.FriendTable.GetGameCount() == 0 && !ElteNo.CBase.GameClient.IsOnPlaying())
 			{
 				// Empty seats are sent with "0" and occupied seats with "1", matching the flags
-				// sent one seat at a time by Prog_OnSiteDown and Prog_OnSiteStandUp. Either list
+				// sent one seat at a time by OnSiteDown and OnSiteStandUp. Either list
 				// may be empty.
 				base.SendNotification("GPSMediatorFlushPlayer", text2, "0");
 				base.SendNotification("GPSMediatorFlushPlayer", text, "1");
@@ -540,29 +540,29 @@ namespace PririRex
 			base.SendNotification("openluckybox", LuckyType.Update);
 		}
 
-		public override void Prog_LuckBoxAwardCallBack()
+		public override void LuckBoxAwardCallBack()
 		{
 		}
 
-		public override void Prog_GetCard(string cmd)
+		public override void GetCard(string cmd)
 		{
-			base.Prog_GetCard(cmd);
+			base.GetCard(cmd);
 			base.SendNotification("openluckybox", LuckyType.Update);
 		}
 
-		public override void Prog_UpdateCards(string cmd)
+		public override void UpdateCards(string cmd)
 		{
-			base.Prog_UpdateCards(cmd);
+			base.UpdateCards(cmd);
 			RALREVANPokerManager.instance.SetCommonPokerFlagSecure();
 		}
 
-		public override void Prog_ShareFinish()
+		public override void ShareFinish()
 		{
-			base.Prog_ShareFinish();
+			base.ShareFinish();
 			base.SendNotification("JzdFriendTableMediatorinitbuttons");
 		}
 
-		public override void Prog_InterestingTranslate(string id)
+		public override void InterestingTranslate(string id)
 		{
 			// The emoji id is sent to the server with an "F" prefix and is also played locally on
 			// channel 0.
@@ -570,7 +570,7 @@ namespace PririRex
 			base.SendNotification("EmoJiMediatorplayeffect", 0, id);
 		}
 
-		public override void Prog_InterestingPlay(string msg)
+		public override void InterestingPlay(string msg)
 		{
 			// A received emoji is one channel digit followed by its content. For example, "2abc"
 			// plays "abc" on channel 2.

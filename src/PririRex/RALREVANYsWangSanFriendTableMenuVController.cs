@@ -23,9 +23,9 @@ namespace PririRex
 
 		}
 		//在接收到进入房间功能的时候
-		override public void Prog_InitUI ()
+		override public void InitUI ()
 		{
-			base.Prog_InitUI ();
+			base.InitUI ();
 			_friendtablebuttons = common.transform.Find ("friendtablebuttons").gameObject;
 			_btnftbleBackLobby = _friendtablebuttons.transform.Find ("btnback").gameObject;
 			_btnfTableready = _friendtablebuttons.transform.Find ("btnready").gameObject;
@@ -82,7 +82,7 @@ namespace PririRex
 			_btnFtableLuckBox = baseParent.transform.Find ("1/btnluckbox").gameObject;
 
 			// Removing before adding keeps one TimebankRefreshTime subscription on
-			// Main.updateEvent, so calling Prog_InitUI again does not make the countdown tick
+			// Main.updateEvent, so calling InitUI again does not make the countdown tick
 			// twice per frame.
 			Main.updateEvent -= TimebankRefreshTime;
 			Main.updateEvent += TimebankRefreshTime;
@@ -105,17 +105,17 @@ namespace PririRex
 		void PressCall (GameObject go)
 		{
 			if (go.name == "btnstartgame") {
-				Prog_SetfTableMenuButtonsActive (false);
+				SetfTableMenuButtonsActive (false);
 			}
 		}
 
 		//初始化mic的位置
-		override public void Prog_InitMIcPosition ()
+		override public void InitMIcPosition ()
 		{
 			setMicPos (_btnMicTrans.transform);
 		}
 
-		override public void Prog_InitFtableLuckBoxPosition ()
+		override public void InitFtableLuckBoxPosition ()
 		{
 			setLuckBoxPos (_btnFtableLuckBox.transform);
 		}
@@ -130,7 +130,7 @@ namespace PririRex
 
 
 		//隐藏view加载菊花
-		override public void Prog_ShowWaiting (string msg)
+		override public void ShowWaiting (string msg)
 		{
 			// The loading indicator is always hidden and the proxy's waiting flag is cleared,
 			// whatever msg holds.
@@ -139,9 +139,9 @@ namespace PririRex
 			gameProxy.waitingState = false;
 		}
 		//设置服务器按钮的状态,主要是为了屏蔽没有准备的情况下开启游戏
-		override public void Prog_UpdateReadyButton (bool isReady)
+		override public void UpdateReadyButton (bool isReady)
 		{
-			base.Prog_UpdateReadyButton (isReady);
+			base.UpdateReadyButton (isReady);
 			_btnfTableready.SetActive (!isReady);
 			// The invite button is hidden again whenever the ready state changes while the friend
 			// game state is 0.
@@ -150,9 +150,9 @@ namespace PririRex
 			}
 		}
 		//初始化服务器的按钮，需要提供回调事件
-		override public void Prog_SetfTableMenuButtonsActive (bool flag)
+		override public void SetfTableMenuButtonsActive (bool flag)
 		{
-			base.Prog_SetfTableMenuButtonsActive (flag);
+			base.SetfTableMenuButtonsActive (flag);
 			_friendtablebuttons.SetActive (flag);
 
 			// The owner-dependent buttons are set again only when the group is shown and the
@@ -167,7 +167,7 @@ namespace PririRex
 
 
 		//显示计时器
-		override public void Prog_StartTimerBank (DalroRia.TimeInfo tinfo)
+		override public void StartTimerBank (DalroRia.TimeInfo tinfo)
 		{
 			//在这里处理计数动画
 			if (tinfo.Nsite < 0 || tinfo.Nsite > 3) {
@@ -228,14 +228,14 @@ namespace PririRex
 		}
 
 		//停止计时器
-		override public void Prog_StopTimeBankClock ()
+		override public void StopTimeBankClock ()
 		{
-			// Unsubscribing stops the countdown updates; Prog_InitUI subscribes again.
+			// Unsubscribing stops the countdown updates; InitUI subscribes again.
 			Main.updateEvent -= TimebankRefreshTime;
 		}
 
 		#endregion
-		override protected void Prog_ShowNetWorkDelay (int va)
+		override protected void ShowNetWorkDelay (int va)
 		{
 			// Only -5 raises the bubble, and only while a game is on and the talking seat is above
 			// 0, so the branch that tests seat 0 below is never reached.
@@ -267,9 +267,9 @@ namespace PririRex
 
 		}
 
-		override public void Prog_CloseTop()
+		override public void CloseTop()
 		{
-			base.Prog_CloseTop ();
+			base.CloseTop ();
 			if (_view != null) {
 				#region 1513
 				FriendEndScore feScore = FriendTable.GetFriendEndScore ();

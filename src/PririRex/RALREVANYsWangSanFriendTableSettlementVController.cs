@@ -25,7 +25,7 @@ namespace PririRex
             base.Prog_InitView();
         }
 
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
             // Always uses the four-seat layout; seat lookups below assume children named "0" to
             // "3" under the score panel.
@@ -35,7 +35,7 @@ namespace PririRex
 
             //分数面板
             settlementParent = settlementfTable;
-            // Slots 0 to 3 are filled by index, so Prog_ShowScore must never loop past four seats
+            // Slots 0 to 3 are filled by index, so ShowScore must never loop past four seats
             // or these arrays give null entries.
             _failInfo[0] = settlementParent.transform.Find("0/scorefail").gameObject;
             _failInfo[1] = settlementParent.transform.Find("1/scorefail").gameObject;
@@ -59,7 +59,7 @@ namespace PririRex
             //底面板
             _deskBgs = common.Find("deskbgpanel").gameObject;
             _deskBgs.SetActive(true);
-            // Six desk backgrounds; index 5 is the one Prog_ShowSpecialBgEffect reaches into, so
+            // Six desk backgrounds; index 5 is the one ShowSpecialBgEffect reaches into, so
             // its order must stay fixed.
             _deskBg[0] = _deskBgs.transform.Find("xinshoubg").gameObject;
             _deskBg[1] = _deskBgs.transform.Find("chujibg").gameObject;
@@ -70,10 +70,10 @@ namespace PririRex
             foreach (var bg in _deskBg)
             {
                 bg.SetActive(false);
-                // Removing before adding keeps one handler per background even when Prog_InitUI
+                // Removing before adding keeps one handler per background even when InitUI
                 // runs more than once.
-                UIEventListener.Get(bg).onClick -= Prog_OnClick;
-                UIEventListener.Get(bg).onClick += Prog_OnClick;
+                UIEventListener.Get(bg).onClick -= OnClick;
+                UIEventListener.Get(bg).onClick += OnClick;
             }
 
             settlementBtns = baseParent.transform.Find("fTablebuttons");
@@ -81,7 +81,7 @@ namespace PririRex
             btnContinue = settlementBtns.Find("btnContinue");
             settlementBtns.gameObject.SetActive(false);
 
-            Prog_SeltDeskBg();
+            SeltDeskBg();
 
             roomid = common.transform.Find("Tips/Roomid").gameObject;
             // Raises the tips panel's render queue so the room info draws above the settlement
@@ -119,10 +119,10 @@ namespace PririRex
 
             _bg.transform.Find("fengdingLabel").gameObject.SetActive(false);
 
-            // The label text must be loaded before Prog_UpdateFTableContinueGameButton, which
+            // The label text must be loaded before UpdateFTableContinueGameButton, which
             // writes it into the leave-room button.
             cancerRoomText = RALREVANTextManager.Instance.GetByID("330009");
-            Prog_UpdateFTableContinueGameButton();
+            UpdateFTableContinueGameButton();
 
             SetGameName(true);
         }
@@ -138,7 +138,7 @@ namespace PririRex
             go.SetActive(false);
         }
 
-        public override void Prog_ShowSpecialTips()
+        public override void ShowSpecialTips()
         {
             SetGameName(true);
 
@@ -196,7 +196,7 @@ namespace PririRex
             common.transform.Find("Tips").gameObject.SetActive(true);
         }
 
-        public override void Prog_HideRoomInfo()
+        public override void HideRoomInfo()
         {
             if (_view != null)
             {
@@ -206,7 +206,7 @@ namespace PririRex
         }
 
 
-        public override void Prog_UpdateFTableContinueGameButton()
+        public override void UpdateFTableContinueGameButton()
         {
             // Seat 0 is the local player's display seat.
             int Site = 0;
@@ -242,23 +242,23 @@ namespace PririRex
             onPressfTableSettleMentButtons(go.name);
         }
 
-        public override void Prog_ShowSettleMent(string[] score)
+        public override void ShowSettleMent(string[] score)
         {
-            base.Prog_ShowSettleMent(score);
+            base.ShowSettleMent(score);
             settlementParent.SetActive(true);
 
             // Buttons show unless a final score exists and the room state is 2 or higher, when the
             // end-of-room summary takes over.
-            Prog_SetFTableButtonsActive(ElteNo.CBase.FriendTable.GetFriendEndScore() == null || ElteNo.CBase.FriendTable.GetFriendGameState() < 2);
+            SetFTableButtonsActive(ElteNo.CBase.FriendTable.GetFriendEndScore() == null || ElteNo.CBase.FriendTable.GetFriendGameState() < 2);
         }
 
-        public override void Prog_ShowScore(string[] score)
+        public override void ShowScore(string[] score)
         {
             _bg.SetActive(true);
             _bg.GetComponent<TweenAlpha>().enabled = true;
             _bg.GetComponent<TweenAlpha>().tweenFactor = 0.0f;
             _bg.GetComponent<TweenAlpha>().PlayForward();
-            Prog_CloseFTableSettlement();
+            CloseFTableSettlement();
 
             PririRexDeskPController temProxy = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as PririRexDeskPController;
 
@@ -285,32 +285,32 @@ namespace PririRex
                     // Only the local seat plays a sound: "04" for a gain, "05" for zero or a loss.
                     if (sscore > 0)
                     {
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("04");
+                        PririRexSoundHelper.instance.PlayEffectSound("04");
                     }
                     else
                     {
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("05");
+                        PririRexSoundHelper.instance.PlayEffectSound("05");
                     }
                 }
 
                 // A zero score shows neither the gain nor the loss label.
                 if (sscore > 0)
                 {
-                    Prog_SucessEffect(i, sscore);
+                    SucessEffect(i, sscore);
                 }
                 else if (sscore < 0)
                 {
-                    Prog_FailEffect(i, sscore);
+                    FailEffect(i, sscore);
                 }
             }
 
             if (null != PririRexSettmentScript.Instance)
             {
-                PririRexSettmentScript.Instance.Prog_PlayWangSanSettleMentEffect(score);
+                PririRexSettmentScript.Instance.PlayWangSanSettleMentEffect(score);
             }
         }
 
-        public override void Prog_SetFTableButtonsActive(bool flag)
+        public override void SetFTableButtonsActive(bool flag)
         {
             settlementBtns.gameObject.SetActive(flag);
 
@@ -352,9 +352,9 @@ namespace PririRex
             }
         }
 
-        public override void Prog_CloseFTableSettlement()
+        public override void CloseFTableSettlement()
         {
-            base.Prog_CloseFTableSettlement();
+            base.CloseFTableSettlement();
             settlementParent.gameObject.SetActive(false);
             // Effect children are hidden one by one so a later show starts with no leftover win
             // effect active.
@@ -370,27 +370,27 @@ namespace PririRex
             }
         }
 
-        public override void Prog_SetSettmentBtnTipsActive(bool flag)
+        public override void SetSettmentBtnTipsActive(bool flag)
         {
             setttmentBtnTips.SetActive(flag);
         }
 
-        public override void Prog_ShowPingju()
+        public override void ShowPingju()
         {
 
         }
 
-        public override void Prog_ShowSpecialBgEffect(bool flag)
+        public override void ShowSpecialBgEffect(bool flag)
         {
             // Background index 5 is the one with the special effect child.
             _deskBg[5].transform.Find("effect").gameObject.SetActive(flag);
             if (flag)
             {
-                PririRexSoundHelper.instance.Prog_PlayBgMusic(true);
+                PririRexSoundHelper.instance.PlayBgMusic(true);
             }
         }
 
-        public override void Prog_FailEffect(int i, int nscore)
+        public override void FailEffect(int i, int nscore)
         {
             _failInfo[i].SetActive(true);
             string tmpStr = "-";
@@ -426,7 +426,7 @@ namespace PririRex
             _failInfo[i].transform.Find("tianchuai_fail").gameObject.SetActive(jProxy.TianChuaiValue[i] == "1");
         }
 
-        public override void Prog_SucessEffect(int i, int nscore)
+        public override void SucessEffect(int i, int nscore)
         {
             _sucessInfo[i].SetActive(true);
 

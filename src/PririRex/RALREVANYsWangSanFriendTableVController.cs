@@ -23,9 +23,9 @@ namespace PririRex
             base.Prog_InitView();
         }
 
-        protected override void Prog_InitUI()
+        protected override void InitUI()
         {
-            base.Prog_InitUI();
+            base.InitUI();
         }
 
         private void OnPressfTableButtons(GameObject go)
@@ -36,12 +36,12 @@ namespace PririRex
             }
         }
 
-        public override void Prog_ShowfTableEndSettleMent()
+        public override void ShowfTableEndSettleMent()
         {
-            base.Prog_ShowfTableEndSettleMent();
+            base.ShowfTableEndSettleMent();
         }
 
-        public override void Prog_ClearItemView()
+        public override void ClearItemView()
         {
             // Items are destroyed right away instead of at frame end, then the list is emptied so
             // its references do not outlive the objects.
@@ -55,9 +55,9 @@ namespace PririRex
             }
         }
 
-        public override void Prog_ClosefTableEndSettleMent()
+        public override void ClosefTableEndSettleMent()
         {
-            // Only hides the summary panel; its item views stay until Prog_ClearItemView runs.
+            // Only hides the summary panel; its item views stay until ClearItemView runs.
             totalSetment.gameObject.SetActive(false);
         }
     }

@@ -11,10 +11,10 @@ if( __gen_to_be_invoked != null ) {
 } else {
 }
 }
-    private static DelegateBridge __Hotfix0_Prog_Restitution;
-    public override void Prog_Restitution( string cmd)
+    private static DelegateBridge __Hotfix0_Restitution;
+    public override void Restitution( string cmd)
     {
-DelegateBridge __gen_to_be_invoked = __Hotfix0_Prog_Restitution;
+DelegateBridge __gen_to_be_invoked = __Hotfix0_Restitution;
 if( __gen_to_be_invoked != null ) {
     __gen_to_be_invoked.__Gen_Delegate_Imp25( this , cmd  );
 return ;
@@ -30,7 +30,7 @@ return ;
 		string[] operArr = restitutionString.Split(';');
 		// The loading screen and a lock are raised here and released by the coroutine started at
 		// the end, so every path below must reach that call.
-		BririBex.GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");		BririBex.SSWYUILoading.Instance.Prog_Show("recoverygame");		BririBex.SSWYUILoading.Instance.Prog_ShowLodingLable(BririBex.RALREVANTextManager.Instance.GetByID("230005"));		BririBex.SSWYUIMask.Instance.Prog_Lock("recoverygame", 99);		int nPhase = Convert.ToInt32(operArr[1]);		ddzproxy.JiaoFenStage = operArr[1];		SendNotification("JzdMenuMediatorhidechupaibuttons");		SendNotification("JzdMenuMediatorhide chuai button");		SendNotification("JzdMenuMediatorhide fan chuai button");		SendNotification("JzdMenuMediatorhide jiaofen button");		SendNotification("JzdMenuMediatorHIDEYAOBUQIBTN");		SendNotification("JzdHandPokerMediatorclearmyhandpoker");		for (int n2 = 0; n2 < 4;	n2++ ) {
+		BririBex.GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");		BririBex.SSWYUILoading.Instance.Show("recoverygame");		BririBex.SSWYUILoading.Instance.ShowLodingLable(BririBex.RALREVANTextManager.Instance.GetByID("230005"));		BririBex.SSWYUIMask.Instance.Lock("recoverygame", 99);		int nPhase = Convert.ToInt32(operArr[1]);		ddzproxy.JiaoFenStage = operArr[1];		SendNotification("JzdMenuMediatorhidechupaibuttons");		SendNotification("JzdMenuMediatorhide chuai button");		SendNotification("JzdMenuMediatorhide fan chuai button");		SendNotification("JzdMenuMediatorhide jiaofen button");		SendNotification("JzdMenuMediatorHIDEYAOBUQIBTN");		SendNotification("JzdHandPokerMediatorclearmyhandpoker");		for (int n2 = 0; n2 < 4;	n2++ ) {
 			SendNotification("JzdMenuMediatorshowtimeclock", new DalroRia.TimeInfo(n2, -1f, false));
 			SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(n2, string.Empty));
 			SendNotification("JzdPokerMediatorclearsendpokerbysite", n2);
@@ -39,7 +39,7 @@ return ;
 		}
 		// A value of -1 at index 10 means the flag is off; any other value turns it on and keeps
 		// the normal background music from starting.
-		ddzproxy.NDizhuSite = Convert.ToInt32(operArr[0]);		ddzproxy.NChuaiSite = Convert.ToInt32(operArr[11]);		ddzproxy.NFanChuaiSite = Convert.ToInt32(operArr[12]);		int isTianYaoInfo = Convert.ToInt32(operArr[10]);		SendNotification("JzdSettlementMediatorshowspecialbgeffect", false);		ddzproxy.TianYao = (isTianYaoInfo == -1 ? 0 : 1);		isTYifno = ddzproxy.TianYao > 0; 		Prog_ShowUserTalkInJiaofenState(operArr, nPhase < 4);		if (ddzproxy.NChuaiSite != -1) {
+		ddzproxy.NDizhuSite = Convert.ToInt32(operArr[0]);		ddzproxy.NChuaiSite = Convert.ToInt32(operArr[11]);		ddzproxy.NFanChuaiSite = Convert.ToInt32(operArr[12]);		int isTianYaoInfo = Convert.ToInt32(operArr[10]);		SendNotification("JzdSettlementMediatorshowspecialbgeffect", false);		ddzproxy.TianYao = (isTianYaoInfo == -1 ? 0 : 1);		isTYifno = ddzproxy.TianYao > 0; 		ShowUserTalkInJiaofenState(operArr, nPhase < 4);		if (ddzproxy.NChuaiSite != -1) {
 			SendNotification("JzdDeskMediatorshoweventicons", new DalroRia.RALREVANDeskInfo(ddzproxy.NChuaiSite, DalroRia.EventIcon.Chuai));
 			if (nPhase < 4) {
 				SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(ddzproxy.NDizhuSite, DalroRia.TextInfo.chuai[1]));
@@ -64,18 +64,18 @@ return ;
 				SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(n3, DalroRia.TextInfo.chuai[nCT]));
 			}
 		}		if (ddzproxy.IsOnPlaying && (!isTYifno)) {
-			PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
+			PririRexSoundHelper.instance.PlayBgMusic(false);
 		}		if (ddzproxy.TianYao > 0) {
 			SendNotification("JzdSettlementMediatorshowspecialbgeffect", true);
-		}		SendNotification("JzdMenuMediatorupdatedifen", operArr[3]);		Prog_ShowUserTalk(operArr);		if (nPhase > 3) {
+		}		SendNotification("JzdMenuMediatorupdatedifen", operArr[3]);		ShowUserTalk(operArr);		if (nPhase > 3) {
 			// The pair at index 5 is sent in reversed order.
 			string[] pieces = operArr[5].Split(',');
 			SendNotification("JzdMenuMediatorupdatetopinfo", pieces[1] + "," + pieces[0]);
-		}		Main.instance.StartCoroutine(Prog_WaitUnlock());	}
-    private static DelegateBridge __Hotfix0_Prog_ShowUserTalk;
-    public override void Prog_ShowUserTalk( string[] operArr)
+		}		Main.instance.StartCoroutine(WaitUnlock());	}
+    private static DelegateBridge __Hotfix0_ShowUserTalk;
+    public override void ShowUserTalk( string[] operArr)
     {
-DelegateBridge __gen_to_be_invoked = __Hotfix0_Prog_ShowUserTalk;
+DelegateBridge __gen_to_be_invoked = __Hotfix0_ShowUserTalk;
 if( __gen_to_be_invoked != null ) {
     __gen_to_be_invoked.__Gen_Delegate_Imp25( this , operArr  );
 return ;
@@ -86,7 +86,7 @@ return ;
 	         // pass label, "-2" leaves it untouched, and anything else is a comma list of played
 	         // cards.
 	         for (int n = 0; n < ddzproxy.SiteCount; n++)        {            int nIndex = 6 + n;            string voicestate = operArr[nIndex];            if (voicestate == "-1")            {                SendNotification("JzdPokerMediatorclearsendpokerbysite", n);                                SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(n, DalroRia.TextInfo.buchu));            }            if (voicestate != "-2" && voicestate != "-1")            {                ddzproxy._isShowHeitao4 = true;                                SendNotification("JzdPokerMediatorshowsendpokers", new DalroRia.PokerInfo(n, voicestate));                 						 				 					 					 				 						 					 				if(n==0) {
-					DalroRia.RALREVANPokerManager.instance.Prog_UpdateMyHandPokerByMySelf();
+					DalroRia.RALREVANPokerManager.instance.UpdateMyHandPokerByMySelf();
 					string[] outCards = voicestate.Split(',');
 					// After the local seat's played cards are subtracted from its count, reaching
 					// zero sends the "Q" action to the server.
@@ -96,10 +96,10 @@ return ;
 						SendNotification("JzdHandPokerMediatorsetmypokerbg",false);						ElteNo.GameHall.GameClient.sendPlayAction("Q");					}
 				}
 			}        }     	}
-    private static DelegateBridge __Hotfix0_Prog_ShowUserTalkInJiaofenState;
-    public override void Prog_ShowUserTalkInJiaofenState( string[] operArr, bool isjiaofenover)
+    private static DelegateBridge __Hotfix0_ShowUserTalkInJiaofenState;
+    public override void ShowUserTalkInJiaofenState( string[] operArr, bool isjiaofenover)
     {
-DelegateBridge __gen_to_be_invoked = __Hotfix0_Prog_ShowUserTalkInJiaofenState;
+DelegateBridge __gen_to_be_invoked = __Hotfix0_ShowUserTalkInJiaofenState;
 if( __gen_to_be_invoked != null ) {
     __gen_to_be_invoked.__Gen_Delegate_Imp24( this , operArr, isjiaofenover  );
 return ;
@@ -117,10 +117,10 @@ return ;
 				}
 			}
 		}	}
-    private static DelegateBridge __Hotfix0_Prog_DealCards;
-    public override void Prog_DealCards( string cmd)
+    private static DelegateBridge __Hotfix0_DealCards;
+    public override void DealCards( string cmd)
     {
-DelegateBridge __gen_to_be_invoked = __Hotfix0_Prog_DealCards;
+DelegateBridge __gen_to_be_invoked = __Hotfix0_DealCards;
 if( __gen_to_be_invoked != null ) {
     __gen_to_be_invoked.__Gen_Delegate_Imp25( this , cmd  );
 return ;
@@ -131,14 +131,14 @@ return ;
 	  			// and played cards are reset before any cards are shown; other prefixes skip the
 	  			// reset and only redraw the hand.
 	  			if (cmd[0] == '0') {
-			DalroRia.RALREVANPokerManager.instance.jCount = 0;			 			 			ddzproxy.Prog_Init();			 			 			DalroRia.RALREVANPokerManager.instance.jCount = 0;
-			PririRexSoundHelper.instance.Prog_PlayBgMusic(false);
+			DalroRia.RALREVANPokerManager.instance.jCount = 0;			 			 			ddzproxy.Init();			 			 			DalroRia.RALREVANPokerManager.instance.jCount = 0;
+			PririRexSoundHelper.instance.PlayBgMusic(false);
 			// The top info is reset to a fixed "54,3" pair at every deal, before the command's
 			// cards are read.
 			ddzproxy._nSetHeroHeadCount = 0;												SendNotification("JzdMenuMediatorhidechupaibuttons");			 			SendNotification("JzdMenuMediatorhide jiaofen button");			SendNotification("JzdMenuMediatorshowwaitting", string.Empty);			SendNotification("JzdDeskMediatorhideeventicons");			 			 			for (int n = 0; n < ddzproxy.SiteCount; n++)			{				 				SendNotification("JzdDeskMediatorsetnomalhead", n);				 				SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(n, string.Empty));             	SendNotification("JzdMenuMediatorshowtimeclock", new DalroRia.TimeInfo(n, -1f, false));				SendNotification("JzdDeskMediatorshowshineanmition", new DalroRia.RALREVANDeskInfo(n, false));				 				SendNotification("JzdDeskMediatorshowbaojingdeng", new DalroRia.RALREVANDeskInfo(n, false));				SendNotification("JzdPokerMediatorclearsendpokerbysite", n);				SendNotification("JzdDeskMediatorplayherpanmition", new DalroRia.RALREVANDeskInfo(n, DalroRia.AnmiName.chipai));			}			SendNotification("JzdHandPokerMediatorclearmyhandpoker");			ddzproxy.IsShowDipai = false;			 			BririBex.GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip");		}		SendNotification("JzdHandPokerMediatorsetmypokerbg", true);		 		ddzproxy.JiaoFenStage = string.Empty;		SendNotification("JzdMenuMediatorupdatetopinfo", 54 + "," + 3);
 		string[] operInfo = cmd.Split(';');
 		string[] term = null; 		if (operInfo.Length > 2) {
-			PririRexSoundHelper.instance.Prog_PlayEffectSound("07");
+			PririRexSoundHelper.instance.PlayEffectSound("07");
 			SendNotification("JzdHandPokerMediatorsend poker", operInfo);
 		}
 		else {
@@ -164,7 +164,7 @@ return ;
 			// dealt hand, 4 reverses the padded list and replaces the hand without a deal
 			// animation; any other count only pads the string.
 			if (term.Length == 3) {
-				PririRexSoundHelper.instance.Prog_PlayEffectSound("07");
+				PririRexSoundHelper.instance.PlayEffectSound("07");
 				SendNotification("JzdHandPokerMediatorsend poker", pieces);
 			} else if (term.Length == 4) {
 			string[] pinPais = arrSort(pieces[0].Split(','));				string str = string.Empty;								for(int n = 0; n < pinPais.Length; n++) {					str += pinPais[n];					if(n < pinPais.Length - 1) {						str += ",";					}				}
@@ -184,10 +184,10 @@ if( __gen_to_be_invoked != null ) {
 	    	  	  // e.g. {"a","b","c"} gives {"c","b","a"}. Null or empty input returns null, so
 	    	  	  // callers must not pass an empty array.
 	    	  	  if (arr == null || arr.Length == 0) {            return null;        }        int length = arr.Length;        string[] sortPais = new string[arr.Length];        int newSortPaisIndex = 0;		  		  for (int n4 = length - 1; n4 >= 0; n4-- ) {			sortPais[newSortPaisIndex] = arr[n4];			newSortPaisIndex++;		}        return sortPais;     }
-    private static DelegateBridge __Hotfix0_Prog_DealCommandsH;
-    public override void Prog_DealCommandsH( string cmd)
+    private static DelegateBridge __Hotfix0_DealCommandsH;
+    public override void DealCommandsH( string cmd)
     {
-DelegateBridge __gen_to_be_invoked = __Hotfix0_Prog_DealCommandsH;
+DelegateBridge __gen_to_be_invoked = __Hotfix0_DealCommandsH;
 if( __gen_to_be_invoked != null ) {
     __gen_to_be_invoked.__Gen_Delegate_Imp25( this , cmd  );
 return ;
@@ -197,10 +197,10 @@ return ;
 	 	if (cmd.Contains(","))		{
 			SendNotification("JzdMenuMediatorshowjzdfivecallbuttons", cmd);
 		} 	}
-    private static DelegateBridge __Hotfix0_Prog_DealCommandsI;
-    public override void Prog_DealCommandsI( string cmd)
+    private static DelegateBridge __Hotfix0_DealCommandsI;
+    public override void DealCommandsI( string cmd)
     {
-DelegateBridge __gen_to_be_invoked = __Hotfix0_Prog_DealCommandsI;
+DelegateBridge __gen_to_be_invoked = __Hotfix0_DealCommandsI;
 if( __gen_to_be_invoked != null ) {
     __gen_to_be_invoked.__Gen_Delegate_Imp25( this , cmd  );
 return ;
@@ -235,12 +235,12 @@ return ;
 			// special sound, speech effect and background effect.
 			case 0:				
 				ddzproxy.NDizhuSite = fromSite;
-				if(value == 3) {					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(fromSite, "03", HeroAction.Jiaofen);
+				if(value == 3) {					PririRexSoundHelper.instance.PlayHeroSoundEffect(fromSite, "03", HeroAction.Jiaofen);
 				}
-				else if(fromSite == 0) {					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(fromSite, "04", HeroAction.Jiaofen);
+				else if(fromSite == 0) {					PririRexSoundHelper.instance.PlayHeroSoundEffect(fromSite, "04", HeroAction.Jiaofen);
 				}								SendNotification("JzdMenuMediatorshowusertalkeffect", new DalroRia.SpeakEffectInfo(fromSite, DalroRia.SpakeEffectType.TIANYAO, (value == 3)));				SendNotification("JzdSettlementMediatorshowspecialbgeffect", (value == 3));				if(fromSite == 0 && value == 0) {					SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(0, DalroRia.TextInfo.chuai[0]));				}				break;			case 2:				
 				SendNotification("JzdMenuMediatorshowtimeclock", new DalroRia.TimeInfo(fromSite, 0f, false));
-				PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(fromSite, "0" + value, HeroAction.Jiaofen);
+				PririRexSoundHelper.instance.PlayHeroSoundEffect(fromSite, "0" + value, HeroAction.Jiaofen);
 				
 				SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(fromSite, DalroRia.TextInfo.jiaofen[value]));
 				// Case 1 has no body and falls through to case 3, so both share the same challenge
@@ -254,9 +254,9 @@ return ;
 					SendNotification("JzdDeskMediatorplaychuaianmition", new DalroRia.HeroInfo(fromSite, ddzproxy.NDizhuSite));
 					ddzproxy.NChuaiSite = fromSite;
 				}								if(value == 1) {
-					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(fromSite, "07", HeroAction.Chuai);
+					PririRexSoundHelper.instance.PlayHeroSoundEffect(fromSite, "07", HeroAction.Chuai);
 				}else {
-					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(fromSite, "04", HeroAction.Meishi);
+					PririRexSoundHelper.instance.PlayHeroSoundEffect(fromSite, "04", HeroAction.Meishi);
 				}								break;			case 4:	 				
 				SendNotification("JzdMenuMediatorhide jiaofen button");
 				SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(fromSite, DalroRia.TextInfo.fanchuai[value]));
@@ -267,15 +267,15 @@ return ;
 					SendNotification("JzdDeskMediatorshoweventicons", new DalroRia.RALREVANDeskInfo(fromSite, DalroRia.EventIcon.FanChuai));
 					SendNotification("JzdDeskMediatorplaychuaianmition", new DalroRia.HeroInfo(ddzproxy.NDizhuSite, ddzproxy.NChuaiSite));
 				}								if(value == 1) {					
-					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(fromSite, "08", HeroAction.Fanchuai);
+					PririRexSoundHelper.instance.PlayHeroSoundEffect(fromSite, "08", HeroAction.Fanchuai);
 				}else {
-					PririRexSoundHelper.instance.Prog_PlayHeroSoundEffect(fromSite, "04", HeroAction.Meishi);
+					PririRexSoundHelper.instance.PlayHeroSoundEffect(fromSite, "04", HeroAction.Meishi);
 				}								break;
 		}	}
-    private static DelegateBridge __Hotfix0_Prog_GetCard;
-    public override void Prog_GetCard( string cmd)
+    private static DelegateBridge __Hotfix0_GetCard;
+    public override void GetCard( string cmd)
     {
-DelegateBridge __gen_to_be_invoked = __Hotfix0_Prog_GetCard;
+DelegateBridge __gen_to_be_invoked = __Hotfix0_GetCard;
 if( __gen_to_be_invoked != null ) {
     __gen_to_be_invoked.__Gen_Delegate_Imp25( this , cmd  );
 return ;
@@ -286,10 +286,10 @@ return ;
 	  		// than 3 fields, 3–4 top info shown swapped, 5 the flag value and 6 onward one
 	  		// challenge value per seat.
 	  		string[] pieces = cmd.Split(',');				SendNotification("JzdMenuMediatorupdatedifen", pieces[1]);		ddzproxy.NDizhuSite = Convert.ToInt32(pieces[0]);		if (ddzproxy._nSetHeroHeadCount == 0)        {            SendNotification("JzdDeskMediatorshowchangeeffect", ddzproxy.NDizhuSite);            ddzproxy._nSetHeroHeadCount++;        }		 		if (pieces.Length > 3)		{			DalroRia.RALREVANPokerManager.instance.jCount = 0;			ddzproxy.TianYao = Convert.ToInt32(pieces[5]);			for (int i = 6; i < pieces.Length; i++)			{				ddzproxy.TianChuaiValue[i - 6] = pieces[i];			}			SendNotification("JzdMenuMediatorupdatetopinfo", pieces[4] + "," + pieces[3]);		}	}
-    private static DelegateBridge __Hotfix0_Prog_DealCommandAtK;
-    public override void Prog_DealCommandAtK( string cmd)
+    private static DelegateBridge __Hotfix0_DealCommandAtK;
+    public override void DealCommandAtK( string cmd)
     {
-DelegateBridge __gen_to_be_invoked = __Hotfix0_Prog_DealCommandAtK;
+DelegateBridge __gen_to_be_invoked = __Hotfix0_DealCommandAtK;
 if( __gen_to_be_invoked != null ) {
     __gen_to_be_invoked.__Gen_Delegate_Imp25( this , cmd  );
 return ;
@@ -299,10 +299,10 @@ return ;
 	 	// The first character is the seat that gave up; only when it is the local seat are the
 	 	// give-up buttons hidden.
 	 	ddzproxy.GiveUpSite = (cmd[0] - '0');		DalroRia.RALREVANPokerManager.instance.jCount = 0;		if (ddzproxy.GiveUpSite == 0)		{			 			SendNotification("JzdMenuMediatorshowgiveupbuttons", false);		}	}
-    private static DelegateBridge __Hotfix0_Prog_DelayExcueCommandL;
-    public override void Prog_DelayExcueCommandL( object cmd)
+    private static DelegateBridge __Hotfix0_DelayExcueCommandL;
+    public override void DelayExcueCommandL( object cmd)
     {
-DelegateBridge __gen_to_be_invoked = __Hotfix0_Prog_DelayExcueCommandL;
+DelegateBridge __gen_to_be_invoked = __Hotfix0_DelayExcueCommandL;
 if( __gen_to_be_invoked != null ) {
     __gen_to_be_invoked.__Gen_Delegate_Imp25( this , cmd  );
 return ;
@@ -312,11 +312,11 @@ return ;
 	  			// The score list skips the command's first character; a positive score plays the
 	  			// win animation, and a negative score the loss animation except on the leading
 	  			// seat.
-	  			DalroRia.RALREVANPokerManager.instance.jCount = 0;		SendNotification("JzdSettlementMediatorshowspecialbgeffect", false);		ddzproxy._nSetHeroHeadCount = 0;				DalroRia.RALREVANPokerManager.instance.jCount = 0;		string[] operArr = cmd.ToString().Split(',');		string[] scoreArr = cmd.ToString().Substring(1).Split(',');				Main.instance.StartCoroutine(Prog_PlayLook(-1));         for (int n = 0; n < ddzproxy.SiteCount; n++)        {            int scoreTmp = Convert.ToInt32(scoreArr[n]);            if (scoreTmp > 0)            {                SendNotification("JzdDeskMediatorplayherpanmition", new DalroRia.RALREVANDeskInfo(n, DalroRia.AnmiName.shengli));            }            else if (scoreTmp < 0 && ddzproxy.NDizhuSite != n)            {                SendNotification("JzdDeskMediatorplayherpanmition", new DalroRia.RALREVANDeskInfo(n, DalroRia.AnmiName.shibai));            }			            SendNotification("JzdDeskMediatorshowbaojingdeng", new DalroRia.RALREVANDeskInfo(n, false));			        }		 		 		SendNotification("JzdSettlementMediatorshowsettlementscore", operArr);		ddzproxy.IsShowDipai = false;		ddzproxy.IsTuoGuanIng = false;	}
-    private static DelegateBridge __Hotfix0_Prog_DealCommandsY;
-    public override void Prog_DealCommandsY( string cmd)
+	  			DalroRia.RALREVANPokerManager.instance.jCount = 0;		SendNotification("JzdSettlementMediatorshowspecialbgeffect", false);		ddzproxy._nSetHeroHeadCount = 0;				DalroRia.RALREVANPokerManager.instance.jCount = 0;		string[] operArr = cmd.ToString().Split(',');		string[] scoreArr = cmd.ToString().Substring(1).Split(',');				Main.instance.StartCoroutine(PlayLook(-1));         for (int n = 0; n < ddzproxy.SiteCount; n++)        {            int scoreTmp = Convert.ToInt32(scoreArr[n]);            if (scoreTmp > 0)            {                SendNotification("JzdDeskMediatorplayherpanmition", new DalroRia.RALREVANDeskInfo(n, DalroRia.AnmiName.shengli));            }            else if (scoreTmp < 0 && ddzproxy.NDizhuSite != n)            {                SendNotification("JzdDeskMediatorplayherpanmition", new DalroRia.RALREVANDeskInfo(n, DalroRia.AnmiName.shibai));            }			            SendNotification("JzdDeskMediatorshowbaojingdeng", new DalroRia.RALREVANDeskInfo(n, false));			        }		 		 		SendNotification("JzdSettlementMediatorshowsettlementscore", operArr);		ddzproxy.IsShowDipai = false;		ddzproxy.IsTuoGuanIng = false;	}
+    private static DelegateBridge __Hotfix0_DealCommandsY;
+    public override void DealCommandsY( string cmd)
     {
-DelegateBridge __gen_to_be_invoked = __Hotfix0_Prog_DealCommandsY;
+DelegateBridge __gen_to_be_invoked = __Hotfix0_DealCommandsY;
 if( __gen_to_be_invoked != null ) {
     __gen_to_be_invoked.__Gen_Delegate_Imp25( this , cmd  );
 return ;
@@ -324,10 +324,10 @@ return ;
 }
 #line 345
 	 	string arrData = cmd;        string[] pieces = arrData.Split(',');        ddzproxy.CurDifen = int.Parse(pieces[1]);        SendNotification("JzdMenuMediatorupdatedifen", pieces[1]);		SendNotification("JzdMenuMediatorupdatebeishu", pieces[0]);    }
-    private static DelegateBridge __Hotfix0_Prog_CardEvent;
-    public override void Prog_CardEvent( string cmd)
+    private static DelegateBridge __Hotfix0_CardEvent;
+    public override void CardEvent( string cmd)
     {
-DelegateBridge __gen_to_be_invoked = __Hotfix0_Prog_CardEvent;
+DelegateBridge __gen_to_be_invoked = __Hotfix0_CardEvent;
 if( __gen_to_be_invoked != null ) {
     __gen_to_be_invoked.__Gen_Delegate_Imp25( this , cmd  );
 return ;
@@ -336,7 +336,7 @@ return ;
 #line 350
 	 	// The first digit is the turn mode and the second the seat; a mode of 5 or more marks a
 	 	// can't-beat turn and is reduced by 5, so 6 means can't-beat with mode 1.
-	 	DalroRia.RALREVANPokerManager.instance.jCount = 0;		SendNotification("JzdMenuMediatorshowgiveupbuttons", false);				 		string operInfo = cmd;		int ison = (operInfo[0] - '0');		int fromSite = (operInfo[1] - '0');		SendNotification("JzdMenuMediatorshowwaitting", string.Empty);		if (_isJiaofenOver || ison == 1)        {			 			_isJiaofenOver = false;			for (int n2 = 0; n2 < ddzproxy.SiteCount; n2++ ) {				if (ddzproxy.cardNum[n2] > 0) {					SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(n2, string.Empty));				}				SendNotification("JzdMenuMediatorshowchuaiorfanchuailabel", -1);			    			}		}		Prog_ClearText(fromSite);		ddzproxy.NWhichtalk = fromSite;
+	 	DalroRia.RALREVANPokerManager.instance.jCount = 0;		SendNotification("JzdMenuMediatorshowgiveupbuttons", false);				 		string operInfo = cmd;		int ison = (operInfo[0] - '0');		int fromSite = (operInfo[1] - '0');		SendNotification("JzdMenuMediatorshowwaitting", string.Empty);		if (_isJiaofenOver || ison == 1)        {			 			_isJiaofenOver = false;			for (int n2 = 0; n2 < ddzproxy.SiteCount; n2++ ) {				if (ddzproxy.cardNum[n2] > 0) {					SendNotification("JzdMenuMediatorshowusercalltextlabel", new DalroRia.TextInfo(n2, string.Empty));				}				SendNotification("JzdMenuMediatorshowchuaiorfanchuailabel", -1);			    			}		}		ClearText(fromSite);		ddzproxy.NWhichtalk = fromSite;
 		if(ison >= 5) {
 			ddzproxy.IsYaobuqi = true;
 			ison -= 5;
@@ -348,7 +348,7 @@ return ;
 			// float; the local clock uses the current play time scaled by 0.2 and does not tick
 			// when the countdown contains '-'.
 			SendNotification("JzdMenuMediatorshowtimeclock", new DalroRia.TimeInfo(fromSite, float.Parse(nCountDown), true));
-		}		SendNotification("JzdDeskMediatorshowshineanmition", new DalroRia.RALREVANDeskInfo(fromSite, true));		Main.instance.StartCoroutine(Prog_PlayLook(fromSite));		if (ddzproxy.IsYaobuqi) {
+		}		SendNotification("JzdDeskMediatorshowshineanmition", new DalroRia.RALREVANDeskInfo(fromSite, true));		Main.instance.StartCoroutine(PlayLook(fromSite));		if (ddzproxy.IsYaobuqi) {
 			if (fromSite == 0) {
     			if(!ddzproxy.IsTuoGuanIng) {
 					
@@ -371,10 +371,10 @@ return ;
 		if(ddzproxy.NDizhuSite == 0 && ddzproxy.TianYao > 0 && ddzproxy.cardNum[0] == 15) {
 			SendNotification("JzdMenuMediatorshowgiveupbuttons", true);
 		}	}
-    private static DelegateBridge __Hotfix0_Prog_UpdateCards;
-    public override void Prog_UpdateCards( string cmd)
+    private static DelegateBridge __Hotfix0_UpdateCards;
+    public override void UpdateCards( string cmd)
     {
-DelegateBridge __gen_to_be_invoked = __Hotfix0_Prog_UpdateCards;
+DelegateBridge __gen_to_be_invoked = __Hotfix0_UpdateCards;
 if( __gen_to_be_invoked != null ) {
     __gen_to_be_invoked.__Gen_Delegate_Imp25( this , cmd  );
 return ;
@@ -414,90 +414,90 @@ return ;
 				}
 				pokerString = resultString;
 			}
-		}        base.Prog_UpdateCards(pokerString);
+		}        base.UpdateCards(pokerString);
     }
 
     [UnityEngine.Scripting.Preserve]
     void BaseRestitution(string P0)
     {
-base.Prog_Restitution( P0);
+base.Restitution( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
     void BaseShowUserTalk(string[] P0)
     {
-base.Prog_ShowUserTalk( P0);
+base.ShowUserTalk( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
     void BaseShowUserTalkInJiaofenState(string[] P0, System.Boolean P1)
     {
-base.Prog_ShowUserTalkInJiaofenState( P0, P1);
+base.ShowUserTalkInJiaofenState( P0, P1);
 
     }
 
     [UnityEngine.Scripting.Preserve]
     void BaseDealCards(string P0)
     {
-base.Prog_DealCards( P0);
+base.DealCards( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
     void BaseDealCommandsH(string P0)
     {
-base.Prog_DealCommandsH( P0);
+base.DealCommandsH( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
     void BaseDealCommandsI(string P0)
     {
-base.Prog_DealCommandsI( P0);
+base.DealCommandsI( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
     void BaseGetCard(string P0)
     {
-base.Prog_GetCard( P0);
+base.GetCard( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
     void BaseDealCommandAtK(string P0)
     {
-base.Prog_DealCommandAtK( P0);
+base.DealCommandAtK( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
     void BaseDelayExcueCommandL(System.Object P0)
     {
-base.Prog_DelayExcueCommandL( P0);
+base.DelayExcueCommandL( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
     void BaseDealCommandsY(string P0)
     {
-base.Prog_DealCommandsY( P0);
+base.DealCommandsY( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
     void BaseCardEvent(string P0)
     {
-base.Prog_CardEvent( P0);
+base.CardEvent( P0);
 
     }
 
     [UnityEngine.Scripting.Preserve]
     void BaseUpdateCards(string P0)
     {
-base.Prog_UpdateCards( P0);
+base.UpdateCards( P0);
 
     }
 

@@ -24,7 +24,7 @@ namespace PririRex
             base.Prog_InitView();
         }
 
-        protected override void Prog_InitUI()
+        protected override void InitUI()
         {
             baseParent = fourPeople;
             _parentPhone = baseParent.transform.Find("anchorbtm");
@@ -32,8 +32,8 @@ namespace PririRex
 
             // Unsubscribing before subscribing keeps a second init from adding the update handler
             // twice.
-            Main.updateEvent -= Prog_HandPokerViewUpdate;
-            Main.updateEvent += Prog_HandPokerViewUpdate;
+            Main.updateEvent -= HandPokerViewUpdate;
+            Main.updateEvent += HandPokerViewUpdate;
 
             _parentObj = _parentPhone;
             _parentPhone.gameObject.SetActive(true);
@@ -46,7 +46,7 @@ namespace PririRex
             baseParent.gameObject.SetActive(true);
         }
 
-        public override void Prog_HandPokerViewUpdate()
+        public override void HandPokerViewUpdate()
         {
             // Right-click sends only when NWhichtalk is 0.
             if (Input.GetMouseButtonDown(1) && ddzproxy.NWhichtalk == 0)
@@ -55,7 +55,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_SendPokerForSelf(string[] poker)
+        public override void SendPokerForSelf(string[] poker)
         {
             string[] arr  = null;
             string[] arr1 = null;
@@ -73,10 +73,10 @@ namespace PririRex
 
             if (arr1 != null)
             {
-                arr1 = Prog_arrSort(arr1);
+                arr1 = arrSort(arr1);
             }
 
-            Prog_ClearMyHandPoker();
+            ClearMyHandPoker();
             StartSendCard(arr, arr1);
         }
 
@@ -100,7 +100,7 @@ namespace PririRex
                 {
                     var strName = ins.lMyPoker[j].name;
                     var name    = int.Parse(strName);
-                    var posi    = ins.Prog_GetCardPosi(data0, name);
+                    var posi    = ins.GetCardPosi(data0, name);
                     if (posi < 0)
                     {
                         UnityEngine.Object.Destroy(ins.lMyPoker[j]);
@@ -129,11 +129,11 @@ namespace PririRex
                         {
                             // Inserting at the count of earlier valid ids keeps list order equal
                             // to data0.
-                            ins.lMyPoker.Insert(slot, ins.Prog_CreateYsWangSanPokerById(y, _pokerpar.transform,
+                            ins.lMyPoker.Insert(slot, ins.CreateYsWangSanPokerById(y, _pokerpar.transform,
                                 _pokernomal
                             ));
                         }
-                        // New cards stay hidden until Prog_PlayPokerSelf reveals them one by one.
+                        // New cards stay hidden until PlayPokerSelf reveals them one by one.
                         ins.lMyPoker[slot].gameObject.SetActive(false);
                         slot++;
                     }
@@ -144,17 +144,17 @@ namespace PririRex
                 
             }
             
-            Main.instance.StartCoroutine(Prog_PlayPokerSelf(data0, data1));
+            Main.instance.StartCoroutine(PlayPokerSelf(data0, data1));
         }
 
-        public override IEnumerator Prog_PlayPokerSelf(string[] data0, string[] data1)
+        public override IEnumerator PlayPokerSelf(string[] data0, string[] data1)
         {
             var ins = RALREVANPokerManager.instance;
-            // These two flags mark a deal in progress; Prog_UpdateMypokers waits on them before
+            // These two flags mark a deal in progress; UpdateMypokers waits on them before
             // rearranging the hand.
             ins.isSendOver  = false;
             ins.isSendPoker = true;
-            var val = ins.Prog_UpdateCellwidthByPokercount(data0.Length);
+            var val = ins.UpdateCellwidthByPokercount(data0.Length);
             for (var j = 0; j < ins.lMyPoker.Count; j++)
             {
                 try
@@ -163,18 +163,18 @@ namespace PririRex
                     // Position uses data0.Length rather than the list count, so the deal is
                     // centred on the dealt hand size.
                     tmp.transform.localPosition = new Vector3(val * j - val * data0.Length / 2 + val / 2, 0, 0);
-                    ins.Prog_SetPokerDepth(tmp, j * 2 + 1);
-                    ins.Prog_SetPokerColor(tmp, false);
+                    ins.SetPokerDepth(tmp, j * 2 + 1);
+                    ins.SetPokerColor(tmp, false);
 
                     UIEventListener.Get(tmp).onDragOver = null;
                     UIEventListener.Get(tmp).onPress    = null;
                     UIEventListener.Get(tmp).onDragOut  = null;
                     UIEventListener.Get(tmp).onDrag     = null;
 
-                    UIEventListener.Get(tmp).onPress   += Prog_Onpress;
-                    UIEventListener.Get(tmp).onDragOver += Prog_OnDragoverPoker;
-                    UIEventListener.Get(tmp).onDragOut += Prog_OnDragOutPoker;
-                    UIEventListener.Get(tmp).onDrag += Prog_OnDragPoker;
+                    UIEventListener.Get(tmp).onPress   += Onpress;
+                    UIEventListener.Get(tmp).onDragOver += OnDragoverPoker;
+                    UIEventListener.Get(tmp).onDragOut += OnDragOutPoker;
+                    UIEventListener.Get(tmp).onDrag += OnDragPoker;
                     tmp.SetActive(true);
                 }
                 catch
@@ -190,7 +190,7 @@ namespace PririRex
 
             try
             {
-                Prog_ReFreshMypoker(data1);
+                ReFreshMypoker(data1);
             }
             catch
             {
@@ -200,22 +200,22 @@ namespace PririRex
             ins.isSendPoker = false;
         }
 
-        public override void Prog_SetPokerBox(bool active)
+        public override void SetPokerBox(bool active)
         {
             _pokerbox.SetActive(active);
         }
 
-        public override void Prog_SetPokerUpByTips(string id)
+        public override void SetPokerUpByTips(string id)
         {
             var ins    = RALREVANPokerManager.instance;
             var number = int.Parse(id);
             var s      = string.Empty;
-            var sel    = ins.Prog_GetSeltPokers();
+            var sel    = ins.GetSeltPokers();
             s = TableWin.GetNotifyCards(number, sel);
             if (!string.IsNullOrEmpty(s))
             {
                 // Every card is lowered first, so only the hinted cards end up raised.
-                Prog_ResetAllPokerPositionForSelf();
+                ResetAllPokerPositionForSelf();
                 var arr = s.Split(',');
                 if (ins.lMyPoker != null && ins.lMyPoker.Count > 0)
                 {
@@ -239,12 +239,12 @@ namespace PririRex
             }
         }
 
-        public override void Prog_RefreshMyPoker()
+        public override void RefreshMyPoker()
         {
-            base.Prog_RefreshMyPoker();
+            base.RefreshMyPoker();
         }
 
-        public override IEnumerator Prog_UpdateMypokers(string data)
+        public override IEnumerator UpdateMypokers(string data)
         {
             if (_view == null)
             {
@@ -253,7 +253,7 @@ namespace PririRex
 
             var ins = RALREVANPokerManager.instance;
 
-            // Waits until any deal started by Prog_PlayPokerSelf has finished, so this refresh
+            // Waits until any deal started by PlayPokerSelf has finished, so this refresh
             // does not reorder the list while the deal coroutine is still walking it.
             while (!ins.isSendOver && ins.isSendPoker)
             {
@@ -264,7 +264,7 @@ namespace PririRex
             // no layout is done.
             if (data.Length == 1 && data == "0")
             {
-                Prog_ClearMyHandPoker();
+                ClearMyHandPoker();
                 yield break;
             }
 
@@ -279,7 +279,7 @@ namespace PririRex
             {
                 ins.lAddPokers.Clear();
                 var arr  = data.Split(',');
-                var arr1 = Prog_arrSort(arr);
+                var arr1 = arrSort(arr);
 
                 // Cards no longer present in the new sorted data are destroyed. The index is
                 // stepped back after RemoveAt so the element that shifted into this slot is not
@@ -291,7 +291,7 @@ namespace PririRex
 
                     var name = ins.lMyPoker[i].name;
                     var id   = int.Parse(name);
-                    var p    = ins.Prog_GetCardPosi(arr1, id);
+                    var p    = ins.GetCardPosi(arr1, id);
                     if (p < 0)
                     {
                         UnityEngine.Object.Destroy(ins.lMyPoker[i]);
@@ -328,7 +328,7 @@ namespace PririRex
                         // New cards are inserted at the count of earlier valid ids, so the list
                         // keeps the same order as arr1.
                         ins.lMyPoker.Insert(slot,
-                            ins.Prog_CreateYsWangSanPokerById(id, _pokerpar.transform, _pokernomal)
+                            ins.CreateYsWangSanPokerById(id, _pokerpar.transform, _pokernomal)
                         );
                     }
                     slot++;
@@ -336,13 +336,13 @@ namespace PririRex
 
                 // Cell width depends on the final card count, so it is taken only after all
                 // removals and insertions.
-                var val_ = ins.Prog_UpdateCellwidthByPokercount(ins.lMyPoker.Count);
+                var val_ = ins.UpdateCellwidthByPokercount(ins.lMyPoker.Count);
                 
                 for (var i = 0; i < ins.lMyPoker.Count; i++)
                 {
                     var tmp = ins.lMyPoker[i];
-                    ins.Prog_SetPokerColor(tmp, false);
-                    ins.Prog_SetPokerDepth(tmp, i * 2 + 1);
+                    ins.SetPokerColor(tmp, false);
+                    ins.SetPokerDepth(tmp, i * 2 + 1);
                     // Any leftover tween is removed before a new one is added, so one card never
                     // carries two TweenPosition components pulling it to different targets.
                     if (tmp.GetComponent<TweenPosition>() != null)
@@ -376,7 +376,7 @@ namespace PririRex
                     pos.to       = new Vector3(val_ * i - val_ * arr1.Length / 2 + val_ / 2, 0, 0);
                     pos.duration = 0.3f;
 
-                    ins.Prog_ShowDizhuPokerIcon(0, arr1, i, tmp);
+                    ins.ShowDizhuPokerIcon(0, arr1, i, tmp);
                     // Handlers are nulled before being added, so repeated refreshes never stack
                     // duplicate callbacks on the same card.
                     UIEventListener.Get(tmp).onDragOver = null;
@@ -384,17 +384,17 @@ namespace PririRex
                     UIEventListener.Get(tmp).onDragOut  = null;
                     UIEventListener.Get(tmp).onDrag     = null;
 
-                    UIEventListener.Get(tmp).onPress   += Prog_Onpress;
-                    UIEventListener.Get(tmp).onDragOver += Prog_OnDragoverPoker;
-                    UIEventListener.Get(tmp).onDragOut += Prog_OnDragOutPoker;
-                    UIEventListener.Get(tmp).onDrag += Prog_OnDragPoker;
+                    UIEventListener.Get(tmp).onPress   += Onpress;
+                    UIEventListener.Get(tmp).onDragOver += OnDragoverPoker;
+                    UIEventListener.Get(tmp).onDragOut += OnDragOutPoker;
+                    UIEventListener.Get(tmp).onDrag += OnDragPoker;
                 }
 
                 // The insert animation plays only when exactly two cards were added in this
                 // refresh.
                 if (ins.lAddPokers.Count == 2)
                 {
-                    Main.instance.StartCoroutine(Prog_PlayInsertPokerAnmition());
+                    Main.instance.StartCoroutine(PlayInsertPokerAnmition());
                 }
             }
             catch

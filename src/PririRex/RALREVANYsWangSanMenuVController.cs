@@ -47,7 +47,7 @@ namespace PririRex
             baseParent.gameObject.SetActive(true);
         }
 
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
             baseParent = fourPeople_WS;
             //托管
@@ -56,7 +56,7 @@ namespace PririRex
             _tuoguan = _tuoguanPar;
             _btnCancerTuoguan = _tuoguan.transform.Find("btnCanerTuoguan").gameObject;
             var canbtncancertuoguan = ButtonEvent.Get(_btnCancerTuoguan);
-            canbtncancertuoguan.SetPlayTweenFinishCallBack(Prog_OnfinishPressTuoguan);
+            canbtncancertuoguan.SetPlayTweenFinishCallBack(OnfinishPressTuoguan);
             canbtncancertuoguan.IsPressTruePlaySound = false;
 
             _emptyTablemenus = common.Find("emptytablemenu").gameObject;
@@ -139,21 +139,21 @@ namespace PririRex
             _btnChupai = _chupai.transform.Find("btnchupai").gameObject;
             _btnYaoibuqi = _chupai.transform.Find("btnyaobuqi").gameObject;
             EffectButtonEvent.Get(_btnBuchu).SetTarget(_btnBuchu, _btnBuchu);
-            EffectButtonEvent.Get(_btnBuchu).SetCallBackfinishWithObj(Prog_OnButtonPress, FinishPress);
+            EffectButtonEvent.Get(_btnBuchu).SetCallBackfinishWithObj(OnButtonPress, FinishPress);
             EffectButtonEvent.Get(_btnBuchu).IsPressTruePlaySound = false;
 
             EffectButtonEvent.Get(_btnTishi).SetTarget(_btnTishi, _btnTishi);
             // The hint button has no finish callback, so pressing it leaves the play buttons and
             // timer in place.
-            EffectButtonEvent.Get(_btnTishi).SetCallBackfinishWithObj(Prog_OnButtonPress, null);
+            EffectButtonEvent.Get(_btnTishi).SetCallBackfinishWithObj(OnButtonPress, null);
             EffectButtonEvent.Get(_btnTishi).IsPressTruePlaySound = false;
 
             EffectButtonEvent.Get(_btnChupai).SetTarget(_btnChupai, _btnChupai);
-            EffectButtonEvent.Get(_btnChupai).SetCallBackfinishWithObj(Prog_OnButtonPress, FinishPress);
+            EffectButtonEvent.Get(_btnChupai).SetCallBackfinishWithObj(OnButtonPress, FinishPress);
             EffectButtonEvent.Get(_btnChupai).IsPressTruePlaySound = false;
 
             EffectButtonEvent.Get(_btnYaoibuqi).SetTarget(_btnYaoibuqi, _btnYaoibuqi);
-            EffectButtonEvent.Get(_btnYaoibuqi).SetCallBackfinishWithObj(Prog_OnButtonPress, FinishPress);
+            EffectButtonEvent.Get(_btnYaoibuqi).SetCallBackfinishWithObj(OnButtonPress, FinishPress);
             EffectButtonEvent.Get(_btnYaoibuqi).IsPressTruePlaySound = false;
             #endregion
 
@@ -201,15 +201,15 @@ namespace PririRex
             _charge.gameObject.SetActive(false);
             _time.transform.localPosition = new Vector3(-1.34f, 0, 0);
 
-            // Removing the handler before adding it keeps a second Prog_InitUI call from
+            // Removing the handler before adding it keeps a second InitUI call from
             // subscribing twice.
-            Main.updateEvent -= Prog_UpdateTime;
-            Main.updateEvent += Prog_UpdateTime;
+            Main.updateEvent -= UpdateTime;
+            Main.updateEvent += UpdateTime;
 
             UIEventListener.Get(_anchortop.Find("bgtop/background").gameObject).onClick -= OnpressYsWangSanTopInfo;
             UIEventListener.Get(_anchortop.Find("bgtop/background").gameObject).onClick += OnpressYsWangSanTopInfo;
-            Main.updateEvent -= Prog_RefreshTime;
-            Main.updateEvent += Prog_RefreshTime;
+            Main.updateEvent -= RefreshTime;
+            Main.updateEvent += RefreshTime;
             //投降
             btnGiveUp = _chupai.transform.Find("btntouxiang").gameObject;
             btnCancerTouxiang = _chupai.transform.Find("btnquxiaotouxiang").gameObject;
@@ -234,7 +234,7 @@ namespace PririRex
         /// 显示各家脑子上的出牌文本
         /// </summary>
         /// <param name="info"></param>
-        public override void Prog_ShowUserTurnlabel(TextInfo info)
+        public override void ShowUserTurnlabel(TextInfo info)
         {
             // Seats outside 0 to 3 are ignored, since the label array has four slots.
             if (_view == null || info.Nsite < 0 || info.Nsite > 3)
@@ -264,7 +264,7 @@ namespace PririRex
         /// 更新电量
         /// </summary>
         /// <param name="per"></param>
-        public override void Prog_UpdateBatterty(float per)
+        public override void UpdateBatterty(float per)
         {
             if (_view != null)
             {
@@ -274,7 +274,7 @@ namespace PririRex
         /// <summary>
         /// 隐藏所有用户聊天动画
         /// </summary>
-        public override void Prog_HideAllUserTalkEffect()
+        public override void HideAllUserTalkEffect()
         {
             for (int i = 0; i < 4; i++)
             {
@@ -291,7 +291,7 @@ namespace PririRex
         /// 受邀，1分的光效
         /// </summary>
         /// <param name="info"></param>
-        public override void Prog_ShowUserTalkEffect(SpeakEffectInfo info)
+        public override void ShowUserTalkEffect(SpeakEffectInfo info)
         {
             if (_view != null)
             {
@@ -312,14 +312,14 @@ namespace PririRex
                 }
                 if (info.Avitve)
                 {
-                    PririRexSoundHelper.instance.Prog_PlayEffectSound("21");
+                    PririRexSoundHelper.instance.PlayEffectSound("21");
                 }
                 // The sound plays and the seat's effect root is shown only when Avitve is true;
                 // other types than the two handled only toggle the root.
                 speakEffect[info.Nsite].gameObject.SetActive(info.Avitve);
             }
         }
-        public override void Prog_ShowOrHideTuoGuan(bool active)
+        public override void ShowOrHideTuoGuan(bool active)
         {
             if (active)
             {
@@ -343,10 +343,10 @@ namespace PririRex
         /// <summary>
         /// 无用
         /// </summary>
-        public override void Prog_ShowEmptyDeskBtn(bool active)
+        public override void ShowEmptyDeskBtn(bool active)
         {
         }
-        public override void Prog_ShowTimeBySite(TimeInfo tinfo)
+        public override void ShowTimeBySite(TimeInfo tinfo)
         {
             if (tinfo.Nsite < 0)
             {
@@ -377,7 +377,7 @@ namespace PririRex
             dproxy.TotalTime = tinfo.DutTime;
             currsecond = 0;
         }
-        protected override void Prog_ShowNetWorkDelay(int va)
+        protected override void ShowNetWorkDelay(int va)
         {
             // -5 is treated as the disconnect signal; it is only acted on for seats above 0, so
             // the local seat never gets this bubble and the seat-0 branch below is never reached
@@ -415,7 +415,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_ShowInstertingTalk(HeroInfo hinfo)
+        public override void ShowInstertingTalk(HeroInfo hinfo)
         {
             // Nsite is used as an index with no range check, so it must be 0 to 3.
             _talk[hinfo.Nsite].SetActive(true);
@@ -444,7 +444,7 @@ namespace PririRex
             }
             GameFacade.Instance.SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(hinfo.Nsite, direction, _talk[hinfo.Nsite].transform, hinfo.Instertingmsg, bubbleType, 2000));
         }
-        public override void Prog_SetChuaiOrFanchuailabel(int type)
+        public override void SetChuaiOrFanchuailabel(int type)
         {
             // type 0 shows the wait-to-kick label, 1 the wait-to-counter-kick label, and any other
             // value hides it while still showing its parent.
@@ -464,7 +464,7 @@ namespace PririRex
             }
             ShowWaitingTips.GetComponent<UISprite>().MakePixelPerfect();
         }
-        public override void Prog_ShowWaitingLabel(int round)
+        public override void ShowWaitingLabel(int round)
         {
             if (_view == null)
             {
@@ -503,7 +503,7 @@ namespace PririRex
         /// 显示或者更新跳牌和洗牌文本
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_ShowWaiting(string msg)
+        public override void ShowWaiting(string msg)
         {
             // The proxy's waitingState follows the overlay: an empty or null message hides it and
             // clears the flag. The proxy must be registered, since the result is used without a
@@ -527,7 +527,7 @@ namespace PririRex
         /// 显示叫分按钮和要不起按钮
         /// </summary>
         /// <param name="data"></param>
-        public override void Prog_ShowJzdFiveCallButtons(string data)
+        public override void ShowJzdFiveCallButtons(string data)
         {
             // The same string is split twice; strs[0] is handed to SetJiaoFenButtonState, which
             // reads characters 2 to 5 of it, so the first field must be at least six characters
@@ -548,7 +548,7 @@ namespace PririRex
             // bidding round is shown.
             _chupai.SetActive(false);
 
-            Prog_ShowWaitingLabel(nRound);//在中间展示当前轮的提示
+            ShowWaitingLabel(nRound);//在中间展示当前轮的提示
             // The other seats' labels are cleared only when the round changes, and not while the
             // stage is "2" or "3", so those stages keep earlier calls on screen.
             if (dproxy.NJiaoFenRound != nRound)
@@ -558,7 +558,7 @@ namespace PririRex
                     //隐藏其余两家的文本显示
                     for (int i = 0; i < 4; i++)
                     {
-                        Prog_ShowUserTurnlabel(new TextInfo(i, string.Empty));
+                        ShowUserTurnlabel(new TextInfo(i, string.Empty));
                     }
                 }
                 // Storing the round here makes a repeated message for the same round leave the
@@ -567,8 +567,8 @@ namespace PririRex
             }
             // The countdown is always moved to the seat whose turn it is, even when that seat is
             // not the local player.
-            Prog_ShowTimeBySite(new TimeInfo(m_n, f_va, true));//计时
-            Prog_ShowUserTurnlabel(new TextInfo(m_n, string.Empty));
+            ShowTimeBySite(new TimeInfo(m_n, f_va, true));//计时
+            ShowUserTurnlabel(new TextInfo(m_n, string.Empty));
 
             switch (nRound)
             {
@@ -692,20 +692,20 @@ namespace PririRex
             go.transform.parent.gameObject.SetActive(false);
             // After any bidding or play press the group holding the button is hidden and the timer
             // is stopped; seat 0 and the -10 duration only serve to pass the seat check.
-            Prog_ShowTimeBySite(new TimeInfo(0, -10, false));
+            ShowTimeBySite(new TimeInfo(0, -10, false));
         }
         /// <summary>
         /// 点击按钮关闭叫分按钮
         /// </summary>
         /// <param name="nRound"></param>
-        public override void Prog_CloseCallScoreButtons(int nRound)
+        public override void CloseCallScoreButtons(int nRound)
         {
             if (_view == null)
             {
                 return;
             }
-            // These rounds count from 1, while Prog_HideJiaoFenButtonsByRound and
-            // Prog_ShowJzdFiveCallButtons count from 0; other values only stop the timer.
+            // These rounds count from 1, while HideJiaoFenButtonsByRound and
+            // ShowJzdFiveCallButtons count from 0; other values only stop the timer.
             switch (nRound)
             {
                 case 1:
@@ -724,13 +724,13 @@ namespace PririRex
                     fifrdBtns.SetActive(false);
                     break;
             }
-            Prog_ShowTimeBySite(new TimeInfo(0, -10, false));
+            ShowTimeBySite(new TimeInfo(0, -10, false));
         }
         /// <summary>
         /// 隐藏叫分按钮
         /// </summary>
 
-        public override void Prog_SetJiaofenButtonHide()
+        public override void SetJiaofenButtonHide()
         {
             fstrdBtns.SetActive(false);
             secrdBtns.SetActive(false);
@@ -741,35 +741,35 @@ namespace PririRex
         /// <summary>
         /// 踹按钮显示
         /// </summary>
-        public override void Prog_ShowchuaiButton()
+        public override void ShowchuaiButton()
         {
         }
         /// <summary>
         /// 踹按钮隐藏
         /// </summary>
-        public override void Prog_SetChuaiButtonHide()
+        public override void SetChuaiButtonHide()
         {
         }
         /// <summary>
         /// 反踹按钮显示
         /// </summary>
-        public override void Prog_ShowFanchuaiButton()
+        public override void ShowFanchuaiButton()
         {
         }
         /// <summary>
         /// 反踹按钮隐藏
         /// </summary>
-        public override void Prog_SetFanChuaiButtonHide()
+        public override void SetFanChuaiButtonHide()
         {
         }
         /// <summary>
         /// 显示出牌按钮
         /// </summary>
         /// <param name="isnewturn"></param>
-        public override void Prog_ShowChupaiButton(bool isnewturn)
+        public override void ShowChupaiButton(bool isnewturn)
         {
             // Bidding groups are hidden first, since they share controlBtns with the play buttons.
-            Prog_SetJiaofenButtonHide();
+            SetJiaofenButtonHide();
             controlBtns.SetActive(true);
             _chupai.SetActive(true);
             _btnYaoibuqi.SetActive(false);
@@ -787,16 +787,16 @@ namespace PririRex
                 _btnBuchu.SetActive(true);
                 _btnTishi.SetActive(true);
             }
-            Prog_UpdateBtnBuChu(_btnBuchu, false);
+            UpdateBtnBuChu(_btnBuchu, false);
             // The play button's state follows whether the currently selected cards may be played.
-            var b = RALREVANPokerManager.instance.Prog_DidPokerCanSend();
-            Prog_SetBtnChupaiState(b);
+            var b = RALREVANPokerManager.instance.DidPokerCanSend();
+            SetBtnChupaiState(b);
         }
         /// <summary>
         /// 点击不出按钮
         /// 换成要不起 要风
         /// </summary>
-        public override void Prog_UpdateBtnBuChu(GameObject go, bool isShowYaofeng)
+        public override void UpdateBtnBuChu(GameObject go, bool isShowYaofeng)
         {
             string content = "不出";
             if (isShowYaofeng)
@@ -821,35 +821,35 @@ namespace PririRex
         /// <summary>
         /// 显示
         /// </summary>
-        public override void Prog_ShowYaobuqiBtn()
+        public override void ShowYaobuqiBtn()
         {
-            Prog_SetJiaofenButtonHide();
+            SetJiaofenButtonHide();
             controlBtns.SetActive(true);
             _chupai.SetActive(true);
             _btnChupai.SetActive(false);
             _btnTishi.SetActive(false);
             _btnBuchu.SetActive(false);
             _btnYaoibuqi.SetActive(true);
-            Prog_UpdateBtnBuChu(_btnYaoibuqi, false);
+            UpdateBtnBuChu(_btnYaoibuqi, false);
         }
         /// <summary>
         /// 确定身份
         /// </summary>
-        public override void Prog_ConfirmIdentity()
+        public override void ConfirmIdentity()
         {
         }
         /// <summary>
         /// 幺叁邀玩法
         /// </summary>
         /// <param name="cmd"></param>
-        public override void Prog_ShowYsWangSanCallScoreButons(string cmd)
+        public override void ShowYsWangSanCallScoreButons(string cmd)
         {
         }
         /// <summary>
         /// 更新通知难度
         /// </summary>
         /// <param name="score"></param>
-        public override void Prog_UpdateDifen(string score)
+        public override void UpdateDifen(string score)
         {
             if (string.IsNullOrEmpty(score))
             {
@@ -859,7 +859,7 @@ namespace PririRex
             {
                 // A non-empty base score also reveals the top bar.
                 _difennum.text = SSWYUnitConvert.GetFloatString(score);
-                Debug.Log("UniProg_UpdateDifen_:" + score);
+                Debug.Log("UpdateDifen_:" + score);
                 _anchortop.gameObject.SetActive(true);
             }
         }
@@ -867,7 +867,7 @@ namespace PririRex
         /// 更新顶部通知倍数
         /// </summary>
         /// <param name="beishu"></param>
-        public override void Prog_Updatebeishu(string beishu)
+        public override void Updatebeishu(string beishu)
         {
             if (string.IsNullOrEmpty(beishu))
             {
@@ -883,7 +883,7 @@ namespace PririRex
         /// 全屏小报
         /// </summary>
         /// <param name="active"></param>
-        public override void Prog_SetTopInfoActive(bool active)
+        public override void SetTopInfoActive(bool active)
         {
             _btnBgin.SetActive(active);
         }
@@ -892,14 +892,14 @@ namespace PririRex
             // Each click flips the flag: the info panel and the two bottom cards are shown
             // alternately, never both.
             dproxy.IsClickBgTop = !dproxy.IsClickBgTop;
-            Prog_SetTopInfoActive(dproxy.IsClickBgTop);
+            SetTopInfoActive(dproxy.IsClickBgTop);
             _anchortop.Find("bgtop/dipai").gameObject.SetActive(!dproxy.IsClickBgTop);
         }
         /// <summary>
         /// 底牌
         /// </summary>
         /// <param name="data"></param>
-        public override void Prog_UpdateTopInfo(string data)
+        public override void UpdateTopInfo(string data)
         {
             if (_view != null)
             {
@@ -915,7 +915,7 @@ namespace PririRex
                     //设置底牌
                     _anchortop.Find("bgtop/dipai/0").GetComponent<UISprite>().spriteName = "s" + pokerArr[0];
                     _anchortop.Find("bgtop/dipai/1").GetComponent<UISprite>().spriteName = "s" + pokerArr[1];
-                    Prog_SetTopInfoActive(false);
+                    SetTopInfoActive(false);
                     //设置显示
                     _anchortop.Find("bgtop/dipai").gameObject.SetActive(true);
                     // New bottom cards always open in the cards view, so the next click shows the
@@ -928,7 +928,7 @@ namespace PririRex
         /// 投降显示
         /// </summary>
         /// <param name="active"></param>
-        public override void Prog_ShowGiveUpButtons(bool active)
+        public override void ShowGiveUpButtons(bool active)
         {
             if (active)
             {
@@ -970,7 +970,7 @@ namespace PririRex
         }
         #region 比赛场
 
-        public override void Prog_HideJiaoFenButtonsByRound(int round)
+        public override void HideJiaoFenButtonsByRound(int round)
         {
             if (_view != null)
             {

@@ -26,7 +26,7 @@ namespace PririRex
         public RALREVANYsWangSanPokerVController(SSWYUIAsset asset)
             : base(asset)
         {
-            // The base arrays are sized for four seats, numbered 0 to 3, before Prog_InitUI fills
+            // The base arrays are sized for four seats, numbered 0 to 3, before InitUI fills
             // them.
             _zhadanpar = new GameObject[4];
             _roketPar = new GameObject[4];
@@ -41,7 +41,7 @@ namespace PririRex
             baseParent.gameObject.SetActive(true);
         }
         
-        protected override void Prog_InitUI()//初始化UI
+        protected override void InitUI()//初始化UI
         {
             // The four-seat panel is the root for every per-seat lookup below, so it must be set
             // first.
@@ -113,18 +113,18 @@ namespace PririRex
             friendCardInTop.transform.parent.gameObject.SetActive(false);
         }
 
-        public override void Prog_ShowSeltFriendCardUI(string[] data)
+        public override void ShowSeltFriendCardUI(string[] data)
         {
         }
 
-        public override void Prog_PlaySeltCard(string id)
+        public override void PlaySeltCard(string id)
         {
         }
 
         /// <summary>
         /// 关闭选择好友牌
         /// </summary>
-        public override void Prog_CloseSletCardUI()
+        public override void CloseSletCardUI()
         {
         }
         
@@ -173,7 +173,7 @@ namespace PririRex
         /// <summary>
         /// 显示出牌
         /// </summary>
-        public override void Prog_ShowCard(PokerInfo pinfo)
+        public override void ShowCard(PokerInfo pinfo)
         {
             // The seat index picks both the grid and the send markers, so Nsite must be 0 to 3
             // here.
@@ -181,7 +181,7 @@ namespace PririRex
             // Alpha is forced back to 1 in case the grid was faded when it was last cleared or
             // hidden.
             par.GetComponent<UIWidget>().alpha = 1f;
-            Prog_ShowSendCard(par, pinfo.Nsite, pinfo.Data, pinfo.Hvalue);
+            ShowSendCard(par, pinfo.Nsite, pinfo.Data, pinfo.Hvalue);
         }
 
         /// <summary>
@@ -189,18 +189,18 @@ namespace PririRex
         /// </summary>
         /// <param name="nsite">Nsite.</param>
         /// <param name="data">Data.</param>
-        public override void Prog_ShowSendCard(Transform par, int nsite, string data, int hval)
+        public override void ShowSendCard(Transform par, int nsite, string data, int hval)
         {
             try
             {
                 DalroRia.RALREVANPokerManager poker = DalroRia.RALREVANPokerManager.instance;
                 // The list is fetched before clearing because clearing empties it in place. New
                 // cards are then added to that same list instance.
-                List<GameObject> pokers = this.Prog_GetCurParentPokerList(nsite);
+                List<GameObject> pokers = this.GetCurParentPokerList(nsite);
                 // The seat's old cards must be cleared before new ones are added to the same list.
                 // Otherwise the list and the grid would keep the previous hand next to the new
                 // one.
-                this.Prog_ClearPokerBySite(nsite);
+                this.ClearPokerBySite(nsite);
                 // Each seat gets its own depth band of 50: seat 0 starts at 50 and seat 3 at 200.
                 // Card i then sits at band + i.
                 int depths = 50 + nsite * 50;
@@ -217,22 +217,22 @@ namespace PririRex
                             if (pcid > 0)
                             {
                                 GameObject go;
-                                // Ids above 52 use Prog_CreatePokerById and everything from 1 to
-                                // 52 uses the five-card creator. Unlike Prog_CreateLastCard, there
+                                // Ids above 52 use CreatePokerById and everything from 1 to
+                                // 52 uses the five-card creator. Unlike CreateLastCard, there
                                 // is no upper bound on the id here.
                                 if (pcid > 52)
                                 {
-                                    go = poker.Prog_CreatePokerById(pcid, par, _pokernomalFive);
+                                    go = poker.CreatePokerById(pcid, par, _pokernomalFive);
                                 }
                                 else
                                 {
-                                    go = poker.Prog_CreateJzdFiveSendPokerById(pcid, par, _pokernomalFive);
+                                    go = poker.CreateJzdFiveSendPokerById(pcid, par, _pokernomalFive);
                                 }
                                 // The collider is disabled so shown cards cannot be clicked or
                                 // selected.
                                 go.GetComponent<Collider>().enabled = false;
-                                poker.Prog_SetPokerDepth(go, depths + i);
-                                poker.Prog_ShowDizhuPokerIcon(nsite, firstp, i, go);
+                                poker.SetPokerDepth(go, depths + i);
+                                poker.ShowDizhuPokerIcon(nsite, firstp, i, go);
                                 pokers.Add(go);
                             }
                         }
@@ -242,7 +242,7 @@ namespace PririRex
                         // The tween runs as a coroutine on Main.instance because this controller
                         // is not a MonoBehaviour and cannot start coroutines itself.
                         Main.instance.StartCoroutine(
-                            this.Prog_TweenPoker(par.gameObject, nsite, hval));
+                            this.TweenPoker(par.gameObject, nsite, hval));
                 }
             }
             catch
@@ -256,7 +256,7 @@ namespace PririRex
         /// </summary>
         /// <returns>The cur parent poker list.</returns>
         /// <param name="site">Site.</param>
-        public override List<GameObject> Prog_GetCurParentPokerList(int site)
+        public override List<GameObject> GetCurParentPokerList(int site)
         {
             DalroRia.RALREVANPokerManager poker = DalroRia.RALREVANPokerManager.instance;
             if (site == 0)
@@ -289,7 +289,7 @@ namespace PririRex
         /// <param name="go">Go.</param>
         /// <param name="nsite">Nsite.</param>
         /// <param name="hval">Hval.</param>
-        public override IEnumerator Prog_TweenPoker(GameObject go, int nsite, int hval)
+        public override IEnumerator TweenPoker(GameObject go, int nsite, int hval)
         {
             // This short wait lets the grid reposition run before the tween takes over the grid's
             // position.
@@ -326,7 +326,7 @@ namespace PririRex
 
             try
             {
-                Prog_PlaySendPokerEndEffect(go, nsite, hval);
+                PlaySendPokerEndEffect(go, nsite, hval);
             }
             catch (Exception)
             {
@@ -334,7 +334,7 @@ namespace PririRex
             }
         }
 
-        public override void Prog_PlaySendPokerEndEffect(GameObject go, int nsite, int hval) {
+        public override void PlaySendPokerEndEffect(GameObject go, int nsite, int hval) {
             try
             {
                 // Sampling the clip at time 0 resets the card to the first frame before Play, so a
@@ -346,7 +346,7 @@ namespace PririRex
                 sendLendlength = go.GetComponent<Animation>()["send_p4"].clip.length;
                 // Seat and hand value are passed on so the bomb or rocket effect plays at the seat
                 // that played the hand.
-                Prog_PlayZhaDanAnimition(new AnmitionInfo(nsite, hval));
+                PlayZhaDanAnimition(new AnmitionInfo(nsite, hval));
             }
             catch
             {
@@ -357,7 +357,7 @@ namespace PririRex
         /// <summary>
         /// 清空自己打出去的牌
         /// </summary>
-        public override void Prog_ClearMySendPoker()
+        public override void ClearMySendPoker()
         {
             // Without a view, the UI objects are not there, so the list is left untouched.
             if (_view == null)
@@ -384,28 +384,28 @@ namespace PririRex
         /// 清空某位置打出去的牌
         /// </summary>
         /// <param name="site"> 位置</param>
-        public override void Prog_ClearPokerBySite(int site)
+        public override void ClearPokerBySite(int site)
         {
             switch (site)
             {
                 case 0:
                     //自己
-                    Prog_ClearMySendPoker();
+                    ClearMySendPoker();
                     break;
                 case 1:
                     //自己的左手边儿
-                    Prog_Clearp1SendPoker();
+                    Clearp1SendPoker();
                     break;
                 case 2:
                     //自己的对面
-                    Prog_Clearp2SendPoker();
+                    Clearp2SendPoker();
                     break;
                 case 3:
                     //自己的右手边
-                    Prog_Clearp3SendPoker();
+                    Clearp3SendPoker();
                     break;
                 case 4:
-                    Prog_Clearp4SendPoker();
+                    Clearp4SendPoker();
                     break;
             }
         }
@@ -413,7 +413,7 @@ namespace PririRex
         /// <summary>
         /// 清空玩家1的牌
         /// </summary>
-        public override void Prog_Clearp1SendPoker()
+        public override void Clearp1SendPoker()
         {
             if (_view == null)
             {
@@ -435,7 +435,7 @@ namespace PririRex
         /// <summary>
         ///清空玩家2的牌
         /// </summary>
-        public override void Prog_Clearp2SendPoker()
+        public override void Clearp2SendPoker()
         {
             if (_view == null)
             {
@@ -457,7 +457,7 @@ namespace PririRex
         /// <summary>
         ///清空玩家3的牌
         /// </summary>
-        public override void Prog_Clearp3SendPoker()
+        public override void Clearp3SendPoker()
         {
             if (_view == null)
             {
@@ -479,7 +479,7 @@ namespace PririRex
         /// <summary>
         /// 清空地主公共牌
         /// </summary>
-        public override void Prog_ClearDipai()
+        public override void ClearDipai()
         {
         }
 
@@ -487,7 +487,7 @@ namespace PririRex
         /// 设置显示顶部地牌
         /// </summary>
         /// <param name="active">If set to <c>true</c> active.</param>
-        public override void Prog_SetTopDiPaiActive(bool active)
+        public override void SetTopDiPaiActive(bool active)
         {
         }
 
@@ -496,7 +496,7 @@ namespace PririRex
         /// </summary>
         /// <param name="site">Site.</param>
         /// <param name="data">Data.</param>
-        public override void Prog_ShowLastCardByData(int site, string data)
+        public override void ShowLastCardByData(int site, string data)
         {
             // Seat 0's grid and list are the defaults, so a site outside 0 to 3 falls back to
             // them. That site still indexes send, however.
@@ -527,7 +527,7 @@ namespace PririRex
             // This is a fixed reduced scale for redisplayed hands. X and y differ slightly, 0.525
             // against 0.5.
             par.localScale = new Vector3(0.525f, 0.5f, 1.0f);
-            Prog_CreateLastCard(par, site, listgo, data);
+            CreateLastCard(par, site, listgo, data);
 
         }
 
@@ -538,11 +538,11 @@ namespace PririRex
         /// <param name="site">Site.</param>
         /// <param name="list">List.</param>
         /// <param name="data">Data.</param>
-        public override void Prog_CreateLastCard(Transform par, int site, List<GameObject> list, string data)
+        public override void CreateLastCard(Transform par, int site, List<GameObject> list, string data)
         {
             int s = site;
             // The depth band here uses seat 3 for seat 1 and seat 1 for seat 3, while
-            // Prog_ShowSendCard uses the seat as given. Both share the formula 50 + s * 50, so a
+            // ShowSendCard uses the seat as given. Both share the formula 50 + s * 50, so a
             // last hand from seat 1 lands in the band 200 to 249 instead of 100 to 149.
             if (site == 1)
             {
@@ -568,26 +568,26 @@ namespace PririRex
                     if (pcid > 0 && pcid < 55)
                     {
                         GameObject go;
-                        // Ids 53 and 54 go through Prog_CreatePokerById with the normal card
+                        // Ids 53 and 54 go through CreatePokerById with the normal card
                         // prefab. Ids 1 to 52 go through the five-card creator with the four-card
                         // prefab.
                         if (pcid > 52)
                         {
-                            go = RALREVANPokerManager.instance.Prog_CreatePokerById(pcid, par, _pokernomal);
+                            go = RALREVANPokerManager.instance.CreatePokerById(pcid, par, _pokernomal);
                         }
                         else
                         {
-                            go = DalroRia.RALREVANPokerManager.instance.Prog_CreateJzdFiveSendPokerById(pcid, par, _pokernomalFive);
+                            go = DalroRia.RALREVANPokerManager.instance.CreateJzdFiveSendPokerById(pcid, par, _pokernomalFive);
                         }
-                        // The card's icon child is hidden before Prog_ShowDizhuPokerIcon decides
+                        // The card's icon child is hidden before ShowDizhuPokerIcon decides
                         // what marker to show.
                         go.transform.Find("icon").gameObject.SetActive(false);
                         go.GetComponent<Collider>().enabled = false;
                         // Depth rises by two per card plus an offset of five. With s = 2 that
                         // gives 155, 157, 159 and so on, so later cards draw over earlier ones in
                         // the grid.
-                        DalroRia.RALREVANPokerManager.instance.Prog_SetPokerDepth(go, depths + i * 2 + 5);
-                        DalroRia.RALREVANPokerManager.instance.Prog_ShowDizhuPokerIcon(site, firstp, i, go);
+                        DalroRia.RALREVANPokerManager.instance.SetPokerDepth(go, depths + i * 2 + 5);
+                        DalroRia.RALREVANPokerManager.instance.ShowDizhuPokerIcon(site, firstp, i, go);
                         list.Add(go);
                     }
                 }
@@ -600,7 +600,7 @@ namespace PririRex
         /// <summary>
         /// 显示底牌
         /// </summary>
-        public override void Prog_ShowDipai()
+        public override void ShowDipai()
         {
         }
 
@@ -608,7 +608,7 @@ namespace PririRex
         /// 显示明牌
         /// </summary>
         /// <param name="pinfo">Pinfo.</param>
-        public override void Prog_ShowMingPai(PokerInfo pinfo)
+        public override void ShowMingPai(PokerInfo pinfo)
         {
         }
 
@@ -616,14 +616,14 @@ namespace PririRex
         /// 播放获得3大或者4大的动画
         /// </summary>
         /// <param name="msg">Message.</param>
-        public override void Prog_PlayGetBombPokerAnmition(string msg)
+        public override void PlayGetBombPokerAnmition(string msg)
         {
         }
         
         /// <summary>
         /// 播放黑桃4的动画
         /// </summary>
-        public override void Prog_ShowHeiTao4Animition(int site)
+        public override void ShowHeiTao4Animition(int site)
         {
         }
         
@@ -631,7 +631,7 @@ namespace PririRex
         /// 播放获得好友牌的动画
         /// </summary>
         /// <param name="dinfo">Dinfo.</param>
-        public override void Prog_ShowFriendCardAnimition(DalroRia.RALREVANDeskInfo dinfo)
+        public override void ShowFriendCardAnimition(DalroRia.RALREVANDeskInfo dinfo)
         {
         }
         
@@ -639,7 +639,7 @@ namespace PririRex
         /// 选择好友牌
         /// </summary>
         /// <param name="dinfo">Dinfo.</param>
-        public override void Prog_ShowSeltFriendCard(DalroRia.RALREVANDeskInfo dinfo)
+        public override void ShowSeltFriendCard(DalroRia.RALREVANDeskInfo dinfo)
         {
         }
 
@@ -647,7 +647,7 @@ namespace PririRex
         ///选择在顶部好友牌
         /// </summary>
         /// <param name="dinfo">Dinfo.</param>
-        public override void Prog_ShowSeltFriendCardInTop(DalroRia.RALREVANDeskInfo dinfo)
+        public override void ShowSeltFriendCardInTop(DalroRia.RALREVANDeskInfo dinfo)
         {
         }
 
@@ -655,7 +655,7 @@ namespace PririRex
         /// 立刻取消选择好友牌
         /// </summary>
         /// <param name="cardid">Cardid.</param>
-        public override void Prog_CancerSeltFriendCard(int cardid)
+        public override void CancerSeltFriendCard(int cardid)
         {
         }
 
@@ -664,7 +664,7 @@ namespace PririRex
         /// </summary>
         /// <param name="body">Body.</param>
         /// <param name="site">Site.</param>
-        public override void Prog_ShowSmallBackAanimation(string[] body, string site)
+        public override void ShowSmallBackAanimation(string[] body, string site)
         {
         }
 
@@ -673,7 +673,7 @@ namespace PririRex
         /// </summary>
         /// <param name="body">Body.</param>
         /// <param name="site">Site.</param>
-        public override void Prog_ShowSmallBackANoanimation(string[] body, string site)
+        public override void ShowSmallBackANoanimation(string[] body, string site)
         {
         }
 
@@ -681,7 +681,7 @@ namespace PririRex
         /// 清除小的红A
         /// </summary>
         /// <param name="site">Site.</param>
-        public override void Prog_ClearBackA(int site)
+        public override void ClearBackA(int site)
         {
         }
 
@@ -690,7 +690,7 @@ namespace PririRex
         /// </summary>
         /// <param name="site">Site.</param>
         /// <param name="type">Type.</param>
-        public override void Prog_ShowRedAAnimation(string site, string type)
+        public override void ShowRedAAnimation(string site, string type)
         {
         }
 
@@ -699,7 +699,7 @@ namespace PririRex
         /// </summary>
         /// <param name="site">Site.</param>
         /// <param name="type">Type.</param>
-        public override void Prog_ShowRedANoAnimation(string site, string type)
+        public override void ShowRedANoAnimation(string site, string type)
         {
         }
 
@@ -707,7 +707,7 @@ namespace PririRex
         /// 清理小红A
         /// </summary>
         /// <param name="site">Site.</param>
-        public override void Prog_ClearRedA(string site)
+        public override void ClearRedA(string site)
         {
         }
     }

@@ -12,7 +12,7 @@ namespace PririRex
     {
         public RALREVANYsWangSanSettlementVController(SSWYUIAsset asset) : base(asset)
         {
-            // Four entries, one per seat; Prog_InitUI fills them and the score methods index them
+            // Four entries, one per seat; InitUI fills them and the score methods index them
             // by seat.
             _failInfo = new GameObject[4];
             _sucessInfo = new GameObject[4];
@@ -23,7 +23,7 @@ namespace PririRex
             base.Prog_InitView();
         }
 
-        public override void Prog_InitUI()
+        public override void InitUI()
         {
             baseParent = fourPeople_WS;
             _settlement = baseParent.transform.Find("settlement").gameObject;
@@ -58,7 +58,7 @@ namespace PririRex
             _fanchuntian = _chuntianAnmition.transform.Find("fanchuntian").gameObject;
            _deskBgs = common.Find("deskbgpanel").gameObject;
             _deskBgs.SetActive(true);
-            // The names are kept as found; Prog_SeltDeskBg relies on index 5 being the last entry.
+            // The names are kept as found; SeltDeskBg relies on index 5 being the last entry.
             _deskBg[0] = _deskBgs.transform.Find("xinshoubg").gameObject;
             _deskBg[1] = _deskBgs.transform.Find("chujibg").gameObject;
             _deskBg[2] = _deskBgs.transform.Find("zhongjibg").gameObject;
@@ -69,16 +69,16 @@ namespace PririRex
             {
                 desk.SetActive(false);
                 // Removing the handler before adding it keeps one subscription per background when
-                // this setup runs more than once; adding alone would fire Prog_OnClick once per
+                // this setup runs more than once; adding alone would fire OnClick once per
                 // earlier run.
-                UIEventListener.Get(desk).onClick -= Prog_OnClick;
-                UIEventListener.Get(desk).onClick += Prog_OnClick;
+                UIEventListener.Get(desk).onClick -= OnClick;
+                UIEventListener.Get(desk).onClick += OnClick;
             }
            settlementBtns = baseParent.transform.Find("fTablebuttons");
            btnCancerRoom = settlementBtns.Find("btnCancerRoom");
            btnContinue = settlementBtns.Find("btnContinue");
            settlementBtns.gameObject.SetActive(false);
-           Prog_SeltDeskBg();
+           SeltDeskBg();
             roomid = common.transform.Find("Tips/Roomid").gameObject;
             roomid.GetComponent<UILabel>().text = string.Empty;
             roomid.transform.Find("specialLabel").GetComponent<UILabel>().text = string.Empty;
@@ -95,10 +95,10 @@ namespace PririRex
             }
         }
         
-        public override void Prog_SeltDeskBg()
+        public override void SeltDeskBg()
         {
             // Only the last background, index 5, ends up active and all others are hidden.
-            // Prog_ShowSpecialBgEffect also targets index 5, so the special effect lands on the
+            // ShowSpecialBgEffect also targets index 5, so the special effect lands on the
             // background shown here.
             for (int i = 0; i < _deskBg.Length; i++)
             {
@@ -115,7 +115,7 @@ namespace PririRex
             GameFacade.Instance.SendNotification("JzdDeskMediatorupdatezuodian", 0);
         }
 
-        public override void Prog_ShowSettleMent(string[] score)
+        public override void ShowSettleMent(string[] score)
         {
             // Without a view none of the panels are usable, so the whole settlement display is
             // skipped.
@@ -139,10 +139,10 @@ namespace PririRex
             {
                 settlmentEffect.transform.localPosition = new Vector3(settlmentEffect.transform.localPosition.x, -58f, 0);
             }
-            Prog_ShowScore(score);
+            ShowScore(score);
         }
 
-        public override void Prog_ShowScore(string[] score)
+        public override void ShowScore(string[] score)
         {
             _bg.SetActive(true);
             _bg.GetComponent<TweenAlpha>().enabled = true;
@@ -175,36 +175,36 @@ namespace PririRex
                     // loss plays "05".
                     if (nscore > 0)
                     {
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("04");
+                        PririRexSoundHelper.instance.PlayEffectSound("04");
                     }
                     else
                     {
-                        PririRexSoundHelper.instance.Prog_PlayEffectSound("05");
+                        PririRexSoundHelper.instance.PlayEffectSound("05");
                     }
                 }
                 // A score of exactly 0 shows neither panel, because both were hidden just above
                 // and neither branch runs.
                 if (nscore > 0)
                 {
-                    Prog_SucessEffect(i, nscore);
+                    SucessEffect(i, nscore);
                 }
                 else if (nscore < 0)
                 {
-                    Prog_FailEffect(i, nscore);
+                    FailEffect(i, nscore);
                 }
             }
             if (PririRexSettmentScript.Instance != null)
             {
-                PririRexSettmentScript.Instance.Prog_PlayJzdFourSettleMentEffect(score);
+                PririRexSettmentScript.Instance.PlayJzdFourSettleMentEffect(score);
             }
            
         }
 
-        public override void Prog_FailEffect(int i, int nscore)
+        public override void FailEffect(int i, int nscore)
         {
             _failInfo[i].SetActive(true);
             string strsymbol = "-";
-            // Only negative scores reach this method from Prog_ShowScore, and their ToString
+            // Only negative scores reach this method from ShowScore, and their ToString
             // already carries the minus sign, so the prefix is cleared. The "-" prefix is kept
             // only when nscore is 0, e.g. -30 shows as "-30" and 0 shows as "-0".
             if (nscore != 0)
@@ -233,7 +233,7 @@ namespace PririRex
 
         }
 
-        public override void Prog_SucessEffect(int i, int nscore)
+        public override void SucessEffect(int i, int nscore)
         {
             _sucessInfo[i].SetActive(true);
             _sucessInfo[i].transform.Find("Label").GetComponent<UILabel>().text = "+" + nscore.ToString();
@@ -254,7 +254,7 @@ namespace PririRex
             _sucessInfo[i].transform.Find("tianchuai_sucess").gameObject.SetActive(jProxy.TianChuaiValue[i] == "1");
         }
 
-        public override void Prog_ShowPingju()
+        public override void ShowPingju()
         {
             _anchorcenter.Find("effect").gameObject.SetActive(true);
             _pingjuBg.SetActive(false);
@@ -273,18 +273,18 @@ namespace PririRex
 
             if (PririRexSettmentScript.Instance != null)
             {
-                PririRexSettmentScript.Instance.Prog_StartPlayPingjuAnmition();
+                PririRexSettmentScript.Instance.StartPlayPingjuAnmition();
             }
         }
 
-        public override void Prog_ShowSpecialBgEffect(bool flag)
+        public override void ShowSpecialBgEffect(bool flag)
         {
             _deskBg[5].transform.Find("effect").gameObject.SetActive(flag);
             // Background music starts only when the effect is turned on; turning it off leaves the
             // music as it is.
             if (flag)
             {
-                PririRexSoundHelper.instance.Prog_PlayBgMusic(true);
+                PririRexSoundHelper.instance.PlayBgMusic(true);
             }
             return;
         }

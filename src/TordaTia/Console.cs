@@ -1506,12 +1506,12 @@ namespace TordaTia
         public void chat()
         {
             var chatPController = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
-            chatPController.Prog_Init();
+            chatPController.Init();
             var ip = RALREVANEntry.instance.ChatServerIp;
             // The port string must parse as an integer, or Convert throws and the exception is
             // caught by TryExecute.
             var port = Convert.ToInt32(RALREVANEntry.instance.ChartServerPort);
-            chatPController.Prog_Connect(ip, port);
+            chatPController.Connect(ip, port);
         }
 
         #endregion

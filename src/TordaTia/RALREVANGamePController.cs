@@ -134,7 +134,7 @@ namespace TordaTia
 			get
 			{
 				RALREVANRoomPController roomProxy = base.Facade.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
-				return roomProxy != null ? roomProxy.Prog_GetLoginHallMode() : RALREVANConstant.LOGIN_TO_HALL;
+				return roomProxy != null ? roomProxy.GetLoginHallMode() : RALREVANConstant.LOGIN_TO_HALL;
 			}
 		}
 
@@ -202,17 +202,17 @@ namespace TordaTia
 		/// Makes the game object for a game id and room type (RALREVANGameRoomType); the quick
 		/// start command then builds and loads it.
 		/// </summary>
-		public void Prog_InitGame(string gameid, int roomType)
+		public void InitGame(string gameid, int roomType)
 		{
 			this._gameId = gameid;
 			this._gameType = roomType;
 			this.IsWaiting = false;
 			bool two = this.SeatCount == 2;
 			RALREVANGameRoomType type = (RALREVANGameRoomType)roomType;
-			this._curGame = Prog_CreateGame(GlobalVar.GetGameIdType(gameid), type, two);
+			this._curGame = CreateGame(GlobalVar.GetGameIdType(gameid), type, two);
 		}
 
-		private static RALREVANGameBase Prog_CreateGame(GameId_Type id, RALREVANGameRoomType type, bool two)
+		private static RALREVANGameBase CreateGame(GameId_Type id, RALREVANGameRoomType type, bool two)
 		{
 			bool friend = type == RALREVANGameRoomType.Friend;
 			bool champion = type == RALREVANGameRoomType.Championship;

@@ -42,22 +42,22 @@ namespace TordaTia
         private static Mutex mutex;
 
         //最近邻插值
-        public static void Prog_Point(Texture2D tex, int newWidth, int newHeight)
+        public static void Point(Texture2D tex, int newWidth, int newHeight)
         {
-            Prog_ThreadedScale(tex, newWidth, newHeight, false);
+            ThreadedScale(tex, newWidth, newHeight, false);
         }
 
         //双线性插值
-        public static void Prog_Bilinear(Texture2D tex, int newWidth, int newHeight)
+        public static void Bilinear(Texture2D tex, int newWidth, int newHeight)
         {
-            Prog_ThreadedScale(tex, newWidth, newHeight, true);
+            ThreadedScale(tex, newWidth, newHeight, true);
         }
 
         /// <summary>
         /// Rows are split across up to one thread per core. The calling thread does the last slice
         /// and then waits.
         /// </summary>
-        private static void Prog_ThreadedScale(Texture2D tex, int newWidth, int newHeight, bool useBilinear)
+        private static void ThreadedScale(Texture2D tex, int newWidth, int newHeight, bool useBilinear)
         {
             texColors = tex.GetPixels();
             newColors = new Color[newWidth * newHeight];
@@ -99,8 +99,8 @@ namespace TordaTia
                     ThreadData threadData = new ThreadData(slice * i, slice * (i + 1));
 
                     ParameterizedThreadStart ts = useBilinear ?
-                                                   new ParameterizedThreadStart(Prog_BilinearScale) :
-                                                   new ParameterizedThreadStart(Prog_PointScale);
+                                                   new ParameterizedThreadStart(BilinearScale) :
+                                                   new ParameterizedThreadStart(PointScale);
                     Thread thread = new Thread(ts);
 
                     thread.Start(threadData);
@@ -108,11 +108,11 @@ namespace TordaTia
                 ThreadData data = new ThreadData(slice * i, newHeight);
                 if (useBilinear)
                 {
-                    Prog_BilinearScale(data);
+                    BilinearScale(data);
                 }
                 else
                 {
-                    Prog_PointScale(data);
+                    PointScale(data);
                 }
 
                 // Spins until every worker and the caller's own slice have counted in.
@@ -126,11 +126,11 @@ namespace TordaTia
                 ThreadData threadData = new ThreadData(0, newHeight);
                 if (useBilinear)
                 {
-                    Prog_BilinearScale(threadData);
+                    BilinearScale(threadData);
                 }
                 else
                 {
-                    Prog_PointScale(threadData);
+                    PointScale(threadData);
                 }
             }
 
@@ -141,7 +141,7 @@ namespace TordaTia
             tex.Apply();
         }
 
-        public static void Prog_BilinearScale(System.Object obj)
+        public static void BilinearScale(System.Object obj)
         {
             ThreadData threadData = (ThreadData)obj;
             for (int y = threadData.start; y < threadData.end; y++)
@@ -157,8 +157,8 @@ namespace TordaTia
                 {
                     int xFloor = (int)Mathf.Floor(x * ratioX);
                     var xLerp = x * ratioX - xFloor;
-                    newColors[yw + x] = Prog_ColorLerpUnclamped(Prog_ColorLerpUnclamped(texColors[y1 + xFloor], texColors[y1 + xFloor + 1], xLerp),
-                                                           Prog_ColorLerpUnclamped(texColors[y2 + xFloor], texColors[y2 + xFloor + 1], xLerp),
+                    newColors[yw + x] = ColorLerpUnclamped(ColorLerpUnclamped(texColors[y1 + xFloor], texColors[y1 + xFloor + 1], xLerp),
+                                                           ColorLerpUnclamped(texColors[y2 + xFloor], texColors[y2 + xFloor + 1], xLerp),
                                                            y * ratioY - yFloor);
                 }
             }
@@ -169,7 +169,7 @@ namespace TordaTia
             mutex.ReleaseMutex();
         }
 
-        public static void Prog_PointScale(System.Object obj)
+        public static void PointScale(System.Object obj)
         {
             ThreadData threadData = (ThreadData)obj;
             for (var y = threadData.start; y < threadData.end; y++)
@@ -189,7 +189,7 @@ namespace TordaTia
         /// <summary>
         /// The factor is not clamped, so values outside 0..1 extrapolate.
         /// </summary>
-        private static Color Prog_ColorLerpUnclamped(Color c1, Color c2, float value)
+        private static Color ColorLerpUnclamped(Color c1, Color c2, float value)
         {
             return new Color(c1.r + (c2.r - c1.r) * value,
                               c1.g + (c2.g - c1.g) * value,

@@ -49,7 +49,7 @@ namespace TordaTia
 					{
 						url = img.Substring(0,img.LastIndexOf("/")) + "/" + urlSize;
 					}
-					RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(go, url, -1, null, OnLoadHeadFinish);
+					RALREVANLoadWebTexture.Instance.LoadTexture2D(go, url, -1, null, OnLoadHeadFinish);
 				}
 				// Shown before the download finishes; OnLoadHeadFinish falls back to the default
 				// if no texture arrives.
@@ -73,7 +73,7 @@ namespace TordaTia
 					{
 						url = img.Substring(0, img.LastIndexOf("/")) + "/" + urlSize;
 					}
-					RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(go, url, -1, null, OnLoadHeadFinish);
+					RALREVANLoadWebTexture.Instance.LoadTexture2D(go, url, -1, null, OnLoadHeadFinish);
 				}
 				go.SetActive(true);
 			}

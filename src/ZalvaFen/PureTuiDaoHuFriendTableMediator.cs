@@ -13,7 +13,7 @@ namespace ZalvaFen
         /// <summary>
         /// The view is built from the FriendTable UI asset.
         /// </summary>
-        public override void Prog_InitViewComponent()
+        public override void InitViewComponent()
         {
             ViewComponent = new RALREVANTuiDaoHuFriendTableVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.FriendTable));
         }

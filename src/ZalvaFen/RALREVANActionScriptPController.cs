@@ -33,7 +33,7 @@ namespace ZalvaFen
 		/// Appends rather than resets, so calling this twice duplicates every segment; gameid is
 		/// not read.
 		/// </summary>
-		public void Prog_InitData(Animation animation, string gameid)
+		public void InitData(Animation animation, string gameid)
 		{
 			List<string> list = new List<string>();
 			// Game types not listed here leave the list empty and add nothing.

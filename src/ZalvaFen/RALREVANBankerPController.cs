@@ -64,7 +64,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// Insert or overwrite, so each seat keeps only its latest state.
 		/// </summary>
-		public void Prog_AddSelectState(RALREVANPlayerSite playerSite, string val)
+		public void AddSelectState(RALREVANPlayerSite playerSite, string val)
 		{
 			if (this.selectState.ContainsKey(playerSite))
 			{
@@ -76,7 +76,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public void Prog_AddBankerInfo(RALREVANBankerInfo info)
+		public void AddBankerInfo(RALREVANBankerInfo info)
 		{
 			if (this._bankerInfos.ContainsKey(info._site))
 			{
@@ -92,7 +92,7 @@ namespace ZalvaFen
 		/// Message "waitState,waitTime,set[,la1,la2,la3,laState1,laState2,laState3]"; the extra six
 		/// fields must be present when set is "2" and waitState is not "-1".
 		/// </summary>
-		public void Prog_UpdateMsg(string msg)
+		public void UpdateMsg(string msg)
 		{
 			string[] array = msg.Split(new char[]
 			{
@@ -135,7 +135,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public void Prog_InitBanker(string msg)
+		public void InitBanker(string msg)
 		{
 			// Drops the first character, a message prefix, before splitting; the remainder needs
 			// 16 fields in seat order MySite, Right, Opposite, Left, four values each.
@@ -145,14 +145,14 @@ namespace ZalvaFen
 				','
 			});
 			this.BankerInfos.Clear();
-			this.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.MySite, array[0], array[1], array[2], array[3]));
-			this.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Right, array[4], array[5], array[6], array[7]));
-			this.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Opposite, array[8], array[9], array[10], array[11]));
-			this.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Left, array[12], array[13], array[14], array[15]));
+			this.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.MySite, array[0], array[1], array[2], array[3]));
+			this.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Right, array[4], array[5], array[6], array[7]));
+			this.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Opposite, array[8], array[9], array[10], array[11]));
+			this.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Left, array[12], array[13], array[14], array[15]));
 			base.SendNotification("DeskPlayerInfoMediatorupdate banker info");
 		}
 
-		public void Prog_InitBankerTwo(string msg)
+		public void InitBankerTwo(string msg)
 		{
 			// Two-player form: eight fields, MySite then Opposite.
 			msg = msg.Substring(1);
@@ -161,8 +161,8 @@ namespace ZalvaFen
 				','
 			});
 			this.BankerInfos.Clear();
-			this.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.MySite, array[0], array[1], array[2], array[3]));
-			this.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Opposite, array[4], array[5], array[6], array[7]));
+			this.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.MySite, array[0], array[1], array[2], array[3]));
+			this.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Opposite, array[4], array[5], array[6], array[7]));
 			base.SendNotification("DeskPlayerInfoMediatorupdate banker info");
 		}
 
@@ -170,7 +170,7 @@ namespace ZalvaFen
 		/// Builds a display string of non-zero values; non-dealers show 跑/提/拉, the dealer shows
 		/// 座/跑/提. Throws KeyNotFoundException if the seat has no info.
 		/// </summary>
-		public string Prog_GetString(RALREVANPlayerSite site, bool isBanker)
+		public string GetString(RALREVANPlayerSite site, bool isBanker)
 		{
 			string text = string.Empty;
 			if (!isBanker)

@@ -23,9 +23,9 @@ namespace ZalvaFen
 
         private RALREVANGamePController _proxy = null;
 
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            base.Prog_Constructor();
+            base.Constructor();
 
             _proxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
         }
@@ -46,9 +46,9 @@ namespace ZalvaFen
         /// 
         /// 初始化资源加载列表
         /// </summary>
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
             this._loadList.Add("ChampionshipMediator");
             this._loadList.Add("ChampinShipRankingMediator");
         }
@@ -67,35 +67,35 @@ namespace ZalvaFen
             // place when the load finishes.
             this._gproxy.IsWaiting = true;
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChampionshipMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChampionshipMediator", LoadFinish);
             this.SendNotification("ChampionshipMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChampinShipRankingMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChampinShipRankingMediator", LoadFinish);
             this.SendNotification("ChampinShipRankingMediatorload");
 
         }
 
-        /// <see cref="RALREVANGameBase.Prog_InitPlayerInfo"/>
-        public override void Prog_InitPlayerInfo()
+        /// <see cref="RALREVANGameBase.InitPlayerInfo"/>
+        public override void InitPlayerInfo()
         {
             // Any exception while seating players is swallowed. If a seat has no player, the rest
             // of the seating, voices and wait notice are skipped without any error.
             try
             {
-                base.Prog_InitPlayerInfo();
+                base.InitPlayerInfo();
                 _curTalbe = TableMessageEvent.m_gameTable;
                 // Seats map by display-seat index: 0 is the local player, 3 is Left, 2 is Opposite
-                // and 1 is Right. Prog_ReInitPlayerInfo repeats this mapping, so the two must
+                // and 1 is Right. ReInitPlayerInfo repeats this mapping, so the two must
                 // change together.
                 _players.Add(RALREVANPlayerSite.MySite, _curTalbe.GetTableSiteByDSite(0).m_player);
                 _players.Add(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player);
                 _players.Add(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player);
                 _players.Add(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player);
                 // Voices are set only for the three other seats here. The local player's voice is
-                // set with Prog_InitSoundNumber only in Prog_ReInitPlayerInfo.
-                this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-                this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-                this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+                // set with InitSoundNumber only in ReInitPlayerInfo.
+                this._gproxy.SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+                this._gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+                this._gproxy.SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
                 this.PlayPlayerEffect();
                 this.SendNotification("ChampionshipMediatorset table wait", false);
             }
@@ -116,7 +116,7 @@ namespace ZalvaFen
         /// 
         /// 进入游戏房间初始化游戏界面
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             this.InitUI();
 
@@ -124,16 +124,16 @@ namespace ZalvaFen
 
             this.SendNotification("ChampionshipMediatorhide");
 
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
             RALREVANInputMng.instance.TouchStart();
 
             InitModelAndAnimation();
 
-            SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-            SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+            SSWYUILoading.Instance.Hide("gamebase loadassets");
+            SSWYUIMask.Instance.UnLock("gamebase loadassets");
 
-            SSWYUILoading.Instance.Prog_Hide("toppricematch");
-            SSWYUIMask.Instance.Prog_UnLock("toppricematch");
+            SSWYUILoading.Instance.Hide("toppricematch");
+            SSWYUIMask.Instance.UnLock("toppricematch");
 
             this.SendNotification("HandCardMediatorhide");
 
@@ -147,16 +147,16 @@ namespace ZalvaFen
                 this._isOpenedDoor = true;
                 this.SendNotification("GameLoadingMediatorshow");
                 this.SendNotification("GameLoadingMediatorplay");
-                RALREVANGameCamera.Instance.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.PlayAnimation();
                 Main.instance.StartCoroutine(this.WaitforOpenDoorEffect());
             }
             else
             {
                 this.ShowDesk();
-                this.Prog_WaitPeople();
-                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
+                this.WaitPeople();
+                RALREVANGameCamera.Instance.RefreshPositionToEffectFinish();
             }
-            // This resets the settlement flag on every entry, so Prog_CleatTable and recovery are
+            // This resets the settlement flag on every entry, so CleatTable and recovery are
             // not blocked by a flag left over from an earlier table.
             this._gproxy.SettlementPlaying = false;
 
@@ -170,14 +170,14 @@ namespace ZalvaFen
         {
             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.OpenDoor);
             this.ShowDesk();
-            // Prog_WaitPeople runs one second after the door sound, so the match-player sound
+            // WaitPeople runs one second after the door sound, so the match-player sound
             // follows the door effect instead of overlapping it.
             yield return new WaitForSeconds(1f);
             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.MatchPlayer);
-            this.Prog_WaitPeople();
+            this.WaitPeople();
         }
         
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
             // The table is marked as initialised before the sit-down request is sent, so incoming
             // table messages can be handled.
@@ -185,7 +185,7 @@ namespace ZalvaFen
 
             ElteNo.GameHall.ClientMessageEvent clientMessageEvent = ElteNo.GameHall.XDataMessage.GetClientMessageEvent();  
             this.SendNotification("update championship state");
-            base.Prog_WaitPeople();
+            base.WaitPeople();
 
             if (this._gproxy.IsGameFinish)
             {
@@ -201,9 +201,9 @@ namespace ZalvaFen
             {
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + this._gproxy.IsGameing);
 
-                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             }
 
             MatchRoom match = XDataMessage.m_GameClient.curMatchRoom;
@@ -214,8 +214,8 @@ namespace ZalvaFen
                 {
                     if (matchObj.user_mstate == UserChMatch_State.TYPE_USER_OUT)
                     {
-                        SSWYUILoading.Instance.Prog_Hide("recoverygame");
-                        SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+                        SSWYUILoading.Instance.Hide("recoverygame");
+                        SSWYUIMask.Instance.UnLock("recoverygame");
                     }
                 }
             }
@@ -226,28 +226,28 @@ namespace ZalvaFen
             this.SendNotification("GameMenuMediatorupdate info");
         }
 
-        /// <see cref="ZalvaFenGameBase.Prog_Restitution"/>
-        public override void Prog_Restitution(string cmd)
+        /// <see cref="ZalvaFenGameBase.Restitution"/>
+        public override void Restitution(string cmd)
         {
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
 
             this.SendNotification("GameMenuMediatorshow championship info");
             this.SendNotification("GameMenuMediatorupdate info");
             this.SendNotification("ChampionshipMediatorset table wait", false);
         }
 
-        /// <see cref="RALREVANGameBase.Prog_DealCards(String)"/>        
-        public override void Prog_DealCards(string msg)
+        /// <see cref="RALREVANGameBase.DealCards(String)"/>        
+        public override void DealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
         }
 
-        /// <see cref="RALREVANGameBase.Prog_Continue(bool)"/>
-        public override void Prog_Continue(bool flag)
+        /// <see cref="RALREVANGameBase.Continue(bool)"/>
+        public override void Continue(bool flag)
         {
 
             // The ranking and round-transition handling runs one second later. The flag passed in
-            // is ignored, and base.Prog_Continue is always called with true from WaitforRank.
+            // is ignored, and base.Continue is always called with true from WaitforRank.
             CoroutineManager.Instance.Play(1f, WaitforRank);
         }
 
@@ -283,7 +283,7 @@ namespace ZalvaFen
                         this.SendNotification("ChampionshipMediatorshow settlement");
 
                     }
-                    base.Prog_Continue(true);
+                    base.Continue(true);
                 }
             }
 
@@ -341,7 +341,7 @@ namespace ZalvaFen
             {
                 ChampMatchObj matchObj = match.GetMatchObj(_proxy.MatchID);
                 this.SendNotification("ChampionshipMediatorshow alert");
-                CoroutineManager.Instance.Play(3f, Prog_GiveCards);
+                CoroutineManager.Instance.Play(3f, GiveCards);
             }
         }
 
@@ -356,18 +356,18 @@ namespace ZalvaFen
             this.SendNotification("SettlementMediatorhide");
         }
 
-        /// <see cref="RALREVANGameBase.Prog_BackLobby()"/>
-        public override void Prog_BackLobby()
+        /// <see cref="RALREVANGameBase.BackLobby()"/>
+        public override void BackLobby()
         {
             // All pending coroutines are stopped before leaving the room, so delayed callbacks
-            // such as WaitforRank or Prog_GiveCards do not fire after the table is torn down.
+            // such as WaitforRank or GiveCards do not fire after the table is torn down.
             CoroutineManager.Instance.Stop();
             XDataMessage.m_GameClient.LogoutGameRoom();
 
             this.SendNotification("destorygamereresource");
             this.SendNotification("update role info");
-            SSWYUILoading.Instance.Prog_Hide("exitgametable");
-            SSWYUIMask.Instance.Prog_UnLock("exitgametable");
+            SSWYUILoading.Instance.Hide("exitgametable");
+            SSWYUIMask.Instance.UnLock("exitgametable");
         }
 
         /// <summary>
@@ -375,14 +375,14 @@ namespace ZalvaFen
         /// 
         /// 清除桌子
         /// </summary>
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             // Clearing is skipped while settlement is playing, so the settlement display is not
             // wiped halfway through.
             if (!this._gproxy.SettlementPlaying)
             {
-                this._gproxy.Prog_ResetCardData();
-                this._gproxy.CurInfo.Prog_Reset();
+                this._gproxy.ResetCardData();
+                this._gproxy.CurInfo.Reset();
                 this.SendNotification("DeskPlayerInfoMediatorshow");
 
                 this.SendNotification("GameMenuMediatorshow waiting", false);
@@ -401,10 +401,10 @@ namespace ZalvaFen
         {
             base.InitPosition(msg);
 
-            this._gproxy.Prog_InitPosition(msg);
+            this._gproxy.InitPosition(msg);
         }
 
-        public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages)
+        public override void RecoveryGameAtEnd(ArrayList dataMessages)
         {
             // Recovery at game end is ignored while settlement is still playing. Both branches
             // below currently clear the table and refresh the championship state in the same way.
@@ -417,19 +417,19 @@ namespace ZalvaFen
 
             if (strList.Count > 0)
             {
-                this.Prog_CleatTable();
+                this.CleatTable();
                 this.SendNotification("update championship state");
             }
             else
             {
-                this.Prog_CleatTable();
+                this.CleatTable();
                 this.SendNotification("update championship state");
             }
         }
 
-        public override void Prog_MatchStateChange()
+        public override void MatchStateChange()
         {
-            base.Prog_MatchStateChange();
+            base.MatchStateChange();
             this.SendNotification("GameMenuMediatorupdate info");
 
             MatchRoom match = XDataMessage.m_GameClient.curMatchRoom;
@@ -459,15 +459,15 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
-            base.Prog_Settlement(msg);
+            base.Settlement(msg);
 
             this.SendNotification("ChampinShipRankingMediatorcloseranking");
         }
 
-        /// <see cref="RALREVANGameBase.Prog_ReInitPlayerInfo()"/>
-        public override void Prog_ReInitPlayerInfo()
+        /// <see cref="RALREVANGameBase.ReInitPlayerInfo()"/>
+        public override void ReInitPlayerInfo()
         {
             // On a reconnect during settlement, pending coroutines are stopped and settlement
             // views are dropped before the seats are rebuilt. Otherwise a delayed settlement step
@@ -481,7 +481,7 @@ namespace ZalvaFen
                 this.SendNotification("HandCardMediatorhide");
                 this.SendNotification("DeskPlayerInfoMediatorshow");
 
-                this._gproxy.Prog_ResetCardData();
+                this._gproxy.ResetCardData();
             }
 
             RALREVANGamePController pProxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
@@ -505,16 +505,16 @@ namespace ZalvaFen
             _players.Add(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player);
             _players.Add(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player);
 
-            this._gproxy.Prog_InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
-            this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-            this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-            this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+            this._gproxy.InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
+            this._gproxy.SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+            this._gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+            this._gproxy.SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
         }
 
-        /// <see cref="RALREVANGameBase.Prog_BackLoginUnLoad()"/>
-        public override void Prog_BackLoginUnLoad()
+        /// <see cref="RALREVANGameBase.BackLoginUnLoad()"/>
+        public override void BackLoginUnLoad()
         {
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
 
             this.SendNotification("ChampionshipMediatordestroy");
             this.SendNotification("ChampinShipRankingMediatordestroy");
@@ -525,15 +525,15 @@ namespace ZalvaFen
         public override void ReconnectUnLock()
         {
             base.ReconnectUnLock();
-            SSWYUILoading.Instance.Prog_Hide("newwork");
-            SSWYUIMask.Instance.Prog_UnLock("newwork");
+            SSWYUILoading.Instance.Hide("newwork");
+            SSWYUIMask.Instance.UnLock("newwork");
 
             this.SendNotification("GameMenuMediatordisconnect", false);
         }
 
-        public override void Prog_CanInitToBankTable()
+        public override void CanInitToBankTable()
         {
-            base.Prog_CanInitToBankTable();
+            base.CanInitToBankTable();
 
             // The championship state is refreshed only when no settlement is playing, so the
             // settlement views are left undisturbed.
@@ -545,7 +545,7 @@ namespace ZalvaFen
 
 
         //扑克表现动作，各游戏的打牌动作各有不同，由子扩展游戏封装
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
         }
 

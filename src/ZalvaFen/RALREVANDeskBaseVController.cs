@@ -115,7 +115,7 @@ namespace ZalvaFen
         /// <summary>
         /// 控制显示
         /// </summary>
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             if (_view == null)
             {
@@ -162,7 +162,7 @@ namespace ZalvaFen
             }
         }
 
-        public void Prog_SetRoomInfo(GameRoom gameRoom)
+        public void SetRoomInfo(GameRoom gameRoom)
         {
             // A friend room keeps the background chosen by SetTableBackground, and a championship always
             // uses index 5.
@@ -185,7 +185,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="mySite"></param>
         /// <param name="banker"></param>
-        public void Prog_Init(RALREVANPlayerSite mySite, RALREVANPlayerSite banker)
+        public void Init(RALREVANPlayerSite mySite, RALREVANPlayerSite banker)
         {
             int my = (int)mySite;
             _tr = _container.GetComponent<TweenRotation>();
@@ -243,7 +243,7 @@ namespace ZalvaFen
             // has ended.
             if (!_going)
             {
-                Main.instance.StartCoroutine(Prog_UpdateState());
+                Main.instance.StartCoroutine(UpdateState());
             }
 
 
@@ -283,7 +283,7 @@ namespace ZalvaFen
             }
         }
 
-        public void Prog_UpdateIndex(RALREVANPlayerSite pSite)
+        public void UpdateIndex(RALREVANPlayerSite pSite)
         {
             // Clears a stop flag left from the end of the previous round, so blinking resumes on
             // the new active seat.
@@ -295,7 +295,7 @@ namespace ZalvaFen
         /// 中间label状态
         /// </summary>
         /// <param name="state"></param>
-        public void Prog_SetLabelState(int state)
+        public void SetLabelState(int state)
         {
             if (_label != null)
             {
@@ -308,7 +308,7 @@ namespace ZalvaFen
             }
         }
 
-        public void Prog_UpdateLabel()
+        public void UpdateLabel()
         {
             GameRoom room = GameClient.GetCurGameRoom();
             if (room.site_count == 2)
@@ -337,7 +337,7 @@ namespace ZalvaFen
         }
 
 
-        public void Prog_SetCount()
+        public void SetCount()
         {
             if (_label != null)
             {
@@ -345,7 +345,7 @@ namespace ZalvaFen
             }
         }
 
-        IEnumerator Prog_UpdateState()
+        IEnumerator UpdateState()
         {
             _going = true;
             while (_isStart)
@@ -392,7 +392,7 @@ namespace ZalvaFen
             }
         }
 
-        public void Prog_SetEffect(bool flag)
+        public void SetEffect(bool flag)
         {
             // While _wantStop is true the blink loop keeps running but changes no sprites, and all
             // seat markers are hidden.
@@ -407,11 +407,11 @@ namespace ZalvaFen
         /// <summary>
         /// 执行骰子动画
         /// </summary>
-        public void Prog_PlayEffect()
+        public void PlayEffect()
         {
             if (_label != null)
             {
-                Prog_SetLabelState(1);
+                SetLabelState(1);
                 RollNumber roll = _label.transform.GetComponent<RollNumber>();
             
                 roll.time = 0.6f;
@@ -443,7 +443,7 @@ namespace ZalvaFen
             get { return _view.transform.Find(Convert.ToString(0)); }
         }
 
-        public void Prog_FenZhang(bool flag)
+        public void FenZhang(bool flag)
         {
             if (flag)
             {
@@ -455,7 +455,7 @@ namespace ZalvaFen
             else
             {
                 _fenzhang.gameObject.SetActive(false);
-                Prog_UpdateLabel();
+                UpdateLabel();
                 _label.gameObject.SetActive(true);
             }
 

@@ -43,31 +43,31 @@ namespace ZalvaFen
         }
 
         /// <summary>
-        /// The handlers are attached before base.Prog_Init and Prog_Show, so the load and init
+        /// The handlers are attached before base.Init and Show, so the load and init
         /// callbacks raised by showing the view are not missed.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             //初始化ViewComponent对象。
-            Prog_InitViewComponent();
+            InitViewComponent();
 
             //注册ViewComponent事件加载完成事件
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.InitFinish += Prog_InitFinish;
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.InitFinish += InitFinish;
             //预留扩展步骤
-            Prog_InitExtend();
+            InitExtend();
             
-            base.Prog_Init();
-            ViewComponent.Prog_Show();
+            base.Init();
+            ViewComponent.Show();
         }
 
         /// <summary>
-        /// ViewComponent has to exist before Prog_Init subscribes to its events.
+        /// ViewComponent has to exist before Init subscribes to its events.
         /// </summary>
-        public override void Prog_InitViewComponent()
+        public override void InitViewComponent()
         {
             
-            base.Prog_InitViewComponent();
+            base.InitViewComponent();
             ViewComponent = new SSWYDeskVController(BririBex.RALREVANAssetsManager.Instance.GetUIAsset(BririBex.SSWYUILib.Desk));
         }
 
@@ -77,17 +77,17 @@ namespace ZalvaFen
         /// </summary>
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.InitFinish -= Prog_InitFinish;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.InitFinish -= InitFinish;
             //预留扩展销毁步骤
-            Prog_OnRemoveExtend();
+            OnRemoveExtend();
             base.OnRemove();
         }
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
 
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
 
 
@@ -111,7 +111,7 @@ namespace ZalvaFen
             interests.Add(SETLABELSTATE);
             interests.Add(SETTABLEBACKGROUND);
             // The extend hook receives the base list so subclasses can add to it.
-            return Prog_ListNotificationInterestsExtend(interests);
+            return ListNotificationInterestsExtend(interests);
         }
 
         public override void HandleNotification(INotification notification)
@@ -121,9 +121,9 @@ namespace ZalvaFen
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
 
@@ -131,12 +131,12 @@ namespace ZalvaFen
             {
                 case LOAD:
                     {
-                        ViewComponent.Prog_Show();
+                        ViewComponent.Show();
                         break;
                     }
                 case SHOW:
                     {
-                        ViewComponent.Prog_ShowUI();
+                        ViewComponent.ShowUI();
                         break;
                     }
                 case CLOSE:
@@ -145,12 +145,12 @@ namespace ZalvaFen
                     }
                 case HIDE:
                     {
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                         break;
                     }
                 case SETCOUNT:
                     {
-                        ViewComponent.Prog_SetCount();
+                        ViewComponent.SetCount();
                         break;
                     }
                 case UPDATE_POSITION:
@@ -158,19 +158,19 @@ namespace ZalvaFen
                         // The proxy must be registered as "MahjongGameProxy" with this type, or
                         // the `as` cast gives null and the next line throws.
                         ZalvaFenGamePController gamePController = Facade.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
-                        ViewComponent.Prog_Init(gamePController.MySite, gamePController.BankerPositiion);
+                        ViewComponent.Init(gamePController.MySite, gamePController.BankerPositiion);
                         break;
                     }
                 case UPDATE_NUM:
                     {
-                        ViewComponent.Prog_UpdateLabel();
+                        ViewComponent.UpdateLabel();
                         break;
                     }
                 case UPDATE_INDEX:
                     {
                         // The body must be a RALREVANPlayerSite; any other type throws when cast.
                         BririBex.RALREVANPlayerSite si = (BririBex.RALREVANPlayerSite)notification.Body;
-                        ViewComponent.Prog_UpdateIndex(si);
+                        ViewComponent.UpdateIndex(si);
                         break;
                     }
                 case DESTROY:
@@ -180,33 +180,33 @@ namespace ZalvaFen
                     }
                 case STOP_UPDATE_POSITION:
                     {
-                        ViewComponent.Prog_SetEffect(true);
+                        ViewComponent.SetEffect(true);
                         break;
                     }
                 case PLAY_EFFECT:
                     {
-                        ViewComponent.Prog_PlayEffect();
+                        ViewComponent.PlayEffect();
                         break;
                     }
                 case SETROOMINFO:
                     {
-                        ViewComponent.Prog_SetRoomInfo(notification.Body as GameRoom);
+                        ViewComponent.SetRoomInfo(notification.Body as GameRoom);
                         break;
                     }
                 case FENZHANG_EFFECT:
                     {
                         // The body must be a boxed bool; a null or a different type throws.
                         bool info = (bool)notification.Body;
-                        ViewComponent.Prog_FenZhang(info);
+                        ViewComponent.FenZhang(info);
                         break;
                     }
                 case SETLABELSTATE:
                     {
                         // A missing body falls back to state 1.
                         if(notification.Body == null)
-                            ViewComponent.Prog_SetLabelState(1);
+                            ViewComponent.SetLabelState(1);
                         else
-                            ViewComponent.Prog_SetLabelState(Convert.ToInt32(notification.Body));
+                            ViewComponent.SetLabelState(Convert.ToInt32(notification.Body));
                         break;
                     }
                 case SETTABLEBACKGROUND:
@@ -227,7 +227,7 @@ namespace ZalvaFen
         /// </summary>
         private void Exit()
         {
-            ViewComponent.Prog_Destroy();
+            ViewComponent.Destroy();
             Facade.RemoveMediator(NAME);
             ViewComponent = null;
         }
@@ -236,7 +236,7 @@ namespace ZalvaFen
         /// Once the desk view is ready, these broadcast load notifications to the dependent
         /// mediators, passing them the desk transform t.
         /// </summary>
-        protected virtual void Prog_InitFinish(UnityEngine.Transform t)
+        protected virtual void InitFinish(UnityEngine.Transform t)
         {
             SendNotification("DeskPlayerInfoMediatorload", t);
             SendNotification("HandCardMediatorload", t);

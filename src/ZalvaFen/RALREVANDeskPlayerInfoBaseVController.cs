@@ -72,7 +72,7 @@ namespace ZalvaFen
 
             _bankInfo = _view.transform.Find("Panel_bankerinfo");
             UITexture _right = _bankInfo.Find("0/icon_pangxie").GetComponent<UITexture>();
-            _right.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            _right.mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
             var goldLabel = _bankInfo.Find("0/Label_gold");
             goldLabel.GetComponent<UILabel>().overflowMethod = UILabel.Overflow.ShrinkContent;
 
@@ -108,21 +108,21 @@ namespace ZalvaFen
                 GameObject obj = this._collider.Find((int)tSite + "/bg_info").gameObject;
                 if (room.room_Type == (int)RALREVANGameRoomType.Friend)
                 {
-                    UIEventListener.Get(obj).onPress = Prog_OnToolTip;
+                    UIEventListener.Get(obj).onPress = OnToolTip;
                 }
                 else
                 {
                     if (tSite == RALREVANPlayerSite.MySite)
-                        UIEventListener.Get(obj).onPress = Prog_OnToolTip;
+                        UIEventListener.Get(obj).onPress = OnToolTip;
                     else
-                        UIEventListener.Get(obj).onClick = Prog_ClickCard;
+                        UIEventListener.Get(obj).onClick = ClickCard;
                 }
 
                 this._deskInfo.Find((int)tSite + "/effect").gameObject.SetActive(false);
             }
 
             UITexture icon = _myInfo.Find("0/icon_pangxie").GetComponent<UITexture>();
-            icon.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            icon.mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
             _friend = _view.transform.Find("Panel_playerinfo_friend");
             _friendInfo = _view.transform.Find("Panel_playerinfo");
             _inviteRoot = _view.transform.Find("invite_collider");
@@ -131,14 +131,14 @@ namespace ZalvaFen
             GameObject go1 = _inviteRoot.Find((int)RALREVANPlayerSite.Opposite + "/bg_info").gameObject;
             GameObject go2 = _inviteRoot.Find((int)RALREVANPlayerSite.Left + "/bg_info").gameObject;
             GameObject go3 = _inviteRoot.Find((int)RALREVANPlayerSite.Right + "/bg_info").gameObject;
-            UIEventListener.Get(go1).onClick += Prog_InviteFriend;
+            UIEventListener.Get(go1).onClick += InviteFriend;
             // In a two-player table only the opposite seat can be invited to, and no GPS alerts
             // are attached.
             if (!gproxy.isTwoPeople)
             {
-                UIEventListener.Get(go2).onClick += Prog_InviteFriend;
-                UIEventListener.Get(go3).onClick += Prog_InviteFriend;
-                Prog_SetGpsWarningParnent();
+                UIEventListener.Get(go2).onClick += InviteFriend;
+                UIEventListener.Get(go3).onClick += InviteFriend;
+                SetGpsWarningParnent();
             }
             // There are four emoji anchors, one per seat, found under tip/0 to tip/3.
             emojiTrans = new Transform[4];
@@ -165,7 +165,7 @@ namespace ZalvaFen
         /// This is bound as a press handler, so the info panel shows while the finger is down and
         /// hides on release. In a friend room nothing shows until the local player has banker info.
         /// </summary>
-        protected virtual void Prog_OnToolTip(GameObject go, bool flag)
+        protected virtual void OnToolTip(GameObject go, bool flag)
         {
             if (_view != null)
             {
@@ -173,7 +173,7 @@ namespace ZalvaFen
                 if (room != null && room.room_Type == (int)RALREVANGameRoomType.Friend)
                 {
                     RALREVANBankerPController bankerProxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-                    // Prog_UpdateBankerInfo reads the local player's banker entry directly, so the
+                    // UpdateBankerInfo reads the local player's banker entry directly, so the
                     // panel is not opened without it.
                     if (!bankerProxy.BankerInfos.ContainsKey(RALREVANPlayerSite.MySite))
                     {
@@ -181,7 +181,7 @@ namespace ZalvaFen
                     }
                     if (flag)
                     {
-                        Prog_UpdateBankerInfo();
+                        UpdateBankerInfo();
                     }
                     _bankInfo.gameObject.SetActive(flag);
                 }
@@ -194,13 +194,13 @@ namespace ZalvaFen
                     }
                     if (flag)
                     {
-                        Prog_UpdateBankerInfo();
+                        UpdateBankerInfo();
                     }
                     _bankInfo.gameObject.SetActive(flag);
                 }
                 else if (room != null && room.room_Type == (int)RALREVANGameRoomType.Championship)
                 {
-                    Prog_UpdateMyInfo();
+                    UpdateMyInfo();
                     _myInfo.gameObject.SetActive(flag);
                 }
             }
@@ -210,7 +210,7 @@ namespace ZalvaFen
         /// This runs for the normal table: it shows only the local player's seat card. The other
         /// seats stay hidden until the reveal sequence turns them on.
         /// </summary>
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             this._view.SetActive(true);
             this._players = this.gproxy.Players;
@@ -220,7 +220,7 @@ namespace ZalvaFen
 
             foreach (RALREVANPlayerSite tSite in (RALREVANPlayerSite[])Enum.GetValues(typeof(RALREVANPlayerSite)))
             {
-                // The seat colliders stay off here. The reveal finish step or Prog_CanClick turns
+                // The seat colliders stay off here. The reveal finish step or CanClick turns
                 // them back on.
                 this._collider.Find((int)tSite + "/bg_info").GetComponent<BoxCollider>().enabled = false;
 
@@ -239,18 +239,18 @@ namespace ZalvaFen
                     // by the player's sex.
                     if (headId.Equals("0"))
                     {
-                        string iconID = Prog_SetHeadIcon(this.pProxy.MyInfo.Sex == RALREVANGender.Male ? 1 : 0);
+                        string iconID = SetHeadIcon(this.pProxy.MyInfo.Sex == RALREVANGender.Male ? 1 : 0);
                         // Head ids are left-padded to nine digits before lookup. For example, "12"
                         // becomes "000000012".
                         iconID = iconID.PadLeft(9, '0');
                         this._deskInfo.Find((int)tSite + "/icon").GetComponent<UITexture>().mainTexture =
-                            RALREVANHeadPortraitVController.Prog_FindHeadIconToID(iconID);
+                            RALREVANHeadPortraitVController.FindHeadIconToID(iconID);
                     }
                     else
                     {
                         headId = headId.PadLeft(9, '0');
                         this._deskInfo.Find((int)tSite + "/icon").GetComponent<UITexture>().mainTexture =
-                            RALREVANHeadPortraitVController.Prog_FindHeadIconToID(headId);
+                            RALREVANHeadPortraitVController.FindHeadIconToID(headId);
                     }
                     this._deskInfo.Find(((int)tSite).ToString()).gameObject.SetActive(true);
                     continue;
@@ -270,7 +270,7 @@ namespace ZalvaFen
         /// The two-player layout hides the local seat's side markers and the colliders of seats 1
         /// and 3.
         /// </summary>
-        public void Prog_ShowTwoPeople()
+        public void ShowTwoPeople()
         {
             _deskInfo.Find("0/up").gameObject.SetActive(false);
             _deskInfo.Find("0/down").gameObject.SetActive(false);
@@ -278,7 +278,7 @@ namespace ZalvaFen
             _collider.Find("3").gameObject.SetActive(false);
         }
 
-        public void Prog_UpdateRoleInfo()
+        public void UpdateRoleInfo()
         {
             if (this._view == null)
             {
@@ -293,7 +293,7 @@ namespace ZalvaFen
                 {
                     continue;
                 }
-                // Neither the level text computed here nor the one in Prog_ShowUI is displayed,
+                // Neither the level text computed here nor the one in ShowUI is displayed,
                 // because the level label is cleared.
                 string lv = this._players[tSite].game_info[0].ToString();
                 UILabel level = this._deskInfo.Find((int)tSite + "/Label_lv").GetComponent<UILabel>();
@@ -305,32 +305,32 @@ namespace ZalvaFen
                 {
                     // Only userSex 1 maps to the sex-1 default portrait. Every other value gets
                     // the other default.
-                    string iconID = Prog_SetHeadIcon(this._players[tSite].userSex == 1 ? 1 : 0);
+                    string iconID = SetHeadIcon(this._players[tSite].userSex == 1 ? 1 : 0);
                     iconID = iconID.PadLeft(9, '0');
-                    Texture2D tmpTex = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(iconID);
+                    Texture2D tmpTex = RALREVANHeadPortraitVController.FindHeadIconToID(iconID);
                     this._deskInfo.Find((int)tSite + "/icon").GetComponent<UITexture>().mainTexture = tmpTex;
                 }
                 else
                 {
                     headId = headId.PadLeft(9, '0');
                     UITexture icon = _deskInfo.Find((int)tSite + "/icon").GetComponent<UITexture>();
-                    icon.mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(headId);
+                    icon.mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID(headId);
                 }
             }
             this._deskInfo.gameObject.SetActive(true);
         }
 
 
-        public void Prog_PlayEffect()
+        public void PlayEffect()
         {
-            Prog_PlayRight();
+            PlayRight();
         }
 
         /// <summary>
         /// With four players all three other seats are shown. Otherwise only the opposite seat is
         /// shown.
         /// </summary>
-        public void Prog_ShowOtherCard()
+        public void ShowOtherCard()
         {
             if (_view != null)
             {
@@ -351,7 +351,7 @@ namespace ZalvaFen
         /// on each. With fewer than four players only seat 2 is revealed, and the chain falls
         /// straight through to the finish step.
         /// </summary>
-        private void Prog_PlayRight()
+        private void PlayRight()
         {
             // The view can be gone by the time a delayed step fires, so each step checks it again
             // before touching the hierarchy.
@@ -364,18 +364,18 @@ namespace ZalvaFen
                 ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.MingPianSlider);
                 _deskInfo.Find("3").GetComponent<Animator>().enabled = true;
                 _deskInfo.Find("3").gameObject.SetActive(true);
-                CoroutineManager.Instance.Play(0.3f, Prog_PlayOppo);
+                CoroutineManager.Instance.Play(0.3f, PlayOppo);
             }
             else
             {
-                Prog_PlayOppo();
+                PlayOppo();
             }
         }
 
         /// <summary>
         /// Seat 2 is revealed in every table size, so it is the one step that is never skipped.
         /// </summary>
-        private void Prog_PlayOppo()
+        private void PlayOppo()
         {
             if (this._view == null)
             {
@@ -384,10 +384,10 @@ namespace ZalvaFen
             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.MingPianSlider);
             _deskInfo.Find("2").GetComponent<Animator>().enabled = true;
             _deskInfo.Find("2").gameObject.SetActive(true);
-            CoroutineManager.Instance.Play(0.3f, Prog_PlayLeft);
+            CoroutineManager.Instance.Play(0.3f, PlayLeft);
         }
 
-        private void Prog_PlayLeft()
+        private void PlayLeft()
         {
             if (this._view == null)
             {
@@ -399,11 +399,11 @@ namespace ZalvaFen
 
                 _deskInfo.Find("1").GetComponent<Animator>().enabled = true;
                 _deskInfo.Find("1").gameObject.SetActive(true);
-                CoroutineManager.Instance.Play(0.3f, Prog_CardEffectFinish);
+                CoroutineManager.Instance.Play(0.3f, CardEffectFinish);
             }
             else
             {
-                Prog_CardEffectFinish();
+                CardEffectFinish();
             }
         }
 
@@ -411,7 +411,7 @@ namespace ZalvaFen
         /// The seat colliders turn on only after the last seat has appeared, so a player cannot
         /// click a card while it is still sliding in. _anifinish fires once per reveal.
         /// </summary>
-        private void Prog_CardEffectFinish()
+        private void CardEffectFinish()
         {
             _collider.gameObject.SetActive(true);
             if (_anifinish != null)
@@ -424,7 +424,7 @@ namespace ZalvaFen
         /// This is the instant version of the reveal chain: the same seats are turned on in the
         /// same table-size rule, with no delays or sounds, and the same finish step runs.
         /// </summary>
-        public void Prog_SetPlayerInfo()
+        public void SetPlayerInfo()
         {
             if (_view == null)
             {
@@ -446,14 +446,14 @@ namespace ZalvaFen
                 _deskInfo.Find("1").gameObject.SetActive(true);
             }
 
-            Prog_CardEffectFinish();
+            CardEffectFinish();
         }
 
         /// <summary>
         /// This is the coroutine form of the reveal. After every wait it checks again that the view
         /// still exists, because the table can be closed mid-sequence.
         /// </summary>
-        private IEnumerator Prog_ShowInfo()
+        private IEnumerator ShowInfo()
         {
             if (this._view == null)
             {
@@ -493,7 +493,7 @@ namespace ZalvaFen
             }
         }
 
-        protected void Prog_UpdateMyInfo()
+        protected void UpdateMyInfo()
         {
             RALREVANPlayerPController pproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             this._myInfo.Find("0/Label_gold").GetComponent<UILabel>().text = pproxy.MyInfo.MyBean.ToString();
@@ -505,7 +505,7 @@ namespace ZalvaFen
         /// Left panels are hidden when those seats have no banker info, which covers two-player
         /// tables.
         /// </summary>
-        public virtual void Prog_UpdateBankerInfo()
+        public virtual void UpdateBankerInfo()
         {
             RALREVANBankerPController bankerProxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
             RALREVANPlayerPController pproxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
@@ -533,7 +533,7 @@ namespace ZalvaFen
             {
                 UILabel rightLabel = myTrs.GetComponent<UILabel>();
                 RALREVANBankerInfo info = bankerProxy.BankerInfos[RALREVANPlayerSite.MySite];
-                string rInfo = Prog_GetStringInfo(info);
+                string rInfo = GetStringInfo(info);
                 rightLabel.text = string.IsNullOrEmpty(rInfo) ? "没事" : rInfo;
             }
 
@@ -543,7 +543,7 @@ namespace ZalvaFen
             {
                 RALREVANBankerInfo info = bankerProxy.BankerInfos[RALREVANPlayerSite.Right];
                 UILabel rightLabel = rightRoot.Find("Label_info").GetComponent<UILabel>();
-                string rInfo = Prog_GetStringInfo(info);
+                string rInfo = GetStringInfo(info);
                 rightLabel.text = string.IsNullOrEmpty(rInfo) ? "没事" : rInfo;
             }
             else
@@ -556,7 +556,7 @@ namespace ZalvaFen
             {
                 RALREVANBankerInfo info1 = bankerProxy.BankerInfos[RALREVANPlayerSite.Opposite];
                 UILabel oppoLabel = oppoRoot.Find("Label_info").GetComponent<UILabel>();
-                string oInfo = Prog_GetStringInfo(info1);
+                string oInfo = GetStringInfo(info1);
                 oppoLabel.text = string.IsNullOrEmpty(oInfo) ? "没事" : oInfo;
             }
 
@@ -565,7 +565,7 @@ namespace ZalvaFen
             {
                 RALREVANBankerInfo info = bankerProxy.BankerInfos[RALREVANPlayerSite.Left];
                 UILabel leftLabel = leftRoot.Find("Label_info").GetComponent<UILabel>();
-                string lInfo = Prog_GetStringInfo(info);
+                string lInfo = GetStringInfo(info);
                 leftLabel.text = string.IsNullOrEmpty(lInfo) ? "没事" : lInfo;
             }
             else
@@ -578,7 +578,7 @@ namespace ZalvaFen
         /// Only non-"0" fields are appended, each with a leading space. For example, Zuo "2", Pao
         /// "0", Ti "1" and La "0" give " 座 2 提 1". The result is empty when every field is "0".
         /// </summary>
-        protected string Prog_GetStringInfo(RALREVANBankerInfo info)
+        protected string GetStringInfo(RALREVANBankerInfo info)
         {
             string rInfo = string.Empty;
             if (!info.Zuo.Equals("0"))
@@ -600,7 +600,7 @@ namespace ZalvaFen
             return rInfo;
         }
 
-        public void Prog_CanClick(bool flag)
+        public void CanClick(bool flag)
         {
             this._collider.Find("0/bg_info").GetComponent<BoxCollider>().enabled = flag;
             this._collider.Find("1/bg_info").GetComponent<BoxCollider>().enabled = flag;
@@ -612,7 +612,7 @@ namespace ZalvaFen
         /// This lights the turn effect only on the child named after the given seat. "info" is
         /// skipped because it has no effect child.
         /// </summary>
-        public void Prog_UpdateIndex(RALREVANPlayerSite site)
+        public void UpdateIndex(RALREVANPlayerSite site)
         {
             string p = ((int)site).ToString();
             foreach (Transform transform in this._deskInfo)
@@ -636,7 +636,7 @@ namespace ZalvaFen
         /// The turn effects and the ready-to-win sign are cleared on hide, so they do not reappear
         /// when the view is shown again.
         /// </summary>
-        public void Prog_Hide()
+        public void Hide()
         {
             if (this._view != null)
             {
@@ -655,7 +655,7 @@ namespace ZalvaFen
             }
         }
 
-        public void Prog_StopUpdate()
+        public void StopUpdate()
         {
             foreach (Transform tr in _deskInfo)
             {
@@ -670,7 +670,7 @@ namespace ZalvaFen
         /// In a friend room the ready-to-win sign lives on the friend panel. In other rooms it lives
         /// on the desk panel.
         /// </summary>
-        public void Prog_HideInfo()
+        public void HideInfo()
         {
             if (_view != null)
             {
@@ -693,9 +693,9 @@ namespace ZalvaFen
 
         /// <summary>
         /// The sign follows IsRealTing and is placed on the same panel chosen by room type as in
-        /// Prog_HideInfo.
+        /// HideInfo.
         /// </summary>
-        public void Prog_CanTing()
+        public void CanTing()
         {
             ZalvaFenGamePController gProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
             GameRoom curRoom = GameClient.GetCurGameRoom();
@@ -713,7 +713,7 @@ namespace ZalvaFen
         /// Outside a friend room this hides the given seat's card as well as the sign. In a friend room
         /// only the sign is hidden.
         /// </summary>
-        public void Prog_HideInfo(RALREVANPlayerSite site)
+        public void HideInfo(RALREVANPlayerSite site)
         {
             if (this._view != null)
             {
@@ -736,7 +736,7 @@ namespace ZalvaFen
         /// stripped first so that lines read with Windows endings still match. The result is empty
         /// when no entry qualifies.
         /// </summary>
-        private string Prog_SetHeadIcon(int sex)
+        private string SetHeadIcon(int sex)
         {
             string iconId = string.Empty;
             RALREVANHeadPortraitPController headProxy = GameFacade.Instance.RetrieveProxy("HeadPortraitProxy") as RALREVANHeadPortraitPController;
@@ -766,13 +766,13 @@ namespace ZalvaFen
             return iconId;
         }
 
-        public Transform Prog_GetTipRoot(int seat)
+        public Transform GetTipRoot(int seat)
         {
             return _tip.Find(seat.ToString());
         }
 
         //到牌局场景
-        public void Prog_ShowFriendUI()
+        public void ShowFriendUI()
         {
             this._view.SetActive(true);
             _players = gproxy.Players;
@@ -785,12 +785,12 @@ namespace ZalvaFen
             NGUITools.SetLayer(_friend.gameObject, 8);  //修复图片错误问题
             NGUITools.SetLayer(_friendInfo.gameObject, 8);  //修复图片错误问题
 
-            Prog_UpdateMyFriendTableInfo();
-            Prog_ShowFriendTableInfo(true);
+            UpdateMyFriendTableInfo();
+            ShowFriendTableInfo(true);
             _inviteRoot.gameObject.SetActive(true);
             _collider.gameObject.SetActive(true);
             _collider.Find("0/bg_info").GetComponent<BoxCollider>().enabled = true;
-            Prog_UpdateFriendScore();
+            UpdateFriendScore();
         }
 
         /// <summary>
@@ -798,7 +798,7 @@ namespace ZalvaFen
         /// are set, empty seats are opened for invites, and the occupied and empty seat lists are
         /// handed to the GPS module.
         /// </summary>
-        private void Prog_UpdateMyFriendTableInfo()
+        private void UpdateMyFriendTableInfo()
         {
             Transform myTans = _friend.Find("0");
             myTans.Find("Label_name").GetComponent<UILabel>().text = FriendTable.GetWxUserName();
@@ -810,7 +810,7 @@ namespace ZalvaFen
             string tmpUrl = FriendTable.GetWxUserImage();
             if (!string.IsNullOrEmpty(tmpUrl) && !tmpUrl.Equals("-"))
             {
-                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(myIcon.gameObject, tmpUrl, -1);
+                RALREVANLoadWebTexture.Instance.LoadTexture2D(myIcon.gameObject, tmpUrl, -1);
             }
 
             if (gproxy.isTwoPeople)
@@ -840,7 +840,7 @@ namespace ZalvaFen
                 return;
             if (FriendTable.MyIsRoomOwner() && gameCount == 0)
             {
-                TableSite tmpTS = TableMessageEvent.m_gameTable.GetTableSiteByDSite(gproxy.Prog_GetSeat(RALREVANPlayerSite.MySite));
+                TableSite tmpTS = TableMessageEvent.m_gameTable.GetTableSiteByDSite(gproxy.GetSeat(RALREVANPlayerSite.MySite));
                 if (tmpTS != null)
                 {
                     // A seat state of 6 is the condition that lights the ready mark, both here and
@@ -850,7 +850,7 @@ namespace ZalvaFen
             }
             else if(TableMessageEvent.m_gameTable != null)
             {
-                TableSite tmpTS = TableMessageEvent.m_gameTable.GetTableSiteByDSite(gproxy.Prog_GetSeat(RALREVANPlayerSite.MySite));
+                TableSite tmpTS = TableMessageEvent.m_gameTable.GetTableSiteByDSite(gproxy.GetSeat(RALREVANPlayerSite.MySite));
                 if (tmpTS != null)
                 {
                     hasReady.SetActive(tmpTS.g_site_state == 6); 
@@ -867,7 +867,7 @@ namespace ZalvaFen
                 if (gproxy.isTwoPeople && (tSite == RALREVANPlayerSite.Right || tSite == RALREVANPlayerSite.Left))
                     continue;
                 int site = (int)tSite;
-                int dsite = gproxy.Prog_GetSeat(tSite);
+                int dsite = gproxy.GetSeat(tSite);
                 bool isRoomOwner = (roomOwnerSite == dsite);
                 _friend.Find(site + "/roomowner").gameObject.SetActive(isRoomOwner);
                 GameObject friend_col = _collider.Find(site + "/bg_info").gameObject;
@@ -876,15 +876,15 @@ namespace ZalvaFen
                     // The tooltip press handler bound in Prog_InitView is removed from the other
                     // players' seats and replaced by a click handler that opens their card. The
                     // local seat keeps its tooltip.
-                    UIEventListener.Get(friend_col).onPress -= Prog_OnToolTip;
-                    UIEventListener.Get(friend_col).onClick = Prog_ClickCard;
+                    UIEventListener.Get(friend_col).onPress -= OnToolTip;
+                    UIEventListener.Get(friend_col).onClick = ClickCard;
                 }
                 Transform t = _friend.Find(site.ToString());
 
                 GameObject ready = t.Find("ready").gameObject;
 
                 
-                TableSite nowTS = TableMessageEvent.m_gameTable.GetTableSiteByDSite(gproxy.Prog_GetSeat(tSite));
+                TableSite nowTS = TableMessageEvent.m_gameTable.GetTableSiteByDSite(gproxy.GetSeat(tSite));
 
 
                 _friend.Find(site + "/Spr_WX").gameObject.SetActive(false);
@@ -920,7 +920,7 @@ namespace ZalvaFen
                         string playerUrl = gproxy.Players[tSite].wx_userimg;
                         if (!string.IsNullOrEmpty(playerUrl) && !playerUrl.Equals("-"))
                         {
-                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(icon.gameObject, playerUrl, -1);
+                            RALREVANLoadWebTexture.Instance.LoadTexture2D(icon.gameObject, playerUrl, -1);
 						}
 
 						ready.SetActive(false);
@@ -974,7 +974,7 @@ namespace ZalvaFen
                 GameFacade.Instance.SendNotification("GPSMediatorFlushPlayer", uposes, "1");
             }
         }
-        public void Prog_HideReadyIcon()
+        public void HideReadyIcon()
         {
             foreach (RALREVANPlayerSite tSite in (RALREVANPlayerSite[])Enum.GetValues(typeof(RALREVANPlayerSite)))
             {
@@ -987,7 +987,7 @@ namespace ZalvaFen
         /// The game type label is moved to y = 120 because the title is hidden. The active argument
         /// is not read here.
         /// </summary>
-        public virtual void Prog_ShowFriendTableInfo(bool active)
+        public virtual void ShowFriendTableInfo(bool active)
         {
             Transform title = _friend.Find("info");
             title.Find("Label_title").gameObject.SetActive(false);
@@ -1002,7 +1002,7 @@ namespace ZalvaFen
         /// must stay named by plain integers. "1" gives 1; any other name makes Convert.ToInt32
         /// throw.
         /// </summary>
-        private void Prog_InviteFriend(GameObject go)
+        private void InviteFriend(GameObject go)
         {
             if (_invite != null)
             {
@@ -1015,7 +1015,7 @@ namespace ZalvaFen
         /// example, a parent named "2" is passed on as (RALREVANPlayerSite)2. Renaming the seat
         /// roots breaks the click.
         /// </summary>
-        private void Prog_ClickCard(GameObject go)
+        private void ClickCard(GameObject go)
         {
             string Psite = go.transform.parent.name;
             RALREVANPlayerSite site = (RALREVANPlayerSite)Convert.ToInt32(Psite);
@@ -1064,7 +1064,7 @@ namespace ZalvaFen
         /// positive, green without a sign when zero, and red when negative. A missing seat record
         /// counts as 0.
         /// </summary>
-        private void Prog_UpdateFriendScore()
+        private void UpdateFriendScore()
         {
             if (TableMessageEvent.m_gameTable == null)
                 return;
@@ -1080,7 +1080,7 @@ namespace ZalvaFen
 
                 if (_players.ContainsKey(tSite))
                 {
-                    int site = gproxy.Prog_GetSeat(tSite);
+                    int site = gproxy.GetSeat(tSite);
                     TableSite ntTS = game_table.GetTableSiteByDSite(site);
                     int current_money = ntTS != null ? ntTS.m_player.getCurMoney() : 0;
 
@@ -1107,7 +1107,7 @@ namespace ZalvaFen
         /// The wait uses the tip's delaytime as it is when this coroutine starts. A later change to
         /// delaytime does not extend a wait that is already running.
         /// </summary>
-        private IEnumerator Prog_WaitForDelete(GameObject go)
+        private IEnumerator WaitForDelete(GameObject go)
         {
             DelayHideTip tip = go.GetComponent<DelayHideTip>();
             yield return new WaitForSeconds(tip.delaytime);
@@ -1118,7 +1118,7 @@ namespace ZalvaFen
         /// the seat of user 1001 with the text "5'" and sets the hide delay to 5. A message without
         /// a comma or with a non-numeric time throws.
         /// </summary>
-        public void Prog_ShowVoiceAlert(string str)
+        public void ShowVoiceAlert(string str)
         {
             string[] strs = str.Split(new char[]
             {
@@ -1150,7 +1150,7 @@ namespace ZalvaFen
         /// the side invite seats 1 and 3 as well as seat 2. The config check runs after all three
         /// parents are set.
         /// </summary>
-        private void Prog_SetGpsWarningParnent()
+        private void SetGpsWarningParnent()
         {
             GPS_proxy proxy = GameFacade.Instance.RetrieveProxy("GPS_proxy") as GPS_proxy;
             if (proxy != null)

@@ -18,9 +18,9 @@ namespace ZalvaFen
         {
         }
         #region 初始化牌局
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
             _loadList.Add("LuckBoxMediator");
             _loadList.Add("ChallengTaskMediator");
         }
@@ -30,22 +30,22 @@ namespace ZalvaFen
             base.InitLoadCallBack();
             // The callback is registered before each load notification so LoadFinish can be
             // reached.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", this.LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", this.LoadFinish);
             SendNotification("LuckBoxMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChallengTaskMediator", this.LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChallengTaskMediator", this.LoadFinish);
             SendNotification("ChallengTaskMediatorload");
         }
 
         /// <summary>
         ///  为玩家初始化  
         /// </summary>
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
             // If any seat lookup throws, the remaining adds and PlayPlayerEffect are skipped and
             // the method returns without error.
             try
             {
-                base.Prog_InitPlayerInfo();
+                base.InitPlayerInfo();
                 // Dealer seats map to screen sites: 0 is the local player, 1 the right, 2 the
                 // opposite and 3 the left. Dictionary.Add throws on a repeated key, so no site may
                 // already be in _players.
@@ -55,9 +55,9 @@ namespace ZalvaFen
                 _players.Add(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player);
                 // Only the three other seats get a sound number from userSex. The local site gets
                 // none here.
-                _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-                _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-                _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+                _gproxy.SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+                _gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+                _gproxy.SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
                 PlayPlayerEffect();
             }
             catch (Exception)
@@ -67,9 +67,9 @@ namespace ZalvaFen
 
         }
 		
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
             if (_gproxy.IsGameFinish || XDataMessage.m_GameClient.GetCurPaiduiState() == 0)
             {
                 // The flag is cleared so a later wait does not sit down again.
@@ -86,7 +86,7 @@ namespace ZalvaFen
         public override void InitPosition(string msg)
         {
             base.InitPosition(msg);
-            _gproxy.Prog_InitPosition(msg);
+            _gproxy.InitPosition(msg);
             // The first character is dropped before splitting. The message needs at least eight
             // comma fields, since brr[7] is read. For example, "#a,b,c,d,e,f,g,h" gives "h".
             string[] brr = msg.Substring(1).Split(',');
@@ -113,14 +113,14 @@ namespace ZalvaFen
         {
             base.InitBanker(cmd);
             var bankpcain = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            bankpcain.Prog_InitBanker(cmd);
+            bankpcain.InitBanker(cmd);
         }
 
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            // Count is set before base.Prog_DealCards runs, so the base sees 99.
+            // Count is set before base.DealCards runs, so the base sees 99.
             _gproxy.Count = 99;
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
             // An empty msg throws here.
             char tt = msg[0];
             if (tt.Equals('1'))
@@ -144,14 +144,14 @@ namespace ZalvaFen
         {
             SendNotification("start give cards");
         }
-        public override void Prog_Init()
+        public override void Init()
         {
-            base.Prog_Init();
+            base.Init();
             SendNotification("GameMenuMediatorshow next exit");
         }
-        public override void Prog_NetWorkDelayNotify(string state)
+        public override void NetWorkDelayNotify(string state)
         {
-            base.Prog_NetWorkDelayNotify(state);
+            base.NetWorkDelayNotify(state);
             // Only state "2" switches the menu to waiting and closes the previous result.
             if (state.Equals("2"))
             {
@@ -172,18 +172,18 @@ namespace ZalvaFen
         /// <summary>
         /// 坐好后为玩家初始化   (断线重连)
         /// </summary>
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
-            // This uses the same seat mapping as Prog_InitPlayerInfo, with no try block and no
+            // This uses the same seat mapping as InitPlayerInfo, with no try block and no
             // player effect.
-            base.Prog_InitPlayerInfo();
+            base.InitPlayerInfo();
             _players.Add(RALREVANPlayerSite.MySite, _curTalbe.GetTableSiteByDSite(0).m_player);
             _players.Add(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player);
             _players.Add(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player);
             _players.Add(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
         }
         #endregion
 

@@ -69,7 +69,7 @@ namespace ZalvaFen
 			mask.SetActive(true);
 			logo = settlement.transform.Find("logo").gameObject;
 			UITexture component = logo.GetComponent<UITexture>();
-			component.mainTexture = BririBex.RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("jiesuan-logo");
+			component.mainTexture = BririBex.RALREVANTextureResManager.Instance.GetCurTextureByName("jiesuan-logo");
 			component.MakePixelPerfect();
 			logo.SetActive(false);
 			_btnPanel = settlement.transform.Find("Buttom");
@@ -119,28 +119,28 @@ namespace ZalvaFen
 			dateLabel = main.Find("info/date").GetComponent<UILabel>();
 			gamecountLabel = settlement.transform.Find("Title/gamecount").GetComponent<UILabel>();
 			baseCountLabel = settlement.transform.Find("Title/BaseScore").GetComponent<UILabel>();
-			EffectButtonEvent.SetButtonCallBack(gameObject3, isHuXi: true, Prog_Share);
-			EffectButtonEvent.SetButtonCallBack(gameObject, isHuXi: true, Prog_Save);
-			EffectButtonEvent.SetButtonCallBack(gameObject2, isHuXi: true, Prog_Save);
-			EffectButtonEvent.SetButtonCallBack(_btnPanel.Find("btn_back").gameObject, isHuXi: true, Prog_Back);
+			EffectButtonEvent.SetButtonCallBack(gameObject3, isHuXi: true, Share);
+			EffectButtonEvent.SetButtonCallBack(gameObject, isHuXi: true, Save);
+			EffectButtonEvent.SetButtonCallBack(gameObject2, isHuXi: true, Save);
+			EffectButtonEvent.SetButtonCallBack(_btnPanel.Find("btn_back").gameObject, isHuXi: true, Back);
 		}
 
-		public void Prog_InitGameScore()
+		public void InitGameScore()
 		{
 		}
 
-		public void Prog_ShowGameScore()
+		public void ShowGameScore()
 		{
 		}
 
-		public virtual void Prog_InitSettlement()
+		public virtual void InitSettlement()
 		{
 			FriendEndScore friendEndScore = FriendTable.GetFriendEndScore();
 			// A state up to FINISH means no finished friend game yet, so the screen is hidden
 			// rather than filled with partial data.
 			if (friendEndScore == null || FriendTable.GetFriendGameState() <= (int)PririRex.FriendTable_Step_Type.FINISH)
 			{
-				Prog_Hide();
+				Hide();
 				return;
 			}
 			int award_type = friendEndScore.award_type;
@@ -174,13 +174,13 @@ namespace ZalvaFen
 				break;
 			}
 			ZalvaFenGamePController zalvaFenGamePController = BririBex.GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
-			zalvaFenGamePController.Prog_InitPlayersInfo();
+			zalvaFenGamePController.InitPlayersInfo();
 			for (int i = 0; i < gameProxy.SeatCount; i++)
 			{
 				// Seats with no player in the proxy are skipped, and their panels keep whatever
 				// state they had before. All per-seat arrays in friendEndScore are indexed by seat
 				// number i.
-				if (!zalvaFenGamePController.Players.ContainsKey(zalvaFenGamePController.Prog_GetPlayerSite(i)))
+				if (!zalvaFenGamePController.Players.ContainsKey(zalvaFenGamePController.GetPlayerSite(i)))
 				{
 					continue;
 				}
@@ -200,7 +200,7 @@ namespace ZalvaFen
 					transform.gameObject.SetActive(value: true);
 				}
 				transform.Find("Name").GetComponent<UILabel>().text = friendEndScore.user_name[i].Replace(" ", string.Empty);
-				transform.Find("ID").GetComponent<UILabel>().text = "ID:" + zalvaFenGamePController.Players[zalvaFenGamePController.Prog_GetPlayerSite(i)].iUserID;
+				transform.Find("ID").GetComponent<UILabel>().text = "ID:" + zalvaFenGamePController.Players[zalvaFenGamePController.GetPlayerSite(i)].iUserID;
 				Transform transform2 = main.Find(i + "/Top");
 				transform2.Find("AvatarBack").gameObject.SetActive(value: true);
 				transform2.transform.Find("AgentCode").gameObject.SetActive(value: false);
@@ -258,7 +258,7 @@ namespace ZalvaFen
 				// kept.
 				if (!string.IsNullOrEmpty(text2) && !text2.Equals("-"))
 				{
-					RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(component.gameObject, friendEndScore.user_image[i], -1);
+					RALREVANLoadWebTexture.Instance.LoadTexture2D(component.gameObject, friendEndScore.user_image[i], -1);
 				}
 				Transform transform3 = transform.Find("info");
 				// Five stat rows per player; the titles are text IDs 280027 to 280031 in order,
@@ -343,14 +343,14 @@ namespace ZalvaFen
 				{
 					if (num4 > 0)
 					{
-						gameObject6.transform.Find("icon").GetComponent<UITexture>().mainTexture = BririBex.RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
+						gameObject6.transform.Find("icon").GetComponent<UITexture>().mainTexture = BririBex.RALREVANTextureResManager.Instance.GetCurTextureByName("common_09");
 						GameObject gameObject7 = gameObject6.transform.Find("Label0").gameObject;
 						GameObject gameObject8 = gameObject6.transform.Find("Label1").gameObject;
 						gameObject7.SetActive(value: false);
 						gameObject8.SetActive(value: true);
 						gameObject6.SetActive(value: true);
 						gameObject8.GetComponent<UILabel>().text = "+" + num4;
-						Prog_GetTextureIcon(gameObject6, award_obj);
+						GetTextureIcon(gameObject6, award_obj);
 					}
 					else
 					{
@@ -365,7 +365,7 @@ namespace ZalvaFen
 					gameObject9.SetActive(value: false);
 					gameObject10.SetActive(value: true);
 					gameObject10.GetComponent<UILabel>().text = "+" + num4;
-					Prog_GetTextureIcon(gameObject5, award_obj);
+					GetTextureIcon(gameObject5, award_obj);
 				}
 				// The table is repositioned because the cost and award entries in it were shown or
 				// hidden above.
@@ -405,7 +405,7 @@ namespace ZalvaFen
 		/// Turns on the single award badge for award_obj 1, 2 or 4; any other value leaves all
 		/// three badges off.
 		/// </summary>
-		protected void Prog_GetTextureIcon(GameObject g, int awardtype)
+		protected void GetTextureIcon(GameObject g, int awardtype)
 		{
 			g.transform.Find("Award_FangZhu").gameObject.SetActive(value: false);
 			g.transform.Find("Award_DaYingJia").gameObject.SetActive(value: false);
@@ -424,7 +424,7 @@ namespace ZalvaFen
 			}
 		}
 
-		private void Prog_Share(GameObject go)
+		private void Share(GameObject go)
 		{
 			BririBex.GameFacade.Instance.SendNotification("ShareMediatorshow", new BririBex.ShareDispath(BririBex.ShareTarget.ShareImage, ToShare));
 		}
@@ -434,44 +434,44 @@ namespace ZalvaFen
 			switch (sdk)
 			{
 			case BririBex.Sdk.WX:
-				Main.instance.StartCoroutine(Prog_WaitFor2Frame(share));
+				Main.instance.StartCoroutine(WaitFor2Frame(share));
 				break;
 			case BririBex.Sdk.SG:
-				Main.instance.StartCoroutine(Prog_WaitFor2Frame(shareSG));
+				Main.instance.StartCoroutine(WaitFor2Frame(shareSG));
 				break;
 			case BririBex.Sdk.MO:
-				Main.instance.StartCoroutine(Prog_WaitFor2Frame(shareMO));
+				Main.instance.StartCoroutine(WaitFor2Frame(shareMO));
 				break;
 			case BririBex.Sdk.CN:
-				Main.instance.StartCoroutine(Prog_WaitFor2Frame(shareCn));
+				Main.instance.StartCoroutine(WaitFor2Frame(shareCn));
 				break;
 			}
 		}
 
-		private void Prog_Save(GameObject go)
+		private void Save(GameObject go)
 		{
-			Main.instance.StartCoroutine(Prog_WaitFor2Frame(save));
+			Main.instance.StartCoroutine(WaitFor2Frame(save));
 		}
 
-		private void Prog_Back(GameObject go)
+		private void Back(GameObject go)
 		{
-			BririBex.SSWYUILoading.Instance.Prog_Show("back lobby");
+			BririBex.SSWYUILoading.Instance.Show("back lobby");
 			// Locks input while the loading screen is up, so the lobby return cannot be triggered
 			// twice.
-			BririBex.SSWYUIMask.Instance.Prog_Lock("back lobby", 99);
+			BririBex.SSWYUIMask.Instance.Lock("back lobby", 99);
 			BririBex.GameFacade.Instance.SendNotification("back lobby");
 			ElteNo.GameHall.XDataMessage.tblMessageEvent.BackToHall();
 		}
 
-		public void Prog_ShowSettlement()
+		public void ShowSettlement()
 		{
 			// Card data is reset before the end-score check, so it is cleared even when the screen
 			// ends up hidden.
-			gProxy.Prog_ResetCardData();
+			gProxy.ResetCardData();
 			FriendEndScore friendEndScore = FriendTable.GetFriendEndScore();
 			if (friendEndScore == null || FriendTable.GetFriendGameState() <= (int)PririRex.FriendTable_Step_Type.FINISH)
 			{
-				Prog_Hide();
+				Hide();
 				return;
 			}
 			_view.SetActive(value: true);
@@ -480,28 +480,28 @@ namespace ZalvaFen
 			FriendTable.GameOverToCloseConnect();
 		}
 
-		public void Prog_UpdateRankInfo()
+		public void UpdateRankInfo()
 		{
 		}
 
-		private void Prog_CloseRank(GameObject go)
+		private void CloseRank(GameObject go)
 		{
 		}
 
-		public void Prog_ShowSettltmentButton(bool isActive)
+		public void ShowSettltmentButton(bool isActive)
 		{
 			mask.SetActive(isActive);
 			logo.SetActive(!isActive);
 			_btnPanel.gameObject.SetActive(isActive);
 		}
 
-		private IEnumerator Prog_WaitFor2Frame(Action ac)
+		private IEnumerator WaitFor2Frame(Action ac)
 		{
 			// Hides the buttons and mask and shows the logo before the two frames pass, so the
 			// captured image carries the logo and no controls. The buttons are not turned back on
 			// here; whoever handles the share or save action has to call
-			// Prog_ShowSettltmentButton(true) again.
-			Prog_ShowSettltmentButton(isActive: false);
+			// ShowSettltmentButton(true) again.
+			ShowSettltmentButton(isActive: false);
 			// Two frame yields let the changed widgets render before the capture callback runs;
 			// with one yield or none the buttons could still be on screen in the image.
 			yield return null;
@@ -514,7 +514,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_Hide()
+		public override void Hide()
 		{
 			if (_view != null)
 			{
@@ -522,14 +522,14 @@ namespace ZalvaFen
 				// Prog_InitView has not run yet.
 				_view.transform.Find("Settlement").gameObject.SetActive(value: false);
 			}
-			base.Prog_Hide();
+			base.Hide();
 		}
 
-		private void Prog_ButtonDown(GameObject go)
+		private void ButtonDown(GameObject go)
 		{
 		}
 
-		private void Prog_ButtonUp(GameObject go)
+		private void ButtonUp(GameObject go)
 		{
 		}
 	}

@@ -40,26 +40,26 @@ namespace ZalvaFen
 		/// Runs on the first load notification while waiting; the proxies must be fetched before
 		/// the view is built, since the view choice reads gProxy.
 		/// </summary>
-		public override void Prog_Init()
+		public override void Init()
 		{
 			this.proxy = (Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController);
 			this.gProxy = (Facade.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController);
-			this.Prog_InitViewComponent();
+			this.InitViewComponent();
 			// Each handler added here is removed in OnRemove with a matching delegate; keep the
 			// two lists in step.
-			this.ViewComponent.loadFinish += new Action(this.Prog_LoadFinish);
+			this.ViewComponent.loadFinish += new Action(this.LoadFinish);
             this.ViewComponent.save += new Action(this.SavePhoto);
-			this.ViewComponent.share += new Action(this.Prog_ShareFriend);
-			this.ViewComponent.shareMO += new Action(this.Prog_ShareMoFriend);
-			this.ViewComponent.shareCn += new Action(this.Prog_ShareCNFriend);
-			this.ViewComponent.shareSG += new Action(this.Prog_ShareSGFriend);
-			base.Prog_Init();
+			this.ViewComponent.share += new Action(this.ShareFriend);
+			this.ViewComponent.shareMO += new Action(this.ShareMoFriend);
+			this.ViewComponent.shareCn += new Action(this.ShareCNFriend);
+			this.ViewComponent.shareSG += new Action(this.ShareSGFriend);
+			base.Init();
 			// The table starts hidden; the queued notifications decide when score or settlement
 			// appears.
-			this.ViewComponent.Prog_Show(false);
+			this.ViewComponent.Show(false);
 		}
 
-		public override void Prog_InitViewComponent()
+		public override void InitViewComponent()
 		{
 			// isTwoPeople picks the view class; both load the same FriendTable asset.
 			if (this.gProxy.isTwoPeople)
@@ -75,23 +75,23 @@ namespace ZalvaFen
 
 		public override void OnRemove()
 		{
-			this.ViewComponent.loadFinish -= new Action(this.Prog_LoadFinish);
+			this.ViewComponent.loadFinish -= new Action(this.LoadFinish);
             this.ViewComponent.save -= new Action(this.SavePhoto);
-			this.ViewComponent.share -= new Action(this.Prog_ShareFriend);
-			this.ViewComponent.shareMO -= new Action(this.Prog_ShareMoFriend);
-			this.ViewComponent.shareCn -= new Action(this.Prog_ShareCNFriend);
-			this.ViewComponent.shareSG -= new Action(this.Prog_ShareSGFriend);
-			this.Prog_OnRemoveExtend();
+			this.ViewComponent.share -= new Action(this.ShareFriend);
+			this.ViewComponent.shareMO -= new Action(this.ShareMoFriend);
+			this.ViewComponent.shareCn -= new Action(this.ShareCNFriend);
+			this.ViewComponent.shareSG -= new Action(this.ShareSGFriend);
+			this.OnRemoveExtend();
 			base.OnRemove();
 		}
 
-		protected override void Prog_LoadFinish()
+		protected override void LoadFinish()
 		{
 			if (this.loadFinish != null)
 			{
 				this.loadFinish();
 			}
-			base.Prog_LoadFinish();
+			base.LoadFinish();
 		}
 
 		public override IList<string> ListNotificationInterests()
@@ -106,12 +106,12 @@ namespace ZalvaFen
 			list.Add("FriendTableMediatorhide");
 			list.Add("FriendTableMediatordestroy");
 			list.Add("FriendTableMediatorshare finish");
-			return this.Prog_ListNotificationInterestsExtend(list);
+			return this.ListNotificationInterestsExtend(list);
 		}
 
 		/// <summary>
 		/// Until waiting clears, every notification is queued, including load, which also starts
-		/// Prog_Init.
+		/// Init.
 		/// </summary>
 		public override void HandleNotification(INotification notification)
 		{
@@ -119,44 +119,44 @@ namespace ZalvaFen
 			{
 				if (notification.Name.Equals("FriendTableMediatorload"))
 				{
-					this.Prog_Init();
+					this.Init();
 				}
-				this.Prog_Enqueue(notification);
+				this.Enqueue(notification);
 				return;
 			}
 			string name = notification.Name;
 			switch (name)
 			{
 			case "FriendTableMediatorload":
-				this.ViewComponent.Prog_Show(false);
+				this.ViewComponent.Show(false);
 				break;
 			case "FriendTableMediatorinit game score":
-				this.ViewComponent.Prog_InitGameScore();
+				this.ViewComponent.InitGameScore();
 				break;
 			case "FriendTableMediatorshow game score":
-				this.ViewComponent.Prog_ShowGameScore();
+				this.ViewComponent.ShowGameScore();
 				break;
 			case "FriendTableMediatorinit settlement":
-				this.ViewComponent.Prog_InitSettlement();
+				this.ViewComponent.InitSettlement();
 				break;
 			case "FriendTableMediatorshow settlement":
-				this.ViewComponent.Prog_ShowSettlement();
+				this.ViewComponent.ShowSettlement();
 				break;
 			// Close is accepted but does nothing here.
 			case "FriendTableMediatorclose":
 				break;
 			case "FriendTableMediatorhide":
-				this.ViewComponent.Prog_Hide();
+				this.ViewComponent.Hide();
 				break;
 			// After destroy the view is null, so any later share finish returns early in
-			// Prog_ShareFinish.
+			// ShareFinish.
 			case "FriendTableMediatordestroy":
-				this.ViewComponent.Prog_Destroy();
+				this.ViewComponent.Destroy();
 				Facade.RemoveMediator("FriendTableMediator");
 				this.ViewComponent = null;
 				break;
 			case "FriendTableMediatorshare finish":
-				this.Prog_ShareFinish();
+				this.ShareFinish();
 				break;
 			default:
 				break;
@@ -177,7 +177,7 @@ namespace ZalvaFen
 
 		private void SavePhoto()
 		{
-            Main.instance.StartCoroutine(this.Prog_StartNext());
+            Main.instance.StartCoroutine(this.StartNext());
             
         }
 
@@ -185,11 +185,11 @@ namespace ZalvaFen
         /// Turns off auto-tween alerts, waits one frame so that takes effect, then asks for the
         /// picture save and marks a share in progress.
         /// </summary>
-        IEnumerator Prog_StartNext()
+        IEnumerator StartNext()
         {
             this.SendNotification("AlertMediatorset auto tween alert state", false);
             yield return 0;
-            SendNotification("save picture to desktop", new PictureInfo(new PictureInfo.SavePictureDelegate(this.Prog_ShareFinishAlert), null));
+            SendNotification("save picture to desktop", new PictureInfo(new PictureInfo.SavePictureDelegate(this.ShareFinishAlert), null));
             proxy.IsShareProc = true;
             // This wait runs after the request is sent, so it does not delay the save.
             yield return new WaitForSeconds(.5f);
@@ -198,24 +198,24 @@ namespace ZalvaFen
 		/// <summary>
 		/// state true and false show the same alert with a different message id.
 		/// </summary>
-		private void Prog_ShareFinishAlert(bool state)
+		private void ShareFinishAlert(bool state)
 		{
-			this.Prog_ShareFinish();
+			this.ShareFinish();
 			if (state)
 			{
-				BririBex.GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160017"), RALREVANTextManager.Instance.GetByID("160018"), new Action(this.Prog_AlertOk)));
+				BririBex.GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160017"), RALREVANTextManager.Instance.GetByID("160018"), new Action(this.AlertOk)));
 			}
 			else
 			{
-				BririBex.GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160034"), RALREVANTextManager.Instance.GetByID("160018"), new Action(this.Prog_AlertOk)));
+				BririBex.GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("160016"), RALREVANTextManager.Instance.GetByID("160034"), RALREVANTextManager.Instance.GetByID("160018"), new Action(this.AlertOk)));
 			}
 		}
 
-		private void Prog_AlertOk()
+		private void AlertOk()
 		{
 		}
 
-		private void Prog_ShareFriend()
+		private void ShareFriend()
 		{
 			this.SendNotification("AlertMediatorhideautotweenalert");
 			this.SendNotification("open wechat share to friend");
@@ -225,7 +225,7 @@ namespace ZalvaFen
 			this.proxy.IsShareProc = true;
 		}
 
-		private void Prog_ShareMoFriend()
+		private void ShareMoFriend()
 		{
 			this.SendNotification("AlertMediatorhideautotweenalert");
 			RALREVANSdkMgr.Instance.MOSdkShareImage();
@@ -233,7 +233,7 @@ namespace ZalvaFen
 			this.proxy.IsShareProc = true;
 		}
 
-		private void Prog_ShareCNFriend()
+		private void ShareCNFriend()
 		{
 			this.SendNotification("AlertMediatorhideautotweenalert");
 			RALREVANSdkMgr.Instance.CNSdkShareImage();
@@ -241,7 +241,7 @@ namespace ZalvaFen
 			this.proxy.IsShareProc = true;
 		}
 
-		private void Prog_ShareSGFriend()
+		private void ShareSGFriend()
 		{
 			this.SendNotification("AlertMediatorhideautotweenalert");
 			RALREVANSdkMgr.Instance.SGSdkShareImage(null);
@@ -253,7 +253,7 @@ namespace ZalvaFen
 		/// Alert auto-tween is re-enabled before the early returns, so it is restored even when the
 		/// view is gone or no share is in progress.
 		/// </summary>
-		private void Prog_ShareFinish()
+		private void ShareFinish()
 		{
 			this.SendNotification("AlertMediatorset auto tween alert state", true);
 			if (this.ViewComponent == null)
@@ -267,7 +267,7 @@ namespace ZalvaFen
 				return;
 			}
 			this.proxy.IsShareProc = false;
-			this.ViewComponent.Prog_ShowSettltmentButton(true);
+			this.ViewComponent.ShowSettltmentButton(true);
 			
 		}
 

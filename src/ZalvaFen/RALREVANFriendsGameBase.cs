@@ -30,10 +30,10 @@ namespace ZalvaFen
         /// <summary>
         /// Progs the constructor.
         /// </summary>
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            base.Prog_Constructor();
-            // Prog_BackLobby reads chatproxy, so the proxy must be registered before this runs.
+            base.Constructor();
+            // BackLobby reads chatproxy, so the proxy must be registered before this runs.
             chatproxy = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
         }
 
@@ -41,7 +41,7 @@ namespace ZalvaFen
         /// <summary>
         /// Progs the init load list.
         /// </summary>
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
             // The list is rebuilt from empty on each load so entries from a previous room cannot
             // hold up completion.
@@ -66,26 +66,26 @@ namespace ZalvaFen
         /// </summary>
         public override void InitLoadCallBack()
         {
-            RALREVANSceneManager.Instance.Prog_LoadCurrentScene(LoadSceneFinish);
+            RALREVANSceneManager.Instance.LoadCurrentScene(LoadSceneFinish);
 
             RALREVANAudioClipManager.Instance.StartLoadingCur(LoadAudioFinish);
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("BubbleMediator", LoadFinish);
             SendNotification("BubbleMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChatMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChatMediator", LoadFinish);
             SendNotification("ChatMediatorload");
 
       
 
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("PlayerCareMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("PlayerCareMediator", LoadFinish);
             SendNotification("PlayerCareMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("GPSMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("GPSMediator", LoadFinish);
             SendNotification("GPSMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", LoadFinish);
             SendNotification("LuckBoxMediatorload");
 
         }
@@ -98,13 +98,13 @@ namespace ZalvaFen
         {
             // The scene entry leaves the load list here, when the scene itself has finished.
             _loadList.Remove("LoadGameScene");
-            RALREVANModelManager.Instance.Prog_GetModelByID(1, LoadModelFinish);
+            RALREVANModelManager.Instance.GetModelByID(1, LoadModelFinish);
 
             // The desk and friend-table mediators are started only after the scene exists, each
             // with a new controller instance, rather than in InitLoadCallBack.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), LoadFinish);
             SendNotification("FriendTableMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("DeskMediator", new RALREVANDeskMController(), LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("DeskMediator", new RALREVANDeskMController(), LoadFinish);
             SendNotification("DeskMediatorload");
         }
         #endregion
@@ -115,7 +115,7 @@ namespace ZalvaFen
         /// <summary>
 		/// Prog_s the init player info.
 		/// </summary>
-		public override void Prog_InitPlayerInfo()
+		public override void InitPlayerInfo()
         {
             // Any exception ends the setup and is logged, and the notifications after the
             // failing step are not sent.
@@ -126,7 +126,7 @@ namespace ZalvaFen
                 bproxy.BankerInfos.Clear();
                 _curTalbe = ElteNo.GameHall.TableMessageEvent.m_gameTable;
                 // This reads seat 0 directly, so the table must already hold a player there.
-                _gproxy.Prog_InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
+                _gproxy.InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
                 // 初始化用户信息 先判断有没有空桌数据
                 _gproxy.EmptyTableMessage = false;
                 SendNotification("SettlementMediatorhide");
@@ -139,7 +139,7 @@ namespace ZalvaFen
                     SendNotification("SettlementMediatorhide");
                     SendNotification("HandCardMediatorhide");
                     SendNotification("DeskPlayerInfoMediatorshow");
-                    _gproxy.Prog_ResetCardData();
+                    _gproxy.ResetCardData();
                 }
                 var gp = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
                 gp.waitingState = false;
@@ -178,7 +178,7 @@ namespace ZalvaFen
                         // My own sound number is already set above from seat 0.
                         if (site != RALREVANPlayerSite.MySite)
                         {
-                            _gproxy.Prog_SetFriendSoundNumber(site, t.m_player.userSex);
+                            _gproxy.SetFriendSoundNumber(site, t.m_player.userSex);
                         }
                     }
                 }
@@ -205,9 +205,9 @@ namespace ZalvaFen
         /// <summary>
 		/// Prog_s the wait people.
 		/// </summary>
-		public override void Prog_WaitPeople()
+		public override void WaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
             ElteNo.GameHall.XDataMessage.click_site_down();
 
             _gproxy.IsGameFinish = false;
@@ -221,7 +221,7 @@ namespace ZalvaFen
         {
             base.InitPosition(msg);
 
-            _gproxy.Prog_InitPosition(msg);
+            _gproxy.InitPosition(msg);
 
             // The first character is dropped before splitting, so coms[7] is the eighth comma
             // field after it. A message with fewer fields throws here, after base and _gproxy have
@@ -260,7 +260,7 @@ namespace ZalvaFen
 
             RALREVANBankerPController bp = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
 
-            bp.Prog_InitBanker(cmd);
+            bp.InitBanker(cmd);
         }
         #endregion
 
@@ -270,9 +270,9 @@ namespace ZalvaFen
         /// 发牌
         /// </summary>
         /// <param name="msg">Message.</param>
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
 
             // Once cards are dealt, the friend info and invite button leave the menu.
             SendNotification("GameMenuMediatorhide friend info");
@@ -333,7 +333,7 @@ namespace ZalvaFen
         /// <summary>
         /// 游戏开始后重连
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
 
             _gproxy.Players.Clear();
@@ -346,7 +346,7 @@ namespace ZalvaFen
             RALREVANInputMng.instance.TouchStart();
 
             InitModelAndAnimation();
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
 
 
             GameRoom gm = ElteNo.CBase.GameClient.GetCurGameRoom();
@@ -363,32 +363,32 @@ namespace ZalvaFen
             if (!_isOpenedDoor && !_gproxy.IsGameing)
             {
                 _isOpenedDoor = true;
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
 
                 SendNotification("GameLoadingMediatorshow");
                 SendNotification("GameLoadingMediatorplay");
-                RALREVANGameCamera.Instance.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.PlayAnimation();
                 Main.instance.StartCoroutine(WaitforOpenDoorEffect());
             }
             else
             {
                 ShowDesk();
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
-                Prog_WaitPeople();
-                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
+                WaitPeople();
+                RALREVANGameCamera.Instance.RefreshPositionToEffectFinish();
             }
 
             // Any earlier recovery overlay is removed first. If a game is in progress, it is shown
             // again and left up until the restored data arrives.
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
             if (_gproxy.IsGameing)
             {
-                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
 
@@ -422,7 +422,7 @@ namespace ZalvaFen
             // here.
             RALREVANGameMenuMController gameMenu = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
 
-            SendNotification("ChatMediatorsetmictransform", gameMenu.Prog_GetMicPosition());
+            SendNotification("ChatMediatorsetmictransform", gameMenu.GetMicPosition());
 
 
             SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
@@ -446,7 +446,7 @@ namespace ZalvaFen
         /// 恢复数据
         /// </summary>
         /// <param name="cmd">Message.</param>
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
 
             // A room that has already been dissolved with a final score shows its final result
@@ -470,7 +470,7 @@ namespace ZalvaFen
             SendNotification("HandCardMediatorhide button");
 
             SendNotification("SetBankerMediatorhide");
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
 
             SendNotification("SettlementMediatorhide");
 
@@ -479,14 +479,14 @@ namespace ZalvaFen
             {
 
 
-                SSWYUILoading.Instance.Prog_Hide("recoverygame");
-                SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+                SSWYUILoading.Instance.Hide("recoverygame");
+                SSWYUIMask.Instance.UnLock("recoverygame");
                 return;
             }
 
 
 
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
 
             SendNotification("GameMenuMediatorhide");
             SendNotification("GameMenuMediatorhide friend info");
@@ -511,7 +511,7 @@ namespace ZalvaFen
         /// 坐下
         /// </summary>
         /// <param name="usite">Usite.</param>
-        public override void Prog_OnSiteDown(int usite)
+        public override void OnSiteDown(int usite)
         {
 
 
@@ -539,8 +539,8 @@ namespace ZalvaFen
                     {
                         _players.Add(site, t.m_player);
                     }
-                    // Unlike Prog_InitPlayerInfo, this also sets the sound number for my own seat.
-                    _gproxy.Prog_SetFriendSoundNumber(site, t.m_player.userSex);
+                    // Unlike InitPlayerInfo, this also sets the sound number for my own seat.
+                    _gproxy.SetFriendSoundNumber(site, t.m_player.userSex);
 
 
 
@@ -588,7 +588,7 @@ namespace ZalvaFen
         /// 站立
         /// </summary>
         /// <param name="usite">Usite.</param>
-		public override void Prog_OnSiteStandUp(int usite, bool isKicked = false)
+		public override void OnSiteStandUp(int usite, bool isKicked = false)
 		{
             SendNotification("PlayerCareMediatorhide card by site",usite);
 
@@ -610,7 +610,7 @@ namespace ZalvaFen
                 return;
 			}
 
-			_gproxy.Prog_RemoveSoundNumber((RALREVANPlayerSite)usite);
+			_gproxy.RemoveSoundNumber((RALREVANPlayerSite)usite);
 			// The sound number is removed before this check, so it is cleared even without a
 			// player dictionary.
 			if (_players == null)
@@ -653,7 +653,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="usite">Usite.</param>
         /// <param name="isReady">If set to <c>true</c> is ready.</param>
-        public override void Prog_OnUserReady(int usite, int isReady)
+        public override void OnUserReady(int usite, int isReady)
         {
             SendNotification("DeskPlayerInfoMediatorupdate role info");
             // Seat 0 changing its ready state also redraws the friend-mode menu.
@@ -680,7 +680,7 @@ namespace ZalvaFen
         /// <summary>
         /// The end layer for firends game.
         /// </summary>
-        public override void Prog_End()
+        public override void End()
 		{
 		
 
@@ -698,10 +698,10 @@ namespace ZalvaFen
 
 				if (_gproxy.IsStandUp)
 				{
-					Prog_CleatTable ();
+					CleatTable ();
 				}
             	SendNotification("closepregameresult");
-                Prog_Continue(true);
+                Continue(true);
 			}
 			else
 			{
@@ -717,7 +717,7 @@ namespace ZalvaFen
         /// <summary>
         /// Progs the continue alert.
         /// </summary>
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
         {
 			
             SendNotification("SetBankerMediatorhide");
@@ -736,20 +736,20 @@ namespace ZalvaFen
             SendNotification("GameMenuMediatorshow next exit");
             
 
-            _gproxy.Prog_ResetCardData ();
+            _gproxy.ResetCardData ();
 
             SendNotification("GameMenuMediatorautomatic play", false);
             SendNotification("GameMenuMediatorshow sihu alert", false);
 
             SendNotification("HandCardMediatorset ting star effect", false);
 
-			_gproxy.CurInfo.Prog_Reset ();
+			_gproxy.CurInfo.Reset ();
 
 
             _autoContinue = true;
 
 
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+            RALREVANLastCardEffectManager.Instance.HideEffect();
 
             // Failures while telling the client about the exit state and the next round are
             // ignored, so the view reset above still counts.
@@ -767,7 +767,7 @@ namespace ZalvaFen
 		/// <summary>
         /// 退出监听
         /// </summary>
-        public override void Prog_BackLobby()
+        public override void BackLobby()
 		{
             // The leave message is sent only while the chat connection is up, and before the
             // disconnect command that closes it. Non-numeric user or table ids make
@@ -781,7 +781,7 @@ namespace ZalvaFen
             SendNotification ("disconnectchatservercmd");
 
             // The base lobby exit runs only after the chat room has been left.
-            base.Prog_BackLobby();
+            base.BackLobby();
 
 			
 		}
@@ -793,7 +793,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// Raises the back login unload event.
 		/// </summary>
-		public override void Prog_BackLoginUnLoad()
+		public override void BackLoginUnLoad()
 		{
 
 
@@ -806,7 +806,7 @@ namespace ZalvaFen
 			RALREVANBankerPController bp = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
 			bp.BankerInfos.Clear ();
 
-			base.Prog_BackLoginUnLoad();
+			base.BackLoginUnLoad();
 		}
 
 
@@ -814,13 +814,13 @@ namespace ZalvaFen
 		/// Raises the record valume event.
 		/// </summary>
 		/// <param name="cur">Current.</param>
-		public override void Prog_RecordValume (int cur)
+		public override void RecordValume (int cur)
 		{
             SendNotification("GameMenuMediatorupdate sound volume",cur);
 		}
 
 
-        public override void Prog_PlayVoice(string id,int length)
+        public override void PlayVoice(string id,int length)
 		{
 			// The voice id and length are joined as "id,length" for the mediator to split.
 			string ss = id + "," + length;
@@ -828,7 +828,7 @@ namespace ZalvaFen
 		}
 
         /**type 0代表不允许发送自言语 type 1为发送别人的语言 */
-        public override void Prog_VoiceError(int type)
+        public override void VoiceError(int type)
         {
             switch (type)
             {
@@ -856,7 +856,7 @@ namespace ZalvaFen
 		#region 解散 没完成 也恢复所有数据
 
 
-		public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages)
+		public override void RecoveryGameAtEnd(ArrayList dataMessages)
 		{
             // Coroutines and background sound stop first so nothing from the unfinished round
             // keeps running while its views are reset.
@@ -876,7 +876,7 @@ namespace ZalvaFen
 			SendNotification("HandCardMediatordestory ting alert effect");
 
 			SendNotification("SetBankerMediatorhide");
-			_gproxy.Prog_ResetCardData();
+			_gproxy.ResetCardData();
 
 			SendNotification("SettlementMediatorhide");
 
@@ -905,13 +905,13 @@ namespace ZalvaFen
 			//解散控制
 			bool result = false;
 			// The room counts as finished only when the state is at least FriendState_End and a final score
-			// exists. In that case the final result is shown through Prog_End and true is
+			// exists. In that case the final result is shown through End and true is
 			// returned; either condition alone returns false.
 			FriendEndScore fss = FriendTable.GetFriendEndScore();
 			int state = FriendTable.GetFriendGameState ();
             if (state >= (int)RALREVANFriendState.FriendState_End&&fss!=null)
 			{
-                Prog_End();
+                End();
 				result = true;
             }
 			return result;
@@ -920,18 +920,18 @@ namespace ZalvaFen
 		/// <summary>
 		/// Progs the cleat table.
 		/// </summary>
-		public override void Prog_CleatTable()
+		public override void CleatTable()
 		{
 			// The empty desk is not drawn over a settlement animation that is still playing.
 			if (!_gproxy.SettlementPlaying)
 			{
-				Prog_ShowEmptyDesk ();
+				ShowEmptyDesk ();
 			}
 
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+            RALREVANLastCardEffectManager.Instance.HideEffect();
 
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
 
 		}
 
@@ -946,14 +946,14 @@ namespace ZalvaFen
 		/// Prog_s the settlement.
 		/// </summary>
 		/// <param name="msg">Message.</param>
-		public override void Prog_Settlement(string msg)
+		public override void Settlement(string msg)
 		{
 			SendNotification("HelpMediatorHide");
 			SendNotification("FriendTableMediatorhide");
 			SendNotification("GameMenuMediatorhide");
             SendNotification("GameMenuMediatorhide friend info");
 
-			base.Prog_Settlement(msg);
+			base.Settlement(msg);
 
 		}
 
@@ -970,9 +970,9 @@ namespace ZalvaFen
 		/// 操作区(玩家)
 		/// </summary>
 		/// <param name="msg">Message.</param>
-		public override void Prog_AutoPlayState(string msg)
+		public override void AutoPlayState(string msg)
 		{
-			base.Prog_AutoPlayState(msg);
+			base.AutoPlayState(msg);
 			SendNotification("PlayerCareMediatorhide card");
 		}
 
@@ -980,9 +980,9 @@ namespace ZalvaFen
 		/// Prog_s the deal commands h.
 		/// </summary>
 		/// <param name="cmd">Command.</param>
-		public override void Prog_DealCommandsH(string cmd)
+		public override void DealCommandsH(string cmd)
 		{
-			base.Prog_DealCommandsH(cmd);
+			base.DealCommandsH(cmd);
             SendNotification("PlayerCareMediatorhide card");
 		}
 
@@ -990,15 +990,15 @@ namespace ZalvaFen
 		/// Prog_s the deal commands i.
 		/// </summary>
 		/// <param name="cmd">Command.</param>
-		public override void Prog_DealCommandsI(string cmd)
+		public override void DealCommandsI(string cmd)
 		{
-			base.Prog_DealCommandsI(cmd);
+			base.DealCommandsI(cmd);
 			SendNotification("PlayerCareMediatorhide card");
 		}
 
-        public override void Prog_CardEvent(string msg)
+        public override void CardEvent(string msg)
         {
-            base.Prog_CardEvent(msg);
+            base.CardEvent(msg);
 
             // The first comma field is the acting seat; a non-numeric value makes Convert.ToInt32
             // throw after the base has already handled the event.
@@ -1016,12 +1016,12 @@ namespace ZalvaFen
         }
 		#endregion
 
-        public override void Prog_ShareFinish()
+        public override void ShareFinish()
         {
             SendNotification("FriendTableMediatorshare finish");
         }
 
-		public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+		public override void TakeInCallBack(int tableid, int err_code, string err_msg)
 		{
 		}
 
@@ -1038,7 +1038,7 @@ namespace ZalvaFen
 		}
 
 		#region 断开重连
-		public override void Prog_ReInitPlayerInfo()
+		public override void ReInitPlayerInfo()
 		{
 			RefreshPlayerInfo();
 		}
@@ -1046,13 +1046,13 @@ namespace ZalvaFen
 		/// <summary>
 		/// 加入房间进行恢复(好友房专属)
 		/// </summary>
-		public override void Prog_RecoveryGame()
+		public override void RecoveryGame()
 		{
 
             // Player info is refreshed before the finish check, so a finished room still shows
             // current seats. When the room is finished, the method returns before the recovery
             // overlay is shown.
-            Prog_ReInitPlayerInfo();
+            ReInitPlayerInfo();
 
 
             if (DealGameFinish())
@@ -1064,15 +1064,15 @@ namespace ZalvaFen
             // emptied.
             if (!_gproxy.SettlementPlaying)
             {
-                _gproxy.CurInfo.Prog_Reset();
+                _gproxy.CurInfo.Reset();
             }
 
             // The loading overlay at 51 sits above the mask at 50. Both stay until
-            // Prog_Restitution's waiting branch or Prog_CleatTable hides them.
-            SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            // Restitution's waiting branch or CleatTable hides them.
+            SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
 
-            SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+            SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 
             SendNotification("GameMenuMediatorupdate time");
 		}
@@ -1083,7 +1083,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// Prog_s the set give up tip.
 		/// </summary>
-		public override void Prog_SetGiveUpTip(bool state)
+		public override void SetGiveUpTip(bool state)
 		{
 			SendNotification("SettlementMediatorset give up tip", state);
 			SendNotification("GameMenuMediatorset give up tip", state);
@@ -1093,7 +1093,7 @@ namespace ZalvaFen
 		/// Prog_s the network.
 		/// </summary>
 		/// <param name="msg">Message.</param> 自己的服务器位置 1 点 + 选择状态 1 点　+ 倒计时时间
-		public override void Prog_NetWork(string msg)
+		public override void NetWork(string msg)
 		{
 			// The message packs three fields with no separators: the seat as one digit, the choice
 			// state as one digit, then the countdown. For example, "3015" gives seat 3, state 0
@@ -1132,7 +1132,7 @@ namespace ZalvaFen
         /// Progs the interesting translate.
         /// </summary>
         /// <param name="id">Identifier.</param>
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
             // Translated emoji always play as type 0.
             SendNotification("EmoJiMediatorplayeffect", 0, id);
@@ -1143,7 +1143,7 @@ namespace ZalvaFen
         /// Progs the interesting play.
         /// </summary>
         /// <param name="msg">Message.</param>
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // The first character is a digit giving the effect type, and the rest is its data. For
             // example, "2abc" gives type 2 and data "abc". An empty msg throws.

@@ -28,7 +28,7 @@ namespace ZalvaFen
 		public RALREVANGameInfo(int win, int lose, string card)
 		{
 			this._name = string.Empty;
-			// -2 marks "no result"; Prog_Reset restores it.
+			// -2 marks "no result"; Reset restores it.
 			this._win = -2;
 			this._lose = -2;
 			this._curCard = string.Empty;
@@ -51,7 +51,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// Clears the result but keeps name, cards and game type.
 		/// </summary>
-		public void Prog_Reset()
+		public void Reset()
 		{
 			this._isInit = false;
 			this._win = -2;
@@ -142,7 +142,7 @@ namespace ZalvaFen
 		/// Always holds exactly four entries in seat order 0 to 3; throws FormatException if a
 		/// value is not an integer.
 		/// </summary>
-		public void Prog_InitBankruptcyInfo(string site0, string site1, string site2, string site3)
+		public void InitBankruptcyInfo(string site0, string site1, string site2, string site3)
 		{
 			this._isBankruptcy.Clear();
 			this._isBankruptcy.Add(Convert.ToInt32(site0));

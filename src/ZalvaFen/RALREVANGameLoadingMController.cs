@@ -42,27 +42,27 @@ namespace ZalvaFen
 		/// <summary>
 		/// Builds the view from the given root, which must contain a "gameloading" child.
 		/// </summary>
-		public void Prog_Init(Transform t)
+		public void Init(Transform t)
 		{
 			this.ViewComponent = new RALREVANGameLoadingVController(t);
-			this.ViewComponent.playFinish += new Action(this.Prog_PlayFinish);
-			this.ViewComponent.effectFinish += new Action(this.Prog_EffectFinish);
+			this.ViewComponent.playFinish += new Action(this.PlayFinish);
+			this.ViewComponent.effectFinish += new Action(this.EffectFinish);
 			this.ViewComponent.Prog_InitView();
 		}
 
 		public override void OnRemove()
 		{
-			this.ViewComponent.playFinish -= new Action(this.Prog_PlayFinish);
-			this.ViewComponent.effectFinish -= new Action(this.Prog_EffectFinish);
+			this.ViewComponent.playFinish -= new Action(this.PlayFinish);
+			this.ViewComponent.effectFinish -= new Action(this.EffectFinish);
 			base.OnRemove();
 		}
 
-		private void Prog_PlayFinish()
+		private void PlayFinish()
 		{
 			this.SendNotification("DeskMediatorshow");
 		}
 
-		private void Prog_EffectFinish()
+		private void EffectFinish()
 		{
 		}
 
@@ -91,25 +91,25 @@ namespace ZalvaFen
 			switch (notification.Name)
 			{
 			case "GameLoadingMediatorload":
-                // The body must be a Transform; any other body passes null to Prog_Init.
+                // The body must be a Transform; any other body passes null to Init.
                 var transform = notification.Body as Transform;
-                Prog_Init(transform); 
+                Init(transform); 
 				break;
 			case "GameLoadingMediatorshow":
-				this.ViewComponent.Prog_ShowUI();
+				this.ViewComponent.ShowUI();
 				break;
 			case "GameLoadingMediatorclose":
-				this.Prog_Exit();
+				this.Exit();
 				break;
 			case "GameLoadingMediatorhide":
                 UnityEngine.Debug.Log("PureGameLoadingMediator-----Hide:-----------------------------------------------");
-				this.ViewComponent.Prog_Hide();
+				this.ViewComponent.Hide();
 				break;
 			case "GameLoadingMediatorplay":
-				this.ViewComponent.Prog_Play();
+				this.ViewComponent.Play();
 				break;
 			case "GameLoadingMediatordestroy":
-				this.ViewComponent.Prog_Hide();
+				this.ViewComponent.Hide();
 				Facade.RemoveMediator("GameLoadingMediator");
 				this.ViewComponent = null;
 				break;
@@ -134,9 +134,9 @@ namespace ZalvaFen
 		/// Hides and drops the view without removing the mediator, so a later load can build it
 		/// again.
 		/// </summary>
-		private void Prog_Exit()
+		private void Exit()
 		{
-			this.ViewComponent.Prog_Hide();
+			this.ViewComponent.Hide();
 			this.ViewComponent = null;
 		}
 	}

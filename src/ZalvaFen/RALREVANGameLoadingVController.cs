@@ -21,7 +21,7 @@ namespace ZalvaFen
 
         public RALREVANGameLoadingVController(Transform root)
 		{
-			// The view starts inactive; Prog_ShowUI activates it.
+			// The view starts inactive; ShowUI activates it.
 			this._view = root.Find("gameloading").gameObject;
             _view.SetActive(false);
 		}
@@ -32,15 +32,15 @@ namespace ZalvaFen
 			this.first.enabled = false;
 			this.second = this._view.transform.Find("men/men_effect_1").GetComponent<Animator>();
 			this.second.enabled = false;
-			// Plays now if Prog_Play was called before the view was ready.
+			// Plays now if Play was called before the view was ready.
 			if (this.needPlay)
 			{
 				this.needPlay = false;
-				this.Prog_Play();
+				this.Play();
 			}
 		}
 
-		public void Prog_ShowUI()
+		public void ShowUI()
 		{
 			if (this._view != null)
 			{
@@ -48,7 +48,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public void Prog_Play()
+		public void Play()
 		{
 			if (this._view == null)
 			{
@@ -56,14 +56,14 @@ namespace ZalvaFen
 				return;
 			}
 			this.first.gameObject.SetActive(true);
-			Main.instance.StartCoroutine(this.Prog_WaitFor());
+			Main.instance.StartCoroutine(this.WaitFor());
 		}
 
 		/// <summary>
 		/// Timeline: first stage 0.66 s, playFinish, second stage 0.083 s, then 0.5 s more before
 		/// effectFinish, about 1.24 s in all.
 		/// </summary>
-		private IEnumerator Prog_WaitFor()
+		private IEnumerator WaitFor()
 		{
 			this.first.gameObject.SetActive(true);
 			this.first.enabled = true;
@@ -105,7 +105,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public void Prog_Hide()
+		public void Hide()
 		{
 			if (this._view != null)
 			{

@@ -184,7 +184,7 @@ namespace ZalvaFen
 
             _menuHelpBtn = _panelMenu.Find("btn_help");
             EffectButtonEvent.Get(_menuHelpBtn.gameObject).SetTarget(_menuHelpBtn.gameObject);
-            EffectButtonEvent.Get(_menuHelpBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_openHelpView);
+            EffectButtonEvent.Get(_menuHelpBtn.gameObject).SetPlayTweenFinishCallBackWithObj(openHelpView);
 
             _panelExit = _view.transform.Find("Panel_menu_exit");
             _panelExit.gameObject.SetActive(false);
@@ -207,7 +207,7 @@ namespace ZalvaFen
             luckBox = _panelFriend.Find("topright/luckbox");
             _FriendHelpBtn = _panelFriend.Find("btn_help_friend");
             EffectButtonEvent.Get(_FriendHelpBtn.gameObject).SetTarget(_FriendHelpBtn.gameObject);
-            EffectButtonEvent.Get(_FriendHelpBtn.gameObject).SetPlayTweenFinishCallBackWithObj(Prog_openHelpView);
+            EffectButtonEvent.Get(_FriendHelpBtn.gameObject).SetPlayTweenFinishCallBackWithObj(openHelpView);
 
             _sihu = _panelMenu.Find("tingjue").gameObject;
             _sihu.SetActive(false);
@@ -232,7 +232,7 @@ namespace ZalvaFen
 
             _back = _panelAlert.Find("btn_back");
             _back.gameObject.SetActive(false);
-            UIEventListener.Get(_back.Find("Sprite").gameObject).onClick = Prog_ClickBack;
+            UIEventListener.Get(_back.Find("Sprite").gameObject).onClick = ClickBack;
             _tuisai = _panelAlert.Find("btn_tuisai");
             _tuisai.GetComponent<DelayActive>().enabled = false;
             _tuisai.GetComponent<CountLabel>().enabled = false;
@@ -251,20 +251,20 @@ namespace ZalvaFen
             
             EffectButtonEvent playEffectBtnFunny = EffectButtonEvent.Get(btnFunny);
             playEffectBtnFunny.IsPressTruePlaySound = false;
-            playEffectBtnFunny.SetPlayTweenFinishCallBackWithObj(Prog_ClickButton);
+            playEffectBtnFunny.SetPlayTweenFinishCallBackWithObj(ClickButton);
             playEffectBtnFunny.SetTarget(btnFunny);
 
             _utExit = _panelExit.Find("btn_state").GetComponent<UIToggle>();
             _utExit.enabled = false;
             
-            Prog_SetButtonState(_utExit.gameObject, _gProxy.WaitForOut);
-            UIEventListener.Get(_utExit.gameObject).onPress = Prog_SelectNextClose;
+            SetButtonState(_utExit.gameObject, _gProxy.WaitForOut);
+            UIEventListener.Get(_utExit.gameObject).onPress = SelectNextClose;
 
             _btnExit = _panelExit.Find("btn_exit");
             EffectButtonEvent playEffectBtnExit = EffectButtonEvent.Get(_btnExit.gameObject);
             playEffectBtnExit.IsPressTruePlaySound = false;
             playEffectBtnExit.SetTarget(playEffectBtnExit.gameObject);
-            playEffectBtnExit.SetPlayTweenFinishCallBack(Prog_ShowPanelClose);
+            playEffectBtnExit.SetPlayTweenFinishCallBack(ShowPanelClose);
 
             // 牌局信息
             _topleft = _view.transform.Find("topleft");
@@ -272,7 +272,7 @@ namespace ZalvaFen
             _tJiangchi = _topleft.Find("bg_jiangchi");
             _tJiangchi.gameObject.SetActive(false);
             _tJiangchi.Find("effect").gameObject.SetActive(false);
-            _tJiangchi.GetComponent<AnimationEventListener>().finish += Prog_ShowMatchAwardInfo;
+            _tJiangchi.GetComponent<AnimationEventListener>().finish += ShowMatchAwardInfo;
             _tPot = _topleft.Find("bg_difen");
             _tPot.gameObject.SetActive(false);
             _championship = _topleft.Find("championship");
@@ -284,7 +284,7 @@ namespace ZalvaFen
             _jushu = _tJushu.Find("Label_js").GetComponent<UILabel>();
             _gameinfo = _topleft.Find("bg_gameinfo/Label").GetComponent<UILabel>();
             _changci = _topleft.Find("bg_changci/Label").GetComponent<UILabel>();
-            Prog_UpdateState();
+            UpdateState();
 
             GameObject btnLaba = _panelMenu.Find("btn_voice").gameObject;
             GameObject btnList = _panelMenu.Find("btn_list").gameObject;
@@ -314,8 +314,8 @@ namespace ZalvaFen
 
             _fRuler = _fTableInfoTop.transform.Find("lbTableRule").gameObject;
 
-            Prog_SetRankState(false);
-            Prog_InitFriend();
+            SetRankState(false);
+            InitFriend();
             GameRoom curRoom = GameClient.GetCurGameRoom();
             if (curRoom != null && curRoom.room_Type == (int)GameId_Type.FRIEND_TABLE)
             {
@@ -375,7 +375,7 @@ namespace ZalvaFen
             }
         }
 
-        private void Prog_openHelpView(GameObject go)
+        private void openHelpView(GameObject go)
         {
             string vriSuf = string.Empty;
             string typeStr = string.Empty;
@@ -444,7 +444,7 @@ namespace ZalvaFen
         /// <summary>
         /// 显示界面
         /// </summary>
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             _view.SetActive(true);
             _panelMenu.gameObject.SetActive(true);
@@ -452,12 +452,12 @@ namespace ZalvaFen
             _topleft.gameObject.SetActive(true);
             _gameinfo.gameObject.SetActive(false);
             _changci.gameObject.SetActive(false);
-            Prog_UpdateMatchButton();
+            UpdateMatchButton();
 
             if (GameClient.GetCurGameRoom() != null && GameClient.GetCurGameRoom().IsMatchRoom() && GameClient.GetCurGameRoom().room_Type == (int)GameId_Type.SIGN_POINT_CHAMP)
 
             {
-                CoroutineManager.Instance.UpdateEvent(60f, Prog_UpdateInfo, _topleft.gameObject);
+                CoroutineManager.Instance.UpdateEvent(60f, UpdateInfo, _topleft.gameObject);
 
                 ChampMatchObj m = XDataMessage.m_GameClient.curMatchRoom.GetMatchObj(_proxy.MatchID);
                 if (m != null)
@@ -474,7 +474,7 @@ namespace ZalvaFen
             UpdateTime();
         }
 
-        private void Prog_ShowPanelClose()
+        private void ShowPanelClose()
         {
             if (giveup != null)
             {
@@ -485,10 +485,10 @@ namespace ZalvaFen
         /// <summary>
         /// 禁止局间退出
         /// </summary>
-        public void Prog_HideNextExit()
+        public void HideNextExit()
         {
             _utExit.value = false;
-            Prog_SelectNextClose(_utExit.gameObject, _utExit.value);
+            SelectNextClose(_utExit.gameObject, _utExit.value);
             _utExit.gameObject.SetActive(false);
 
             RALREVANGameRoomType type = (RALREVANGameRoomType)_proxy.GameType;
@@ -503,16 +503,16 @@ namespace ZalvaFen
         /// <summary>
         /// 显示退出界面
         /// </summary>
-        public void Prog_ShowNextExit()
+        public void ShowNextExit()
         {
             _panelExit.gameObject.SetActive(true);
-            Prog_UpdateMatchButton();
+            UpdateMatchButton();
         }
 
         /// <summary>
         /// 设置显示退出菜单按钮
         /// </summary>
-        private void Prog_UpdateMatchButton()
+        private void UpdateMatchButton()
         {
             bool isMatchRoom = false;
             _btnExit.gameObject.SetActive(isMatchRoom);
@@ -542,7 +542,7 @@ namespace ZalvaFen
         /// <summary>
         /// 显示等待中
         /// </summary>
-        public void Prog_ShowAWaiting(bool flag)
+        public void ShowAWaiting(bool flag)
         {
             _view.SetActive(true);
             _panelAlert.Find("waiting").gameObject.SetActive(flag);
@@ -562,13 +562,13 @@ namespace ZalvaFen
         /// 显示等待子背景
         /// </summary>
         /// <param name="flag"></param>
-        public void Prog_ShowStart(bool flag)
+        public void ShowStart(bool flag)
         {
         }
         /// <summary>
         /// 按钮点击
         /// </summary>
-        private void Prog_ClickButton(GameObject go)
+        private void ClickButton(GameObject go)
         {
             if (clickButton != null)
             {
@@ -585,8 +585,8 @@ namespace ZalvaFen
             _panelClose.gameObject.SetActive(false);
             if (go.name.Equals("btn_next"))
             {
-                SSWYUILoading.Instance.Prog_Show("exitgametable", 30);
-                SSWYUIMask.Instance.Prog_Lock("exitgametable", 29);
+                SSWYUILoading.Instance.Show("exitgametable", 30);
+                SSWYUIMask.Instance.Lock("exitgametable", 29);
                 if (exitMatch != null)
                 {
                     exitMatch();
@@ -598,12 +598,12 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="go"></param>
         /// <param name="state"></param>
-        private void Prog_SelectNextClose(GameObject go, bool state)
+        private void SelectNextClose(GameObject go, bool state)
         {
             if (state)
             {
                 bool check = (go.transform.Find("Sprite").GetComponent<UISprite>().alpha == 1);
-                Prog_SetButtonState(_utExit.gameObject, !check);
+                SetButtonState(_utExit.gameObject, !check);
                 if (!check)
                 {
                     ExitAlert();
@@ -614,7 +614,7 @@ namespace ZalvaFen
         /// <summary>
         /// 设置button的状态
         /// </summary>
-        private void Prog_SetButtonState(GameObject go, bool state)
+        private void SetButtonState(GameObject go, bool state)
         {
             go.transform.Find("Sprite").GetComponent<UISprite>().alpha = (state) ? 1 : 0;
         }
@@ -634,9 +634,9 @@ namespace ZalvaFen
         /// <summary>
         /// 设置显示退出菜单按钮
         /// </summary>
-        public void Prog_UpdateState()
+        public void UpdateState()
         {
-            Prog_SetButtonState(_utExit.gameObject, _gProxy.WaitForOut);
+            SetButtonState(_utExit.gameObject, _gProxy.WaitForOut);
         }
 
         #region for extern
@@ -658,7 +658,7 @@ namespace ZalvaFen
         /// <summary>
         /// 返回大厅
         /// </summary>
-        public void Prog_ShowBackLobby(bool flag)
+        public void ShowBackLobby(bool flag)
         {
             if (_panelAlert.Find("waiting").gameObject.activeSelf)
             {
@@ -671,21 +671,21 @@ namespace ZalvaFen
                 CountLabel cl = _back.GetComponent<CountLabel>();
                 cl.enabled = !flag;
                 _back.Find("Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("2301114");
-                cl.aFinish = Prog_ButtonEffectFinish;
+                cl.aFinish = ButtonEffectFinish;
             }
         }
         /// <summary>
         /// 按钮消失动画播放完成
         /// </summary>
-        private void Prog_ButtonEffectFinish()
+        private void ButtonEffectFinish()
         {
             CountLabel cl = _back.GetComponent<CountLabel>();
-            cl.aFinish -= Prog_ButtonEffectFinish;
+            cl.aFinish -= ButtonEffectFinish;
             UIWidget uw = _back.GetComponent<UIWidget>();
             uw.alpha = 1f;
 
             cl = _tuisai.GetComponent<CountLabel>();
-            cl.aFinish -= Prog_ButtonEffectFinish;
+            cl.aFinish -= ButtonEffectFinish;
             uw = _tuisai.GetComponent<UIWidget>();
             uw.alpha = 1f;
         }
@@ -704,14 +704,14 @@ namespace ZalvaFen
                 _tuisai.Find("Sprite").gameObject.SetActive(false);
                 _tuisai.gameObject.SetActive(true);
                 CountLabel cl = _tuisai.GetComponent<CountLabel>();
-                cl.aFinish = Prog_ButtonEffectFinish;
+                cl.aFinish = ButtonEffectFinish;
             }
         }
 
         /// <summary>
         /// 按钮特效显示
         /// </summary>
-        private IEnumerator Prog_ShowWaitEffect(GameObject go)
+        private IEnumerator ShowWaitEffect(GameObject go)
         {
             yield return null;
             go.SetActive(true);
@@ -721,7 +721,7 @@ namespace ZalvaFen
         /// 返回大厅
         /// </summary>
         /// <param name="go"></param>
-        private void Prog_ClickBack(GameObject go)
+        private void ClickBack(GameObject go)
         {
             if (backToLobby != null)
             {
@@ -746,7 +746,7 @@ namespace ZalvaFen
             {
                 if(flag)
                 {
-                    Prog_UpdateInfo();
+                    UpdateInfo();
                 }
                 onPress(flag);
             }
@@ -755,7 +755,7 @@ namespace ZalvaFen
         /// <summary>
         /// 显示断线提示
         /// </summary>
-        public void Prog_ShowDisconnect(bool flag)
+        public void ShowDisconnect(bool flag)
         {
             if (_view != null)
             {
@@ -771,7 +771,7 @@ namespace ZalvaFen
         /// <summary>
         /// 显示牌局信息
         /// </summary>
-        public void Prog_ShowMatchAwardInfo()
+        public void ShowMatchAwardInfo()
         {
             GameRoom curRoom = GameClient.GetCurGameRoom();
 
@@ -796,7 +796,7 @@ namespace ZalvaFen
                 case (int)RALREVANMatchAwardType.xsj:
                     _lPx.gameObject.SetActive(true);
                     _tJiangchi.Find("Sprite_px").gameObject.SetActive(true);
-                    _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
+                    _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_09");
                     break;
             }
         }
@@ -804,7 +804,7 @@ namespace ZalvaFen
         /// <summary>
         /// 显示牌局信息
         /// </summary>
-        public void Prog_ShowMatchInfo(bool flag)
+        public void ShowMatchInfo(bool flag)
         {
             MatchInfo curMInfo = GameClient.GetCurMatchInfo();
             _jiangchi.text = string.Empty;
@@ -835,7 +835,7 @@ namespace ZalvaFen
                     case (int)RALREVANMatchAwardType.xsj:
                         _lPx.gameObject.SetActive(true);
                         _tJiangchi.Find("Sprite_px").gameObject.SetActive(true);
-                        _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
+                        _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_09");
                         break;
 
                 }
@@ -862,7 +862,7 @@ namespace ZalvaFen
         }
 
         //显示筒数牌局信息
-        public void Prog_ShowInfo()
+        public void ShowInfo()
         {
             _tJiangchi.gameObject.SetActive(false);
             _tPot.gameObject.SetActive(true);
@@ -912,7 +912,7 @@ namespace ZalvaFen
         /// <summary>
         /// 显示锦标赛信息
         /// </summary>
-        public void Prog_ShowChampionship()
+        public void ShowChampionship()
         {
             if (_view == null)
             {
@@ -966,7 +966,7 @@ namespace ZalvaFen
         /// <summary>
         /// 刷新牌局信息
         /// </summary>
-        public void Prog_UpdateInfo()
+        public void UpdateInfo()
         {
             if (GameClient.GetCurGameRoom() == null || _view == null)
             {
@@ -977,7 +977,7 @@ namespace ZalvaFen
                 // 锦标赛
                 if (GameClient.GetCurGameRoom().room_Type == (int)GameId_Type.SIGN_POINT_CHAMP)
                 {
-                    Prog_ShowChampionship();
+                    ShowChampionship();
                 }
                 else
                 {   // 比赛场
@@ -1006,7 +1006,7 @@ namespace ZalvaFen
                         case (int)RALREVANMatchAwardType.xsj:
                             _lPx.gameObject.SetActive(true);
                             _tJiangchi.Find("Sprite_px").gameObject.SetActive(true);
-                            _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
+                            _tJiangchi.Find("Sprite_px").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_09");
                             break;
 
                     }
@@ -1033,7 +1033,7 @@ namespace ZalvaFen
                 _pot.text = XDataMessage.m_GameClient.onebase_score.ToString();
                 if (GameClient.GetCurGameRoom().room_Type == (int)GameId_Type.FRIEND_TABLE)
                 {
-                    Prog_UpdateFriendRound();
+                    UpdateFriendRound();
                 }
             }
         }
@@ -1053,7 +1053,7 @@ namespace ZalvaFen
         /// <summary>
         /// 隐藏菜单
         /// </summary>
-        public virtual void Prog_Hide()
+        public virtual void Hide()
         {
             if (_view != null)
             {
@@ -1084,7 +1084,7 @@ namespace ZalvaFen
                 UpdateTime();
 
                 //隐藏好友房按钮
-                Prog_HideFriendButton();
+                HideFriendButton();
 
                 CloseRule();
 
@@ -1106,7 +1106,7 @@ namespace ZalvaFen
         /// <summary>
         /// 显示底分动画
         /// </summary>
-        public void Prog_ShowPot()
+        public void ShowPot()
         {
             _panelPot.gameObject.SetActive(true);
             AnimationClip clip = _panelPot.Find("potRaise").GetComponent<Animation>().GetClip("potRaiseAppear");
@@ -1136,15 +1136,15 @@ namespace ZalvaFen
             MatchInfo curMInfo = GameClient.GetCurMatchInfo();
             number.cur = curMInfo.cur_difen;
             number.offset = curMInfo.cur_difen;
-            number.finish = Prog_EndPotAppear;
+            number.finish = EndPotAppear;
             number.Init();
             number.Play();
         }
-        private void Prog_EndPotAppear()
+        private void EndPotAppear()
         {
-            CoroutineManager.Instance.Play(1f, Prog_EndPotEffect);
+            CoroutineManager.Instance.Play(1f, EndPotEffect);
         }
-        private void Prog_EndPotEffect()
+        private void EndPotEffect()
         {
             // 动画
             _panelPot.Find("potRaise").GetComponent<Animation>().Play("potRaiseDisappear");
@@ -1196,7 +1196,7 @@ namespace ZalvaFen
         /// <summary>
         /// 显示获得奖券特效
         /// </summary>
-        public void Prog_ShowAwardEffect()
+        public void ShowAwardEffect()
         {
             if (!_topleft.gameObject.activeSelf)
             {
@@ -1224,11 +1224,11 @@ namespace ZalvaFen
         /// <summary>
         /// 显示好友桌逻辑
         /// </summary>
-        public void Prog_FriendMode()
+        public void FriendMode()
         {
             if (_view != null)
             {
-                Prog_ShowFriendTableUI();
+                ShowFriendTableUI();
             }
         }
 
@@ -1255,13 +1255,13 @@ namespace ZalvaFen
         /// <summary>
         /// 设置是否开启自动游戏按钮
         /// </summary>
-        public void Prog_SetAutoPlay(bool state)
+        public void SetAutoPlay(bool state)
         {
             _autoPlay.SetActive(state);
             _autoPlay.transform.Find("fireExplosion").gameObject.SetActive(false);
             if (state)
             {
-                Prog_ShowSiHuAlert(false);
+                ShowSiHuAlert(false);
             }
         }
         public void SetAutoPlay()
@@ -1291,7 +1291,7 @@ namespace ZalvaFen
         /// <summary>
         /// 隐藏三缺一
         /// </summary>
-        public void Prog_HideFunnyButton()
+        public void HideFunnyButton()
         {
             _panelMenu.Find("Funny/btn_funny").gameObject.SetActive(false);
         }
@@ -1299,7 +1299,7 @@ namespace ZalvaFen
         /// <summary>
         /// 显示亮四花按钮
         /// </summary>
-        public void Prog_ShowSiHuAlert(bool flag)
+        public void ShowSiHuAlert(bool flag)
         {
             _sihu.SetActive(flag);
         }
@@ -1326,7 +1326,7 @@ namespace ZalvaFen
             }       
         }
 
-        public void Prog_Function(GameObject go)
+        public void Function(GameObject go)
         {
             if (function != null)
             {
@@ -1334,12 +1334,12 @@ namespace ZalvaFen
             }
         }
 
-        private void Prog_InitFriend()
+        private void InitFriend()
         {
             clubInfo = _panelFriend.Find("center/RoomClubInfo").gameObject;
             // 牌局控制
             _btnFriendInvite = _panelFriend.Find("bottomright/btn_invite").gameObject;
-            EffectButtonEvent.SetButtonCallBack(_btnFriendInvite, true, Prog_Function);
+            EffectButtonEvent.SetButtonCallBack(_btnFriendInvite, true, Function);
 
             GameObject btnBack = _panelFriend.Find("topright/btn_back").gameObject;
             EffectButtonEvent ebeBtnBack = EffectButtonEvent.Get(btnBack);
@@ -1350,15 +1350,15 @@ namespace ZalvaFen
             EffectButtonEvent ebeBtnJiesan = EffectButtonEvent.Get(btnJiesan);
             ebeBtnJiesan.IsPressTruePlaySound = false;
             ebeBtnJiesan.SetTarget(btnJiesan);
-            ebeBtnJiesan.SetPlayTweenFinishCallBack(Prog_JieSanFriendTable);
+            ebeBtnJiesan.SetPlayTweenFinishCallBack(JieSanFriendTable);
             EffectButtonEvent ebeBtnReady = EffectButtonEvent.Get(_btnReady.gameObject);
             ebeBtnReady.IsPressTruePlaySound = false;
             ebeBtnReady.SetTarget(ebeBtnReady.gameObject);
             ebeBtnReady.SetPlayTweenFinishCallBack(Ready);
 
-            EffectButtonEvent.SetButtonCallBack(_btnGiveUp, false, Prog_ClickGiveUp, false);
+            EffectButtonEvent.SetButtonCallBack(_btnGiveUp, false, ClickGiveUp, false);
 
-            Prog_SetReadyState(false);
+            SetReadyState(false);
             _btnGiveUp.SetActive(false);
         }
 
@@ -1394,15 +1394,15 @@ namespace ZalvaFen
         /// <summary>
         /// 判断是不是四个人都准备
         /// </summary>
-        private void Prog_CheckAllPersonReady()
+        private void CheckAllPersonReady()
         {
             if (isAllPersonReady())
             {
-                Prog_SetGiveUpButtonState(false);
+                SetGiveUpButtonState(false);
             }
             else
             {
-                Prog_SetGiveUpButtonState(true);
+                SetGiveUpButtonState(true);
             }
 
         }
@@ -1444,7 +1444,7 @@ namespace ZalvaFen
         /// 显示或者隐藏放弃解散按钮
         /// </summary>
         /// <param name="state"></param>
-        public void Prog_SetGiveUpButtonState(bool state)
+        public void SetGiveUpButtonState(bool state)
         {
             if (GameClient.IsOnPlaying())
             {
@@ -1469,11 +1469,11 @@ namespace ZalvaFen
             }
             else
             {
-                Prog_StopGiveUpUpdate();
+                StopGiveUpUpdate();
             }
         }
 
-        public void Prog_StopGiveUpUpdate()
+        public void StopGiveUpUpdate()
         {
             Main.updateEvent -= UpdateGiveUpLabel;
         }
@@ -1485,14 +1485,14 @@ namespace ZalvaFen
             if (time == -1)
             {
                 _lbGiveUp.text = RALREVANTextManager.Instance.GetByID("330009");
-                Prog_StopGiveUpUpdate();
+                StopGiveUpUpdate();
             }
             else
             {
                 _lbGiveUp.text = RALREVANTextManager.Instance.GetByID("330009") + " " + time;
                 if (time == 0)
                 {
-                    Prog_StopGiveUpUpdate();
+                    StopGiveUpUpdate();
                 }
             }
         }
@@ -1500,7 +1500,7 @@ namespace ZalvaFen
         /// <summary>
         /// 显示好友房UI内容
         /// </summary>
-        public void Prog_ShowFriendTableUI()
+        public void ShowFriendTableUI()
         {
             if (TableMessageEvent.m_gameTable == null)
             {
@@ -1583,16 +1583,16 @@ namespace ZalvaFen
                 {
                     _panelFriend.Find("topright/btn_jiesan").gameObject.SetActive(false);
                 }
-                Prog_SetRankState(GameClient.IsOnPlaying());
+                SetRankState(GameClient.IsOnPlaying());
                 ToggleShareBtnState(!GameClient.IsOnPlaying() && gameCount == 0);
-                Prog_SetGiveUpButtonState(false);
+                SetGiveUpButtonState(false);
             }
             bool needReady = GameClient.IsOnPlaying();
             if (gameCount != 0)
             {
-                Prog_CheckAllPersonReady();
-                Prog_UpdateFriendRound();
-                Prog_SetRankState(true);
+                CheckAllPersonReady();
+                UpdateFriendRound();
+                SetRankState(true);
                 _panelFriend.Find("topright/btn_back").gameObject.SetActive(false);
                 _panelFriend.Find("topright/btn_jiesan").gameObject.SetActive(false);
             }
@@ -1604,17 +1604,17 @@ namespace ZalvaFen
                 if (myDSite != null)
                 {
                     bool toShowReaty = !needReady && (myDSite.g_site_state != (int)USER_STATE.READY);
-                    Prog_SetReadyState(toShowReaty);
+                    SetReadyState(toShowReaty);
                 }
             }
             else
             {
-                Prog_SetReadyState(false);
+                SetReadyState(false);
             }
             if (needReady)
             {
-                Prog_SetReadyState(false);
-                Prog_SetGiveUpButtonState(false);
+                SetReadyState(false);
+                SetGiveUpButtonState(false);
                 SetChangBgBtnState(false);
             }
             else
@@ -1643,7 +1643,7 @@ namespace ZalvaFen
 
         }
 
-        private void Prog_JieSanFriendTable()
+        private void JieSanFriendTable()
         {
             if (jiesanFriend != null)
             {
@@ -1703,7 +1703,7 @@ namespace ZalvaFen
             }
         }
 
-        private void Prog_ClickGiveUp(GameObject go)
+        private void ClickGiveUp(GameObject go)
         {
             if (clickGiveUp != null)
             {
@@ -1723,7 +1723,7 @@ namespace ZalvaFen
                     _sendVoice.gameObject.SetActive(true);
 
                     CountLabel cd = _sendVoice.Find("Label_time").GetComponent<CountLabel>();
-                    cd.aFinish += Prog_RecordEnd;
+                    cd.aFinish += RecordEnd;
                 }
                 else
                 {
@@ -1753,7 +1753,7 @@ namespace ZalvaFen
         /// <summary>
         /// 录制结束
         /// </summary>
-        private void Prog_RecordEnd()
+        private void RecordEnd()
         {
             if (_panelVoiceAlert.gameObject.activeInHierarchy)
             {
@@ -1769,13 +1769,13 @@ namespace ZalvaFen
                 }
             }
         }
-        private void Prog_OnDragOut(GameObject go)
+        private void OnDragOut(GameObject go)
         {
             _isCancelSound = true;
             _sendVoice.gameObject.SetActive(false);
             _cancelVoice.gameObject.SetActive(true);
         }
-        private void Prog_OnDragOver(GameObject go)
+        private void OnDragOver(GameObject go)
         {
             _isCancelSound = false;
             _sendVoice.gameObject.SetActive(true);
@@ -1804,7 +1804,7 @@ namespace ZalvaFen
             _volume.fillAmount = cur / 100.0f; ;
         }
 
-        private void Prog_ClickRank()
+        private void ClickRank()
         {
             if (showFriendRank != null)
             {
@@ -1812,7 +1812,7 @@ namespace ZalvaFen
             }
         }
 
-        public void Prog_UpdateButtonInfo()
+        public void UpdateButtonInfo()
         {
             if (TableMessageEvent.m_gameTable == null)
             {
@@ -1831,36 +1831,36 @@ namespace ZalvaFen
             if (isAllPersonReady())
             {
                 SetChangBgBtnState(false);
-                Prog_SetReadyState(false);
+                SetReadyState(false);
                 _panelFriend.Find("topright/btn_back").gameObject.SetActive(false);
                 _panelFriend.Find("topright/btn_jiesan").gameObject.SetActive(false);
-                Prog_SetRankState(true);
+                SetRankState(true);
 
                 ToggleShareBtnState(false);
             }
             else
             {
                 SetChangBgBtnState(true);
-                Prog_SetReadyState(!ready);
+                SetReadyState(!ready);
             }
 
             if (gameCount > 0)
             {
-                Prog_CheckAllPersonReady();
-                Prog_SetReadyState(!ready);
+                CheckAllPersonReady();
+                SetReadyState(!ready);
             }
             else
             {
-                Prog_SetRankState(false);
+                SetRankState(false);
             }
         }
 
-        private void Prog_SetRankState(bool state)
+        private void SetRankState(bool state)
         {
 
         }
 
-        private void Prog_SetReadyState(bool state)
+        private void SetReadyState(bool state)
         {
             int gameCount = _proxy.GetGameCount;
             if (state)
@@ -1888,13 +1888,13 @@ namespace ZalvaFen
         /// <summary>
         /// 好友房机制按钮CD
         /// </summary>
-        public void Prog_HideFriendButton()
+        public void HideFriendButton()
         {
             if (_view == null)
             {
                 return;
             }
-            Prog_SetReadyState(false);
+            SetReadyState(false);
             _panelFriend.Find("topright/btn_back").gameObject.SetActive(false);
             _panelFriend.Find("topright/btn_jiesan").gameObject.SetActive(false);
             ToggleShareBtnState(false);
@@ -1903,7 +1903,7 @@ namespace ZalvaFen
         /// <summary>
         /// 修改好友桌局数
         /// </summary>
-        private void Prog_UpdateFriendRound()
+        private void UpdateFriendRound()
         {
             Transform root = _panelFriend.Find("topleft/bg_jushu");
 
@@ -1922,7 +1922,7 @@ namespace ZalvaFen
         /// <summary>
         /// 设置好友桌规则数据
         /// </summary>
-        public virtual void Prog_SetFriendTableInfo()
+        public virtual void SetFriendTableInfo()
         {
             ZalvaFenGamePController mahjongProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
             List<int> spePlayWays = FriendTable.GetSpePlayWays();
@@ -1965,7 +1965,7 @@ namespace ZalvaFen
                 _fWanFa.text = _createRoomProxy.GetPlayWayName(gameId, spePlayWays[0].ToString());
                 _fWanFa.gameObject.SetActive(true);
                 UILabel fWanFaLine = _fWanFa.transform.Find("lbline").GetComponent<UILabel>();
-                UIEventListener.Get(_fWanFa.gameObject).onClick = Prog_ShowWanFaFanXing;
+                UIEventListener.Get(_fWanFa.gameObject).onClick = ShowWanFaFanXing;
 
                 int strLength = _fWanFa.text.Length * 4;
                 string lineStr = "[u]";
@@ -2122,14 +2122,14 @@ namespace ZalvaFen
             Main.updateEvent -= UpdateRuler;
         }
 
-        public virtual void Prog_ShowWanFaFanXing(GameObject go)
+        public virtual void ShowWanFaFanXing(GameObject go)
         {
             _fAlert.SetActive(true);
-            RALREVANInputMng.instance.Add(_fAlert.transform.Find("btnClose").gameObject, Prog_CloseWanFaFanXing);
-            UIEventListener.Get(_fAlert.transform.Find("mask").gameObject).onClick = Prog_CloseWanFaFanXing;
+            RALREVANInputMng.instance.Add(_fAlert.transform.Find("btnClose").gameObject, CloseWanFaFanXing);
+            UIEventListener.Get(_fAlert.transform.Find("mask").gameObject).onClick = CloseWanFaFanXing;
             GameObject btn = _fAlert.transform.Find("btnClose").gameObject;
 
-            EffectButtonEvent.SetButtonCallBack(btn, false, this.Prog_CloseWanFaFanXing);
+            EffectButtonEvent.SetButtonCallBack(btn, false, this.CloseWanFaFanXing);
 
             _fAlert.transform.Find("tiao0/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("280117");
             _fAlert.transform.Find("tiao0/lbDetail").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("280118");
@@ -2145,7 +2145,7 @@ namespace ZalvaFen
         ///<summary>
         /// 关闭桌面信息
         ///</summary>
-        protected void Prog_CloseWanFaFanXing(GameObject g)
+        protected void CloseWanFaFanXing(GameObject g)
         {
             _fAlert.SetActive(false);
             _tableRule.SetActive(false);
@@ -2153,7 +2153,7 @@ namespace ZalvaFen
 
         public void HideFriendInfo()
         {
-            Prog_CloseWanFaFanXing(null);
+            CloseWanFaFanXing(null);
         }
 
         public Transform MicPosition

@@ -80,72 +80,72 @@ namespace ZalvaFen
             base.OnRegister();
         }
 
-        public void Prog_Init(Transform t)
+        public void Init(Transform t)
         {
             gproxy = Facade.RetrieveProxy(ZalvaFenGamePController.NAME) as ZalvaFenGamePController;
             _createRoomProxy = Facade.RetrieveProxy(RALREVANCreateRoomPController.NAME) as RALREVANCreateRoomPController;
 
-            Prog_InitViewComponent(t);
+            InitViewComponent(t);
 
-            ViewComponent.clickButton += Prog_ButtonEvent;
-            ViewComponent.backToLobby += Prog_BackToLobby;
-            ViewComponent.exitMatch += Prog_ExitMatch;
-            ViewComponent.onPress += Prog_OnPress;
-            ViewComponent.exitWait += Prog_ExitWaiting;
-            ViewComponent.alert += Prog_Alert;
-            ViewComponent.potEffectFinish += Prog_PotEffectFinish;
-            ViewComponent.autoPlay += Prog_AutoPlay;
-            ViewComponent.giveup += Prog_ShowExitAlert;
-            ViewComponent.giveupFriend += Prog_ShowGiveUpFriendGameAlert;
-            ViewComponent.jiesanFriend += Prog_ShowJieSanFriendGame;
-            ViewComponent.soundPress += Prog_SoundPress;
-            ViewComponent.cancelPress += Prog_CancelSend;
-            ViewComponent.showFriendRank += Prog_ShowFriendRank;
+            ViewComponent.clickButton += ButtonEvent;
+            ViewComponent.backToLobby += BackToLobby;
+            ViewComponent.exitMatch += ExitMatch;
+            ViewComponent.onPress += OnPress;
+            ViewComponent.exitWait += ExitWaiting;
+            ViewComponent.alert += Alert;
+            ViewComponent.potEffectFinish += PotEffectFinish;
+            ViewComponent.autoPlay += AutoPlay;
+            ViewComponent.giveup += ShowExitAlert;
+            ViewComponent.giveupFriend += ShowGiveUpFriendGameAlert;
+            ViewComponent.jiesanFriend += ShowJieSanFriendGame;
+            ViewComponent.soundPress += SoundPress;
+            ViewComponent.cancelPress += CancelSend;
+            ViewComponent.showFriendRank += ShowFriendRank;
             ViewComponent.friendTableReady += TableReady;
-            ViewComponent.clickGiveUp += Prog_GiveUpFriendTable;
+            ViewComponent.clickGiveUp += GiveUpFriendTable;
             ViewComponent.onPressFanxing += OnPressFanxing;
-            ViewComponent.function += Prog_Function;
+            ViewComponent.function += Function;
             ViewComponent.onChangeBackground += ChangeBackground;
             ViewComponent.onPressEmoji += OnPressEmoji;
-            Prog_InitExtend();
+            InitExtend();
 
             ViewComponent.Prog_InitView();
         }
 
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
-            base.Prog_InitViewComponent(root);
+            base.InitViewComponent(root);
             ViewComponent = new SSWYGameMenuVController(root);
         }
 
         public override void OnRemove()
         {
-            ViewComponent.clickButton -= Prog_ButtonEvent;
-            ViewComponent.backToLobby -= Prog_BackToLobby;
-            ViewComponent.exitMatch -= Prog_ExitMatch;
-            ViewComponent.onPress -= Prog_OnPress;
-            ViewComponent.exitWait -= Prog_ExitWaiting;
-            ViewComponent.alert -= Prog_Alert;
-            ViewComponent.potEffectFinish -= Prog_PotEffectFinish;
-            ViewComponent.autoPlay -= Prog_AutoPlay;
-            ViewComponent.giveup -= Prog_ShowExitAlert;
-            ViewComponent.giveupFriend -= Prog_ShowGiveUpFriendGameAlert;
-            ViewComponent.jiesanFriend -= Prog_ShowJieSanFriendGame;
-            ViewComponent.soundPress -= Prog_SoundPress;
-            ViewComponent.cancelPress -= Prog_CancelSend;
-            ViewComponent.showFriendRank -= Prog_ShowFriendRank;
+            ViewComponent.clickButton -= ButtonEvent;
+            ViewComponent.backToLobby -= BackToLobby;
+            ViewComponent.exitMatch -= ExitMatch;
+            ViewComponent.onPress -= OnPress;
+            ViewComponent.exitWait -= ExitWaiting;
+            ViewComponent.alert -= Alert;
+            ViewComponent.potEffectFinish -= PotEffectFinish;
+            ViewComponent.autoPlay -= AutoPlay;
+            ViewComponent.giveup -= ShowExitAlert;
+            ViewComponent.giveupFriend -= ShowGiveUpFriendGameAlert;
+            ViewComponent.jiesanFriend -= ShowJieSanFriendGame;
+            ViewComponent.soundPress -= SoundPress;
+            ViewComponent.cancelPress -= CancelSend;
+            ViewComponent.showFriendRank -= ShowFriendRank;
             ViewComponent.friendTableReady -= TableReady;
-            ViewComponent.clickGiveUp -= Prog_GiveUpFriendTable;
-            ViewComponent.function -= Prog_Function;
+            ViewComponent.clickGiveUp -= GiveUpFriendTable;
+            ViewComponent.function -= Function;
             ViewComponent.onPressFanxing -= OnPressFanxing;
             ViewComponent.onChangeBackground -= ChangeBackground;
             ViewComponent.onPressEmoji -= OnPressEmoji;
-            Prog_OnRemoveExtend();
+            OnRemoveExtend();
 
             base.OnRemove();
         }
 
-        private void Prog_SoundPress(bool pressed)
+        private void SoundPress(bool pressed)
         {
             if (pressed)
             {
@@ -157,7 +157,7 @@ namespace ZalvaFen
             }
         }
 
-        private void Prog_CancelSend()
+        private void CancelSend()
         {
             SendNotification(RALREVANChatRecordManager.NAME, RecordState.Cancer);
         }
@@ -207,7 +207,7 @@ namespace ZalvaFen
             result.Add(CLOSERULER);
             result.Add(INITSHOWRULER);
             result.Add(SETEMOJIBTN);
-            return Prog_ListNotificationInterestsExtend(result);
+            return ListNotificationInterestsExtend(result);
         }
 
         public override void HandleNotification(INotification notification)
@@ -224,18 +224,18 @@ namespace ZalvaFen
             {
                 case LOAD:
                     Transform t = notification.Body as Transform;
-                    Prog_Init(t);
+                    Init(t);
                     break;
                 case SHOW:
-                    ViewComponent.Prog_ShowUI();
+                    ViewComponent.ShowUI();
                     break;
                 case CLOSE:
                     break;
                 case HIDE:
-                    ViewComponent.Prog_ShowStart(false);
+                    ViewComponent.ShowStart(false);
                     ViewComponent.ShowClose(false);
-                    Prog_OnPress(false);
-                    ViewComponent.Prog_Hide();
+                    OnPress(false);
+                    ViewComponent.Hide();
                     break;
                 case WAITING:
                     bool flag = (bool)notification.Body;
@@ -248,25 +248,25 @@ namespace ZalvaFen
                     var mediator = Facade.RetrieveMediator(RALREVANSettlementMController.NAME) as RALREVANSettlementMController;
                     if (!mediator.IsViewActive)
                     {
-                        ViewComponent.Prog_ShowAWaiting(flag);
+                        ViewComponent.ShowAWaiting(flag);
                     }
                     break;
                 case START:
                     bool isFirstRound = (bool)notification.Body;
-                    ViewComponent.Prog_ShowStart(isFirstRound);
+                    ViewComponent.ShowStart(isFirstRound);
                     break;
                 case DESTROY:
-                    ViewComponent.Prog_Hide();
+                    ViewComponent.Hide();
                     _reSignUp = false;
                     Facade.RemoveMediator(NAME);
                     ViewComponent = null;
                     break;
                 case UPDATE_BUTTON:
-                    ViewComponent.Prog_UpdateState();
+                    ViewComponent.UpdateState();
                     break;
                 case SHOW_BACK_LOBBY:
                     bool showBackLobby = notification.Body == null ? false : (bool)notification.Body;
-                    ViewComponent.Prog_ShowBackLobby(showBackLobby);
+                    ViewComponent.ShowBackLobby(showBackLobby);
                     break;
                 case SHOW_EXIT_MATCH:
                     ViewComponent.ShowExitMatch();
@@ -275,56 +275,56 @@ namespace ZalvaFen
                     bool disconnect = (bool)notification.Body;
                     if (ViewComponent != null)
                     {
-                        ViewComponent.Prog_ShowDisconnect(disconnect);
+                        ViewComponent.ShowDisconnect(disconnect);
                     }
                     break;
                 case RESIGNUP:
                     _reSignUp = true;
                     break;
                 case SHOW_INFO:
-                    ViewComponent.Prog_ShowInfo();
+                    ViewComponent.ShowInfo();
                     break;
                 case SHOW_MATCHINFO:
                     bool showmatchInfo = notification.Body == null ? false : (bool)notification.Body;
-                    ViewComponent.Prog_ShowMatchInfo(showmatchInfo);
+                    ViewComponent.ShowMatchInfo(showmatchInfo);
                     break;
                 case UPDATE_INFO:
-                    ViewComponent.Prog_UpdateInfo();
+                    ViewComponent.UpdateInfo();
                     break;
                 case HIDE_INFO:
                     ViewComponent.HideMatchInfo();
                     break;
                 case SHOWNEXTEXIT:
-                    ViewComponent.Prog_ShowNextExit();
+                    ViewComponent.ShowNextExit();
                     break;
                 case HIDENEXTEXIT:
-                    ViewComponent.Prog_HideNextExit();
+                    ViewComponent.HideNextExit();
                     break;
                 case SHOW_POT_EFFECT:
-                    ViewComponent.Prog_ShowPot();
+                    ViewComponent.ShowPot();
                     break;
                 case HIDE_POT:
                     ViewComponent.HidePot();
                     break;
                 case PLAY_AWARD_EFFECT:
-                    ViewComponent.Prog_ShowAwardEffect();
+                    ViewComponent.ShowAwardEffect();
                     break;
                 case SHOW_TUISAI_BUTTON:
                     ViewComponent.ShowTuisai();
                     break;
                 case FRIEND_MODE:
-                    ViewComponent.Prog_FriendMode();
+                    ViewComponent.FriendMode();
                     break;
                 case CANCLEAUTOPLAY:
                     ViewComponent.CancleAutoPlay();
                     break;
                 case AUTOPLAY:
                     bool f = (bool)notification.Body;
-                    ViewComponent.Prog_SetAutoPlay(f);
+                    ViewComponent.SetAutoPlay(f);
                     gproxy.TingButtonActive = f;
                     break;
                 case SHOW_CHAMPIONSHIP_INFO:
-                    ViewComponent.Prog_ShowChampionship();
+                    ViewComponent.ShowChampionship();
                     break;
                 case AUTOPLAY_EFFECT:
                     ViewComponent.SetAutoPlay();
@@ -334,11 +334,11 @@ namespace ZalvaFen
                     ViewComponent.ShowFunnyButton();
                     break;
                 case HIDE_FUNNY:
-                    ViewComponent.Prog_HideFunnyButton();
+                    ViewComponent.HideFunnyButton();
                     break;
                 case SHOW_SIHU_ALERT:
                     bool show = (bool)notification.Body;
-                    ViewComponent.Prog_ShowSiHuAlert(show);
+                    ViewComponent.ShowSiHuAlert(show);
                     break;
                 case HIDE_LEFT_BUTTON:
                     ViewComponent.HideLeftButton();
@@ -347,22 +347,22 @@ namespace ZalvaFen
                     ViewComponent.UpdateTime();
                     break;
                 case UPDATE_FRIEND_BUTTON:
-                    ViewComponent.Prog_UpdateButtonInfo();
+                    ViewComponent.UpdateButtonInfo();
                     break;
                 case HIDE_FRIEND_BUTTON:
-                    ViewComponent.Prog_HideFriendButton();
+                    ViewComponent.HideFriendButton();
                     break;
                 case UPDATE_SOUND_VOLUME:
                     ViewComponent.Volume((int)notification.Body);
                     break;
                 case SETGIVEBUTTONSTATE:
-                    ViewComponent.Prog_SetGiveUpButtonState(Convert.ToBoolean(notification.Body));
+                    ViewComponent.SetGiveUpButtonState(Convert.ToBoolean(notification.Body));
                     break;
                 case SETGIVEUPTIP:
                     ViewComponent.SetGiveUpButtonTip(Convert.ToBoolean(notification.Body));
                     break;
                 case SETFRIENDINFO:
-                    ViewComponent.Prog_SetFriendTableInfo();
+                    ViewComponent.SetFriendTableInfo();
                     break;
                 case HIDEFRIENDINFO:
                     ViewComponent.HideFriendInfo();
@@ -399,7 +399,7 @@ namespace ZalvaFen
 
         private void Exit()
         {
-            ViewComponent.Prog_Hide();
+            ViewComponent.Hide();
             ViewComponent = null;
         }
 
@@ -408,7 +408,7 @@ namespace ZalvaFen
             SendNotification(RALREVANDeskMController.SETTABLEBACKGROUND);
         }
 
-        private void Prog_ButtonEvent(string name)
+        private void ButtonEvent(string name)
         {
             if (name.Equals("btn_funny"))
             {
@@ -416,12 +416,12 @@ namespace ZalvaFen
             }
         }
 
-        private void Prog_BackToLobby()
+        private void BackToLobby()
         {
             SendNotification("back lobby");
         }
 
-        private void Prog_ExitMatch()
+        private void ExitMatch()
         {
             GameClient.ClickGiveUpMatch();
         }
@@ -429,7 +429,7 @@ namespace ZalvaFen
         /// <summary>
         /// 匹配等待点击退赛按钮
         /// </summary>
-        private void Prog_ExitWaiting()
+        private void ExitWaiting()
         {
             SendNotification("exit match wait");
         }
@@ -437,7 +437,7 @@ namespace ZalvaFen
         /// <summary>
         /// 按下事件
         /// </summary>
-        private void Prog_OnPress(bool flag)
+        private void OnPress(bool flag)
         {
             if (GameClient.GetCurGameRoom() != null)
             {
@@ -466,17 +466,17 @@ namespace ZalvaFen
             }
         }
 
-        private void Prog_Alert()
+        private void Alert()
         {
             SendNotification("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("240005"), 2f, MsgType.Nomal));
         }
 
-        private void Prog_PotEffectFinish()
+        private void PotEffectFinish()
         {
             SendNotification("start give cards");
         }
 
-        private void Prog_AutoPlay(bool flag)
+        private void AutoPlay(bool flag)
         {
             SendNotification("HandCardMediatorset ting star effect", flag);
             SendNotification("HandCardMediatorplay last card");
@@ -485,17 +485,17 @@ namespace ZalvaFen
         /// <summary>
         /// 弹出投降提示
         /// </summary>
-        private void Prog_ShowExitAlert()
+        private void ShowExitAlert()
         {
             SendNotification(RALREVANAlertMController.SHOW_MESSAGE_PUBLIC, new RALREVANAlertInfo(RALREVANTextManager.Instance.GetByID("260008"), RALREVANTextManager.Instance.GetByID("2301113"),
-                RALREVANTextManager.Instance.GetByID("2301118"), RALREVANTextManager.Instance.GetByID("2301117"), Prog_CancerExit, Prog_ConfirmExit, BtnColor.red, BtnColor.green, false));
+                RALREVANTextManager.Instance.GetByID("2301118"), RALREVANTextManager.Instance.GetByID("2301117"), CancerExit, ConfirmExit, BtnColor.red, BtnColor.green, false));
         }
 
-        private void Prog_CancerExit()
+        private void CancerExit()
         {
         }
 
-        private void Prog_ConfirmExit()
+        private void ConfirmExit()
         {
             var proxy = Facade.RetrieveProxy(RALREVANGamePController.NAME) as RALREVANGamePController;
             if (proxy.GameType == (int)RALREVANGameRoomType.Championship)
@@ -518,17 +518,17 @@ namespace ZalvaFen
             }
         }
 
-        private void Prog_ShowGiveUpFriendGameAlert()
+        private void ShowGiveUpFriendGameAlert()
         {
             SendNotification("give up friend table", false);
         }
 
-        private void Prog_ShowJieSanFriendGame()
+        private void ShowJieSanFriendGame()
         {
             SendNotification("give up friend table", true);
         }
 
-        private void Prog_ShowFriendRank()
+        private void ShowFriendRank()
         {
             // 设置朋友桌的比分界面
             SendNotification("FriendTableMediatorinit game score");
@@ -538,7 +538,7 @@ namespace ZalvaFen
         /// <summary>
         /// 获取麦克风位置
         /// </summary>
-        public Transform Prog_GetMicPosition()
+        public Transform GetMicPosition()
         {
             return ViewComponent.MicPosition;
         }
@@ -546,7 +546,7 @@ namespace ZalvaFen
         /// <summary>
         /// 获取表情按钮位置
         /// </summary>
-        public Transform Prog_GetEmojiBtnPos()
+        public Transform GetEmojiBtnPos()
         {
             return ViewComponent.EmojiBtnPosition;
         }
@@ -559,7 +559,7 @@ namespace ZalvaFen
         /// <summary>
         /// 退出牌桌
         /// </summary>
-        private void Prog_GiveUpFriendTable()
+        private void GiveUpFriendTable()
         {
             SendNotification("give up friend table", true);
         }
@@ -571,7 +571,7 @@ namespace ZalvaFen
         {
             type = GlobalVar.GetGameIdType(GlobalVar.GAME_ID);
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack(RALREVANHelpMController.NAME, LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack(RALREVANHelpMController.NAME, LoadFinish);
             SendNotification(RALREVANHelpMController.SHOW);
         }
 
@@ -580,12 +580,12 @@ namespace ZalvaFen
             mediator.loadFinishWithMediator -= LoadFinish;
         }
 
-        private void Prog_Function(string name)
+        private void Function(string name)
         {
             switch (name)
             {
                 case "btn_invite":
-                    Prog_InviteFriend();
+                    InviteFriend();
                     break;
             }
         }
@@ -594,7 +594,7 @@ namespace ZalvaFen
         /// <summary>
         /// 邀请好友
         /// </summary>
-        protected virtual void Prog_InviteFriend()
+        protected virtual void InviteFriend()
         {
             try
             {

@@ -161,11 +161,11 @@ namespace ZalvaFen
 			{
 				Transform transform = (Transform)obj;
 				transform.gameObject.SetActive(false);
-				transform.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this.strBg);
+				transform.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(this.strBg);
 				this._scards.Add(transform);
 			}
 			// The children are reversed so index 0 is the first hand slot and MAXCOUNT - 1 is the
-			// drawn-tile slot used by Prog_GetCard and Prog_PlayACard.
+			// drawn-tile slot used by GetCard and PlayACard.
 			this._scards.Reverse();
 			this._discard = NGUITools.AddChild(this._root.Find("discard").gameObject, dis);
 			// The discard template starts with every tile given the transparent "hidemat"
@@ -181,7 +181,7 @@ namespace ZalvaFen
 		/// Factory keyed on the game id type: GAME_YSMJ and GAME_YSMJ_TEST get the YanShan subclass, every other
 		/// id the base player.
 		/// </summary>
-		public static RALREVANGamePlayer Prog_GetPlayerInfo(Transform root, GameObject left, GameObject right, GameObject mj, GameObject dis, int[] alist)
+		public static RALREVANGamePlayer GetPlayerInfo(Transform root, GameObject left, GameObject right, GameObject mj, GameObject dis, int[] alist)
 		{
 			RALREVANGamePlayer result = null;
 			switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
@@ -199,36 +199,36 @@ namespace ZalvaFen
 
 		/// <summary>
 		/// Order matters: the previous highlight is restored before the match lists are rebuilt,
-		/// because Prog_GetSameDiscard and Prog_GetSameDowncard overwrite the saved original
+		/// because GetSameDiscard and GetSameDowncard overwrite the saved original
 		/// materials.
 		/// </summary>
-		public virtual void Prog_ShowSameCardTip(string card)
+		public virtual void ShowSameCardTip(string card)
 		{
-			this.Prog_HideSameCardTip();
-			Material material = RALREVANGameManage.Instance.Prog_GetTipMaterial(card);
-			this.Prog_GetSameDiscard(card);
-			this.Prog_GetSameDowncard(card);
-			this.Prog_SetSameCardTip(material, true);
+			this.HideSameCardTip();
+			Material material = RALREVANGameManage.Instance.GetTipMaterial(card);
+			this.GetSameDiscard(card);
+			this.GetSameDowncard(card);
+			this.SetSameCardTip(material, true);
 			this.sameCard = card;
 		}
 
-		public virtual void Prog_RefreshSameCardTip()
+		public virtual void RefreshSameCardTip()
 		{
 			if (!string.IsNullOrEmpty(this.sameCard))
 			{
-				this.Prog_ShowSameCardTip(this.sameCard);
+				this.ShowSameCardTip(this.sameCard);
 			}
 		}
 
 		/// <summary>
 		/// Restores the materials saved when the tip was shown. sameCard is kept, so
-		/// Prog_RefreshSameCardTip can show the same tip again afterwards.
+		/// RefreshSameCardTip can show the same tip again afterwards.
 		/// </summary>
-		public virtual void Prog_HideSameCardTip()
+		public virtual void HideSameCardTip()
 		{
 			if (!string.IsNullOrEmpty(this.sameCard))
 			{
-				this.Prog_SetSameCardTip(RALREVANGameManage.Instance.Prog_GetNormalMaterial(this.sameCard), false);
+				this.SetSameCardTip(RALREVANGameManage.Instance.GetNormalMaterial(this.sameCard), false);
 			}
 		}
 
@@ -237,7 +237,7 @@ namespace ZalvaFen
 		/// </summary>
 		public void ClearSameCardTip()
 		{
-			this.Prog_HideSameCardTip();
+			this.HideSameCardTip();
 			this.sameDiscards.Clear();
 			this.sameDiscardMats = null;
 		}
@@ -256,7 +256,7 @@ namespace ZalvaFen
 		/// so those arrays must match the lists in length and order. Null entries, such as tiles
 		/// destroyed since collection, are skipped.
 		/// </summary>
-		public virtual void Prog_SetSameCardTip(Material m, bool state)
+		public virtual void SetSameCardTip(Material m, bool state)
 		{
 			string text = string.Empty;
 			for (int i = 0; i < this.sameDiscards.Count; i++)
@@ -267,14 +267,14 @@ namespace ZalvaFen
 					{
 						// text only gathers material names and is never read.
 						text = text + "原来---" + this.sameDiscards[i].GetComponent<Renderer>().sharedMaterial.name;
-						this.sameDiscards[i].GetComponent<Renderer>().sharedMaterial = this.Prog_GetMaterial(this.sameDiscards[i].GetComponent<Renderer>().sharedMaterial, m, state);
+						this.sameDiscards[i].GetComponent<Renderer>().sharedMaterial = this.GetMaterial(this.sameDiscards[i].GetComponent<Renderer>().sharedMaterial, m, state);
 						text = text + "\n现在---" + this.sameDiscards[i].GetComponent<Renderer>().sharedMaterial.name;
 					}
 					else
 					{
 						Color32 color = this.sameDiscards[i].GetComponent<Renderer>().sharedMaterial.GetColor("_MainColor");
 						// A _MainColor alpha of exactly 76 marks a tile drawn semi-transparent, as
-						// with the alpha cards in Prog_DealCard. Such a tile is never highlighted,
+						// with the alpha cards in DealCard. Such a tile is never highlighted,
 						// so it is not restored either.
 						if (color.a != 76)
 						{
@@ -290,7 +290,7 @@ namespace ZalvaFen
 				{
 					if (state)
 					{
-						this.sameDowncards[j].GetComponent<Renderer>().sharedMaterial = this.Prog_GetMaterial(this.sameDowncards[j].GetComponent<Renderer>().sharedMaterial, m, state);
+						this.sameDowncards[j].GetComponent<Renderer>().sharedMaterial = this.GetMaterial(this.sameDowncards[j].GetComponent<Renderer>().sharedMaterial, m, state);
 					}
 					else
 					{
@@ -306,7 +306,7 @@ namespace ZalvaFen
 		/// instead of the card face. The checks run in order and the last match wins, so the blue
 		/// variants map onto the plain info names.
 		/// </summary>
-		protected Material Prog_GetMaterial(Material target, Material card, bool state)
+		protected Material GetMaterial(Material target, Material card, bool state)
 		{
 			string text = string.Empty;
 			if (target.name.Contains("bg_zaright"))
@@ -338,17 +338,17 @@ namespace ZalvaFen
 			{
 				if (state)
 				{
-					result = RALREVANGameManage.Instance.Prog_GetTipMaterial(text);
+					result = RALREVANGameManage.Instance.GetTipMaterial(text);
 				}
 				else
 				{
-					result = RALREVANGameManage.Instance.Prog_GetNormalMaterial(text);
+					result = RALREVANGameManage.Instance.GetNormalMaterial(text);
 				}
 			}
 			return result;
 		}
 
-		protected void Prog_GetSameDowncard(string card)
+		protected void GetSameDowncard(string card)
 		{
 			// Seat 0 collects no matching down cards, so sameDowncards keeps whatever it last
 			// held.
@@ -360,7 +360,7 @@ namespace ZalvaFen
 			for (int i = 0; i < this._donwCards.Count; i++)
 			{
 				RALREVANShowCardInfo ralreVanShowCardInfo = this._donwCards[i];
-				ralreVanShowCardInfo.Prog_GetCard(card, this.sameDowncards);
+				ralreVanShowCardInfo.GetCard(card, this.sameDowncards);
 			}
 			this.sameDowncardMats = new Material[this.sameDowncards.Count];
 			for (int j = 0; j < this.sameDowncards.Count; j++)
@@ -376,7 +376,7 @@ namespace ZalvaFen
 		/// Collects the active, non-transparent discards whose material name contains the card id,
 		/// from both the live row and the frozen rows.
 		/// </summary>
-		public void Prog_GetSameDiscard(string card)
+		public void GetSameDiscard(string card)
 		{
 			this.sameDiscards.Clear();
 			// Number of slots filled in the live row. _count 9 with MaxCount 9 gives 9, not 0,
@@ -466,11 +466,11 @@ namespace ZalvaFen
 			}
 		}
 
-		public virtual void Prog_SetKouMajong()
+		public virtual void SetKouMajong()
 		{
 		}
 
-		public void Prog_ClearKouCards()
+		public void ClearKouCards()
 		{
 			if (this._kouCards == null)
 			{
@@ -478,7 +478,7 @@ namespace ZalvaFen
 			}
 			foreach (RALREVANShowCardInfo ralreVanShowCardInfo in this._kouCards)
 			{
-				ralreVanShowCardInfo.Prog_Destory();
+				ralreVanShowCardInfo.Destory();
 			}
 			this._kouCards.Clear();
 		}
@@ -495,16 +495,16 @@ namespace ZalvaFen
 			}
 		}
 
-		public void Prog_ClearDownCards()
+		public void ClearDownCards()
 		{
 			foreach (RALREVANShowCardInfo ralreVanShowCardInfo in this._donwCards)
 			{
-				ralreVanShowCardInfo.Prog_Destory();
+				ralreVanShowCardInfo.Destory();
 			}
 			this._donwCards.Clear();
 		}
 
-		public void Prog_InitCard(List<string> cards)
+		public void InitCard(List<string> cards)
 		{
 			Transform transform = this._mahjong.transform;
 		}
@@ -513,7 +513,7 @@ namespace ZalvaFen
 		/// Deals count hidden tiles after the slots taken by melds, at three per meld. Slots past
 		/// MAXCOUNT are silently dropped.
 		/// </summary>
-		public virtual void Prog_InitCard(int count)
+		public virtual void InitCard(int count)
 		{
 			if (!this._mahjong.activeSelf)
 			{
@@ -535,22 +535,22 @@ namespace ZalvaFen
 			{
 				if (this._scards.Count > 0 && j + num < RALREVANConstant.MAXCOUNT)
 				{
-					this._scards[j + num].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this.strBg);
+					this._scards[j + num].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(this.strBg);
 					this._scards[j + num].gameObject.SetActive(true);
-					this.Prog_RefreshHandCardShadow(j + num);
+					this.RefreshHandCardShadow(j + num);
 				}
 			}
 		}
 
-		public virtual void Prog_SinglePlayerEffectCard(int count, int preindex)
+		public virtual void SinglePlayerEffectCard(int count, int preindex)
 		{
 		}
 
-		public virtual void Prog_SinglePlayerEffectCard(int count)
+		public virtual void SinglePlayerEffectCard(int count)
 		{
 		}
 
-		public virtual void Prog_EffectCard(RALREVANPlayerSite site, int count)
+		public virtual void EffectCard(RALREVANPlayerSite site, int count)
 		{
 		}
 
@@ -558,7 +558,7 @@ namespace ZalvaFen
 		/// A count of 0 hides the whole hand. Otherwise the staged reveal runs at 4, 8, 12 and then
 		/// count tiles, 0.15 s apart.
 		/// </summary>
-		public virtual void Prog_EffectCard(int count)
+		public virtual void EffectCard(int count)
 		{
 			if (count == 0)
 			{
@@ -570,20 +570,20 @@ namespace ZalvaFen
 				this._mahjong.SetActive(true);
 			}
 			this._effectCount = count;
-			this.Prog_WaitForEffect();
+			this.WaitForEffect();
 		}
 
-		private void Prog_WaitForEffect()
+		private void WaitForEffect()
 		{
 			for (int i = 0; i < 4; i++)
 			{
 				this._scards[i].gameObject.SetActive(true);
-				this.Prog_RefreshHandCardShadow(i);
+				this.RefreshHandCardShadow(i);
 			}
-			CoroutineManager.Instance.Play(0.15f, new Action(this.Prog_WaitForEffectStepOne));
+			CoroutineManager.Instance.Play(0.15f, new Action(this.WaitForEffectStepOne));
 		}
 
-		private void Prog_WaitForEffectStepOne()
+		private void WaitForEffectStepOne()
 		{
 			// Each stage gives up if the hand has fewer slots than it needs, and then the later
 			// stages never run.
@@ -596,13 +596,13 @@ namespace ZalvaFen
 				if (this._scards.Count > i && this._scards[i] != null)
 				{
 					this._scards[i].gameObject.SetActive(true);
-					this.Prog_RefreshHandCardShadow(i);
+					this.RefreshHandCardShadow(i);
 				}
 			}
-			CoroutineManager.Instance.Play(0.15f, new Action(this.Prog_WaitForEffectStepTwo));
+			CoroutineManager.Instance.Play(0.15f, new Action(this.WaitForEffectStepTwo));
 		}
 
-		private void Prog_WaitForEffectStepTwo()
+		private void WaitForEffectStepTwo()
 		{
 			if (this._scards == null || this._scards.Count < 12)
 			{
@@ -613,13 +613,13 @@ namespace ZalvaFen
 				if (this._scards.Count > i && this._scards[i] != null)
 				{
 					this._scards[i].gameObject.SetActive(true);
-					this.Prog_RefreshHandCardShadow(i);
+					this.RefreshHandCardShadow(i);
 				}
 			}
-			CoroutineManager.Instance.Play(0.15f, new Action(this.Prog_WaitForEffectFinish));
+			CoroutineManager.Instance.Play(0.15f, new Action(this.WaitForEffectFinish));
 		}
 
-		private void Prog_WaitForEffectFinish()
+		private void WaitForEffectFinish()
 		{
 			if (this._scards == null || this._scards.Count < this._effectCount)
 			{
@@ -630,7 +630,7 @@ namespace ZalvaFen
 				if (this._scards.Count > i && this._scards[i] != null)
 				{
 					this._scards[i].gameObject.SetActive(true);
-					this.Prog_RefreshHandCardShadow(i);
+					this.RefreshHandCardShadow(i);
 				}
 			}
 		}
@@ -639,13 +639,13 @@ namespace ZalvaFen
 		/// Shows the drawn tile in the last slot, MAXCOUNT - 1, which stands apart from the rest of
 		/// the hand.
 		/// </summary>
-		public void Prog_GetCard()
+		public void GetCard()
 		{
 			this._scards[RALREVANConstant.MAXCOUNT - 1].gameObject.SetActive(true);
-			this.Prog_RefreshHandCardShadow(RALREVANConstant.MAXCOUNT - 1);
+			this.RefreshHandCardShadow(RALREVANConstant.MAXCOUNT - 1);
 		}
 
-		public void Prog_GetCard(string msg)
+		public void GetCard(string msg)
 		{
 			this._curCareID = msg;
 		}
@@ -655,21 +655,21 @@ namespace ZalvaFen
 		/// row. The animation key comes from _actionList[_line], so _actionList needs an entry for
 		/// every row that can be reached.
 		/// </summary>
-		public Transform Prog_PlayACard(string cardid)
+		public Transform PlayACard(string cardid)
 		{
 			// Slot in the row, taken before the line change. _count 9 with MaxCount 9 gives slot 0
 			// of row 1, and since _line is 0 the row changes first.
 			int num = this._count % this.MaxCount;
 			if (this._count / this.MaxCount > this._line)
 			{
-				this.Prog_ChangeLine();
+				this.ChangeLine();
 				this.HideDisCard();
 			}
 			this._scards[RALREVANConstant.MAXCOUNT - 1].gameObject.SetActive(false);
 			this._curCareID = string.Empty;
 			this._discard.gameObject.SetActive(true);
 			RALREVANActionScriptPController ralreVanActionScriptPController = GameFacade.Instance.RetrieveProxy("ActionScriptProxy") as RALREVANActionScriptPController;
-			this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(cardid);
+			this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(cardid);
 			// Puts the new discard at render queue 1700 so it draws in its own place in the
 			// transparent order.
 			this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material.renderQueue = 1700;
@@ -688,39 +688,39 @@ namespace ZalvaFen
 			this._curScript = ralreVanActionScript;
 			// The stop callback lets CoroutineManager jump the running throw straight to its end
 			// frame.
-			CoroutineManager.Instance.stopCallBack = new Action(this.Prog_StopPlayCard);
-			CoroutineManager.Instance.Play(ralreVanActionScript.During, new Action<Animation>(this.Prog_WaitForPlay), this._discard.GetComponent<Animation>());
+			CoroutineManager.Instance.stopCallBack = new Action(this.StopPlayCard);
+			CoroutineManager.Instance.Play(ralreVanActionScript.During, new Action<Animation>(this.WaitForPlay), this._discard.GetComponent<Animation>());
 			// The sound is timed 0.3 s before the tile touches down.
-			Main.instance.StartCoroutine(this.Prog_PlayCardSound(ralreVanActionScript.DownLength - 0.3f, text, num));
+			Main.instance.StartCoroutine(this.PlayCardSound(ralreVanActionScript.DownLength - 0.3f, text, num));
 			// _count advances before the shadow refresh, which is given the 1-based slot num + 1.
 			this._count++;
-			this.Prog_RefreshShadow(transform, num + 1, ralreVanActionScript, false);
+			this.RefreshShadow(transform, num + 1, ralreVanActionScript, false);
 			this._lastCard = transform;
 			return transform;
 		}
 
-		private void Prog_StopPlayCard()
+		private void StopPlayCard()
 		{
 			if (this._curAniName == string.Empty || this._curScript == null)
 			{
 				return;
 			}
-			Main.instance.StartCoroutine(this.Prog_StopCurPlayCard());
+			Main.instance.StartCoroutine(this.StopCurPlayCard());
 			this._isPlaycard = false;
 			this._discard.transform.Find("Hand_mo_R").gameObject.SetActive(false);
 		}
 
-		private bool Prog_IsPlayCardSortSound(string aniName, int index)
+		private bool IsPlayCardSortSound(string aniName, int index)
 		{
 			// Extra sort sounds play only for these animation and slot pairs.
 			return (aniName == "01" && index == 8) || (aniName == "02" && index == 4) || (aniName == "03" && (index == 4 || index == 8)) || (aniName == "04" && index == 4) || (aniName == "05" && index == 3);
 		}
 
-		private IEnumerator Prog_PlayCardSound(float delayTime, string aniName, int index)
+		private IEnumerator PlayCardSound(float delayTime, string aniName, int index)
 		{
 			yield return new WaitForSeconds(delayTime);
 			ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.TheCardsHight);
-			if (this.Prog_IsPlayCardSortSound(aniName, index))
+			if (this.IsPlayCardSortSound(aniName, index))
 			{
 				ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.CardSort);
 			}
@@ -735,7 +735,7 @@ namespace ZalvaFen
 		/// Snaps the current throw animation to its End time, samples it for one frame, then stops
 		/// it, so the tile rests at its final pose.
 		/// </summary>
-		public IEnumerator Prog_StopCurPlayCard()
+		public IEnumerator StopCurPlayCard()
 		{
 			if (this._isPlaycard)
 			{
@@ -762,34 +762,34 @@ namespace ZalvaFen
 		/// Each seat has its own shadow layout. Only the opposite seat is updated at once, without
 		/// a delay.
 		/// </summary>
-		public void Prog_RefreshShadow(Transform root, int index, RALREVANActionScript script, bool immediately)
+		public void RefreshShadow(Transform root, int index, RALREVANActionScript script, bool immediately)
 		{
 			switch ((RALREVANPlayerSite)this._site)
 			{
 			case RALREVANPlayerSite.MySite:
-				Main.instance.StartCoroutine(this.Prog_MySiteShadow(root, index, script, immediately));
+				Main.instance.StartCoroutine(this.MySiteShadow(root, index, script, immediately));
 				return;
 			case RALREVANPlayerSite.Right:
-				Main.instance.StartCoroutine(this.Prog_RightShadow(root, index, script, immediately));
+				Main.instance.StartCoroutine(this.RightShadow(root, index, script, immediately));
 				return;
 			case RALREVANPlayerSite.Opposite:
-				this.Prog_OppositeShadow(root, index);
+				this.OppositeShadow(root, index);
 				return;
 			case RALREVANPlayerSite.Left:
-				Main.instance.StartCoroutine(this.Prog_LeftShadow(root, index, script, immediately));
+				Main.instance.StartCoroutine(this.LeftShadow(root, index, script, immediately));
 				return;
 			default:
 				return;
 			}
 		}
 
-		private IEnumerator Prog_LeftShadow(Transform root, int index, RALREVANActionScript script, bool immediately)
+		private IEnumerator LeftShadow(Transform root, int index, RALREVANActionScript script, bool immediately)
 		{
 			// The first tile in a row clears every shadow on the row before setting its own. A
 			// later tile also changes the shadow of the tile before it once its own has landed.
 			if (index == 1)
 			{
-				this.Prog_InitShadow();
+				this.InitShadow();
 				root.FindChild("shadows/Mahjong_shadow_L_2").gameObject.SetActive(true);
 			}
 			else
@@ -817,11 +817,11 @@ namespace ZalvaFen
 			yield break;
 		}
 
-		private IEnumerator Prog_RightShadow(Transform root, int index, RALREVANActionScript script, bool immediately)
+		private IEnumerator RightShadow(Transform root, int index, RALREVANActionScript script, bool immediately)
 		{
 			if (index == 1)
 			{
-				this.Prog_InitShadow();
+				this.InitShadow();
 				root.FindChild("shadows/Mahjong_shadow_R_2").gameObject.SetActive(true);
 			}
 			else
@@ -855,11 +855,11 @@ namespace ZalvaFen
 			yield break;
 		}
 
-		private void Prog_OppositeShadow(Transform root, int index)
+		private void OppositeShadow(Transform root, int index)
 		{
 			if (index == 1)
 			{
-				this.Prog_InitShadow();
+				this.InitShadow();
 				root.FindChild("shadows/Mahjong_shadow_T_1").gameObject.SetActive(true);
 			}
 			else
@@ -868,11 +868,11 @@ namespace ZalvaFen
 			}
 		}
 
-		private IEnumerator Prog_MySiteShadow(Transform root, int index, RALREVANActionScript script, bool immediately)
+		private IEnumerator MySiteShadow(Transform root, int index, RALREVANActionScript script, bool immediately)
 		{
 			if (index == 1)
 			{
-				this.Prog_InitShadow();
+				this.InitShadow();
 				root.FindChild("shadows/Mahjong_shadow_D_1").gameObject.SetActive(true);
 			}
 			else
@@ -906,7 +906,7 @@ namespace ZalvaFen
 			yield break;
 		}
 
-		private void Prog_InitShadow()
+		private void InitShadow()
 		{
 			foreach (object obj in this._discard.transform)
 			{
@@ -922,23 +922,23 @@ namespace ZalvaFen
 		}
 
 		/// <summary>
-		/// Re-plays the listed discards, comma separated, through Prog_DealCard with no animation,
+		/// Re-plays the listed discards, comma separated, through DealCard with no animation,
 		/// for example when a table is restored.
 		/// </summary>
-		public void Prog_Restitution(string cards, Action done)
+		public void Restitution(string cards, Action done)
 		{
 			List<string> list = new List<string>(cards.Split(new char[]
 			{
 				','
 			}));
-			CoroutineManager.Instance.DealRestitution(list, done, new CoroutineManager.DealCard(this.Prog_DealCard));
+			CoroutineManager.Instance.DealRestitution(list, done, new CoroutineManager.DealCard(this.DealCard));
 		}
 
 		/// <summary>
-		/// Same steps as Prog_PlayACard, but the animation is set to its End and stopped after one
+		/// Same steps as PlayACard, but the animation is set to its End and stopped after one
 		/// frame, so each tile appears already placed.
 		/// </summary>
-		private IEnumerator Prog_PlayACard(string strs, Action done)
+		private IEnumerator PlayACard(string strs, Action done)
 		{
 			string[] cards = strs.Split(new char[]
 			{
@@ -951,13 +951,13 @@ namespace ZalvaFen
 				int num = this._count % this.MaxCount;
 				if (this._count / this.MaxCount > this._line)
 				{
-					this.Prog_ChangeLine();
+					this.ChangeLine();
 					this.HideDisCard();
 				}
 				this._scards[RALREVANConstant.MAXCOUNT - 1].gameObject.SetActive(false);
 				this._curCareID = string.Empty;
 				this._discard.gameObject.SetActive(true);
-				this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(cardid);
+				this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(cardid);
 				string[] array = new string[ralreVanActionScriptPController.TypeAnis.Keys.Count];
 				ralreVanActionScriptPController.TypeAnis.Keys.CopyTo(array, 0);
 				string text = array[this._actionList[this._line]];
@@ -966,7 +966,7 @@ namespace ZalvaFen
 				this._discard.GetComponent<Animation>()[text].time = ralreVanActionScript.End;
 				this._discard.GetComponent<Animation>().Play(text);
 				this._count++;
-				this.Prog_RefreshShadow(this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()), num + 1, ralreVanActionScript, true);
+				this.RefreshShadow(this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()), num + 1, ralreVanActionScript, true);
 				yield return null;
 				if (this._discard != null)
 				{
@@ -987,12 +987,12 @@ namespace ZalvaFen
 		/// subtracting 5 gives the real id, shown with the alpha material. For example "63" is
 		/// drawn as "13", semi-transparent. cardid must be at least two characters long.
 		/// </summary>
-		public Animation Prog_DealCard(string cardid)
+		public Animation DealCard(string cardid)
 		{
 			int num = this._count % this.MaxCount;
 			if (this._count / this.MaxCount > this._line)
 			{
-				this.Prog_ChangeLine();
+				this.ChangeLine();
 				this.HideDisCard();
 			}
 			this._curCareID = string.Empty;
@@ -1003,11 +1003,11 @@ namespace ZalvaFen
 			{
 				num2 -= 5;
 				string str = num2.ToString() + cardid[1];
-				this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetAlphaMaterial(str);
+				this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetAlphaMaterial(str);
 			}
 			else
 			{
-				this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(cardid);
+				this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()).GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(cardid);
 			}
 			string[] array = new string[ralreVanActionScriptPController.TypeAnis.Keys.Count];
 			ralreVanActionScriptPController.TypeAnis.Keys.CopyTo(array, 0);
@@ -1018,7 +1018,7 @@ namespace ZalvaFen
 			component[text].time = ralreVanActionScript.End;
 			component.Play(text);
 			this._count++;
-			this.Prog_RefreshShadow(this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()), num + 1, ralreVanActionScript, true);
+			this.RefreshShadow(this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString()), num + 1, ralreVanActionScript, true);
 			this._lastCard = this._discard.transform.Find("Mahjong_H_______0" + (num + 1).ToString());
 			return component;
 		}
@@ -1028,7 +1028,7 @@ namespace ZalvaFen
 		/// _discards[_line]. The template is then hidden and moved one unit along z for the next
 		/// row.
 		/// </summary>
-		private void Prog_ChangeLine()
+		private void ChangeLine()
 		{
 			// The highlight is restored first so the clones keep their normal materials, not the
 			// tip ones.
@@ -1111,7 +1111,7 @@ namespace ZalvaFen
 			}
 		}
 
-		private void Prog_WaitForPlay(Animation ani)
+		private void WaitForPlay(Animation ani)
 		{
 			// Skipped when the animation object is gone or no game room exists, as after leaving
 			// the table.
@@ -1119,13 +1119,13 @@ namespace ZalvaFen
 			{
 				return;
 			}
-			Main.instance.StartCoroutine(this.Prog_StopCurPlayCard());
+			Main.instance.StartCoroutine(this.StopCurPlayCard());
 			this._isPlaycard = false;
 			this._discard.transform.Find("Hand_mo_R").gameObject.SetActive(false);
 			// A pending win (isHu) that waited for this animation starts its hand reveal now.
 			if (this.isHu)
 			{
-				this.Prog_ShowAnimtion();
+				this.ShowAnimtion();
 			}
 		}
 
@@ -1133,7 +1133,7 @@ namespace ZalvaFen
 		/// Lays melds end to end along z, each offset by the Distance of the ones before it. Then
 		/// it shows one hand slot per hand card after the three slots per meld.
 		/// </summary>
-		public virtual void Prog_UpdateCards()
+		public virtual void UpdateCards()
 		{
 			int num = 0;
 			if (this._donwCards.Count != 0)
@@ -1186,7 +1186,7 @@ namespace ZalvaFen
 					else if (j - num < this._handcards.Length)
 					{
 						this._scards[j].gameObject.SetActive(true);
-						this.Prog_RefreshHandCardShadow(j);
+						this.RefreshHandCardShadow(j);
 					}
 					else
 					{
@@ -1196,18 +1196,18 @@ namespace ZalvaFen
 			}
 		}
 
-		public virtual void Prog_UpdateOtherPlayerKouCard()
+		public virtual void UpdateOtherPlayerKouCard()
 		{
 		}
 
-		public void Prog_HideAllShadow()
+		public void HideAllShadow()
 		{
 			this.HideDiscardShadow();
 			this.HideHandCardShadow();
-			this.Prog_HideDownCardShadow();
+			this.HideDownCardShadow();
 		}
 
-		public void Prog_HideDownCardShadow()
+		public void HideDownCardShadow()
 		{
 			foreach (RALREVANShowCardInfo ralreVanShowCardInfo in this._donwCards)
 			{
@@ -1276,7 +1276,7 @@ namespace ZalvaFen
 		/// The drawn slot, MAXCOUNT - 1, and the one before it use their own shadow pieces for each
 		/// seat.
 		/// </summary>
-		protected void Prog_RefreshHandCardShadow(int index)
+		protected void RefreshHandCardShadow(int index)
 		{
 			bool flag = false;
 			if (index == 0)
@@ -1381,7 +1381,7 @@ namespace ZalvaFen
 		/// Same rule on the win-animation copy of the hand. All shadows are cleared first, and
 		/// hidden slots are left alone.
 		/// </summary>
-		private void Prog_ChangeHandCardShadow(int index)
+		private void ChangeHandCardShadow(int index)
 		{
 			if (!this._aniScards[index].gameObject.activeSelf)
 			{
@@ -1473,7 +1473,7 @@ namespace ZalvaFen
 				Transform transform = this._root.Find("down");
 				for (int i = 0; i < this._donwCards.Count; i++)
 				{
-					this._donwCards[i].Prog_Init();
+					this._donwCards[i].Init();
 				}
 			}
 			this._mahjong.gameObject.SetActive(true);
@@ -1495,7 +1495,7 @@ namespace ZalvaFen
 			foreach (object obj in this._aniModels.transform)
 			{
 				Transform transform = (Transform)obj;
-				transform.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this.strBg);
+				transform.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(this.strBg);
 				this._aniScards.Add(transform);
 			}
 			// Reversed to match the slot order of _scards.
@@ -1511,10 +1511,10 @@ namespace ZalvaFen
 				{
 					this._aniModels.GetComponent<Animation>().Play("03_MJ");
 				}
-				CoroutineManager.Instance.Play(clip.length - 0.4f, new Action(this.Prog_PlayHuPaiSound));
-				// Prog_WaitForPlay runs after the clip plus 0.7 s and then calls
-				// Prog_ShowAnimtion, because isHu is set.
-				CoroutineManager.Instance.Play(clip.length + 0.7f, new Action<Animation>(this.Prog_WaitForPlay), component);
+				CoroutineManager.Instance.Play(clip.length - 0.4f, new Action(this.PlayHuPaiSound));
+				// WaitForPlay runs after the clip plus 0.7 s and then calls
+				// ShowAnimtion, because isHu is set.
+				CoroutineManager.Instance.Play(clip.length + 0.7f, new Action<Animation>(this.WaitForPlay), component);
 				CoroutineManager.Instance.Play(0.5f, new Action(this.ShowHUCard));
 				return;
 			}
@@ -1525,10 +1525,10 @@ namespace ZalvaFen
 			bool flag = this.HandCardsCount % 3 == 2;
 			if (flag)
 			{
-				this.Prog_PushFourteen();
+				this.PushFourteen();
 				return;
 			}
-			this.Prog_ShowAnimtion();
+			this.ShowAnimtion();
 		}
 
 		public virtual int HandCardsCount
@@ -1539,7 +1539,7 @@ namespace ZalvaFen
 			}
 		}
 
-		private void Prog_PushFourteen()
+		private void PushFourteen()
 		{
 			Animation component = this._rightHand.GetComponent<Animation>();
 			this._rightHand.transform.localPosition = Vector3.zero;
@@ -1549,21 +1549,21 @@ namespace ZalvaFen
 			{
 				this._aniModels.GetComponent<Animation>().Play("05_MJ");
 			}
-			CoroutineManager.Instance.Play(clip.length + 0.7f, new Action<Animation>(this.Prog_WaitForPlay), component);
+			CoroutineManager.Instance.Play(clip.length + 0.7f, new Action<Animation>(this.WaitForPlay), component);
 			CoroutineManager.Instance.Play(0.5f, new Action(this.ShowHUCard));
 		}
 
-		private void Prog_PlayHuPaiSound()
+		private void PlayHuPaiSound()
 		{
 			// The last hand card is taken as the winning tile and shown in child 0, the drawn-tile
 			// slot after reversal.
-			this._mahjong.transform.GetChild(0).GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this._handcards[this._handcards.Length - 1]);
-			this._aniModels.transform.GetChild(0).GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this._handcards[this._handcards.Length - 1]);
+			this._mahjong.transform.GetChild(0).GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(this._handcards[this._handcards.Length - 1]);
+			this._aniModels.transform.GetChild(0).GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(this._handcards[this._handcards.Length - 1]);
 			ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.WinByOwnDrawShowCard);
-			CoroutineManager.Instance.Play(0.5f, new Action(this.Prog_PlayWinSound));
+			CoroutineManager.Instance.Play(0.5f, new Action(this.PlayWinSound));
 		}
 
-		private void Prog_PlayWinSound()
+		private void PlayWinSound()
 		{
 			ZalvaFenGamePController zalvaFenGamePController = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
 			if (zalvaFenGamePController.CurInfo.WinSite == 0)
@@ -1577,16 +1577,16 @@ namespace ZalvaFen
 			if (this._aniModels != null)
 			{
 				this._aniModels.transform.GetChild(0).GetComponent<Renderer>().material = this._mahjong.transform.GetChild(0).GetComponent<Renderer>().material;
-				this._aniModels.transform.GetChild(0).GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this._handcards[this._handcards.Length - 1]);
+				this._aniModels.transform.GetChild(0).GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(this._handcards[this._handcards.Length - 1]);
 			}
-			this.Prog_ChangeHandCardShadow(RALREVANConstant.MAXCOUNT - 1);
+			this.ChangeHandCardShadow(RALREVANConstant.MAXCOUNT - 1);
 		}
 
 		/// <summary>
 		/// The reveal animation depends on hand size: 10 or more, 4 to 9, or fewer. Clearing isHu
-		/// makes a later Prog_WaitForPlay skip this reveal. HuFinish fires 0.3 s after the clip.
+		/// makes a later WaitForPlay skip this reveal. HuFinish fires 0.3 s after the clip.
 		/// </summary>
-		public virtual void Prog_ShowAnimtion()
+		public virtual void ShowAnimtion()
 		{
 			if (this._handcards == null || this._handcards.Length == 0 || this._aniModels == null)
 			{
@@ -1632,26 +1632,26 @@ namespace ZalvaFen
 				this._rightHand.transform.GetComponent<Animation>().Play("04_R");
 				time = animation.GetClip("04_MJ").length;
 			}
-			Main.instance.StartCoroutine(this.Prog_PlayPushCard());
+			Main.instance.StartCoroutine(this.PlayPushCard());
 			CoroutineManager.Instance.Play(0.5f, new Action(this.ChangeCardMatrial));
 			CoroutineManager.Instance.Play(time + 0.3f, new Action(this.HuFinish));
 		}
 
-		protected IEnumerator Prog_PlayPushCard()
+		protected IEnumerator PlayPushCard()
 		{
 			yield return new WaitForSeconds(0.35f);
 			ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.PushCard);
-			this.Prog_PlayFlopEffect();
+			this.PlayFlopEffect();
 			yield break;
 		}
 
-		public virtual void Prog_PlayFlopEffect()
+		public virtual void PlayFlopEffect()
 		{
 			if (this._donwCards.Count > 0)
 			{
 				for (int i = 0; i < this._donwCards.Count; i++)
 				{
-					this._donwCards[i].Prog_PlayFlopEffect();
+					this._donwCards[i].PlayFlopEffect();
 				}
 			}
 		}
@@ -1669,18 +1669,18 @@ namespace ZalvaFen
 				{
 					if (this._scards[i].gameObject.activeSelf && this._handcards.Length > num)
 					{
-						this._scards[i].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this._handcards[num++]);
+						this._scards[i].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(this._handcards[num++]);
 					}
 				}
 				for (int j = 0; j < RALREVANConstant.MAXCOUNT; j++)
 				{
 					this._aniModels.transform.GetChild(j).GetComponent<Renderer>().material = this._mahjong.transform.GetChild(j).GetComponent<Renderer>().material;
-					this.Prog_ChangeHandCardShadow(j);
+					this.ChangeHandCardShadow(j);
 				}
 			}
 		}
 
-		private IEnumerator Prog_ChangeHuCardMatrial(float time)
+		private IEnumerator ChangeHuCardMatrial(float time)
 		{
 			yield return new WaitForSeconds(time);
 			if (this._aniModels != null)
@@ -1690,7 +1690,7 @@ namespace ZalvaFen
 			yield break;
 		}
 
-		public void Prog_ResetCard()
+		public void ResetCard()
 		{
 			if (this._aniModels != null)
 			{
@@ -1706,9 +1706,9 @@ namespace ZalvaFen
 				}
 			}
 			this._handKouCards = null;
-			this.Prog_ClearKouCards();
-			this.Prog_ClearDownCards();
-			this.Prog_SetKouMajong();
+			this.ClearKouCards();
+			this.ClearDownCards();
+			this.SetKouMajong();
 			this._line = 0;
 			this._count = 0;
 			if (this._discard != null)
@@ -1732,7 +1732,7 @@ namespace ZalvaFen
 				{
 					Transform transform = (Transform)obj;
 					transform.gameObject.SetActive(false);
-					transform.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(this.strBg);
+					transform.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(this.strBg);
 				}
 			}
 		}
@@ -1785,7 +1785,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// index counts from the end of the child list; index 1 is child MAXCOUNT - 1.
 		/// </summary>
-		public Vector3 Prog_CardPosition(int index)
+		public Vector3 CardPosition(int index)
 		{
 			Vector3 result = Vector3.zero;
 			if (this._mahjong != null)
@@ -1833,7 +1833,7 @@ namespace ZalvaFen
 
 		public Action actionFinish;
 
-		public virtual void Prog_ReSetIndexInfo()
+		public virtual void ReSetIndexInfo()
 		{
 		}
 	}

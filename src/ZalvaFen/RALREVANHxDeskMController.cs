@@ -11,7 +11,7 @@ namespace ZalvaFen
         //桌子(0号位)
         public new RALREVANHxDeskVController Hx_ViewComponent
         {
-            // This cast throws if the view was not created by Prog_InitViewComponent below.
+            // This cast throws if the view was not created by InitViewComponent below.
             get { return (RALREVANHxDeskVController)m_viewComponent; }
             set { m_viewComponent = value; }
         }
@@ -24,7 +24,7 @@ namespace ZalvaFen
         }
 
         //初始化简要界面
-        public override void Prog_InitViewComponent()
+        public override void InitViewComponent()
         {
             // Builds the desk view from the shared Desk UI asset. Hx_ViewComponent relies on this
             // concrete type.
@@ -32,9 +32,9 @@ namespace ZalvaFen
         }
 
 
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
-            base.Prog_InitExtend();
+            base.InitExtend();
         }
 
 
@@ -42,7 +42,7 @@ namespace ZalvaFen
         /// Once the desk transform exists, each child mediator is told to load under the same root
         /// t. The notifications go out in the order listed.
         /// </summary>
-        protected override void Prog_InitFinish(Transform t)
+        protected override void InitFinish(Transform t)
         {
             SendNotification("DeskPlayerInfoMediatorload", t);
             SendNotification("HandCardMediatorload", t);
@@ -62,9 +62,9 @@ namespace ZalvaFen
             base.HandleNotification(notification);
         }
 
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace ZalvaFen
     public class RALREVANHxDeskPlayerInfoMController : SSWYDeskPlayerInfoMController
     {
         /// <summary>
-        /// This cast throws unless Prog_InitViewComponent created the view.
+        /// This cast throws unless InitViewComponent created the view.
         /// </summary>
         public new RALREVANHxDeskPlayerInfoVController Hx_ViewComponent
         {
@@ -23,7 +23,7 @@ namespace ZalvaFen
 
 
         //初始化简要界面
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
             
             // Every player-info panel of this variant uses the Hx view, attached under the given
@@ -31,21 +31,21 @@ namespace ZalvaFen
             ViewComponent = new RALREVANHxDeskPlayerInfoVController(root);
         }
 
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
-            base.Prog_InitExtend();
+            base.InitExtend();
         }
 
 
-        public override void Prog_OnRemoveExtend()
+        public override void OnRemoveExtend()
         {
             
-            base.Prog_OnRemoveExtend();
+            base.OnRemoveExtend();
         }
 
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
     }
 }

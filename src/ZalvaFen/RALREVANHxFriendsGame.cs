@@ -13,14 +13,14 @@ namespace ZalvaFen
     {
         private RALREVANChatPController chatproxy;
 
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            base.Prog_Constructor();
-            // The chat proxy is fetched once here. Prog_BackLobby uses it without a null check.
+            base.Constructor();
+            // The chat proxy is fetched once here. BackLobby uses it without a null check.
             chatproxy = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
         }
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
             _loadList.Clear();
             _loadList.Add("loadscene");
@@ -38,36 +38,36 @@ namespace ZalvaFen
 
         public override void InitLoadCallBack()
         {
-            RALREVANSceneManager.Instance.Prog_LoadCurrentScene(LoadSceneFinish);
+            RALREVANSceneManager.Instance.LoadCurrentScene(LoadSceneFinish);
             RALREVANAudioClipManager.Instance.StartLoadingCur(LoadAudioFinish);
 
             // Each callback is registered before its load notification is sent, so it is in place
             // when that mediator loads.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("BubbleMediator", LoadFinish);
             SendNotification("BubbleMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChatMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChatMediator", LoadFinish);
             SendNotification("ChatMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("PlayerCareMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("PlayerCareMediator", LoadFinish);
             SendNotification("PlayerCareMediatorload");
             // UpdateMediator finishes through its own callback rather than LoadFinish.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
             SendNotification("UpdateMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("GPSMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("GPSMediator", LoadFinish);
             SendNotification("GPSMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", LoadFinish);
             SendNotification("LuckBoxMediatorload");
         }
 
-        public override void Prog_UpDatePatchReouse()
+        public override void UpDatePatchReouse()
         {
-            base.Prog_UpDatePatchReouse();
+            base.UpDatePatchReouse();
             // FriendTableMediator is loaded only after the patch resources have been updated, with
             // a new controller instance.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), LoadFinish);
             SendNotification("FriendTableMediatorload");
         }
 
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
             ElteNo.GameHall.GameClient.start_get_continueTable();
             RALREVANBankerPController bankerProxy =Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
@@ -75,7 +75,7 @@ namespace ZalvaFen
             _curTalbe = TableMessageEvent.m_gameTable;
             // The South voice is set from display seat 0. The loop below sets voices only for the
             // other seats.
-            _gproxy.Prog_InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
+            _gproxy.InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
             _gproxy.EmptyTableMessage = false;
             SendNotification("SettlementMediatorhide");
 
@@ -88,7 +88,7 @@ namespace ZalvaFen
                 SendNotification("SettlementMediatorhide");
                 SendNotification("HandCardMediatorhide");
                 SendNotification("DeskPlayerInfoMediatorshow");
-                _gproxy.Prog_ResetCardData();
+                _gproxy.ResetCardData();
 
             }
             RALREVANGamePController gameProxy = (Facade.RetrieveProxy("GameProxy") as RALREVANGamePController);
@@ -118,7 +118,7 @@ namespace ZalvaFen
                         _players.Add(site, tmpSite.m_player);
                     if (site != RALREVANPlayerSite.MySite)
                     {
-                        _gproxy.Prog_SetFriendSoundNumber(site, tmpSite.m_player.userSex);
+                        _gproxy.SetFriendSoundNumber(site, tmpSite.m_player.userSex);
                     }
                 }
             }
@@ -133,9 +133,9 @@ namespace ZalvaFen
             SendNotification("GameMenuMediatorsetemojibtn");
         }
 
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
             XDataMessage.click_site_down();
             _gproxy.IsGameFinish = false;
         }
@@ -143,7 +143,7 @@ namespace ZalvaFen
         public override void InitPosition(string msg)
         {
             base.InitPosition(msg);
-            _gproxy.Prog_InitPosition(msg);
+            _gproxy.InitPosition(msg);
 
             // Substring(1) drops the leading character, so the banker value is the eighth comma
             // field after it. For example ",a,b,c,d,e,f,g,8" becomes [a..g, "8"] once the first
@@ -169,12 +169,12 @@ namespace ZalvaFen
         {
             base.InitBanker(cmd);
             RALREVANBankerPController bankerProxy = (GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController);
-            bankerProxy.Prog_InitBanker(cmd);
+            bankerProxy.InitBanker(cmd);
         }
 
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
             SendNotification("GameMenuMediatorhide friend info");
             SendNotification("GameMenuMediatorfriend mode");
             SendNotification("GameMenuMediatorhide friend button");
@@ -214,14 +214,14 @@ namespace ZalvaFen
             SendNotification("openluckybox", LuckyType.Hide);
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             _gproxy.Players.Clear();
             InitUI();
             _loadList.Clear();
             RALREVANInputMng.instance.TouchStart();
             InitModelAndAnimation();
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
             GameRoom game_room = ElteNo.CBase.GameClient.GetCurGameRoom();
             if (game_room == null)
                 return;
@@ -231,30 +231,30 @@ namespace ZalvaFen
             if (!_isOpenedDoor && !_gproxy.IsGameing)
             {
                 _isOpenedDoor = true;
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
                 SendNotification("GameLoadingMediatorshow");
                 SendNotification("GameLoadingMediatorplay");
-                RALREVANGameCamera.Instance.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.PlayAnimation();
                 Main.instance.StartCoroutine(WaitforOpenDoorEffect());
             }
             else
             {
                 ShowDesk();
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
-                Prog_WaitPeople();
-                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
+                WaitPeople();
+                RALREVANGameCamera.Instance.RefreshPositionToEffectFinish();
             }
             // The recovery overlay is released first and then locked again only while a game is in
             // progress, so at most one "recoverygame" lock is held.
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
             if (_gproxy.IsGameing)
             {
-                SSWYUILoading.Instance.Prog_Show("recoverygame", RALREVANOrderType.限制横屏悬浮界面);
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", RALREVANOrderType.记分面板界面);
+                SSWYUILoading.Instance.Show("recoverygame", RALREVANOrderType.限制横屏悬浮界面);
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", RALREVANOrderType.记分面板界面);
                 UnityEngine.Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
             _gproxy.SettlementPlaying = false;
@@ -273,7 +273,7 @@ namespace ZalvaFen
 
             SendNotification("PlayerCareMediatorset card position", cardNode);
             RALREVANGameMenuMController menu = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
-            SendNotification("ChatMediatorsetmictransform", menu.Prog_GetMicPosition());
+            SendNotification("ChatMediatorsetmictransform", menu.GetMicPosition());
             SendNotification("PlayerCareMediatorset render quene", (int)RALREVANOrderType.游戏中显示);
             SendNotification("FriendTableMediatorhide");
             SendNotification("HelpMediatorHide");
@@ -282,7 +282,7 @@ namespace ZalvaFen
             SendNotification("DeskPlayerInfoMediatorsetemojitransformarr");
         }
 
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
             // A room that has already ended shows its final settlement through DealGameFinish, and
             // round restoration is skipped.
@@ -298,7 +298,7 @@ namespace ZalvaFen
             SendNotification("HandCardMediatorstop store timer");
             SendNotification("HandCardMediatorhide button");
             SendNotification("SetBankerMediatorhide");
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             SendNotification("SettlementMediatorhide");
 
             // data is the first two characters of cmd. A second digit of '0' means there is no
@@ -306,11 +306,11 @@ namespace ZalvaFen
             // example "x0..." gives 0 < 1 and the method returns.
             if ((data[1] - '0') < 1)
             {
-                SSWYUILoading.Instance.Prog_Hide("recoverygame");
-                SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+                SSWYUILoading.Instance.Hide("recoverygame");
+                SSWYUIMask.Instance.UnLock("recoverygame");
                 return;
             }
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
             SendNotification("GameMenuMediatorhide");
             SendNotification("GameMenuMediatorset friend info");
             SendNotification("GameMenuMediatorfriend mode");
@@ -319,7 +319,7 @@ namespace ZalvaFen
             SendNotification("ChatMediatorshow");
         }
 
-        public override void Prog_OnSiteDown(int usite)
+        public override void OnSiteDown(int usite)
         {
             string sites = string.Empty;
 
@@ -336,7 +336,7 @@ namespace ZalvaFen
                         _players[site] = tmpSite.m_player;
                     else
                         _players.Add(site, tmpSite.m_player);
-                    _gproxy.Prog_SetFriendSoundNumber(site, tmpSite.m_player.userSex);
+                    _gproxy.SetFriendSoundNumber(site, tmpSite.m_player.userSex);
 
                     // Only before the first game and while no round is playing, occupied non-South
                     // seats are collected into a comma list such as "1,3".
@@ -379,7 +379,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_OnSiteStandUp(int usite, bool isKicked = false)
+        public override void OnSiteStandUp(int usite, bool isKicked = false)
         {
             SendNotification("PlayerCareMediatorhide card by site", usite);
             // When the local seat (0) stands up and the local player is not the room owner, the
@@ -402,7 +402,7 @@ namespace ZalvaFen
             }
             // From here on the seat stays in the game, so its sound number and player entry are
             // dropped.
-            _gproxy.Prog_RemoveSoundNumber((RALREVANPlayerSite)usite);
+            _gproxy.RemoveSoundNumber((RALREVANPlayerSite)usite);
             if (_players == null)
                 return;
             if (_players.ContainsKey((RALREVANPlayerSite)usite))
@@ -425,7 +425,7 @@ namespace ZalvaFen
             SendNotification("back lobby");
         }
 
-        public override void Prog_OnUserReady(int usite, int isReady)
+        public override void OnUserReady(int usite, int isReady)
         {
             SendNotification("DeskPlayerInfoMediatorupdate role info");
             if (usite == 0)
@@ -444,16 +444,16 @@ namespace ZalvaFen
         /// stood up, and play continues. With end scores, the panels that could cover the final
         /// settlement are hidden. The settlement view is initialised and shown in both cases.
         /// </summary>
-        public override void Prog_End()
+        public override void End()
         {
             SendNotification("DeskPlayerInfoMediatorupdate role info");
             FriendEndScore endinfo = ElteNo.CBase.FriendTable.GetFriendEndScore();
             if (endinfo == null)
             {
                 if (_gproxy.IsStandUp)
-                    Prog_CleatTable();
+                    CleatTable();
                 SendNotification("closepregameresult");
-                Prog_Continue(true);
+                Continue(true);
             }
             else
             {
@@ -466,7 +466,7 @@ namespace ZalvaFen
 
         }
 
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
         {
             SendNotification("SetBankerMediatorhide");
             SendNotification("HandCardMediatorclear data");
@@ -480,13 +480,13 @@ namespace ZalvaFen
             _gproxy.EmptyTableMessage = false;
             SendNotification("GameMenuMediatorshow next exit");
 
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             SendNotification("GameMenuMediatorautomatic play", false);
             SendNotification("GameMenuMediatorshow sihu alert", false);
             SendNotification("HandCardMediatorset ting star effect", false);
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
             _autoContinue = true;
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+            RALREVANLastCardEffectManager.Instance.HideEffect();
 
             // Any exception from these client calls is swallowed. The local reset above has
             // already run either way.
@@ -500,7 +500,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
             // The chat room is left only while connected, but the disconnect command is always
             // sent. This happens before the base returns to the lobby.
@@ -513,10 +513,10 @@ namespace ZalvaFen
                 SendNotification("leavechatroom", new RALREVANChatPack(userid, tableID));
             }
             SendNotification("disconnectchatservercmd");
-            base.Prog_BackLobby();
+            base.BackLobby();
         }
 
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
             SendNotification("PlayerCareMediatordestroy");
             SendNotification("FriendTableMediatordestroy");
@@ -527,22 +527,22 @@ namespace ZalvaFen
             // room.
             RALREVANBankerPController bankerProxy = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
             bankerProxy.BankerInfos.Clear();
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
         }
 
-        public override void Prog_RecordValume(int cur)
+        public override void RecordValume(int cur)
         {
             SendNotification("GameMenuMediatorupdate sound volume", cur);
         }
 
-        public override void Prog_PlayVoice(string id, int length)
+        public override void PlayVoice(string id, int length)
         {
             // Sent as "id,length", for example "v1,5".
             string val = id + "," + length;
             SendNotification("DeskPlayerInfoMediatorplay voice", val);
         }
 
-        public override void Prog_VoiceError(int type)
+        public override void VoiceError(int type)
         {
             // Types 0 and 1 show different voice error messages; any other type is ignored.
             switch (type)
@@ -562,7 +562,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages)
+        public override void RecoveryGameAtEnd(ArrayList dataMessages)
         {
             CoroutineManager.Instance.Stop();
             ZalvaFenSoundPlay.Instance.StopBackgroundSound();
@@ -578,7 +578,7 @@ namespace ZalvaFen
             SendNotification("HandCardMediatordestory ting alert effect");
 
             SendNotification("SetBankerMediatorhide");
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             SendNotification("SettlementMediatorhide");
             SendNotification("GameMenuMediatorfriend mode");
             SendNotification("PlayerCareMediatorhide");
@@ -592,7 +592,7 @@ namespace ZalvaFen
         }
         /// <summary>
         /// Returns true only when the friend room state has reached FriendState_End and end scores
-        /// exist. In that case it has already called Prog_End, so callers must return without
+        /// exist. In that case it has already called End, so callers must return without
         /// running further setup.
         /// </summary>
         private bool DealGameFinish()
@@ -602,55 +602,55 @@ namespace ZalvaFen
             int nGameState = FriendTable.GetFriendGameState();
             if (nGameState >= (int)RALREVANFriendState.FriendState_End && endinfo != null)
             {
-                Prog_End();
+                End();
                 result = true;
             }
             return result;
         }
 
 
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             // The empty desk is not drawn while a settlement animation is playing.
             if (!_gproxy.SettlementPlaying)
             {
-                Prog_ShowEmptyDesk();
+                ShowEmptyDesk();
             }
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            RALREVANLastCardEffectManager.Instance.HideEffect();
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
         }
 
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
             SendNotification("HelpMediatorHide");
             SendNotification("FriendTableMediatorhide");
             SendNotification("GameMenuMediatorhide");
             SendNotification("GameMenuMediatorhide friend info");
-            base.Prog_Settlement(msg);
+            base.Settlement(msg);
         }
 
-        public override void Prog_AutoPlayState(string msg)
+        public override void AutoPlayState(string msg)
         {
-            base.Prog_AutoPlayState(msg);
+            base.AutoPlayState(msg);
             SendNotification("PlayerCareMediatorhide card");
         }
 
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
-            base.Prog_DealCommandsH(cmd);
+            base.DealCommandsH(cmd);
             SendNotification("PlayerCareMediatorhide card");
         }
 
-        public override void Prog_DealCommandsI(string cmd)
+        public override void DealCommandsI(string cmd)
         {
-            base.Prog_DealCommandsI(cmd);
+            base.DealCommandsI(cmd);
             SendNotification("PlayerCareMediatorhide card");
         }
 
-        public override void Prog_CardEvent(string msg)
+        public override void CardEvent(string msg)
         {
-            base.Prog_CardEvent(msg);
+            base.CardEvent(msg);
             string[] datas = msg.Split(',');
             RALREVANPlayerSite site = (RALREVANPlayerSite)Convert.ToInt32(datas[0]);
             // Only the local player's own card event closes the friend, card, table and help
@@ -671,12 +671,12 @@ namespace ZalvaFen
             SendNotification("LuckBoxMediatorsetbtnboxenable", true);
         }
 
-        public override void Prog_ShareFinish()
+        public override void ShareFinish()
         {
             SendNotification("FriendTableMediatorshare finish");
         }
 
-        public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+        public override void TakeInCallBack(int tableid, int err_code, string err_msg)
         {
         }
 
@@ -686,16 +686,16 @@ namespace ZalvaFen
             SendNotification("DeskPlayerInfoMediatorcan click");
         }
 
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
             RefreshPlayerInfo();
         }
 
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
         {
             // Player info is refreshed before the end check, so the settlement shows current
             // seats.
-            Prog_ReInitPlayerInfo();
+            ReInitPlayerInfo();
 
             //播放上局结果 
             if (DealGameFinish())
@@ -704,16 +704,16 @@ namespace ZalvaFen
             // Round info is kept while a settlement animation is still playing and is reset
             // otherwise.
             if (!_gproxy.SettlementPlaying)
-                _gproxy.CurInfo.Prog_Reset();
+                _gproxy.CurInfo.Reset();
 
 
-            SSWYUILoading.Instance.Prog_Show("recoverygame", RALREVANOrderType.限制横屏悬浮界面);
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.Instance.Prog_Lock("recoverygame", RALREVANOrderType.记分面板界面);
+            SSWYUILoading.Instance.Show("recoverygame", RALREVANOrderType.限制横屏悬浮界面);
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Lock("recoverygame", RALREVANOrderType.记分面板界面);
             SendNotification("GameMenuMediatorupdate time");
         }
 
-        public override void Prog_SetGiveUpTip(bool state)
+        public override void SetGiveUpTip(bool state)
         {
             SendNotification("SettlementMediatorset give up tip", state);
             SendNotification("GameMenuMediatorset give up tip", state);
@@ -724,7 +724,7 @@ namespace ZalvaFen
         /// seat 2, state 0 and delay 15, which starts the store timer for seat 2. Only state 0
         /// acts. Non-numeric parts make Convert throw.
         /// </summary>
-        public override void Prog_NetWork(string msg)
+        public override void NetWork(string msg)
         {
             if (msg == null || msg.Length < 3)
                 return;
@@ -743,13 +743,13 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
             // Translated effects always play at seat 0.
             SendNotification("EmoJiMediatorplayeffect", 0, id);
         }
 
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // The first character is a single seat digit and the rest is the effect id. For
             // example "3abc" gives seat 3 and id "abc".

@@ -14,7 +14,7 @@ namespace ZalvaFen
         {
         }
 
-        public override void Prog_SetFriendTableInfo()
+        public override void SetFriendTableInfo()
         {
             // Fills the friend-room header with the room number, base score, game count and
             // ruleset name.
@@ -59,7 +59,7 @@ namespace ZalvaFen
 
             _fWanFa.gameObject.SetActive(true);
             var _wanfaLine = _fWanFa.transform.Find("lbline").GetComponent<UILabel>();
-            UIEventListener.Get(_fWanFa.gameObject).onClick = Prog_ShowWanFaFanXing;
+            UIEventListener.Get(_fWanFa.gameObject).onClick = ShowWanFaFanXing;
             // The NGUI [u] tag underlines a run of spaces about four per character. For example, a
             // 4-character name gives 16 - 1 = 15 spaces.
             var _wanfaNo = _fWanFa.text.Length * 4;
@@ -77,13 +77,13 @@ namespace ZalvaFen
         /// Opens the rules popup. Close is bound three ways: the input manager entry, a click on
         /// the mask and the button's effect callback.
         /// </summary>
-        public override void Prog_ShowWanFaFanXing(GameObject go)
+        public override void ShowWanFaFanXing(GameObject go)
         {
             _fAlert.SetActive(true);
-            RALREVANInputMng.instance.Add(_fAlert.transform.Find("btnClose").gameObject, Prog_CloseWanFaFanXing);
-            UIEventListener.Get(_fAlert.transform.Find("mask").gameObject).onClick = Prog_CloseWanFaFanXing;
+            RALREVANInputMng.instance.Add(_fAlert.transform.Find("btnClose").gameObject, CloseWanFaFanXing);
+            UIEventListener.Get(_fAlert.transform.Find("mask").gameObject).onClick = CloseWanFaFanXing;
             var _obj = _fAlert.transform.Find("btnClose").gameObject;
-            EffectButtonEvent.SetButtonCallBack(_obj, false, Prog_CloseWanFaFanXing);
+            EffectButtonEvent.SetButtonCallBack(_obj, false, CloseWanFaFanXing);
 
             // The popup rows are filled from text ids 382004 to 382007, which are titles and
             // details for tiao0 and tiao2.

@@ -22,7 +22,7 @@ namespace ZalvaFen
         /// 初始化
         /// </summary>
         /// <param name="root"></param>
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
             // Create the view this mediator drives. The Hx_ViewComponent cast depends on it being
             // this exact type.
@@ -43,7 +43,7 @@ namespace ZalvaFen
         /// <summary>
         /// 邀请好友
         /// </summary>
-        protected override void Prog_InviteFriend()
+        protected override void InviteFriend()
         {
             try
             {

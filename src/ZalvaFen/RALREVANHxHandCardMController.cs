@@ -17,7 +17,7 @@ namespace ZalvaFen
         /// 初始化视图
         /// </summary>
         /// <param name="root"></param>
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
             // Create the Hx hand-card view so that Hx_ViewComponent can cast it.
             ViewComponent = new RALREVANHxHandCardVController(root);

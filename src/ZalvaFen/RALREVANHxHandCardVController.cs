@@ -45,7 +45,7 @@ namespace ZalvaFen
         /// <summary>
         /// 刷新 手牌
         /// </summary>
-        protected override void Prog_UpdateDownCards()
+        protected override void UpdateDownCards()
         {
             // With no melds there is nothing to draw, and slot positions keep their prefab values.
             if (_gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Count == 0) return;
@@ -65,7 +65,7 @@ namespace ZalvaFen
                     // Offsets accumulate, so each slot sits relative to the previous meld. For
                     // example, PENG then ZA moves the second slot to x=186, and a following PENG
                     // moves the third to x=386. The first slot keeps its prefab x.
-                    int offsetcur = Prog_DownCardOffset(_gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards[i - 1].Type, card.Type);
+                    int offsetcur = DownCardOffset(_gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards[i - 1].Type, card.Type);
                     offset += offsetcur;
                     downparent.localPosition = new Vector3(offset, downparent.localPosition.y, downparent.localPosition.z);
                 }
@@ -173,7 +173,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="type"></param>
         /// <param name="card"></param>
-        protected override void Prog_InitButtonCard(RALREVANSendPlayActionType type, string card)
+        protected override void InitButtonCard(RALREVANSendPlayActionType type, string card)
         {
             // The button name encodes the action as "<type number>_<card>", for example "3_15".
             _btns[type].name = ((int)type) + "_" + card;
@@ -312,7 +312,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="type"></param>
         /// <returns></returns>
-        protected override int Prog_DownCardOffset(RALREVANShowCardType type, RALREVANShowCardType myType)
+        protected override int DownCardOffset(RALREVANShowCardType type, RALREVANShowCardType myType)
         {
             // A meld is normally 200 wide, or 186 when the 14 reduction applies. A previous meld
             // of any unlisted type gives 0, which stacks the next meld on the same x.

@@ -23,9 +23,9 @@ namespace ZalvaFen
             Facade.RegisterMediator(new RALREVANUpdateMController());
         }
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
 
             _loadList.Add("UpdateMediator");
             _loadList.Add("LoadGameScene");
@@ -35,7 +35,7 @@ namespace ZalvaFen
         {
             base.InitLoadCallBack();
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
             SendNotification("UpdateMediatorload");
         }
 
@@ -51,7 +51,7 @@ namespace ZalvaFen
             if (!_loadList.Contains("LoadGameScene"))
             {
                 Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~LoadUpdateMediatorFinish");
-                Prog_UpDatePatchReouse();
+                UpDatePatchReouse();
             }
         }
 
@@ -66,17 +66,17 @@ namespace ZalvaFen
             if (!_loadList.Contains("UpdateMediator"))
             {
                 Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~LoadSceneFinish");
-                Prog_UpDatePatchReouse();
+                UpDatePatchReouse();
             }
         }
 
-        public override void Prog_UpDatePatchReouse()
+        public override void UpDatePatchReouse()
        {
-            base.Prog_UpDatePatchReouse();
+            base.UpDatePatchReouse();
 
             SendNotification("UpdateMediatorcover");
-            RALREVANModelManager.Instance.Prog_GetModelByID(1, LoadModelFinish);
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("DeskMediator", (IMediator)new RALREVANHxDeskMController(), LoadFinish);
+            RALREVANModelManager.Instance.GetModelByID(1, LoadModelFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("DeskMediator", (IMediator)new RALREVANHxDeskMController(), LoadFinish);
             SendNotification("DeskMediatorload");
         }
 
@@ -97,18 +97,18 @@ namespace ZalvaFen
             RALREVANModelManager.Instance.Mahjongs = _models;
         }
 
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
         }
 
         /// <summary>
         /// The play-card message is comma-separated. [0] is the player site and [1] is the play
         /// type; "3" adds the peng sound.
         /// </summary>
-        public override void Prog_PlayCard(string msg)
+        public override void PlayCard(string msg)
         {
-            base.Prog_PlayCard(msg);
+            base.PlayCard(msg);
 
             string[] cards = msg.Split(',');
             RALREVANPlayerSite site = (RALREVANPlayerSite)Convert.ToInt32(cards[0]);
@@ -135,7 +135,7 @@ namespace ZalvaFen
         {
             int sex = _gproxy.Players[site].userSex;
             PersonSex psex = sex == 1 ? PersonSex.Man : PersonSex.Women;
-            string voice = _gproxy.Prog_GetSoundNumber(site);
+            string voice = _gproxy.GetSoundNumber(site);
 
             switch (act)
             {
@@ -189,7 +189,7 @@ namespace ZalvaFen
         /// round. [2]..[5] are the four scores in order, [6] is the cards, [7] is compared with
         /// _lastID, [10] holds the fans, and [11]..[14] hold the bankruptcy data.
         /// </summary>
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
             string[] infos = msg.Split(';');
 
@@ -221,7 +221,7 @@ namespace ZalvaFen
             // messages are accepted for rounds without one.
             if (_gproxy.CurInfo.WinSite != -1)
             {
-                _gproxy.CurInfo.Prog_InitBankruptcyInfo(infos[11], infos[12], infos[13], infos[14]);
+                _gproxy.CurInfo.InitBankruptcyInfo(infos[11], infos[12], infos[13], infos[14]);
             }
 
             // 每小局结算时关闭趣味表情界面
@@ -248,8 +248,8 @@ namespace ZalvaFen
             if (infos[0].Equals("-1"))
             {
                 SendNotification("SettlementMediatorshow liu ju");
-                _gproxy.Prog_HideRedEffect();
-                _gproxy.Prog_HideHuEffect();
+                _gproxy.HideRedEffect();
+                _gproxy.HideHuEffect();
                 CoroutineManager.Instance.Play((float)2.0, LiuJu);
             }
             else
@@ -261,8 +261,8 @@ namespace ZalvaFen
                 // the loser's current play-card animation is stopped before StartLightning runs.
                 if (losesite != -1 && hupai)
                 {
-                    _gproxy.Prog_ShowLightningEffect(winsite == RALREVANPlayerSite.MySite);
-                    Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].Prog_StopCurPlayCard());
+                    _gproxy.ShowLightningEffect(winsite == RALREVANPlayerSite.MySite);
+                    Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].StopCurPlayCard());
                     CoroutineManager.Instance.Play((float)0.0, StartLightning);
                 }
                 else if (losesite == -1)
@@ -287,7 +287,7 @@ namespace ZalvaFen
 
         /// <summary>
         /// Restores the final settlement on match end. list[0] is "session;round;..." and list[1]
-        /// uses the same field layout as Prog_Settlement.
+        /// uses the same field layout as Settlement.
         /// </summary>
         public override void InitGameEnd(List<string> list)
         {
@@ -307,7 +307,7 @@ namespace ZalvaFen
 
             _gproxy.CurInfo.Cards = infos2[6];
             
-            // As in Prog_Settlement, fans are parsed only when the message is long enough and the
+            // As in Settlement, fans are parsed only when the message is long enough and the
             // round was not drawn.
             if (infos2.Length > 10 && infos2[0] != "-1")
             {
@@ -323,7 +323,7 @@ namespace ZalvaFen
             _gproxy.AnGang.Clear();
             if (_gproxy.CurInfo.WinSite != -1)
             {
-                _gproxy.CurInfo.Prog_InitBankruptcyInfo(infos2[11], infos2[12], infos2[13], infos2[14]);
+                _gproxy.CurInfo.InitBankruptcyInfo(infos2[11], infos2[12], infos2[13], infos2[14]);
             }
 
 
@@ -348,9 +348,9 @@ namespace ZalvaFen
             SendNotification("HandCardMediatorset ting star effect", false);
             SendNotification("HandCardMediatorclear data");
         }
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
 
             SendNotification("UpdateMediatordestroy");
         }

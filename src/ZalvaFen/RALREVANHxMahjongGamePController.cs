@@ -31,7 +31,7 @@ namespace ZalvaFen
         /// is num, [1] the banker, [2] the banker count, [3]..[6] the positions, [7]..[10] the
         /// select states, [11]..[26] the banker info in groups of four, and [27] is optional.
         /// </summary>
-        public override void Prog_InitPosition(string msg)
+        public override void InitPosition(string msg)
         {
             _isWaiting = false;
             SendNotification("GameMenuMediatorshow waiting", false);
@@ -67,15 +67,15 @@ namespace ZalvaFen
             // Left, matching the field groups in the message.
             RALREVANBankerPController bproxy = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
             bproxy.SelectState.Clear();
-            bproxy.Prog_AddSelectState(RALREVANPlayerSite.MySite, splites[7]);
-            bproxy.Prog_AddSelectState(RALREVANPlayerSite.Right, splites[8]);
-            bproxy.Prog_AddSelectState(RALREVANPlayerSite.Opposite, splites[9]);
-            bproxy.Prog_AddSelectState(RALREVANPlayerSite.Left, splites[10]);
+            bproxy.AddSelectState(RALREVANPlayerSite.MySite, splites[7]);
+            bproxy.AddSelectState(RALREVANPlayerSite.Right, splites[8]);
+            bproxy.AddSelectState(RALREVANPlayerSite.Opposite, splites[9]);
+            bproxy.AddSelectState(RALREVANPlayerSite.Left, splites[10]);
 
-            bproxy.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.MySite, splites[11], splites[12], splites[13], splites[14]));
-            bproxy.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Right, splites[15], splites[16], splites[17], splites[18]));
-            bproxy.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Opposite, splites[19], splites[20], splites[21], splites[22]));
-            bproxy.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Left, splites[23], splites[24], splites[25], splites[26]));
+            bproxy.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.MySite, splites[11], splites[12], splites[13], splites[14]));
+            bproxy.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Right, splites[15], splites[16], splites[17], splites[18]));
+            bproxy.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Opposite, splites[19], splites[20], splites[21], splites[22]));
+            bproxy.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Left, splites[23], splites[24], splites[25], splites[26]));
             // Field 27 is optional. It is applied only when present and non-empty, otherwise
             // friendTablePaoInfo is left unchanged.
             if (splites.Length > 27 && splites[27] != string.Empty)

@@ -9,7 +9,7 @@ namespace ZalvaFen
 {
 	/// <summary>
 	/// Settlement view for friend rooms. The fan panel shows first, then a countdown or a tap opens
-	/// the score panel. Drawn hands skip the fan panel and go through Prog_ShowFriendLiuJu.
+	/// the score panel. Drawn hands skip the fan panel and go through ShowFriendLiuJu.
 	/// </summary>
 	public class RALREVANHxSettlementFriendVController : RALREVANHxSettlementVController 
 	{
@@ -36,14 +36,14 @@ namespace ZalvaFen
 		{
             base.Prog_InitView();
 
-            // Prog_InitCards later writes CurCard into _cards["14"], so the card panel must be
+            // InitCards later writes CurCard into _cards["14"], so the card panel must be
             // found first.
             _zaCard = _panelCard.Find("zacard").gameObject;
 
             this.mcProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as RALREVANHxMahjongGamePController;
 		}
 
-        protected override void Prog_InitUI()
+        protected override void InitUI()
         {
             // 新结算界面
             this._panelSimpleSettlement = this._view.transform.Find("simpleSettlement");
@@ -75,7 +75,7 @@ namespace ZalvaFen
             }
         }
 
-        protected override void Prog_InitFen()
+        protected override void InitFen()
         {
             _panelfen = _view.transform.Find("simpleSettlement/Panel_fen");
         }
@@ -87,12 +87,12 @@ namespace ZalvaFen
         // 点击背景或者繁数，都开出详细的番数。
         private void FanBgClick(GameObject g)
         {
-            // Stop the timed call started in Prog_FinishFan so Prog_PlayFanFirst does not run a
+            // Stop the timed call started in FinishFan so PlayFanFirst does not run a
             // second time when the timer ends.
             BririBex.CoroutineManager.Instance.Stop();
             // The countdown effect must not call FanClick again once the panel has moved on.
             this.progress.transform.Find("force").GetComponent<CountdownEffect>().finish = delegate { };
-            Prog_PlayFanFirst();
+            PlayFanFirst();
         }
 
         private void FanClick()
@@ -102,11 +102,11 @@ namespace ZalvaFen
             FanBgClick(null);
         }
 
-        public override void Prog_ShowUI()
+        public override void ShowUI()
         {
             // Every panel is hidden first, and the branches below switch on only what the current
             // result needs.
-            this.Prog_SetGiveUpButtonState(false);
+            this.SetGiveUpButtonState(false);
 
             // 普通房间的面板初始状态为不显示
             this._panelfan.gameObject.SetActive(false);
@@ -119,11 +119,11 @@ namespace ZalvaFen
 
             _view.SetActive(true);
 
-            // With no hand data, go straight to the end screen. Prog_PlayFanFirst and
-            // Prog_MoveFinish make the same check.
+            // With no hand data, go straight to the end screen. PlayFanFirst and
+            // MoveFinish make the same check.
             if (!gProxy.CurInfo.IsInit)
             {
-                Prog_ShowEnd();
+                ShowEnd();
                 return;
             }
 
@@ -135,15 +135,15 @@ namespace ZalvaFen
                 this.progress.SetActive(false);
 
                 // 结算特效开始。
-                Prog_ToggleFenBg(false);
-                Prog_InitScore();
+                ToggleFenBg(false);
+                InitScore();
 
                 // 底牌不显示
                 _panelfan.gameObject.SetActive(false);
                 this._panelCard.gameObject.SetActive(false);
 
                 // 播放特效
-                Prog_WaitForEffect();
+                WaitForEffect();
                 return;
             }
 
@@ -174,8 +174,8 @@ namespace ZalvaFen
                 lbWinner.text = "自摸者：" + username;
             }
 
-            this.Prog_InitFans();
-            this.Prog_InitCards();
+            this.InitFans();
+            this.InitCards();
 
             this.btnBreak.SetActive(true);
             this.progress.SetActive(true);
@@ -186,11 +186,11 @@ namespace ZalvaFen
             countdown.finish = FanClick;
 
             // 统计界面状态
-            this.Prog_InitScore();
-            // The score labels are filled now, while the fan panel is showing, so Prog_PlayFen
+            this.InitScore();
+            // The score labels are filled now, while the fan panel is showing, so PlayFen
             // only has to reveal them.
-            this.Prog_FinishScore();
-            this.Prog_MoveFinish();
+            this.FinishScore();
+            this.MoveFinish();
 
             // 番数面板显示
             _panelfan.gameObject.SetActive(true);
@@ -205,12 +205,12 @@ namespace ZalvaFen
             lbl_Gold.text = gProxy.Players[RALREVANPlayerSite.MySite].getCurMoney().ToString();
 
             // 胡牌动画
-            Prog_FinishFan();
+            FinishFan();
         }
 
-        protected override void Prog_InitCards()
+        protected override void InitCards()
         {
-            base.Prog_InitCards();
+            base.InitCards();
             // Slot "14" shows the winning tile, CurCard, on top of the hand the base class laid
             // out.
             _cards["14"].spriteName = gProxy.CurInfo.CurCard;
@@ -225,10 +225,10 @@ namespace ZalvaFen
         /// Chooses a layout by how many fans there are. Up to 12 uses the 12-slot layout, 13-15 the
         /// 15-slot one, 16-18 the 18-slot one, and anything more the 21-slot one.
         /// </summary>
-        protected override void Prog_InitFans()
+        protected override void InitFans()
         {
             // 番均设定为0
-            Prog_ResetFan();
+            ResetFan();
 
             var posStart = _panelfan.Find("space").localPosition;
 
@@ -335,9 +335,9 @@ namespace ZalvaFen
             _allFan = total;
 
             // Must run after _allFan is set, because it writes the total label from that field.
-            this.Prog_FinishDown(totle.gameObject);
+            this.FinishDown(totle.gameObject);
 
-            Main.instance.StartCoroutine(Prog_PlayFamsSound(0.3f));
+            Main.instance.StartCoroutine(PlayFamsSound(0.3f));
 
             this.gRoom = GameClient.GetCurGameRoom();
             // Friend rooms have no sharing at this step and stop here.
@@ -351,7 +351,7 @@ namespace ZalvaFen
                 // 1分享，胡牌动画结束后要马上要显示，方便玩家分享
                 if (_allFan >= gProxy.MahjongShareLimit && gProxy.CurInfo.WinSite == 0)
                 {
-                    this.Prog_InitShareNormal();
+                    this.InitShareNormal();
                 }
             }
             else
@@ -364,13 +364,13 @@ namespace ZalvaFen
                     // last_paiming[0] is 1.
                     if (info.IsEnd && info.last_paiming[0] == 1)
                     {
-                        Prog_InitShareMatch();
+                        InitShareMatch();
                     }
                 }
             }
         }
 
-        protected override void Prog_FinishDown(GameObject go)
+        protected override void FinishDown(GameObject go)
         {
             var scale = _panelfan.Find("Label_totle").GetComponent<TweenScale>();
             go.GetComponent<UILabel>().text = "合计 ：  " + _allFan.ToString() + "  番";
@@ -391,20 +391,20 @@ namespace ZalvaFen
         }
 
         // 现在胡牌特效和番数分开了。完成胡牌动画直接播番数
-        protected override void Prog_FinishFan()
+        protected override void FinishFan()
         {
             // The fan panel stays up for countDown seconds, then moves on unless FanBgClick stops
             // it first.
-            BririBex.CoroutineManager.Instance.Play(this.countDown, Prog_PlayFanFirst);
+            BririBex.CoroutineManager.Instance.Play(this.countDown, PlayFanFirst);
         }
 
         // 播放积分，并视情况去播放统计界面
-        public override void Prog_PlayFen()
+        public override void PlayFen()
         {
-            base.Prog_PlayFen();
+            base.PlayFen();
 
             // 如果是好友房，主界面不显示
-            this.Prog_AllFinishFriend();
+            this.AllFinishFriend();
 
             // 自己的战绩界面。
             this.gRoom = GameClient.GetCurGameRoom();
@@ -420,13 +420,13 @@ namespace ZalvaFen
                 if (friendEnd == null)
                 {
                     this._panelfen.Find("Container_friend").gameObject.SetActive(true);
-                    this.Prog_SetGiveUpButtonState(true);
-                    this.Prog_SetGiveUpState(true);
+                    this.SetGiveUpButtonState(true);
+                    this.SetGiveUpState(true);
                 }
             }
         }
 
-        protected override void Prog_PlayFanFirst()
+        protected override void PlayFanFirst()
         {
             // The timer can fire after the view is gone or the hand data is reset, so the call is
             // ignored then.
@@ -491,11 +491,11 @@ namespace ZalvaFen
             }
 
             // 插入不能点击，倒计时结束，再出分数。
-            Prog_WaitForSecond();
+            WaitForSecond();
         }
 
         // 先播四个人動畫，用tween progress播放分数
-        protected override void Prog_FinishScore()
+        protected override void FinishScore()
         {
             foreach (RALREVANPlayerSite site in gProxy.Players.Keys)
             {
@@ -514,7 +514,7 @@ namespace ZalvaFen
             }
         }
 
-        protected override void Prog_MoveFinish()
+        protected override void MoveFinish()
         {
             if (!gProxy.CurInfo.IsInit)
             {
@@ -530,7 +530,7 @@ namespace ZalvaFen
                 var trans3 = _tScore[site].Find("zimo");
 
                 trans.gameObject.SetActive(false);
-                // The animators are switched back on here, after Prog_ShowFriendLiuJu switched
+                // The animators are switched back on here, after ShowFriendLiuJu switched
                 // them off.
                 trans.GetComponent<Animator>().enabled = true;
 
@@ -565,7 +565,7 @@ namespace ZalvaFen
         /// Drawn hand in a friend room: no fan panel, every player shows a score of 0, and the
         /// give-up controls follow whether a final friend score exists.
         /// </summary>
-        public override void Prog_ShowFriendLiuJu()
+        public override void ShowFriendLiuJu()
         {
             if (this._view == null)
             {
@@ -573,7 +573,7 @@ namespace ZalvaFen
             }
 
             this._panelfan.gameObject.SetActive(false);
-            this.Prog_ToggleFenBg(true);
+            this.ToggleFenBg(true);
 
             // 1.显示繁数或显示积分
             foreach (RALREVANPlayerSite site in gProxy.Players.Keys)
@@ -616,7 +616,7 @@ namespace ZalvaFen
 
                 string text = string.Empty;
                 var bankerProxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-                text = bankerProxy.Prog_GetString(site, (site == gProxy.BankerPositiion) ? true : false);
+                text = bankerProxy.GetString(site, (site == gProxy.BankerPositiion) ? true : false);
                 string newLine = "\n";
                 // newLine is worked out here but never used when the label text is built.
                 if (text.Equals(string.Empty))
@@ -633,7 +633,7 @@ namespace ZalvaFen
                 // "-" means no avatar is set, so the default icon stays.
                 if (!string.IsNullOrEmpty(headurl) && !headurl.Equals("-"))
                 {
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(uhead.gameObject, headurl, -1);
+                    RALREVANLoadWebTexture.Instance.LoadTexture2D(uhead.gameObject, headurl, -1);
                 }
 
                 _tScore[site].transform.localPosition = _tPosition[site];
@@ -651,15 +651,15 @@ namespace ZalvaFen
             FriendEndScore friendEnd = FriendTable.GetFriendEndScore();
             if (friendEnd == null)
             {
-                this.Prog_SetGiveUpButtonState(true);
-                this.Prog_SetGiveUpState(true);
+                this.SetGiveUpButtonState(true);
+                this.SetGiveUpState(true);
             }
             else
             {
-                this.Prog_SetGiveUpButtonState(false);
-                this.Prog_SetGiveUpState(false);
+                this.SetGiveUpButtonState(false);
+                this.SetGiveUpState(false);
             }
-            this.Prog_AllFinishFriend();
+            this.AllFinishFriend();
         }
     }
 }

@@ -25,7 +25,7 @@ namespace ZalvaFen
 		{
 		}
 
-		public override void Prog_ShowUI()
+		public override void ShowUI()
 		{
 			UILabel tWin;
 			RALREVANPlayerSite tWinSite;
@@ -35,7 +35,7 @@ namespace ZalvaFen
 			string uNameLose;
 			RALREVANPlayerSite tZSite;
 			string uNameZ;
-			Prog_SetGiveUpButtonState(false);
+			SetGiveUpButtonState(false);
 			_panelfan.gameObject.SetActive(false);
 			_panelfen.gameObject.SetActive(false);
 			_panelNormal.gameObject.SetActive(false);
@@ -46,7 +46,7 @@ namespace ZalvaFen
 			// Without initialised round info only the end view is shown.
 			if (!gProxy.CurInfo.IsInit)
 			{
-				Prog_ShowEnd();
+				ShowEnd();
 				return;
 			}
 			// Both sites being -1 means a drawn round: there is no pattern or hand display, only
@@ -54,11 +54,11 @@ namespace ZalvaFen
 			if (gProxy.CurInfo.WinSite == -1 && gProxy.CurInfo.LoseSite == -1)
 			{
 				//流局
-				Prog_ToggleFenBg(false);
-				Prog_InitScore();
+				ToggleFenBg(false);
+				InitScore();
 				_panelfan.gameObject.SetActive(false);
 				_panelCard.gameObject.SetActive(false);
-				Prog_WaitForEffect();
+				WaitForEffect();
 			}
 			else
 			{
@@ -85,10 +85,10 @@ namespace ZalvaFen
 					uNameZ = gProxy.Players[tZSite].username;
 					tWin.text = "自摸者：" + uNameZ;
 				}
-				Prog_InitFans();
-				Prog_InitCards();
+				InitFans();
+				InitCards();
 				ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.SettlementTitleCardShape);
-				Prog_InitScore();
+				InitScore();
 				_panelfan.gameObject.SetActive(true);
 				_panelfen.gameObject.SetActive(false);
 				_panelfen.Find("Container_friend").gameObject.SetActive(false);
@@ -121,7 +121,7 @@ namespace ZalvaFen
 			gProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
 			proxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
 
-			Prog_InitUI();
+			InitUI();
 
 			// 面板
 			_panelLiu = _view.transform.Find("Panel_liu");
@@ -135,7 +135,7 @@ namespace ZalvaFen
 			goonEff = EffectButtonEvent.Get(BtnGoon);
 			goonEff.IsPressTruePlaySound = false;
 			goonEff.SetTarget(BtnGoon, BtnGoon);
-			goonEff.SetPlayTweenFinishCallBackWithObj(Prog_Continue);
+			goonEff.SetPlayTweenFinishCallBackWithObj(Continue);
 			BtnGoon.SetActive(false);
 			BtnReturn = _view.transform.Find("Panel_common/btn_return").gameObject;
 			gLabel = BtnReturn.transform.Find("Label").GetComponent<UILabel>();
@@ -144,7 +144,7 @@ namespace ZalvaFen
 			btnReturn = EffectButtonEvent.Get(BtnReturn);
 			btnReturn.IsPressTruePlaySound = false;
 			btnReturn.SetTarget(BtnReturn, BtnReturn);
-			btnReturn.SetPlayTweenFinishCallBackWithObj(Prog_BackHall);
+			btnReturn.SetPlayTweenFinishCallBackWithObj(BackHall);
 			BtnReturn.gameObject.SetActive(false);
 
 			// 牌
@@ -190,9 +190,9 @@ namespace ZalvaFen
 			_panelfenBg = _panelfen.transform.Find("background");
 			_panelfenBg.Find("bg").GetComponent<UISprite>().SetAnchor(_panelfen.gameObject, 0, 0, 0, 0);
 			itemWxShare = _panelfan.Find("Container_share/btn_wx").gameObject;
-			EffectButtonEvent.SetButtonCallBack(itemWxShare, true, Prog_NormalShare, false);
+			EffectButtonEvent.SetButtonCallBack(itemWxShare, true, NormalShare, false);
 			itemPyqShare = _panelfan.Find("Container_share/btn_pyq").gameObject;
-			EffectButtonEvent.SetButtonCallBack(itemPyqShare, true, Prog_NormalShare, false);
+			EffectButtonEvent.SetButtonCallBack(itemPyqShare, true, NormalShare, false);
 			itemWxShareFan = _panelShare.Find("Container_share/btn_wx").gameObject;
 			EffectButtonEvent.SetButtonCallBack(itemWxShareFan, true, ClickShare, false);
 			itemPyqShareFan = _panelShare.Find("Container_share/btn_pyq").gameObject;
@@ -204,20 +204,20 @@ namespace ZalvaFen
 			itemShareSavePc = _panelShare.Find("Container_share/btn_exit").gameObject;
 			EffectButtonEvent.SetButtonCallBack(itemShareSavePc, true, ClickShare, false);
 			itemSave = _panelfan.Find("Container_save/btn_save").gameObject;
-			EffectButtonEvent.SetButtonCallBack(itemSave, true, Prog_NormalShare, false);
+			EffectButtonEvent.SetButtonCallBack(itemSave, true, NormalShare, false);
 			itemSaveSave = _panelfan.Find("Container_save/btn_savepc").gameObject;
-			EffectButtonEvent.SetButtonCallBack(itemSaveSave, true, Prog_NormalShare, false);
+			EffectButtonEvent.SetButtonCallBack(itemSaveSave, true, NormalShare, false);
 
 			_myInfo = _panelfen.Find("Container_normal");
 			_myInfo.gameObject.SetActive(false);
-			_myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+			_myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 			_panelfen.Find("Label_fengding").gameObject.SetActive(false);
 			// The QR code for sharing is built from server config entry 100100025, which must
 			// exist in SvrConfig.
 			shareAsset = RALREVANAssetsManager.Instance.SvrConfig[100100025u];
 			_code = Main.instance.Texture2dQrCode(shareAsset.url);
 			fgiveup = _panelfen.Find("Container_friend/btn_giveup").gameObject;//放弃
-			EffectButtonEvent.SetButtonCallBack(fgiveup, false, Prog_ClickGiveUp, false);
+			EffectButtonEvent.SetButtonCallBack(fgiveup, false, ClickGiveUp, false);
 			btnReady = _panelfen.Find("Container_friend/btn_ready").gameObject;//准备
 			EffectButtonEvent.SetButtonCallBack(btnReady, false, ClickReady, false);
 			_lbGiveUp = fgiveup.transform.Find("Label").GetComponent<UILabel>();
@@ -229,23 +229,23 @@ namespace ZalvaFen
 		{
 			// Handlers are removed before they are added so a repeated init never binds them
 			// twice, which would fire each finish callback more than once.
-			AnimationEventListener.Get(_panelfan.Find("title").gameObject).callBack -= Prog_Finish;
-			AnimationEventListener.Get(_panelfan.Find("bg_top").gameObject).callBack -= Prog_FinishTop;
-			AnimationEventListener.Get(_panelfan.Find("guoguang").gameObject).callBack -= Prog_Finish;
-			AnimationEventListener.Get(_panelCard.Find("card").gameObject).callBack -= Prog_Finish;
-			AnimationEventListener.Get(_panelfan.Find("bg_cebter").gameObject).callBack -= Prog_Finish;
-			AnimationEventListener.Get(_panelfan.Find("bg_down").gameObject).callBack -= Prog_FinishDown;
-			AnimationEventListener.Get(_panelfan.Find("zimo_2/zimo_2").gameObject).finish -= Prog_FinishFan;
+			AnimationEventListener.Get(_panelfan.Find("title").gameObject).callBack -= Finish;
+			AnimationEventListener.Get(_panelfan.Find("bg_top").gameObject).callBack -= FinishTop;
+			AnimationEventListener.Get(_panelfan.Find("guoguang").gameObject).callBack -= Finish;
+			AnimationEventListener.Get(_panelCard.Find("card").gameObject).callBack -= Finish;
+			AnimationEventListener.Get(_panelfan.Find("bg_cebter").gameObject).callBack -= Finish;
+			AnimationEventListener.Get(_panelfan.Find("bg_down").gameObject).callBack -= FinishDown;
+			AnimationEventListener.Get(_panelfan.Find("zimo_2/zimo_2").gameObject).finish -= FinishFan;
 
-			AnimationEventListener.Get(_panelfen.gameObject).finish -= Prog_MoveFinish;
-			AnimationEventListener.Get(_panelfan.Find("title").gameObject).callBack += Prog_Finish;
-			AnimationEventListener.Get(_panelfan.Find("bg_top").gameObject).callBack += Prog_FinishTop;
-			AnimationEventListener.Get(_panelfan.Find("guoguang").gameObject).callBack += Prog_Finish;
-			AnimationEventListener.Get(_panelCard.Find("card").gameObject).callBack += Prog_Finish;
-			AnimationEventListener.Get(_panelfan.Find("bg_cebter").gameObject).callBack += Prog_Finish;
-			AnimationEventListener.Get(_panelfan.Find("bg_down").gameObject).callBack += Prog_FinishDown;
-			AnimationEventListener.Get(_panelfan.Find("zimo_2/zimo_2").gameObject).finish += Prog_FinishFan;
-			AnimationEventListener.Get(_panelfen.gameObject).finish += Prog_MoveFinish;
+			AnimationEventListener.Get(_panelfen.gameObject).finish -= MoveFinish;
+			AnimationEventListener.Get(_panelfan.Find("title").gameObject).callBack += Finish;
+			AnimationEventListener.Get(_panelfan.Find("bg_top").gameObject).callBack += FinishTop;
+			AnimationEventListener.Get(_panelfan.Find("guoguang").gameObject).callBack += Finish;
+			AnimationEventListener.Get(_panelCard.Find("card").gameObject).callBack += Finish;
+			AnimationEventListener.Get(_panelfan.Find("bg_cebter").gameObject).callBack += Finish;
+			AnimationEventListener.Get(_panelfan.Find("bg_down").gameObject).callBack += FinishDown;
+			AnimationEventListener.Get(_panelfan.Find("zimo_2/zimo_2").gameObject).finish += FinishFan;
+			AnimationEventListener.Get(_panelfen.gameObject).finish += MoveFinish;
 		}
 		/// <summary>
 		/// 分享位置
@@ -265,7 +265,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// 初始分数
 		/// </summary>
-		public override void Prog_InitScore()
+		public override void InitScore()
 		{
 			bool showFengding;
 			UIFont pBitmapFont;
@@ -305,7 +305,7 @@ namespace ZalvaFen
 				case (int)RALREVANGameRoomType.Normal: showFengding = true; break;
 				default: showFengding = false; break;
 			}
-			Prog_ToggleFenBg(true);
+			ToggleFenBg(true);
 
 			pBitmapFont = _panelfen.Find("Label_win").GetComponent<UILabel>().bitmapFont;
 			nBitmapFont = _panelfen.Find("Label_lose").GetComponent<UILabel>().bitmapFont;
@@ -413,7 +413,7 @@ namespace ZalvaFen
 					bankString = string.Empty;
 					if (proxy.GameType != (int)RALREVANGameRoomType.Championship)
 					{
-						bankString = bankerProxy.Prog_GetString(site, site == gProxy.BankerPositiion);
+						bankString = bankerProxy.GetString(site, site == gProxy.BankerPositiion);
 					}
 					else
 					{
@@ -471,15 +471,15 @@ namespace ZalvaFen
 					// is used. IDs are zero-padded to nine digits to match the portrait lookup.
 					if (icondata.Equals("0"))
 					{
-						ID = Prog_SetHeadIcon(gProxy.Players[site].userSex == 1 ? 1 : 0);
+						ID = SetHeadIcon(gProxy.Players[site].userSex == 1 ? 1 : 0);
 						ID = ID.PadLeft(9, '0');
-						tex1 = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(ID);
+						tex1 = RALREVANHeadPortraitVController.FindHeadIconToID(ID);
 						_tScore[site].Find("icon").GetComponent<UITexture>().mainTexture = tex1;
 					}
 					else
 					{
 						icondata = icondata.PadLeft(9, '0');
-						_tScore[site].Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(icondata);
+						_tScore[site].Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID(icondata);
 					}
 					// A friend room uses the player's web portrait in place of the built-in icon;
 					// the default texture stays until the download arrives, and "-" or an empty
@@ -492,7 +492,7 @@ namespace ZalvaFen
 						url = gProxy.Players[site].wx_userimg;
 						if (!string.IsNullOrEmpty(url) && !url.Equals("-"))
 						{
-							RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(dTexture.gameObject, url, -1);
+							RALREVANLoadWebTexture.Instance.LoadTexture2D(dTexture.gameObject, url, -1);
 						}
 					}
 				}
@@ -517,10 +517,10 @@ namespace ZalvaFen
 		}
 
 		// 初始番
-		protected override void Prog_InitFans()
+		protected override void InitFans()
 		{
 			// 重置番
-			Prog_ResetFan();
+			ResetFan();
 			// 预判番中心
 			Vector3 space = _panelfan.Find("space").localPosition;
 			GameObject center = null;
@@ -559,7 +559,7 @@ namespace ZalvaFen
 			int j = 0;
 			AnimationEventListener listen = null;
 			// 箭头动画
-			AnimationEventListener.Get(_panelfan.Find("arrow").gameObject).callBack += Prog_FinishArrow;
+			AnimationEventListener.Get(_panelfan.Find("arrow").gameObject).callBack += FinishArrow;
 			// Each pattern row's fan_effect listener is chained to the next row, so the rows
 			// reveal one after another. The first row is triggered from bg_cebter, and the last
 			// row hands off to bg_down.
@@ -573,8 +573,8 @@ namespace ZalvaFen
 				GameObject ss = NGUITools.AddChild(_center.Find("item" + j).gameObject, item);
 				ss.name = f;
 				AnimationEventListener anTorni = ss.transform.Find("fan_effect").GetComponent<AnimationEventListener>();
-				AnimationEventListener.Get(anTorni.gameObject).callBack -= Prog_Finish; // 防止重复绑定
-				AnimationEventListener.Get(anTorni.gameObject).callBack += Prog_Finish;
+				AnimationEventListener.Get(anTorni.gameObject).callBack -= Finish; // 防止重复绑定
+				AnimationEventListener.Get(anTorni.gameObject).callBack += Finish;
 				anTorni.gameObject.SetActive(true);
 				ss.transform.parent.gameObject.SetActive(true);
 				if (listen == null)
@@ -620,7 +620,7 @@ namespace ZalvaFen
 				allFan *= 2;
 			}
 			_allFan = allFan;
-			Main.instance.StartCoroutine(Prog_PlayFamsSound(0.3f));
+			Main.instance.StartCoroutine(PlayFamsSound(0.3f));
 			gRoom = GameClient.GetCurGameRoom();
 			if (gRoom == null)
 			{
@@ -637,7 +637,7 @@ namespace ZalvaFen
 				// the total reaches MahjongShareLimit, outside match rooms and friend rooms.
 				if (_allFan >= gProxy.MahjongShareLimit && gProxy.CurInfo.WinSite == 0)
 				{
-					Prog_InitShareNormal();
+					InitShareNormal();
 				}
 			}
 			else
@@ -649,13 +649,13 @@ namespace ZalvaFen
 					// player placed first.
 					if (matchInfo.IsEnd && matchInfo.last_paiming[0] == 1)
 					{
-						Prog_InitShareMatch();
+						InitShareMatch();
 					}
 				}
 			}
 		}
 		// 重置所有番
-		protected override void Prog_ResetFan()
+		protected override void ResetFan()
 		{
 			HideChild(_center12);
 			HideChild(_center15);
@@ -684,7 +684,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// 设置牌数据
 		/// </summary>
-		protected override void Prog_InitCards()
+		protected override void InitCards()
 		{
 			int uiType = 62;
 			int cInt = 126;
@@ -761,7 +761,7 @@ namespace ZalvaFen
 							sTarget = _zaCard;
 							aInt = zaInt;
 						}
-						GameObject sourceObj = Prog_CreateCard(sTarget, outputType, _downGroup.transform, cardTypeSymbol);
+						GameObject sourceObj = CreateCard(sTarget, outputType, _downGroup.transform, cardTypeSymbol);
 						sourceObj.transform.localScale = sTarget.transform.localScale;
 						// Melds are laid left to right. cW is the right edge reached so far, and
 						// zero means nothing is placed yet. For two three-tile melds: the first
@@ -818,7 +818,7 @@ namespace ZalvaFen
 		/// </summary>
 		/// <param name="target">Target.</param>
 		/// <param name="spriteNames">Sprite names.</param>
-		protected override GameObject Prog_CreateCard(GameObject target, string[] spriteNames, Transform parent, string cardType)
+		protected override GameObject CreateCard(GameObject target, string[] spriteNames, Transform parent, string cardType)
 		{
 			GameObject card = UnityEngine.Object.Instantiate(target);
 			card.transform.parent = parent;
@@ -849,7 +849,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// 等待特效播完
 		/// </summary>
-		protected override void Prog_WaitForEffect()
+		protected override void WaitForEffect()
 		{
 			_panelLiu.gameObject.SetActive(false);
 			int cCount = _center12.childCount;
@@ -881,7 +881,7 @@ namespace ZalvaFen
 			// A friend room shows the friend-room draw view and does not continue to the next step.
 			if (gRoom != null && gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
 			{
-				Prog_ShowFriendLiuJu();
+				ShowFriendLiuJu();
 				return;
 			}
 			if (next != null)
@@ -893,7 +893,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// 常规分享
 		/// </summary>
-		protected override void Prog_InitShareNormal()
+		protected override void InitShareNormal()
 		{
 			UIPanel cPanel;
 			bool isTrue;
@@ -964,7 +964,7 @@ namespace ZalvaFen
 					setLabelBefore = "挑战";
 				}
 			}
-			// Uses gRoom, set in Prog_InitFans just before this call, and not the curRoom looked
+			// Uses gRoom, set in InitFans just before this call, and not the curRoom looked
 			// up above.
 			switch (gRoom.room_grade)
 			{
@@ -1040,7 +1040,7 @@ namespace ZalvaFen
 						sTarget = _fourCard;
 						tInt = fourInt;
 					}
-					GameObject sourceObj = Prog_CreateCard(sTarget, outputType, downT, cardTypeSymbol);
+					GameObject sourceObj = CreateCard(sTarget, outputType, downT, cardTypeSymbol);
 					sourceObj.transform.localScale = sTarget.transform.localScale;
 					if (bW == 0)
 					{
@@ -1134,7 +1134,7 @@ namespace ZalvaFen
 			{
 				SetShareFanData(fan20, fan20_);
 			}
-			Prog_InitRoleInfo(_panelNormal.Find("Container_photo"));
+			InitRoleInfo(_panelNormal.Find("Container_photo"));
 		}
 
 		private void SetShareFanData(GameObject tgird, GameObject gItem)
@@ -1179,7 +1179,7 @@ namespace ZalvaFen
 		}
 
 		//侠客场赢牌分享
-		protected override void Prog_InitShareMatch()
+		protected override void InitShareMatch()
 		{
 			UIPanel sPanel;
 			RALREVANGameRoomType gameType;
@@ -1218,14 +1218,14 @@ namespace ZalvaFen
 			int i;
 			GameObject wItemGo;
 			GameObject pItemGo;
-			// gRoom is set by Prog_InitFans; without a room there is nothing to share.
+			// gRoom is set by InitFans; without a room there is nothing to share.
 			if (gRoom == null)
 			{
 				return;
 			}
 			sPanel = _panelShare.GetComponent<UIPanel>();
 			sPanel.depth = 12;
-			Prog_UpdateShareValue();
+			UpdateShareValue();
 			gameType = RALREVANGameRoomType.Normal;
 			shareTitle = _panelShare.transform.Find("logo/Label").GetComponent<UILabel>();
 			gameType = (RALREVANGameRoomType)gRoom.room_Type;
@@ -1273,7 +1273,7 @@ namespace ZalvaFen
 						break;
 					case (int)RALREVANMatchAwardType.xsj:
 						dTexture.enabled = true;
-						dTexture.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
+						dTexture.mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_05");
 						break;
 					default:
 						break;
@@ -1366,7 +1366,7 @@ namespace ZalvaFen
 						sTarget = _fourCard;
 						fIV = fourIV;
 					}
-					GameObject sourceObj = Prog_CreateCard(sTarget, outputType, cardDown, cardTypeSymbol);
+					GameObject sourceObj = CreateCard(sTarget, outputType, cardDown, cardTypeSymbol);
 					sourceObj.transform.localScale = sTarget.transform.localScale;
 					if (bVV == 0)
 					{
@@ -1424,7 +1424,7 @@ namespace ZalvaFen
 				wItemGo.SetActive(false);
 				pItemGo.SetActive(false);
 			}
-			this.Prog_InitRoleInfo(_panelShare.Find("Container_photo"));
+			this.InitRoleInfo(_panelShare.Find("Container_photo"));
 		}
 	}
 }

@@ -27,42 +27,42 @@ namespace ZalvaFen
             switch (_type)
             {
                 case RALREVANShowCardType.ANGANG:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("angang"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("angang"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.MINGGANG:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("gang"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("gang"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.ZAANGANG:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("anzagang"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("anzagang"));
                     _distance = RALREVANConstant.TWO_DISTANCE;
                     break;
                 case RALREVANShowCardType.ZAGANG:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("zagang"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("zagang"));
                     _distance = RALREVANConstant.TWO_DISTANCE;
                     break;
                 case RALREVANShowCardType.PENG:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("peng"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("peng"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.BIAN:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("za"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("za"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.ZUAN:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("za"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("za"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.ZA:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("za"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("za"));
                     _distance = RALREVANConstant.TWO_DISTANCE;
                     break;
             }
 
             // Faces and backs are applied before the effect parts are looked up. The prefab must
             // contain an Animation component and an "effect" child, otherwise the next lines fail.
-            Prog_Init();
+            Init();
             _aEffect = _go.GetComponent<Animation>();
             _aEffect.enabled = false;
             _tEffect = _go.transform.Find("effect");
@@ -76,7 +76,7 @@ namespace ZalvaFen
         /// <summary>
         /// Reveals the hidden tile of a meld, for example when the hand is settled.
         /// </summary>
-        public override void Prog_PlayFlopEffect()
+        public override void PlayFlopEffect()
         {
             int index = 0;
 
@@ -101,7 +101,7 @@ namespace ZalvaFen
                     {
                         Debug.Log("PlayFlopEffect---ShowCardType.BIAN--------------------" + card);
                         // Only the second tile flips, and only for other seats. The local seat
-                        // already sees it face up from Prog_Init.
+                        // already sees it face up from Init.
                         if (index == 1 && _site != RALREVANPlayerSite.MySite)
                         {
                             Quaternion q = _ts.transform.localRotation;
@@ -111,7 +111,7 @@ namespace ZalvaFen
                             {
                                 _ts.transform.Find("effect_hua").gameObject.SetActive(true);
                             }
-                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
+                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(card);
                         }
                         index++;
                     }
@@ -138,7 +138,7 @@ namespace ZalvaFen
                                 _ts.transform.Find("effect_hua").gameObject.SetActive(false);
                             }
                         }
-                        _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
+                        _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(card);
                         index++;
                     }
                 }
@@ -168,7 +168,7 @@ namespace ZalvaFen
                             _ts.transform.localRotation = Quaternion.Euler(0, -90, -180);
                         }
 
-                        _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
+                        _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(card);
                         index++;
                     }
                 }
@@ -180,7 +180,7 @@ namespace ZalvaFen
         /// Sets the resting look of the meld. The local seat sees its own hidden tiles; other seats
         /// see backs matching their side.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             int index = 0;
 
@@ -203,7 +203,7 @@ namespace ZalvaFen
                     {
                         if (_site == RALREVANPlayerSite.MySite && index == 1)
                         {
-                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
+                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(card);
                             Quaternion q = _ts.transform.localRotation;
                             q.eulerAngles = new Vector3(0, -90, 180);
                         }
@@ -213,11 +213,11 @@ namespace ZalvaFen
                             // the left-side texture for every other seat.
                             if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                             {
-                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaright");
+                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_zaright");
                             }
                             else
                             {
-                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaleft");
+                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_zaleft");
                             }
                             _ts.localRotation = Quaternion.Euler(0, -90, 0);
                         }
@@ -238,7 +238,7 @@ namespace ZalvaFen
                         string card = _cards[index];
 
                         Debug.Log("ShowCardType.ZUAN--------------------" + card);
-                        _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
+                        _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(card);
 
                         index++;
                     }
@@ -256,15 +256,15 @@ namespace ZalvaFen
                         // other seats get side-specific backs.
                         if (_site == RALREVANPlayerSite.MySite)
                         {
-                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
+                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(card);
                         }
                         else if (_site == RALREVANPlayerSite.Right)
                         {
-                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaright");
+                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_zaright");
                         }
                         else
                         {
-                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaleft");
+                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_zaleft");
                         }
 
                         if (_type == RALREVANShowCardType.ANGANG)
@@ -308,7 +308,7 @@ namespace ZalvaFen
                         // A code with no material falls back to the side's info background with
                         // rotation reset. This keeps a tile from being left with its prefab
                         // material.
-                        Material _m = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[index]);
+                        Material _m = RALREVANGameManage.Instance.GetNormalMaterial(_cards[index]);
                         if (_m != null)
                         {
                             _ts.GetComponent<Renderer>().material = _m;
@@ -317,11 +317,11 @@ namespace ZalvaFen
                         else {
                             if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                             {
-                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
+                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_r");
                             }
                             else
                             {
-                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
+                                _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_l");
                             }
                             _ts.localRotation = Quaternion.Euler(0, 0, 0);
                         }
@@ -337,24 +337,24 @@ namespace ZalvaFen
                     {
                         if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                         {
-                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
+                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_r");
                         }
                         else
                         {
-                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
+                            _ts.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_l");
                         }
                     }
                 }
             }
             // Shadows are set up last, after all tile rotations are final.
-            Prog_InitShadow();
+            InitShadow();
         }
 
         /// <summary>
         /// Adds to sameDowncards every tile whose code equals curCard. BIAN melds never contribute.
         /// Matches are found by comparing codes, so duplicate codes add several tiles.
         /// </summary>
-        public override void Prog_GetCard(string curCard, List<GameObject> sameDowncards)
+        public override void GetCard(string curCard, List<GameObject> sameDowncards)
         {
             int index = 0;
 

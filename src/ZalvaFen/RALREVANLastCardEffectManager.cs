@@ -32,12 +32,12 @@ namespace ZalvaFen
 		{
 		}
 
-		public void Prog_Init()
+		public void Init()
 		{
 			this._tip = null;
 		}
 
-		public void Prog_LastTipEffect(RALREVANPlayerSite site, Transform t)
+		public void LastTipEffect(RALREVANPlayerSite site, Transform t)
 		{
 			// Hide the previous marker first so at most one tile shows a tip.
 			if (this._tip != null)
@@ -67,7 +67,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public void Prog_HideEffect()
+		public void HideEffect()
 		{
 			if (this._tip != null)
 			{
@@ -75,7 +75,7 @@ namespace ZalvaFen
 			}
 		}
 
-		private void Prog_UpdateEffectPosition()
+		private void UpdateEffectPosition()
 		{
 			if (this._tip != null && this._tip.gameObject.activeInHierarchy)
 			{

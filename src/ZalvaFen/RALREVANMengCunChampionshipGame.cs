@@ -18,9 +18,9 @@ namespace ZalvaFen
 		
 		RALREVANGamePController _proxy;
 
-		public override void Prog_Constructor()
+		public override void Constructor()
 		{
-			base.Prog_Constructor();
+			base.Constructor();
 			// Kept as the concrete controller type because MatchID is read from it whenever the
 			// current championship is looked up in the match room.
 			_proxy = (Facade.RetrieveProxy("GameProxy") as RALREVANGamePController);
@@ -30,9 +30,9 @@ namespace ZalvaFen
 		/// <summary>
 		/// 用某个proxy加载相应的资源
 		/// </summary>
-		public override void Prog_InitLoadList()
+		public override void InitLoadList()
 		{
-			base.Prog_InitLoadList ();
+			base.InitLoadList ();
 
             _loadList.Add("ChampionshipMediator");
             _loadList.Add("ChampinShipRankingMediator");
@@ -51,10 +51,10 @@ namespace ZalvaFen
 
             // The callback is registered before the load notification is sent, so that a load
             // finishing at once still reaches LoadFinish.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChampionshipMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChampionshipMediator", LoadFinish);
             SendNotification("ChampionshipMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChampinShipRankingMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChampinShipRankingMediator", LoadFinish);
             SendNotification("ChampinShipRankingMediatorload");
 		
 		}
@@ -62,13 +62,13 @@ namespace ZalvaFen
 		/// <summary>
 		/// 初始化玩家信息
 		/// </summary>
-		public override void Prog_InitPlayerInfo()
+		public override void InitPlayerInfo()
 		{
-			base.Prog_InitPlayerInfo ();
+			base.InitPlayerInfo ();
 
 			_curTalbe = TableMessageEvent.m_gameTable;
 			// Desk seat 0 is the local player; seats 3, 2 and 1 map to left, opposite and right.
-			// Prog_ReInitPlayerInfo repeats this mapping and the two must stay in step.
+			// ReInitPlayerInfo repeats this mapping and the two must stay in step.
 			_players.Add(RALREVANPlayerSite.MySite,_curTalbe.GetTableSiteByDSite(0).m_player);
 			_players.Add(RALREVANPlayerSite.Left,_curTalbe.GetTableSiteByDSite(3).m_player);
 			_players.Add(RALREVANPlayerSite.Opposite,_curTalbe.GetTableSiteByDSite(2).m_player);
@@ -77,9 +77,9 @@ namespace ZalvaFen
 
 			// Only the three other seats get a voice set here; the local player's voice is not set
 			// in this method.
-			_gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left,_curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-			_gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite,_curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-			_gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right,_curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+			_gproxy.SetSoundNumber(RALREVANPlayerSite.Left,_curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+			_gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite,_curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+			_gproxy.SetSoundNumber(RALREVANPlayerSite.Right,_curTalbe.GetTableSiteByDSite(1).m_player.userSex);
 			
 			PlayPlayerEffect();
 			SendNotification("ChampionshipMediatorset table wait", false);
@@ -98,23 +98,23 @@ namespace ZalvaFen
 		/// <summary>
 		/// 初始化静态资源
 		/// </summary>
-		public override void Prog_Init ()
+		public override void Init ()
 		{
 			InitUI();
 
             SendNotification("open funny view");
 
 			SendNotification("ChampionshipMediatorhide");
-			_gproxy.CurInfo.Prog_Reset();
+			_gproxy.CurInfo.Reset();
 			RALREVANInputMng.instance.TouchStart();
 			
 			InitModelAndAnimation ();
 
-			SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-			SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+			SSWYUILoading.Instance.Hide("gamebase loadassets");
+			SSWYUIMask.Instance.UnLock("gamebase loadassets");
 
-			SSWYUILoading.Instance.Prog_Hide("toppricematch");
-			SSWYUIMask.Instance.Prog_UnLock("toppricematch");
+			SSWYUILoading.Instance.Hide("toppricematch");
+			SSWYUIMask.Instance.UnLock("toppricematch");
 
 			SendNotification("HandCardMediatorhide");
 
@@ -128,12 +128,12 @@ namespace ZalvaFen
 				_isOpenedDoor=true;
 				SendNotification("GameLoadingMediatorshow");
 				SendNotification("GameLoadingMediatorplay");
-				RALREVANGameCamera.Instance.Prog_PlayAnimation();
+				RALREVANGameCamera.Instance.PlayAnimation();
 				Main.instance.StartCoroutine(WaitforOpenDoorEffect());
 			} else {
 				ShowDesk();
-				Prog_WaitPeople();
-				RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
+				WaitPeople();
+				RALREVANGameCamera.Instance.RefreshPositionToEffectFinish();
 			}
 
 			_gproxy.SettlementPlaying=false;
@@ -150,21 +150,21 @@ namespace ZalvaFen
 			// only after it.
 			yield return new WaitForSeconds( 1f );
 			ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.MatchPlayer);
-			Prog_WaitPeople();
+			WaitPeople();
 		}
 
 		
 		/// <summary>
 		/// 更新玩家数据
 		/// </summary>
-		public override void Prog_WaitPeople ()
+		public override void WaitPeople ()
 		{
 			// Marks the table as built before the base waiting logic and the sit-down request run.
 			TableMessageEvent.InitTableComplete = true;
 					
 			ClientMessageEvent cmev = XDataMessage.GetClientMessageEvent();
 			SendNotification("update championship state");
-			base.Prog_WaitPeople();
+			base.WaitPeople();
 
 			if(_gproxy.IsGameFinish){
 				_gproxy.IsGameFinish=false;
@@ -179,9 +179,9 @@ namespace ZalvaFen
 			if(_gproxy.IsGameing)
 			{
 				Debug.LogWarning("Init_gproxy.IsGameing-----------------"+_gproxy.IsGameing);
-				SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-				SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-				SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+				SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+				SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+				SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 			}
 
 			MatchRoom matchRoom = ElteNo.GameHall.XDataMessage.m_GameClient.curMatchRoom;
@@ -192,8 +192,8 @@ namespace ZalvaFen
 				// above is lifted at once.
 				if(championship!=null&&championship.user_mstate==UserChMatch_State.CM_USRSTATE_IN)
 				{
-					SSWYUILoading.Instance.Prog_Hide("recoverygame");
-					SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+					SSWYUILoading.Instance.Hide("recoverygame");
+					SSWYUIMask.Instance.UnLock("recoverygame");
 				}
 			}
 		}
@@ -208,24 +208,24 @@ namespace ZalvaFen
 
 		#endregion
 
-		public override void Prog_Restitution (string cmd)
+		public override void Restitution (string cmd)
 		{
-			base.Prog_Restitution (cmd);
+			base.Restitution (cmd);
 			
 			SendNotification("GameMenuMediatorshow championship info");
 			SendNotification("GameMenuMediatorupdate info");
 			SendNotification("ChampionshipMediatorset table wait", false);
 		}
 
-		public override void Prog_DealCards (string msg)
+		public override void DealCards (string msg)
 		{
-			base.Prog_DealCards (msg);
+			base.DealCards (msg);
 		}
 
 		/// <summary>
 		/// 继续游戏
 		/// </summary>
-		public override void Prog_Continue (bool flag)
+		public override void Continue (bool flag)
 		{
 			// Continuing is put off by one second before the settlement view is closed and the
 			// standings are refreshed.
@@ -244,7 +244,7 @@ namespace ZalvaFen
 				if(championship!=null)
 				{
 					// Match states up to 6 still have rounds to play and only refresh the
-					// standings; 7 and above show the final settlement. base.Prog_Continue runs in
+					// standings; 7 and above show the final settlement. base.Continue runs in
 					// both cases, but only when the championship is found.
 					if((int)championship.match_state<=6)
 					{
@@ -260,7 +260,7 @@ namespace ZalvaFen
 					{
 						SendNotification("ChampionshipMediatorshow settlement");
 					}
-					base.Prog_Continue (true);
+					base.Continue (true);
 				}
 			}
 		}
@@ -306,7 +306,7 @@ namespace ZalvaFen
 			
 			// Cards are handed out three seconds after the championship alert, and only while a
 			// match room exists.
-			CoroutineManager.Instance.Play(3f, Prog_GiveCards);
+			CoroutineManager.Instance.Play(3f, GiveCards);
 			}
 		}
 
@@ -319,7 +319,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// 返回大厅
 		/// </summary>
-		public override void Prog_BackLobby()
+		public override void BackLobby()
 		{
 			// Pending delayed calls are stopped first, so none of them fires after the room is
 			// left.
@@ -331,17 +331,17 @@ namespace ZalvaFen
 
 			SendNotification("update role info");
 
-			SSWYUILoading.Instance.Prog_Hide("exitgametable");
-			SSWYUIMask.Instance.Prog_UnLock("exitgametable");
+			SSWYUILoading.Instance.Hide("exitgametable");
+			SSWYUIMask.Instance.UnLock("exitgametable");
 		}
 
-		public override void Prog_CleatTable ()
+		public override void CleatTable ()
 		{
 			// While settlement is playing, the table is not cleared, so the result view is not
 			// torn down under it.
 			if (!_gproxy.SettlementPlaying) {
-				_gproxy.Prog_ResetCardData ();
-				_gproxy.CurInfo.Prog_Reset ();
+				_gproxy.ResetCardData ();
+				_gproxy.CurInfo.Reset ();
 				SendNotification("DeskPlayerInfoMediatorshow");
 				SendNotification("GameMenuMediatorshow waiting", false);
 				SendNotification("SettlementMediatorhide");
@@ -357,10 +357,10 @@ namespace ZalvaFen
 		{
 			base.InitPosition (msg);
 
-			_gproxy.Prog_InitPosition(msg);
+			_gproxy.InitPosition(msg);
 		}
 
-		public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages)
+		public override void RecoveryGameAtEnd(ArrayList dataMessages)
 		{
 			// A recovery that arrives during settlement is ignored. Otherwise both branches clear
 			// the table and refresh the standings, with or without settlement messages.
@@ -369,17 +369,17 @@ namespace ZalvaFen
 			List<string> ss = GetSettlementMsg(dataMessages);
 			if(ss.Count>0)
 			{
-				Prog_CleatTable();
+				CleatTable();
 				SendNotification ("update championship state");
 			}else{
-				Prog_CleatTable();
+				CleatTable();
 				SendNotification ("update championship state");
 			}
 		}
 	
-		public override void Prog_MatchStateChange()
+		public override void MatchStateChange()
 		{
-			 base.Prog_MatchStateChange();
+			 base.MatchStateChange();
 
 			SendNotification("GameMenuMediatorupdate info");
 			
@@ -416,13 +416,13 @@ namespace ZalvaFen
 			}	
 		}
 
-		public override void Prog_Settlement (string msg)
+		public override void Settlement (string msg)
 		{
-			base.Prog_Settlement (msg);
+			base.Settlement (msg);
 			SendNotification("ChampinShipRankingMediatorcloseranking");
 		}
 			
-		public override void Prog_ReInitPlayerInfo()
+		public override void ReInitPlayerInfo()
 		{
 			// Any settlement still playing is cut short and its views are reset, so the seats can
 			// be filled again.
@@ -432,7 +432,7 @@ namespace ZalvaFen
 				SendNotification("SettlementMediatorhide");
 				SendNotification("HandCardMediatorhide");
 				SendNotification("DeskPlayerInfoMediatorshow");
-				_gproxy.Prog_ResetCardData();
+				_gproxy.ResetCardData();
 			}
 
 
@@ -456,17 +456,17 @@ namespace ZalvaFen
 			_players.Add(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player);
 			
 			
-			// Unlike Prog_InitPlayerInfo, this also sets the local player's voice from desk seat
+			// Unlike InitPlayerInfo, this also sets the local player's voice from desk seat
 			// 0.
-			_gproxy.Prog_InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
-			_gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left,_curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-			_gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite,_curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-			_gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right,_curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+			_gproxy.InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
+			_gproxy.SetSoundNumber(RALREVANPlayerSite.Left,_curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+			_gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite,_curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+			_gproxy.SetSoundNumber(RALREVANPlayerSite.Right,_curTalbe.GetTableSiteByDSite(1).m_player.userSex);
 		}
 
-		public override void Prog_BackLoginUnLoad()
+		public override void BackLoginUnLoad()
 		{
-			base.Prog_BackLoginUnLoad();
+			base.BackLoginUnLoad();
 			SendNotification("ChampionshipMediatordestroy");
 			SendNotification("ChampinShipRankingMediatordestroy");
 			SendNotification("TopPriceMatchMediatordestroy");
@@ -475,14 +475,14 @@ namespace ZalvaFen
 		public override void ReconnectUnLock()
 		{
 			base.ReconnectUnLock();
-			SSWYUILoading.Instance.Prog_Hide("newwork");
-			SSWYUIMask.Instance.Prog_UnLock("newwork");
+			SSWYUILoading.Instance.Hide("newwork");
+			SSWYUIMask.Instance.UnLock("newwork");
 			SendNotification("GameMenuMediatordisconnect", false);
 		}
 
-		public override void Prog_CanInitToBankTable()
+		public override void CanInitToBankTable()
 		{
-			base.Prog_CanInitToBankTable();
+			base.CanInitToBankTable();
 			
 			// While settlement is playing, the standings refresh is skipped.
 			if(!_gproxy.SettlementPlaying)
@@ -496,7 +496,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// 处理特殊消息htable
 		/// </summary>
-		public override void Prog_DealCommandsH(string cmd)
+		public override void DealCommandsH(string cmd)
 		{
 
 		}

@@ -18,19 +18,19 @@ namespace ZalvaFen
 
         }
 
-        public override void Prog_InitViewComponent()
+        public override void InitViewComponent()
         {
             this.ViewComponent = new RALREVANMengCunDeskVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Desk));
         }
 
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
-            base.Prog_InitExtend();
+            base.InitExtend();
         }
 
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
 
         public override void HandleNotification(INotification notification)
@@ -48,7 +48,7 @@ namespace ZalvaFen
         /// <summary>
         /// Each child mediator is sent the same loaded desk root, so all of them build under it.
         /// </summary>
-        protected override void Prog_InitFinish(Transform t)
+        protected override void InitFinish(Transform t)
         {
             this.SendNotification("DeskPlayerInfoMediatorload", t);
             this.SendNotification("HandCardMediatorload", t);

@@ -18,30 +18,30 @@ namespace ZalvaFen
 
         }
 
-        public override void Prog_InitViewComponent(UnityEngine.Transform root)
+        public override void InitViewComponent(UnityEngine.Transform root)
         {
             this.ViewComponent = new RALREVANMengCunDeskPlayerInfoVController(root);
         }
 
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
-            base.Prog_InitExtend();
+            base.InitExtend();
         }
 
-        public override void Prog_OnRemoveExtend()
+        public override void OnRemoveExtend()
         {
-            base.Prog_OnRemoveExtend();
+            base.OnRemoveExtend();
         }
 
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
 
         public RALREVANMengCunDeskPlayerInfoVController Mc_ViewComponent
         {
             // Casts the shared view field, so the view must be the variant type created in
-            // Prog_InitViewComponent.
+            // InitViewComponent.
             get { return (RALREVANMengCunDeskPlayerInfoVController)m_viewComponent; }
             set { m_viewComponent = value; }
         }

@@ -12,16 +12,16 @@ namespace ZalvaFen
 {
 	public class RALREVANMengCunFourPeopleGame : RALREVANMengCunMahjongGameBase
 	{
-		public override void Prog_InitLoadList()
+		public override void InitLoadList()
 		{
 			// When a hotfix delegate is set, it replaces the whole method. The base call and the
 			// extra mediators below are then skipped.
-			if (RALREVANMengCunFourPeopleGame.__Hotfix0_Prog_InitLoadList != null)
+			if (RALREVANMengCunFourPeopleGame.__Hotfix0_InitLoadList != null)
 			{
-				RALREVANMengCunFourPeopleGame.__Hotfix0_Prog_InitLoadList.__Gen_Delegate_Imp2(this);
+				RALREVANMengCunFourPeopleGame.__Hotfix0_InitLoadList.__Gen_Delegate_Imp2(this);
 				return;
 			}
-			base.Prog_InitLoadList();
+			base.InitLoadList();
 			this._loadList.Add("LuckBoxMediator");
 			this._loadList.Add("ChallengTaskMediator");
 		}
@@ -36,20 +36,20 @@ namespace ZalvaFen
 			base.InitLoadCallBack();
 			// Each callback is registered before its load notification is sent, so LoadFinish is
 			// in place when the mediator reports back.
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
+			RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
 			this.SendNotification("LuckBoxMediatorload", null);
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("ChallengTaskMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
+			RALREVANMediatorBase.SetMediatorCallBack("ChallengTaskMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
 			this.SendNotification("ChallengTaskMediatorload", null);
 		}
 
-		public override void Prog_InitPlayerInfo()
+		public override void InitPlayerInfo()
 		{
-			if (RALREVANMengCunFourPeopleGame.__Hotfix0_Prog_InitPlayerInfo != null)
+			if (RALREVANMengCunFourPeopleGame.__Hotfix0_InitPlayerInfo != null)
 			{
-				RALREVANMengCunFourPeopleGame.__Hotfix0_Prog_InitPlayerInfo.__Gen_Delegate_Imp2(this);
+				RALREVANMengCunFourPeopleGame.__Hotfix0_InitPlayerInfo.__Gen_Delegate_Imp2(this);
 				return;
 			}
-			base.Prog_InitPlayerInfo();
+			base.InitPlayerInfo();
 			// Display seats come from server seat numbers: 0 is this player, 1 is right, 2 is
 			// opposite and 3 is left. The voice lines below must use the same mapping.
 			this._players.Add(RALREVANPlayerSite.MySite, base._curTalbe.GetTableSiteByDSite(0).m_player);
@@ -57,20 +57,20 @@ namespace ZalvaFen
 			this._players.Add(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player);
 			this._players.Add(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player);
 			// No sound number is set for MySite. Only the other three seats get one.
-			this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-			this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-			this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+			this._gproxy.SetSoundNumber(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+			this._gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+			this._gproxy.SetSoundNumber(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
 			this.PlayPlayerEffect();
 		}
 
-		public override void Prog_WaitPeople()
+		public override void WaitPeople()
 		{
-			if (RALREVANMengCunFourPeopleGame.__Hotfix0_Prog_WaitPeople != null)
+			if (RALREVANMengCunFourPeopleGame.__Hotfix0_WaitPeople != null)
 			{
-				RALREVANMengCunFourPeopleGame.__Hotfix0_Prog_WaitPeople.__Gen_Delegate_Imp2(this);
+				RALREVANMengCunFourPeopleGame.__Hotfix0_WaitPeople.__Gen_Delegate_Imp2(this);
 				return;
 			}
-			base.Prog_WaitPeople();
+			base.WaitPeople();
 			// Seating again happens after a finished game or when the tile-pile state is 0. The
 			// finish flag is cleared first so the next call does not sit down twice.
 			if (this._gproxy.IsGameFinish || ElteNo.GameHall.XDataMessage.m_GameClient.GetCurPaiduiState() == 0)
@@ -95,7 +95,7 @@ namespace ZalvaFen
 				return;
 			}
 			base.InitPosition(msg);
-			this._gproxy.Prog_InitPosition(msg);
+			this._gproxy.InitPosition(msg);
 			// The first character is dropped before splitting. The banker field at index 7 needs
 			// at least eight comma-separated fields, or the lookup throws.
 			string[] array = msg.Substring(1).Split(new char[]
@@ -130,20 +130,20 @@ namespace ZalvaFen
 			}
 			base.InitBanker(cmd);
 			RALREVANBankerPController sswybankerPController = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-			sswybankerPController.Prog_InitBanker(cmd);
+			sswybankerPController.InitBanker(cmd);
 		}
 
-		public override void Prog_DealCards(string msg)
+		public override void DealCards(string msg)
 		{
-			if (RALREVANMengCunFourPeopleGame.__Hotfix0_Prog_DealCards != null)
+			if (RALREVANMengCunFourPeopleGame.__Hotfix0_DealCards != null)
 			{
-				RALREVANMengCunFourPeopleGame.__Hotfix0_Prog_DealCards.__Gen_Delegate_Imp25(this, msg);
+				RALREVANMengCunFourPeopleGame.__Hotfix0_DealCards.__Gen_Delegate_Imp25(this, msg);
 				return;
 			}
 			// Count is set before the base deal runs, so the base logic already sees the new
 			// value.
 			this._gproxy.Count = 99;
-			base.Prog_DealCards(msg);
+			base.DealCards(msg);
 			// Reading msg[0] throws on an empty message. A leading '1' also opens the funny panel.
 			char c = msg[0];
 			if (c.Equals('1'))
@@ -181,25 +181,25 @@ namespace ZalvaFen
 			this.SendNotification("start give cards", null);
 		}
 
-		public override void Prog_Init()
+		public override void Init()
 		{
-			if (RALREVANMengCunFourPeopleGame.__Hotfix0_Prog_Init != null)
+			if (RALREVANMengCunFourPeopleGame.__Hotfix0_Init != null)
 			{
-				RALREVANMengCunFourPeopleGame.__Hotfix0_Prog_Init.__Gen_Delegate_Imp2(this);
+				RALREVANMengCunFourPeopleGame.__Hotfix0_Init.__Gen_Delegate_Imp2(this);
 				return;
 			}
-			base.Prog_Init();
+			base.Init();
 			this.SendNotification("GameMenuMediatorshow next exit", null);
 		}
 
-		public override void Prog_NetWorkDelayNotify(string state)
+		public override void NetWorkDelayNotify(string state)
 		{
-			if (RALREVANMengCunFourPeopleGame.__Hotfix0_Prog_NetWorkDelayNotify != null)
+			if (RALREVANMengCunFourPeopleGame.__Hotfix0_NetWorkDelayNotify != null)
 			{
-				RALREVANMengCunFourPeopleGame.__Hotfix0_Prog_NetWorkDelayNotify.__Gen_Delegate_Imp25(this, state);
+				RALREVANMengCunFourPeopleGame.__Hotfix0_NetWorkDelayNotify.__Gen_Delegate_Imp25(this, state);
 				return;
 			}
-			base.Prog_NetWorkDelayNotify(state);
+			base.NetWorkDelayNotify(state);
 			// Only delay state "2" resets the table UI into its waiting state. Other states get
 			// just the base handling.
 			if (state.Equals("2"))
@@ -226,23 +226,23 @@ namespace ZalvaFen
 			this.SendNotification("InterestingMediatorset render queue", 3010);
 		}
 
-		public override void Prog_ReInitPlayerInfo()
+		public override void ReInitPlayerInfo()
 		{
-			if (RALREVANMengCunFourPeopleGame.__Hotfix0_Prog_ReInitPlayerInfo != null)
+			if (RALREVANMengCunFourPeopleGame.__Hotfix0_ReInitPlayerInfo != null)
 			{
-				RALREVANMengCunFourPeopleGame.__Hotfix0_Prog_ReInitPlayerInfo.__Gen_Delegate_Imp2(this);
+				RALREVANMengCunFourPeopleGame.__Hotfix0_ReInitPlayerInfo.__Gen_Delegate_Imp2(this);
 				return;
 			}
-			// This calls the base initial setup, not the base re-init. Unlike Prog_InitPlayerInfo,
+			// This calls the base initial setup, not the base re-init. Unlike InitPlayerInfo,
 			// it does not play the player effect.
-			base.Prog_InitPlayerInfo();
+			base.InitPlayerInfo();
 			this._players.Add(RALREVANPlayerSite.MySite, base._curTalbe.GetTableSiteByDSite(0).m_player);
 			this._players.Add(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player);
 			this._players.Add(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player);
 			this._players.Add(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player);
-			this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-			this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-			this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+			this._gproxy.SetSoundNumber(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+			this._gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+			this._gproxy.SetSoundNumber(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
 		}
 
 		protected override System.Collections.IEnumerator WaitForPlay(int rightCount, int oppoCount, int leftCount)
@@ -271,7 +271,7 @@ namespace ZalvaFen
 
 		private void BaseProgInitLoadList()
 		{
-			base.Prog_InitLoadList();
+			base.InitLoadList();
 		}
 
 		private void BaseInitLoadCallBack()
@@ -281,12 +281,12 @@ namespace ZalvaFen
 
 		private void BaseProgInitPlayerInfo()
 		{
-			base.Prog_InitPlayerInfo();
+			base.InitPlayerInfo();
 		}
 
 		private void BaseProgWaitPeople()
 		{
-			base.Prog_WaitPeople();
+			base.WaitPeople();
 		}
 
 		private void BaseInitPosition(string msg)
@@ -301,7 +301,7 @@ namespace ZalvaFen
 
 		private void BaseProgDealCards(string msg)
 		{
-			base.Prog_DealCards(msg);
+			base.DealCards(msg);
 		}
 
 		private void BaseInitGame(string msg)
@@ -316,12 +316,12 @@ namespace ZalvaFen
 
 		private void BaseProgInit()
 		{
-			base.Prog_Init();
+			base.Init();
 		}
 
 		private void BaseProgNetWorkDelayNotify(string state)
 		{
-			base.Prog_NetWorkDelayNotify(state);
+			base.NetWorkDelayNotify(state);
 		}
 
 		private void BaseInitUI()
@@ -331,7 +331,7 @@ namespace ZalvaFen
 
 		private void BaseProgReInitPlayerInfo()
 		{
-			base.Prog_ReInitPlayerInfo();
+			base.ReInitPlayerInfo();
 		}
 
 		private System.Collections.IEnumerator BaseWaitForPlayProxy(int rightCount, int oppoCount, int leftCount)
@@ -350,13 +350,13 @@ namespace ZalvaFen
 
 		private static DelegateBridge _c__Hotfix0_ctor;
 
-		private static DelegateBridge __Hotfix0_Prog_InitLoadList;
+		private static DelegateBridge __Hotfix0_InitLoadList;
 
 		private static DelegateBridge __Hotfix0_InitLoadCallBack;
 
-		private static DelegateBridge __Hotfix0_Prog_InitPlayerInfo;
+		private static DelegateBridge __Hotfix0_InitPlayerInfo;
 
-		private static DelegateBridge __Hotfix0_Prog_WaitPeople;
+		private static DelegateBridge __Hotfix0_WaitPeople;
 
 		private static DelegateBridge __Hotfix0_InitPosition;
 
@@ -364,19 +364,19 @@ namespace ZalvaFen
 
 		private static DelegateBridge __Hotfix0_InitBanker;
 
-		private static DelegateBridge __Hotfix0_Prog_DealCards;
+		private static DelegateBridge __Hotfix0_DealCards;
 
 		private static DelegateBridge __Hotfix0_InitGame;
 
 		private static DelegateBridge __Hotfix0_IsReady;
 
-		private static DelegateBridge __Hotfix0_Prog_Init;
+		private static DelegateBridge __Hotfix0_Init;
 
-		private static DelegateBridge __Hotfix0_Prog_NetWorkDelayNotify;
+		private static DelegateBridge __Hotfix0_NetWorkDelayNotify;
 
 		private static DelegateBridge __Hotfix0_InitUI;
 
-		private static DelegateBridge __Hotfix0_Prog_ReInitPlayerInfo;
+		private static DelegateBridge __Hotfix0_ReInitPlayerInfo;
 
 		private static DelegateBridge __Hotfix0_WaitForPlay;
 

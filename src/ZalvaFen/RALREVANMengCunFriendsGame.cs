@@ -18,12 +18,12 @@ namespace ZalvaFen
 
         }
 
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            base.Prog_Constructor();
+            base.Constructor();
             chatproxy = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
         }
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
             _loadList.Clear();
             _loadList.Add("loadscene");
@@ -40,30 +40,30 @@ namespace ZalvaFen
         }
         public override void InitLoadCallBack()
         {
-            RALREVANSceneManager.Instance.Prog_LoadCurrentScene(LoadSceneFinish);
+            RALREVANSceneManager.Instance.LoadCurrentScene(LoadSceneFinish);
             RALREVANAudioClipManager.Instance.StartLoadingCur(LoadAudioFinish);
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("BubbleMediator", LoadFinish);
             SendNotification("BubbleMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChatMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChatMediator", LoadFinish);
             SendNotification("ChatMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("PlayerCareMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("PlayerCareMediator", LoadFinish);
             SendNotification("PlayerCareMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
             SendNotification("UpdateMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("GPSMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("GPSMediator", LoadFinish);
             SendNotification("GPSMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", LoadFinish);
             SendNotification("LuckBoxMediatorload");
         }
 
-        public override void Prog_UpDatePatchReouse()
+        public override void UpDatePatchReouse()
         {
-            base.Prog_UpDatePatchReouse();
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), LoadFinish);
+            base.UpDatePatchReouse();
+            RALREVANMediatorBase.SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), LoadFinish);
             SendNotification("FriendTableMediatorload");
         }
 
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
             ElteNo.GameHall.GameClient.start_get_continueTable();
 
@@ -74,7 +74,7 @@ namespace ZalvaFen
             bankerproxy.BankerInfos.Clear();
 
             _curTalbe = ElteNo.GameHall.TableMessageEvent.m_gameTable;
-            _gproxy.Prog_InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
+            _gproxy.InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
 
             _gproxy.EmptyTableMessage = false;
 
@@ -87,7 +87,7 @@ namespace ZalvaFen
                 SendNotification("SettlementMediatorhide");
                 SendNotification("HandCardMediatorhide");
                 SendNotification("DeskPlayerInfoMediatorshow");
-                _gproxy.Prog_ResetCardData();
+                _gproxy.ResetCardData();
             }  
 
             TordaTia.RALREVANGamePController gamepro = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
@@ -125,7 +125,7 @@ namespace ZalvaFen
                     // the other seats are set here.
                     if (s0 != RALREVANPlayerSite.MySite)
                     {
-                        _gproxy.Prog_SetFriendSoundNumber(s0,m_member.m_player.userSex);
+                        _gproxy.SetFriendSoundNumber(s0,m_member.m_player.userSex);
                     }
                 }
             }
@@ -140,9 +140,9 @@ namespace ZalvaFen
             SendNotification("GameMenuMediatorsetemojibtn");//设置表情显示与否
         }
 
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
             ElteNo.GameHall.XDataMessage.click_site_down();
             _gproxy.IsGameFinish = false;
         }
@@ -150,7 +150,7 @@ namespace ZalvaFen
         public override void InitPosition(string msg)
         {
             base.InitPosition(msg);
-            _gproxy.Prog_InitPosition(msg);
+            _gproxy.InitPosition(msg);
 
             // msg is expected to start with one leading character, then comma-separated fields; at
             // least eight fields are needed, since field 7 is read for the banker prompt.
@@ -176,14 +176,14 @@ namespace ZalvaFen
         {
             base.InitBanker(cmd);
             RALREVANBankerPController bankerproxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            bankerproxy.Prog_InitBanker(cmd);
+            bankerproxy.InitBanker(cmd);
         }
 
       
 
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
 
             SendNotification("GameMenuMediatorhide friend info");
             SendNotification("GameMenuMediatorfriend mode");
@@ -228,7 +228,7 @@ namespace ZalvaFen
             SendNotification("openluckybox", LuckyType.Hide);
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             _gproxy.Players.Clear();
 
@@ -239,7 +239,7 @@ namespace ZalvaFen
 
             InitModelAndAnimation();
 
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
 
             ElteNo.CBase.GameRoom current_game_room = ElteNo.CBase.GameClient.GetCurGameRoom();
             if (current_game_room == null) { return; }
@@ -251,32 +251,32 @@ namespace ZalvaFen
             if (!_isOpenedDoor && !_gproxy.IsGameing)
             {
                 _isOpenedDoor = true;
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
 
                 SendNotification("GameLoadingMediatorshow");
                 SendNotification("GameLoadingMediatorplay");
-                RALREVANGameCamera.Instance.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.PlayAnimation();
                 Main.instance.StartCoroutine(WaitforOpenDoorEffect());
 
             }
             else
             {
                 ShowDesk();
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
-                Prog_WaitPeople();
-                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();  // 刷新镜仅位置,把位置设置到透出手牌的id
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
+                WaitPeople();
+                RALREVANGameCamera.Instance.RefreshPositionToEffectFinish();  // 刷新镜仅位置,把位置设置到透出手牌的id
             }
             // Any previous recovery overlay is cleared first and shown again only while a game is
             // in progress, so exactly one overlay with this key remains.
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
             if (_gproxy.IsGameing)
             {
-                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------"+_gproxy.IsGameing);
             }
 
@@ -297,7 +297,7 @@ namespace ZalvaFen
             SendNotification("PlayerCareMediatorset card position", temp);
 
             RALREVANGameMenuMController gmbase = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
-            Transform tempPosition = gmbase.Prog_GetMicPosition();
+            Transform tempPosition = gmbase.GetMicPosition();
             SendNotification("ChatMediatorsetmictransform", tempPosition);
             SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
             SendNotification("FriendTableMediatorhide");
@@ -309,7 +309,7 @@ namespace ZalvaFen
 
         }
 
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
             // If the friends' room has already reached its final result, the final scores are
             // shown instead and the round restore is skipped.
@@ -329,7 +329,7 @@ namespace ZalvaFen
             SendNotification("HandCardMediatorstop store timer");
             SendNotification("HandCardMediatorhide button");
             SendNotification("SetBankerMediatorhide");
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             SendNotification("SettlementMediatorhide");
 
             // The second character of the command header is read as a digit; a value below 1 means
@@ -337,12 +337,12 @@ namespace ZalvaFen
             // restore is skipped.
             if (head[1] - '0' < 1)
             {
-                SSWYUILoading.Instance.Prog_Hide("recoverygame");
-                SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+                SSWYUILoading.Instance.Hide("recoverygame");
+                SSWYUIMask.Instance.UnLock("recoverygame");
                 return;
             }
 
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
             SendNotification("GameMenuMediatorhide");
             SendNotification("GameMenuMediatorset friend info");
             SendNotification("GameMenuMediatorfriend mode");
@@ -351,7 +351,7 @@ namespace ZalvaFen
             SendNotification("ChatMediatorshow");
         }
 
-        public override void Prog_OnSiteDown(int usite)
+        public override void OnSiteDown(int usite)
         {
             String p_site_front = string.Empty;
             String p_site_back = string.Empty;
@@ -370,7 +370,7 @@ namespace ZalvaFen
                     {
                         _players.Add(s0, m_member.m_player);
                     }
-                    _gproxy.Prog_SetFriendSoundNumber(s0,m_member.m_player.userSex);
+                    _gproxy.SetFriendSoundNumber(s0,m_member.m_player.userSex);
 
                     // Seat lists for the GPS panel are built only before the first game of the
                     // room starts and while nobody is playing; after that, seat changes only
@@ -415,7 +415,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_OnSiteStandUp(int usite,bool isKicked = false)
+        public override void OnSiteStandUp(int usite,bool isKicked = false)
         {
             SendNotification("PlayerCareMediatorhide card by site", usite);
             // A player who is not the room owner and whose own seat (0) stands up has been removed
@@ -437,7 +437,7 @@ namespace ZalvaFen
                 return;
             }
 
-            _gproxy.Prog_RemoveSoundNumber((RALREVANPlayerSite)usite);
+            _gproxy.RemoveSoundNumber((RALREVANPlayerSite)usite);
 
             // Sound numbers are removed before this null check, so they are cleared even when no
             // player table exists yet.
@@ -467,7 +467,7 @@ namespace ZalvaFen
             SendNotification("back lobby");
         }
 
-        public override void Prog_OnUserReady(int usite, int isReady)
+        public override void OnUserReady(int usite, int isReady)
         {
             SendNotification("DeskPlayerInfoMediatorupdate role info");
             if (usite == 0)
@@ -481,7 +481,7 @@ namespace ZalvaFen
                 SendNotification("GameMenuMediatorupdate friend button");
         }
 
-        public override void Prog_End()
+        public override void End()
         {
             SendNotification("DeskPlayerInfoMediatorupdate role info");
 
@@ -494,11 +494,11 @@ namespace ZalvaFen
 
                 if (_gproxy.IsStandUp)
                 {
-                    Prog_CleatTable();
+                    CleatTable();
                 }
                 
                 SendNotification("closepregameresult");
-                Prog_Continue(true);
+                Continue(true);
             }
             else
             {
@@ -511,7 +511,7 @@ namespace ZalvaFen
             SendNotification("FriendTableMediatorshow settlement");
         }
 
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
         {	
             SendNotification("SetBankerMediatorhide");
             SendNotification("HandCardMediatorclear data");
@@ -525,18 +525,18 @@ namespace ZalvaFen
             _gproxy.EmptyTableMessage = false;
             SendNotification("GameMenuMediatorshow next exit");// 显示继续游戏和退出游戏按钮
 
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
 		
 		
             SendNotification("GameMenuMediatorautomatic play", false);
             SendNotification("GameMenuMediatorshow sihu alert", false);
             SendNotification("HandCardMediatorset ting star effect", false);
 
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
             // Marks that the next round should continue automatically.
             _autoContinue = true;
 
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+            RALREVANLastCardEffectManager.Instance.HideEffect();
 
             // Any exception while preparing the next round is swallowed, so the screen reset above
             // always completes.
@@ -551,7 +551,7 @@ namespace ZalvaFen
         /// <summary>
         ///返回到大厅
         /// </summary>
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
             // Leaving the chat room is sent only while connected; the disconnect is sent either
             // way.
@@ -566,10 +566,10 @@ namespace ZalvaFen
 
 
             SendNotification("disconnectchatservercmd");
-            base.Prog_BackLobby();
+            base.BackLobby();
         }
 
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
 
             SendNotification("PlayerCareMediatordestroy");
@@ -582,20 +582,20 @@ namespace ZalvaFen
             RALREVANBankerPController bankerproxy = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
             bankerproxy.BankerInfos.Clear();
 
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
         }
 
-        public override void Prog_RecordValume(int cur)
+        public override void RecordValume(int cur)
         {
             SendNotification("GameMenuMediatorupdate sound volume", cur);
         }
 
-        public override void Prog_PlayVoice(string id, int length)
+        public override void PlayVoice(string id, int length)
         {
             string param = id + "," + length;
             SendNotification("DeskPlayerInfoMediatorplay voice", param);
         }
-        public override void Prog_VoiceError(int type)
+        public override void VoiceError(int type)
         {
             switch (type)
             {
@@ -615,7 +615,7 @@ namespace ZalvaFen
         }
 
         //私人馆一局结束，不释放桌面，只清理数据
-        public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages)
+        public override void RecoveryGameAtEnd(ArrayList dataMessages)
         {
             // Running coroutines, such as settlement animations, are stopped first so they cannot
             // redraw panels while this reset runs.
@@ -634,7 +634,7 @@ namespace ZalvaFen
             SendNotification("HandCardMediatordestory ting alert effect");
 
             SendNotification("SetBankerMediatorhide");
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             SendNotification("SettlementMediatorhide");//重置结算面板
 
             SendNotification("GameMenuMediatorfriend mode");
@@ -671,59 +671,59 @@ namespace ZalvaFen
             // score exists; either one alone is not enough.
             if (state >= (int)RALREVANFriendState.FriendState_End && end_score != null)
             {
-                Prog_End();
+                End();
                 isEnd = true;
             }
             return isEnd;
         }
         //清理桌面
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             // The empty desk is not shown while the settlement animation is playing, so the
             // settlement stays visible.
             if (!_gproxy.SettlementPlaying)
             {
-                Prog_ShowEmptyDesk();
+                ShowEmptyDesk();
             }
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+            RALREVANLastCardEffectManager.Instance.HideEffect();
 
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
 
         }
 
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
             SendNotification("HelpMediatorHide");
             SendNotification("FriendTableMediatorhide");
             SendNotification("GameMenuMediatorhide");
             SendNotification("GameMenuMediatorhide friend info");
-            base.Prog_Settlement(msg);
+            base.Settlement(msg);
         }
 
-        public override void Prog_AutoPlayState(string msg)
+        public override void AutoPlayState(string msg)
         {
-            base.Prog_AutoPlayState(msg);
+            base.AutoPlayState(msg);
             SendNotification("PlayerCareMediatorhide card");
         }
         
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
-            base.Prog_DealCommandsH(cmd);
+            base.DealCommandsH(cmd);
 
             SendNotification("PlayerCareMediatorhide card");
         }
 
-        public override void Prog_DealCommandsI(string cmd)
+        public override void DealCommandsI(string cmd)
         {
-            base.Prog_DealCommandsI(cmd);
+            base.DealCommandsI(cmd);
 
             SendNotification("PlayerCareMediatorhide card");
         }
 
-        public override void Prog_CardEvent(string msg)
+        public override void CardEvent(string msg)
         {
-            base.Prog_CardEvent(msg);
+            base.CardEvent(msg);
 
             string[] data = msg.Split(',');
             // The first comma field is the seat; only the local player's own card events close the
@@ -745,12 +745,12 @@ namespace ZalvaFen
             
         }
 
-        public override void Prog_ShareFinish()
+        public override void ShareFinish()
         {
             SendNotification("FriendTableMediatorshare finish"); 
         }
 
-        public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+        public override void TakeInCallBack(int tableid, int err_code, string err_msg)
         {
 
             
@@ -762,15 +762,15 @@ namespace ZalvaFen
             SendNotification("DeskPlayerInfoMediatorcan click");
         }
 
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
             RefreshPlayerInfo();
         }
 
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
         {
             //所有数据和显示段都不在这里初始化
-            Prog_ReInitPlayerInfo();
+            ReInitPlayerInfo();
 
             if (DealGameFinish())
             {
@@ -781,21 +781,21 @@ namespace ZalvaFen
             // has its data.
             if (!_gproxy.SettlementPlaying)
             {
-                _gproxy.CurInfo.Prog_Reset();
+                _gproxy.CurInfo.Reset();
             }
-            SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+            SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             SendNotification("GameMenuMediatorupdate time");
         }
 
-        public override void Prog_SetGiveUpTip(bool state)
+        public override void SetGiveUpTip(bool state)
         {
             SendNotification("SettlementMediatorset give up tip", state);
             SendNotification("GameMenuMediatorset give up tip", state);
         }
 
-        public override void Prog_NetWork(string msg)
+        public override void NetWork(string msg)
         {
             // Messages shorter than three characters are ignored, since they carry no time part.
             if (msg == null || msg.Length < 3)
@@ -810,12 +810,12 @@ namespace ZalvaFen
                 SendNotification("HandCardMediatorstart store timer", time, index.ToString());
         }
 
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
             SendNotification("EmoJiMediatorplayeffect", 0, id);
         }
 
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // The first character is read as a single digit for the effect head and the rest of
             // the string is passed on as the parameter. For example, "312" gives head 3 and

@@ -14,7 +14,7 @@ namespace ZalvaFen
     /// </summary>
     public class RALREVANMengCunGameMenuMController:RALREVANGameMenuMController
     {
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
             ViewComponent = new RALREVANMengCunGameMenuVController(root);
         }
@@ -31,7 +31,7 @@ namespace ZalvaFen
             }
         }
 
-        protected override void Prog_InviteFriend()
+        protected override void InviteFriend()
         {
             try
             {
@@ -69,7 +69,7 @@ namespace ZalvaFen
         {
         }
 
-        public override void Prog_SetFriendTableInfo()
+        public override void SetFriendTableInfo()
         {
             var mahjongProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
 
@@ -107,7 +107,7 @@ namespace ZalvaFen
 
             _fWanFa.gameObject.SetActive(false);
             UILabel tw_10 = _fWanFa.transform.Find("lbline").GetComponent<UILabel>();
-            UIEventListener.Get(_fWanFa.gameObject).onClick = Prog_ShowWanFaFanXing;
+            UIEventListener.Get(_fWanFa.gameObject).onClick = ShowWanFaFanXing;
             // The underline under the rules label is built from spaces, four per character of
             // _fWanFa's text, less one; e.g. 5 characters give "[u]" plus 19 spaces plus "[/u]".
             // The label is inactive here but its text still sets the width.
@@ -127,7 +127,7 @@ namespace ZalvaFen
     /// </summary>
     public class RALREVANMengCunHandCardMController : SSWYHandCardMController
     {
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
             ViewComponent = new RALREVANMengCunHandCardVController(root);
         }
@@ -171,7 +171,7 @@ namespace ZalvaFen
             mcProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as RALREVANMengCunMahjongGamePController;
         }
 
-        protected override void Prog_UpdateDownCards()
+        protected override void UpdateDownCards()
         {
             //刷新下牌
             if (_gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Count != 0)
@@ -188,7 +188,7 @@ namespace ZalvaFen
                         // Offsets accumulate from slot 1, so each slot's x depends on every
                         // earlier meld type; slot 1 keeps its prefab position. Slots are looked up
                         // by name "1", "2", ..., so the view must contain one per possible meld.
-                        int offset = Prog_DownCardOffset(_gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards[i - 1].Type, downCard.Type);
+                        int offset = DownCardOffset(_gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards[i - 1].Type, downCard.Type);
 
                         downCardOffset += offset;
                         tran_child.localPosition = new Vector3(downCardOffset, tran_child.localPosition.y, tran_child.localPosition.z);
@@ -292,7 +292,7 @@ namespace ZalvaFen
             }
         }
 
-        protected override void Prog_InitButtonCard(RALREVANSendPlayActionType type, string card)
+        protected override void InitButtonCard(RALREVANSendPlayActionType type, string card)
         {
             //初始化按钮中的牌
             _btns[type].name = ((int)type) + "_" + card;
@@ -426,7 +426,7 @@ namespace ZalvaFen
             }
         }
 
-        protected override int Prog_DownCardOffset(RALREVANShowCardType type, RALREVANShowCardType myType)
+        protected override int DownCardOffset(RALREVANShowCardType type, RALREVANShowCardType myType)
         {
             int addRatio = 2;
           // Gap between consecutive meld slots: 200 by default, reduced by 7*addRatio (14, giving

@@ -19,9 +19,9 @@ namespace ZalvaFen
 			Facade.RegisterMediator(new RALREVANUpdateMController());
 		}
 
-		public override void Prog_InitLoadList()
+		public override void InitLoadList()
 		{
-			base.Prog_InitLoadList();
+			base.InitLoadList();
 			// These two keys are the join condition for LoadUpdateMediatorFinish and
 			// LoadSceneFinish; renaming one here means renaming it in both checks.
 			_loadList.Add("UpdateMediator");
@@ -34,7 +34,7 @@ namespace ZalvaFen
 			// The callback must be registered before the load notification goes out, or the
 			// completion of "UpdateMediator" would be missed and its key would never leave
 			// _loadList.
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
+			RALREVANMediatorBase.SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
 			SendNotification("UpdateMediatorload", null);
 		}
 
@@ -50,7 +50,7 @@ namespace ZalvaFen
 			if (!_loadList.Contains("LoadGameScene"))
 			{
 				Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~LoadUpdateMediatorFinish");
-				Prog_UpDatePatchReouse();
+				UpDatePatchReouse();
 			}
 		}
 
@@ -59,20 +59,20 @@ namespace ZalvaFen
 			_loadList.Remove("LoadGameScene");
 			// Runs in either completion order: whichever of this and LoadUpdateMediatorFinish
 			// finishes second sees the other's key already gone and starts the patch step, so
-			// Prog_UpDatePatchReouse runs once when both loads are done.
+			// UpDatePatchReouse runs once when both loads are done.
 			if (!_loadList.Contains("UpdateMediator"))
 			{
 				Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~LoadSceneFinish");
-				Prog_UpDatePatchReouse();
+				UpDatePatchReouse();
 			}
 		}
 
-		public override void Prog_UpDatePatchReouse()
+		public override void UpDatePatchReouse()
 		{
-			base.Prog_UpDatePatchReouse();
+			base.UpDatePatchReouse();
 			SendNotification("UpdateMediatorcover", null);
-			RALREVANModelManager.Instance.Prog_GetModelByID(1, LoadModelFinish);
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("DeskMediator", new RALREVANMengCunDeskMController(), LoadFinish);
+			RALREVANModelManager.Instance.GetModelByID(1, LoadModelFinish);
+			RALREVANMediatorBase.SetMediatorCallBack("DeskMediator", new RALREVANMengCunDeskMController(), LoadFinish);
 			SendNotification("DeskMediatorload", null);
 		}
 		/// <summary>
@@ -93,14 +93,14 @@ namespace ZalvaFen
 			RALREVANModelManager.Instance.Mahjongs = _models;
 		}
 
-		public override void Prog_DealCards(string msg)
+		public override void DealCards(string msg)
 		{
-			base.Prog_DealCards(msg);
+			base.DealCards(msg);
 		}
 
-		public override void Prog_PlayCard(string msg)
+		public override void PlayCard(string msg)
 		{
-			base.Prog_PlayCard(msg);
+			base.PlayCard(msg);
 			// The message is comma-separated. Field 0 is the seat number cast to
 			// RALREVANPlayerSite; field 1 is compared as a string.
 			string[] array = msg.Split(',');
@@ -125,7 +125,7 @@ namespace ZalvaFen
 		{
 			int userSex = _gproxy.Players[site].userSex;
 			PersonSex sex = (userSex == 1) ? PersonSex.Man : PersonSex.Women;
-			string prog_GetSoundNumber = _gproxy.Prog_GetSoundNumber(site);
+			string prog_GetSoundNumber = _gproxy.GetSoundNumber(site);
 			switch (act)
 			{
 			case "1":
@@ -171,7 +171,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_Settlement(string msg)
+		public override void Settlement(string msg)
 		{
 			// The message is ';'-separated: field 0 is the winner seat or "-1", fields 2 to 5 are
 			// the four scores, 6 the cards and 7 an ID. Fields 11 to 14 are read only when WinSite
@@ -199,7 +199,7 @@ namespace ZalvaFen
 			_gproxy.AnGang.Clear();
 			if (_gproxy.CurInfo.WinSite != -1)
 			{
-				_gproxy.CurInfo.Prog_InitBankruptcyInfo(array[11], array[12], array[13], array[14]);
+				_gproxy.CurInfo.InitBankruptcyInfo(array[11], array[12], array[13], array[14]);
 			}
 			SendNotification("InterestingMediatorBouncePage", null);
 			SendNotification("HelpMediatorHide", null);
@@ -219,8 +219,8 @@ namespace ZalvaFen
 			if (array[0].Equals("-1"))
 			{
 				SendNotification("SettlementMediatorshow liu ju", null);
-				_gproxy.Prog_HideRedEffect();
-				_gproxy.Prog_HideHuEffect();
+				_gproxy.HideRedEffect();
+				_gproxy.HideHuEffect();
 				CoroutineManager.Instance.Play(2f, LiuJu);
 			}
 			else
@@ -232,8 +232,8 @@ namespace ZalvaFen
 				bool flag = ZalvaFenGameBase._lastID.Equals(array[7]);
 				if (losesite != -1 && flag)
 				{
-					_gproxy.Prog_ShowLightningEffect((winsite == RALREVANPlayerSite.MySite));
-					Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].Prog_StopCurPlayCard());
+					_gproxy.ShowLightningEffect((winsite == RALREVANPlayerSite.MySite));
+					Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].StopCurPlayCard());
 					CoroutineManager.Instance.Play(0f, StartLightning);
 				}
 				else if (losesite == -1)
@@ -253,7 +253,7 @@ namespace ZalvaFen
 
 		/// <summary>
 		/// list[0] holds "site;opType;..." and builds a fresh CurInfo, which replaces the old one
-		/// before list[1] is parsed. list[1] uses the same layout as the Prog_Settlement message.
+		/// before list[1] is parsed. list[1] uses the same layout as the Settlement message.
 		/// </summary>
 		public override void InitGameEnd(List<string> list)
 		{
@@ -283,9 +283,9 @@ namespace ZalvaFen
 			_gproxy.AnGang.Clear();
 			if (_gproxy.CurInfo.WinSite != -1)
 			{
-				_gproxy.CurInfo.Prog_InitBankruptcyInfo(array2[11], array2[12], array2[13], array2[14]);
+				_gproxy.CurInfo.InitBankruptcyInfo(array2[11], array2[12], array2[13], array2[14]);
 			}
-			// Unlike Prog_Settlement, this hides the settlement view and clears hand-card data,
+			// Unlike Settlement, this hides the settlement view and clears hand-card data,
 			// and it schedules no delayed effects.
 			SendNotification("SettlementMediatorshow", false);
 			SendNotification("HandCardMediatorhide", null);
@@ -302,9 +302,9 @@ namespace ZalvaFen
 			SendNotification("HandCardMediatorclear data", null);
 		}
 
-		public override void Prog_BackLoginUnLoad()
+		public override void BackLoginUnLoad()
 		{
-			base.Prog_BackLoginUnLoad();
+			base.BackLoginUnLoad();
 			SendNotification("UpdateMediatordestroy", null);
 		}
 	}

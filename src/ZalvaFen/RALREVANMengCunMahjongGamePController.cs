@@ -52,7 +52,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_InitPosition(string msg)
+        public override void InitPosition(string msg)
         {
             _isWaiting = false;
             this.SendNotification("GameMenuMediatorshow waiting", false);
@@ -95,17 +95,17 @@ namespace ZalvaFen
             // earlier round.
             bankerPoxy.SelectState.Clear();
             /* select states */
-            bankerPoxy.Prog_AddSelectState(RALREVANPlayerSite.MySite, array[7]);
+            bankerPoxy.AddSelectState(RALREVANPlayerSite.MySite, array[7]);
             // Fields 7 to 10 and the banker info groups of four (11 to 26) must stay in this seat
             // order: MySite, Right, Opposite, Left.
-            bankerPoxy.Prog_AddSelectState(RALREVANPlayerSite.Right, array[8]);
-            bankerPoxy.Prog_AddSelectState(RALREVANPlayerSite.Opposite, array[9]);
-            bankerPoxy.Prog_AddSelectState(RALREVANPlayerSite.Left, array[10]);
+            bankerPoxy.AddSelectState(RALREVANPlayerSite.Right, array[8]);
+            bankerPoxy.AddSelectState(RALREVANPlayerSite.Opposite, array[9]);
+            bankerPoxy.AddSelectState(RALREVANPlayerSite.Left, array[10]);
             /* banker info */
-            bankerPoxy.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.MySite, array[11], array[12], array[13], array[14]));
-            bankerPoxy.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Right, array[15], array[16], array[17], array[18]));
-            bankerPoxy.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Opposite, array[19], array[20], array[21], array[22]));
-            bankerPoxy.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Left, array[23], array[24], array[25], array[26]));
+            bankerPoxy.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.MySite, array[11], array[12], array[13], array[14]));
+            bankerPoxy.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Right, array[15], array[16], array[17], array[18]));
+            bankerPoxy.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Opposite, array[19], array[20], array[21], array[22]));
+            bankerPoxy.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Left, array[23], array[24], array[25], array[26]));
 
             // Field 27 is optional; if it is absent or empty, friendTablePaoInfo keeps its earlier
             // value.

@@ -38,20 +38,20 @@ namespace ZalvaFen
 
         public RALREVANMengCunSettlementFriendVController(Transform root) : base(root) 
         {
-            // Fallback countdown in seconds; Prog_InitUI replaces it with the text-table value
+            // Fallback countdown in seconds; InitUI replaces it with the text-table value
             // when that value parses as an int.
             countDown = 5;
         }
         public override void Prog_InitView()
         {
             base.Prog_InitView();
-            // _panelCard is only assigned in Prog_InitUI, so this lookup relies on
+            // _panelCard is only assigned in InitUI, so this lookup relies on
             // base.Prog_InitView having run it first.
             _zaCard = _panelCard.Find("zacard").gameObject;
             mcProxy = (GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as RALREVANMengCunMahjongGamePController);
         }
 
-        protected override void Prog_InitUI()
+        protected override void InitUI()
         {
             _panelSimpleSettlement = _view.transform.Find("simpleSettlement");
             if (_panelSimpleSettlement != null)
@@ -73,7 +73,7 @@ namespace ZalvaFen
                 countDown = 5;
             }
         }
-        protected override void Prog_InitFen()
+        protected override void InitFen()
         {
             _panelfen = _view.transform.Find("simpleSettlement/Panel_fen");
         }
@@ -87,16 +87,16 @@ namespace ZalvaFen
         void FanBgClick(GameObject g)
         {
             CoroutineManager.Instance.Stop();
-            Prog_PlayFanFirst();
+            PlayFanFirst();
         }
         void FanClick()
         {
             FanBgClick(null);
         }
 
-        public override void Prog_ShowUI()
+        public override void ShowUI()
         {
-            Prog_SetGiveUpButtonState(false);
+            SetGiveUpButtonState(false);
             _panelfan.gameObject.SetActive(false);
             _panelfen.gameObject.SetActive(false);
             _panelNormal.gameObject.SetActive(false);
@@ -108,7 +108,7 @@ namespace ZalvaFen
             // state.
             if (!gProxy.CurInfo.IsInit)
             {
-                Prog_ShowEnd();
+                ShowEnd();
                 return;
             }
             #region
@@ -119,11 +119,11 @@ namespace ZalvaFen
                 btnBreak.SetActive(false);
                 progress.SetActive(false);
 
-                Prog_ToggleFenBg(false);
-                Prog_InitScore();
+                ToggleFenBg(false);
+                InitScore();
                 _panelfan.gameObject.SetActive(false);
                 _panelCard.gameObject.SetActive(false);
-                Prog_WaitForEffect();
+                WaitForEffect();
                 return;
             }
 
@@ -152,23 +152,23 @@ namespace ZalvaFen
                 winText.text = "自摸者：" + winName;
             }
             #endregion
-            Prog_InitFans();
-            Prog_InitCards();
+            InitFans();
+            InitCards();
 
             #region
             btnBreak.SetActive(true);
             progress.SetActive(true);
             var effect = progress.transform.Find("force").GetComponent<CountdownEffect>();
-            // The countdown bar and the timed call in Prog_FinishFan both use countDown, so the
+            // The countdown bar and the timed call in FinishFan both use countDown, so the
             // bar empties when the fan stage ends.
             effect.start = countDown;
             effect.finish = FanClick;
 
 
-            Prog_InitScore();
+            InitScore();
 
-            Prog_FinishScore();
-            Prog_MoveFinish();
+            FinishScore();
+            MoveFinish();
 
             _panelfan.gameObject.SetActive(true);
             _panelfen.gameObject.SetActive(false);
@@ -180,13 +180,13 @@ namespace ZalvaFen
             var gold = _myInfo.Find("Label_gold").GetComponent<UILabel>();
             gold.text = gProxy.Players[RALREVANPlayerSite.MySite].getCurMoney().ToString();
 
-            Prog_FinishFan();
+            FinishFan();
             #endregion
 
         }
-        protected override void Prog_InitCards()
+        protected override void InitCards()
         {
-            base.Prog_InitCards();
+            base.InitCards();
 
             // Slot "14" holds the winning tile, which is shown separately from the rest of the
             // hand.
@@ -194,9 +194,9 @@ namespace ZalvaFen
             _panelCard.gameObject.SetActive(true);
             _cards["14"].transform.parent.gameObject.SetActive(true);
         }
-        protected override void Prog_InitFans()
+        protected override void InitFans()
         {
-            Prog_ResetFan();
+            ResetFan();
             var space = _panelfan.Find("space").localPosition;
             GameObject lastGo = null;
             var allFan = 0;
@@ -291,9 +291,9 @@ namespace ZalvaFen
                 }
             }
             _allFan = allFan;
-            Prog_FinishDown(Label_totle.gameObject);
+            FinishDown(Label_totle.gameObject);
 
-            Main.instance.StartCoroutine(Prog_PlayFamsSound(0.3f));
+            Main.instance.StartCoroutine(PlayFamsSound(0.3f));
             gRoom = GameClient.GetCurGameRoom();
             // The share offer is never made in friend rooms, and this controller is only created
             // for them, so this branch only runs if the room type has changed.
@@ -304,7 +304,7 @@ namespace ZalvaFen
                     // Only a big win by the local seat (seat 0) is offered for sharing.
                     if (_allFan >= gProxy.MahjongShareLimit && gProxy.CurInfo.WinSite == 0) //只有本人胡的牌才能转发
                     {
-                        Prog_InitShareNormal();
+                        InitShareNormal();
                     }
                 }
                 else if (gRoom.room_Type != (int)GameRoom.ROOM_TYPE.GR_FRIEND_MATCH)
@@ -313,12 +313,12 @@ namespace ZalvaFen
                     // In a match, sharing is offered only after it ends with first place.
                     if (info.IsEnd && info.last_paiming[0] == 1)
                     {
-                        Prog_InitShareMatch();
+                        InitShareMatch();
                     }
                 }
             }
         }
-        protected override void Prog_FinishDown(GameObject go)
+        protected override void FinishDown(GameObject go)
         {
             var Label_totle = _panelfan.Find("Label_totle").GetComponent<TweenScale>();
             go.GetComponent<UILabel>().text = "合计 ：  " + _allFan + "  番";
@@ -326,7 +326,7 @@ namespace ZalvaFen
             {
                 if (!mcProxy.IsZiMoFanDi)
                 {
-                    // The "x2" self-draw marker matches the doubling applied in Prog_InitFans.
+                    // The "x2" self-draw marker matches the doubling applied in InitFans.
                     _panelfan.Find("zimo_2").gameObject.SetActive(true);
                 }
                 else
@@ -336,17 +336,17 @@ namespace ZalvaFen
             }
         }
 
-        protected override void Prog_FinishFan()
+        protected override void FinishFan()
         {
-            // Starts the countdown; when it runs out, Prog_PlayFanFirst advances unless FanBgClick
+            // Starts the countdown; when it runs out, PlayFanFirst advances unless FanBgClick
             // has already stopped it.
-            CoroutineManager.Instance.Play(countDown, Prog_PlayFanFirst);
+            CoroutineManager.Instance.Play(countDown, PlayFanFirst);
         }
-        public override void Prog_PlayFen()
+        public override void PlayFen()
         {
-            base.Prog_PlayFen();
+            base.PlayFen();
 
-            Prog_AllFinishFriend();
+            AllFinishFriend();
 
             gRoom = GameClient.GetCurGameRoom();
             if (gRoom == null)
@@ -361,12 +361,12 @@ namespace ZalvaFen
                 if (info == null)
                 {
                     _panelfen.Find("Container_friend").gameObject.SetActive(true);
-                    Prog_SetGiveUpButtonState(true);
-                    Prog_SetGiveUpState(true);
+                    SetGiveUpButtonState(true);
+                    SetGiveUpState(true);
                 }
             }
         }
-        protected override void Prog_PlayFanFirst()
+        protected override void PlayFanFirst()
         {
             // The view may be torn down, or the hand reset, before a delayed call arrives, so both
             // are checked first.
@@ -379,7 +379,7 @@ namespace ZalvaFen
             {
                 if (!gRoom.IsMatchRoom() && Main.instance.IsInstallWechat() && Main.instance.IsSuportSendToWechat())
                 {
-                    // This uses the fixed SHARE_LIMIT, while Prog_InitFans uses
+                    // This uses the fixed SHARE_LIMIT, while InitFans uses
                     // gProxy.MahjongShareLimit.
                     if (_allFan >= RALREVANConstant.SHARE_LIMIT && gProxy.CurInfo.WinSite == 0) //只有本人胡的牌才能转发
                     {
@@ -426,9 +426,9 @@ namespace ZalvaFen
             }
 
 
-            Prog_WaitForSecond();
+            WaitForSecond();
         }
-        protected override void Prog_FinishScore()
+        protected override void FinishScore()
         {
             foreach (var site in gProxy.Players.Keys)
             {
@@ -446,7 +446,7 @@ namespace ZalvaFen
                 }
             }
         }
-        protected override void Prog_MoveFinish()
+        protected override void MoveFinish()
         {
             if (gProxy.CurInfo.IsInit)
             {
@@ -481,14 +481,14 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_ShowFriendLiuJu()
+        public override void ShowFriendLiuJu()
         {
             if (_view == null)
             {
                 return;
             }
             _panelfan.gameObject.SetActive(false);
-            Prog_ToggleFenBg(true);
+            ToggleFenBg(true);
             foreach (var site in gProxy.Players.Keys)
             {
                 #region
@@ -497,7 +497,7 @@ namespace ZalvaFen
                 var zimo = _tScore[site].Find("zimo");
                 win.gameObject.SetActive(false);
                 // In a drawn hand the badge Animators are disabled so no win or lose animation
-                // plays. Prog_MoveFinish turns them back on.
+                // plays. MoveFinish turns them back on.
                 win.GetComponent<Animator>().enabled = false;
                 lose.gameObject.SetActive(false);
                 lose.GetComponent<Animator>().enabled = false;
@@ -524,7 +524,7 @@ namespace ZalvaFen
                 var Label_down = _tScore[site].Find("Label_down").GetComponent<UILabel>();
                 var des = string.Empty;
                 var bankerProxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-                des = bankerProxy.Prog_GetString(site, site == gProxy.BankerPositiion);
+                des = bankerProxy.GetString(site, site == gProxy.BankerPositiion);
                 var s = "\n";
                 if (des.Equals(string.Empty))
                 {
@@ -538,7 +538,7 @@ namespace ZalvaFen
                 // "-" is treated like an empty URL, and the default icon set above stays in place.
                 if (!string.IsNullOrEmpty(iconUrl) && !iconUrl.Equals("-"))
                 {
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(icon2.gameObject, iconUrl, -1);
+                    RALREVANLoadWebTexture.Instance.LoadTexture2D(icon2.gameObject, iconUrl, -1);
                 }
                 _tScore[site].localPosition = _tPosition[site];
                 _tScore[site].gameObject.SetActive(true);
@@ -557,16 +557,16 @@ namespace ZalvaFen
             var info = ElteNo.CBase.FriendTable.GetFriendEndScore();
             if (info == null)
             {
-                Prog_SetGiveUpButtonState(true);
-                Prog_SetGiveUpState(true);
+                SetGiveUpButtonState(true);
+                SetGiveUpState(true);
             }
             else
             {
-                Prog_SetGiveUpButtonState(false);
-                Prog_SetGiveUpState(false);
+                SetGiveUpButtonState(false);
+                SetGiveUpState(false);
             }
 
-            Prog_AllFinishFriend();
+            AllFinishFriend();
         }
     }
 }

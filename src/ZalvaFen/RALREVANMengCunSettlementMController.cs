@@ -20,7 +20,7 @@ namespace ZalvaFen
                 base.m_viewComponent = value;
             }
         }
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
 
             // This instance is always replaced below, so only the room-type branch decides the
@@ -39,13 +39,13 @@ namespace ZalvaFen
                 ViewComponent = new RALREVANMengCunSettlementVController(root);
             }
         }
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
-            base.Prog_InitExtend();
+            base.InitExtend();
         }
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
         public override void HandleNotification(INotification notification)
         {

@@ -19,20 +19,20 @@ namespace ZalvaFen
         protected RALREVANMengCunMahjongGamePController _mengCunProxy;
         protected GameObject _zaCard;
 
-        private static DelegateBridge __Hotfix0_Prog_InitCards;
-        private static DelegateBridge __Hotfix0_Prog_CreateCard;
+        private static DelegateBridge __Hotfix0_InitCards;
+        private static DelegateBridge __Hotfix0_CreateCard;
         private static DelegateBridge __Hotfix0_InitAnimationEvent;
         private static DelegateBridge __Hotfix0_ShareBtnPosition;
-        private static DelegateBridge __Hotfix0_Prog_InitScore;
-        private static DelegateBridge __Hotfix0_Prog_InitFans;
-        private static DelegateBridge __Hotfix0_Prog_ResetFan;
-        private static DelegateBridge __Hotfix0_Prog_WaitForEffect;
+        private static DelegateBridge __Hotfix0_InitScore;
+        private static DelegateBridge __Hotfix0_InitFans;
+        private static DelegateBridge __Hotfix0_ResetFan;
+        private static DelegateBridge __Hotfix0_WaitForEffect;
         private static DelegateBridge __Hotfix0_SetShareFanData;
         private static DelegateBridge __Hotfix0_HideChild;
         private static DelegateBridge __Hotfix0_Prog_InitView;
-        private static DelegateBridge __Hotfix0_Prog_InitShareNormal;
-        private static DelegateBridge __Hotfix0_Prog_ShowUI;
-        private static DelegateBridge __Hotfix0_Prog_InitShareMatch;
+        private static DelegateBridge __Hotfix0_InitShareNormal;
+        private static DelegateBridge __Hotfix0_ShowUI;
+        private static DelegateBridge __Hotfix0_InitShareMatch;
         private static DelegateBridge _c__Hotfix0_ctor;
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace ZalvaFen
         /// <summary>
         /// 【外部方法】显示UI
         /// </summary>
-        public override void Prog_ShowUI()
+        public override void ShowUI()
         {
             UILabel label;
             RALREVANPlayerSite site;
@@ -62,7 +62,7 @@ namespace ZalvaFen
             string str2;
             RALREVANPlayerSite site3;
             string str3;
-            DelegateBridge bridge = __Hotfix0_Prog_ShowUI;
+            DelegateBridge bridge = __Hotfix0_ShowUI;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -71,7 +71,7 @@ namespace ZalvaFen
             {
                 // Every panel is hidden before one branch turns the right ones back on. This keeps
                 // panels from a previous hand from showing through.
-                this.Prog_SetGiveUpButtonState(false);
+                this.SetGiveUpButtonState(false);
                 this._panelfan.gameObject.SetActive(false);
                 this._panelfen.gameObject.SetActive(false);
                 this._panelNormal.gameObject.SetActive(false);
@@ -83,20 +83,20 @@ namespace ZalvaFen
                 // shown directly.
                 if (!base.gProxy.CurInfo.IsInit)
                 {
-                    this.Prog_ShowEnd();
+                    this.ShowEnd();
                 }
                 else
                 {
                     // No winner and no discarder is a drawn hand. Only the score panel is
-                    // prepared, and the flow moves straight on through Prog_WaitForEffect without
+                    // prepared, and the flow moves straight on through WaitForEffect without
                     // fans or cards.
                     if ((base.gProxy.CurInfo.WinSite == -1) && (base.gProxy.CurInfo.LoseSite == -1))
                     {
-                        this.Prog_ToggleFenBg(false);
-                        this.Prog_InitScore();
+                        this.ToggleFenBg(false);
+                        this.InitScore();
                         this._panelfan.gameObject.SetActive(false);
                         this._panelCard.gameObject.SetActive(false);
-                        this.Prog_WaitForEffect();
+                        this.WaitForEffect();
                     }
                     else
                     {
@@ -124,12 +124,12 @@ namespace ZalvaFen
                             str3 = base.gProxy.Players[site3].username;
                             label.text = "自摸者：" + str3;
                         }
-                        // Fans go before cards and scores. Prog_InitFans sets _allFan and gRoom,
+                        // Fans go before cards and scores. InitFans sets _allFan and gRoom,
                         // and the share cards depend on both.
-                        this.Prog_InitFans();
-                        this.Prog_InitCards();
+                        this.InitFans();
+                        this.InitCards();
                         ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.SettlementTitleCardShape);
-                        this.Prog_InitScore();
+                        this.InitScore();
                         // The score panel stays hidden here. It is revealed later by the animation
                         // callbacks chained from the fan panel.
                         this._panelfan.gameObject.SetActive(true);
@@ -175,7 +175,7 @@ namespace ZalvaFen
                 this.pProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
                 this.gProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
                 this.proxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
-                this.Prog_InitUI();
+                this.InitUI();
                 this._panelLiu = this._view.transform.Find("Panel_liu");
                 this._panelNormal = this._view.transform.Find("Panel_share_normal");
                 this._panelShare = this._view.transform.Find("Panel_share");
@@ -186,7 +186,7 @@ namespace ZalvaFen
                 event2 = EffectButtonEvent.Get(this.BtnGoon);
                 event2.IsPressTruePlaySound = false;
                 event2.SetTarget(this.BtnGoon, this.BtnGoon);
-                event2.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_Continue));
+                event2.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Continue));
                 this.BtnGoon.SetActive(false);
                 this.BtnReturn = this._view.transform.Find("Panel_common/btn_return").gameObject;
                 label2 = this.BtnReturn.transform.Find("Label").GetComponent<UILabel>();
@@ -194,7 +194,7 @@ namespace ZalvaFen
                 event3 = EffectButtonEvent.Get(this.BtnReturn);
                 event3.IsPressTruePlaySound = false;
                 event3.SetTarget(this.BtnReturn, this.BtnReturn);
-                event3.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_BackHall));
+                event3.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.BackHall));
                 this.BtnReturn.gameObject.SetActive(false);
                 this._cards = new Dictionary<string, UISprite>();
                 // Hand slots are keyed by child name ("1".."14"). The card layout code relies on
@@ -225,7 +225,7 @@ namespace ZalvaFen
                 this._center15.gameObject.SetActive(false);
                 this._center18.gameObject.SetActive(false);
                 this._center21.gameObject.SetActive(false);
-                // _center defaults to the 12-slot layout until Prog_InitFans picks one by fan
+                // _center defaults to the 12-slot layout until InitFans picks one by fan
                 // count.
                 this._center = this._center12;
                 // There is one score row per seat enum value, found by the seat's integer as the
@@ -241,9 +241,9 @@ namespace ZalvaFen
                 this._panelfenBg = this._panelfen.transform.Find("background");
                 this._panelfenBg.Find("bg").GetComponent<UISprite>().SetAnchor(this._panelfen.gameObject, 0, 0, 0, 0);
                 wxBtn = this._panelfan.Find("Container_share/btn_wx").gameObject;
-                EffectButtonEvent.SetButtonCallBack(wxBtn, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_NormalShare), false);
+                EffectButtonEvent.SetButtonCallBack(wxBtn, true, new ButtonEvent.VoidDelegatePressFinish(this.NormalShare), false);
                 pyqBtn = this._panelfan.Find("Container_share/btn_pyq").gameObject;
-                EffectButtonEvent.SetButtonCallBack(pyqBtn, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_NormalShare), false);
+                EffectButtonEvent.SetButtonCallBack(pyqBtn, true, new ButtonEvent.VoidDelegatePressFinish(this.NormalShare), false);
                 btnWxShare = this._panelShare.Find("Container_share/btn_wx").gameObject;
                 EffectButtonEvent.SetButtonCallBack(btnWxShare, true, new ButtonEvent.VoidDelegatePressFinish(this.ClickShare), false);
                 btnPyqShare = this._panelShare.Find("Container_share/btn_pyq").gameObject;
@@ -255,17 +255,17 @@ namespace ZalvaFen
                 btnCancelShare = this._panelShare.Find("Container_share/btn_exit").gameObject;
                 EffectButtonEvent.SetButtonCallBack(btnCancelShare, true, new ButtonEvent.VoidDelegatePressFinish(this.ClickShare), false);
                 savePic = this._panelfan.Find("Container_save/btn_save").gameObject;
-                EffectButtonEvent.SetButtonCallBack(savePic, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_NormalShare), false);
+                EffectButtonEvent.SetButtonCallBack(savePic, true, new ButtonEvent.VoidDelegatePressFinish(this.NormalShare), false);
                 savePic2 = this._panelfan.Find("Container_save/btn_savepc").gameObject;
-                EffectButtonEvent.SetButtonCallBack(savePic2, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_NormalShare), false);
+                EffectButtonEvent.SetButtonCallBack(savePic2, true, new ButtonEvent.VoidDelegatePressFinish(this.NormalShare), false);
                 this._myInfo = this._panelfen.Find("Container_normal");
                 this._myInfo.gameObject.SetActive(false);
-                // The prize icon is set once here; Prog_InitScore only toggles the container.
-                this._myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+                // The prize icon is set once here; InitScore only toggles the container.
+                this._myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
                 this._panelfen.Find("Label_fengding").gameObject.SetActive(false);
                 this._code = Main.instance.Texture2dQrCode(RALREVANAssetsManager.Instance.SvrConfig[100100025u].url);
                 this.fgiveup = this._panelfen.Find("Container_friend/btn_giveup").gameObject;
-                EffectButtonEvent.SetButtonCallBack(this.fgiveup, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickGiveUp), false);
+                EffectButtonEvent.SetButtonCallBack(this.fgiveup, false, new ButtonEvent.VoidDelegatePressFinish(this.ClickGiveUp), false);
                 ready = this._panelfen.Find("Container_friend/btn_ready").gameObject;
                 EffectButtonEvent.SetButtonCallBack(ready, false, new ButtonEvent.VoidDelegatePressFinish(this.ClickReady), false);
                 this._lbGiveUp = this.fgiveup.transform.Find("Label").GetComponent<UILabel>();
@@ -291,22 +291,22 @@ namespace ZalvaFen
                 // Each handler is removed before it is added. Calling this method again therefore
                 // never registers a callback twice, which would otherwise fire each finish step
                 // twice.
-                AnimationEventListener.Get(this._panelfan.Find("title").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-                AnimationEventListener.Get(this._panelfan.Find("bg_top").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Prog_FinishTop);
-                AnimationEventListener.Get(this._panelfan.Find("guoguang").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-                AnimationEventListener.Get(this._panelCard.Find("card").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-                AnimationEventListener.Get(this._panelfan.Find("bg_cebter").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-                AnimationEventListener.Get(this._panelfan.Find("bg_down").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Prog_FinishDown);
-                AnimationEventListener.Get(this._panelfan.Find("zimo_2/zimo_2").gameObject).finish -= new AnimationEventListener.VoidDelegate(this.Prog_FinishFan);
-                AnimationEventListener.Get(this._panelfen.gameObject).finish -= new AnimationEventListener.VoidDelegate(this.Prog_MoveFinish);
-                AnimationEventListener.Get(this._panelfan.Find("title").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-                AnimationEventListener.Get(this._panelfan.Find("bg_top").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_FinishTop);
-                AnimationEventListener.Get(this._panelfan.Find("guoguang").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-                AnimationEventListener.Get(this._panelCard.Find("card").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-                AnimationEventListener.Get(this._panelfan.Find("bg_cebter").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-                AnimationEventListener.Get(this._panelfan.Find("bg_down").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_FinishDown);
-                AnimationEventListener.Get(this._panelfan.Find("zimo_2/zimo_2").gameObject).finish += new AnimationEventListener.VoidDelegate(this.Prog_FinishFan);
-                AnimationEventListener.Get(this._panelfen.gameObject).finish += new AnimationEventListener.VoidDelegate(this.Prog_MoveFinish);
+                AnimationEventListener.Get(this._panelfan.Find("title").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Finish);
+                AnimationEventListener.Get(this._panelfan.Find("bg_top").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.FinishTop);
+                AnimationEventListener.Get(this._panelfan.Find("guoguang").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Finish);
+                AnimationEventListener.Get(this._panelCard.Find("card").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Finish);
+                AnimationEventListener.Get(this._panelfan.Find("bg_cebter").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Finish);
+                AnimationEventListener.Get(this._panelfan.Find("bg_down").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.FinishDown);
+                AnimationEventListener.Get(this._panelfan.Find("zimo_2/zimo_2").gameObject).finish -= new AnimationEventListener.VoidDelegate(this.FinishFan);
+                AnimationEventListener.Get(this._panelfen.gameObject).finish -= new AnimationEventListener.VoidDelegate(this.MoveFinish);
+                AnimationEventListener.Get(this._panelfan.Find("title").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Finish);
+                AnimationEventListener.Get(this._panelfan.Find("bg_top").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.FinishTop);
+                AnimationEventListener.Get(this._panelfan.Find("guoguang").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Finish);
+                AnimationEventListener.Get(this._panelCard.Find("card").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Finish);
+                AnimationEventListener.Get(this._panelfan.Find("bg_cebter").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Finish);
+                AnimationEventListener.Get(this._panelfan.Find("bg_down").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.FinishDown);
+                AnimationEventListener.Get(this._panelfan.Find("zimo_2/zimo_2").gameObject).finish += new AnimationEventListener.VoidDelegate(this.FinishFan);
+                AnimationEventListener.Get(this._panelfen.gameObject).finish += new AnimationEventListener.VoidDelegate(this.MoveFinish);
             }
         }
 
@@ -334,7 +334,7 @@ namespace ZalvaFen
         /// <summary>
         /// 【外部方法】初始化积分结算相关
         /// </summary>
-        public override void Prog_InitScore()
+        public override void InitScore()
         {
             bool flag;
             UIFont bitmapFont;
@@ -362,7 +362,7 @@ namespace ZalvaFen
             int num16;
             int num17;
             UILabel label16;
-            DelegateBridge bridge = __Hotfix0_Prog_InitScore;
+            DelegateBridge bridge = __Hotfix0_InitScore;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -372,7 +372,7 @@ namespace ZalvaFen
                 // Only a normal room shows the room cap label and the personal prize
                 // info row.
                 flag = base.proxy.GameType == (int)RALREVANGameRoomType.Normal;
-                this.Prog_ToggleFenBg(true);
+                this.ToggleFenBg(true);
                 bitmapFont = this._panelfen.Find("Label_win").GetComponent<UILabel>().bitmapFont;
                 font2 = this._panelfen.Find("Label_lose").GetComponent<UILabel>().bitmapFont;
                 label = this._panelfen.Find("Label_fengding").GetComponent<UILabel>();
@@ -479,7 +479,7 @@ namespace ZalvaFen
                         // labels are hidden instead.
                         if (base.proxy.GameType != (int)RALREVANGameRoomType.Championship)
                         {
-                            str5 = controller.Prog_GetString(current, current == base.gProxy.BankerPositiion);
+                            str5 = controller.GetString(current, current == base.gProxy.BankerPositiion);
                         }
                         else
                         {
@@ -543,15 +543,15 @@ namespace ZalvaFen
                         // sex. Ids are zero-padded to 9 characters, so "123" becomes "000000123".
                         if (str18.Equals("0"))
                         {
-                            string iconId = this.Prog_SetHeadIcon((base.gProxy.Players[current].userSex == 1) ? 1 : 0);
+                            string iconId = this.SetHeadIcon((base.gProxy.Players[current].userSex == 1) ? 1 : 0);
                             iconId = iconId.PadLeft(9, '0');
-                            mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(iconId);
+                            mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID(iconId);
                             this._tScore[current].Find("icon").GetComponent<UITexture>().mainTexture = mainTexture;
                         }
                         else
                         {
                             str18 = str18.PadLeft(9, '0');
-                            this._tScore[current].Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(str18);
+                            this._tScore[current].Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID(str18);
                         }
                         // A friend room swaps the local portrait for the web avatar. The default icon
                         // stays when the URL is empty or "-".
@@ -563,7 +563,7 @@ namespace ZalvaFen
                             url = base.gProxy.Players[current].wx_userimg;
                             if (!(string.IsNullOrEmpty(url) || url.Equals("-")))
                             {
-                                RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(texture.gameObject, url, -1, null, null);
+                                RALREVANLoadWebTexture.Instance.LoadTexture2D(texture.gameObject, url, -1, null, null);
                             }
                         }
                         continue;
@@ -589,7 +589,7 @@ namespace ZalvaFen
         /// <summary>
         /// 【内部方法】显示番
         /// </summary>
-        protected override void Prog_InitFans()
+        protected override void InitFans()
         {
             Vector3 vector;
             GameObject fan;
@@ -614,7 +614,7 @@ namespace ZalvaFen
             UILabel label4;
             TweenScale scale;
             ElteNo.CBase.MatchInfo matchInfo;
-            DelegateBridge bridge = __Hotfix0_Prog_InitFans;
+            DelegateBridge bridge = __Hotfix0_InitFans;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -623,7 +623,7 @@ namespace ZalvaFen
             {
                 // Items from the last hand are destroyed and all fan layouts are hidden before a
                 // new one is filled.
-                this.Prog_ResetFan();
+                this.ResetFan();
                 vector = this._panelfan.Find("space").localPosition;
                 fan = null;
                 num = 0;
@@ -659,8 +659,8 @@ namespace ZalvaFen
                 num4 = 0;
                 listener = null;
                 // This adds without a matching removal, so every call to this method attaches
-                // Prog_FinishArrow once more.
-                AnimationEventListener.Get(this._panelfan.Find("arrow").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_FinishArrow);
+                // FinishArrow once more.
+                AnimationEventListener.Get(this._panelfan.Find("arrow").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.FinishArrow);
                 foreach (string current in base.gProxy.Fans.Keys)
                 {
                     // Once all slots of the chosen layout are used the method returns. The
@@ -674,8 +674,8 @@ namespace ZalvaFen
                     obj8 = NGUITools.AddChild(this._center.Find("item" + num4).gameObject, obj7);
                     obj8.name = current;
                     listener2 = obj8.transform.Find("fan_effect").GetComponent<AnimationEventListener>();
-                    AnimationEventListener.Get(listener2.gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-                    AnimationEventListener.Get(listener2.gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
+                    AnimationEventListener.Get(listener2.gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Finish);
+                    AnimationEventListener.Get(listener2.gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Finish);
                     listener2.gameObject.SetActive(true);
                     obj8.transform.parent.gameObject.SetActive(true);
                     // This builds the reveal chain. The centre background's listener starts the
@@ -727,7 +727,7 @@ namespace ZalvaFen
                     num = num * 2;
                 }
                 this._allFan = num;
-                Main.instance.StartCoroutine(this.Prog_PlayFamsSound(0.3f));
+                Main.instance.StartCoroutine(this.PlayFamsSound(0.3f));
                 base.gRoom = GameClient.GetCurGameRoom();
                 // A friend room never prepares share cards. A non-match room shares only when the
                 // total reaches MahjongShareLimit and the winner is seat 0. A match room shares
@@ -738,7 +738,7 @@ namespace ZalvaFen
                     {
                         if ((this._allFan >= base.gProxy.MahjongShareLimit) && (base.gProxy.CurInfo.WinSite == 0))
                         {
-                            this.Prog_InitShareNormal();
+                            this.InitShareNormal();
                         }
                     }
                     else if (base.gRoom.room_Type != (int)RALREVANGameRoomType.Championship)
@@ -746,7 +746,7 @@ namespace ZalvaFen
                         matchInfo = GameClient.GetCurMatchInfo();
                         if (matchInfo.IsEnd && (matchInfo.last_paiming[0] == 1))
                         {
-                            this.Prog_InitShareMatch();
+                            this.InitShareMatch();
                         }
                     }
                 }
@@ -756,9 +756,9 @@ namespace ZalvaFen
         /// <summary>
         /// 【内部方法】重置番数
         /// </summary>
-        protected override void Prog_ResetFan()
+        protected override void ResetFan()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_ResetFan;
+            DelegateBridge bridge = __Hotfix0_ResetFan;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -793,7 +793,7 @@ namespace ZalvaFen
             }
         }
 
-        protected override void Prog_InitCards()
+        protected override void InitCards()
         {
             int num;
             int num2;
@@ -818,7 +818,7 @@ namespace ZalvaFen
             List<string> list;
             int num21;
             int num23;
-            DelegateBridge bridge = __Hotfix0_Prog_InitCards;
+            DelegateBridge bridge = __Hotfix0_InitCards;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -904,7 +904,7 @@ namespace ZalvaFen
                                 target = this._zaCard;
                                 num21 = num4;
                             }
-                            GameObject childObj = this.Prog_CreateCard(target, strArray3, this._downGroup.transform, str);
+                            GameObject childObj = this.CreateCard(target, strArray3, this._downGroup.transform, str);
                             childObj.transform.localScale = target.transform.localScale;
                             // num8 == 0 marks the first group. num8 then holds the right edge of
                             // the last placed group. For example, a three-set at 62 ends at 192,
@@ -958,9 +958,9 @@ namespace ZalvaFen
         /// Clones the group prefab under parent and fills child "i/Sprite" for each tile in order.
         /// spriteNames must have at least as many entries as the prefab has children.
         /// </summary>
-        protected override GameObject Prog_CreateCard(GameObject target, string[] spriteNames, Transform parent, string cardType)
+        protected override GameObject CreateCard(GameObject target, string[] spriteNames, Transform parent, string cardType)
         {
-            DelegateBridge bridge = __Hotfix0_Prog_CreateCard;
+            DelegateBridge bridge = __Hotfix0_CreateCard;
             if (bridge != null)
             {
                 return bridge.__Gen_Delegate_Imp427(this, target, spriteNames, parent, cardType);
@@ -989,9 +989,9 @@ namespace ZalvaFen
             return obj2;
         }
 
-        protected override void Prog_WaitForEffect()
+        protected override void WaitForEffect()
         {
-            DelegateBridge bridge = __Hotfix0_Prog_WaitForEffect;
+            DelegateBridge bridge = __Hotfix0_WaitForEffect;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -1030,7 +1030,7 @@ namespace ZalvaFen
                 // Friend rooms (type 5) show their own drawn-hand view instead of calling next.
                 if ((base.gRoom != null) && (base.gRoom.room_Type == (int)RALREVANGameRoomType.Friend))
                 {
-                    this.Prog_ShowFriendLiuJu();
+                    this.ShowFriendLiuJu();
                 }
                 else if (base.next != null)
                 {
@@ -1042,7 +1042,7 @@ namespace ZalvaFen
         /// <summary>
         /// 【内部方法】显示分享正常
         /// </summary>
-        protected override void Prog_InitShareNormal()
+        protected override void InitShareNormal()
         {
             UIPanel panel;
             bool flag;
@@ -1092,7 +1092,7 @@ namespace ZalvaFen
             GameObject obj13;
             GameObject obj14;
             GameObject obj15;
-            DelegateBridge bridge = __Hotfix0_Prog_InitShareNormal;
+            DelegateBridge bridge = __Hotfix0_InitShareNormal;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -1134,7 +1134,7 @@ namespace ZalvaFen
                 {
                     str = "挑战";
                 }
-                // Uses base.gRoom, which Prog_InitFans assigns before calling this method. Grades
+                // Uses base.gRoom, which InitFans assigns before calling this method. Grades
                 // 0–4 map to the five room names; any other grade leaves the label empty.
                 switch (base.gRoom.room_grade)
                 {
@@ -1180,7 +1180,7 @@ namespace ZalvaFen
                 {
                     this._panelNormal.Find("zimo").gameObject.SetActive(false);
                 }
-                // Same layout rules as Prog_InitCards, except that a group of type "1" is not
+                // Same layout rules as InitCards, except that a group of type "1" is not
                 // given a special prefab or width here.
                 num = 0x3e;
                 num2 = 0x7e;
@@ -1241,7 +1241,7 @@ namespace ZalvaFen
                             target = this._fourCard;
                             num21 = num4;
                         }
-                        GameObject childObj = this.Prog_CreateCard(target, strArray3, nodeInfo, str2);
+                        GameObject childObj = this.CreateCard(target, strArray3, nodeInfo, str2);
                         childObj.transform.localScale = target.transform.localScale;
                         if (num7 == 0)
                         {
@@ -1335,7 +1335,7 @@ namespace ZalvaFen
                 {
                     this.SetShareFanData(obj10, obj15);
                 }
-                this.Prog_InitRoleInfo(this._panelNormal.Find("Container_photo"));
+                this.InitRoleInfo(this._panelNormal.Find("Container_photo"));
             }
         }
 
@@ -1406,7 +1406,7 @@ namespace ZalvaFen
         /// <summary>
         /// 【内部方法】初始化比赛分享
         /// </summary>
-        protected override void Prog_InitShareMatch()
+        protected override void InitShareMatch()
         {
             UIPanel panel;
             RALREVANGameRoomType type;
@@ -1453,7 +1453,7 @@ namespace ZalvaFen
             List<string> list2;
             GameObject wxBtn;
             GameObject pyqBtn;
-            DelegateBridge bridge = __Hotfix0_Prog_InitShareMatch;
+            DelegateBridge bridge = __Hotfix0_InitShareMatch;
             if (bridge != null)
             {
                 bridge.__Gen_Delegate_Imp2(this);
@@ -1462,7 +1462,7 @@ namespace ZalvaFen
             {
                 panel = this._panelShare.GetComponent<UIPanel>();
                 panel.depth = 12;
-                this.Prog_UpdateShareValue();
+                this.UpdateShareValue();
                 // The Normal value is replaced right away by the room type on the next line.
                 type = RALREVANGameRoomType.Normal;
                 label = this._panelShare.Find("logo/Label").GetComponent<UILabel>();
@@ -1514,7 +1514,7 @@ namespace ZalvaFen
                     else if (nType == (int)RALREVANMatchAwardType.xsj)
                     {
                         texture.enabled = true;
-                        texture.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
+                        texture.mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_05");
                     }
                     label3.text = RALREVANTextManager.Instance.GetByID("2301121", new string[] { base.gProxy.Players[RALREVANPlayerSite.MySite].username, base.gProxy.Players[RALREVANPlayerSite.Right].username, base.gProxy.Players[RALREVANPlayerSite.Opposite].username, base.gProxy.Players[RALREVANPlayerSite.Left].username });
                 }
@@ -1620,7 +1620,7 @@ namespace ZalvaFen
                             target = this._fourCard;
                             num25 = num8;
                         }
-                        GameObject childObj = this.Prog_CreateCard(target, strArray3, nodeInfo, str4);
+                        GameObject childObj = this.CreateCard(target, strArray3, nodeInfo, str4);
                         childObj.transform.localScale = target.transform.localScale;
                         if (num12 == 0)
                         {
@@ -1676,7 +1676,7 @@ namespace ZalvaFen
                     wxBtn.SetActive(false);
                     pyqBtn.SetActive(false);
                 }
-                this.Prog_InitRoleInfo(this._panelShare.Find("Container_photo"));
+                this.InitRoleInfo(this._panelShare.Find("Container_photo"));
             }
         }
     }

@@ -30,43 +30,43 @@ namespace ZalvaFen
             switch (_type)
             {
                 case RALREVANShowCardType.ANGANG:
-                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("angang-1"));
+                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("angang-1"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.MINGGANG:
-                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("gang-1"));
+                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("gang-1"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.ZAANGANG:
-                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("anzagang"));
+                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("anzagang"));
                     _distance = RALREVANConstant.TWO_DISTANCE;
                     break;
                 case RALREVANShowCardType.ZAGANG:
-                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("zagang"));
+                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("zagang"));
                     _distance = RALREVANConstant.TWO_DISTANCE;
                     break;
                 case RALREVANShowCardType.PENG:
-                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("peng"));
+                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("peng"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 // BIAN and ZUAN reuse the peng prefab; their flower tile is set apart by rotation
-                // and material in Prog_Init.
+                // and material in Init.
                 case RALREVANShowCardType.BIAN:
-                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("peng"));
+                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("peng"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.ZUAN:
-                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("peng"));
+                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("peng"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.ZA:
-                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("za"));
+                    _go = (UnityEngine.GameObject)GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("za"));
                     _distance = RALREVANConstant.TWO_DISTANCE;
                     break;
 
             }
             // Must run after _type, _cards and _go are set, because it reads all three.
-            Prog_Init();
+            Init();
             _aEffect = _go.GetComponent<UnityEngine.Animation>();
             _aEffect.enabled = false;
             _tEffect = _go.transform.Find("effect");
@@ -82,11 +82,11 @@ namespace ZalvaFen
         /// <summary>
         /// 翻牌时的效果
         /// </summary>
-        public override void Prog_PlayFlopEffect()
+        public override void PlayFlopEffect()
         {
             int index_ha_ = 0;
             // In a BIAN set, the tiles whose codes are in this fixed list are the flower tiles.
-            // They were laid on their sides with a back material in Prog_Init; here they turn face
+            // They were laid on their sides with a back material in Init; here they turn face
             // up (z 180) and show their effect.
             if (_type == RALREVANShowCardType.BIAN)
             {
@@ -107,7 +107,7 @@ namespace ZalvaFen
                         // flower tile in a BIAN prefab needs an effect_hua child.
                         t.transform.Find("effect_hua").gameObject.SetActive(true);
                     }
-                    t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(s);
+                    t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(s);
                     index_ha_++;
                 }
             }
@@ -132,7 +132,7 @@ namespace ZalvaFen
                             t.transform.Find("effect_hua").gameObject.SetActive(true);
                         }
                     }
-                    t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(s);
+                    t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(s);
                     index_ha_++;
                 }
             }
@@ -150,7 +150,7 @@ namespace ZalvaFen
                     {
                         t.transform.Find("effect_hua").gameObject.SetActive(true);
                     }
-                    t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(s);
+                    t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(s);
                     index_ha_++;
                 }
             }
@@ -160,7 +160,7 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             int index_ha_ = 0;
             // Only children whose names contain "Mahjong" use up a card code, so other children in
@@ -185,16 +185,16 @@ namespace ZalvaFen
                         // left-facing one, to match each side's view.
                         if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                         {
-                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaright");
+                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_zaright");
                         }
                         else
                         {
-                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaleft");
+                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_zaleft");
                         }
                     }
                     else
                     {
-                        t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(s);
+                        t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(s);
                     }
                     index_ha_++;
                 }
@@ -216,16 +216,16 @@ namespace ZalvaFen
                         t.transform.localRotation = q;
                         if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                         {
-                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaright");
+                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_zaright");
                         }
                         else
                         {
-                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_zaleft");
+                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_zaleft");
                         }
                     }
                     else
                     {
-                        t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(s);
+                        t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(s);
                     }
 
                     index_ha_++;
@@ -237,7 +237,7 @@ namespace ZalvaFen
                 {
                     if (t.name.Contains("Mahjong"))
                     {
-                        t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[index_ha_]);
+                        t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[index_ha_]);
                         index_ha_++;
                     }
                     // Children named Bg get a side-dependent backing and do not take a card code.
@@ -245,18 +245,18 @@ namespace ZalvaFen
                     {
                         if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                         {
-                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
+                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_r");
                         }
                         else
                         {
-                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
+                            t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_l");
                         }
                         continue;
                     }
                 }
             }
             // Runs last, after every material has been set.
-            Prog_InitShadow();
+            InitShadow();
         }
 
         /// <summary>
@@ -264,7 +264,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="curCard"></param>
         /// <param name="sameDowncards"></param>
-        public override void Prog_GetCard(string curCard, List<GameObject> sameDowncards)
+        public override void GetCard(string curCard, List<GameObject> sameDowncards)
         {
             int index_ha_ = 0;
             if (_type == RALREVANShowCardType.BIAN)

@@ -23,9 +23,9 @@ namespace ZalvaFen
         /// <summary>
         /// 构造
         /// </summary>
-		public override void Prog_Constructor()
+		public override void Constructor()
 		{
-			base.Prog_Constructor();
+			base.Constructor();
             chatproxy = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
         }
 
@@ -49,7 +49,7 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化加载列表
         /// </summary>
-		public override void Prog_InitLoadList()
+		public override void InitLoadList()
 		{
 			_loadList.Clear();
 			_loadList.Add("loadscene");
@@ -68,44 +68,44 @@ namespace ZalvaFen
         /// </summary>
 		public override void InitLoadCallBack()
 		{
-			RALREVANSceneManager.Instance.Prog_LoadCurrentScene(new Action(LoadSceneFinish));
+			RALREVANSceneManager.Instance.LoadCurrentScene(new Action(LoadSceneFinish));
 			RALREVANAudioClipManager.Instance.StartLoadingCur(new Action<bool>(LoadAudioFinish));
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator", new Action<RALREVANMediatorBase>(LoadFinish));
+			RALREVANMediatorBase.SetMediatorCallBack("BubbleMediator", new Action<RALREVANMediatorBase>(LoadFinish));
 			SendNotification("BubbleMediatorload");
 
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("ChatMediator", new Action<RALREVANMediatorBase>(LoadFinish));
+			RALREVANMediatorBase.SetMediatorCallBack("ChatMediator", new Action<RALREVANMediatorBase>(LoadFinish));
 			SendNotification("ChatMediatorload");
 
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("PlayerCareMediator", new Action<RALREVANMediatorBase>(LoadFinish));
+			RALREVANMediatorBase.SetMediatorCallBack("PlayerCareMediator", new Action<RALREVANMediatorBase>(LoadFinish));
 			SendNotification("PlayerCareMediatorload");
 
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("UpdateMediator", new Action<RALREVANMediatorBase>(LoadUpdateMediatorFinish));
+			RALREVANMediatorBase.SetMediatorCallBack("UpdateMediator", new Action<RALREVANMediatorBase>(LoadUpdateMediatorFinish));
 			SendNotification("UpdateMediatorload");
 		}
 
         /// <summary>
         /// 更新补丁资源
         /// </summary>
-		public override void Prog_UpDatePatchReouse()
+		public override void UpDatePatchReouse()
 		{
-			base.Prog_UpDatePatchReouse();
+			base.UpDatePatchReouse();
 
 			// FriendTableMediator is loaded here after the patch resources, not in
 			// InitLoadCallBack, so it is built with the patched assets.
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), new Action<RALREVANMediatorBase>(LoadFinish));
+			RALREVANMediatorBase.SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), new Action<RALREVANMediatorBase>(LoadFinish));
 			SendNotification("FriendTableMediatorload");
 		}
 
         /// <summary>
         /// 拿到玩家数据
         /// </summary>
-		public override void Prog_InitPlayerInfo()
+		public override void InitPlayerInfo()
 		{
             //刷新玩家信息
             ElteNo.GameHall.GameClient.start_get_continueTable();
 
 			_curTalbe = TableMessageEvent.m_gameTable;
-			_gproxy.Prog_InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
+			_gproxy.InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
             //初始化状态
             _gproxy.EmptyTableMessage = false;
 			SendNotification("SettlementMediatorhide");
@@ -119,7 +119,7 @@ namespace ZalvaFen
 				SendNotification("SettlementMediatorhide");
 				SendNotification("HandCardMediatorhide");
 				SendNotification("DeskPlayerInfoMediatorshow");
-				_gproxy.Prog_ResetCardData();
+				_gproxy.ResetCardData();
 			}
 			var gamepproxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 			gamepproxy.waitingState = false;
@@ -143,7 +143,7 @@ namespace ZalvaFen
 			if (site != null)
 			{
                 _players.Add(RALREVANPlayerSite.Opposite, site.m_player);
-				_gproxy.Prog_SetFriendSoundNumber(RALREVANPlayerSite.Opposite, site.m_player.userSex);
+				_gproxy.SetFriendSoundNumber(RALREVANPlayerSite.Opposite, site.m_player.userSex);
 			}
 			SendNotification("DeskPlayerInfoMediatorupdate role info");
 			SendNotification("GameMenuMediatorshow waiting", false);
@@ -157,9 +157,9 @@ namespace ZalvaFen
         /// <summary>
         /// 等人
         /// </summary>
-		public override void Prog_WaitPeople()
+		public override void WaitPeople()
 		{
-			base.Prog_WaitPeople();
+			base.WaitPeople();
 			XDataMessage.click_site_down();
             //点没有准备的人下，导致没开始准备没有动画（天胡时）
             _gproxy.IsGameFinish = false;
@@ -169,9 +169,9 @@ namespace ZalvaFen
         /// 发牌
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
 		{
-			base.Prog_DealCards(msg);
+			base.DealCards(msg);
 			SendNotification("GameMenuMediatorfriend mode");
 			SendNotification("GameMenuMediatorhide friend button");
             SendNotification("DeskPlayerInfoMediatorshow");
@@ -239,7 +239,7 @@ namespace ZalvaFen
 
         #region 页面初始化
 
-        public override void Prog_Init()
+        public override void Init()
 		{
             //初始化玩家数据
             _gproxy.Players.Clear();
@@ -253,7 +253,7 @@ namespace ZalvaFen
 
             //初始化模型动画
             InitModelAndAnimation();
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
 			var gameRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
 			if (gameRoom == null)
 			{
@@ -265,31 +265,31 @@ namespace ZalvaFen
 			if (!_isOpenedDoor && !_gproxy.IsGameing)
 			{
 				_isOpenedDoor = true;
-				SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-				SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+				SSWYUILoading.Instance.Hide("gamebase loadassets");
+				SSWYUIMask.Instance.UnLock("gamebase loadassets");
 				SendNotification("GameLoadingMediatorshow");
 				SendNotification("GameLoadingMediatorplay");
-				RALREVANGameCamera.Instance.Prog_PlayAnimation();
+				RALREVANGameCamera.Instance.PlayAnimation();
 				Main.instance.StartCoroutine(WaitforOpenDoorEffect());
 			}
 			else
 			{
 				this.ShowDesk();
-				SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-				SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+				SSWYUILoading.Instance.Hide("gamebase loadassets");
+				SSWYUIMask.Instance.UnLock("gamebase loadassets");
                 //显示准备按钮
-                Prog_WaitPeople();
-				RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
+                WaitPeople();
+				RALREVANGameCamera.Instance.RefreshPositionToEffectFinish();
 			}
 			// Any earlier recovery mask is cleared first. It is shown again below only while a
 			// game is in progress, so input stays locked until recovery finishes.
-			SSWYUILoading.Instance.Prog_Hide("recoverygame");
-			SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+			SSWYUILoading.Instance.Hide("recoverygame");
+			SSWYUIMask.Instance.UnLock("recoverygame");
 			if (this._gproxy.IsGameing)
 			{
-				SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-				SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-				SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+				SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+				SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+				SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 				UnityEngine.Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
 			}
 			_gproxy.SettlementPlaying = false;
@@ -312,7 +312,7 @@ namespace ZalvaFen
 			var posList = new List<Transform>();
 			SendNotification("PlayerCareMediatorset card position", posList);
 			var menuMediator = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
-			SendNotification("ChatMediatorsetmictransform", menuMediator.Prog_GetMicPosition());
+			SendNotification("ChatMediatorsetmictransform", menuMediator.GetMicPosition());
 			SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
 			SendNotification("FriendTableMediatorhide");
 			SendNotification("HelpMediatorHide");
@@ -326,7 +326,7 @@ namespace ZalvaFen
 
         #region 游戏恢复
 
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
 		{
             //需要把结算显示出来才退出
             if(DealGameFinish()) {
@@ -343,17 +343,17 @@ namespace ZalvaFen
 			SendNotification("HandCardMediatorstop timer");
 			SendNotification("HandCardMediatorhide button");
 			SendNotification("SetBankerMediatorhide");
-			_gproxy.Prog_ResetCardData();
+			_gproxy.ResetCardData();
             //防止继续按钮界面还显示
             SendNotification("SettlementMediatorhide");
             //恢复还未开局等人界面时，点击不会关闭继续游戏按键图标
             if (data[1]-48 < 1)
 			{
-				SSWYUILoading.Instance.Prog_Hide("recoverygame");
-				SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+				SSWYUILoading.Instance.Hide("recoverygame");
+				SSWYUIMask.Instance.UnLock("recoverygame");
 				return;
 			}
-			base.Prog_Restitution(cmd);
+			base.Restitution(cmd);
 			SendNotification("GameMenuMediatorhide");
 			SendNotification("GameMenuMediatorset friend info");
 			SendNotification("GameMenuMediatorfriend mode");
@@ -364,7 +364,7 @@ namespace ZalvaFen
         #endregion
 
         #region 玩家状态
-        public override void Prog_OnSiteDown(int usite)
+        public override void OnSiteDown(int usite)
 		{
             // Walks every site value but keeps only indexes 0 and 1, because this table has two
             // seats.
@@ -400,13 +400,13 @@ namespace ZalvaFen
                     {
                         _players.Add(sitem, sender.m_player);
                     }
-                    _gproxy.Prog_SetFriendSoundNumber(sitem, sender.m_player.userSex);
+                    _gproxy.SetFriendSoundNumber(sitem, sender.m_player.userSex);
                 }
             }
             SendNotification("DeskPlayerInfoMediatorupdate role info");
         }
 
-        public override void Prog_OnSiteStandUp(int usite, bool isKicked = false)
+        public override void OnSiteStandUp(int usite, bool isKicked = false)
 		{
 			var participant = RALREVANPlayerSite.MySite;
             // Seat index 1 is always the opposite player. Any other index is cast straight to the
@@ -419,7 +419,7 @@ namespace ZalvaFen
             {
                 participant = (RALREVANPlayerSite)usite;
             }
-			SendNotification("PlayerCareMediatorhide card by site", (int)_gproxy.Prog_GetPlayerSite(usite));
+			SendNotification("PlayerCareMediatorhide card by site", (int)_gproxy.GetPlayerSite(usite));
             // When a non-owner's own seat (0) stands up, this client leaves the room. If the owner
             // kicked them, an alert is shown first and the lobby opens on confirm; otherwise the
             // lobby opens at once. The owner's own seat and all other seats go through the removal
@@ -439,7 +439,7 @@ namespace ZalvaFen
             }
             else
             {
-                _gproxy.Prog_RemoveSoundNumber(participant);
+                _gproxy.RemoveSoundNumber(participant);
                 if (_players == null)
                 {
                     return;
@@ -463,7 +463,7 @@ namespace ZalvaFen
 			SendNotification("back lobby");
 		}
 
-		public override void Prog_OnUserReady(int usite, int isReady)
+		public override void OnUserReady(int usite, int isReady)
 		{
 			SendNotification("DeskPlayerInfoMediatorupdate role info");
 			// The friend-mode menu is refreshed only when the local seat's ready state changes.
@@ -481,7 +481,7 @@ namespace ZalvaFen
 
         #region 游戏结束
 
-        public override void Prog_End()
+        public override void End()
 		{
 			SendNotification("DeskPlayerInfoMediatorupdate role info");
 
@@ -490,10 +490,10 @@ namespace ZalvaFen
             var score = FriendTable.GetFriendEndScore();
             if (score == null) {
                 if (_gproxy.IsStandUp) {
-                    Prog_CleatTable();
+                    CleatTable();
                 }
                 SendNotification("closepregameresult");
-                Prog_Continue(true);
+                Continue(true);
                 return;
             }
             SendNotification("FriendTableMediatorhide");
@@ -506,7 +506,7 @@ namespace ZalvaFen
         #endregion
 
         #region 状态机
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
 		{
 			SendNotification("SetBankerMediatorhide");
 			SendNotification("HandCardMediatorclear data");
@@ -517,13 +517,13 @@ namespace ZalvaFen
 			_gproxy.Count = 99;
 			_gproxy.EmptyTableMessage = false;
 			SendNotification("GameMenuMediatorshow next exit");
-			_gproxy.Prog_ResetCardData();
+			_gproxy.ResetCardData();
 			SendNotification("GameMenuMediatorautomatic play", false);
 			SendNotification("GameMenuMediatorshow sihu alert", false);
 			SendNotification("HandCardMediatorset ting star effect", false);
-			_gproxy.CurInfo.Prog_Reset();
+			_gproxy.CurInfo.Reset();
 			_autoContinue = true;
-			RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+			RALREVANLastCardEffectManager.Instance.HideEffect();
 			// Any exception from these two calls is ignored. The UI reset above has already been
 			// applied either way.
 			try
@@ -536,7 +536,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_BackLobby()
+		public override void BackLobby()
 		{
             // The chat room is left only while connected. The chat server disconnect is sent in
             // every case.
@@ -549,12 +549,12 @@ namespace ZalvaFen
             }
             SendNotification("disconnectchatservercmd");
 
-            base.Prog_BackLobby();
+            base.BackLobby();
 		}
 
-		public override void Prog_BackLoginUnLoad()
+		public override void BackLoginUnLoad()
 		{
-			base.Prog_BackLoginUnLoad();
+			base.BackLoginUnLoad();
 			SendNotification("PlayerCareMediatordestroy");
 			SendNotification("FriendTableMediatordestroy");
 			SendNotification("ChatMediatordestroy");
@@ -566,19 +566,19 @@ namespace ZalvaFen
 
         #region 语音相关
 
-        public override void Prog_RecordValume(int cur)
+        public override void RecordValume(int cur)
 		{
 			SendNotification("GameMenuMediatorupdate sound volume", cur);
 		}
 
-		public override void Prog_PlayVoice(string id, int length)
+		public override void PlayVoice(string id, int length)
 		{
 			// The mediator receives the message as "id,length", for example "abc,5".
 			var message = id + "," + length;
 			SendNotification("DeskPlayerInfoMediatorplay voice", message);
 		}
 
-		public override void Prog_VoiceError(int type)
+		public override void VoiceError(int type)
 		{
 			// Only error types 0 and 1 show an alert. Any other type is ignored.
 			switch (type)
@@ -597,7 +597,7 @@ namespace ZalvaFen
 
         #region 恢复游戏
 
-        public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages)
+        public override void RecoveryGameAtEnd(ArrayList dataMessages)
 		{
 			SendNotification("GameMenuMediatorhide pot");
 			SendNotification("GameMenuMediatorautomatic play", false);
@@ -607,7 +607,7 @@ namespace ZalvaFen
 			SendNotification("HandCardMediatorhide button");
 			SendNotification("HandCardMediatorhide");
 			SendNotification("SetBankerMediatorhide");
-			_gproxy.Prog_ResetCardData();
+			_gproxy.ResetCardData();
 			SendNotification("SettlementMediatorhide");
             //把一些friend相应的内容移动到这里
             SendNotification("GameMenuMediatorfriend mode");
@@ -632,7 +632,7 @@ namespace ZalvaFen
             //游戏结束打开了结算界面
             if (state >= (int)RALREVANFriendState.FriendState_End && score != null)
             {
-                Prog_End();
+                End();
                 ret = true;
             }
             return ret;
@@ -641,53 +641,53 @@ namespace ZalvaFen
         /// <summary>
         /// 清桌退出
         /// </summary>
-        public override void Prog_CleatTable()
+        public override void CleatTable()
 		{
 			// The empty desk is skipped while the settlement animation is playing, so the
 			// animation is not cut off. The effect and the mask are still cleared.
 			if (!_gproxy.SettlementPlaying)
 			{
-                Prog_ShowEmptyDesk();
+                ShowEmptyDesk();
             }
-			RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
-			SSWYUILoading.Instance.Prog_Hide("recoverygame");
-			SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+			RALREVANLastCardEffectManager.Instance.HideEffect();
+			SSWYUILoading.Instance.Hide("recoverygame");
+			SSWYUIMask.Instance.UnLock("recoverygame");
 		}
 
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
 		{
 			SendNotification("FriendTableMediatorhide");
 			SendNotification("HelpMediatorHide");
 			SendNotification("GameMenuMediatorhide");
-			base.Prog_Settlement(msg);
+			base.Settlement(msg);
 		}
         #endregion
 
         #region 托管状态
 
-        public override void Prog_AutoPlayState(string msg)
+        public override void AutoPlayState(string msg)
 		{
-			base.Prog_AutoPlayState(msg);
+			base.AutoPlayState(msg);
 			SendNotification("PlayerCareMediatorhide card");
 		}
         #endregion
 
         #region 逻辑分发
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
 		{
-			base.Prog_DealCommandsH(cmd);
+			base.DealCommandsH(cmd);
 			SendNotification("PlayerCareMediatorhide card");
 		}
 
-		public override void Prog_DealCommandsI(string cmd)
+		public override void DealCommandsI(string cmd)
 		{
-			base.Prog_DealCommandsI(cmd);
+			base.DealCommandsI(cmd);
 			SendNotification("PlayerCareMediatorhide card");
 		}
 
-		public override void Prog_CardEvent(string msg)
+		public override void CardEvent(string msg)
 		{
-			base.Prog_CardEvent(msg);
+			base.CardEvent(msg);
 			var array = msg.Split(',');
 			// The first comma-separated field is the acting seat. Panels are hidden only when the
 			// local player acts.
@@ -700,7 +700,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_ShareFinish()
+		public override void ShareFinish()
 		{
             SendNotification("FriendTableMediatorshare finish");
         }
@@ -708,7 +708,7 @@ namespace ZalvaFen
 
         #region 带入回调
 
-		public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+		public override void TakeInCallBack(int tableid, int err_code, string err_msg)
 		{
 		}
 
@@ -725,7 +725,7 @@ namespace ZalvaFen
 
         #region 游戏恢复
 
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
 		{
             if (DealGameFinish()) {
                 return;
@@ -734,17 +734,17 @@ namespace ZalvaFen
 			// still reads it.
 			if (!_gproxy.SettlementPlaying)
 			{
-                _gproxy.CurInfo.Prog_Reset();
+                _gproxy.CurInfo.Reset();
 			}
-			SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-			SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-			SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+			SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+			SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+			SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 			SendNotification("GameMenuMediatorupdate time");
 		}
         #endregion
 
         #region 网络延迟
-        public override void Prog_NetWorkDelayNotify(string state)
+        public override void NetWorkDelayNotify(string state)
 		{
 			// Only state "1" shows the delay alert. "0" and every other value do nothing.
 			if (state == "1")
@@ -761,7 +761,7 @@ namespace ZalvaFen
         protected override void ShowDealAutoMessage()
 		{
         }
-        public override void Prog_SetGiveUpTip(bool state)
+        public override void SetGiveUpTip(bool state)
 		{
 			SendNotification("SettlementMediatorset give up tip", state);
 			SendNotification("GameMenuMediatorset give up tip", state);
@@ -769,12 +769,12 @@ namespace ZalvaFen
 		#endregion
 
 		#region 表情及互动道具
-		public override void Prog_InterestingTranslate(string id)
+		public override void InterestingTranslate(string id)
 		{
 			SendNotification("EmoJiMediatorplayeffect", (int)ESSWYPlayerPos.Bottom, id);
 		}
 
-		public override void Prog_InterestingPlay(string msg)
+		public override void InterestingPlay(string msg)
 		{
 			// The first character is read as a digit by subtracting the code of '0'; for "1abc",
 			// num is 1 and id is "abc". A 1 is passed on as 2, and any other digit is passed on

@@ -18,9 +18,9 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化加载列表
         /// </summary>
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
             _loadList.Add("LuckBoxMediator");
             _loadList.Add("ChallengTaskMediator");
         }
@@ -32,32 +32,32 @@ namespace ZalvaFen
         {
             base.InitLoadCallBack();
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", LoadFinish);
             SendNotification("LuckBoxMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChallengTaskMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChallengTaskMediator", LoadFinish);
             SendNotification("ChallengTaskMediatorload");
         }
 
         /// <summary>
         /// 初始化玩家信息
         /// </summary>
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
-            base.Prog_InitPlayerInfo();
+            base.InitPlayerInfo();
 
             _players.Add(RALREVANPlayerSite.MySite, _curTalbe.GetTableSiteByDSite(0).m_player);
             _players.Add(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
             PlayPlayerEffect();
         }
 
         /// <summary>
         /// 等待人数进入，发牌
         /// </summary>
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
 
             // A new round needs a fresh seat request if the last one finished or the tile pile
             // state reports 0.
@@ -78,7 +78,7 @@ namespace ZalvaFen
         public override void InitPosition(string msg)
         {
             base.InitPosition(msg);
-            _gproxy.Prog_InitPositionTwo(msg);
+            _gproxy.InitPositionTwo(msg);
 
             string[] array = msg.Substring(1).Split(',');
             //如果是练习赛 不显示庄的信息
@@ -105,14 +105,14 @@ namespace ZalvaFen
             base.InitBanker(cmd);
 
             RALREVANBankerPController bankerProxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            bankerProxy.Prog_InitBankerTwo(cmd);
+            bankerProxy.InitBankerTwo(cmd);
         }
 
         /// <summary>
         /// 更新手牌
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_UpdateCards(string msg)
+        public override void UpdateCards(string msg)
         {
             string[] array = msg.Split(';');
             //自己
@@ -125,10 +125,10 @@ namespace ZalvaFen
                 // shown apart from the hand.
                 if (_isRestitutionTing && Handcards.Length % 3 == 2)
                 {
-                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_GetCard(Handcards[Handcards.Length - 1]);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].GetCard(Handcards[Handcards.Length - 1]);
                 }
 
-                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_ClearDownCards();
+                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].ClearDownCards();
                 // Fields from index 2 onward are melded groups. The list is cleared first so that
                 // a repeated update does not duplicate them.
                 for (int j = 2; j < array.Length; j++)
@@ -159,7 +159,7 @@ namespace ZalvaFen
                 }
                 _gproxy.PlayerModels[index].HandCards = Handcards;
 
-                _gproxy.PlayerModels[index].Prog_ClearDownCards();
+                _gproxy.PlayerModels[index].ClearDownCards();
                 for (int j = 2; j < array.Length; j++)
                 {
                     if(array[j] != null)
@@ -168,7 +168,7 @@ namespace ZalvaFen
                         _gproxy.PlayerModels[index].DownCards.Add(cardInfo);
                     }
                 }
-                _gproxy.PlayerModels[index].Prog_UpdateCards();
+                _gproxy.PlayerModels[index].UpdateCards();
             }
 
         }
@@ -177,7 +177,7 @@ namespace ZalvaFen
         /// 打牌
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_PlayCard(string msg)
+        public override void PlayCard(string msg)
         {
             string[] array = msg.Split(',');
             // The server sends "0" for this player and any other value for the opponent; this seat
@@ -187,14 +187,14 @@ namespace ZalvaFen
             // Only the first character is replaced, so a server site of more than one digit would
             // leave extra digits behind. For example "1,35" becomes "2,35".
             msg = (int)index + msg.Remove(0, 1);
-            base.Prog_PlayCard(msg);
+            base.PlayCard(msg);
         }
 
         /// <summary>
         /// 拿牌
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_GetCard(string msg)
+        public override void GetCard(string msg)
         {
             //添加声音
             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.DrawAcard);
@@ -206,7 +206,7 @@ namespace ZalvaFen
             int site = array[1].Equals("0") ? 0 : 2;
 
             SendNotification("HandCardMediatorhide button");
-            _gproxy.Prog_HideRedEffect();
+            _gproxy.HideRedEffect();
 
             if (site == 0)
             {
@@ -218,12 +218,12 @@ namespace ZalvaFen
                 SendNotification("DeskPlayerInfoMediatorupdate index", showsite);
                 SendNotification("HandCardMediatorshow di effect", true);
 
-                _gproxy.Prog_GetCard(array[3]);
+                _gproxy.GetCard(array[3]);
             }
             else{
                 // The opponent's drawn tile is unknown, so no id is passed. While the opponent
                 // acts, the lucky box and task bar are enabled again.
-                _gproxy.PlayerModels[(RALREVANPlayerSite)site].Prog_GetCard();
+                _gproxy.PlayerModels[(RALREVANPlayerSite)site].GetCard();
                 SendNotification("HandCardMediatorshow di effect", false);
                 SendNotification("LuckBoxMediatorsetbtnboxenable", true);
                 SendNotification("LuckBoxMediatorsetbtnduihuanhuafeialpha", true);
@@ -238,13 +238,13 @@ namespace ZalvaFen
         /// 事件
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_CardEvent(string msg)
+        public override void CardEvent(string msg)
         {
-            // Hand updates are allowed from the first action prompt on; see Prog_UpdateCards.
+            // Hand updates are allowed from the first action prompt on; see UpdateCards.
             _canUpdateCards = true;
             SendNotification("SetBankerMediatorhide");
 
-            _gproxy.Prog_Timer(msg);
+            _gproxy.Timer(msg);
             string[] array = msg.Split(',');
             //0为自己，2为对手
             RALREVANPlayerSite activeSite = (RALREVANPlayerSite)(array[0].Equals("0") ? 0 : 2);
@@ -386,7 +386,7 @@ namespace ZalvaFen
                 _gproxy.JCMD = msg;
                 if (!array[3].Equals("1") && _gproxy.OtherCurCard[0].Equals(RALREVANMengCunMahjongGameBase._lastID))
                 {
-                    _gproxy.Prog_ShowHuEffect();
+                    _gproxy.ShowHuEffect();
                 }
 
                 SendNotification("GameMenuMediatorshow sihu alert", false);
@@ -399,7 +399,7 @@ namespace ZalvaFen
         /// 形状
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_CardShape(string msg)
+        public override void CardShape(string msg)
         {
             // Fields: 0 winner, 1 loser, 2 info, 3 this player's hand, 4 the opponent's hand.
             // Server site "1" is mapped to 2, and -1 for the loser means a self-drawn win.
@@ -409,13 +409,13 @@ namespace ZalvaFen
             _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCards = array1;
             if (array1.Length % 3 == 2)
             {
-                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_GetCard();
+                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].GetCard();
             }
             SendNotification("HandCardMediatorupdate card");
 
             string[] array2 = array[4].Split(',');
             int winsite = array[0].Equals("1") ? 2 : Convert.ToInt32(array[0]);
-            // losesite is kept in a field because HuAction and Prog_Settlement read it later.
+            // losesite is kept in a field because HuAction and Settlement read it later.
             losesite = array[1].Equals("1") ? 2 : Convert.ToInt32(array[1]);
 
             RALREVANGameInfo info = new RALREVANGameInfo(winsite , losesite, array[2]);
@@ -438,7 +438,7 @@ namespace ZalvaFen
             string[] handcards1 = _huHandcards[3].Split(',');
             string[] array1 = _huHandcards[4].Split(',');
 
-            _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_UpdateCards();
+            _gproxy.PlayerModels[RALREVANPlayerSite.MySite].UpdateCards();
             _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].ShowCards(array1);
             _gproxy.PlayerModels[RALREVANPlayerSite.MySite].ShowCards(handcards1);
 
@@ -476,7 +476,7 @@ namespace ZalvaFen
         /// 结算
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
             //0;5;383;0;23,26,4,4,4,11,11,11,33,33,97,97,118,118,-1,118;0,27,3,4,1,1,97,;129;54001_28,54010_1,54011_1,;-1;255;-100;0;255;北京-塘沽
 
@@ -509,7 +509,7 @@ namespace ZalvaFen
             if (_gproxy.CurInfo.WinSite != -1)
             {
                 //破产信息
-                _gproxy.CurInfo.Prog_InitBankruptcyInfo(array[9], "0", array[10], "0");
+                _gproxy.CurInfo.InitBankruptcyInfo(array[9], "0", array[10], "0");
             }
 
             SendNotification("InterestingMediatorBouncePage");
@@ -530,8 +530,8 @@ namespace ZalvaFen
             if (array[0].Equals("-1"))
             {
                 SendNotification("SettlementMediatorshow liu ju");
-                _gproxy.Prog_HideRedEffect();
-                _gproxy.Prog_HideHuEffect();
+                _gproxy.HideRedEffect();
+                _gproxy.HideHuEffect();
                 CoroutineManager.Instance.Play(2f, LiuJu);
             }
             else
@@ -543,8 +543,8 @@ namespace ZalvaFen
                 // the zimo effect in HuAction.
                 if (losesite != -1 && last)
                 {
-                    _gproxy.Prog_ShowLightningEffect(winsite == RALREVANPlayerSite.MySite);
-                    Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].Prog_StopCurPlayCard());
+                    _gproxy.ShowLightningEffect(winsite == RALREVANPlayerSite.MySite);
+                    Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].StopCurPlayCard());
                     CoroutineManager.Instance.Play(0f, StartLightning);
                 }
                 else if (losesite == -1 )
@@ -575,7 +575,7 @@ namespace ZalvaFen
             //0;5;383;0;23,26,4,4,4,11,11,11,33,33,97,97,118,118,-1,118;0,27,3,4,1,1,97;129;54001_28,54010_1,54011_1;-1;255;-100;0;255;北京-塘沽
             string[] array = list[0].Split(';');
             // list[0] has the win shape and list[1] has the settlement, in the same layout as
-            // Prog_CardShape and Prog_Settlement. The view is rebuilt without replaying the
+            // CardShape and Settlement. The view is rebuilt without replaying the
             // animations.
             string[] array1 = array[3].Split(',');
             string[] array2 = array[4].Split(',');
@@ -610,7 +610,7 @@ namespace ZalvaFen
             if (_gproxy.CurInfo.WinSite != -1)
             {
                 //破产信息
-                _gproxy.CurInfo.Prog_InitBankruptcyInfo(array[9], "0", array[10], "0");
+                _gproxy.CurInfo.InitBankruptcyInfo(array[9], "0", array[10], "0");
             }
 
             SendNotification("SettlementMediatorshow", false);
@@ -630,11 +630,11 @@ namespace ZalvaFen
         /// 发牌
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
             // The wall counter is reset to the full two-player count before the base class deals.
             _gproxy.Count = RALREVANConstant.MAX_TWO_MJ_COUNT;
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
             char type = msg[0];
             // A leading '1' marks a leisure round, which shows the extra menu.
             if (type.Equals('1'))
@@ -665,7 +665,7 @@ namespace ZalvaFen
                 build.Append(array[j]);
                 build.Append(",");
             }
-            _gproxy.Prog_InitPositionTwo(build.ToString());
+            _gproxy.InitPositionTwo(build.ToString());
 
 
             //设置庄家
@@ -675,13 +675,13 @@ namespace ZalvaFen
             build1.Append(array[7] + ",");//骰子点数一
             build1.Append(array[8] + ",");//骰子点数二
             RALREVANBankerPController bankerProxy = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            bankerProxy.Prog_InitBankerTwo(build1.ToString());
+            bankerProxy.InitBankerTwo(build1.ToString());
 
             //是否选择摆放地方
             bankerProxy.SelectState.Clear();
             string[] selectStatus = array[6].Split(',');
-            bankerProxy.Prog_AddSelectState(RALREVANPlayerSite.MySite, selectStatus[0]);
-            bankerProxy.Prog_AddSelectState(RALREVANPlayerSite.Opposite, selectStatus[1]);
+            bankerProxy.AddSelectState(RALREVANPlayerSite.MySite, selectStatus[0]);
+            bankerProxy.AddSelectState(RALREVANPlayerSite.Opposite, selectStatus[1]);
 
             //解析牌
             StringBuilder cardBuild = new StringBuilder();
@@ -748,7 +748,7 @@ namespace ZalvaFen
 
                     // Restitution runs asynchronously and calls InitCardComplete when done, which
                     // is why it was counted above.
-                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_Restitution(array1[2], InitCardComplete);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Restitution(array1[2], InitCardComplete);
                 }
 
 
@@ -770,7 +770,7 @@ namespace ZalvaFen
                         RALREVANShowCardInfo cardInfo = RALREVANShowCardInfo.GetShowCardInfo(dCards[i], RALREVANPlayerSite.Opposite);
                         _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].DownCards.Add(cardInfo);
                     }
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_UpdateCards();
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].UpdateCards();
                 }
                 if (!array2[2].Equals("0"))
                 {
@@ -780,7 +780,7 @@ namespace ZalvaFen
                         List<string> list = new List<string>(array2[2].Split(','));
                         RALREVANMengCunMahjongGameBase._lastID = list[list.Count - 1];
                     }
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_Restitution(array2[2], InitCardComplete);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Restitution(array2[2], InitCardComplete);
                 }
 
                 InitCardDate(cardBuild.ToString(), true);
@@ -822,9 +822,9 @@ namespace ZalvaFen
         /// <summary>
         /// 界面初始化
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
-            base.Prog_Init();
+            base.Init();
             SendNotification("GameMenuMediatorshow next exit");
         }
 
@@ -832,7 +832,7 @@ namespace ZalvaFen
         /// 休闲玩法结果
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // Server site '1' is rewritten to '2' before the site is parsed, so the tip and sound
             // go to the opponent's seat.
@@ -848,7 +848,7 @@ namespace ZalvaFen
 
             // This value is computed but not used in the sound name.
             string sex = _gproxy.Players[site].userSex == 1 ? "0" : "1";
-            string roleNumber = _gproxy.Prog_GetSoundNumber(site) + "";
+            string roleNumber = _gproxy.GetSoundNumber(site) + "";
 
             string endMsg = playMsg.Substring(msglenth - 3);
             // The sound id is the first 3 characters, then the seat's sound number, then the last
@@ -861,9 +861,9 @@ namespace ZalvaFen
         }
         #endregion
 
-        public override void Prog_NetWorkDelayNotify(string state)
+        public override void NetWorkDelayNotify(string state)
         {
-            base.Prog_NetWorkDelayNotify(state);
+            base.NetWorkDelayNotify(state);
 
             // State "2" puts the table in waiting mode and offers a return to the lobby.
             if (state.Equals("2"))
@@ -892,14 +892,14 @@ namespace ZalvaFen
         /// <summary>
         /// 重连玩家信息
         /// </summary>
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
-            // This mirrors Prog_InitPlayerInfo but skips PlayPlayerEffect on reconnect.
-            base.Prog_InitPlayerInfo();
+            // This mirrors InitPlayerInfo but skips PlayPlayerEffect on reconnect.
+            base.InitPlayerInfo();
 
             _players.Add(RALREVANPlayerSite.MySite, _curTalbe.GetTableSiteByDSite(0).m_player);
             _players.Add(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
         }
         #endregion
 
@@ -934,7 +934,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
+        public override void UsedProps(int siteFrom, int siteTo, int type, int count)
         {
             SSWYDeskPlayerInfoMController MC = Facade.RetrieveMediator("DeskPlayerInfoMediator") as SSWYDeskPlayerInfoMController;
             List<Transform> positions = MC.ViewComponent.FriendCardsPosition;

@@ -25,9 +25,9 @@ namespace ZalvaFen
         public RALREVANMengCunZlsGame()
         {
         }
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            base.Prog_Constructor();
+            base.Constructor();
             _cProxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
         }
 
@@ -37,40 +37,40 @@ namespace ZalvaFen
             Facade.RegisterMediator(new SSWYZLSMController());
         }
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
             _loadList.Add("ZLSMediator");
             _loadList.Add("WheelToSignUpMediator");
         }
         public override void InitLoadCallBack()
         {
             base.InitLoadCallBack();
-            // Marks the game as waiting so that Prog_CleatTable will not reset the desk while the
+            // Marks the game as waiting so that CleatTable will not reset the desk while the
             // sign-up screen loads.
             _gproxy.IsWaiting = true;
             SendNotification("InitWheelData");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("WheelToSignUpMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("WheelToSignUpMediator", LoadFinish);
             SendNotification("WheelToSignUpMediatorShowUI");
         }
-        public override void Prog_UpDatePatchReouse()
+        public override void UpDatePatchReouse()
         {
-            base.Prog_UpDatePatchReouse();
+            base.UpDatePatchReouse();
             SendNotification("UpdateMediatorcover");
-            RALREVANModelManager.Instance.Prog_GetModelByID(1, LoadModelFinish);
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("DeskMediator", new RALREVANMengCunDeskMController(), LoadFinish);
+            RALREVANModelManager.Instance.GetModelByID(1, LoadModelFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("DeskMediator", new RALREVANMengCunDeskMController(), LoadFinish);
             SendNotification("DeskMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ZLSMediator", new SSWYZLSMController(), LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ZLSMediator", new SSWYZLSMController(), LoadFinish);
             SendNotification("ZLSMediatorload");
         }
 
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
-            base.Prog_InitPlayerInfo();
+            base.InitPlayerInfo();
 
             // Display seats map to table seats as MySite=0, Right=1, Opposite=2, Left=3. The map
-            // must be filled after base.Prog_InitPlayerInfo and must not already hold these keys,
+            // must be filled after base.InitPlayerInfo and must not already hold these keys,
             // or Dictionary.Add throws on the duplicate.
             _players.Add(RALREVANPlayerSite.MySite, _curTalbe.GetTableSiteByDSite(0).m_player);
             _players.Add(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player);
@@ -78,9 +78,9 @@ namespace ZalvaFen
             _players.Add(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player);
             // Voices are set for the three other seats only; the player's own seat gets no sound
             // number here.
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
 
             PlayPlayerEffect();
 
@@ -96,7 +96,7 @@ namespace ZalvaFen
         {
             SendNotification("GameMenuMediatorupdate info");
         }
-        public override void Prog_Start()
+        public override void Start()
         {
             ElteNo.GameHall.GameClient.sendPlayAction("G0");
             SendNotification("ZLSMediatorshow");
@@ -107,7 +107,7 @@ namespace ZalvaFen
             _startTime = Time.realtimeSinceStartup;
         }
 
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
         {
             Main.instance.StartCoroutine(WaitforRank());
         }
@@ -134,25 +134,25 @@ namespace ZalvaFen
             else
             {
                 SendNotification("GameMenuMediatorshow");
-                base.Prog_Continue(true);
+                base.Continue(true);
             }
         }
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
             SendNotification("ZLSMediatorshow",true);
             SendNotification("GameMenuMediatorshow match info", true);
             SendNotification("ZLSMediatorhide award");
             SendNotification("ZLSMediatorhide match info");
         }
-        public override void Prog_CardShape(string cmd)
+        public override void CardShape(string cmd)
         {
-            base.Prog_CardShape(cmd);
+            base.CardShape(cmd);
             SendNotification("ZLSMediatorhide match info");
         }
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
             
             // Once a game has finished, a pending match sign-up is consumed exactly once by
             // starting the queue. Otherwise the player is seated again.
@@ -182,14 +182,14 @@ namespace ZalvaFen
                 SendNotification("GameMenuMediatorupdate info");
             }
             base.InitPosition(msg);
-            _gproxy.Prog_InitPosition(msg);
+            _gproxy.InitPosition(msg);
         }
 
         public override void InitBanker(string cmd)
         {
             base.InitBanker(cmd);
             RALREVANBankerPController bankerProxy = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            bankerProxy.Prog_InitBanker(cmd);
+            bankerProxy.InitBanker(cmd);
         }
 
         public override void InitGameEnd(List<string> list)
@@ -198,7 +198,7 @@ namespace ZalvaFen
             SendNotification("SettlementMediatorupdate button state", false);
         }
 
-        public override void Prog_ReConnectCallBack(int state)
+        public override void ReConnectCallBack(int state)
         {
             // Any state other than 1 closes the in-game panels and stops desk updates. State 1
             // leaves the view as it is.
@@ -232,7 +232,7 @@ namespace ZalvaFen
                 }
             }
         }
-        public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+        public override void TakeInCallBack(int tableid, int err_code, string err_msg)
         {
             // Code 1 brings back the settlement screen with its buttons enabled. Code 6 means the
             // player has been stood up: the table is cleared, and for a finished match the
@@ -247,13 +247,13 @@ namespace ZalvaFen
                 int state = XDataMessage.m_GameClient.GetCurPaiduiState();
                 _gproxy.IsStandUp = true;
                 SendNotification("GameMenuMediatorhide");
-                Prog_CleatTable();
+                CleatTable();
                 if (GameClient.GetCurMatchInfo().IsEnd)
                 {
                     SSWYZLSMController zslmController = Facade.RetrieveMediator("ZLSMediator") as SSWYZLSMController;
                     RALREVANSettlementMController settle = Facade.RetrieveMediator("SettlementMediator") as RALREVANSettlementMController;
                     RALREVANWheelToSignUpMController wheelToSignUpMController = Facade.RetrieveMediator("WheelToSignUpMediator") as RALREVANWheelToSignUpMController;
-                    if (!zslmController.IsActive && !settle.IsViewActive && !wheelToSignUpMController.ViewComponent.Prog_GetMatchSignUpActive())
+                    if (!zslmController.IsActive && !settle.IsViewActive && !wheelToSignUpMController.ViewComponent.GetMatchSignUpActive())
                     {
                         SendNotification("SettlementMediatorupdate button state", true);
                         SendNotification("SettlementMediatorshow", false);
@@ -261,13 +261,13 @@ namespace ZalvaFen
                 }
             }
         }
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             // The table is cleared only when no settlement animation is playing and no wait is in
             // progress. This keeps the desk from being reset under either screen.
             if (!_gproxy.SettlementPlaying && !_gproxy.IsWaiting)
             {
-                _gproxy.Prog_ResetCardData();
+                _gproxy.ResetCardData();
                 SendNotification("GameMenuMediatorhide pot");
                 ZalvaFenSoundPlay.Instance.StopBackgroundSound();
                 SendNotification("DeskPlayerInfoMediatorshow");
@@ -276,9 +276,9 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            base.Prog_Init();
+            base.Init();
             SendNotification("ZLSMediatorhide award");
         }
 
@@ -294,14 +294,14 @@ namespace ZalvaFen
             else
             {
                 // Holds back the first round's table messages until the opening effect has had 8.4
-                // seconds since Prog_Start. Example: a ready that arrives 3 seconds after start
+                // seconds since Start. Example: a ready that arrives 3 seconds after start
                 // gives a delay of 5.4 seconds; a ready after 10 seconds gives -1.6.
                 float time = _effectTime + _startTime - Time.realtimeSinceStartup;
                 TableMessageEvent.SetMessageDelayTime(time);
             }
         }
 
-        public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages)
+        public override void RecoveryGameAtEnd(ArrayList dataMessages)
         {
             // Does nothing while a settlement animation is still playing, so a recovered state
             // cannot draw over it.
@@ -320,7 +320,7 @@ namespace ZalvaFen
                 char c = list[0][0];
                 if (c.Equals('L'))
                 {
-                    Prog_Settlement(list[0].Substring(1));
+                    Settlement(list[0].Substring(1));
                 }
             }
             else if (list.Count == 2)
@@ -330,19 +330,19 @@ namespace ZalvaFen
                     if (GameClient.GetCurMatchInfo().IsEnd)
                     {
                         ShowSettlement(list[0]);
-                        Prog_Settlement(list[1]);
+                        Settlement(list[1]);
                         SendNotification("SettlementMediatorshow");
                         SendNotification("HandCardMediatorhide");
                         SendNotification("SetBankerMediatorhide");
                     }
                     else
                     {
-                        Prog_GameEnd(list);
+                        GameEnd(list);
                     }
                 }
                 else
                 {
-                    Prog_GameEnd(list);
+                    GameEnd(list);
                 }
             }
             else
@@ -369,7 +369,7 @@ namespace ZalvaFen
                 }
                 else
                 {
-                    Prog_CleatTable();
+                    CleatTable();
                 }
             }
             SendNotification("ZLSMediatorhide award");
@@ -385,9 +385,9 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_NetWorkDelayNotify(string state)
+        public override void NetWorkDelayNotify(string state)
         {
-            base.Prog_NetWorkDelayNotify(state);
+            base.NetWorkDelayNotify(state);
             if (state.Equals("2"))
             {
                 SendNotification("GameMenuMediatorshow waiting", true);
@@ -397,9 +397,9 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
             // A message starting with '2' brings up the match info and fun panels. An empty msg
             // would throw on this index.
             char c = msg[0];
@@ -412,25 +412,25 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
-            // Re-seating calls the base player setup rather than Prog_InitPlayerInfo, so the
+            // Re-seating calls the base player setup rather than InitPlayerInfo, so the
             // opening player effect is not replayed after a reconnect.
-            base.Prog_InitPlayerInfo();
+            base.InitPlayerInfo();
             _players.Add(RALREVANPlayerSite.MySite, _curTalbe.GetTableSiteByDSite(0).m_player);
             _players.Add(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player);
             _players.Add(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player);
             _players.Add(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
            
             
         }
 
-        public override void Prog_ZLSMatchSignUp()
+        public override void ZLSMatchSignUp()
         {
-            base.Prog_ZLSMatchSignUp();
+            base.ZLSMatchSignUp();
             // Sign-up is shown again only in a match room and never while a settlement animation
             // is playing. The room null-check has to come before IsMatchRoom is called.
             if (GameClient.GetCurGameRoom() != null && GameClient.GetCurGameRoom().IsMatchRoom() && !_gproxy.SettlementPlaying)
@@ -446,34 +446,34 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_MatchWaitPeople()
+        public override void MatchWaitPeople()
         {
-            base.Prog_MatchWaitPeople();
+            base.MatchWaitPeople();
             SendNotification("GameMenuMediatorshow waiting", true);
             SendNotification("GameMenuMediatorshow exit match");
         }
 
-        public override void Prog_ExitButtonEnable()
+        public override void ExitButtonEnable()
         {
-            base.Prog_ExitButtonEnable();
+            base.ExitButtonEnable();
             SendNotification("GameMenuMediatorshow tuisai button");
         }
 
-        public override void Prog_SignUpInRoom()
+        public override void SignUpInRoom()
         {
-            base.Prog_SignUpInRoom();
+            base.SignUpInRoom();
             RALREVANRoomPController rproxy = Facade.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
             // Convert.ToInt32 throws if the stored sign-up value is not a number. A null value
             // gives 0.
             int gameid = System.Convert.ToInt32(rproxy.match_signup);
             XDataMessage.m_GameClient.ClickMatchSignUp(gameid);
-            SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
-            SSWYUILoading.Instance.Prog_Hide("RoomMediator");
+            SSWYUIMask.Instance.UnLock("RoomMediator");
+            SSWYUILoading.Instance.Hide("RoomMediator");
             SendNotification("WheelToSignUpMediatorHide");
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
 
         }
-        public override void Prog_BackGameException()
+        public override void BackGameException()
         {
             if (!_gproxy.SettlementPlaying)
             {
@@ -483,7 +483,7 @@ namespace ZalvaFen
         /// <summary>
         /// Empty override: this mode does nothing for H commands.
         /// </summary>
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
         }
         protected override IEnumerator WaitForPlay( int rightCount, int oppoCount,  int leftCount)

@@ -13,7 +13,7 @@ namespace ZalvaFen
         {
         }
 
-		public override void Prog_InitViewComponent()
+		public override void InitViewComponent()
 		{
 			ViewComponent = new RALREVANNanDaGangDeskVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.Desk));
 		}
@@ -22,15 +22,15 @@ namespace ZalvaFen
 		/// Any structure setup must not go in the base class. Scoring info can arrive on room entry
 		/// before other players' join messages.
 		/// </summary>
-		public override void Prog_InitExtend()
+		public override void InitExtend()
         {
             //基类不能写结构初始化，因为刚进房间时在收到其他人进房间的消息前就有够胡信息
-            base.Prog_InitExtend();
+            base.InitExtend();
         }
 
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
 
         public override void HandleNotification(INotification notification)
@@ -48,7 +48,7 @@ namespace ZalvaFen
 		/// Each desk sub-mediator is told to load under the desk root t once the desk view is
 		/// finished.
 		/// </summary>
-		protected override void Prog_InitFinish(Transform t)
+		protected override void InitFinish(Transform t)
 		{
 			//注册替代方案
 			SendNotification("DeskPlayerInfoMediatorload", t);

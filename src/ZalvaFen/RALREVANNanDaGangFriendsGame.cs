@@ -21,9 +21,9 @@ namespace ZalvaFen
         /// <summary>
         /// 构造/注册类、用于初始化
         /// </summary>
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            base.Prog_Constructor();
+            base.Constructor();
 
             chatproxy = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
         }
@@ -31,7 +31,7 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化预加载列表
         /// </summary>
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
             _loadList.Clear();
             _loadList.Add("loadscene");
@@ -56,35 +56,35 @@ namespace ZalvaFen
         /// </summary>
         public override void InitLoadCallBack()
         {
-            RALREVANSceneManager.Instance.Prog_LoadCurrentScene(LoadSceneFinish);
+            RALREVANSceneManager.Instance.LoadCurrentScene(LoadSceneFinish);
             RALREVANAudioClipManager.Instance.StartLoadingCur(LoadAudioFinish);
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("BubbleMediator", LoadFinish);
             SendNotification("BubbleMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChatMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChatMediator", LoadFinish);
             SendNotification("ChatMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("PlayerCareMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("PlayerCareMediator", LoadFinish);
             SendNotification("PlayerCareMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
             SendNotification("UpdateMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("GPSMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("GPSMediator", LoadFinish);
             SendNotification("GPSMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", LoadFinish);
             SendNotification("LuckBoxMediatorload");
         }
         /// <summary>
         /// 预加载完成后，更新加载过程中的相同资源
         /// </summary>
-        public override void Prog_UpDatePatchReouse()
+        public override void UpDatePatchReouse()
         {
-            base.Prog_UpDatePatchReouse();
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), LoadFinish);
+            base.UpDatePatchReouse();
+            RALREVANMediatorBase.SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), LoadFinish);
             SendNotification("FriendTableMediatorload");
         }
 
         /// <summary>
         /// 初始化牌桌信息 （换桌后调用）
         /// </summary>
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
             // Runs after a table change. The banker list is cleared here so the previous table's
             // banker prompts do not carry over.
@@ -93,7 +93,7 @@ namespace ZalvaFen
             banker.BankerInfos.Clear();
 
             _curTalbe = ElteNo.GameHall.TableMessageEvent.m_gameTable;
-            _gproxy.Prog_InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
+            _gproxy.InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
             _gproxy.EmptyTableMessage = false;
             SendNotification("SettlementMediatorhide");
             #region 玩家恢复桌面
@@ -106,7 +106,7 @@ namespace ZalvaFen
                 SendNotification("SettlementMediatorhide");
                 SendNotification("HandCardMediatorhide");
                 SendNotification("DeskPlayerInfoMediatorshow");
-                _gproxy.Prog_ResetCardData();
+                _gproxy.ResetCardData();
             }
             #endregion
             RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
@@ -139,7 +139,7 @@ namespace ZalvaFen
                     // only the other seats are set here.
                     if (index != RALREVANPlayerSite.MySite)
                     {
-                        _gproxy.Prog_SetFriendSoundNumber(index, curSite.m_player.userSex);
+                        _gproxy.SetFriendSoundNumber(index, curSite.m_player.userSex);
                     }
                 }
             }
@@ -155,9 +155,9 @@ namespace ZalvaFen
         /// <summary>
         /// 等待其他人开始
         /// </summary>
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
             ElteNo.GameHall.XDataMessage.click_site_down();
             _gproxy.IsGameFinish = false;
         }
@@ -168,7 +168,7 @@ namespace ZalvaFen
         public override void InitPosition(string msg)
         {
             base.InitPosition(msg);
-            _gproxy.Prog_InitPosition(msg);
+            _gproxy.InitPosition(msg);
             // Drops the leading character and splits on commas, so after that character the
             // message must hold at least eight fields. Field 7 is the banker flag.
             string[] posmsg = msg.Substring(1).Split(',');
@@ -196,16 +196,16 @@ namespace ZalvaFen
         {
             base.InitBanker(cmd);
             RALREVANBankerPController banker = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            banker.Prog_InitBanker(cmd);
+            banker.InitBanker(cmd);
         }
 
         /// <summary>
         /// 抓牌
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
             SendNotification("GameMenuMediatorhide friend info");
             SendNotification("GameMenuMediatorfriend mode");
             SendNotification("GameMenuMediatorhide friend button");
@@ -258,14 +258,14 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化游戏
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             _gproxy.Players.Clear();
             InitUI();
             _loadList.Clear();
             RALREVANInputMng.instance.TouchStart();
             InitModelAndAnimation();
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
 
             // Without a current room the init stops here, so no door, recovery or menu steps run.
             GameRoom room = ElteNo.CBase.GameClient.GetCurGameRoom();
@@ -281,35 +281,35 @@ namespace ZalvaFen
             if (!_isOpenedDoor && !_gproxy.IsGameing)
             {
                 _isOpenedDoor = true;
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
                 SendNotification("GameLoadingMediatorshow");
                 SendNotification("GameLoadingMediatorplay");
-                RALREVANGameCamera.Instance.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.PlayAnimation();
                 Main.instance.StartCoroutine(WaitforOpenDoorEffect());
             }
             else //从后台切回来会执行
             {
                 ShowDesk();
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
 
-                Prog_WaitPeople();
-                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
+                WaitPeople();
+                RALREVANGameCamera.Instance.RefreshPositionToEffectFinish();
             }
             #endregion
             #region 恢复牌局
             // Any earlier recovery overlay is removed first. It is shown again only while a round
             // is in progress, and that round's restore lifts it.
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
             if (_gproxy.IsGameing)
             {
                 // The loading layer uses 51 and the mask uses 50, so the loading label stays above
                 // the input lock.
-                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
@@ -335,7 +335,7 @@ namespace ZalvaFen
             SendNotification("PlayerCareMediatorset card position", cardPosition);
 
             RALREVANGameMenuMController gameMenu = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
-            SendNotification("ChatMediatorsetmictransform", gameMenu.Prog_GetMicPosition());
+            SendNotification("ChatMediatorsetmictransform", gameMenu.GetMicPosition());
             // Sets the render queue value 2945 for the care cards.
             SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
             SendNotification("FriendTableMediatorhide");
@@ -350,9 +350,9 @@ namespace ZalvaFen
         /// 恢复牌桌
         /// </summary>
         /// <param name="cmd"></param>
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
-            // If the whole friend game has already ended, Prog_End draws the final result and the
+            // If the whole friend game has already ended, End draws the final result and the
             // table is not rebuilt over it.
             if (DealGameFinish())
             {
@@ -370,7 +370,7 @@ namespace ZalvaFen
             SendNotification("HandCardMediatorstop store timer");
             SendNotification("HandCardMediatorhide button");
             SendNotification("SetBankerMediatorhide");
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             #endregion
             SendNotification("SettlementMediatorhide");
             // The second character of the command is read as a digit (character minus 48, the code
@@ -379,13 +379,13 @@ namespace ZalvaFen
             // the base restore is skipped.
             if ((p[1] - 48) < 1)
             {
-                SSWYUILoading.Instance.Prog_Hide("recoverygame");
-                SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+                SSWYUILoading.Instance.Hide("recoverygame");
+                SSWYUIMask.Instance.UnLock("recoverygame");
                 return;
             }
             else
             {
-                base.Prog_Restitution(cmd);
+                base.Restitution(cmd);
                 SendNotification("GameMenuMediatorhide");
                 SendNotification("GameMenuMediatorset friend info");
                 SendNotification("GameMenuMediatorfriend mode");
@@ -398,7 +398,7 @@ namespace ZalvaFen
         /// 做下点击座位
         /// </summary>
         /// <param name="usite"></param>
-        public override void Prog_OnSiteDown(int usite)
+        public override void OnSiteDown(int usite)
         {
             string str_site = string.Empty;
             string str_sitenoplay = string.Empty;
@@ -413,7 +413,7 @@ namespace ZalvaFen
                         _players[index] = curSite.m_player;
                     else
                         _players.Add(index, curSite.m_player);
-                    _gproxy.Prog_SetFriendSoundNumber(index, curSite.m_player.userSex);
+                    _gproxy.SetFriendSoundNumber(index, curSite.m_player.userSex);
                     // Seat lists for GPS are built only before the first game starts and while no
                     // round is being played. The local seat is never included.
                     if (FriendTable.GetGameCount() == 0 && index != RALREVANPlayerSite.MySite && !ElteNo.CBase.GameClient.IsOnPlaying())
@@ -450,7 +450,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="usite"></param>
         /// <param name="isKicked"></param>
-        public override void Prog_OnSiteStandUp(int usite, bool isKicked = false)
+        public override void OnSiteStandUp(int usite, bool isKicked = false)
         {
             SendNotification("PlayerCareMediatorhide card by site", usite);
             // When the local player stands up and is not the room owner, it means leaving the
@@ -467,7 +467,7 @@ namespace ZalvaFen
             }
             // The sound number is removed before the null check on _players, so it is cleared even
             // when no player map exists.
-            _gproxy.Prog_RemoveSoundNumber((RALREVANPlayerSite)usite);
+            _gproxy.RemoveSoundNumber((RALREVANPlayerSite)usite);
             if (_players == null)
                 return;
             if (_players.ContainsKey((RALREVANPlayerSite)usite))
@@ -491,7 +491,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="usite"></param>
         /// <param name="isReady"></param>
-        public override void Prog_OnUserReady(int usite, int isReady)
+        public override void OnUserReady(int usite, int isReady)
         {
             SendNotification("DeskPlayerInfoMediatorupdate role info");
             if (usite == 0)
@@ -508,7 +508,7 @@ namespace ZalvaFen
         /// <summary>
         /// 一局成绩
         /// </summary>
-        public override void Prog_End()
+        public override void End()
         {
             SendNotification("DeskPlayerInfoMediatorupdate role info");
             FriendEndScore feScore = FriendTable.GetFriendEndScore();
@@ -519,10 +519,10 @@ namespace ZalvaFen
             {
                 if (_gproxy.IsStandUp)
                 {
-                    Prog_CleatTable();
+                    CleatTable();
                 }
                 SendNotification("closepregameresult");
-                Prog_Continue(true);
+                Continue(true);
             }
             else
             {
@@ -540,7 +540,7 @@ namespace ZalvaFen
         /// 继续下一局
         /// </summary>
         /// <param name="flag"></param>
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
         {
             SendNotification("SetBankerMediatorhide");
             SendNotification("HandCardMediatorclear data");
@@ -553,14 +553,14 @@ namespace ZalvaFen
             _gproxy.Count = 99;
             _gproxy.EmptyTableMessage = false;//更新牌桌信息时是否显示牌
             SendNotification("GameMenuMediatorshow next exit");
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             SendNotification("GameMenuMediatorautomatic play", false);
             SendNotification("GameMenuMediatorshow sihu alert", false);
             SendNotification("HandCardMediatorset ting star effect", false);
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
             // Marks that the next round should start automatically.
             _autoContinue = true;
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+            RALREVANLastCardEffectManager.Instance.HideEffect();
 
             // Exceptions from the client's state calls are swallowed. The visual reset above has
             // already been done and is not undone if these calls fail.
@@ -576,7 +576,7 @@ namespace ZalvaFen
         /// <summary>
         /// 退出游戏
         /// </summary>
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
             //离开聊天房间
             if (chatproxy.Connected)
@@ -589,12 +589,12 @@ namespace ZalvaFen
             }
             //断开聊天连接
             SendNotification("disconnectchatservercmd");
-            base.Prog_BackLobby();
+            base.BackLobby();
         }
         /// <summary>
         /// 退出游戏 释放
         /// </summary>
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
             SendNotification("PlayerCareMediatordestroy");
             SendNotification("FriendTableMediatordestroy");
@@ -603,13 +603,13 @@ namespace ZalvaFen
             //清除坐庄提示
             RALREVANBankerPController banker = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
             banker.BankerInfos.Clear();
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
         }
         /// <summary>
         /// 设置当前游戏音量
         /// </summary>
         /// <param name="cur"></param>
-        public override void Prog_RecordValume(int cur)
+        public override void RecordValume(int cur)
         {
             SendNotification("GameMenuMediatorupdate sound volume", cur);
         }
@@ -618,7 +618,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="id">发送者ID</param>
         /// <param name="length">语音长度</param>
-        public override void Prog_PlayVoice(string id, int length)
+        public override void PlayVoice(string id, int length)
         {
             // Joined as "id,length", for example "123,5".
             string val = id + "," + length;
@@ -628,7 +628,7 @@ namespace ZalvaFen
         /// 语音播放错误提示
         /// </summary>
         /// <param name="type"></param>
-        public override void Prog_VoiceError(int type)
+        public override void VoiceError(int type)
         {
             // Type 0 and type 1 each show their own error text. Any other type is ignored.
             switch (type)
@@ -647,7 +647,7 @@ namespace ZalvaFen
         /// 结算中恢复牌桌
         /// </summary>
         /// <param name="dataMessages"></param>
-        public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages)
+        public override void RecoveryGameAtEnd(ArrayList dataMessages)
         {
             // Stops running coroutines and the background sound first, so a settlement animation
             // does not keep drawing after the panels are hidden.
@@ -663,7 +663,7 @@ namespace ZalvaFen
             SendNotification("HandCardMediatorhide");
             SendNotification("HandCardMediatordestory ting alert effect");
             SendNotification("SetBankerMediatorhide");
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             SendNotification("SettlementMediatorhide");
             SendNotification("GameMenuMediatorfriend mode");
             SendNotification("PlayerCareMediatorhide");
@@ -691,7 +691,7 @@ namespace ZalvaFen
             int gameState = FriendTable.GetFriendGameState();
             if (gameState >= (int)RALREVANFriendState.FriendState_End && score != null)
             {
-                Prog_End();
+                End();
                 flag = true;
             }
             return flag;
@@ -700,47 +700,47 @@ namespace ZalvaFen
         /// <summary>
         /// 清除显示面板 （一般是 断线重连 时）
         /// </summary>
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             // The empty desk is drawn only when no settlement is playing, so an animating result
             // is not wiped out.
             if (!_gproxy.SettlementPlaying)
             {
-                Prog_ShowEmptyDesk();
+                ShowEmptyDesk();
             }
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            RALREVANLastCardEffectManager.Instance.HideEffect();
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
         }
 
         /// <summary>
         /// 小结算
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
             SendNotification("HelpMediatorHide");
             SendNotification("FriendTableMediatorhide");
             SendNotification("GameMenuMediatorhide");
             SendNotification("GameMenuMediatorhide friend info");
-            base.Prog_Settlement(msg);
+            base.Settlement(msg);
         }
         /// <summary>
         /// 吃碰杠胡结束 位置
         /// </summary>
         /// <param name="msg">（4）存位置（Head）+id+1state</param>
-        public override void Prog_AutoPlayState(string msg)
+        public override void AutoPlayState(string msg)
         {
-            base.Prog_AutoPlayState(msg);
+            base.AutoPlayState(msg);
             SendNotification("PlayerCareMediatorhide card");
         }
         /// <summary>
         /// 游戏状态
         /// </summary>
         /// <param name="cmd">状态命令头</param>
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
-            base.Prog_DealCommandsH(cmd);
+            base.DealCommandsH(cmd);
             SendNotification("PlayerCareMediatorhide card");
         }
 
@@ -748,9 +748,9 @@ namespace ZalvaFen
         /// 游戏状态
         /// </summary>
         /// <param name="cmd">状态命令头</param>
-        public override void Prog_DealCommandsI(string cmd)
+        public override void DealCommandsI(string cmd)
         {
-            base.Prog_DealCommandsI(cmd);
+            base.DealCommandsI(cmd);
             SendNotification("PlayerCareMediatorhide card");
         }
 
@@ -758,9 +758,9 @@ namespace ZalvaFen
         /// 牌桌事件
         /// </summary>
         /// <param name="msg">item.Remove(2)</param>
-        public override void Prog_CardEvent(string msg)
+        public override void CardEvent(string msg)
         {
-            base.Prog_CardEvent(msg);
+            base.CardEvent(msg);
             string[] data = msg.Split(',');
             // The first comma-separated field is the acting seat. The friend and help panels are
             // closed only when that seat is DOWN, the local player.
@@ -784,7 +784,7 @@ namespace ZalvaFen
         /// <summary>
         /// 分享结束
         /// </summary>
-        public override void Prog_ShareFinish()
+        public override void ShareFinish()
         {
             SendNotification("FriendTableMediatorshare finish");
         }
@@ -794,7 +794,7 @@ namespace ZalvaFen
         /// <param name="tableid"></param>
         /// <param name="err_code"></param>
         /// <param name="err_msg"></param>
-        public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+        public override void TakeInCallBack(int tableid, int err_code, string err_msg)
         {
         }
         /// <summary>
@@ -810,16 +810,16 @@ namespace ZalvaFen
         /// <summary>
         /// 刷新玩家信息（金币更新）
         /// </summary>
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
             RefreshPlayerInfo();
         }
         /// <summary>
         /// 恢复牌桌
         /// </summary>
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
         {
-            Prog_ReInitPlayerInfo();
+            ReInitPlayerInfo();
             // Checks for a finished game before anything else so the final result is not covered
             // by the recovery overlay shown below.
             if (DealGameFinish())
@@ -830,15 +830,15 @@ namespace ZalvaFen
             // being shown is kept.
             if (!_gproxy.SettlementPlaying)
             {
-                _gproxy.CurInfo.Prog_Reset();
+                _gproxy.CurInfo.Reset();
             }
-            SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+            SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             SendNotification("GameMenuMediatorupdate time");
         }
 
-        public override void Prog_SetGiveUpTip(bool state)
+        public override void SetGiveUpTip(bool state)
         {
             SendNotification("SettlementMediatorset give up tip", state);
             SendNotification("GameMenuMediatorset give up tip", state);
@@ -850,7 +850,7 @@ namespace ZalvaFen
         /// store timer starts only when the second digit is 0. A non-digit character makes Convert
         /// throw.
         /// </summary>
-        public override void Prog_NetWork(string msg)
+        public override void NetWork(string msg)
         {
             if (msg == null || msg.Length < 3)
             {
@@ -866,14 +866,14 @@ namespace ZalvaFen
                 SendNotification("HandCardMediatorstart store timer", site, day.ToString());
         }
 
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
             // Index 0 is passed as the seat, which is the same value as DOWN in the seat loops
             // here.
             SendNotification("EmoJiMediatorplayeffect", 0, id);
         }
 
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // The first character is a seat digit (character minus 48), and the rest of the
             // message is the emoji id. For "2abc" the index is 2 and the id is "abc". An empty msg

@@ -14,7 +14,7 @@ namespace ZalvaFen
             
         }
         
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
 			ViewComponent = new RALREVANNanDaGangGameMenuVController(root);
         }
@@ -29,7 +29,7 @@ namespace ZalvaFen
 		/// Shows the invite notice. Any exception, such as a missing config entry 100100026 or a
 		/// proxy cast, is swallowed, so the menu action never throws.
 		/// </summary>
-		protected override void Prog_InviteFriend()
+		protected override void InviteFriend()
 		{
 			try
 			{

@@ -18,7 +18,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// Fills the friend-room panel: the room number, the base score and the total game count.
 		/// </summary>
-		public override void Prog_SetFriendTableInfo()
+		public override void SetFriendTableInfo()
 		{
 			ZalvaFenGamePController gameProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
 			_fTableInfoTop.SetActive(true);

@@ -12,7 +12,7 @@ namespace ZalvaFen {
             set { m_viewComponent = value; }
         }
 
-        public override void Prog_InitViewComponent(Transform root) {
+        public override void InitViewComponent(Transform root) {
             ViewComponent = new RALREVANNanDaGangHandCardVController(root);
         }
     }

@@ -48,9 +48,9 @@ namespace ZalvaFen {
         /// @param null
         /// @return null
         /// </summary>
-        protected override void Prog_UpdateDownCards() {
+        protected override void UpdateDownCards() {
             // Lays out every exposed meld in slots named "1", "2", ... with x shifted by the sum
-            // of gaps from Prog_DownCardOffset.
+            // of gaps from DownCardOffset.
             if (this._gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Count > 0) {
                 //下蛋牌
                 int count = this._gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Count;
@@ -63,7 +63,7 @@ namespace ZalvaFen {
                     // The first slot keeps its scene position; each later slot moves by the gap
                     // that depends on the previous and current meld types.
                     if (x > 0) {
-                        int offset = Prog_DownCardOffset(
+                        int offset = DownCardOffset(
                                      this._gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards[x - 1].Type,
                                      info.Type
                                  );
@@ -151,7 +151,7 @@ namespace ZalvaFen {
         /// @param string 原牌
         /// @return null
         /// </summary>
-        protected override void Prog_InitButtonCard(RALREVANSendPlayActionType type, string card) {
+        protected override void InitButtonCard(RALREVANSendPlayActionType type, string card) {
             // The button name carries "type_card" so the click handler can recover both; for
             // example type 3 and card "15" give "3_15".
             this._btns[type].name = (int)type + "_" + card;
@@ -270,7 +270,7 @@ namespace ZalvaFen {
         /// @param RALREVANShowCardType 当前扣牌类型
         /// @return int 偏移量
         /// </summary>
-        protected override int Prog_DownCardOffset(RALREVANShowCardType type, RALREVANShowCardType myType) {
+        protected override int DownCardOffset(RALREVANShowCardType type, RALREVANShowCardType myType) {
             // Default gap is 200 units between meld slots, reduced by 14 when the current meld is
             // a narrower kind than the previous one allows.
             int pool = 200;

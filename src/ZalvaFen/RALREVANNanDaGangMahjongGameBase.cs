@@ -30,9 +30,9 @@ namespace ZalvaFen
             Facade.RegisterMediator(new RALREVANUpdateMController());
         }
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
             // Both entries must match the strings removed in the two finish callbacks below, or
             // the patch update is never started.
             _loadList.Add("UpdateMediator");
@@ -44,7 +44,7 @@ namespace ZalvaFen
             base.InitLoadCallBack();
             // The callback is set before the load notification is sent, so a load that finishes at
             // once still reaches it.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
             SendNotification("UpdateMediatorload");
         }
 
@@ -59,7 +59,7 @@ namespace ZalvaFen
             if (!_loadList.Contains("LoadGameScene"))
             {
                 Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~LoadUpdateMediatorFinish");
-                Prog_UpDatePatchReouse();
+                UpDatePatchReouse();
             }
         }
 
@@ -73,7 +73,7 @@ namespace ZalvaFen
             if (!_loadList.Contains("UpdateMediator"))
             {
                 Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~LoadSceneFinish");
-                Prog_UpDatePatchReouse();
+                UpDatePatchReouse();
             }
         }
 
@@ -81,12 +81,12 @@ namespace ZalvaFen
         /// Covers the update screen, requests model 1, then loads the desk mediator with LoadFinish
         /// as its completion callback.
         /// </summary>
-        public override void Prog_UpDatePatchReouse()
+        public override void UpDatePatchReouse()
         {
-            base.Prog_UpDatePatchReouse();
+            base.UpDatePatchReouse();
             SendNotification("UpdateMediatorcover");
-            RALREVANModelManager.Instance.Prog_GetModelByID(1, LoadModelFinish);
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("DeskMediator", new RALREVANNanDaGangDeskMController(), LoadFinish);
+            RALREVANModelManager.Instance.GetModelByID(1, LoadModelFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("DeskMediator", new RALREVANNanDaGangDeskMController(), LoadFinish);
             SendNotification("DeskMediatorload");
         }
 
@@ -108,18 +108,18 @@ namespace ZalvaFen
             RALREVANModelManager.Instance.Mahjongs = _models;
         }
 
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
         }
 
         /// <summary>
         /// msg is comma separated: player site, then action code. A non-numeric site makes
         /// Convert.ToInt32 throw.
         /// </summary>
-        public override void Prog_PlayCard(string msg)
+        public override void PlayCard(string msg)
         {
-            base.Prog_PlayCard(msg);
+            base.PlayCard(msg);
             string[] strs = msg.Split(',');
             RALREVANPlayerSite site = (RALREVANPlayerSite)Convert.ToInt32(strs[0]);
             string act = strs[1];
@@ -150,7 +150,7 @@ namespace ZalvaFen
         {
             int sex = _gproxy.Players[site].userSex;
             BririBex.PersonSex type = sex == 1 ? PersonSex.Man : PersonSex.Women;
-            string voice = _gproxy.Prog_GetSoundNumber(site);
+            string voice = _gproxy.GetSoundNumber(site);
             switch (act)
             {
                 case "1":
@@ -241,8 +241,8 @@ namespace ZalvaFen
             _gproxy.AnGang.Clear();
             if (_gproxy.CurInfo.WinSite != -1)
             {
-                _gproxy.Prog_SetGangCount(strs[15], strs[16], strs[17], strs[18]);
-                _gproxy.CurInfo.Prog_InitBankruptcyInfo(strs[19], strs[20], strs[21], strs[22]);
+                _gproxy.SetGangCount(strs[15], strs[16], strs[17], strs[18]);
+                _gproxy.CurInfo.InitBankruptcyInfo(strs[19], strs[20], strs[21], strs[22]);
             }
             SendNotification("SettlementMediatorshow", false);
             SendNotification("HandCardMediatorhide");
@@ -263,7 +263,7 @@ namespace ZalvaFen
         /// msg uses the same field layout as list[1] in InitGameEnd. Field 0 is the winning site,
         /// or -1 for a drawn round. Field 11 is compared with _lastID.
         /// </summary>
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
             string[] strs = msg.Split(';');
             _gproxy.Scores.Clear();
@@ -295,8 +295,8 @@ namespace ZalvaFen
             _gproxy.AnGang.Clear();
             if (_gproxy.CurInfo.WinSite != -1)
             {
-                _gproxy.Prog_SetGangCount(strs[15], strs[16], strs[17], strs[18]);
-                _gproxy.CurInfo.Prog_InitBankruptcyInfo(strs[19], strs[20], strs[21], strs[22]);
+                _gproxy.SetGangCount(strs[15], strs[16], strs[17], strs[18]);
+                _gproxy.CurInfo.InitBankruptcyInfo(strs[19], strs[20], strs[21], strs[22]);
             }
 
             SendNotification("InterestingMediatorBouncePage");
@@ -317,8 +317,8 @@ namespace ZalvaFen
             if (strs[0].Equals("-1"))
             {//liuju
                 SendNotification("SettlementMediatorshow liu ju");
-                _gproxy.Prog_HideRedEffect();
-                _gproxy.Prog_HideHuEffect();
+                _gproxy.HideRedEffect();
+                _gproxy.HideHuEffect();
                 CoroutineManager.Instance.Play(2f, LiuJu);
             }
             else
@@ -330,8 +330,8 @@ namespace ZalvaFen
                 // (losesite -1) waits 1 second before the lightning.
                 if (losesite != -1 && ishu)
                 {
-                    _gproxy.Prog_ShowLightningEffect(winsite == RALREVANPlayerSite.MySite);
-                    Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].Prog_StopCurPlayCard());
+                    _gproxy.ShowLightningEffect(winsite == RALREVANPlayerSite.MySite);
+                    Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].StopCurPlayCard());
                     CoroutineManager.Instance.Play(0f, StartLightning);
                 }
                 else if (losesite == -1)
@@ -351,9 +351,9 @@ namespace ZalvaFen
             _gproxy.IsCanPlayCard = false;
         }
 
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
             SendNotification("UpdateMediatordestroy");
         }
     }

@@ -30,7 +30,7 @@ namespace ZalvaFen
         /// count, user fields 3–6, four select states at 7–10, sixteen banker info fields at 11–26,
         /// and an optional field 27.
         /// </summary>
-        public override void Prog_InitPosition(string msg)
+        public override void InitPosition(string msg)
         {
             _isWaiting = false;
             SendNotification("GameMenuMediatorshow waiting", false);
@@ -63,14 +63,14 @@ namespace ZalvaFen
             bankerproxy.SelectState.Clear();
             // The four sites always come in the order MySite, Right, Opposite, Left. Banker info
             // follows in groups of four fields in that same order.
-            bankerproxy.Prog_AddSelectState(RALREVANPlayerSite.MySite, strs[7]);
-            bankerproxy.Prog_AddSelectState(RALREVANPlayerSite.Right, strs[8]);
-            bankerproxy.Prog_AddSelectState(RALREVANPlayerSite.Opposite, strs[9]);
-            bankerproxy.Prog_AddSelectState(RALREVANPlayerSite.Left, strs[10]);
-            bankerproxy.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.MySite, strs[11], strs[12], strs[13], strs[14]));
-            bankerproxy.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Right, strs[15], strs[16], strs[17], strs[18]));
-            bankerproxy.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Opposite, strs[19], strs[20], strs[21], strs[22]));
-            bankerproxy.Prog_AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Left, strs[23], strs[24], strs[25], strs[26]));
+            bankerproxy.AddSelectState(RALREVANPlayerSite.MySite, strs[7]);
+            bankerproxy.AddSelectState(RALREVANPlayerSite.Right, strs[8]);
+            bankerproxy.AddSelectState(RALREVANPlayerSite.Opposite, strs[9]);
+            bankerproxy.AddSelectState(RALREVANPlayerSite.Left, strs[10]);
+            bankerproxy.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.MySite, strs[11], strs[12], strs[13], strs[14]));
+            bankerproxy.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Right, strs[15], strs[16], strs[17], strs[18]));
+            bankerproxy.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Opposite, strs[19], strs[20], strs[21], strs[22]));
+            bankerproxy.AddBankerInfo(new RALREVANBankerInfo(RALREVANPlayerSite.Left, strs[23], strs[24], strs[25], strs[26]));
 
             // Field 27 is read only when it is present and not empty; otherwise friendTablePaoInfo
             // keeps its earlier value.

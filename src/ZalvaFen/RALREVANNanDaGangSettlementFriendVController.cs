@@ -22,7 +22,7 @@ namespace ZalvaFen
         private GameObject progress;
         private RALREVANNanDaGangMahjongGamePController mcProxy ;
         /// <summary>
-        /// Seconds before the pattern panel moves on. Prog_InitUI overwrites it from text ID 260043
+        /// Seconds before the pattern panel moves on. InitUI overwrites it from text ID 260043
         /// and falls back to 5 when that text is not an integer.
         /// </summary>
         private int countDown = 5;   //倒计时   
@@ -37,12 +37,12 @@ namespace ZalvaFen
         {
 			base.Prog_InitView ();
             _zaCard = _panelCard.Find("zacard").gameObject;
-            // The cast yields null if the registered proxy is of another type, and Prog_InitFans
+            // The cast yields null if the registered proxy is of another type, and InitFans
             // reads mcProxy without a check.
             mcProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as RALREVANNanDaGangMahjongGamePController;
         }
 
-        protected override void Prog_InitUI()
+        protected override void InitUI()
         {
 			_panelSimpleSettlement = _view.transform.Find ("simpleSettlement");
 			if (_panelSimpleSettlement) {
@@ -54,7 +54,7 @@ namespace ZalvaFen
 
             btnBreak = _panelfan.Find("btn_Break").gameObject;
             progress = btnBreak.transform.Find("progress").gameObject;
-            // The button and its progress ring stay hidden until Prog_ShowUI knows there is a
+            // The button and its progress ring stay hidden until ShowUI knows there is a
             // winner.
             EffectButtonEvent.SetButtonCallBack(btnBreak, true, FanBgClick, false); ;
             btnBreak.SetActive(false);
@@ -73,9 +73,9 @@ namespace ZalvaFen
 
         /// <summary>
         /// Only re-finds the score panel. The base score setup is skipped on purpose, because
-        /// Prog_InitScore fills it later.
+        /// InitScore fills it later.
         /// </summary>
-        protected override void Prog_InitFen()
+        protected override void InitFen()
         {
             _panelfen = _view.transform.Find("simpleSettlement/Panel_fen");
         }
@@ -95,10 +95,10 @@ namespace ZalvaFen
         //动画播放结束后打开结算页面
         void FanBgClick(GameObject g)
         {
-            // Stops the timer started in Prog_FinishFan, so a click and the timer cannot both call
-            // Prog_PlayFanFirst.
+            // Stops the timer started in FinishFan, so a click and the timer cannot both call
+            // PlayFanFirst.
             CoroutineManager.Instance.Stop();
-            Prog_PlayFanFirst();
+            PlayFanFirst();
         }
 
         /// <summary>
@@ -108,10 +108,10 @@ namespace ZalvaFen
             FanBgClick(null); 
         }
 
-		public override void Prog_ShowUI()
+		public override void ShowUI()
 		{
             // Every panel is hidden first so that each branch below turns on only its own panels.
-            Prog_SetGiveUpButtonState(false);
+            SetGiveUpButtonState(false);
 			_panelfan.gameObject.SetActive(false);
 			_panelfen.gameObject.SetActive(false);
 			_panelNormal.gameObject.SetActive(false);
@@ -123,7 +123,7 @@ namespace ZalvaFen
 			// end view.
 			if (!gProxy.CurInfo.IsInit)
 			{
-				Prog_ShowEnd();
+				ShowEnd();
 				return;
 			}
 
@@ -135,11 +135,11 @@ namespace ZalvaFen
                 progress.SetActive(false);
 
                 //隐藏空的背景
-                Prog_ToggleFenBg(false);
-                Prog_InitScore();
+                ToggleFenBg(false);
+                InitScore();
                 _panelfan.gameObject.SetActive(false);
 		        _panelCard.gameObject.SetActive(false);
-		        Prog_WaitForEffect();
+		        WaitForEffect();
                 return;
 		    }
 
@@ -166,25 +166,25 @@ namespace ZalvaFen
                 string pWinName = gProxy.Players[pWinSite].username;
                 labelWin.text = "自摸者：" + pWinName;
 			}
-			Prog_InitFans();
-			Prog_InitCards();
+			InitFans();
+			InitCards();
 
 		    btnBreak.SetActive(true);
             progress.SetActive(true);
             //倒计时
             CountdownEffect ce = progress.transform.Find("force").GetComponent<CountdownEffect>();
-            // The ring counts the same seconds as the timer in Prog_FinishFan. Whichever ends
-            // first calls Prog_PlayFanFirst.
+            // The ring counts the same seconds as the timer in FinishFan. Whichever ends
+            // first calls PlayFanFirst.
             ce.start = this.countDown;
             ce.finish = FanClick;
-            Prog_InitScore();
-			Prog_FinishScore();
-            Prog_MoveFinish();
+            InitScore();
+			FinishScore();
+            MoveFinish();
             
             _panelfan.gameObject.SetActive(true);
             _panelfen.gameObject.SetActive(false);
-            // The friend container stays hidden until the score view. Prog_PlayFen or
-            // Prog_ShowFriendLiuJu turns it on.
+            // The friend container stays hidden until the score view. PlayFen or
+            // ShowFriendLiuJu turns it on.
             _panelfen.Find("Container_friend").gameObject.SetActive(false);
 			_panelfan.Find("Label_win").gameObject.SetActive(true);
 			_panelfan.Find("Label_lose").gameObject.SetActive(true);
@@ -192,12 +192,12 @@ namespace ZalvaFen
             UILabel labelgold = _myInfo.Find("Label_gold").GetComponent<UILabel>();
             labelgold.text = gProxy.Players[RALREVANPlayerSite.MySite].getCurMoney().ToString();
 		   
-            Prog_FinishFan();
+            FinishFan();
 		}
 
-		protected override void Prog_InitCards()
+		protected override void InitCards()
 		{
-            base.Prog_InitCards();
+            base.InitCards();
             // Slot "14" is the extra slot for the winning tile, and it is shown after the base
             // lays out the hand.
             _cards["14"].spriteName = gProxy.CurInfo.CurCard;
@@ -205,9 +205,9 @@ namespace ZalvaFen
             _cards["14"].transform.parent.gameObject.SetActive(true);
 		}
 
-        protected override void Prog_InitFans()
+        protected override void InitFans()
         {
-            Prog_ResetFan();
+            ResetFan();
             Vector3 pb = _panelfan.Find("space").localPosition;
             GameObject go = null;
             int count = 0;
@@ -296,11 +296,11 @@ namespace ZalvaFen
                 count *= 2;
             }
             _allFan = count;
-            Prog_FinishDown(labelTotle.gameObject);
+            FinishDown(labelTotle.gameObject);
 
             
 
-            Main.instance.StartCoroutine(Prog_PlayFamsSound(0.3f));
+            Main.instance.StartCoroutine(PlayFamsSound(0.3f));
 
             this.gRoom = GameClient.GetCurGameRoom();
             // Friend rooms (type 5) end the method here, so the share setup below is skipped.
@@ -316,7 +316,7 @@ namespace ZalvaFen
                 // share panel.
                 if (_allFan >=gProxy.MahjongShareLimit&& gProxy.CurInfo.WinSite == 0)
                 {
-                    Prog_InitShareNormal();
+                    InitShareNormal();
                 }
             }
             else
@@ -329,14 +329,14 @@ namespace ZalvaFen
                     // finish. Championships skip this.
                     if (pInfo.IsEnd && pInfo.last_paiming[0] == 1)
                     {
-                        Prog_InitShareMatch();
+                        InitShareMatch();
                     }
                 }
             }
             #endregion
         }
 
-		protected override void Prog_FinishDown(GameObject go)
+		protected override void FinishDown(GameObject go)
 		{
 			var tween =_panelfan.Find("Label_totle").GetComponent<TweenScale>();
 			go.GetComponent<UILabel>().text = "合计 ：  " + _allFan.ToString() + "  番";
@@ -353,16 +353,16 @@ namespace ZalvaFen
 		}
         
 
-        protected override void Prog_FinishFan()
+        protected override void FinishFan()
         {
             // Starts the auto-advance timer. FanBgClick stops it when the player skips ahead.
-            CoroutineManager.Instance.Play(countDown, Prog_PlayFanFirst);
+            CoroutineManager.Instance.Play(countDown, PlayFanFirst);
         }
 
-        public override void Prog_PlayFen()
+        public override void PlayFen()
         {
-            base.Prog_PlayFen();
-            Prog_AllFinishFriend();
+            base.PlayFen();
+            AllFinishFriend();
             // The room is fetched again because the countdown may end after the room has changed.
             this.gRoom = GameClient.GetCurGameRoom();           
             if (gRoom == null)
@@ -377,14 +377,14 @@ namespace ZalvaFen
                 {
 
                     _panelfen.Find("Container_friend").gameObject.SetActive(true);
-                    Prog_SetGiveUpButtonState(true);
-                    Prog_SetGiveUpState(true);
+                    SetGiveUpButtonState(true);
+                    SetGiveUpState(true);
                 }
             }
         }
 
 
-        protected override void Prog_PlayFanFirst()
+        protected override void PlayFanFirst()
 		{
             // The timer can fire after the view is gone or the data is reset, so those cases
             // return.
@@ -439,10 +439,10 @@ namespace ZalvaFen
             }
 		    }
 		    
-            Prog_WaitForSecond();
+            WaitForSecond();
         }
 
-        protected override void Prog_FinishScore()
+        protected override void FinishScore()
 		{
 			foreach (RALREVANPlayerSite site in gProxy.Players.Keys)
 			{
@@ -461,7 +461,7 @@ namespace ZalvaFen
 			}
 		}
 
-		protected override void Prog_MoveFinish()
+		protected override void MoveFinish()
 		{
 			if (gProxy.CurInfo.IsInit)
 			{
@@ -475,7 +475,7 @@ namespace ZalvaFen
 					UnityEngine.Transform transformLose =_tScore[site1].Find("lose");
 					UnityEngine.Transform transformZiMo = _tScore[site1].Find("zimo");
 					transformWin.gameObject.SetActive(false);
-					// The Animator is turned back on here because Prog_ShowFriendLiuJu turns it
+					// The Animator is turned back on here because ShowFriendLiuJu turns it
 					// off.
 					transformWin.GetComponent<Animator>().enabled = true;
 					transformLose.gameObject.SetActive(false);
@@ -513,12 +513,12 @@ namespace ZalvaFen
         /// <summary>
         /// Draw view for friend rooms. Every player shows 0, a friend avatar and a banker tag.
         /// </summary>
-        public override void Prog_ShowFriendLiuJu()
+        public override void ShowFriendLiuJu()
         {
             if (ReferenceEquals(_view, null)) return;
 
             _panelfan.gameObject.SetActive(false);
-            Prog_ToggleFenBg(true);
+            ToggleFenBg(true);
             foreach (RALREVANPlayerSite site in gProxy.Players.Keys)
             {
                 UnityEngine.Transform transformWin = _tScore[site].Find("win");
@@ -559,7 +559,7 @@ namespace ZalvaFen
                 string str = string.Empty;
 
                 var banker = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-                str = banker.Prog_GetString(site, (site == gProxy.BankerPositiion));
+                str = banker.GetString(site, (site == gProxy.BankerPositiion));
 
                 labeltitle.text = string.Format("[888890]{0}[-]", str);
 
@@ -573,7 +573,7 @@ namespace ZalvaFen
                 string iconUrl = gProxy.Players[site].wx_userimg;
                 if (!string.IsNullOrEmpty(iconUrl) && !iconUrl.Equals("-"))
                 {
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(texture.gameObject, iconUrl, -1);
+                    RALREVANLoadWebTexture.Instance.LoadTexture2D(texture.gameObject, iconUrl, -1);
                 }
                 // The position is reset, since earlier animations may have moved the entry.
                 _tScore[site].localPosition = _tPosition[site];
@@ -591,16 +591,16 @@ namespace ZalvaFen
             FriendEndScore endInfo = FriendTable.GetFriendEndScore();
             if (endInfo == null)
             {
-                Prog_SetGiveUpButtonState(true);
-                Prog_SetGiveUpState(true);
+                SetGiveUpButtonState(true);
+                SetGiveUpState(true);
             }
             else
             {
-                Prog_SetGiveUpButtonState(false);
-                Prog_SetGiveUpState(false);
+                SetGiveUpButtonState(false);
+                SetGiveUpState(false);
             }
             
-            Prog_AllFinishFriend();
+            AllFinishFriend();
         }
 	}
 }

@@ -9,7 +9,7 @@ namespace ZalvaFen
 {
     public class  RALREVANNanDaGangSettlementMController : RALREVANSettlementMController
     {
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
             // This first view is always replaced by one of the two branches below.
             this.ViewComponent = new RALREVANYanShanSettlementVController(root);
@@ -25,14 +25,14 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
-            base.Prog_InitExtend();
+            base.InitExtend();
         }
 
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
 
         public override void HandleNotification(INotification notification)

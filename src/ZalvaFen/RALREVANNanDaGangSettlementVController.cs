@@ -10,9 +10,9 @@ namespace ZalvaFen
         protected GameObject _zaCard;  //砸牌
         public RALREVANNanDaGangSettlementVController(Transform root):base    (root){ }
         //显示界面
-        public override void Prog_ShowUI()
+        public override void ShowUI()
         {
-            Prog_SetGiveUpButtonState(false);
+            SetGiveUpButtonState(false);
             this._panelfan.gameObject.SetActive(false);
             this._panelfen.gameObject.SetActive(false);
             this._panelNormal.gameObject.SetActive(false);
@@ -24,7 +24,7 @@ namespace ZalvaFen
             // hidden above.
             if (!gProxy.CurInfo.IsInit)
             {
-                Prog_ShowEnd();
+                ShowEnd();
                 return;
             }
 
@@ -33,11 +33,11 @@ namespace ZalvaFen
             if (gProxy.CurInfo.WinSite == -1 && gProxy.CurInfo.LoseSite == -1)
             {
                 //荒庄
-                Prog_ToggleFenBg(false);
-                Prog_InitScore();
+                ToggleFenBg(false);
+                InitScore();
                 _panelfan.gameObject.SetActive(false);
                 _panelCard.gameObject.SetActive(false);
-                Prog_WaitForEffect();
+                WaitForEffect();
             }
             else
             {
@@ -64,10 +64,10 @@ namespace ZalvaFen
                     string username = gProxy.Players[winSite].username;
                     winLabel.text = "自摸者：" + username;
                 }
-                Prog_InitFans();
-                Prog_InitCards();
+                InitFans();
+                InitCards();
                 ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.SettlementTitleCardShape);
-                Prog_InitScore();
+                InitScore();
                 _panelfan.gameObject.SetActive(true);
                 _panelfen.gameObject.SetActive(false);
                 _panelfen.Find("Container_friend").gameObject.SetActive(false);
@@ -84,7 +84,7 @@ namespace ZalvaFen
             pProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             gProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
             proxy = (GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController);
-            Prog_InitUI();
+            InitUI();
             //初始化牌型UI
             _panelLiu = _view.transform.Find("Panel_liu");
             _panelNormal = _view.transform.Find("Panel_share_normal");
@@ -96,7 +96,7 @@ namespace ZalvaFen
             EffectButtonEvent ebeGoon = EffectButtonEvent.Get(BtnGoon);
             ebeGoon.IsPressTruePlaySound = false;
             ebeGoon.SetTarget(BtnGoon, BtnGoon);
-            ebeGoon.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_Continue));
+            ebeGoon.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Continue));
             BtnGoon.SetActive(false);
 
             BtnReturn = _view.transform.Find("Panel_common/btn_return").gameObject;
@@ -105,7 +105,7 @@ namespace ZalvaFen
             EffectButtonEvent ebeReturn = EffectButtonEvent.Get(BtnReturn);
             ebeReturn.IsPressTruePlaySound = false;
             ebeReturn.SetTarget(BtnReturn, BtnReturn);
-            ebeReturn.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(Prog_BackHall));
+            ebeReturn.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(BackHall));
             BtnReturn.gameObject.SetActive(false);
 
             _cards = new System.Collections.Generic.Dictionary<string, UISprite>();
@@ -153,9 +153,9 @@ namespace ZalvaFen
             this._panelfenBg.Find("bg").GetComponent<UISprite>().SetAnchor(this._panelfen.gameObject, 0, 0, 0, 0);
 
             GameObject btnWx = _panelfan.Find("Container_share/btn_wx").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnWx, true, Prog_NormalShare, false);
+            EffectButtonEvent.SetButtonCallBack(btnWx, true, NormalShare, false);
             GameObject btnPyq = _panelfan.Find("Container_share/btn_pyq").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnPyq, true, Prog_NormalShare, false);
+            EffectButtonEvent.SetButtonCallBack(btnPyq, true, NormalShare, false);
 
             GameObject btnShareWx = _panelShare.Find("Container_share/btn_wx").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnShareWx, true, ClickShare, false);
@@ -168,17 +168,17 @@ namespace ZalvaFen
             GameObject btnExit = _panelShare.Find("Container_share/btn_exit").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnExit, true, ClickShare, false);
             GameObject btnFanShareWx = _panelfan.Find("Container_save/btn_save").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnFanShareWx, true, Prog_NormalShare, false);
+            EffectButtonEvent.SetButtonCallBack(btnFanShareWx, true, NormalShare, false);
             GameObject btnFanShareWxs = _panelfan.Find("Container_save/btn_savepc").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnFanShareWxs, true, Prog_NormalShare, false);
+            EffectButtonEvent.SetButtonCallBack(btnFanShareWxs, true, NormalShare, false);
             _myInfo = _panelfen.Find("Container_normal");
             _myInfo.gameObject.SetActive(false);
-            _myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            _myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
             _panelfen.Find("Label_fengding").gameObject.SetActive(false);
             _code = Main.instance.Texture2dQrCode(RALREVANAssetsManager.Instance.SvrConfig[100100025].url);
 
             fgiveup = _panelfen.Find("Container_friend/btn_giveup").gameObject;
-            EffectButtonEvent.SetButtonCallBack(fgiveup, false, Prog_ClickGiveUp, false);
+            EffectButtonEvent.SetButtonCallBack(fgiveup, false, ClickGiveUp, false);
             GameObject btnReady = _panelfen.Find("Container_friend/btn_ready").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnReady, false, ClickReady, false);
             _lbGiveUp = fgiveup.transform.Find("Label").GetComponent<UILabel>();
@@ -191,23 +191,23 @@ namespace ZalvaFen
         {
             // Handlers are removed before they are added, so calling this again does not register
             // them twice.
-            AnimationEventListener.Get(_panelfan.Find("title").gameObject).callBack -= Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_top").gameObject).callBack -= this.Prog_FinishTop;
-            AnimationEventListener.Get(_panelfan.Find("guoguang").gameObject).callBack -= Prog_Finish;
-            AnimationEventListener.Get(_panelCard.Find("card").gameObject).callBack -= Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_cebter").gameObject).callBack -= Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_down").gameObject).callBack -= this.Prog_FinishDown;
-            AnimationEventListener.Get(_panelfan.Find("zimo_2/zimo_2").gameObject).finish -= Prog_FinishFan;
-            AnimationEventListener.Get(_panelfen.gameObject).finish -= Prog_MoveFinish;
+            AnimationEventListener.Get(_panelfan.Find("title").gameObject).callBack -= Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_top").gameObject).callBack -= this.FinishTop;
+            AnimationEventListener.Get(_panelfan.Find("guoguang").gameObject).callBack -= Finish;
+            AnimationEventListener.Get(_panelCard.Find("card").gameObject).callBack -= Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_cebter").gameObject).callBack -= Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_down").gameObject).callBack -= this.FinishDown;
+            AnimationEventListener.Get(_panelfan.Find("zimo_2/zimo_2").gameObject).finish -= FinishFan;
+            AnimationEventListener.Get(_panelfen.gameObject).finish -= MoveFinish;
 
-            AnimationEventListener.Get(_panelfan.Find("title").gameObject).callBack += Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_top").gameObject).callBack += this.Prog_FinishTop;
-            AnimationEventListener.Get(_panelfan.Find("guoguang").gameObject).callBack += Prog_Finish;
-            AnimationEventListener.Get(_panelCard.Find("card").gameObject).callBack += Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_cebter").gameObject).callBack += Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_down").gameObject).callBack += this.Prog_FinishDown;
-            AnimationEventListener.Get(_panelfan.Find("zimo_2/zimo_2").gameObject).finish += Prog_FinishFan;
-            AnimationEventListener.Get(_panelfen.gameObject).finish += Prog_MoveFinish;
+            AnimationEventListener.Get(_panelfan.Find("title").gameObject).callBack += Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_top").gameObject).callBack += this.FinishTop;
+            AnimationEventListener.Get(_panelfan.Find("guoguang").gameObject).callBack += Finish;
+            AnimationEventListener.Get(_panelCard.Find("card").gameObject).callBack += Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_cebter").gameObject).callBack += Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_down").gameObject).callBack += this.FinishDown;
+            AnimationEventListener.Get(_panelfan.Find("zimo_2/zimo_2").gameObject).finish += FinishFan;
+            AnimationEventListener.Get(_panelfen.gameObject).finish += MoveFinish;
         }
         private void ShareBtnPosition()
         {
@@ -222,11 +222,11 @@ namespace ZalvaFen
             this._panelfan.Find("Container_save/progress").localPosition = new Vector3(200, -256);
         }
         //打分
-        public override void Prog_InitScore()
+        public override void InitScore()
         {
             bool showFengding = (proxy.GameType == (int)TordaTia.RALREVANGameType.MYSELF);
 
-            Prog_ToggleFenBg(true);
+            ToggleFenBg(true);
             UIFont wf = _panelfen.Find("Label_win").GetComponent<UILabel>().bitmapFont;
             UIFont lf = _panelfen.Find("Label_lose").GetComponent<UILabel>().bitmapFont;
             UILabel fengdingLab = _panelfen.Find("Label_fengding").GetComponent<UILabel>();
@@ -334,7 +334,7 @@ namespace ZalvaFen
                     if (proxy.GameType != (int)TordaTia.RALREVANGameType.FRIEND)
                     {
                         //庄闲牌型
-                        bankerResult = banker.Prog_GetString(player, player == gProxy.BankerPositiion);
+                        bankerResult = banker.GetString(player, player == gProxy.BankerPositiion);
                     }
                     else
                     {
@@ -397,15 +397,15 @@ namespace ZalvaFen
                     // nine digits before the lookup.
                     if (icon.Equals("0"))
                     {
-                        string id = this.Prog_SetHeadIcon(gProxy.Players[player].userSex == 1 ? 1 : 0);
+                        string id = this.SetHeadIcon(gProxy.Players[player].userSex == 1 ? 1 : 0);
                         id = id.PadLeft(9, '0');
-                        Texture2D cc = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(id);
+                        Texture2D cc = RALREVANHeadPortraitVController.FindHeadIconToID(id);
                         _tScore[player].Find("icon").GetComponent<UITexture>().mainTexture = cc;
                     }
                     else
                     {
                         icon = icon.PadLeft(9, '0');
-                        _tScore[player].Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(icon);
+                        _tScore[player].Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID(icon);
                     }
 
                     if (proxy.GameType == (int)TordaTia.RALREVANGameType.INVITE)
@@ -418,7 +418,7 @@ namespace ZalvaFen
                         // place.
                         if (!string.IsNullOrEmpty(wx_img) && !wx_img.Equals("-"))
                         {
-                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(tt.gameObject, wx_img, -1, null, null);
+                            RALREVANLoadWebTexture.Instance.LoadTexture2D(tt.gameObject, wx_img, -1, null, null);
                         }
                     }
                 }
@@ -441,9 +441,9 @@ namespace ZalvaFen
                 huafei.text = gProxy.settlementFontCarb.ToString();
             }
         }
-        protected override void Prog_InitFans()
+        protected override void InitFans()
         {
-            Prog_ResetFan();
+            ResetFan();
             Vector3 vc = _panelfan.Find("space").localPosition;
             GameObject lastFan = null;
             int totleFanBeal = 0;
@@ -482,8 +482,8 @@ namespace ZalvaFen
             int index = 0;
             AnimationEventListener lastListner = null;
             // This handler is added on every call and never removed, so repeated settlements stack
-            // Prog_FinishArrow calls.
-            AnimationEventListener.Get(_panelfan.Find("arrow").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_FinishArrow);
+            // FinishArrow calls.
+            AnimationEventListener.Get(_panelfan.Find("arrow").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.FinishArrow);
             foreach (string fan in gProxy.Fans.Keys)
             {
                 // This return leaves the method early. It skips the chain end, the total and the
@@ -499,9 +499,9 @@ namespace ZalvaFen
 
                 AnimationEventListener effect = item.transform.Find("fan_effect").GetComponent<AnimationEventListener>();
                 // The handler is removed before it is added, so reused effect objects do not fire
-                // Prog_Finish twice.
-                AnimationEventListener.Get(effect.gameObject).callBack -= this.Prog_Finish;
-                AnimationEventListener.Get(effect.gameObject).callBack += new AnimationEventListener.GameObjectDelegate(Prog_Finish);
+                // Finish twice.
+                AnimationEventListener.Get(effect.gameObject).callBack -= this.Finish;
+                AnimationEventListener.Get(effect.gameObject).callBack += new AnimationEventListener.GameObjectDelegate(Finish);
                 effect.gameObject.SetActive(true);
                 item.transform.parent.gameObject.SetActive(true);
 
@@ -553,7 +553,7 @@ namespace ZalvaFen
                 totleFanBeal *= 2;
             }
             _allFan = totleFanBeal;
-            Main.instance.StartCoroutine(Prog_PlayFamsSound(0.3f));
+            Main.instance.StartCoroutine(PlayFamsSound(0.3f));
             gRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
             if (gRoom == null || gRoom.room_Type == (int)RALREVANGameRoomType.INVITEGAME)
             {
@@ -564,7 +564,7 @@ namespace ZalvaFen
                 // MahjongShareLimit fans, and only outside invite and match rooms.
                 if (this._allFan >= gProxy.MahjongShareLimit && gProxy.CurInfo.WinSite == 0)
                 {
-                    this.Prog_InitShareNormal();
+                    this.InitShareNormal();
                 }
             }
             else if (gRoom.room_Type != (int)RALREVANGameRoomType.Friend)
@@ -574,11 +574,11 @@ namespace ZalvaFen
                 // is 1.
                 if (mInfo.IsEnd && mInfo.last_paiming[0] == 1)
                 {
-                    this.Prog_InitShareMatch();
+                    this.InitShareMatch();
                 }
             }
         }
-        protected override void Prog_ResetFan()
+        protected override void ResetFan()
         {
             HideChild(_center12);
             HideChild(_center15);
@@ -604,7 +604,7 @@ namespace ZalvaFen
             // The winning-tile slot starts hidden for the reveal animation.
             _panelCard.Find("card/14").gameObject.SetActive(false);
         }
-        protected override void Prog_InitCards()
+        protected override void InitCards()
         {
             int widthW = 62;
             int height = 126;
@@ -689,7 +689,7 @@ namespace ZalvaFen
                             toUse = _zaCard;
                             tempWidthGang = widthZ;
                         }
-                        GameObject temp11 = Prog_CreateCard(toUse, v, _downGroup.transform, type);
+                        GameObject temp11 = CreateCard(toUse, v, _downGroup.transform, type);
                         temp11.transform.localScale = toUse.transform.localScale;
                         if (index == 0)
                         {
@@ -738,7 +738,7 @@ namespace ZalvaFen
 
 
         }
-        protected override GameObject Prog_CreateCard(GameObject target, string[] spriteNames, Transform parent, string cardType)
+        protected override GameObject CreateCard(GameObject target, string[] spriteNames, Transform parent, string cardType)
         {
             GameObject obj = UnityEngine.Object.Instantiate<GameObject>(target);
             obj.transform.parent = parent;
@@ -765,7 +765,7 @@ namespace ZalvaFen
             }
             return obj;
         }
-        protected override void Prog_WaitForEffect()
+        protected override void WaitForEffect()
         {
             _panelLiu.gameObject.SetActive(false);
             int childs = _center12.childCount;
@@ -798,7 +798,7 @@ namespace ZalvaFen
             gRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
             if (gRoom != null && gRoom.room_Type == (int)RALREVANGameRoomType.INVITEGAME)
             {
-                Prog_ShowFriendLiuJu();
+                ShowFriendLiuJu();
             }
             else
             {
@@ -808,7 +808,7 @@ namespace ZalvaFen
                 }
             }
         }
-        protected override void Prog_InitShareNormal()
+        protected override void InitShareNormal()
         {
             UIPanel panel = _panelNormal.GetComponent<UIPanel>();
             panel.depth = 12;
@@ -948,7 +948,7 @@ namespace ZalvaFen
                         tempWidthGang = widthW1;
                     }
 
-                    GameObject temp11 = Prog_CreateCard(toUse, v, down, type);
+                    GameObject temp11 = CreateCard(toUse, v, down, type);
                     temp11.transform.localScale = toUse.transform.localScale;
                     if (index == 0)
                     {
@@ -1036,7 +1036,7 @@ namespace ZalvaFen
             {
                 SetShareFanData(grid20, item20);
             }
-            Prog_InitRoleInfo(_panelNormal.Find("Container_photo"));
+            InitRoleInfo(_panelNormal.Find("Container_photo"));
         }
         private void SetShareFanData(GameObject tgird, GameObject gItem)
         {
@@ -1079,7 +1079,7 @@ namespace ZalvaFen
                 }
             }
         }
-        protected override void Prog_InitShareMatch()
+        protected override void InitShareMatch()
         {
             // The share panel reads the room type, so it is skipped when there is no current room.
             if (gRoom == null)
@@ -1088,7 +1088,7 @@ namespace ZalvaFen
             }
             UIPanel panel = _panelShare.GetComponent<UIPanel>();
             panel.depth = 12;
-            Prog_UpdateShareValue();
+            UpdateShareValue();
             RALREVANGameRoomType temp1 = RALREVANGameRoomType.Normal;
             UILabel logo = _panelShare.transform.Find("logo/Label").GetComponent<UILabel>();
 
@@ -1145,7 +1145,7 @@ namespace ZalvaFen
                         break;
                     case (int)RALREVANMatchAwardType.xsj:
                         ct.enabled = true;
-                        ct.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
+                        ct.mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_05");
                         break;
                 }
 
@@ -1256,7 +1256,7 @@ namespace ZalvaFen
                         tempWidthGang = widthW1;
                     }
 
-                    GameObject temp11 = Prog_CreateCard(toUse, v, down, type);
+                    GameObject temp11 = CreateCard(toUse, v, down, type);
                     temp11.transform.localScale = toUse.transform.localScale;
                     if (index == 0)
                     {
@@ -1305,7 +1305,7 @@ namespace ZalvaFen
                 sharePy.SetActive(false);
             }
 
-            Prog_InitRoleInfo(_panelShare.Find("Container_photo"));
+            InitRoleInfo(_panelShare.Find("Container_photo"));
         }
     }
 }

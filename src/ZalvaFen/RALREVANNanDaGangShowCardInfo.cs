@@ -29,45 +29,45 @@ namespace ZalvaFen
 			switch (_type)
 			{
 				case RALREVANShowCardType.ANGANG:
-					_go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("angang")) as GameObject;
+					_go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("angang")) as GameObject;
 					_distance = RALREVANConstant.THREE_DISTANCE;
 					break;
 				case RALREVANShowCardType.MINGGANG:
-					_go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("gang")) as GameObject;
+					_go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("gang")) as GameObject;
 					_distance = RALREVANConstant.THREE_DISTANCE;
 					break;
 				case RALREVANShowCardType.ZAANGANG:
-					_go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("anzagang")) as GameObject;
+					_go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("anzagang")) as GameObject;
 					_distance = RALREVANConstant.TWO_DISTANCE;
 					break;
 				case RALREVANShowCardType.ZAGANG:
-					_go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("zagang")) as GameObject;
+					_go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("zagang")) as GameObject;
 					_distance = RALREVANConstant.TWO_DISTANCE;
 					break;
 				case RALREVANShowCardType.PENG:
-					_go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("peng")) as GameObject;
+					_go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("peng")) as GameObject;
 					_distance = RALREVANConstant.THREE_DISTANCE;
 					break;
-				// BIAN, ZUAN and ZA share the "za" prefab and differ only in how Prog_Init and
-				// Prog_GetCard handle it.
+				// BIAN, ZUAN and ZA share the "za" prefab and differ only in how Init and
+				// GetCard handle it.
 				case RALREVANShowCardType.BIAN:
-					_go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("za")) as GameObject;
+					_go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("za")) as GameObject;
 					_distance = RALREVANConstant.TWO_DISTANCE;
 					break;
 				case RALREVANShowCardType.ZUAN:
-					_go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("za")) as GameObject;
+					_go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("za")) as GameObject;
 					_distance = RALREVANConstant.TWO_DISTANCE;
 					break;
 				case RALREVANShowCardType.ZA:
-					_go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("za")) as GameObject;
+					_go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("za")) as GameObject;
 					_distance = RALREVANConstant.TWO_DISTANCE;
 					break;
 				default:
 					break;
 			}
-			// Prog_Init must run before the effect lookups below. It paints and rotates the
+			// Init must run before the effect lookups below. It paints and rotates the
 			// children of _go, and this object starts hidden.
-			Prog_Init();
+			Init();
 			_aEffect = _go.GetComponent<Animation>();
 			_aEffect.enabled = false;
 			_tEffect = _go.transform.Find("effect");
@@ -80,9 +80,9 @@ namespace ZalvaFen
 
 		/// <summary>
 		/// Turns a concealed kong face up. Only ANGANG and ZAANGANG change here; every other type
-		/// is already face up after Prog_Init.
+		/// is already face up after Init.
 		/// </summary>
-		public override void Prog_PlayFlopEffect()
+		public override void PlayFlopEffect()
 		{
 			// k counts only "Mahjong" children, so child order in the prefab must match card order
 			// in the message.
@@ -102,12 +102,12 @@ namespace ZalvaFen
 					}
 
 					Quaternion rota = t.transform.localRotation;
-					// A 180 degree roll flips the tile face up. Prog_Init set the tile to zero
+					// A 180 degree roll flips the tile face up. Init set the tile to zero
 					// rotation with a back material.
 					rota.eulerAngles = new Vector3(0, 0, 180);
 					t.transform.localRotation = rota;
 
-					t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
+					t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(card);
 					++k;
 				}
 			}
@@ -126,12 +126,12 @@ namespace ZalvaFen
 					}
 
 					Quaternion rota = t.transform.localRotation;
-					// Keeps the -90 yaw that Prog_Init gave ZAANGANG tiles and adds the 180 roll,
+					// Keeps the -90 yaw that Init gave ZAANGANG tiles and adds the 180 roll,
 					// so the tiles stay sideways while flipping.
 					rota.eulerAngles = new Vector3(0, -90, 180);
 					t.transform.localRotation = rota;
 
-					t.GetComponent<Renderer>().material  = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
+					t.GetComponent<Renderer>().material  = RALREVANGameManage.Instance.GetNormalMaterial(card);
 					++k;
 				}
 			}
@@ -141,7 +141,7 @@ namespace ZalvaFen
 		/// Paints each tile in the group and sets its start rotation for its type, then sets up the
 		/// shadows.
 		/// </summary>
-		public override void Prog_Init()
+		public override void Init()
 		{
 			int k = 0;
 			if (_type == RALREVANShowCardType.BIAN)
@@ -186,16 +186,16 @@ namespace ZalvaFen
 				if(bOut)
 				{
 					// Example with cards A,B,C and special 0: the tiles show B,A,C.
-					transforms[0].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[1]);
-					transforms[1].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
-					transforms[2].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[2]);
+					transforms[0].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[1]);
+					transforms[1].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[0]);
+					transforms[2].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[2]);
 				}
 				else if(bIn)
 				{
 					// Example with cards A,B,C and a nonzero special: the tiles show A,C,B.
-					transforms[0].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
-					transforms[1].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[2]);
-					transforms[2].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[1]);
+					transforms[0].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[0]);
+					transforms[1].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[2]);
+					transforms[2].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[1]);
 				}
 			}
 			else if (_type == RALREVANShowCardType.ZUAN)
@@ -212,14 +212,14 @@ namespace ZalvaFen
 						t.transform.Find("shadow_za").gameObject.SetActive(false);
 					}
 
-					t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(card);
+					t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(card);
 					++k;
 				}
 			}
 			else if (_type == RALREVANShowCardType.ANGANG)
 			{
 				// Concealed kong: tiles get zero rotation and the same back material as the
-				// backing pieces, so the faces stay hidden until Prog_PlayFlopEffect.
+				// backing pieces, so the faces stay hidden until PlayFlopEffect.
 				foreach (Transform t in _go.transform)
 				{
 					if (t.name.Contains("Bg") || t.name.Contains("Mahjong"))
@@ -235,11 +235,11 @@ namespace ZalvaFen
 						// use the left-facing one.
 						if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
 						{
-							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
+							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_r");
 						}
 						else
 						{
-							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
+							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_l");
 						}
 					}
 				}
@@ -261,11 +261,11 @@ namespace ZalvaFen
 
 						if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
 						{
-							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
+							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_r");
 						}
 						else
 						{
-							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
+							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_l");
 						}
 					}
 				}
@@ -278,33 +278,33 @@ namespace ZalvaFen
 				{
 					if (t.name.Contains("Mahjong"))
 					{
-						t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[k]);
+						t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[k]);
 						++k;
 					}
 					if (t.name.Contains("Bg"))
 					{
 						if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
 						{
-							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
+							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_r");
 						}
 						else
 						{
-							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
+							t.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_l");
 						}
 					}
 				}
 			}
 			// Runs after every branch, so shadows reflect the final materials and rotations.
-			Prog_InitShadow();
+			InitShadow();
 		}
 
 		//由于要摧中钻边，所以要改写显示牌面方法
-		public override void Prog_GetCard(string curCard, List<GameObject> sameDowncards)
+		public override void GetCard(string curCard, List<GameObject> sameDowncards)
 		{
 			int k = 0;
 			if (_type == RALREVANShowCardType.BIAN)
 			{
-				// BIAN may have swapped faces in Prog_Init, so _cards order no longer matches tile
+				// BIAN may have swapped faces in Init, so _cards order no longer matches tile
 				// order. The face is matched by material name instead.
 				foreach (Transform t in _go.transform)
 				{

@@ -66,29 +66,29 @@ namespace ZalvaFen
             gameProxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
             _normal = _view.transform.Find("normal");
             _normal.gameObject.SetActive(value: false);
-            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_pao10").gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
-            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_pao20").gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
-            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_liang5").gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
-            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_sa5").gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
-            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_liang10").gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
-            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_none").gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_pao10").gameObject, isHuXi: true, ClickXian, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_pao20").gameObject, isHuXi: true, ClickXian, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_liang5").gameObject, isHuXi: true, ClickXian, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_sa5").gameObject, isHuXi: true, ClickXian, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_liang10").gameObject, isHuXi: true, ClickXian, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_normal.Find("btn_none").gameObject, isHuXi: true, ClickXian, isPlayPressSound: false);
             _normalFriend = _view.transform.Find("normalfriend");
-            EffectButtonEvent.SetButtonCallBack(_normalFriend.Find("btn_none").gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_normalFriend.Find("btn_none").gameObject, isHuXi: true, ClickXian, isPlayPressSound: false);
             _banker = _view.transform.Find("banker");
             _banker.gameObject.SetActive(value: false);
-            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_zuo10").gameObject, isHuXi: true, Prog_ClickZhuang, isPlayPressSound: false);
-            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_zuo20").gameObject, isHuXi: true, Prog_ClickZhuang, isPlayPressSound: false);
-            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_zuo30").gameObject, isHuXi: true, Prog_ClickZhuang, isPlayPressSound: false);
-            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_lia5").gameObject, isHuXi: true, Prog_ClickZhuang, isPlayPressSound: false);
-            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_sa5").gameObject, isHuXi: true, Prog_ClickZhuang, isPlayPressSound: false);
-            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_lia10").gameObject, isHuXi: true, Prog_ClickZhuang, isPlayPressSound: false);
-            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_sa10").gameObject, isHuXi: true, Prog_ClickZhuang, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_zuo10").gameObject, isHuXi: true, ClickZhuang, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_zuo20").gameObject, isHuXi: true, ClickZhuang, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_zuo30").gameObject, isHuXi: true, ClickZhuang, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_lia5").gameObject, isHuXi: true, ClickZhuang, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_sa5").gameObject, isHuXi: true, ClickZhuang, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_lia10").gameObject, isHuXi: true, ClickZhuang, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_banker.Find("btn_sa10").gameObject, isHuXi: true, ClickZhuang, isPlayPressSound: false);
             _labanker = _view.transform.Find("labanker");
             _labanker.gameObject.SetActive(value: false);
-            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_la18").gameObject, isHuXi: true, Prog_ClickLa, isPlayPressSound: false);
-            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_la64").gameObject, isHuXi: true, Prog_ClickLa, isPlayPressSound: false);
-            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_bula").gameObject, isHuXi: true, Prog_ClickLa, isPlayPressSound: false);
-            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_la128").gameObject, isHuXi: true, Prog_ClickLa, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_la18").gameObject, isHuXi: true, ClickLa, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_la64").gameObject, isHuXi: true, ClickLa, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_bula").gameObject, isHuXi: true, ClickLa, isPlayPressSound: false);
+            EffectButtonEvent.SetButtonCallBack(_labanker.Find("btn_la128").gameObject, isHuXi: true, ClickLa, isPlayPressSound: false);
             _wait = _view.transform.Find("wait");
             _wait.gameObject.SetActive(value: false);
             _waiting = _view.transform.Find("waiting");
@@ -116,12 +116,12 @@ namespace ZalvaFen
                 element2.pos = element2.parent.Find("pos");
                 waitings.Add(element2);
             }
-            // If Prog_ShowUI was requested before the view was set up (no room yet), it is
+            // If ShowUI was requested before the view was set up (no room yet), it is
             // replayed here once setup is done.
             if (_isShow)
             {
                 _isShow = false;
-                Prog_ShowUI();
+                ShowUI();
             }
         }
 
@@ -130,7 +130,7 @@ namespace ZalvaFen
             _isSelect = val;
         }
 
-        public void Prog_ShowUI()
+        public void ShowUI()
         {
             if (_view == null)
             {
@@ -170,32 +170,32 @@ namespace ZalvaFen
                         Transform transform2 = _normalFriend.Find("btn_pao" + j);
                         transform2.gameObject.SetActive(value: true);
                         transform2.Find("Label").GetComponent<UILabel>().text = "跑" + getPaos[j];
-                        EffectButtonEvent.SetButtonCallBack(transform2.gameObject, isHuXi: true, Prog_ClickXian, isPlayPressSound: false);
+                        EffectButtonEvent.SetButtonCallBack(transform2.gameObject, isHuXi: true, ClickXian, isPlayPressSound: false);
                     }
                 }
                 // Two timers run side by side: the coroutine drives the visible countdown, and
                 // CoroutineManager fires the default choice after curWaitTime seconds.
-                Main.instance.StartCoroutine(Prog_WaitForTime(curWaitTime));
-                CoroutineManager.Instance.Play(curWaitTime, Prog_AutoXian);
+                Main.instance.StartCoroutine(WaitForTime(curWaitTime));
+                CoroutineManager.Instance.Play(curWaitTime, AutoXian);
             }
             else if (curSet.Equals("0"))
             {
-                Main.instance.StartCoroutine(Prog_WaitForTime(curWaitTime));
-                CoroutineManager.Instance.Play(curWaitTime, Prog_AutoZhuang);
+                Main.instance.StartCoroutine(WaitForTime(curWaitTime));
+                CoroutineManager.Instance.Play(curWaitTime, AutoZhuang);
                 ShowZuoPaoOptionUI(isBanker: true);
             }
             else if (curSet.Equals("1"))
             {
                 ShowZuoPaoOptionUI(isBanker: false);
-                Main.instance.StartCoroutine(Prog_WaitForTime(curWaitTime));
-                CoroutineManager.Instance.Play(curWaitTime, Prog_AutoXian);
+                Main.instance.StartCoroutine(WaitForTime(curWaitTime));
+                CoroutineManager.Instance.Play(curWaitTime, AutoXian);
             }
             else
             {
-                Prog_InitLa();
+                InitLa();
                 _labanker.gameObject.SetActive(value: true);
-                Main.instance.StartCoroutine(Prog_WaitForTime(curWaitTime));
-                CoroutineManager.Instance.Play(curWaitTime, Prog_AutoXian);
+                Main.instance.StartCoroutine(WaitForTime(curWaitTime));
+                CoroutineManager.Instance.Play(curWaitTime, AutoXian);
             }
         }
 
@@ -273,7 +273,7 @@ namespace ZalvaFen
                 SetSelected(val: true);
                 dBanker(list);
             }
-            Prog_ShowWaitingTip();
+            ShowWaitingTip();
         }
 
         /// <summary>
@@ -322,7 +322,7 @@ namespace ZalvaFen
         /// Shows each la button only when its _laState flag is "1". Both _laState and _laMsg must
         /// have at least three entries.
         /// </summary>
-        private void Prog_InitLa()
+        private void InitLa()
         {
             if (_view == null)
             {
@@ -346,7 +346,7 @@ namespace ZalvaFen
         /// Default for the banker when the timer expires: sends a single stake of 10. The _isSelect
         /// guard stops it from overriding a choice the player already made.
         /// </summary>
-        private void Prog_AutoZhuang()
+        private void AutoZhuang()
         {
             if (!_isSelect && dBanker != null && !(_view == null))
             {
@@ -354,7 +354,7 @@ namespace ZalvaFen
                 List<int> list = new List<int>();
                 list.Add(10);
                 dBanker(list);
-                Prog_ShowWaitingTip();
+                ShowWaitingTip();
             }
         }
 
@@ -362,7 +362,7 @@ namespace ZalvaFen
         /// Default for non-banker seats when the timer expires: sends 0, the same as pressing
         /// btn_none.
         /// </summary>
-        private void Prog_AutoXian()
+        private void AutoXian()
         {
             if (!_isSelect && dBanker != null && !(_view == null))
             {
@@ -370,7 +370,7 @@ namespace ZalvaFen
                 List<int> list = new List<int>();
                 list.Add(0);
                 dBanker(list);
-                Prog_ShowWaitingTip();
+                ShowWaitingTip();
             }
         }
 
@@ -378,7 +378,7 @@ namespace ZalvaFen
         /// Banker choices send one value for a plain zuo, or three values for the combined options.
         /// The three values follow the pattern zuo, 0, ti; for example, btn_sa10 sends [20,0,10].
         /// </summary>
-        private void Prog_ClickZhuang(GameObject go)
+        private void ClickZhuang(GameObject go)
         {
             List<int> list = new List<int>();
             switch (go.name)
@@ -418,7 +418,7 @@ namespace ZalvaFen
                 SetSelected(val: true);
                 dBanker(list);
             }
-            Prog_ShowWaitingTip();
+            ShowWaitingTip();
         }
 
         /// <summary>
@@ -426,7 +426,7 @@ namespace ZalvaFen
         /// example btn_sa5 sends [10,5]. The btn_pao0..2 cases read the friend-table options from
         /// GetPaos, so the index must exist in that array.
         /// </summary>
-        private void Prog_ClickXian(GameObject go)
+        private void ClickXian(GameObject go)
         {
             List<int> list = new List<int>();
             switch (go.name)
@@ -467,14 +467,14 @@ namespace ZalvaFen
                 SetSelected(val: true);
                 dBanker(list);
             }
-            Prog_ShowWaitingTip();
+            ShowWaitingTip();
         }
 
         /// <summary>
         /// Each la button sends the matching _laMsg entry as an integer, and any other button
         /// (btn_bula) sends 0. _laMsg must hold numeric text for indexes 0 to 2.
         /// </summary>
-        private void Prog_ClickLa(GameObject go)
+        private void ClickLa(GameObject go)
         {
             List<int> list = new List<int>();
             string name = go.name;
@@ -503,10 +503,10 @@ namespace ZalvaFen
                 SetSelected(val: true);
                 dBanker(list);
             }
-            Prog_ShowWaitingTip();
+            ShowWaitingTip();
         }
 
-        public void Prog_ShowWaitingTip()
+        public void ShowWaitingTip()
         {
             ZalvaFenGamePController zalvaFenGamePController = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
             RALREVANPlayerSite bankerPositiion = zalvaFenGamePController.BankerPositiion;
@@ -540,7 +540,7 @@ namespace ZalvaFen
                 {
                     ralreVanBankerInfo = _proxy.BankerInfos[selectState.Key];
                     // Builds a message in the same "seat,type,..." form that ReceiveZuoLaPaoTiInfo
-                    // gets, so Prog_ShowZuoLaPaoTiInfo can draw both kinds the same way.
+                    // gets, so ShowZuoLaPaoTiInfo can draw both kinds the same way.
                     string text = key + ",";
                     if (ralreVanBankerInfo.La == "0")
                     {
@@ -565,21 +565,21 @@ namespace ZalvaFen
                     {
                         // Seats whose result came from BankerInfos stay dimmed to 0.35 alpha in
                         // the waiting layer. The full-alpha result is drawn in the waits layer by
-                        // Prog_ShowTip.
+                        // ShowTip.
                         component2.alpha = 0.35f;
                     }
-                    Prog_ShowZuoLaPaoTiInfo(element2, text);
+                    ShowZuoLaPaoTiInfo(element2, text);
                 }
             }
             // Flushes any results that arrived while nothing had been chosen, because _isSelect is
             // now set.
-            Prog_ShowTip();
+            ShowTip();
         }
 
         /// <summary>
         /// Setting _isSelect when hiding stops pending auto-choice timers from firing afterwards.
         /// </summary>
-        public void Prog_Hide()
+        public void Hide()
         {
             if (_normal != null)
             {
@@ -600,7 +600,7 @@ namespace ZalvaFen
         /// <summary>
         /// Closes only the choice panels and leaves the wait and waiting result layers visible.
         /// </summary>
-        public void Prog_HideBankerWindow()
+        public void HideBankerWindow()
         {
             if (_normal != null)
             {
@@ -615,10 +615,10 @@ namespace ZalvaFen
         public void ReceiveZuoLaPaoTiInfo(string info)
         {
             messages.Enqueue(info);
-            Prog_ShowTip();
+            ShowTip();
         }
 
-        private void Prog_ShowTip()
+        private void ShowTip()
         {
             if (_isSelect)
             {
@@ -629,14 +629,14 @@ namespace ZalvaFen
                 {
                     string text = messages.Dequeue();
                     // Each message is a comma list with the seat index first.
-                    // Prog_ShowZuoLaPaoTiInfo reads indexes 0 to 4, so a message with fewer than
+                    // ShowZuoLaPaoTiInfo reads indexes 0 to 4, so a message with fewer than
                     // five fields throws there.
                     string[] array = text.Split(',');
                     int seat = GetSeat(array[0]);
                     // Hides that seat's waiting placeholder before its result label appears in the
                     // matching waits slot, so the seat never shows both.
                     waitings[seat].parent.gameObject.SetActive(value: false);
-                    Prog_ShowZuoLaPaoTiInfo(waits[seat], text);
+                    ShowZuoLaPaoTiInfo(waits[seat], text);
                 }
             }
         }
@@ -658,7 +658,7 @@ namespace ZalvaFen
         /// Fields in info: 0 is the seat, 1 is the type ("0" zuo, "1" pao, "2" la), and 2, 3 and 4
         /// are zuo, pao and ti.
         /// </summary>
-        public void Prog_ShowZuoLaPaoTiInfo(Element e, string info)
+        public void ShowZuoLaPaoTiInfo(Element e, string info)
         {
             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.ZuoPaoTip);
             string[] array = info.Split(',');
@@ -725,7 +725,7 @@ namespace ZalvaFen
             {
                 ShowOtherPaoFenInfo(title, msg, text, text2, text3, text4, text5);
             }
-            Prog_SetPosition(seat, bg, title, msg, e.pos);
+            SetPosition(seat, bg, title, msg, e.pos);
         }
 
         /// <summary>
@@ -876,7 +876,7 @@ namespace ZalvaFen
         /// Forces the result display if the player never chose, hides every choice panel, and
         /// closes the result layers 8 seconds later.
         /// </summary>
-        public void Prog_ShowInfo()
+        public void ShowInfo()
         {
             if (_view == null)
             {
@@ -885,7 +885,7 @@ namespace ZalvaFen
             if (!_isSelect)
             {
                 SetSelected(val: true);
-                Prog_ShowWaitingTip();
+                ShowWaitingTip();
             }
             _normalFriend.gameObject.SetActive(value: false);
             _normal.gameObject.SetActive(value: false);
@@ -899,7 +899,7 @@ namespace ZalvaFen
         /// to the left with the message anchored at pos. There is a 3-unit gap between title and
         /// message.
         /// </summary>
-        private void Prog_SetPosition(int seat, UISprite bg, UILabel title, UILabel msg, Transform pos)
+        private void SetPosition(int seat, UISprite bg, UILabel title, UILabel msg, Transform pos)
         {
             Vector3 localPosition = pos.localPosition;
             int num = 0;
@@ -977,7 +977,7 @@ namespace ZalvaFen
             }
         }
 
-        private IEnumerator Prog_WaitForTime(int time)
+        private IEnumerator WaitForTime(int time)
         {
             _time = time;
             _curTime = time;
@@ -988,16 +988,16 @@ namespace ZalvaFen
             _labanker.Find("progress/Label").GetComponent<UILabel>().text = time + "秒";
             // Removing before adding keeps exactly one subscription when the countdown restarts.
             // Without it, a second ShowUI would double the handler.
-            Main.updateEvent -= Prog_UpdateProgress;
-            Main.updateEvent += Prog_UpdateProgress;
+            Main.updateEvent -= UpdateProgress;
+            Main.updateEvent += UpdateProgress;
             // Checks _isSelect once a second so the update hook is removed soon after a choice is
             // made. It runs time-1 times, matching the one-second head start taken off in
-            // Prog_UpdateProgress.
+            // UpdateProgress.
             for (int i = time - 1; i > 0; i--)
             {
                 if (_isSelect)
                 {
-                    Main.updateEvent -= Prog_UpdateProgress;
+                    Main.updateEvent -= UpdateProgress;
                     yield break;
                 }
                 yield return new WaitForSeconds(1f);
@@ -1006,11 +1006,11 @@ namespace ZalvaFen
             // made during the last second, the hook stays subscribed.
             if (!_isSelect)
             {
-                Main.updateEvent -= Prog_UpdateProgress;
+                Main.updateEvent -= UpdateProgress;
             }
         }
 
-        private void Prog_UpdateProgress()
+        private void UpdateProgress()
         {
             if (!(_view == null))
             {
@@ -1042,7 +1042,7 @@ namespace ZalvaFen
             }
         }
 
-        public void Prog_HideAndWait()
+        public void HideAndWait()
         {
             if (_view != null)
             {

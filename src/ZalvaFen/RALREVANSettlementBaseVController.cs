@@ -106,7 +106,7 @@ namespace ZalvaFen
             gProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
             proxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
 
-            Prog_InitUI();
+            InitUI();
 
             _panelSimpleSettlement = _view.transform.Find("simpleSettlement");
             if (_panelSimpleSettlement) _panelSimpleSettlement.gameObject.SetActive(true);
@@ -114,7 +114,7 @@ namespace ZalvaFen
             _panelNormal = _view.transform.Find("Panel_share_normal");
             _panelShare = _view.transform.Find("Panel_share");
 
-            // Cleared at start-up and again in Prog_Hide, so an old value under site 0 never shows
+            // Cleared at start-up and again in Hide, so an old value under site 0 never shows
             // in a new hand.
             _panelfen.Find("0/Label_gold").GetComponent<UILabel>().text = string.Empty;
 
@@ -124,7 +124,7 @@ namespace ZalvaFen
             EffectButtonEvent ebeGoon = EffectButtonEvent.Get(BtnGoon);
             ebeGoon.IsPressTruePlaySound = false;
             ebeGoon.SetTarget(BtnGoon, BtnGoon);
-            ebeGoon.SetPlayTweenFinishCallBackWithObj(Prog_Continue);
+            ebeGoon.SetPlayTweenFinishCallBackWithObj(Continue);
             BtnGoon.SetActive(false);
 
             BtnReturn = _view.transform.Find("Panel_common/btn_return").gameObject;
@@ -133,7 +133,7 @@ namespace ZalvaFen
             EffectButtonEvent ebeReturn = EffectButtonEvent.Get(BtnReturn);
             ebeReturn.IsPressTruePlaySound = false;
             ebeReturn.SetTarget(BtnReturn, BtnReturn);
-            ebeReturn.SetPlayTweenFinishCallBackWithObj(Prog_BackHall);
+            ebeReturn.SetPlayTweenFinishCallBackWithObj(BackHall);
             BtnReturn.gameObject.SetActive(false);
 
 
@@ -162,7 +162,7 @@ namespace ZalvaFen
 
             _center = _panelfan.Find("center");
             // Panel_fen needs a child named by each site's integer value. The resting positions
-            // are saved so Prog_ShowEnd can put the rows back after the animation has moved them.
+            // are saved so ShowEnd can put the rows back after the animation has moved them.
             foreach (RALREVANPlayerSite prop in Enum.GetValues(typeof(RALREVANPlayerSite)))
             {
                 Transform t = _panelfen.Find(((int)prop).ToString());
@@ -177,10 +177,10 @@ namespace ZalvaFen
             spFenBg.SetAnchor(_panelfen.gameObject, 0, 0, 0, 0);
 
             GameObject btnShareNormalWx = _panelfan.Find("Container_share/btn_wx").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnShareNormalWx, true, Prog_NormalShare);
+            EffectButtonEvent.SetButtonCallBack(btnShareNormalWx, true, NormalShare);
 
             GameObject btnShareNormalPyq = _panelfan.Find("Container_share/btn_pyq").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnShareNormalPyq, true, Prog_NormalShare);
+            EffectButtonEvent.SetButtonCallBack(btnShareNormalPyq, true, NormalShare);
 
             GameObject btnShareMatchWx = _panelShare.Find("Container_share/btn_wx").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnShareMatchWx, true, ClickShare);
@@ -198,14 +198,14 @@ namespace ZalvaFen
             EffectButtonEvent.SetButtonCallBack(btnShareMatchExit, true, ClickShare);
 
             GameObject btnSaveNormal = _panelfan.Find("Container_save/btn_save").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnSaveNormal, true, Prog_NormalShare);
+            EffectButtonEvent.SetButtonCallBack(btnSaveNormal, true, NormalShare);
 
             GameObject btnSavePhoneNormal = _panelfan.Find("Container_save/btn_savepc").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnSavePhoneNormal, true, Prog_NormalShare);
+            EffectButtonEvent.SetButtonCallBack(btnSavePhoneNormal, true, NormalShare);
 
             _myInfo = _panelfen.Find("Container_normal");
             _myInfo.gameObject.SetActive(false);
-            _myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            _myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
             _panelfen.Find("Label_fengding").gameObject.SetActive(false);
 
             // Config entry 100100025 must be present. Its url is turned into the QR texture kept
@@ -213,23 +213,23 @@ namespace ZalvaFen
             _code = Main.instance.Texture2dQrCode(RALREVANAssetsManager.Instance.SvrConfig[100100025].url);
 
             fgiveup = _panelfen.Find("Container_friend/btn_giveup").gameObject;
-            EffectButtonEvent.SetButtonCallBack(fgiveup, false, Prog_ClickGiveUp);
+            EffectButtonEvent.SetButtonCallBack(fgiveup, false, ClickGiveUp);
             GameObject fReady = _panelfen.Find("Container_friend/btn_ready").gameObject;
             EffectButtonEvent.SetButtonCallBack(fReady, false, ClickReady);
 
             _lbGiveUp = fgiveup.transform.Find("Label").GetComponent<UILabel>();
 
             _defaulticon = _view.transform.Find("default_icon").GetComponent<UITexture>().mainTexture;
-            Prog_InitEnd();
+            InitEnd();
         }
 
         /// <summary>
         /// UI属性初始化
         /// </summary>
-        protected virtual void Prog_InitUI()
+        protected virtual void InitUI()
         {
             _panelfan = _view.transform.Find("Panel_fan");
-            Prog_InitFen();
+            InitFen();
             // AnimatePhysics ties the score panel animation to physics updates instead of the
             // normal frame update.
             _panelfen.GetComponent<Animator>().updateMode = AnimatorUpdateMode.AnimatePhysics;
@@ -239,7 +239,7 @@ namespace ZalvaFen
         /// <summary>
         /// 得到Panel_fen节点的Transform组件
         /// </summary>
-        protected virtual void Prog_InitFen()
+        protected virtual void InitFen()
         {
             _panelfen = _view.transform.Find("Panel_fen");
         }
@@ -249,28 +249,28 @@ namespace ZalvaFen
         /// </summary>
         protected virtual void InitAnimationEvent()
         {
-            AnimationEventListener.Get(_panelfan.Find("title").gameObject).callBack += Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_top").gameObject).callBack += Prog_FinishTop;
+            AnimationEventListener.Get(_panelfan.Find("title").gameObject).callBack += Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_top").gameObject).callBack += FinishTop;
             Transform tGuoguang = _panelfan.Find("guoguang");
             if (tGuoguang != null)
             {
-                AnimationEventListener.Get(tGuoguang.gameObject).callBack += Prog_Finish;
+                AnimationEventListener.Get(tGuoguang.gameObject).callBack += Finish;
             }
-            AnimationEventListener.Get(_panelCard.Find("card").gameObject).callBack += Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_cebter").gameObject).callBack += Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_down").gameObject).callBack += Prog_FinishDown;
-            AnimationEventListener.Get(_panelfan.Find("zimo_2/zimo_2").gameObject).finish += Prog_FinishFan;
-            // Unsubscribing before subscribing keeps a single Prog_MoveFinish handler, because the
+            AnimationEventListener.Get(_panelCard.Find("card").gameObject).callBack += Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_cebter").gameObject).callBack += Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_down").gameObject).callBack += FinishDown;
+            AnimationEventListener.Get(_panelfan.Find("zimo_2/zimo_2").gameObject).finish += FinishFan;
+            // Unsubscribing before subscribing keeps a single MoveFinish handler, because the
             // view can be initialised more than once.
-            AnimationEventListener.Get(_panelfen.gameObject).finish -= Prog_MoveFinish;
-            AnimationEventListener.Get(_panelfen.gameObject).finish += Prog_MoveFinish;
+            AnimationEventListener.Get(_panelfen.gameObject).finish -= MoveFinish;
+            AnimationEventListener.Get(_panelfen.gameObject).finish += MoveFinish;
         }
 
         /// <summary>
         /// 描述：控制分数背景的开关
         /// </summary>
         /// <param name="state">True为开|False为关</param>
-        public void Prog_ToggleFenBg(bool state)
+        public void ToggleFenBg(bool state)
         {
             _panelfenBg.gameObject.SetActive(state);
         }
@@ -278,9 +278,9 @@ namespace ZalvaFen
         /// <summary>
         /// UI显示
         /// </summary>
-        public virtual void Prog_ShowUI()
+        public virtual void ShowUI()
         {
-            Prog_SetGiveUpButtonState(false);
+            SetGiveUpButtonState(false);
 
             _panelfan.gameObject.SetActive(false);
             _panelfen.gameObject.SetActive(false);
@@ -294,18 +294,18 @@ namespace ZalvaFen
             // final view is shown directly.
             if (!gProxy.CurInfo.IsInit)
             {
-                Prog_ShowEnd();
+                ShowEnd();
                 return;
             }
 
             //流局结算
             if (gProxy.CurInfo.WinSite == -1 && gProxy.CurInfo.LoseSite == -1)
             {
-                Prog_ToggleFenBg(false);
-                Prog_InitScore();
+                ToggleFenBg(false);
+                InitScore();
                 _panelfan.gameObject.SetActive(false);
                 _panelCard.gameObject.SetActive(false);
-                Prog_WaitForEffect();
+                WaitForEffect();
                 return;
             }
 
@@ -333,13 +333,13 @@ namespace ZalvaFen
             }
 
          
-            Prog_InitFans();
-            Prog_InitCards();
+            InitFans();
+            InitCards();
             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.SettlementTitleCardShape);
-            Prog_InitScore();
+            InitScore();
             
             _panelfan.gameObject.SetActive(true);
-            // The score panel stays hidden here. It is shown later by Prog_PlayFen, after the fan
+            // The score panel stays hidden here. It is shown later by PlayFen, after the fan
             // animations.
             _panelfen.gameObject.SetActive(false);
             _panelfen.Find("Container_friend").gameObject.SetActive(false);
@@ -348,7 +348,7 @@ namespace ZalvaFen
         /// <summary>
         /// 描述：小结算的显示
         /// </summary>
-        public void Prog_ShowEnd()
+        public void ShowEnd()
         {
             if (_view == null)
             {
@@ -364,9 +364,9 @@ namespace ZalvaFen
                     showEnd();
                 }
 
-                Prog_InitUI();
+                InitUI();
 
-                // The panel references are looked up again because Prog_InitUI replaces only the
+                // The panel references are looked up again because InitUI replaces only the
                 // fan, score and card panels.
                 _panelLiu = _view.transform.Find("Panel_liu");
                 _panelNormal = _view.transform.Find("Panel_share_normal");
@@ -377,8 +377,8 @@ namespace ZalvaFen
 
                 if (gProxy.CurInfo.IsInit && gProxy.CurInfo.WinSite != -1)
                 {
-                    Prog_ToggleFenBg(true);
-                    Prog_InitScore();
+                    ToggleFenBg(true);
+                    InitScore();
                     foreach (RALREVANPlayerSite site in gProxy.Players.Keys)
                     {
                         UILabel lFan = _tScore[site].Find("Label_+-").GetComponent<UILabel>();
@@ -396,7 +396,7 @@ namespace ZalvaFen
 
                         tWin.gameObject.SetActive(false);
                         // Stamp Animators are switched off and the stamps hidden, so the static
-                        // view shows no stamp. Prog_MoveFinish switches the Animators back on.
+                        // view shows no stamp. MoveFinish switches the Animators back on.
                         tWin.GetComponent<Animator>().enabled = false;
 
                         tLose.gameObject.SetActive(false);
@@ -424,7 +424,7 @@ namespace ZalvaFen
                 }
                 else
                 {
-                    Prog_InitEnd();
+                    InitEnd();
                 }
              
                 Animator anim = _panelfen.GetComponent<Animator>();
@@ -455,16 +455,16 @@ namespace ZalvaFen
                     }
                 }
 
-                // This asks for the buttons to be shown, but Prog_InitFenButton still hides them
+                // This asks for the buttons to be shown, but InitFenButton still hides them
                 // if a settlement has started again since the check above.
-                Prog_InitFenButton(true);
+                InitFenButton(true);
             }
         }
 
         /// <summary>
         /// 描述：初始化结束界面
         /// </summary>
-        private void Prog_InitEnd()
+        private void InitEnd()
         {
             // Hides the four seat rows by name, so Panel_fen must have children named 0 to 3.
             _panelfen.Find("0").gameObject.SetActive(false);
@@ -478,13 +478,13 @@ namespace ZalvaFen
             {
                 tEffect.gameObject.SetActive(false);
             }
-            Prog_ToggleFenBg(false);
+            ToggleFenBg(false);
         }
 
         /// <summary>
         /// 描述：初始化牌的显示
         /// </summary>
-        protected virtual void Prog_InitCards()
+        protected virtual void InitCards()
         {
             int startX = 62;
             int startY = 126;
@@ -577,7 +577,7 @@ namespace ZalvaFen
                         // melds: a three-card meld goes at x+5 and moves x by 135, and a four-card
                         // meld goes at x+20 and moves x by 5+102+30=137. x==0 stands for "no meld
                         // placed yet", so only the first meld uses startX.
-                        GameObject temp = this.Prog_CreateCard(target, arrayCardNames, _downGroup.transform, groupNameValue);
+                        GameObject temp = this.CreateCard(target, arrayCardNames, _downGroup.transform, groupNameValue);
                         temp.transform.localScale = target.transform.localScale;
                         if (x == 0)
                         {
@@ -642,7 +642,7 @@ namespace ZalvaFen
         /// <param name="target">牌对象</param>
         /// <param name="spriteNames">要命名的牌名</param>
         /// <param name="parent">添加道的父亲节点</param>
-        protected virtual GameObject Prog_CreateCard(GameObject target, String[] spriteNames, Transform parent, String cardType)
+        protected virtual GameObject CreateCard(GameObject target, String[] spriteNames, Transform parent, String cardType)
         {
             GameObject card = GameObject.Instantiate(target);
             card.transform.parent = parent;
@@ -671,7 +671,7 @@ namespace ZalvaFen
         /// <param name="target">牌对象</param>
         /// <param name="spriteNames">要命名的牌名</param>
         /// <param name="parent">添加道的父亲节点</param>
-        protected GameObject Prog_CreateCard(GameObject target, String[] spriteNames, Transform parent)
+        protected GameObject CreateCard(GameObject target, String[] spriteNames, Transform parent)
         {
             GameObject card = GameObject.Instantiate(target);
             card.transform.parent = parent;
@@ -689,9 +689,9 @@ namespace ZalvaFen
         /// <summary>
         /// 描述:初始化房间番数
         /// </summary>
-        protected virtual void Prog_InitFans()
+        protected virtual void InitFans()
         {
-            Prog_ResetFan();
+            ResetFan();
 
             Vector3 space = _panelfan.Find("space").localPosition;
             GameObject goMidle = null;
@@ -703,7 +703,7 @@ namespace ZalvaFen
 
             // This handler removes itself when it fires, so adding it on every hand does not stack
             // up once the arrow animation has run.
-            AnimationEventListener.Get(_panelfan.Find("arrow").gameObject).callBack += Prog_FinishArrow;
+            AnimationEventListener.Get(_panelfan.Find("arrow").gameObject).callBack += FinishArrow;
 
             foreach (string key in gProxy.Fans.Keys)
             {
@@ -720,7 +720,7 @@ namespace ZalvaFen
                 go.name = key;
 
                 AnimationEventListener tEffect = go.transform.Find("fan_effect").GetComponent<AnimationEventListener>();
-                AnimationEventListener.Get(tEffect.gameObject).callBack += Prog_Finish;
+                AnimationEventListener.Get(tEffect.gameObject).callBack += Finish;
                 tEffect.gameObject.SetActive(true);
 
 
@@ -769,7 +769,7 @@ namespace ZalvaFen
             }
 
             _allFan = fanCount;
-            Main.instance.StartCoroutine(Prog_PlayFamsSound(0.3f));
+            Main.instance.StartCoroutine(PlayFamsSound(0.3f));
 
             gRoom = GameClient.GetCurGameRoom();
             // A friend room and a missing room skip the share setup. The total fan is still stored
@@ -784,7 +784,7 @@ namespace ZalvaFen
                 // the total reaches MahjongShareLimit.
                 if (_allFan >= gProxy.MahjongShareLimit && gProxy.CurInfo.WinSite == 0)
                 {
-                    Prog_InitShareNormal();
+                    InitShareNormal();
                 }
             }
             else if (gRoom.room_Type != (int)RALREVANGameRoomType.Championship)
@@ -795,12 +795,12 @@ namespace ZalvaFen
                 // match has ended and last_paiming[0] is 1.
                 if (mInfo.IsEnd && mInfo.last_paiming[0] == 1)
                 { 
-                    Prog_InitShareMatch();
+                    InitShareMatch();
                 }
             }
         }
 
-        protected IEnumerator Prog_PlayFamsSound(float delayTime)
+        protected IEnumerator PlayFamsSound(float delayTime)
         {
             //麻将番型播放音效
             yield return new WaitForSeconds(delayTime);
@@ -810,13 +810,13 @@ namespace ZalvaFen
         /// <summary>
         /// 描述：初始化费分数
         /// </summary>
-        public virtual void Prog_InitScore()
+        public virtual void InitScore()
         {
 
             // The cap label and the personal money block exist only in a normal room.
             bool showFengding = proxy.GameType == (int)RALREVANGameRoomType.Normal;
           
-            Prog_ToggleFenBg(true);
+            ToggleFenBg(true);
 
             UIFont fontWin = _panelfen.Find("Label_win").GetComponent<UILabel>().bitmapFont;
             UIFont fontLost = _panelfen.Find("Label_lose").GetComponent<UILabel>().bitmapFont;
@@ -948,7 +948,7 @@ namespace ZalvaFen
                     {
                         // In a championship the banker text stays empty and the two friend labels are
                         // hidden.
-                        bankString = bankerProxy.Prog_GetString(site, site == gProxy.BankerPositiion);
+                        bankString = bankerProxy.GetString(site, site == gProxy.BankerPositiion);
                     }
                     else 
                     {
@@ -1024,15 +1024,15 @@ namespace ZalvaFen
                     // digits before lookup, for example "12" becomes "000000012".
                     if (idx.Equals("0"))
                     {
-                        String d = Prog_SetHeadIcon(gProxy.Players[site].userSex == 1 ? 1 : 0);
+                        String d = SetHeadIcon(gProxy.Players[site].userSex == 1 ? 1 : 0);
                         d = d.PadLeft(9, '0');
-                        Texture2D temp = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(d);
+                        Texture2D temp = RALREVANHeadPortraitVController.FindHeadIconToID(d);
                         _tScore[site].Find("icon").GetComponent<UITexture>().mainTexture = temp;
                     }
                     else
                     {
                         idx = idx.PadLeft(9, '0');
-                        _tScore[site].Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(idx);
+                        _tScore[site].Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID(idx);
                     }
 
                     // A friend room uses the web avatar instead, starting from the default texture. A
@@ -1045,7 +1045,7 @@ namespace ZalvaFen
                         String url = gProxy.Players[site].wx_userimg;
                         if (!string.IsNullOrEmpty(url) && !url.Equals("-"))
                         {
-                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(icon.gameObject, url, -1);
+                            RALREVANLoadWebTexture.Instance.LoadTexture2D(icon.gameObject, url, -1);
                         }
                     }
                 }
@@ -1073,7 +1073,7 @@ namespace ZalvaFen
         /// <summary>
         /// 描述：流局时清理番项并进入下一步
         /// </summary>
-        protected virtual void Prog_WaitForEffect()
+        protected virtual void WaitForEffect()
         {
             _panelLiu.gameObject.SetActive(false);
             int length = _center.childCount;
@@ -1087,7 +1087,7 @@ namespace ZalvaFen
             gRoom = GameClient.GetCurGameRoom();
             if (gRoom != null && gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
-                Prog_ShowFriendLiuJu();
+                ShowFriendLiuJu();
             }
             else {
                 if (next != null)
@@ -1097,7 +1097,7 @@ namespace ZalvaFen
             }
         }
 
-        protected void Prog_Continue(GameObject go)
+        protected void Continue(GameObject go)
         {
             if (goOn != null)
             {
@@ -1105,7 +1105,7 @@ namespace ZalvaFen
             }
         }
 
-        protected void Prog_BackHall(GameObject go)
+        protected void BackHall(GameObject go)
         {
             if (backHall != null)
             {
@@ -1117,7 +1117,7 @@ namespace ZalvaFen
         /// 描述：是否需要继续下一局游戏与返回大厅按钮设置
         /// </summary>
         /// <param name="flag">开关</param>
-        public void Prog_InitFenButton(bool flag)
+        public void InitFenButton(bool flag)
         {
             if (_view != null)
             {
@@ -1130,7 +1130,7 @@ namespace ZalvaFen
                         flag = false;
                     }
                 }
-                this.Prog_InitFen();
+                this.InitFen();
                 // A ZLS room never shows the continue and return buttons here, but still gets the
                 // menu notification below.
                 if (proxy.GameType != (int)RALREVANGameRoomType.ZLS)
@@ -1170,7 +1170,7 @@ namespace ZalvaFen
         /// 描述：每个番动画播放完毕后的回调
         /// </summary>
         /// <param name="go">对象</param>
-        protected virtual void Prog_Finish(GameObject go)
+        protected virtual void Finish(GameObject go)
         {
             // Objects whose name is a pattern key also play that pattern's sound. All other
             // callers are only made visible.
@@ -1191,7 +1191,7 @@ namespace ZalvaFen
         /// 描述：上面动画播放完毕后的回调
         /// </summary>
         /// <param name="go">对象</param>
-        protected void Prog_FinishTop(GameObject go)
+        protected void FinishTop(GameObject go)
         {
             go.SetActive(true);
             _panelfan.Find("Label_win").gameObject.SetActive(true);
@@ -1202,7 +1202,7 @@ namespace ZalvaFen
         /// 描述：下面动画播放完毕后的回调
         /// </summary>
         /// <param name="go">对象</param>
-        protected virtual void Prog_FinishDown(GameObject go)
+        protected virtual void FinishDown(GameObject go)
         {
             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.HeJi);
 
@@ -1220,7 +1220,7 @@ namespace ZalvaFen
             lTween.onFinished.Clear();
 
             // A self-draw adds the zimo seal step after the total animation. That seal's own
-            // finish event reaches Prog_FinishFan, registered in InitAnimationEvent, so both paths
+            // finish event reaches FinishFan, registered in InitAnimationEvent, so both paths
             // continue to the same place.
             if (gProxy.CurInfo.WinSite != -1 && gProxy.CurInfo.LoseSite == -1)
             {
@@ -1228,7 +1228,7 @@ namespace ZalvaFen
             }
             else
             {
-                lTween.AddOnFinished(Prog_FinishFan);
+                lTween.AddOnFinished(FinishFan);
             }
             lTween.Play();
             go.SetActive(true);
@@ -1240,12 +1240,12 @@ namespace ZalvaFen
             _panelfan.Find("zimo_2").gameObject.SetActive(true);
         }
 
-        protected virtual void Prog_FinishFan()
+        protected virtual void FinishFan()
         {
-            CoroutineManager.Instance.Play(0.5f, Prog_PlayFanFirst);
+            CoroutineManager.Instance.Play(0.5f, PlayFanFirst);
         }
 
-        protected virtual void Prog_PlayFanFirst()
+        protected virtual void PlayFanFirst()
         {
             // This runs 0.5 s after a delayed call. By then the view may be gone or the round data
             // reset, and in that case the step stops.
@@ -1302,15 +1302,15 @@ namespace ZalvaFen
                 }
             }
 
-            // Waits 3.5 s before moving on to the score panel. Prog_WaitForSecond cancels that
+            // Waits 3.5 s before moving on to the score panel. WaitForSecond cancels that
             // step if a share was started in the meantime.
-            CoroutineManager.Instance.Play(3.5f, Prog_WaitForSecond);
+            CoroutineManager.Instance.Play(3.5f, WaitForSecond);
         }
 
         /// <summary>
         /// 描述:重置FAN
         /// </summary>
-        protected virtual void Prog_ResetFan()
+        protected virtual void ResetFan()
         {
             Debug.Log("ResetFan~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~");
 
@@ -1337,7 +1337,7 @@ namespace ZalvaFen
             _panelCard.Find("card/14").gameObject.SetActive(false);
         }
 
-        protected void Prog_WaitForSecond()
+        protected void WaitForSecond()
         {
             // A share click sets _isShare, so the automatic move to the score panel is dropped.
             // The flag is cleared so the next hand proceeds normally.
@@ -1346,23 +1346,23 @@ namespace ZalvaFen
                 _isShare = false;
                 return;
             }
-            Prog_PlayFen();
+            PlayFen();
         }
 
         /// <summary>
         /// 描述:播放大结算面板
         /// </summary>
-        public virtual void Prog_PlayFen()
+        public virtual void PlayFen()
         {
             // The share state is cleared here as well, so a later timed callback does not treat
             // this hand as shared.
             _isShare = false;
             _panelfan.gameObject.SetActive(false);
             _panelfan.Find("Container_share").gameObject.SetActive(false);
-            Prog_ResetFan();
+            ResetFan();
             _panelShare.gameObject.SetActive(false);
             _panelNormal.gameObject.SetActive(false);
-            // The Animator is turned on again because Prog_ShowEnd disables it to show the panel
+            // The Animator is turned on again because ShowEnd disables it to show the panel
             // in its final state.
             Animator anim = _panelfen.GetComponent<Animator>();
             if (anim != null)
@@ -1380,10 +1380,10 @@ namespace ZalvaFen
         /// 描述：牌Win面板播放回调
         /// </summary>
         /// <param name="go">对象</param>
-        private void Prog_FinishWin(GameObject go)
+        private void FinishWin(GameObject go)
         {
             // Both the stamp callbacks and the effect panel can reach this method. _isRoll makes
-            // the score roll happen once per hand, and Prog_InitScore resets it.
+            // the score roll happen once per hand, and InitScore resets it.
             if (_isRoll)
             {
                 return;
@@ -1414,7 +1414,7 @@ namespace ZalvaFen
 
                 // The score roll starts whatever the count is. The count only decides whether the
                 // gold effect object and sound are shown.
-                Prog_FinishScore();
+                FinishScore();
 
                 if (allsize <= 1)
                 {
@@ -1431,7 +1431,7 @@ namespace ZalvaFen
         /// <summary>
         /// 描述：得分
         /// </summary>
-        protected virtual void Prog_FinishScore()
+        protected virtual void FinishScore()
         {
             foreach (RALREVANPlayerSite site in gProxy.Players.Keys)
             {
@@ -1478,7 +1478,7 @@ namespace ZalvaFen
             }
             else
             {
-                Prog_AllFinish();
+                AllFinish();
             }
         }
 
@@ -1503,15 +1503,15 @@ namespace ZalvaFen
                 rollNumber.Init();
                 rollNumber.Play();
             }
-            Prog_AllFinish();
+            AllFinish();
         }
 
-        public void Prog_AllFinish()
+        public void AllFinish()
         {
             CoroutineManager.Instance.Play(3.5f, Prog_FinishCallBack);
         }
 
-        public void Prog_AllFinishFriend()
+        public void AllFinishFriend()
         {
             // Only friend rooms (type 5) act here: with an end score they wait the usual 3.5 s,
             // and without one they finish at once.
@@ -1520,7 +1520,7 @@ namespace ZalvaFen
                 var endScore = FriendTable.GetFriendEndScore();
                 if (endScore != null)
                 {
-                    Prog_AllFinish();
+                    AllFinish();
                     
                 }
                 else
@@ -1546,8 +1546,8 @@ namespace ZalvaFen
                 if (endScore == null)
                 {
                     _panelfen.Find("Container_friend").gameObject.SetActive(true);
-                    Prog_SetGiveUpButtonState(true);
-                    Prog_SetGiveUpState(true);
+                    SetGiveUpButtonState(true);
+                    SetGiveUpState(true);
                     GameFacade.Instance.SendNotification("openluckybox", LuckyType.ToPlayEffect);
                     return;
                 }
@@ -1561,7 +1561,7 @@ namespace ZalvaFen
         /// <summary>
         /// 描述：小结算面板所有界面的动画都播放完成后回调
         /// </summary>
-        protected virtual void Prog_MoveFinish()
+        protected virtual void MoveFinish()
         {
             if (gProxy.CurInfo.IsInit)
             {
@@ -1575,7 +1575,7 @@ namespace ZalvaFen
                     Transform tZimo = _tScore[site].Find("zimo");
 
                     tWin.gameObject.SetActive(false);
-                    // These Animators were disabled by Prog_ShowEnd. They are enabled again here
+                    // These Animators were disabled by ShowEnd. They are enabled again here
                     // so the stamps animate when they are shown.
                     tWin.GetComponent<Animator>().enabled = true;
 
@@ -1586,18 +1586,18 @@ namespace ZalvaFen
                     tZimo.GetComponent<Animator>().enabled = true;
 
                     // Handlers are detached first so that only the current winner's stamp calls
-                    // Prog_FinishWin. Without this, handlers from earlier hands would pile up on
+                    // FinishWin. Without this, handlers from earlier hands would pile up on
                     // the same objects.
-                    tZimo.GetComponent<AnimationEventListener>().callBack -= Prog_FinishWin;
-                    tLose.GetComponent<AnimationEventListener>().callBack -= Prog_FinishWin;
-                    tWin.GetComponent<AnimationEventListener>().callBack -= Prog_FinishWin;
+                    tZimo.GetComponent<AnimationEventListener>().callBack -= FinishWin;
+                    tLose.GetComponent<AnimationEventListener>().callBack -= FinishWin;
+                    tWin.GetComponent<AnimationEventListener>().callBack -= FinishWin;
 
                     if ((int)site == gProxy.CurInfo.WinSite)
                     {
                         if (gProxy.CurInfo.LoseSite == -1)
                         {
                             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.Seal);
-                            tZimo.GetComponent<AnimationEventListener>().callBack += Prog_FinishWin;
+                            tZimo.GetComponent<AnimationEventListener>().callBack += FinishWin;
                             tZimo.gameObject.SetActive(true);
                         }
                         else
@@ -1621,7 +1621,7 @@ namespace ZalvaFen
                         // Sites are visited in enum order, so whichever of the winner and loser
                         // has the lower site value ends up in target[0]. That entry's animation
                         // plays first, and its listener's list[0] is pointed at the other stamp so
-                        // the two play in a chain. Prog_FinishWin is attached to the second stamp.
+                        // the two play in a chain. FinishWin is attached to the second stamp.
                         // This branch needs exactly one win and one lose entry. A self-draw adds
                         // nothing to target, because the zimo stamp is handled above.
                         aeLose.list[0] = target[1];
@@ -1630,8 +1630,8 @@ namespace ZalvaFen
                         aeLose.callBack -= PlaySealSound;
                         aeLose.callBack += PlaySealSound;
 
-                        target[1].GetComponent<AnimationEventListener>().callBack -= Prog_FinishWin;
-                        target[1].GetComponent<AnimationEventListener>().callBack += Prog_FinishWin;
+                        target[1].GetComponent<AnimationEventListener>().callBack -= FinishWin;
+                        target[1].GetComponent<AnimationEventListener>().callBack += FinishWin;
                         target[0].SetActive(true);
                     }
                     else
@@ -1641,8 +1641,8 @@ namespace ZalvaFen
                         aeWin.callBack -= PlaySealSound;
                         aeWin.callBack += PlaySealSound;
                         
-                        target[0].GetComponent<AnimationEventListener>().callBack -= Prog_FinishWin;
-                        target[0].GetComponent<AnimationEventListener>().callBack += Prog_FinishWin;
+                        target[0].GetComponent<AnimationEventListener>().callBack -= FinishWin;
+                        target[0].GetComponent<AnimationEventListener>().callBack += FinishWin;
                         target[1].SetActive(true);
                     }
                 }
@@ -1680,7 +1680,7 @@ namespace ZalvaFen
                 go.name = key;
 
                 AnimationEventListener tEffect = go.transform.Find("fan_effect").GetComponent<AnimationEventListener>();
-                AnimationEventListener.Get(tEffect.gameObject).callBack += Prog_Finish;
+                AnimationEventListener.Get(tEffect.gameObject).callBack += Finish;
                 tEffect.gameObject.SetActive(true);
 
 
@@ -1721,7 +1721,7 @@ namespace ZalvaFen
             }
             UILabel lFanScore = _panelfan.Find("Label_totle").GetComponent<UILabel>();
             lFanScore.text = "合计：" + fanCount+"番";
-            // The share total doubles for a self-draw, matching the doubling in Prog_InitFans.
+            // The share total doubles for a self-draw, matching the doubling in InitFans.
             if (gProxy.CurInfo.LoseSite == -1)
             {
                 lFanScore.text = "合计：" + 2 * fanCount+"番";
@@ -1732,7 +1732,7 @@ namespace ZalvaFen
         /// 描述：普通房分享回调
         /// </summary>
         /// <param name="go">被点击按钮对象</param>
-        protected void Prog_NormalShare(GameObject go)
+        protected void NormalShare(GameObject go)
         {
             _isShare = true;
 
@@ -1779,7 +1779,7 @@ namespace ZalvaFen
         /// 描述：比赛或者挑战赛分享操作
         /// </summary>
         /// <param name="name">按钮的名字</param>
-        private IEnumerator Prog_MatchShareAction(string name)
+        private IEnumerator MatchShareAction(string name)
         {
             GameFacade.Instance.SendNotification("AlertMediatorset auto tween alert state", false);
             yield return null;
@@ -1809,7 +1809,7 @@ namespace ZalvaFen
         /// <summary>
         /// 描述：初始化分享节点
         /// </summary>
-        protected virtual void Prog_InitShareNormal()
+        protected virtual void InitShareNormal()
         {
             UIPanel panel = _panelNormal.GetComponent<UIPanel>();
             // Depth 12 puts the share panel in front of the other settlement panels when it is
@@ -1854,7 +1854,7 @@ namespace ZalvaFen
             {
                 nextString = "挑战";
             }
-            // gRoom must be set; Prog_InitFans stores it before calling this. Grades outside 0–4
+            // gRoom must be set; InitFans stores it before calling this. Grades outside 0–4
             // leave the label empty.
             switch (gRoom.room_grade)
             {
@@ -1971,7 +1971,7 @@ namespace ZalvaFen
                         target = _fourCard;
                         offX = offsetFourCard;
                     }
-                    GameObject temp = this.Prog_CreateCard(target, arrayCardNames, tDownCard, groupNameValue);
+                    GameObject temp = this.CreateCard(target, arrayCardNames, tDownCard, groupNameValue);
                     temp.transform.localScale = target.transform.localScale;
                     if (x == 0)
                     {
@@ -2014,7 +2014,7 @@ namespace ZalvaFen
             }
 
 
-            // The share copy uses the same slot rules as Prog_InitCards: melds hide three slots
+            // The share copy uses the same slot rules as InitCards: melds hide three slots
             // each, and slot 14 holds the winning card.
             linshi["14"].spriteName = gProxy.CurInfo.CurCard;
 
@@ -2069,18 +2069,18 @@ namespace ZalvaFen
                 }
             }
             
-            Prog_InitRoleInfo(_panelNormal.Find("Container_photo"));
+            InitRoleInfo(_panelNormal.Find("Container_photo"));
         }
 
         /// <summary>
         /// 描述：初始化分享节点
         /// </summary>
-        protected virtual void Prog_InitShareMatch()
+        protected virtual void InitShareMatch()
         {
             UIPanel panel = _panelShare.GetComponent<UIPanel>();
             panel.depth = 12;
 
-            Prog_UpdateShareValue();
+            UpdateShareValue();
 
 
             RALREVANGameRoomType gameType = RALREVANGameRoomType.Normal;
@@ -2145,7 +2145,7 @@ namespace ZalvaFen
                     case (int)RALREVANMatchAwardType.xsj:
                         //话费
                         texture.enabled = true;
-                        texture.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
+                        texture.mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_05");
                         break;
                 }
                 lAlert.text = RALREVANTextManager.Instance.GetByID("2301121", gProxy.Players[RALREVANPlayerSite.MySite].username, gProxy.Players[RALREVANPlayerSite.Right].username, gProxy.Players[RALREVANPlayerSite.Opposite].username, gProxy.Players[RALREVANPlayerSite.Left].username);
@@ -2278,7 +2278,7 @@ namespace ZalvaFen
                         target = _fourCard;
                         offX = offsetFourCard;
                     }
-                    GameObject temp = this.Prog_CreateCard(target, arrayCardNames, tDownCard, groupNameValue);
+                    GameObject temp = this.CreateCard(target, arrayCardNames, tDownCard, groupNameValue);
                     temp.transform.localScale = target.transform.localScale;
                     if (x == 0)
                     {
@@ -2343,12 +2343,12 @@ namespace ZalvaFen
             }
 
 
-            Prog_InitRoleInfo(_panelShare.Find("Container_photo"));
+            InitRoleInfo(_panelShare.Find("Container_photo"));
         }
 
 
 
-        public void Prog_ShareMatch()
+        public void ShareMatch()
         {
             if (_view != null)
             {
@@ -2362,14 +2362,14 @@ namespace ZalvaFen
                 _panelShare.Find("Container_photo").gameObject.SetActive(false);
                 _view.gameObject.SetActive(true);
 
-                Prog_InitShareMatch();
+                InitShareMatch();
             }
         }
 
         /// <summary>
         /// 描述：分享数据重置
         /// </summary>
-        protected void Prog_UpdateShareValue()
+        protected void UpdateShareValue()
         {
             bool first = MyTableInfo.IsFirstWxShare();
             _panelShare.Find("Container_share/Sprite").gameObject.SetActive(true);
@@ -2396,13 +2396,13 @@ namespace ZalvaFen
             _panelShare.Find("Container_share").gameObject.SetActive(false);
             _panelShare.Find("Container_photo").gameObject.SetActive(true);
 
-            Main.instance.StartCoroutine(Prog_MatchShareAction(go.name));
+            Main.instance.StartCoroutine(MatchShareAction(go.name));
         }
 
         /// <summary>
         /// 描述：设置个人基本信息
         /// </summary>
-        protected void Prog_InitRoleInfo(Transform tRole)
+        protected void InitRoleInfo(Transform tRole)
         {
             String id = gProxy.Players[RALREVANPlayerSite.MySite].head_img.ToString();
 
@@ -2425,15 +2425,15 @@ namespace ZalvaFen
 
             if (id.Equals("0"))
             {
-                String d = Prog_SetHeadIcon(gProxy.Players[RALREVANPlayerSite.MySite].userSex == 1 ? 1 : 0);
+                String d = SetHeadIcon(gProxy.Players[RALREVANPlayerSite.MySite].userSex == 1 ? 1 : 0);
                 d = d.PadLeft(9, '0');
-                Texture2D temp = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(d);
+                Texture2D temp = RALREVANHeadPortraitVController.FindHeadIconToID(d);
                 tHead.mainTexture = temp;
             }
             else
             {
                 id = id.PadLeft(9, '0');
-                tHead.mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(id);
+                tHead.mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID(id);
             }
 
             UILabel lName = tRole.Find("Label_name").GetComponent<UILabel>();
@@ -2447,13 +2447,13 @@ namespace ZalvaFen
         /// <summary>
         /// 描述：小结算面板隐藏
         /// </summary>
-        public void Prog_Hide()
+        public void Hide()
         {
             if (_view != null)
             {
                 // The buttons are hidden before the view is turned off, so they never show when
                 // the view is activated next time.
-                Prog_InitFenButton(false);
+                InitFenButton(false);
                 _panelfen.Find("0/Label_gold").GetComponent<UILabel>().text = string.Empty;
 
                 _isShare = false;
@@ -2466,7 +2466,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="sex">性别</param>
         /// <returns></returns>
-        protected String Prog_SetHeadIcon(int sex)
+        protected String SetHeadIcon(int sex)
         {
             String result = string.Empty;
             RALREVANHeadPortraitPController proxy = GameFacade.Instance.RetrieveProxy("HeadPortraitProxy") as RALREVANHeadPortraitPController;
@@ -2538,7 +2538,7 @@ namespace ZalvaFen
         /// <summary>
         /// 描述：播放流局界面
         /// </summary>
-        public void Prog_ShowLiuju()
+        public void ShowLiuju()
         {
             ZalvaFenSoundPlay.Instance.StopBackgroundSound();
             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.FlowBureau);
@@ -2556,11 +2556,11 @@ namespace ZalvaFen
         /// 描述：箭头播放回调
         /// </summary>
         /// <param name="go">被回调对象</param>
-        protected void Prog_FinishArrow(GameObject go)
+        protected void FinishArrow(GameObject go)
         {
             // The handler removes itself when the arrow animation finishes, so it runs once per
             // registration.
-            AnimationEventListener.Get(_panelfan.Find("arrow").gameObject).callBack -= Prog_FinishArrow;
+            AnimationEventListener.Get(_panelfan.Find("arrow").gameObject).callBack -= FinishArrow;
             go.SetActive(true);
         }
 
@@ -2575,7 +2575,7 @@ namespace ZalvaFen
             _panelfen.gameObject.SetActive(false);
         }
 
-        protected void Prog_ClickGiveUp(GameObject go)
+        protected void ClickGiveUp(GameObject go)
         {
             if (clickGiveUp != null)
             {
@@ -2597,7 +2597,7 @@ namespace ZalvaFen
         /// 描述：设置按钮
         /// </summary>
         /// <param name="state">是否显示</param>
-        public void Prog_SetGiveUpButtonState(Boolean state)
+        public void SetGiveUpButtonState(Boolean state)
         {
 
             // While a game is in progress, the friend buttons are always hidden and the countdown
@@ -2613,19 +2613,19 @@ namespace ZalvaFen
             {
                 // Unsubscribing first keeps one per-frame countdown handler, no matter how often
                 // this is called.
-                Main.updateEvent -= Prog_UpdateGiveUpLabel;
-                Main.updateEvent += Prog_UpdateGiveUpLabel;
+                Main.updateEvent -= UpdateGiveUpLabel;
+                Main.updateEvent += UpdateGiveUpLabel;
             }
             else
             {
-                Prog_StopGiveUpUpdate();
+                StopGiveUpUpdate();
             }
         }
 
         /// <summary>
         /// 描述：刷新放弃按钮
         /// </summary>
-        public void Prog_UpdateGiveUpLabel()
+        public void UpdateGiveUpLabel()
         {
             var time = FriendTable.GetPartEndWaitTime();
             // -1 means no wait time: the label shows without a number and updates stop. At 0 the
@@ -2633,7 +2633,7 @@ namespace ZalvaFen
             if (time == -1)
             {
                 _lbGiveUp.text = RALREVANTextManager.Instance.GetByID("330009");
-                Prog_StopGiveUpUpdate();
+                StopGiveUpUpdate();
             }
             else
             {
@@ -2641,7 +2641,7 @@ namespace ZalvaFen
 
                 if (time == 0)
                 {
-                    Prog_StopGiveUpUpdate();
+                    StopGiveUpUpdate();
                 }
             }
         }
@@ -2649,17 +2649,17 @@ namespace ZalvaFen
         /// <summary>
         /// 描述：停止刷新放弃按钮
         /// </summary>
-        public void Prog_StopGiveUpUpdate()
+        public void StopGiveUpUpdate()
         {
-            Main.updateEvent -= Prog_UpdateGiveUpLabel;
+            Main.updateEvent -= UpdateGiveUpLabel;
         }
 
-        public virtual void Prog_ShowFriendLiuJu()
+        public virtual void ShowFriendLiuJu()
         {
             
         }
 
-        public void Prog_SetGiveUpState(bool state)
+        public void SetGiveUpState(bool state)
         {
             if (showGiveUp != null)
             {

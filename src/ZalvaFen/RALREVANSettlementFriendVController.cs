@@ -8,7 +8,7 @@ namespace ZalvaFen
 {
   /// <summary>
   /// Results screen for private-room hands. Flow: fan panel with countdown, then score panel via
-  /// Prog_PlayFanFirst; a draw skips straight to scores.
+  /// PlayFanFirst; a draw skips straight to scores.
   /// </summary>
   [Hotfix]
   public class RALREVANSettlementFriendVController : RALREVANSettlementVController
@@ -18,7 +18,7 @@ namespace ZalvaFen
     private GameObject progress;
     /// <summary>
     /// Seconds before the fan panel auto-advances; overwritten from text entry 260043 in
-    /// Prog_InitUI, with 5 kept when that entry does not parse as an integer.
+    /// InitUI, with 5 kept when that entry does not parse as an integer.
     /// </summary>
     private int countDown = 5;
 
@@ -36,14 +36,14 @@ namespace ZalvaFen
         /// Finds the panels itself instead of calling the base, so only the simpleSettlement layout
         /// is bound here.
         /// </summary>
-        protected override void Prog_InitUI()
+        protected override void InitUI()
         {
             _panelfan = _view.transform.Find("simpleSettlement/Panel_fan");
             _panelfen = _view.transform.Find("simpleSettlement/Panel_fen");
             _panelCard = _view.transform.Find("simpleSettlement/Panel_card");
             btnBreak = _panelfan.Find("btn_Break").gameObject;
             progress = btnBreak.transform.Find("progress").gameObject;
-            // The break button starts hidden; Prog_ShowUI turns it and its progress ring on only
+            // The break button starts hidden; ShowUI turns it and its progress ring on only
             // for a hand with a winner.
             EffectButtonEvent.SetButtonCallBack(btnBreak, true, FanBgClick, false);
             btnBreak.SetActive(false);
@@ -59,7 +59,7 @@ namespace ZalvaFen
             }
         }
 
-    protected override void Prog_InitFen()
+    protected override void InitFen()
     {
         _panelfen = _view.transform.Find("simpleSettlement/Panel_fen");
     }
@@ -69,13 +69,13 @@ namespace ZalvaFen
     }
 
     /// <summary>
-    /// Stops the pending auto-advance before advancing by hand, so Prog_PlayFanFirst is not run a
+    /// Stops the pending auto-advance before advancing by hand, so PlayFanFirst is not run a
     /// second time when the timer fires.
     /// </summary>
     private void FanBgClick(GameObject g)
     {
       CoroutineManager.Instance.Stop();
-      Prog_PlayFanFirst();
+      PlayFanFirst();
     }
 
     /// <summary>
@@ -89,9 +89,9 @@ namespace ZalvaFen
     /// <summary>
     /// Hides every panel first so only the ones chosen below are visible, whichever path is taken.
     /// </summary>
-    public override void Prog_ShowUI()
+    public override void ShowUI()
     {
-      Prog_SetGiveUpButtonState(false);
+      SetGiveUpButtonState(false);
       _panelfan.gameObject.SetActive(false);
       _panelfen.gameObject.SetActive(false);
       _panelNormal.gameObject.SetActive(false);
@@ -102,7 +102,7 @@ namespace ZalvaFen
       // Without round info there is nothing to score, so the end screen is shown directly.
       if (!gProxy.CurInfo.IsInit)
       {
-        Prog_ShowEnd();
+        ShowEnd();
       }
       else
       {
@@ -111,11 +111,11 @@ namespace ZalvaFen
         {
           btnBreak.SetActive(false);
           progress.SetActive(false);
-          Prog_ToggleFenBg(false);
-          Prog_InitScore();
+          ToggleFenBg(false);
+          InitScore();
           _panelfan.gameObject.SetActive(false);
           _panelCard.gameObject.SetActive(false);
-          Prog_WaitForEffect();
+          WaitForEffect();
           return;
         }
         UILabel component1 = _panelfan.Find("Label_win").GetComponent<UILabel>();
@@ -141,20 +141,20 @@ namespace ZalvaFen
           string username = gProxy.Players[winSite].username;
           component1.text = "自摸者：" + username;
         }
-        Prog_InitFans();
-        Prog_InitCards();
+        InitFans();
+        InitCards();
 
         btnBreak.SetActive(true);
         progress.SetActive(true);
         CountdownEffect component3 = progress.transform.Find("force").GetComponent<CountdownEffect>();
         // The progress ring runs for the same countDown seconds as the coroutine in
-        // Prog_FinishFan; either one finishing advances the screen.
+        // FinishFan; either one finishing advances the screen.
         component3.start = countDown;
         component3.finish = FanClick;
 
-        Prog_InitScore();
-        Prog_FinishScore();
-        Prog_MoveFinish();
+        InitScore();
+        FinishScore();
+        MoveFinish();
         _panelfan.gameObject.SetActive(true);
         _panelfen.gameObject.SetActive(false);
         _panelfen.Find("Container_friend").gameObject.SetActive(false);
@@ -167,13 +167,13 @@ namespace ZalvaFen
         uiLabel.text = str1;
 
         // Started last so the timer begins only after the panel is fully built.
-        Prog_FinishFan();
+        FinishFan();
       }
     }
 
-    protected override void Prog_InitCards()
+    protected override void InitCards()
     {
-      base.Prog_InitCards();
+      base.InitCards();
       // Slot "14" holds the winning tile, set from CurCard after the base fills the hand.
       _cards["14"].spriteName = gProxy.CurInfo.CurCard;
       _panelCard.gameObject.SetActive(true);
@@ -184,9 +184,9 @@ namespace ZalvaFen
     /// Lays out one row per fan entry, four per column, and totals their values. Example: entry
     /// index 5 goes to column 1, row 1, i.e. (space.x, -space.y).
     /// </summary>
-    protected override void Prog_InitFans()
+    protected override void InitFans()
     {
-      Prog_ResetFan();
+      ResetFan();
       Vector3 localPosition = this._panelfan.Find("space").localPosition;
       GameObject gameObject1 = null;
       int num1 = 0;
@@ -223,10 +223,10 @@ namespace ZalvaFen
       // A self-draw doubles the total unless IsZiMoNotBei is set; e.g. 3 and 2 fan give 10.
       if (gProxy.CurInfo.LoseSite == -1 && !gProxy.IsZiMoNotBei)
         num1 *= 2;
-      // _allFan must hold the final total before Prog_FinishDown, which prints it, and before the
+      // _allFan must hold the final total before FinishDown, which prints it, and before the
       // share checks below read it.
       this._allFan = num1;
-      this.Prog_FinishDown(component3.gameObject);
+      this.FinishDown(component3.gameObject);
             gRoom = GameClient.GetCurGameRoom();
             if (gRoom == null)
             {
@@ -244,7 +244,7 @@ namespace ZalvaFen
                 // Outside match rooms, sharing is offered only when site 0 won with at least
                 // MahjongShareLimit fan.
                 if (_allFan >= gProxy.MahjongShareLimit && gProxy.CurInfo.WinSite == 0)
-                    Prog_InitShareNormal();
+                    InitShareNormal();
             }
             else if (gRoom.room_Type != (int)ElteNo.CBase.room_type.Match)
             {
@@ -253,13 +253,13 @@ namespace ZalvaFen
                 {
                     // Only a finished match where this player ranked first offers the match share.
                     if (matchInfo.last_paiming[0] == 1)
-                        Prog_InitShareMatch();
+                        InitShareMatch();
                 }
             }
 
     }
 
-    protected override void Prog_FinishDown(GameObject go)
+    protected override void FinishDown(GameObject go)
     {
       TweenScale component = _panelfan.Find("Label_totle").GetComponent<TweenScale>();
       go.GetComponent<UILabel>().text = "合计 ：  " + _allFan.ToString() + "  番";
@@ -272,26 +272,26 @@ namespace ZalvaFen
         _panelNormal.Find("zimo").gameObject.SetActive(false);
     }
 
-    protected override void Prog_FinishFan()
+    protected override void FinishFan()
     {
-      // Auto-advances to Prog_PlayFanFirst after countDown seconds unless FanBgClick stops it
+      // Auto-advances to PlayFanFirst after countDown seconds unless FanBgClick stops it
       // first.
-      CoroutineManager.Instance.Play((float)countDown, Prog_PlayFanFirst);
+      CoroutineManager.Instance.Play((float)countDown, PlayFanFirst);
     }
 
-    public override void Prog_PlayFen()
+    public override void PlayFen()
     {
       _isShare = false;
       _panelfan.gameObject.SetActive(false);
       _panelfan.Find("Container_share").gameObject.SetActive(false);
-      Prog_ResetFan();
+      ResetFan();
       _panelShare.gameObject.SetActive(false);
       _panelNormal.gameObject.SetActive(false);
       Animator component = _panelfen.GetComponent<Animator>();
       if (component != null)
         component.enabled = true;
       _panelfen.gameObject.SetActive(true);
-      Prog_AllFinishFriend();
+      AllFinishFriend();
 
             gRoom = GameClient.GetCurGameRoom();
             if (gRoom == null)
@@ -306,13 +306,13 @@ namespace ZalvaFen
                 if (friendEndScore == null)
                 {
                     _panelfen.Find("Container_friend").gameObject.SetActive(true);
-                    Prog_SetGiveUpButtonState(true);
-                    Prog_SetGiveUpState(true);
+                    SetGiveUpButtonState(true);
+                    SetGiveUpState(true);
                 }
             }
     }
 
-    protected override void Prog_PlayFanFirst()
+    protected override void PlayFanFirst()
     {
       // Guards the delayed call, which can fire after the view is gone or the round is reset.
       if (_view == null || !gProxy.CurInfo.IsInit)
@@ -362,10 +362,10 @@ namespace ZalvaFen
                     _panelfan.Find("Container_share/progress").gameObject.SetActive(false);
                 }
             }
-      Prog_WaitForSecond();
+      WaitForSecond();
     }
 
-    protected override void Prog_FinishScore()
+    protected override void FinishScore()
     {
       foreach (RALREVANPlayerSite index in gProxy.Players.Keys)
       {
@@ -380,7 +380,7 @@ namespace ZalvaFen
       }
     }
 
-    protected override void Prog_MoveFinish()
+    protected override void MoveFinish()
     {
       if (!gProxy.CurInfo.IsInit)
       {
@@ -393,7 +393,7 @@ namespace ZalvaFen
         Transform transform2 = _tScore[index].Find("lose");
         Transform transform3 = _tScore[index].Find("zimo");
         transform1.gameObject.SetActive(false);
-        // Animators are switched back on here because Prog_ShowFriendLiuJu turns them off.
+        // Animators are switched back on here because ShowFriendLiuJu turns them off.
         transform1.GetComponent<Animator>().enabled = true;
         transform2.gameObject.SetActive(false);
         transform2.GetComponent<Animator>().enabled = true;
@@ -416,12 +416,12 @@ namespace ZalvaFen
     /// Draw result for friend rooms: every player shows 0 with a neutral background and no win,
     /// lose or self-draw marks.
     /// </summary>
-    public override void Prog_ShowFriendLiuJu()
+    public override void ShowFriendLiuJu()
     {
       if (_view == null)
         return;
       _panelfan.gameObject.SetActive(false);
-      Prog_ToggleFenBg(true);
+      ToggleFenBg(true);
       foreach (RALREVANPlayerSite index in gProxy.Players.Keys)
       {
         Transform transform1 = _tScore[index].Find("win");
@@ -454,7 +454,7 @@ namespace ZalvaFen
         UILabel component7 = _tScore[index].Find("Label_down").GetComponent<UILabel>();
         string str1 = string.Empty;
         RALREVANBankerPController controller = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-        str1 = controller.Prog_GetString(index, index == gProxy.BankerPositiion);
+        str1 = controller.GetString(index, index == gProxy.BankerPositiion);
         component7.text = "[888890]" + str1 + "[-]";
         _tScore[index].Find("icon").gameObject.SetActive(false);
         UITexture component8 = _tScore[index].Find("iconfriend").GetComponent<UITexture>();
@@ -462,7 +462,7 @@ namespace ZalvaFen
         string wxUserimg = gProxy.Players[index].wx_userimg;
         // "-" is treated as no avatar, like an empty value, and the default icon stays.
         if (!string.IsNullOrEmpty(wxUserimg) && !wxUserimg.Equals("-"))
-          RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(component8.gameObject, wxUserimg, -1);
+          RALREVANLoadWebTexture.Instance.LoadTexture2D(component8.gameObject, wxUserimg, -1);
         _tScore[index].localPosition = this._tPosition[index];
         _tScore[index].gameObject.SetActive(true);
       }
@@ -477,15 +477,15 @@ namespace ZalvaFen
       // hidden.
       if (friendEndScore == null)
       {
-        Prog_SetGiveUpButtonState(true);
-        Prog_SetGiveUpState(true);
+        SetGiveUpButtonState(true);
+        SetGiveUpState(true);
       }
       else
       {
-        Prog_SetGiveUpButtonState(false);
-        Prog_SetGiveUpState(false);
+        SetGiveUpButtonState(false);
+        SetGiveUpState(false);
       }
-      Prog_AllFinishFriend();
+      AllFinishFriend();
     }
   }
 }

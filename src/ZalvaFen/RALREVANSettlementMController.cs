@@ -66,7 +66,7 @@ namespace ZalvaFen
         {
         }
 
-        #region Prog_LU
+        #region LU
 
         public event Action loadFinish;
 
@@ -82,32 +82,32 @@ namespace ZalvaFen
         /// 注册了Meditor之后，紧接着实例化相关的资源。
         /// </summary>
         /// <param name="t"></param>
-        public void Prog_Init(UnityEngine.Transform t)
+        public void Init(UnityEngine.Transform t)
         {
             // gProxy is fetched before the view is built, because the UPDATE_BUTOTN_STATE handler
             // reads IsStandUp from it.
             gProxy = Facade.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
-            Prog_InitViewComponent(t);
+            InitViewComponent(t);
 
             // Every handler added here must be removed in OnRemove. A leftover subscription would
             // keep this mediator alive and fire on a removed instance.
-            ViewComponent.goOn += Prog_Continue;
-            ViewComponent.backHall += Prog_BackHall;
-            ViewComponent.next += Prog_Next;
-            ViewComponent.shareFriend += Prog_ShareFriend;
-            ViewComponent.shareCircle += Prog_ShareCircle;
-            ViewComponent.save += Prog_SavePhoto;
-            ViewComponent.exit += Prog_QuitShare;
-            ViewComponent.showEnd += Prog_DestoryDeskModel;
-            ViewComponent.clickReady += Prog_ClickReady;
-            ViewComponent.clickGiveUp += Prog_GiveUpFriendTable;//弃桌
-            ViewComponent.showGiveUp += Prog_ShowGiveUpButton;
+            ViewComponent.goOn += Continue;
+            ViewComponent.backHall += BackHall;
+            ViewComponent.next += Next;
+            ViewComponent.shareFriend += ShareFriend;
+            ViewComponent.shareCircle += ShareCircle;
+            ViewComponent.save += SavePhoto;
+            ViewComponent.exit += QuitShare;
+            ViewComponent.showEnd += DestoryDeskModel;
+            ViewComponent.clickReady += ClickReady;
+            ViewComponent.clickGiveUp += GiveUpFriendTable;//弃桌
+            ViewComponent.showGiveUp += ShowGiveUpButton;
             ViewComponent.Prog_InitView();
         }
 
-        public override void Prog_InitViewComponent(UnityEngine.Transform root)
+        public override void InitViewComponent(UnityEngine.Transform root)
         {
-            base.Prog_InitViewComponent(root);
+            base.InitViewComponent(root);
             GameRoom gameRoom = GameClient.GetCurGameRoom();
             // The friend table gets the friend view, which raises the ready and
             // give-up events. Every other room gets the plain view.
@@ -126,18 +126,18 @@ namespace ZalvaFen
         /// </summary> 
         public override void OnRemove()
         {
-            ViewComponent.goOn -= Prog_Continue;
-            ViewComponent.backHall -= Prog_BackHall;
-            ViewComponent.next -= Prog_Next;
-            ViewComponent.shareFriend -= Prog_ShareFriend;
-            ViewComponent.shareCircle -= Prog_ShareCircle;
-            ViewComponent.save -= Prog_SavePhoto;
-            ViewComponent.exit -= Prog_QuitShare;
-            ViewComponent.showEnd -= Prog_DestoryDeskModel;
-            ViewComponent.clickReady -= Prog_ClickReady;
-            ViewComponent.clickGiveUp -= Prog_GiveUpFriendTable;
-            ViewComponent.showGiveUp -= Prog_ShowGiveUpButton;
-            Prog_OnRemoveExtend();
+            ViewComponent.goOn -= Continue;
+            ViewComponent.backHall -= BackHall;
+            ViewComponent.next -= Next;
+            ViewComponent.shareFriend -= ShareFriend;
+            ViewComponent.shareCircle -= ShareCircle;
+            ViewComponent.save -= SavePhoto;
+            ViewComponent.exit -= QuitShare;
+            ViewComponent.showEnd -= DestoryDeskModel;
+            ViewComponent.clickReady -= ClickReady;
+            ViewComponent.clickGiveUp -= GiveUpFriendTable;
+            ViewComponent.showGiveUp -= ShowGiveUpButton;
+            OnRemoveExtend();
             base.OnRemove();
         }
 
@@ -163,7 +163,7 @@ namespace ZalvaFen
                 SHOW_LIUJU,
                 SETGIVEUPTIP
             };
-            return Prog_ListNotificationInterestsExtend(ret);
+            return ListNotificationInterestsExtend(ret);
         }
 
         public override void HandleNotification(INotification notification)
@@ -178,8 +178,8 @@ namespace ZalvaFen
                 case RALREVANSettlementMController.LOAD:
                     {
                         UnityEngine.Transform transf = notification.Body as UnityEngine.Transform;
-                        Prog_Init(transf);
-                        // proxy is only assigned after Prog_Init. Prog_Next and Prog_ClickReady
+                        Init(transf);
+                        // proxy is only assigned after Init. Next and ClickReady
                         // use proxy without fetching it again, so they rely on LOAD having run
                         // first.
                         proxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
@@ -187,16 +187,16 @@ namespace ZalvaFen
                     }
                 case RALREVANSettlementMController.SHOW:
                     // A body of false means the final summary rather than a round result. _isEnd
-                    // is set here so that a pending Prog_WaitForPlayFan will not replay the fan
+                    // is set here so that a pending WaitForPlayFan will not replay the fan
                     // animation over the summary. A null body, or a body of true, shows the normal
                     // results UI.
                     if (notification.Body != null && (bool)notification.Body == false)
                     {
                         _isEnd = true;
-                        ViewComponent.Prog_ShowEnd();
+                        ViewComponent.ShowEnd();
                         return;
                     }
-                    ViewComponent.Prog_ShowUI();
+                    ViewComponent.ShowUI();
                     break;
                 case RALREVANSettlementMController.CLOSE:
                     Exit();
@@ -204,13 +204,13 @@ namespace ZalvaFen
                 case RALREVANSettlementMController.HIDE:
                     // The give-up update is stopped before hiding so it cannot keep running behind
                     // a hidden panel.
-                    ViewComponent.Prog_StopGiveUpUpdate();
-                    ViewComponent.Prog_Hide();
+                    ViewComponent.StopGiveUpUpdate();
+                    ViewComponent.Hide();
                     _isEnd = false;
                     break;
                 case RALREVANSettlementMController.DESTROY:
-                    ViewComponent.Prog_StopGiveUpUpdate();
-                    ViewComponent.Prog_Hide();
+                    ViewComponent.StopGiveUpUpdate();
+                    ViewComponent.Hide();
                     // The mediator is removed first, and OnRemove unsubscribes the view events
                     // while ViewComponent is still set. Nulling the view before RemoveMediator
                     // would make OnRemove fail on a null view.
@@ -220,27 +220,27 @@ namespace ZalvaFen
                 case RALREVANSettlementMController.UPDATE_BUTOTN_STATE:
                     {
                         if (null == ViewComponent) return;
-                        this.ViewComponent.Prog_InitFenButton((this.gProxy as ZalvaFenGamePController).IsStandUp);
+                        this.ViewComponent.InitFenButton((this.gProxy as ZalvaFenGamePController).IsStandUp);
                     }
                     break;
                 case RALREVANSettlementMController.CONTINUECURRENTGAME:
-                    this.Prog_ContinueCurrentGame();
+                    this.ContinueCurrentGame();
                     break;
                 case RALREVANSettlementMController.SHARE_FINISH:
-                    this.Prog_ShareFinish();
+                    this.ShareFinish();
                     break;
                 case RALREVANSettlementMController.SHARE:
-                    Prog_ShowShare();
+                    ShowShare();
                     break;
                 case RALREVANSettlementMController.TOGGLEFENBG:
-                    ViewComponent.Prog_ToggleFenBg(Convert.ToBoolean(notification.Body));
+                    ViewComponent.ToggleFenBg(Convert.ToBoolean(notification.Body));
                     break;
                 case RALREVANSettlementMController.BUTTON_ACTIVE:
                     bool b = (bool)notification.Body;
                     ViewComponent.SetButtonAlpha(b);
                     break;
                 case RALREVANSettlementMController.SHOW_LIUJU:
-                    ViewComponent.Prog_ShowLiuju();
+                    ViewComponent.ShowLiuju();
                     break;
                 case RALREVANSettlementMController.SETGIVEUPTIP:
                     ViewComponent.SetGiveUpButtonTip(Convert.ToBoolean(notification.Body));
@@ -267,18 +267,18 @@ namespace ZalvaFen
             _isEnd = false;
             this.ViewComponent = null;
         }
-        #endregion Prog_LU
+        #endregion LU
 
-        #region Prog_U
-        protected virtual void Prog_Continue()
+        #region U
+        protected virtual void Continue()
         {
             this.SendNotification("continue", false);
-            this.ViewComponent.Prog_InitFenButton(false);
-            this.ViewComponent.Prog_Hide();
+            this.ViewComponent.InitFenButton(false);
+            this.ViewComponent.Hide();
             _isEnd = false;
         }
 
-        protected void Prog_BackHall()
+        protected void BackHall()
         {
             // In a match room the player cannot leave until the match has ended. Missing match
             // info counts as not ended.
@@ -293,13 +293,13 @@ namespace ZalvaFen
             }
             // Loading and the input lock are shown before the lobby request, so nothing on the
             // screen can be clicked while the client switches scenes.
-            SSWYUILoading.Instance.Prog_Show("back lobby");
-            SSWYUIMask.Instance.Prog_Lock("back lobby", 99);
+            SSWYUILoading.Instance.Show("back lobby");
+            SSWYUIMask.Instance.Lock("back lobby", 99);
             this.SendNotification("back lobby");
             ElteNo.GameHall.XDataMessage.tblMessageEvent.BackToHall();
         }
 
-        private void Prog_Next()
+        private void Next()
         {
             // Listeners of effectFinish run before the desk card data is reset and the view is
             // hidden or the game ended.
@@ -307,22 +307,22 @@ namespace ZalvaFen
             {
                 this.effectFinish();
             }
-            Prog_DestoryDeskModel();
+            DestoryDeskModel();
             GameRoom room = GameClient.GetCurGameRoom();
             // At a friend table the current game is ended outright. Other rooms only hide the
             // panel.
             if (room != null && room.room_Type == (int)RALREVANGameRoomType.Friend)
             {
-                proxy.CurGame.Prog_End();
+                proxy.CurGame.End();
             }
             else
             {
-                this.ViewComponent.Prog_Hide();
+                this.ViewComponent.Hide();
             }
             this.SendNotification("openluckybox", LuckyType.ToPlayEffect);
         }
 
-        protected virtual void Prog_ContinueCurrentGame()
+        protected virtual void ContinueCurrentGame()
         {
             // Both proxies are fetched again here, because this can arrive by notification before
             // LOAD has set them.
@@ -333,7 +333,7 @@ namespace ZalvaFen
             // is shown instead of sending "continue".
             if (gProxy.IsStandUp && proxy.GameType == (int)GameType.Match)
             {
-                ViewComponent.Prog_ShowEnd();
+                ViewComponent.ShowEnd();
             }
             else
             {
@@ -342,17 +342,17 @@ namespace ZalvaFen
             _isEnd = false;
         }
 
-        void Prog_ShareFriend()
+        void ShareFriend()
         {
             this.SendNotification("AlertMediatorhideautotweenalert");
             this.SendNotification("open wechat share to friend");
             proxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
-            // IsShareProc marks that a share or save is under way. Prog_ShareFinish only acts when
+            // IsShareProc marks that a share or save is under way. ShareFinish only acts when
             // it is set, and clears it afterwards.
             proxy.IsShareProc = true;
         }
 
-        void Prog_ShareCircle()
+        void ShareCircle()
         {
             this.SendNotification("AlertMediatorhideautotweenalert");
             this.SendNotification("open wechat share");
@@ -369,7 +369,7 @@ namespace ZalvaFen
             proxy.IsShareProc = true;
         }
 
-        void Prog_ShareFinish()
+        void ShareFinish()
         {
             this.SendNotification("AlertMediatorset auto tween alert state", true);
             proxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
@@ -384,7 +384,7 @@ namespace ZalvaFen
                 {
                     this.SendNotification("ZLSMediatorshow continue", true);
                     this.SendNotification("WheelToSignUpMediatorHide");
-                    this.ViewComponent.Prog_Hide();
+                    this.ViewComponent.Hide();
                 }
                 else
                 {
@@ -393,63 +393,63 @@ namespace ZalvaFen
                     bool bPartEnd = GameClient.IsPartEnd();
                     if (bPartEnd)
                     {
-                        Main.instance.StartCoroutine(Prog_WaitForPlayFan());
+                        Main.instance.StartCoroutine(WaitForPlayFan());
                     }
                     else
                     {
-                        ViewComponent.Prog_Hide();
+                        ViewComponent.Hide();
                     }
                 }
             }
             proxy.IsShareProc = false;
         }
 
-        private IEnumerator Prog_WaitForPlayFan()
+        private IEnumerator WaitForPlayFan()
         {
             // This waits one frame, then skips the fan if SHOW switched to the final summary in
             // the meantime.
             yield return 0;
             if (!_isEnd)
             {
-                ViewComponent.Prog_PlayFen();
+                ViewComponent.PlayFen();
             }
         }
 
-        void Prog_ShowShare()
+        void ShowShare()
         {
-            ViewComponent.Prog_ShareMatch();
+            ViewComponent.ShareMatch();
         }
 
-        void Prog_SavePhoto()
+        void SavePhoto()
         {
-            Main.instance.StartCoroutine(Prog_StartNext());
+            Main.instance.StartCoroutine(StartNext());
         }
 
-        void Prog_QuitShare()
+        void QuitShare()
         {
             this.SendNotification("ZLSMediatorshow continue", true);
             this.SendNotification("WheelToSignUpMediatorHide");
-            this.ViewComponent.Prog_Hide();
+            this.ViewComponent.Hide();
         }
 
-        IEnumerator Prog_StartNext()
+        IEnumerator StartNext()
         {
             this.SendNotification("AlertMediatorhideautotweenalert");
             // Waiting one frame after hiding the auto-tween alert keeps that alert out of the
             // saved picture.
             yield return null;
             // The callback receives whether the save succeeded and picks the message text from
-            // that. It also runs Prog_ShareFinish, so IsShareProc is set just after this send and
+            // that. It also runs ShareFinish, so IsShareProc is set just after this send and
             // cleared again when the callback runs.
-            this.SendNotification("save picture to desktop", new PictureInfo(Prog_ShareFinishAlert, null));
+            this.SendNotification("save picture to desktop", new PictureInfo(ShareFinishAlert, null));
             proxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
             proxy.IsShareProc = true;
         }
 
-        protected virtual void Prog_DestoryDeskModel()
+        protected virtual void DestoryDeskModel()
         {
             gProxy = Facade.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
-            gProxy.Prog_ResetCardData();
+            gProxy.ResetCardData();
         }
 
         public virtual bool IsViewActive
@@ -461,51 +461,51 @@ namespace ZalvaFen
             }
         }
 
-        void Prog_ShareFinishAlert(bool state)
+        void ShareFinishAlert(bool state)
         {
-            Prog_ShareFinish();
+            ShareFinish();
             if (state)
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
                 RALREVANTextManager.Instance.GetByID("160016"),
                 RALREVANTextManager.Instance.GetByID("160017"),
-                RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertOk));
+                RALREVANTextManager.Instance.GetByID("160018"), AlertOk));
             }
             else
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
                 RALREVANTextManager.Instance.GetByID("160016"),
                 RALREVANTextManager.Instance.GetByID("160034"),
-                RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertOk));
+                RALREVANTextManager.Instance.GetByID("160018"), AlertOk));
             }
         }
 
         void ShareQQFinishAlert(bool state)
         {
-            Prog_ShareFinish();
+            ShareFinish();
             if (state)
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
                 RALREVANTextManager.Instance.GetByID("160016"),
                 RALREVANTextManager.Instance.GetByID("160014"),
-                RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertOk));
+                RALREVANTextManager.Instance.GetByID("160018"), AlertOk));
             }
             else
             {
                 GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new RALREVANAlertInfo(
                 RALREVANTextManager.Instance.GetByID("160016"),
                 RALREVANTextManager.Instance.GetByID("160033"),
-                RALREVANTextManager.Instance.GetByID("160018"), Prog_AlertOk));
+                RALREVANTextManager.Instance.GetByID("160018"), AlertOk));
             }
         }
 
-        void Prog_AlertOk()
+        void AlertOk()
         {
         }
 
-        protected void Prog_ClickReady()
+        protected void ClickReady()
         {
-            Prog_DestoryDeskModel();
+            DestoryDeskModel();
             // Only friendship games react to Ready. Any other game type leaves the panel as it is,
             // although the card data has already been reset.
             if (proxy.GameType == (int)BririBex.GameType.Friendship)
@@ -514,7 +514,7 @@ namespace ZalvaFen
                 // chat, player info clicks and the lucky box button that the results screen had
                 // taken over.
                 gProxy.SettlementPlaying = false;
-                this.ViewComponent.Prog_Hide();
+                this.ViewComponent.Hide();
                 this.SendNotification("ready friend table", true);
                 this.SendNotification("ChatMediatorshow");
                 this.SendNotification("DeskPlayerInfoMediatorcan click");
@@ -522,16 +522,16 @@ namespace ZalvaFen
             }
         }
 
-        protected void Prog_GiveUpFriendTable()
+        protected void GiveUpFriendTable()
         {
             this.SendNotification("give up friend table", true);
         }
 
-        void Prog_ShowGiveUpButton(bool state)
+        void ShowGiveUpButton(bool state)
         {
             this.SendNotification("GameMenuMediatorset give up button state", state);
         }
-        #endregion Prog_U
+        #endregion U
     }
 
     public class RALREVANSettlementVController : RALREVANSettlementBaseVController

@@ -8,7 +8,7 @@ namespace ZalvaFen
 {
     /// <summary>
     /// Visual for one exposed tile group of a seat. Built from a message, kept inactive until the
-    /// caller shows it, and removed with Prog_Destory.
+    /// caller shows it, and removed with Destory.
     /// </summary>
     public class RALREVANShowCardInfo
     {
@@ -93,25 +93,25 @@ namespace ZalvaFen
             switch (_type)
             {
                 case RALREVANShowCardType.ANGANG:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("angang"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("angang"));
                     // Distance follows the group width: three-slot models use THREE_DISTANCE and
                     // two-slot models use TWO_DISTANCE.
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.MINGGANG:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("gang"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("gang"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.ZAANGANG:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("anzagang"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("anzagang"));
                     _distance = RALREVANConstant.TWO_DISTANCE;
                     break;
                 case RALREVANShowCardType.ZAGANG:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("zagang"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("zagang"));
                     _distance = RALREVANConstant.TWO_DISTANCE;
                     break;
                 case RALREVANShowCardType.PENG:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("peng"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("peng"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.BIAN:
@@ -122,20 +122,20 @@ namespace ZalvaFen
                     {
                         _cards.Reverse();
                     }
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("bian"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("bian"));
                     _distance = RALREVANConstant.TWO_DISTANCE;
                     break;
                 case RALREVANShowCardType.ZA:
                 case RALREVANShowCardType.ZUAN:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("za"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("za"));
                     _distance = RALREVANConstant.TWO_DISTANCE;
                     break;
                 default:
                     break;
             }
-            // Prog_Init needs _go and _cards set, and Prog_Init is virtual, so subclasses run
+            // Init needs _go and _cards set, and Init is virtual, so subclasses run
             // their own setup here.
-            Prog_Init();
+            Init();
             // The model must have an Animation component and an "effect" child. Both start
             // disabled so the effect runs only when PlayEffect turns them on.
             _aEffect = _go.GetComponent<Animation>();
@@ -160,7 +160,7 @@ namespace ZalvaFen
             }
         }
 
-        public void Prog_Destory()
+        public void Destory()
         {
             GameObject.DestroyImmediate(_go);
         }
@@ -176,7 +176,7 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化显示牌
         /// </summary>
-        public virtual void Prog_Init()
+        public virtual void Init()
         {
             // Materials go to "Mahjong" children in transform order, one card each. If the model
             // has more such children than _cards has entries, the index runs past the list and
@@ -186,7 +186,7 @@ namespace ZalvaFen
             {
                 if (item.name.Contains("Mahjong"))
                 {
-                    item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[count]);
+                    item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[count]);
                     count++;
                 }
                 if (item.name.Contains("Bg"))
@@ -195,22 +195,22 @@ namespace ZalvaFen
                     // left one.
                     if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
                     {
-                        item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
+                        item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_r");
                     }
                     else
                     {
-                        item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
+                        item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_l");
                     }
                 }
             }
-            Prog_InitShadow();
+            InitShadow();
         }
 
         /// <summary>
         /// Only the shadow on the seat's own side is shown. An unknown seat hides all four, and
         /// each Shadow_* child must exist.
         /// </summary>
-        protected void Prog_InitShadow()
+        protected void InitShadow()
         {
             switch (_site)
             {
@@ -270,19 +270,19 @@ namespace ZalvaFen
         /// <summary>
         /// 播放翻牌特效(开口用)
         /// </summary>
-        public virtual void Prog_PlayFlopEffect()
+        public virtual void PlayFlopEffect()
         {
         }
 
         /// <summary>
         /// 得到指定牌和要摸到的牌
         /// </summary>
-        public virtual void Prog_GetCard(string card, List<GameObject> sameDowncards)
+        public virtual void GetCard(string card, List<GameObject> sameDowncards)
         {
             foreach (Transform child in _go.transform)
             {
                 // Matches on the shared material name containing the card code, so it depends on
-                // material names carrying the code given in Prog_GetCard.
+                // material names carrying the code given in GetCard.
                 if (child.name.Contains("Mahjong") && child.GetComponent<Renderer>().sharedMaterial.name.Contains(card))
                 {
                     sameDowncards.Add(child.gameObject);

@@ -12,9 +12,9 @@ namespace ZalvaFen
     public class RALREVANTuiDaoHuChampionshipGameBase : RALREVANTuiDaoHuMajongGameBase
     {
         RALREVANGamePController _proxy;
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            base.Prog_Constructor();
+            base.Constructor();
             _proxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
         }
 
@@ -22,9 +22,9 @@ namespace ZalvaFen
         {
             base.RegisterMediator();
         }
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
             _loadList.Add("LoadGameScene");
             _loadList.Add("ChampionshipMediator");
             _loadList.Add("ChampinShipRankingMediator");
@@ -38,20 +38,20 @@ namespace ZalvaFen
             _gproxy.IsWaiting = true;
             // Each mediator's callback is registered before its load notification is sent, so a
             // load that completes at once still finds its callback.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
             SendNotification("UpdateMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChampionshipMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChampionshipMediator", LoadFinish);
             SendNotification("ChampionshipMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChampinShipRankingMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChampinShipRankingMediator", LoadFinish);
             SendNotification("ChampinShipRankingMediatorload");
         }
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
             try
             {
-                base.Prog_InitPlayerInfo();
+                base.InitPlayerInfo();
                 _curTalbe = TableMessageEvent.m_gameTable;
                 // Seats are filled in the fixed order of own seat, left, opposite, right.
                 // Dictionary.Add throws if a seat key is already present, so this expects an empty
@@ -62,9 +62,9 @@ namespace ZalvaFen
                 _players.Add(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.Right).m_player);
                 // Sound voices are set only for the three other seats. The own seat's voice is not
                 // set in this method.
-                _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.Left).m_player.userSex);
-                _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.Opposite).m_player.userSex);
-                _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.Right).m_player.userSex);
+                _gproxy.SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.Left).m_player.userSex);
+                _gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.Opposite).m_player.userSex);
+                _gproxy.SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.Right).m_player.userSex);
                 PlayPlayerEffect();
                 SendNotification("ChampionshipMediatorset table wait", false);
             }
@@ -87,23 +87,23 @@ namespace ZalvaFen
             SendNotification("InterestingMediatorset render queue", 3010);
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             InitUI();
 
             SendNotification("open funny view");
             SendNotification("ChampionshipMediatorhide");
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
             RALREVANInputMng.instance.TouchStart();
             InitModelAndAnimation();
             // Both the loading view and the mask are released under the asset-loading key and the
             // "toppricematch" key. Hide and unlock are matched per key, so each key must be
             // released separately.
-            SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-            SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+            SSWYUILoading.Instance.Hide("gamebase loadassets");
+            SSWYUIMask.Instance.UnLock("gamebase loadassets");
 
-            SSWYUILoading.Instance.Prog_Hide("toppricematch");
-            SSWYUIMask.Instance.Prog_UnLock("toppricematch");
+            SSWYUILoading.Instance.Hide("toppricematch");
+            SSWYUIMask.Instance.UnLock("toppricematch");
             SendNotification("HandCardMediatorhide");
             var gameroom = GameClient.GetCurGameRoom();
             SendNotification("DeskMediatorsetroominfo", gameroom);
@@ -112,19 +112,19 @@ namespace ZalvaFen
             // with the camera placed at its end position.
             if (!_isOpenedDoor && !_gproxy.IsGameing)
             {
-                // Set before the intro starts, so a second call to Prog_Init during the intro
+                // Set before the intro starts, so a second call to Init during the intro
                 // takes the direct path instead of replaying it.
                 _isOpenedDoor = true;
                 SendNotification("GameLoadingMediatorshow");
                 SendNotification("GameLoadingMediatorplay");
-                RALREVANGameCamera.Instance.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.PlayAnimation();
                 Main.instance.StartCoroutine(WaitforOpenDoorEffect());
             }
             else
             {
                 ShowDesk();
-                Prog_WaitPeople();
-                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
+                WaitPeople();
+                RALREVANGameCamera.Instance.RefreshPositionToEffectFinish();
             }
             _gproxy.SettlementPlaying = false;
             SendNotification("GameMenuMediatorshow waiting", false);
@@ -141,19 +141,19 @@ namespace ZalvaFen
             ShowDesk();
             yield return new WaitForSeconds(1f);
             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.MatchPlayer);
-            Prog_WaitPeople();
+            WaitPeople();
         }
 
 
 
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
             // Marks the table as set up before the base waiting logic runs.
             TableMessageEvent.InitTableComplete = true;
             ClientMessageEvent cme = XDataMessage.GetClientMessageEvent();
             SendNotification("update championship state");
 
-            base.Prog_WaitPeople();
+            base.WaitPeople();
             if (_gproxy.IsGameFinish)
             {
                 _gproxy.IsGameFinish = false;
@@ -165,9 +165,9 @@ namespace ZalvaFen
             if (_gproxy.IsGameing)
             {
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
-                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             }
 
             MatchRoom curRoom = XDataMessage.m_GameClient.curMatchRoom;
@@ -178,8 +178,8 @@ namespace ZalvaFen
                 // recovery lock is released here. Otherwise it would never be cleared.
                 if (matchObj != null && matchObj.user_mstate == UserChMatch_State.STOPEP)
                 {
-                    SSWYUILoading.Instance.Prog_Hide("recoverygame");
-                    SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+                    SSWYUILoading.Instance.Hide("recoverygame");
+                    SSWYUIMask.Instance.UnLock("recoverygame");
                 }
             }
         }
@@ -190,20 +190,20 @@ namespace ZalvaFen
         }
 
 
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
             SendNotification("GameMenuMediatorshow championship info");
             SendNotification("GameMenuMediatorupdate info");
             SendNotification("ChampionshipMediatorset table wait", false);
         }
 
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
         }
 
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
         {
             // Continuing is pushed back one second, presumably so the settlement view can be seen
             // before the rank and menu views replace it. The flag passed in is ignored, and the
@@ -238,7 +238,7 @@ namespace ZalvaFen
                     {
                         SendNotification("ChampionshipMediatorshow settlement");
                     }
-                    base.Prog_Continue(true);
+                    base.Continue(true);
                 }
 
             }
@@ -291,7 +291,7 @@ namespace ZalvaFen
                 ChampMatchObj matchObj = curRoom.GetMatchObj(_proxy.MatchID);
                 SendNotification("ChampionshipMediatorshow alert");
                 // The alert view shows for three seconds before cards are given out.
-                CoroutineManager.Instance.Play(3f, Prog_GiveCards);
+                CoroutineManager.Instance.Play(3f, GiveCards);
             }
         }
 
@@ -301,7 +301,7 @@ namespace ZalvaFen
             SendNotification("SettlementMediatorhide");
         }
 
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
             // Stops all pending timed calls, such as the delayed rank or deal steps, so none of
             // them fire after the room has been left.
@@ -309,18 +309,18 @@ namespace ZalvaFen
             XDataMessage.m_GameClient.LogoutGameRoom();
             SendNotification("destorygamereresource");
             SendNotification("update role info");
-            SSWYUILoading.Instance.Prog_Hide("exitgametable");
-            SSWYUIMask.Instance.Prog_UnLock("exitgametable");
+            SSWYUILoading.Instance.Hide("exitgametable");
+            SSWYUIMask.Instance.UnLock("exitgametable");
         }
 
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             // The table is cleared only when no settlement is playing, so an on-screen settlement
             // is not torn down under the player.
             if (!_gproxy.SettlementPlaying)
             {
-                _gproxy.Prog_ResetCardData();
-                _gproxy.CurInfo.Prog_Reset();
+                _gproxy.ResetCardData();
+                _gproxy.CurInfo.Reset();
                 SendNotification("DeskPlayerInfoMediatorshow");
                 SendNotification("GameMenuMediatorshow waiting", false);
                 SendNotification("SettlementMediatorhide");
@@ -335,12 +335,12 @@ namespace ZalvaFen
         public override void InitPosition(string msg)
         {
             base.InitPosition(msg);
-            _gproxy.Prog_InitPosition(msg);
+            _gproxy.InitPosition(msg);
         }
 
-        public override void Prog_RecoveryGameAtEnd(System.Collections.ArrayList dataMessages)
+        public override void RecoveryGameAtEnd(System.Collections.ArrayList dataMessages)
         {
-            // Returns early while a settlement is playing. The same guard in Prog_CleatTable would
+            // Returns early while a settlement is playing. The same guard in CleatTable would
             // skip the clear anyway.
             if (_gproxy.SettlementPlaying)
             {
@@ -349,20 +349,20 @@ namespace ZalvaFen
             List<string> list = GetSettlementMsg(dataMessages);
             if (list.Count > 0f)
             {
-                Prog_CleatTable();
+                CleatTable();
                 SendNotification("update championship state");
             }
             else
             {
-                Prog_CleatTable();
+                CleatTable();
                 SendNotification("update championship state");
             }
         }
 
 
-        public override void Prog_MatchStateChange()
+        public override void MatchStateChange()
         {
-            base.Prog_MatchStateChange();
+            base.MatchStateChange();
             SendNotification("GameMenuMediatorupdate info");
             MatchRoom curRoom = XDataMessage.m_GameClient.curMatchRoom;
             ChampMatchObj matchObj = curRoom != null ? curRoom.GetMatchObj(_proxy.MatchID) : null;
@@ -395,13 +395,13 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
-            base.Prog_Settlement(msg);
+            base.Settlement(msg);
             SendNotification("ChampinShipRankingMediatorcloseranking");
         }
 
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
 
             // A reseat during settlement first cancels the pending timers and the settlement
@@ -413,7 +413,7 @@ namespace ZalvaFen
                 SendNotification("SettlementMediatorhide");
                 SendNotification("HandCardMediatorhide");
                 SendNotification("DeskPlayerInfoMediatorshow");
-                _gproxy.Prog_ResetCardData();
+                _gproxy.ResetCardData();
             }
             RALREVANGamePController gproxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
             gproxy.waitingState = false;
@@ -435,14 +435,14 @@ namespace ZalvaFen
             _players.Add(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.Right).m_player);
             // Unlike the first seating, the own seat's voice is also set here, followed by the
             // voices for the other three seats.
-            _gproxy.Prog_InitSoundNumber(_curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.MySite).m_player.userSex);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.Left).m_player.userSex);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.Opposite).m_player.userSex);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.Right).m_player.userSex);
+            _gproxy.InitSoundNumber(_curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.MySite).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.Left).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.Opposite).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite((int)RALREVANPlayerSite.Right).m_player.userSex);
         }
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
             SendNotification("ChampionshipMediatordestroy");
             SendNotification("ChampinShipRankingMediatordestroy");
             SendNotification("TopPriceMatchMediatordestroy");
@@ -451,13 +451,13 @@ namespace ZalvaFen
         public override void ReconnectUnLock()
         {
             base.ReconnectUnLock();
-            SSWYUILoading.Instance.Prog_Hide("newwork");
-            SSWYUIMask.Instance.Prog_UnLock("newwork");
+            SSWYUILoading.Instance.Hide("newwork");
+            SSWYUIMask.Instance.UnLock("newwork");
             SendNotification("GameMenuMediatordisconnect", false);
         }
-        public override void Prog_CanInitToBankTable()
+        public override void CanInitToBankTable()
         {
-            base.Prog_CanInitToBankTable();
+            base.CanInitToBankTable();
             // While a settlement is playing, the championship state refresh is deferred to avoid
             // replacing the settlement view.
             if (!_gproxy.SettlementPlaying)
@@ -465,7 +465,7 @@ namespace ZalvaFen
                 SendNotification("update championship state");
             }
         }
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
         }
     }

@@ -12,28 +12,28 @@ namespace ZalvaFen
         /// </summary>
         public const string UPDATEEVENTSCORE = "DeskPlayerInfoMediatorupdate event score";
 
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
             // This replaces the view with the variant controller. Mc_ViewComponent casts to that
             // type, so the two must stay in step.
             ViewComponent = new RALREVANTuiDaoHuFriendTableMController(root);
         }
 
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
-            base.Prog_InitExtend();
+            base.InitExtend();
         }
 
-        public override void Prog_OnRemoveExtend()
+        public override void OnRemoveExtend()
         {
-            base.Prog_OnRemoveExtend();
+            base.OnRemoveExtend();
         }
 
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
             // The name is added before the base call, so the base sees the full list.
             list.Add(UPDATEEVENTSCORE);
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
 
         public override void HandleNotification(INotification notification)

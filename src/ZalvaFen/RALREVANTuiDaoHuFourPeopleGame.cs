@@ -21,9 +21,9 @@ namespace ZalvaFen
 		/// 需要加载的的Mediator(在资源加载时由LoadingMediator将资源加载到并列场景后发送该通知并通过SSWYAssetsManager完成
 		/// _loadList中的Mediator注册(加载FitAssetBundle中定义的预制等))
 		/// </summary>
-		public override void Prog_InitLoadList ()
+		public override void InitLoadList ()
 		{
-			base.Prog_InitLoadList ();
+			base.InitLoadList ();
 			
 			_loadList.Add("LoadGameScene");
 			_loadList.Add("LuckBoxMediator");
@@ -37,13 +37,13 @@ namespace ZalvaFen
 			// Each callback is registered before its load notification is sent, so a load that
 			// finishes at once still reaches the callback. UpdateMediator has its own finish
 			// handler.
-			RALREVANMediatorBase.Prog_SetMediatorCallBack ("UpdateMediator",LoadUpdateMediatorFinish);
+			RALREVANMediatorBase.SetMediatorCallBack ("UpdateMediator",LoadUpdateMediatorFinish);
 			SendNotification("UpdateMediatorload");
 			
-			RALREVANMediatorBase.Prog_SetMediatorCallBack ("LuckBoxMediator",LoadFinish);
+			RALREVANMediatorBase.SetMediatorCallBack ("LuckBoxMediator",LoadFinish);
 			SendNotification("LuckBoxMediatorload");
 			
-			RALREVANMediatorBase.Prog_SetMediatorCallBack ("ChallengTaskMediator",LoadFinish);
+			RALREVANMediatorBase.SetMediatorCallBack ("ChallengTaskMediator",LoadFinish);
 			SendNotification("ChallengTaskMediatorload");
 		}
 		
@@ -51,10 +51,10 @@ namespace ZalvaFen
 		/// <summary>
 		/// 设置玩家信息(座位与玩家信息对应,此时可以初始化座位ui)
 		/// </summary>
-		public override void Prog_InitPlayerInfo ()
+		public override void InitPlayerInfo ()
 		{
 			try {
-				base.Prog_InitPlayerInfo ();
+				base.InitPlayerInfo ();
 				
 						// Server seat 0 is always this client; seats 1, 2 and 3 map to Right,
 						// Opposite and Left, so seat numbers run anticlockwise from the local
@@ -67,9 +67,9 @@ namespace ZalvaFen
 						
 						// Voice settings follow each player's sex and are set only for the three
 						// other seats, never for MySite.
-						_gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left,_curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-						_gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite,_curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-						_gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right,_curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+						_gproxy.SetSoundNumber(RALREVANPlayerSite.Left,_curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+						_gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite,_curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+						_gproxy.SetSoundNumber(RALREVANPlayerSite.Right,_curTalbe.GetTableSiteByDSite(1).m_player.userSex);
              		this.PlayPlayerEffect();
 				
             }
@@ -82,9 +82,9 @@ namespace ZalvaFen
 		/// <summary>
 		/// 等待界面
 		/// </summary>
-		public override void Prog_WaitPeople()
+		public override void WaitPeople()
 		{
-				base.Prog_WaitPeople();
+				base.WaitPeople();
 				
 				// IsGameFinish is cleared before sitting down, so one finished round triggers only
 				// one sit-down request.
@@ -105,7 +105,7 @@ namespace ZalvaFen
 		{
 			base.InitPosition (msg);
 			
-			this._gproxy.Prog_InitPosition(msg);
+			this._gproxy.InitPosition(msg);
 			string[] arr=msg.Substring(1).Split (',');
 			
 		}
@@ -134,18 +134,18 @@ namespace ZalvaFen
 			base.InitBanker (cmd);
 			
 			RALREVANBankerPController bankerProxy=GameFacade.Instance.RetrieveProxy("BankerProxy")as RALREVANBankerPController;
-			bankerProxy.Prog_InitBanker(cmd);
+			bankerProxy.InitBanker(cmd);
 			
 		}
         /// <summary>
         /// 发牌
         /// </summary>
         /// <param name="msg"></param>
-		public override void Prog_DealCards(string msg)
+		public override void DealCards(string msg)
 		{
 			// Count is set to 99 before the base deal runs, so the base logic sees this value.
 			_gproxy.Count=99;
-			base.Prog_DealCards(msg);
+			base.DealCards(msg);
 			
 			
 			// The first character of msg is a flag, and '1' also opens the funny panel. An empty
@@ -177,15 +177,15 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化中
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
-            base.Prog_Init();
+            base.Init();
             SendNotification("GameMenuMediatorshow next exit");
         }
 
-        public override void Prog_NetWorkDelayNotify(string state)
+        public override void NetWorkDelayNotify(string state)
         {
-            base.Prog_NetWorkDelayNotify(state);
+            base.NetWorkDelayNotify(state);
             // Only state "2" sends the player back to waiting, with the player info, back-to-lobby
             // menu, and closing of the previous result.
             if (state.Equals("2"))
@@ -209,20 +209,20 @@ namespace ZalvaFen
 		}
 
 
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
-            base.Prog_InitPlayerInfo();
+            base.InitPlayerInfo();
 
-            // This uses the same seat order as Prog_InitPlayerInfo, 0 self, 1 right, 2 opposite, 3
+            // This uses the same seat order as InitPlayerInfo, 0 self, 1 right, 2 opposite, 3
             // left, so a change there must be made here too.
             _players.Add(RALREVANPlayerSite.MySite, _curTalbe.GetTableSiteByDSite(0).m_player);
             _players.Add(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player);
             _players.Add(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player);
             _players.Add(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player);
 
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
         }
 		
 		

@@ -27,7 +27,7 @@ namespace ZalvaFen
                 UILabel scorel0 = childTrans.Find("Label_red").GetComponent<UILabel>();
                 scorel0.gameObject.SetActive(false);
                 //赢的分
-                int desiteindex = gproxy.Prog_GetSeat(visiblesite);
+                int desiteindex = gproxy.GetSeat(visiblesite);
                 TableSite siteinfo = gameTable.GetTableSiteByDSite(desiteindex);
                 int currentCoin = siteinfo != null ? siteinfo.m_player.getCurMoney() : 0;
                 int allcoin = data[desiteindex]+currentCoin;
@@ -44,7 +44,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_UpdateBankerInfo()
+        public override void UpdateBankerInfo()
         {
             GameRoom room = ElteNo.CBase.GameClient.GetCurGameRoom();
             // A friend room leaves the dealer bars untouched.

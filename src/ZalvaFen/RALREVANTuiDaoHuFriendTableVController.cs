@@ -35,7 +35,7 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化结算界面
         /// </summary>
-        public override void Prog_InitSettlement()
+        public override void InitSettlement()
         {
             var endScore = FriendTable.GetFriendEndScore();
 
@@ -43,7 +43,7 @@ namespace ZalvaFen
             // the screen closes instead of showing stale data.
             if (endScore == null || FriendTable.GetFriendGameState() <= (int)PririRex.FriendTable_Step_Type.FINISH)
             {
-                Prog_Hide();
+                Hide();
                 return;
             }
 
@@ -79,13 +79,13 @@ namespace ZalvaFen
             var Model = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
             // Player info must be refreshed before the loop, since seats missing from Players are
             // skipped.
-            Model.Prog_InitPlayersInfo();
+            Model.InitPlayersInfo();
 
-            // site is the end-score index; Players is keyed by Prog_GetPlayerSite(site), so the
+            // site is the end-score index; Players is keyed by GetPlayerSite(site), so the
             // two may differ.
             for (int site = 0; site < gameProxy.SeatCount; site++)
             {
-                if (!Model.Players.ContainsKey(Model.Prog_GetPlayerSite(site)))
+                if (!Model.Players.ContainsKey(Model.GetPlayerSite(site)))
                     continue;
                 var score = endScore.score[site];               
                 var topTransform = main.Find(site + "/Top");
@@ -107,7 +107,7 @@ namespace ZalvaFen
                 topTransform.Find("AvatarBack").gameObject.SetActive(true);
                 // Spaces are stripped from names, so "A B" shows as "AB".
                 scoreBg.Find("Name").GetComponent<UILabel>().text = endScore.user_name[site].Replace(" ", string.Empty);
-                scoreBg.Find("ID").GetComponent<UILabel>().text = "ID:" + Model.Players[Model.Prog_GetPlayerSite(site)].iUserID.ToString();
+                scoreBg.Find("ID").GetComponent<UILabel>().text = "ID:" + Model.Players[Model.GetPlayerSite(site)].iUserID.ToString();
                 //绑定代理                
                 if (endScore.proxy_code == null || (endScore.proxy_code != null && endScore.proxy_code.Length == 0))
                 {
@@ -160,7 +160,7 @@ namespace ZalvaFen
                 var userImg = endScore.user_image[site];
                 if (!string.IsNullOrEmpty(userImg) && !userImg.Equals("-"))
                 {
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(avatar.gameObject, endScore.user_image[site], -1, null, null);
+                    RALREVANLoadWebTexture.Instance.LoadTexture2D(avatar.gameObject, endScore.user_image[site], -1, null, null);
                 }
 
                 var buttomTransform = main.Find(site + "/Buttom");
@@ -237,14 +237,14 @@ namespace ZalvaFen
                 {
                     if (value2 > 0)
                     {
-                        award.transform.Find("icon").GetComponent<UITexture>().mainTexture = BririBex.RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
+                        award.transform.Find("icon").GetComponent<UITexture>().mainTexture = BririBex.RALREVANTextureResManager.Instance.GetCurTextureByName("common_09");
                         var award0 = award.transform.Find("Label0").gameObject;
                         var award1 = award.transform.Find("Label1").gameObject;
                         award0.SetActive(false);
                         award1.SetActive(true);
                         award.SetActive(true);
                         award1.GetComponent<UILabel>().text = "+" + value2;
-                        Prog_GetTextureIcon(award, award_obj);
+                        GetTextureIcon(award, award_obj);
                     }
                     else
                     {
@@ -261,7 +261,7 @@ namespace ZalvaFen
                         diamond30.SetActive(false);
                         diamond31.SetActive(true);
                         diamond31.GetComponent<UILabel>().text = "+" + value2;
-                        Prog_GetTextureIcon(diamonds3, award_obj);
+                        GetTextureIcon(diamonds3, award_obj);
                     }
                 }
                 // The table is repositioned after rows are toggled so hidden rows leave no gaps.

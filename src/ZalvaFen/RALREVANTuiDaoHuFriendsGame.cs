@@ -26,16 +26,16 @@ namespace ZalvaFen
         /// <summary>
         /// 构造
         /// </summary>
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            base.Prog_Constructor();
+            base.Constructor();
             chatproxy = (BririBex.RALREVANChatPController)BririBex.GameFacade.Instance.RetrieveProxy("Chatproxy");
         }
 
         /// <summary>
         /// 初始化加载内容
         /// </summary>
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
             // The list is rebuilt from empty each time; each name is an item that must finish
             // loading.
@@ -60,37 +60,37 @@ namespace ZalvaFen
         public override void InitLoadCallBack()
         {
             // 场景和声音
-            BririBex.RALREVANSceneManager.Instance.Prog_LoadCurrentScene(new Action(LoadSceneFinish));
+            BririBex.RALREVANSceneManager.Instance.LoadCurrentScene(new Action(LoadSceneFinish));
             BririBex.RALREVANAudioClipManager.Instance.StartLoadingCur(new Action<bool>(LoadAudioFinish));
 
-            BririBex.RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator", new Action<BririBex.RALREVANMediatorBase>(LoadFinish));
+            BririBex.RALREVANMediatorBase.SetMediatorCallBack("BubbleMediator", new Action<BririBex.RALREVANMediatorBase>(LoadFinish));
             SendNotification("BubbleMediatorload");
 
-            BririBex.RALREVANMediatorBase.Prog_SetMediatorCallBack("ChatMediator", new Action<BririBex.RALREVANMediatorBase>(LoadFinish));
+            BririBex.RALREVANMediatorBase.SetMediatorCallBack("ChatMediator", new Action<BririBex.RALREVANMediatorBase>(LoadFinish));
             SendNotification("ChatMediatorload");
 
-            BririBex.RALREVANMediatorBase.Prog_SetMediatorCallBack("PlayerCareMediator", new Action<BririBex.RALREVANMediatorBase>(LoadFinish));
+            BririBex.RALREVANMediatorBase.SetMediatorCallBack("PlayerCareMediator", new Action<BririBex.RALREVANMediatorBase>(LoadFinish));
             SendNotification("PlayerCareMediatorload");
 
             // UpdateMediator has its own finish callback; the others share LoadFinish.
-            BririBex.RALREVANMediatorBase.Prog_SetMediatorCallBack("UpdateMediator", new Action<BririBex.RALREVANMediatorBase>(LoadUpdateMediatorFinish));
+            BririBex.RALREVANMediatorBase.SetMediatorCallBack("UpdateMediator", new Action<BririBex.RALREVANMediatorBase>(LoadUpdateMediatorFinish));
             SendNotification("UpdateMediatorload");
 
-            BririBex.RALREVANMediatorBase.Prog_SetMediatorCallBack("GPSMediator", new Action<BririBex.RALREVANMediatorBase>(LoadFinish));
+            BririBex.RALREVANMediatorBase.SetMediatorCallBack("GPSMediator", new Action<BririBex.RALREVANMediatorBase>(LoadFinish));
             SendNotification("GPSMediatorload");
 
-            BririBex.RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", new Action<BririBex.RALREVANMediatorBase>(LoadFinish));
+            BririBex.RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", new Action<BririBex.RALREVANMediatorBase>(LoadFinish));
             SendNotification("LuckBoxMediatorload");
         }
 
         /// <summary>
         /// 加载补丁资源
         /// </summary>
-        public override void Prog_UpDatePatchReouse()
+        public override void UpDatePatchReouse()
         {
-            base.Prog_UpDatePatchReouse();
+            base.UpDatePatchReouse();
             // 好友桌界面
-            BririBex.RALREVANMediatorBase.Prog_SetMediatorCallBack("FriendTableMediator", new PureTuiDaoHuFriendTableMediator(), new Action<BririBex.RALREVANMediatorBase>(LoadFinish));
+            BririBex.RALREVANMediatorBase.SetMediatorCallBack("FriendTableMediator", new PureTuiDaoHuFriendTableMediator(), new Action<BririBex.RALREVANMediatorBase>(LoadFinish));
             SendNotification("FriendTableMediatorload");
         }
 
@@ -98,7 +98,7 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化玩家信息界面
         /// </summary>
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
             // Asks the client to fetch continue-table data before the seats are read.
             ElteNo.GameHall.GameClient.start_get_continueTable();
@@ -111,7 +111,7 @@ namespace ZalvaFen
             _curTalbe = ElteNo.GameHall.TableMessageEvent.m_gameTable;
 
             // 麻将局数显示
-            _gproxy.Prog_InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
+            _gproxy.InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
 
             // 隐藏结算界面
             _gproxy.EmptyTableMessage = false;
@@ -129,7 +129,7 @@ namespace ZalvaFen
                 // 显示玩家信息
                 SendNotification("DeskPlayerInfoMediatorshow");
                 // 重置牌桌数据
-                _gproxy.Prog_ResetCardData();
+                _gproxy.ResetCardData();
             }
 
             RALREVANGamePController gamep = (RALREVANGamePController)Facade.RetrieveProxy("GameProxy");
@@ -166,7 +166,7 @@ namespace ZalvaFen
                     // 玩家对象的语音index
                     if (site != BririBex.RALREVANPlayerSite.MySite)
                     {
-                        _gproxy.Prog_SetFriendSoundNumber(site, curSite.m_player.userSex);
+                        _gproxy.SetFriendSoundNumber(site, curSite.m_player.userSex);
                     }
                 }
             }
@@ -187,9 +187,9 @@ namespace ZalvaFen
         /// <summary>
         /// 准备麻将  2
         /// </summary>
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
             XDataMessage.click_site_down();
             _gproxy.IsGameFinish = false;
         }
@@ -202,7 +202,7 @@ namespace ZalvaFen
         public override void InitPosition(string msg)
         {
             base.InitPosition(msg);
-            _gproxy.Prog_InitPosition(msg);
+            _gproxy.InitPosition(msg);
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace ZalvaFen
             base.InitBanker(cmd);
             // 庄家席位
             RALREVANBankerPController _bankproxy = (RALREVANBankerPController)BririBex.GameFacade.Instance.RetrieveProxy("BankerProxy");
-            _bankproxy.Prog_InitBanker(cmd);
+            _bankproxy.InitBanker(cmd);
         }
 
 
@@ -231,9 +231,9 @@ namespace ZalvaFen
         /// 发牌
         /// </summary>
         /// <param name="msg">发牌消息</param>
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
             // 隐藏邀请按钮
             SendNotification("GameMenuMediatorhide friend info");
             SendNotification("GameMenuMediatorfriend mode");
@@ -290,14 +290,14 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             _gproxy.Players.Clear();
             InitUI();
             _loadList.Clear();
             BririBex.RALREVANInputMng.instance.TouchStart();
             InitModelAndAnimation();
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
 
             GameRoom room = ElteNo.CBase.GameClient.GetCurGameRoom();
             if (room == null)
@@ -314,15 +314,15 @@ namespace ZalvaFen
                 _isOpenedDoor = true;
 
                 // 隐藏加载中界面
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
 
                 // 显示加载动画界面
                 SendNotification("GameLoadingMediatorshow");
                 SendNotification("GameLoadingMediatorplay");
 
                 // 播放动画
-                RALREVANGameCamera.Instance.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.PlayAnimation();
 
                 // 开启携程
                 Main.instance.StartCoroutine(WaitforOpenDoorEffect());
@@ -333,27 +333,27 @@ namespace ZalvaFen
                 ShowDesk();
 
                 // 隐藏加载中界面
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
 
                 // 准备
-                Prog_WaitPeople();
+                WaitPeople();
 
                 // 开始刷新左边相机位置，调整视野大小
-                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
+                RALREVANGameCamera.Instance.RefreshPositionToEffectFinish();
             }
 
             // The reconnect overlay is always cleared first and then shown again only while a game
             // is running, so it never stays up from an earlier entry.
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
 
             if (_gproxy.IsGameing)
             {
                 //  正在游戏中，断线重连
-                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 UnityEngine.Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
 
@@ -379,7 +379,7 @@ namespace ZalvaFen
             List<Transform> transformlist = new List<Transform>();
             SendNotification("PlayerCareMediatorset card position", transformlist);
             RALREVANGameMenuMController menucon = (RALREVANGameMenuMController)Facade.RetrieveMediator("GameMenuMediator");
-            SendNotification("ChatMediatorsetmictransform", menucon.Prog_GetMicPosition());
+            SendNotification("ChatMediatorsetmictransform", menucon.GetMicPosition());
             SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
 
             SendNotification("FriendTableMediatorhide");
@@ -393,9 +393,9 @@ namespace ZalvaFen
         /// 桌面恢复牌局
         /// </summary>
         /// <param name="cmd">恢复信息</param>
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
-            // If the friends match has already finished, Prog_End has shown the final settlement
+            // If the friends match has already finished, End has shown the final settlement
             // and the round must not be rebuilt.
             if (DealGameFinish())
                 return;
@@ -414,7 +414,7 @@ namespace ZalvaFen
             SendNotification("HandCardMediatorstop store timer");
             SendNotification("HandCardMediatorhide button");
             SendNotification("SetBankerMediatorhide");
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
 
             // 隐藏结算界面
             SendNotification("SettlementMediatorhide");
@@ -422,12 +422,12 @@ namespace ZalvaFen
             // 加载中结束
             if ((main_cmd[1] - 48) < 1)
             {
-                SSWYUILoading.Instance.Prog_Hide("recoverygame");
-                SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+                SSWYUILoading.Instance.Hide("recoverygame");
+                SSWYUIMask.Instance.UnLock("recoverygame");
                 return;
             }
 
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
             SendNotification("GameMenuMediatorhide");
             SendNotification("GameMenuMediatorset friend info");
             SendNotification("GameMenuMediatorfriend mode");
@@ -439,7 +439,7 @@ namespace ZalvaFen
         /// <summary>
         /// 玩家坐下
         /// </summary>
-        public override void Prog_OnSiteDown(int usite)
+        public override void OnSiteDown(int usite)
         {
             string keyIds = string.Empty;
             string serverIds = string.Empty;
@@ -460,7 +460,7 @@ namespace ZalvaFen
                         _players.Add(site, curSite.m_player);
                     }
                     // 玩家对象的语音index
-                    _gproxy.Prog_SetFriendSoundNumber(site, curSite.m_player.userSex);
+                    _gproxy.SetFriendSoundNumber(site, curSite.m_player.userSex);
 
                     // Before the first game, keyIds collects the occupied seats other than this
                     // client, as a comma list such as "1,3".
@@ -520,7 +520,7 @@ namespace ZalvaFen
         /// <summary>
         /// 玩家站起
         /// </summary>
-        public override void Prog_OnSiteStandUp(int usite, bool isKicked = false)
+        public override void OnSiteStandUp(int usite, bool isKicked = false)
         {
             SendNotification("PlayerCareMediatorhide card by site", usite);
             // A player who is not the room owner and whose own seat (0) stands up leaves the room.
@@ -545,7 +545,7 @@ namespace ZalvaFen
             }
             // The sound slot is released before the null check, so it is freed even when there is
             // no player map.
-            _gproxy.Prog_RemoveSoundNumber((BririBex.RALREVANPlayerSite)usite);
+            _gproxy.RemoveSoundNumber((BririBex.RALREVANPlayerSite)usite);
             if (_players == null)
                 return;
 
@@ -587,7 +587,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="usite"></param>
         /// <param name="isReady"></param>
-        public override void Prog_OnUserReady(int usite, int isReady)
+        public override void OnUserReady(int usite, int isReady)
         {
             SendNotification("DeskPlayerInfoMediatorupdate role info");
             if (usite == 0)
@@ -603,7 +603,7 @@ namespace ZalvaFen
         /// <summary>
         /// 牌局结束
         /// </summary>
-        public override void Prog_End()
+        public override void End()
         {
             SendNotification("DeskPlayerInfoMediatorupdate role info");
             FriendEndScore finish = FriendTable.GetFriendEndScore();
@@ -614,11 +614,11 @@ namespace ZalvaFen
             {
                 if (_gproxy.IsStandUp)
                 {
-                    Prog_CleatTable();
+                    CleatTable();
                 }
-                // Clears any pending round-result view before Prog_Continue resets the hand.
+                // Clears any pending round-result view before Continue resets the hand.
                 SendNotification("closepregameresult");
-                Prog_Continue(true);
+                Continue(true);
             }
             else
             {
@@ -634,7 +634,7 @@ namespace ZalvaFen
         /// <summary>
         /// 继续游戏 -- 一小局游戏的初始化
         /// </summary>
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
         {
             // 隐藏庄家
             SendNotification("SetBankerMediatorhide");
@@ -650,17 +650,17 @@ namespace ZalvaFen
 
             SendNotification("GameMenuMediatorshow next exit");
 
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
 
             SendNotification("GameMenuMediatorautomatic play", false);
             SendNotification("GameMenuMediatorshow sihu alert", false);
             SendNotification("HandCardMediatorset ting star effect", false);
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
 
             // Marks that the next round should continue automatically.
             _autoContinue = true;
 
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+            RALREVANLastCardEffectManager.Instance.HideEffect();
 
             // These calls tell the client the player's exit state and that the next round may
             // start; any exception from them is swallowed.
@@ -677,7 +677,7 @@ namespace ZalvaFen
         /// <summary>
         /// 退出返回大厅
         /// </summary>
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
             // 退出聊天室
             if (chatproxy.Connected)
@@ -688,12 +688,12 @@ namespace ZalvaFen
             }
             // The disconnect is sent whether or not the chat room was joined.
             SendNotification("disconnectchatservercmd");
-            base.Prog_BackLobby();
+            base.BackLobby();
         }
         /// <summary>
         /// 退出返回大厅 未加载的Moudle
         /// </summary>
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
             SendNotification("PlayerCareMediatordestroy");
             SendNotification("FriendTableMediatordestroy");
@@ -704,7 +704,7 @@ namespace ZalvaFen
             var bankerProxy = (RALREVANBankerPController)Facade.RetrieveProxy("BankerProxy");
             bankerProxy.BankerInfos.Clear();
 
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
         }
 
 
@@ -713,7 +713,7 @@ namespace ZalvaFen
         /// 录音进度回调
         /// </summary>
         /// <param name="cur"></param>
-        public override void Prog_RecordValume(int cur)
+        public override void RecordValume(int cur)
         {
             // 录音音量窗体
             SendNotification("GameMenuMediatorupdate sound volume", cur);
@@ -724,7 +724,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="id">声音id</param>
         /// <param name="length">播放时间</param>
-        public override void Prog_PlayVoice(string id, int length)
+        public override void PlayVoice(string id, int length)
         {
             // 接收别的玩家声音
             string content = id + "," + length;
@@ -736,7 +736,7 @@ namespace ZalvaFen
         /// 语音错误提示
         /// </summary>
         /// <param name="type">类型</param>
-        public override void Prog_VoiceError(int type)
+        public override void VoiceError(int type)
         {
             // Type 0 and type 1 show different voice error texts; other types are ignored.
             switch (type)
@@ -762,7 +762,7 @@ namespace ZalvaFen
         /// 恢复桌子被销毁
         /// </summary>
         /// <param name="dataMessages"></param>
-        public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages)
+        public override void RecoveryGameAtEnd(ArrayList dataMessages)
         {
             // 关闭回放的携程
             BririBex.CoroutineManager.Instance.Stop();
@@ -783,7 +783,7 @@ namespace ZalvaFen
             SendNotification("HandCardMediatorhide");
             SendNotification("HandCardMediatordestory ting alert effect");
             SendNotification("SetBankerMediatorhide");
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             SendNotification("SettlementMediatorhide");
             SendNotification("GameMenuMediatorfriend mode");
             SendNotification("PlayerCareMediatorhide");
@@ -815,7 +815,7 @@ namespace ZalvaFen
             // score exists. Either one alone is not enough.
             if (gameState >= (int)RALREVANFriendState.FriendState_End && finish != null)
             {
-                Prog_End();
+                End();
                 isGameFinished = true;
             }
 
@@ -825,30 +825,30 @@ namespace ZalvaFen
         /// <summary>
         /// 清桌
         /// </summary>
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             // The empty desk is not drawn while a settlement is still playing, so the settlement
             // view is not cut off.
             if (!_gproxy.SettlementPlaying)
             {
-                Prog_ShowEmptyDesk();
+                ShowEmptyDesk();
             }
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            RALREVANLastCardEffectManager.Instance.HideEffect();
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
         }
 
         /// <summary>
         /// 结算
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
             SendNotification("HelpMediatorHide");
             SendNotification("FriendTableMediatorhide");
             SendNotification("GameMenuMediatorhide");
             SendNotification("GameMenuMediatorhide friend info");
-            base.Prog_Settlement(msg);
+            base.Settlement(msg);
         }
 
         /// <summary>
@@ -867,9 +867,9 @@ namespace ZalvaFen
         /// <summary>
         /// 处理破产和重连的结果
         /// </summary>
-        public override void Prog_AutoPlayState(string msg)
+        public override void AutoPlayState(string msg)
         {
-            base.Prog_AutoPlayState(msg);
+            base.AutoPlayState(msg);
             SendNotification("PlayerCareMediatorhide card");
         }
 
@@ -877,18 +877,18 @@ namespace ZalvaFen
         /// <summary>
         /// 处理发牌和操作
         /// </summary>
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
-            base.Prog_DealCommandsH(cmd);
+            base.DealCommandsH(cmd);
             SendNotification("PlayerCareMediatorhide card");
         }
 
         /// <summary>
         /// 处理特殊发牌和操作
         /// </summary>
-        public override void Prog_DealCommandsI(string cmd)
+        public override void DealCommandsI(string cmd)
         {
-            base.Prog_DealCommandsI(cmd);
+            base.DealCommandsI(cmd);
             SendNotification("PlayerCareMediatorhide card");
         }
 
@@ -896,9 +896,9 @@ namespace ZalvaFen
         /// 处理打出
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_CardEvent(string msg)
+        public override void CardEvent(string msg)
         {
-            base.Prog_CardEvent(msg);
+            base.CardEvent(msg);
             string[] str = msg.Split(',');
             // The first comma field of the card event is the seat number.
             BririBex.RALREVANPlayerSite cind = (BririBex.RALREVANPlayerSite)(Convert.ToInt32(str[0]));
@@ -917,13 +917,13 @@ namespace ZalvaFen
         /// <summary>
         /// 牌局分享结束
         /// </summary>
-        public override void Prog_ShareFinish()
+        public override void ShareFinish()
         {
             SendNotification("FriendTableMediatorshare finish");
         }
 
 
-        public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+        public override void TakeInCallBack(int tableid, int err_code, string err_msg)
         {
 
         }
@@ -937,7 +937,7 @@ namespace ZalvaFen
         /// <summary>
         /// 玩家信息刷新
         /// </summary>
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
             RefreshPlayerInfo();
         }
@@ -945,30 +945,30 @@ namespace ZalvaFen
         /// <summary>
         /// 桌面恢复牌局
         /// </summary>
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
         {
             // Player info is refreshed before the finish check so a finished match settles with
             // current seats.
-            Prog_ReInitPlayerInfo();
+            ReInitPlayerInfo();
             if (DealGameFinish())
                 return;
             // The round info is kept while a settlement is playing, since that view still reads
             // it.
             if (!_gproxy.SettlementPlaying)
             {
-                _gproxy.CurInfo.Prog_Reset();
+                _gproxy.CurInfo.Reset();
             }
 
-            SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+            SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             SendNotification("GameMenuMediatorupdate time");
         }
 
         /// <summary>
         /// 设置放弃的显示
         /// </summary>
-        public override void Prog_SetGiveUpTip(bool state)
+        public override void SetGiveUpTip(bool state)
         {
             SendNotification("SettlementMediatorset give up tip", state);
             SendNotification("GameMenuMediatorset give up tip", state);
@@ -978,7 +978,7 @@ namespace ZalvaFen
         /// 操作权倒计时
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_NetWork(string msg)
+        public override void NetWork(string msg)
         {
             // Format is one digit for the site, one digit for the state, then the seconds. For
             // "1015", site is 1, state is 0 and time is 15. Any character that is not a digit
@@ -1000,12 +1000,12 @@ namespace ZalvaFen
         }
 
 
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
             SendNotification("EmoJiMediatorplayeffect", 0, id);
         }
 
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // The first character is turned into a one-digit effect index ('3' gives 3) and the
             // rest is the effect content. Only a single digit fits, and an empty msg throws.

@@ -19,7 +19,7 @@ namespace ZalvaFen
         #endregion
 
         #region 初始化        
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
             ViewComponent = new RALREVANTuiDaoHuGameMenuVController(root);
         }
@@ -30,19 +30,19 @@ namespace ZalvaFen
             get { return (RALREVANTuiDaoHuGameMenuVController)m_viewComponent; }
         }
 
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
-            // Each handler added here must be removed in Prog_OnRemoveExtend; removing an equal
+            // Each handler added here must be removed in OnRemoveExtend; removing an equal
             // new delegate works because delegates compare by target and method.
             tdh_ViewComponent.refreshEventScore += new Action<int[]>(RefreshEventScore);
         }
 
-        public override void Prog_OnRemoveExtend()
+        public override void OnRemoveExtend()
         {
             tdh_ViewComponent.refreshEventScore -= new Action<int[]>(RefreshEventScore);
         }
 
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
             // Adds this variant's notification to the base interests without replacing them.
             list.Add(PLAYEVENTSCORE);
@@ -85,7 +85,7 @@ namespace ZalvaFen
         #endregion
 
         #region 请求
-        protected override void Prog_InviteFriend()
+        protected override void InviteFriend()
         {
             try
             {

@@ -162,7 +162,7 @@ namespace ZalvaFen
         #endregion    
 
         #region 好友房
-        public override void Prog_SetFriendTableInfo()
+        public override void SetFriendTableInfo()
         {
             var Model = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
             //提示好友桌信息
@@ -192,7 +192,7 @@ namespace ZalvaFen
 
             _fWanFa.gameObject.SetActive(false);
             var lbline = _fWanFa.transform.Find("lbline").GetComponent<UILabel>();
-            UIEventListener.Get(_fWanFa.gameObject).onClick = Prog_ShowWanFaFanXing;  //设置玩法选项的点击处理函数
+            UIEventListener.Get(_fWanFa.gameObject).onClick = ShowWanFaFanXing;  //设置玩法选项的点击处理函数
 
             // The underline is built from spaces, four per character of the play-rules text, e.g.
             // 5 characters give 19 spaces inside [u][/u].
@@ -209,9 +209,9 @@ namespace ZalvaFen
         }
 
 
-        public override void Prog_Hide()
+        public override void Hide()
         {
-            base.Prog_Hide();
+            base.Hide();
             // Pending event-score popups are cleared so they do not show when the menu returns.
             HideEventScore();
         }

@@ -9,7 +9,7 @@ namespace ZalvaFen
         /// <summary>
         /// Creates this variant's hand-card view so the base mediator drives it.
         /// </summary>
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
             ViewComponent = new RALREVANTuiDaoHuHandCardVController(root);
         }

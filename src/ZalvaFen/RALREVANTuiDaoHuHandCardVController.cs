@@ -34,7 +34,7 @@ namespace ZalvaFen
 			_downcards.Add(RALREVANShowCardType.ChiRight, _down.Find("chi"));
 		}
 
-		protected override void Prog_InitButtonCard(RALREVANSendPlayActionType type, string card)
+		protected override void InitButtonCard(RALREVANSendPlayActionType type, string card)
 		{
 			// The clone copies this name, encoding action and tile as "<type>_<card>", e.g. "3_05"
 			// for action value 3 on tile "05".
@@ -157,7 +157,7 @@ namespace ZalvaFen
 		/// Shows the action alert at the acting seat. Clones go into waitForDel and are removed by
 		/// WaitForDelete.
 		/// </summary>
-		public override void Prog_CardEvent(BririBex.RALREVANPlayerSite site, RALREVANPlayActionType type)
+		public override void CardEvent(BririBex.RALREVANPlayerSite site, RALREVANPlayActionType type)
 		{
 			if (waitForDel == null)
 			{
@@ -194,7 +194,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// Rebuilds the local player's exposed melds left to right, one slot per meld.
 		/// </summary>
-		protected override void Prog_UpdateDownCards()
+		protected override void UpdateDownCards()
 		{
 			if (_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.MySite].DownCards.Count != 0)
 			{
@@ -209,7 +209,7 @@ namespace ZalvaFen
 					// order.
 					if (i > 0)//set site's position
 					{
-						int offset = Prog_DownCardOffset(_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.MySite].DownCards[i - 1].Type, info.Type);
+						int offset = DownCardOffset(_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.MySite].DownCards[i - 1].Type, info.Type);
 						temp += offset;
 						site.localPosition = new Vector3(temp, site.localPosition.y, site.localPosition.z);
 					}

@@ -26,7 +26,7 @@ namespace ZalvaFen
         /// field 1 is the dealer seat, field 2 is the dealer count, and fields 3 to 6 are the seat
         /// position strings.
         /// </summary>
-        public override void Prog_InitPosition(string msg)
+        public override void InitPosition(string msg)
         {
             _isWaiting = false;
 

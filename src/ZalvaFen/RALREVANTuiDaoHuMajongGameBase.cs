@@ -43,7 +43,7 @@ namespace ZalvaFen
 			if (!_loadList.Contains("LoadGameScene"))
 			{
 				UnityEngine.Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~LoadUpdateMediatorFinish");
-				Prog_UpDatePatchReouse();
+				UpDatePatchReouse();
 			}
 		}
         /// <summary>
@@ -57,20 +57,20 @@ namespace ZalvaFen
 			if (!_loadList.Contains("UpdateMediator"))
 			{
 				UnityEngine.Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~LoadSceneFinish");
-				Prog_UpDatePatchReouse();
+				UpDatePatchReouse();
 			}
 		}
 		/// <summary>
 		/// 启动资源更新界面
 		/// </summary>
-		public override void Prog_UpDatePatchReouse()
+		public override void UpDatePatchReouse()
 		{
-			base.Prog_UpDatePatchReouse();
+			base.UpDatePatchReouse();
 			SendNotification("UpdateMediatorcover");
 			// Model 1 and the desk screen load asynchronously. LoadModelFinish and LoadFinish are
 			// called when each one is ready.
-			RALREVANModelManager.Instance.Prog_GetModelByID(1, LoadModelFinish);
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("DeskMediator", new RALREVANDeskMController(), LoadFinish);
+			RALREVANModelManager.Instance.GetModelByID(1, LoadModelFinish);
+			RALREVANMediatorBase.SetMediatorCallBack("DeskMediator", new RALREVANDeskMController(), LoadFinish);
 			SendNotification("DeskMediatorload");
 		}
 
@@ -97,7 +97,7 @@ namespace ZalvaFen
 		/// 推倒胡处理K
 		/// </summary>
 		/// <param name="cmd">消息</param>
-		public override void Prog_DealCommandAtK(string cmd)
+		public override void DealCommandAtK(string cmd)
 		{
 			// The fields are comma separated. Fields 0-3 are the four seats' scores and fields 4-7
 			// their money. For example, "10,-5,0,-5,100,-50,0,-50" gives scores {10,-5,0,-5} and
@@ -182,7 +182,7 @@ namespace ZalvaFen
 		/// 处理牌事件
 		/// </summary>
 		/// <param name="msg">消息</param>
-		public override void Prog_CardEvent(string msg)
+		public override void CardEvent(string msg)
 		{
 			// Field 0 is the seat, 2 is the action index and 3 is "1" when that seat may discard.
 			// Field 9 other than "1" restarts the turn timer.
@@ -192,12 +192,12 @@ namespace ZalvaFen
 			SendNotification("SetBankerMediatorhide");
 			if (jcmd.Length > 9 && jcmd[9] != "1")
 			{
-				_gproxy.Prog_Timer(msg);
+				_gproxy.Timer(msg);
 			}
 			RALREVANPlayerSite site = (RALREVANPlayerSite)Convert.ToInt32(jcmd[0]);
 			SendNotification("DeskPlayerInfoMediatorshow ting");
 			// On the local turn the side task, luck box and help controls are disabled.
-			// Prog_PlayCard turns them back on once the local player has discarded.
+			// PlayCard turns them back on once the local player has discarded.
 			if ((RALREVANPlayerSite)site == RALREVANPlayerSite.MySite)
 			{
 				if (jcmd.Length > 3 && jcmd[3] == "1")
@@ -208,7 +208,7 @@ namespace ZalvaFen
 				{
 					_gproxy.IsCanPlayCard = false;
 				}
-				_gproxy.Prog_HideSameCardTip();
+				_gproxy.HideSameCardTip();
 				_gproxy.IsMyTurn = true;
 				SendNotification("ChallengTaskMediatorsettaskbarenable", false);
 				SendNotification("LuckBoxMediatorsetbtnboxenable", false);
@@ -334,7 +334,7 @@ namespace ZalvaFen
 				// the claimable card is the last discarded tile.
 				if (!jcmd[3].Equals("1") && _gproxy.OtherCurCard[0].Equals(_lastID))
 				{
-					_gproxy.Prog_ShowHuEffect();
+					_gproxy.ShowHuEffect();
 				}
 				SendNotification("GameMenuMediatorshow sihu alert", false);
 			}
@@ -403,7 +403,7 @@ namespace ZalvaFen
 		{
 			int sex = _gproxy.Players[site].userSex;
 			PersonSex psex = sex == 1 ? PersonSex.Man : PersonSex.Women;
-			string voice = _gproxy.Prog_GetSoundNumber(site);
+			string voice = _gproxy.GetSoundNumber(site);
 			// The first switch adds the animation effect for 2-6. The second picks the voice clip.
 			// Code "1" plays its effect in the second switch.
 			switch (act)
@@ -453,14 +453,14 @@ namespace ZalvaFen
 		/// 处理出牌
 		/// </summary>
 		/// <param name="msg">消息</param>
-		public override void Prog_PlayCard(string msg)
+		public override void PlayCard(string msg)
 		{
 			// Field 0 is the acting seat, 1 the action code, 2 the card id and 3 the source.
 			string[] jcmd = msg.Split(',');
 			RALREVANPlayerSite site = (RALREVANPlayerSite)Convert.ToInt32(jcmd[0]);
 			if ((RALREVANPlayerSite)site == RALREVANPlayerSite.MySite)
 			{
-				_gproxy.Prog_HideSameCardTip();
+				_gproxy.HideSameCardTip();
 				SendNotification("ChallengTaskMediatorsettaskbarenable", true);
 				SendNotification("LuckBoxMediatorsetbtnboxenable", true);
 				SendNotification("LuckBoxMediatorsetbtnduihuanhuafeialpha", true);
@@ -476,7 +476,7 @@ namespace ZalvaFen
 				SendNotification("HandCardMediatorhidecancleting");
 				if ((RALREVANPlayerSite)site != RALREVANPlayerSite.MySite)
 				{
-					_gproxy.Prog_HideHuEffect();
+					_gproxy.HideHuEffect();
 				}
 			}
 			int sex = _gproxy.Players[site].userSex;
@@ -486,15 +486,15 @@ namespace ZalvaFen
 			PlayEventSound(site, jcmd[1]);
 			List<int> tempposAndOpra = new List<int>();
 			SendNotification("HandCardMediatorhide button");
-			_gproxy.Prog_HideRedEffect();
+			_gproxy.HideRedEffect();
 			if (jcmd[1].Equals("1") || jcmd[1].Equals("2") || jcmd[1].Equals("4") || jcmd[1].Equals("5") || jcmd[1].Equals("5") || jcmd[1].Equals("6"))
 			{
 				// The claimed card is the last discarded tile. It is faded on the table and its
 				// discard animation is stopped.
 				if (_last != null && _lastID.Equals(jcmd[2]))
 				{
-					_last.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetAlphaMaterial(_lastID);
-					Main.instance.StartCoroutine(_gproxy.PlayerModels[_lastSite].Prog_StopCurPlayCard());
+					_last.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetAlphaMaterial(_lastID);
+					Main.instance.StartCoroutine(_gproxy.PlayerModels[_lastSite].StopCurPlayCard());
 				}
 			}
 			bool canting = ElteNo.CBase.Mahjong.TingPromptList.GetHuPromptList() != null;
@@ -502,13 +502,13 @@ namespace ZalvaFen
 			// which later claims compare against.
 			if (jcmd[1].Equals("0"))
 			{
-				_last = _gproxy.PlayerModels[site].Prog_PlayACard(jcmd[2]);
-				_gproxy.Prog_RefreshSameCardTip();
-				ZalvaFenSoundPlay.Instance.PlayCardSound(jcmd[2], psex, _gproxy.Prog_GetSoundNumber(site));
+				_last = _gproxy.PlayerModels[site].PlayACard(jcmd[2]);
+				_gproxy.RefreshSameCardTip();
+				ZalvaFenSoundPlay.Instance.PlayCardSound(jcmd[2], psex, _gproxy.GetSoundNumber(site));
 				_gproxy.lastCard = _last;
 				_lastID = jcmd[2];
 				_lastSite = site;
-				RALREVANLastCardEffectManager.Instance.Prog_LastTipEffect(site, _last);
+				RALREVANLastCardEffectManager.Instance.LastTipEffect(site, _last);
 				if ((RALREVANPlayerSite)site == RALREVANPlayerSite.MySite)
 				{
 					SendNotification("HandCardMediatorshow look ting");
@@ -578,7 +578,7 @@ namespace ZalvaFen
 				int action = Convert.ToInt32(jcmd[1]);
 				tempposAndOpra.Add(action);
 				SendNotification("HandCardMediatorcard event", tempposAndOpra);
-				RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+				RALREVANLastCardEffectManager.Instance.HideEffect();
 
 				// Win codes skip the meld rebuild and the auto-play button update.
 				if (!jcmd[1].Equals("9") && !jcmd[1].Equals("10") && !jcmd[1].Equals("11") && !jcmd[1].Equals("13"))
@@ -604,7 +604,7 @@ namespace ZalvaFen
 							{
 								if (cardInfo.Cards[0].Equals(jcmd[2]))
 								{
-									cardInfo.Prog_Destory();
+									cardInfo.Destory();
 									string str = string.Empty;
 									if (jcmd[1].Equals("2"))
 									{
@@ -618,7 +618,7 @@ namespace ZalvaFen
 									_gproxy.PlayerModels[site].DownCards[i] = RALREVANShowCardInfo.GetShowCardInfo(str, site);
 									if((RALREVANPlayerSite)site != RALREVANPlayerSite.MySite)
 									{
-										_gproxy.PlayerModels[site].Prog_UpdateCards();
+										_gproxy.PlayerModels[site].UpdateCards();
 									}
 									return;
 								}
@@ -636,7 +636,7 @@ namespace ZalvaFen
 					}
 					// A claim removes three cards from the shown hand, which is refilled with "bg"
 					// placeholders. For example, 13 cards become 10. The real hand arrives later
-					// through Prog_UpdateCards.
+					// through UpdateCards.
 					int havedCardNum = _gproxy.PlayerModels[site].HandCards.Length - 3;
 					//删除碰等掉的那三张牌				6,11,11,12                                                                    
 					string[] havedCards = new string[havedCardNum];
@@ -692,7 +692,7 @@ namespace ZalvaFen
 						{
 							// For the local chi, the claimed card goes back into the hand model
 							// and play is re-enabled until the local player discards.
-							_gproxy.PlayerModels[site].Prog_GetCard(jcmd[2]);
+							_gproxy.PlayerModels[site].GetCard(jcmd[2]);
 							SendNotification("HandCardMediatorrestitution have not play card", jcmd[2]);
 							SendNotification("HandCardMediatorcan not play card", false);
 						}
@@ -705,7 +705,7 @@ namespace ZalvaFen
 		/// 处理更新牌效果
 		/// </summary>
 		/// <param name="msg">消息</param>
-		public override void Prog_UpdateCards(string msg)
+		public override void UpdateCards(string msg)
 		{
 			// Hand refreshes are ignored while the settlement is playing, so the final hands are
 			// not overwritten.
@@ -726,11 +726,11 @@ namespace ZalvaFen
 				// drawn tile.
 				if (_isRestitutionTing && cards.Length % 3 == 2)
 				{
-					_gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_GetCard(cards[cards.Length - 1]);
+					_gproxy.PlayerModels[RALREVANPlayerSite.MySite].GetCard(cards[cards.Length - 1]);
 				}
 				// Melds are cleared and rebuilt in full on every refresh, so repeated messages do
 				// not duplicate them.
-				_gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_ClearDownCards();
+				_gproxy.PlayerModels[RALREVANPlayerSite.MySite].ClearDownCards();
 				for (int i = 2; i < resList.Length; i++)
 				{
 					if (resList[i] != null)
@@ -756,7 +756,7 @@ namespace ZalvaFen
 					old[i] = "bg";
 				}
 				_gproxy.PlayerModels[site].HandCards = old;
-				_gproxy.PlayerModels[site].Prog_ClearDownCards();
+				_gproxy.PlayerModels[site].ClearDownCards();
 				for (int i = 2; i < resList.Length; i++)
 				{
 					if (resList[i] != null)
@@ -765,8 +765,8 @@ namespace ZalvaFen
 						_gproxy.PlayerModels[site].DownCards.Add(cardInfo);
 					}
 				}
-				_gproxy.PlayerModels[site].Prog_UpdateCards();
-				_gproxy.Prog_RefreshSameCardTip();
+				_gproxy.PlayerModels[site].UpdateCards();
+				_gproxy.RefreshSameCardTip();
 			}
 		}
 		
@@ -785,13 +785,13 @@ namespace ZalvaFen
 		/// <param name="tableid">房间id</param>
 		/// <param name="err_code">错误码</param>
 		/// <param name="err_msg">错误消息</param>
-		public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+		public override void TakeInCallBack(int tableid, int err_code, string err_msg)
 		{
-			base.Prog_TakeInCallBack(tableid, err_code, err_msg);
+			base.TakeInCallBack(tableid, err_code, err_msg);
 			//稍显不节制  不过这样处理比较稳妥
 			if (err_code == 6)
 			{
-				Prog_CleatTable();
+				CleatTable();
 			}
 		}
 		/// <summary>
@@ -817,7 +817,7 @@ namespace ZalvaFen
 				sb.Append(recvData[i]);
 				sb.Append(",");
 			}
-			_gproxy.Prog_InitPosition(sb.ToString());
+			_gproxy.InitPosition(sb.ToString());
 			StringBuilder resSb = new StringBuilder();
 			resSb.Append(recvData[6] + ";");
 			resSb.Append(recvData[7] + ";");
@@ -868,7 +868,7 @@ namespace ZalvaFen
 						// restored claim can match it.
 						_lastID = allCardList[allCardList.Count - 1];
 					}
-					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.MySite].Prog_Restitution(curInfo[2], InitCardComplete);
+					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.MySite].Restitution(curInfo[2], InitCardComplete);
 				}
 				string[] rightInfo = recvData[11].Split('_');
 				handnum = Convert.ToInt32(rightInfo[0]);
@@ -887,7 +887,7 @@ namespace ZalvaFen
 						RALREVANShowCardInfo cardInfo = RALREVANShowCardInfo.GetShowCardInfo(upInfo[i], BririBex.RALREVANPlayerSite.Right);
 						_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Right].DownCards.Add(cardInfo);
 					}
-					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Right].Prog_UpdateCards();
+					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Right].UpdateCards();
 				}
 				if (!rightInfo[2].Equals("0"))
 				{
@@ -897,7 +897,7 @@ namespace ZalvaFen
 						List<string> allCardList = new List<string>(rightInfo[2].Split(','));
 						_lastID = allCardList[allCardList.Count - 1];
 					}
-					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Right].Prog_Restitution(rightInfo[2], InitCardComplete);
+					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Right].Restitution(rightInfo[2], InitCardComplete);
 				}
 				string[] oppoInfo = recvData[12].Split('_');
 				handnum = Convert.ToInt32(oppoInfo[0]);
@@ -917,7 +917,7 @@ namespace ZalvaFen
 												BririBex.RALREVANPlayerSite.Opposite);
 						_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Opposite].DownCards.Add(cardInfo);
 					}
-					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Opposite].Prog_UpdateCards();
+					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Opposite].UpdateCards();
 				}
 				if (!oppoInfo[2].Equals("0"))
 				{
@@ -927,7 +927,7 @@ namespace ZalvaFen
 						List<string> allCardList = new List<string>(oppoInfo[2].Split(','));
 						_lastID = allCardList[allCardList.Count - 1];
 					}
-					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Opposite].Prog_Restitution(oppoInfo[2], InitCardComplete);
+					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Opposite].Restitution(oppoInfo[2], InitCardComplete);
 				}
 				string[] leftInfo = recvData[13].Split('_');
 				handnum = Convert.ToInt32(leftInfo[0]);
@@ -946,7 +946,7 @@ namespace ZalvaFen
 						RALREVANShowCardInfo cardInfo = RALREVANShowCardInfo.GetShowCardInfo(upInfo[i], BririBex.RALREVANPlayerSite.Left);
 						_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Left].DownCards.Add(cardInfo);
 					}
-					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Left].Prog_UpdateCards();
+					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Left].UpdateCards();
 				}
 				if (!leftInfo[2].Equals("0"))
 				{
@@ -956,7 +956,7 @@ namespace ZalvaFen
 						List<string> allCardList = new List<string>(leftInfo[2].Split(','));
 						_lastID = allCardList[allCardList.Count - 1];
 					}
-					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Left].Prog_Restitution(leftInfo[2], InitCardComplete);
+					_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.Left].Restitution(leftInfo[2], InitCardComplete);
 				}
 				// The per-seat hand counts collected above are passed on as one ';' joined string.
 				InitCardDate(resSb.ToString(), true);	
@@ -976,9 +976,9 @@ namespace ZalvaFen
 		/// <summary>
 		/// 回到登录界面
 		/// </summary>
-		public override void Prog_BackLoginUnLoad()
+		public override void BackLoginUnLoad()
         {
-			base.Prog_BackLoginUnLoad();
+			base.BackLoginUnLoad();
 			SendNotification("UpdateMediatordestroy");
 		}
 		#endregion

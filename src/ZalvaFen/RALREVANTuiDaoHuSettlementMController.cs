@@ -20,10 +20,10 @@ namespace ZalvaFen
 		{
 			gProxy = Facade.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
 			ViewComponent = new RALREVANTuiDaoHuSettlementVController(t);
-			ViewComponent.goOn += Prog_Continue;
-			ViewComponent.backHall += Prog_BackHall;
+			ViewComponent.goOn += Continue;
+			ViewComponent.backHall += BackHall;
 			ViewComponent.clickReady += ClickReady;
-			ViewComponent.clickGiveUp += Prog_GiveUpFriendTable;
+			ViewComponent.clickGiveUp += GiveUpFriendTable;
 			ViewComponent.next += Next;
 			ViewComponent.InitView();
 		}
@@ -34,10 +34,10 @@ namespace ZalvaFen
 		/// </summary>
 		public override void OnRemove()
 		{
-			ViewComponent.goOn -= Prog_Continue;
-			ViewComponent.backHall -= Prog_BackHall;
+			ViewComponent.goOn -= Continue;
+			ViewComponent.backHall -= BackHall;
 			ViewComponent.clickReady -= ClickReady;
-			ViewComponent.clickGiveUp -= Prog_GiveUpFriendTable;
+			ViewComponent.clickGiveUp -= GiveUpFriendTable;
 			ViewComponent.next -= Next;
 		}
 
@@ -52,7 +52,7 @@ namespace ZalvaFen
 			notifyList.Add(SHOW_LIUJU);
 			notifyList.Add(CONTINUECURRENTGAME);
 			notifyList.Add(UPDATE_BUTOTN_STATE);
-			return Prog_ListNotificationInterestsExtend(notifyList);
+			return ListNotificationInterestsExtend(notifyList);
 		}
 
 		public override void HandleNotification(INotification notification)
@@ -90,7 +90,7 @@ namespace ZalvaFen
 					ViewComponent.ShowLiuju();
 					break;
 				case CONTINUECURRENTGAME:
-					Prog_ContinueCurrentGame();
+					ContinueCurrentGame();
 					break;
 				case HIDE:
 					ViewComponent.Hide();
@@ -129,7 +129,7 @@ namespace ZalvaFen
 			}
 		}
 
-		protected override void Prog_Continue()
+		protected override void Continue()
 		{
 			SendNotification("continue", false);
 			ViewComponent.Hide();
@@ -141,14 +141,14 @@ namespace ZalvaFen
 		{
 			// The desk models are destroyed before any lucky-box effect. A friend room then also
 			// plays the effect and ends the current game.
-			Prog_DestoryDeskModel();
+			DestoryDeskModel();
 
             var room = GameClient.GetCurGameRoom();
 
             if (room != null && room.room_Type == (int)BririBex.RALREVANGameRoomType.Friend)
             {
                 BririBex.GameFacade.Instance.SendNotification("openluckybox", BririBex.LuckyType.ToPlayEffect);
-                proxy.CurGame.Prog_End();
+                proxy.CurGame.End();
             }
 		}
 
@@ -157,8 +157,8 @@ namespace ZalvaFen
 			SendNotification("DeskPlayerInfoMediatorhide info");
 			SendNotification("SetBankerMediatorhide");
 
-			gProxy.Prog_ResetCardData();
-			gProxy.Prog_ClearEventEffet();
+			gProxy.ResetCardData();
+			gProxy.ClearEventEffet();
 
             SendNotification("GameMenuMediatorhide");
             SendNotification("LuckBoxMediatorhidepressbox");
@@ -191,9 +191,9 @@ namespace ZalvaFen
 		
         protected void DeleteDeskModels()
         {
-            this.gProxy.Prog_ResetCardData();
+            this.gProxy.ResetCardData();
         }
-		protected override void Prog_ContinueCurrentGame()
+		protected override void ContinueCurrentGame()
 		{
 			// gProxy is fetched again here, so this works even if Init has not set it.
 			gProxy = Facade.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;

@@ -80,7 +80,7 @@ namespace ZalvaFen
             EffectButtonEvent btnGoonButtonEvent = EffectButtonEvent.Get(BtnGoon);
             btnGoonButtonEvent.IsPressTruePlaySound = false;
             btnGoonButtonEvent.SetTarget(BtnGoon, BtnGoon);
-            btnGoonButtonEvent.SetPlayTweenFinishCallBackWithObj(Prog_Continue);
+            btnGoonButtonEvent.SetPlayTweenFinishCallBackWithObj(Continue);
             BtnGoon.SetActive(false);
 
             BtnReturn = _view.transform.Find("Panel_common/btn_return").gameObject;
@@ -89,11 +89,11 @@ namespace ZalvaFen
             EffectButtonEvent btnReturnButtonEvent = EffectButtonEvent.Get(BtnReturn);
             btnReturnButtonEvent.IsPressTruePlaySound = false;
             btnReturnButtonEvent.SetTarget(BtnReturn, BtnReturn);
-            btnReturnButtonEvent.SetPlayTweenFinishCallBackWithObj(Prog_BackHall);
+            btnReturnButtonEvent.SetPlayTweenFinishCallBackWithObj(BackHall);
             BtnReturn.gameObject.SetActive(false);
         }
 
-        protected void Prog_Continue(GameObject go)
+        protected void Continue(GameObject go)
         {
             if (goOn != null)
             {
@@ -101,7 +101,7 @@ namespace ZalvaFen
             }
         }
 
-        protected void Prog_BackHall(GameObject go)
+        protected void BackHall(GameObject go)
         {
             if (backHall != null)
             {
@@ -222,7 +222,7 @@ namespace ZalvaFen
 
                         if (!string.IsNullOrEmpty(path) && !path.Equals("-"))
                         {
-                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(tex.gameObject, path, -1, null, null);
+                            RALREVANLoadWebTexture.Instance.LoadTexture2D(tex.gameObject, path, -1, null, null);
                         }
                     }
                     else
@@ -237,7 +237,7 @@ namespace ZalvaFen
                             headid = "0" + headid;
                         }
 
-                        Texture ptexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(headid);
+                        Texture ptexture = RALREVANHeadPortraitVController.FindHeadIconToID(headid);
 
                         tex.mainTexture = ptexture;
                     }
@@ -316,12 +316,12 @@ namespace ZalvaFen
                 }
                 else
                 {
-                    Prog_AllFinishFriend();
+                    AllFinishFriend();
                 }
             }
             else
             {
-                Prog_AllFinishFriend();
+                AllFinishFriend();
             }
 
         }
@@ -333,7 +333,7 @@ namespace ZalvaFen
             SetButtonActive(true);
         }
 
-        public void Prog_AllFinishFriend()
+        public void AllFinishFriend()
         {
             // Waits 3.5 seconds so the results stay visible before the reward effect is triggered.
             CoroutineManager.Instance.Play(3.5f, Prog_FinishCallBack);

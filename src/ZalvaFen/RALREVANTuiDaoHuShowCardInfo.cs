@@ -58,27 +58,27 @@ namespace ZalvaFen
             switch (_type)
             {
                 case RALREVANShowCardType.ANGANG:
-                    _go = UnityEngine.Object.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("angang"));
+                    _go = UnityEngine.Object.Instantiate(RALREVANModelManager.Instance.GetMahjong("angang"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.MINGGANG:
-                    _go = UnityEngine.Object.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("gang"));
+                    _go = UnityEngine.Object.Instantiate(RALREVANModelManager.Instance.GetMahjong("gang"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.PENG:
-                    _go = UnityEngine.Object.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("peng"));
+                    _go = UnityEngine.Object.Instantiate(RALREVANModelManager.Instance.GetMahjong("peng"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.Chi:
                 case RALREVANShowCardType.ChiLeft:
                 case RALREVANShowCardType.ChiRight:
-                    _go = UnityEngine.Object.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("chi"));
+                    _go = UnityEngine.Object.Instantiate(RALREVANModelManager.Instance.GetMahjong("chi"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
             }
-            // This must run after parsing, because Prog_Init reads _cards, _type and
+            // This must run after parsing, because Init reads _cards, _type and
             // arrowDirection.
-            Prog_Init();
+            Init();
             _aEffect = _go.GetComponent<Animation>();
             _aEffect.enabled = false;
             _tEffect = _go.transform.Find("effect");
@@ -143,7 +143,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             List<Transform> dowmCardMJs = new List<Transform>();
             //麻将
@@ -178,11 +178,11 @@ namespace ZalvaFen
                     // "_l".
                     if (_site == RALREVANPlayerSite.MySite || _site == RALREVANPlayerSite.Right)
                     {
-                        cardMJ.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
+                        cardMJ.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_r");
                     }
                     else
                     {
-                        cardMJ.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
+                        cardMJ.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_l");
                     }
                 }
             }
@@ -190,17 +190,17 @@ namespace ZalvaFen
             // A left chow shows its tiles in the order 1, 0, 2.
             if (_type == RALREVANShowCardType.ChiLeft)
             {
-                dowmCardMJs[0].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[1]);
-                dowmCardMJs[1].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
-                dowmCardMJs[2].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[2]);
+                dowmCardMJs[0].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[1]);
+                dowmCardMJs[1].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[0]);
+                dowmCardMJs[2].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[2]);
 
             }
             else if (_type == RALREVANShowCardType.ChiRight)
             {
                 // A right chow shows its tiles in the order 0, 2, 1.
-                dowmCardMJs[0].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
-                dowmCardMJs[1].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[2]);
-                dowmCardMJs[2].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[1]);
+                dowmCardMJs[0].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[0]);
+                dowmCardMJs[1].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[2]);
+                dowmCardMJs[2].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[1]);
             }
             else
             {
@@ -208,19 +208,19 @@ namespace ZalvaFen
                 // there are "Mahjong" children.
                 for (int i = 0; i < dowmCardMJs.Count; i++)
                 {
-                    dowmCardMJs[i].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[i]);
+                    dowmCardMJs[i].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(_cards[i]);
                 }
             }
 
-            Prog_InitShadow();
+            InitShadow();
         }
 
         /// <summary>
         /// Adds to sameDowncards, without clearing it, every displayed tile equal to curCard. It
-        /// uses the same chow reordering as Prog_Init so that indices point at the right tile
+        /// uses the same chow reordering as Init so that indices point at the right tile
         /// objects. It also applies the arrow again.
         /// </summary>
-        public override void Prog_GetCard(string curCard,List<GameObject> sameDowncards)
+        public override void GetCard(string curCard,List<GameObject> sameDowncards)
         {
             List<Transform> dowmCardMJs = new List<Transform>();
             //麻将

@@ -18,8 +18,8 @@ namespace ZalvaFen
 		private RALREVANChatPController chatproxy;
 		public RALREVANTwoPeopleFriendsGameBase(){}
 		
-		public override void Prog_Constructor() {
-			base.Prog_Constructor();
+		public override void Constructor() {
+			base.Constructor();
 			chatproxy = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
 		}
 		
@@ -27,7 +27,7 @@ namespace ZalvaFen
 			base.RegisterMediator();
 		}
 		
-		public override void Prog_InitLoadList() {
+		public override void InitLoadList() {
 			_loadList.Clear();
 			_loadList.Add("loadscene");
 			_loadList.Add("loadaudio");
@@ -42,22 +42,22 @@ namespace ZalvaFen
 		}
 
 		public override void InitLoadCallBack() {
-			RALREVANSceneManager.Instance.Prog_LoadCurrentScene(this.LoadSceneFinish);
+			RALREVANSceneManager.Instance.LoadCurrentScene(this.LoadSceneFinish);
 			RALREVANAudioClipManager.Instance.StartLoadingCur(this.LoadAudioFinish);
 
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator",this.LoadFinish);
+			RALREVANMediatorBase.SetMediatorCallBack("BubbleMediator",this.LoadFinish);
 			SendNotification("BubbleMediatorload");
 			
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("ChatMediator",this.LoadFinish);
+			RALREVANMediatorBase.SetMediatorCallBack("ChatMediator",this.LoadFinish);
 			SendNotification("ChatMediatorload");
 			
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("PlayerCareMediator", this.LoadFinish);
+			RALREVANMediatorBase.SetMediatorCallBack("PlayerCareMediator", this.LoadFinish);
 			SendNotification("PlayerCareMediatorload");
 			
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("GPSMediator", this.LoadFinish);
+			RALREVANMediatorBase.SetMediatorCallBack("GPSMediator", this.LoadFinish);
 			SendNotification("GPSMediatorload");
 			
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", this.LoadFinish);
+			RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", this.LoadFinish);
 			SendNotification("LuckBoxMediatorload");
 		}
 
@@ -65,17 +65,17 @@ namespace ZalvaFen
 			// The scene entry is removed on scene load, before the desk and table mediators it
 			// depends on start loading.
 			_loadList.Remove("LoadGameScene");
-			RALREVANModelManager.Instance.Prog_GetModelByID(1,this.LoadModelFinish);
-  			RALREVANMediatorBase.Prog_SetMediatorCallBack("DeskMediator",new RALREVANDeskMController(),this.LoadFinish);
+			RALREVANModelManager.Instance.GetModelByID(1,this.LoadModelFinish);
+  			RALREVANMediatorBase.SetMediatorCallBack("DeskMediator",new RALREVANDeskMController(),this.LoadFinish);
 			SendNotification("DeskMediatorload");
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("FriendTableMediator",new RALREVANFriendTableMController(),this.LoadFinish);
+			RALREVANMediatorBase.SetMediatorCallBack("FriendTableMediator",new RALREVANFriendTableMController(),this.LoadFinish);
            	SendNotification("FriendTableMediatorload");
 		}
 
-		public override void Prog_InitPlayerInfo() {
+		public override void InitPlayerInfo() {
 			ElteNo.GameHall.GameClient.start_get_continueTable();
 			_curTalbe = TableMessageEvent.m_gameTable;
-			_gproxy.Prog_InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
+			_gproxy.InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
 			_gproxy.EmptyTableMessage = false;
 			SendNotification("SettlementMediatorhide");
 			// A settlement animation still running from the previous round is stopped and its card
@@ -86,7 +86,7 @@ namespace ZalvaFen
 				SendNotification("SettlementMediatorhide");
 				SendNotification("HandCardMediatorhide");
 				SendNotification("DeskPlayerInfoMediatorshow");
-				_gproxy.Prog_ResetCardData();
+				_gproxy.ResetCardData();
 			}
 
 			RALREVANGamePController gameProxy = this.Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
@@ -109,7 +109,7 @@ namespace ZalvaFen
 			// guaranteed to be present.
 			if (oppositeSite != null){
 				_players.Add(RALREVANPlayerSite.Opposite, oppositeSite.m_player);
-				_gproxy.Prog_SetFriendSoundNumber(RALREVANPlayerSite.Opposite, oppositeSite.m_player.userSex);
+				_gproxy.SetFriendSoundNumber(RALREVANPlayerSite.Opposite, oppositeSite.m_player.userSex);
 			}
 			
 			SendNotification("DeskPlayerInfoMediatorupdate role info");
@@ -124,18 +124,18 @@ namespace ZalvaFen
 			SendNotification("GameMenuMediatorsetemojibtn");
 		}
 
-		public override void Prog_ReInitPlayerInfo() {
+		public override void ReInitPlayerInfo() {
 			RefreshPlayerInfo();
 		}
 
-		public override void Prog_WaitPeople() {
-			base.Prog_WaitPeople();
+		public override void WaitPeople() {
+			base.WaitPeople();
 			XDataMessage.click_site_down();
 			_gproxy.IsGameFinish = false;
 		}
 
-		public override void Prog_DealCards(string msg) {
-			base.Prog_DealCards(msg);
+		public override void DealCards(string msg) {
+			base.DealCards(msg);
 			SendNotification("GameMenuMediatorhide friend info");
 			SendNotification("GameMenuMediatorfriend mode");
 			SendNotification("GameMenuMediatorhide friend button");
@@ -172,13 +172,13 @@ namespace ZalvaFen
 			SendNotification("openluckybox",LuckyType.Hide);
 		}
 
-		public override void Prog_Init() {
+		public override void Init() {
 			_gproxy.Players.Clear();
 			InitUI();
 			_loadList.Clear();
 			RALREVANInputMng.instance.TouchStart();
             InitModelAndAnimation();
-			_gproxy.CurInfo.Prog_Reset();
+			_gproxy.CurInfo.Reset();
 			GameRoom room = ElteNo.CBase.GameClient.GetCurGameRoom();
 			if (room == null){
 				return;
@@ -188,28 +188,28 @@ namespace ZalvaFen
 			// running; re-entry or recovery shows the desk directly.
 			if (!_isOpenedDoor && !_gproxy.IsGameing) {
 				_isOpenedDoor = true;
-				SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-				SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+				SSWYUILoading.Instance.Hide("gamebase loadassets");
+				SSWYUIMask.Instance.UnLock("gamebase loadassets");
 				SendNotification("GameLoadingMediatorshow");
 				SendNotification("GameLoadingMediatorplay");
-				RALREVANGameCamera.Instance.Prog_PlayAnimation();
+				RALREVANGameCamera.Instance.PlayAnimation();
 				Main.instance.StartCoroutine(WaitforOpenDoorEffect());
 			}else{
 				ShowDesk();
-				SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-				SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
-				Prog_WaitPeople();
-				RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
+				SSWYUILoading.Instance.Hide("gamebase loadassets");
+				SSWYUIMask.Instance.UnLock("gamebase loadassets");
+				WaitPeople();
+				RALREVANGameCamera.Instance.RefreshPositionToEffectFinish();
 			}
 
-			SSWYUILoading.Instance.Prog_Hide("recoverygame");
-			SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+			SSWYUILoading.Instance.Hide("recoverygame");
+			SSWYUIMask.Instance.UnLock("recoverygame");
 			// During a running game the recovery mask is shown again right after being cleared,
 			// and stays until recovery ends or the table is cleared.
 			if (_gproxy.IsGameing) {
-				SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-				SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-				SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+				SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+				SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+				SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 				Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
 			}
 
@@ -228,7 +228,7 @@ namespace ZalvaFen
 			List<Transform> trans = new List<Transform>();
 			SendNotification("PlayerCareMediatorset card position", trans);
 			RALREVANGameMenuMController gameMenu = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
-			SendNotification("ChatMediatorsetmictransform", gameMenu.Prog_GetMicPosition());
+			SendNotification("ChatMediatorsetmictransform", gameMenu.GetMicPosition());
 			SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
 			SendNotification("FriendTableMediatorhide");
 			SendNotification("HelpMediatorHide");
@@ -239,7 +239,7 @@ namespace ZalvaFen
 
 		public override void InitPosition(string msg) {
 			base.InitPosition(msg);
-			_gproxy.Prog_InitPositionTwo(msg);
+			_gproxy.InitPositionTwo(msg);
 			// The position message starts with one prefix character, then comma-separated fields;
 			// field 5 holds the banker value, so at least six fields are required.
 			string[] arr = msg.Substring(1).Split(',');
@@ -257,7 +257,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_Restitution(string cmd) {
+		public override void Restitution(string cmd) {
 			// If the friend room has already reached its final state with scores, the final
 			// settlement is shown instead of restoring the round.
 			if (DealGameFinish()){
@@ -273,19 +273,19 @@ namespace ZalvaFen
 			SendNotification("HandCardMediatorstop store timer");
 			SendNotification("HandCardMediatorhide button");
 			SendNotification("SetBankerMediatorhide");
-			_gproxy.Prog_ResetCardData();
+			_gproxy.ResetCardData();
 			SendNotification("SettlementMediatorhide");
 			// Second character of the command is a digit; subtracting 48 ('0') gives its value. A
 			// value below 1 means there is no round to restore, so only the recovery mask is
 			// dropped and the base restore is skipped. Commands shorter than two characters throw
 			// here.
 			if ((results[1] - 48) < 1){
-				SSWYUILoading.Instance.Prog_Hide("recoverygame");
-				SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+				SSWYUILoading.Instance.Hide("recoverygame");
+				SSWYUIMask.Instance.UnLock("recoverygame");
 				return;
 			}
 
-			base.Prog_Restitution(cmd);
+			base.Restitution(cmd);
 			SendNotification("GameMenuMediatorhide");
 			SendNotification("GameMenuMediatorhide friend info");
 			SendNotification("GameMenuMediatorset friend info");
@@ -296,7 +296,7 @@ namespace ZalvaFen
 		}
 
 
-		public override void Prog_OnSiteDown(int usite) {
+		public override void OnSiteDown(int usite) {
 			// Only seats 0 and 1 are used; any enum value above 1 is skipped. Seat 1 maps to
 			// Opposite, seat 0 keeps its own value, which is MySite.
 			foreach (RALREVANPlayerSite g in Enum.GetValues(typeof(RALREVANPlayerSite))) {
@@ -325,14 +325,14 @@ namespace ZalvaFen
 						_players.Add(si, tableSite.m_player);
 					}
 
-					_gproxy.Prog_SetFriendSoundNumber(si, tableSite.m_player.userSex);
+					_gproxy.SetFriendSoundNumber(si, tableSite.m_player.userSex);
 				}
 			}
 
 			SendNotification("DeskPlayerInfoMediatorupdate role info");
 		}
 
-		public override void Prog_OnSiteStandUp(int usite, bool isKicked = false) {
+		public override void OnSiteStandUp(int usite, bool isKicked = false) {
 			RALREVANPlayerSite playerSite;
 			// Seat 1 is Opposite; any other value is cast straight to the enum.
 			if (usite == 1){
@@ -342,7 +342,7 @@ namespace ZalvaFen
 				playerSite = (RALREVANPlayerSite)usite;
 			}
 
-			SendNotification("PlayerCareMediatorhide card by site", (int)_gproxy.Prog_GetPlayerSite(usite));
+			SendNotification("PlayerCareMediatorhide card by site", (int)_gproxy.GetPlayerSite(usite));
 			// A non-owner whose own seat (0) stands up has left the room: the client logs out and
 			// returns to the lobby, after an alert only when kicked. Local player data is not
 			// cleared on this path.
@@ -360,7 +360,7 @@ namespace ZalvaFen
 				
 				return;
 			}
-			_gproxy.Prog_RemoveSoundNumber(playerSite);
+			_gproxy.RemoveSoundNumber(playerSite);
 			if (_players == null) return;
 			if (_players.ContainsKey(playerSite)){
 				_players.Remove(playerSite);
@@ -378,7 +378,7 @@ namespace ZalvaFen
 			SendNotification("back lobby");
 		}
 
-		public override void Prog_OnUserReady(int usite, int isReady) {
+		public override void OnUserReady(int usite, int isReady) {
 			SendNotification("DeskPlayerInfoMediatorupdate role info");
 			if (usite == 0){
 				SendNotification("GameMenuMediatorfriend mode");
@@ -389,17 +389,17 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_End() {
+		public override void End() {
 			SendNotification("DeskPlayerInfoMediatorupdate role info");
 			FriendEndScore results = FriendTable.GetFriendEndScore();
 			// No final scores means only a round ended: the table is cleared if the player stood
 			// up, and play continues. The friend settlement panel is shown in both cases.
 			if (results == null) {
 				if (_gproxy.IsStandUp){
-					Prog_CleatTable();
+					CleatTable();
 				}
 				SendNotification("closepregameresult");
-				Prog_Continue(true);
+				Continue(true);
 			} else {
 				SendNotification("HelpMediatorHide");
 				SendNotification("FriendTableMediatorhide");
@@ -410,7 +410,7 @@ namespace ZalvaFen
 			SendNotification("FriendTableMediatorshow settlement");
 		}
 
-		public override void Prog_Continue(bool flag) {
+		public override void Continue(bool flag) {
 			SendNotification("SetBankerMediatorhide");
 
 			SendNotification("HandCardMediatorclear data");
@@ -423,14 +423,14 @@ namespace ZalvaFen
 			_gproxy.Count = 99;
 			_gproxy.EmptyTableMessage = false;
 			SendNotification("GameMenuMediatorshow next exit");
-			_gproxy.Prog_ResetCardData();
+			_gproxy.ResetCardData();
 			SendNotification("GameMenuMediatorautomatic play", false);
 			SendNotification("GameMenuMediatorshow sihu alert", false);
 			SendNotification("HandCardMediatorset ting star effect", false);
-			_gproxy.CurInfo.Prog_Reset();
+			_gproxy.CurInfo.Reset();
 			_autoContinue = true;
 			
-			RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+			RALREVANLastCardEffectManager.Instance.HideEffect();
 			// Exceptions from the client's next-round calls are swallowed, so the local reset
 			// above is kept even if they fail.
 			try {
@@ -440,7 +440,7 @@ namespace ZalvaFen
 		}
 
 
-		public override void Prog_BackLobby() {
+		public override void BackLobby() {
 			// The chat room is left only while connected, but the disconnect command is always
 			// sent. Both ids are converted to int and throw if not numeric.
 			if (chatproxy.Connected){
@@ -449,10 +449,10 @@ namespace ZalvaFen
 				SendNotification("leavechatroom",new RALREVANChatPack(userid,room));
 			}
 			SendNotification("disconnectchatservercmd");
-			base.Prog_BackLobby();
+			base.BackLobby();
 		}
 
-		public override void Prog_BackLoginUnLoad() {
+		public override void BackLoginUnLoad() {
 			SendNotification("PlayerCareMediatordestroy");
 			SendNotification("FriendTableMediatordestroy");
 			SendNotification("ChatMediatordestroy");
@@ -460,19 +460,19 @@ namespace ZalvaFen
 			RALREVANBankerPController bankerProxy = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
 			// Banker info is cleared here because it is held by a proxy that outlives this table.
 			bankerProxy.BankerInfos.Clear();
-			base.Prog_BackLoginUnLoad();
+			base.BackLoginUnLoad();
 		}
 
-		public override void Prog_RecordValume(int cur) {
+		public override void RecordValume(int cur) {
 			SendNotification("GameMenuMediatorupdate sound volume", cur);
 		}
 
-		public override void Prog_PlayVoice(string id, int length) {
+		public override void PlayVoice(string id, int length) {
 			string body = id + "," + length;
 			SendNotification("DeskPlayerInfoMediatorplay voice", body);
 		}
 
-		public override void Prog_VoiceError(int type) {
+		public override void VoiceError(int type) {
 			// Type 0 and type 1 each show their own alert; any other type is ignored.
 			switch (type) {
 				case 0:
@@ -486,7 +486,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages) {
+		public override void RecoveryGameAtEnd(ArrayList dataMessages) {
 			CoroutineManager.Instance.Stop();
 			ZalvaFenSoundPlay.Instance.StopBackgroundSound();
 
@@ -500,7 +500,7 @@ namespace ZalvaFen
 			SendNotification("HandCardMediatorhide");
 			SendNotification("HandCardMediatordestory ting alert effect");
 			SendNotification("SetBankerMediatorhide");
-			_gproxy.Prog_ResetCardData();
+			_gproxy.ResetCardData();
 			SendNotification("SettlementMediatorhide");
 			SendNotification("GameMenuMediatorfriend mode");
 			SendNotification("PlayerCareMediatorhide");
@@ -515,7 +515,7 @@ namespace ZalvaFen
 
 		/// <summary>
 		/// Returns true only when the friend game state is 2 or more and final scores exist; in
-		/// that case Prog_End has already run, and callers must stop their own flow.
+		/// that case End has already run, and callers must stop their own flow.
 		/// </summary>
 		private bool DealGameFinish(){
 			var result = false;
@@ -524,48 +524,48 @@ namespace ZalvaFen
 			// Both conditions are required: scores alone with a lower state, or a finished state
 			// without scores, do not end the room.
 			if ((gameState >= (int)RALREVANFriendState.FriendState_End) && (results != null)){
-				Prog_End();
+				End();
 				result = true;
 			}
 
 			return result;
 		}
 
-		public override void Prog_CleatTable() {
+		public override void CleatTable() {
 			if (!_gproxy.SettlementPlaying){
-				Prog_ShowEmptyDesk();
+				ShowEmptyDesk();
 			}
 			
-			RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
-			SSWYUILoading.Instance.Prog_Hide("recoverygame");
-			SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+			RALREVANLastCardEffectManager.Instance.HideEffect();
+			SSWYUILoading.Instance.Hide("recoverygame");
+			SSWYUIMask.Instance.UnLock("recoverygame");
 		}
 
-		public override void Prog_Settlement(string msg) {
+		public override void Settlement(string msg) {
 			SendNotification("GameMenuMediatorhide friend info");
 			SendNotification("FriendTableMediatorhide");
 			SendNotification("HelpMediatorHide");
 			SendNotification("GameMenuMediatorhide");
-			base.Prog_Settlement(msg);
+			base.Settlement(msg);
 		}
 
-		public override void Prog_AutoPlayState(string msg) {
-			base.Prog_AutoPlayState(msg);
+		public override void AutoPlayState(string msg) {
+			base.AutoPlayState(msg);
 			SendNotification("PlayerCareMediatorhide card");
 		}
 
-		public override void Prog_DealCommandsH(string cmd) {
-			base.Prog_DealCommandsH(cmd);
+		public override void DealCommandsH(string cmd) {
+			base.DealCommandsH(cmd);
 			SendNotification("PlayerCareMediatorhide card");
 		}
 
-		public override void Prog_DealCommandsI(string cmd) {
-			base.Prog_DealCommandsI(cmd);
+		public override void DealCommandsI(string cmd) {
+			base.DealCommandsI(cmd);
 			SendNotification("PlayerCareMediatorhide card");
 		}
 
-		public override void Prog_CardEvent(string msg) {
-			base.Prog_CardEvent(msg);
+		public override void CardEvent(string msg) {
+			base.CardEvent(msg);
 			string[] arr = msg.Split(',');
 			RALREVANPlayerSite playerSeat = (RALREVANPlayerSite) Convert.ToInt32(arr[0]);
 			// Only a card event from seat 0 hides the friend panels and care card.
@@ -577,19 +577,19 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_ShareFinish() {
+		public override void ShareFinish() {
 			SendNotification("FriendTableMediatorshare finish");
 		}
 
-		public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg) {	
+		public override void TakeInCallBack(int tableid, int err_code, string err_msg) {	
 		}
 		public override void InitGameEnd(List<string> list) {
 			base.InitGameEnd(list);
 			SendNotification("DeskPlayerInfoMediatorcan click");
 		}
 
-		public override void Prog_RecoveryGame() {
-			Prog_ReInitPlayerInfo();
+		public override void RecoveryGame() {
+			ReInitPlayerInfo();
 			if (DealGameFinish()){
 				return;
 			}
@@ -597,12 +597,12 @@ namespace ZalvaFen
 			// Round info is kept while a settlement is still playing, so the animation still has
 			// its data.
 			if (!_gproxy.SettlementPlaying){
-				_gproxy.CurInfo.Prog_Reset();
+				_gproxy.CurInfo.Reset();
 			}
 
-			SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-			SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-			SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+			SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+			SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+			SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 			SendNotification("GameMenuMediatorupdate time");
 		}
 
@@ -611,7 +611,7 @@ namespace ZalvaFen
 			SendNotification("LuckBoxMediatorsetbtnboxenable",true);
 		}
 
-		public override void Prog_NetWorkDelayNotify(string state) {
+		public override void NetWorkDelayNotify(string state) {
 			if (state == "1"){
 				GameFacade.Instance.SendNotification("deal auto tween alert",new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("230004"),2f,MsgType.Nomal));
 			}else if (state == "0"){
@@ -621,12 +621,12 @@ namespace ZalvaFen
 		protected override void ShowDealAutoMessage(){
 		}
 
-		public override void Prog_SetGiveUpTip(bool state) {
+		public override void SetGiveUpTip(bool state) {
 			SendNotification("SettlementMediatorset give up tip",state);
 			SendNotification("GameMenuMediatorset give up tip",state);
 		}
 
-		public override void Prog_NetWork(string msg) {
+		public override void NetWork(string msg) {
 			// Message layout is seat digit, state digit, then a number of seconds; for "1015",
 			// seat 1, state 0, time 15. Anything shorter than three characters is ignored, but a
 			// non-numeric tail still throws in Convert.ToInt32.
@@ -652,14 +652,14 @@ namespace ZalvaFen
 
 
 
-		public override void Prog_InterestingTranslate(string id) {
+		public override void InterestingTranslate(string id) {
 			SendNotification("EmoJiMediatorplayeffect", (int)ESSWYPlayerPos.Bottom, id);
 		}
 
-		public override void Prog_InterestingPlay(string msg) {
+		public override void InterestingPlay(string msg) {
 			// First character is a seat digit ('0' is 48). Left is shifted up by one so emotes
 			// land on the opposite position of a two-seat table, matching the Left to Right remap
-			// in Prog_NetWork.
+			// in NetWork.
 			int result = msg[0] - 48;
 			if (result == (int)ESSWYPlayerPos.Left){
 				result++;

@@ -24,9 +24,9 @@ namespace ZalvaFen
         /// <summary>
         /// 游戏资源加载List
         /// </summary>
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
             // These two mediators must be in the load list so their callbacks are registered in
             // InitLoadCallBack; LoadFinish is expected once per entry.
             _loadList.Add("LuckBoxMediator");
@@ -41,29 +41,29 @@ namespace ZalvaFen
             base.InitLoadCallBack();
             // The callback is registered before the load notification is sent, so a mediator that
             // finishes loading at once still reports back through LoadFinish.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", LoadFinish);
             SendNotification("LuckBoxMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChallengTaskMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChallengTaskMediator", LoadFinish);
             SendNotification("ChallengTaskMediatorload");
         }
 
         /// <summary>
         /// 初始化玩家信息
         /// </summary>
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
             // Any failure while seating players is swallowed, so a missing seat leaves _players
             // partly filled instead of stopping the table from starting.
             try
             {
-                base.Prog_InitPlayerInfo();
+                base.InitPlayerInfo();
                 // Display seat 0 is this client and display seat 1 is the opponent; only these two
                 // entries are ever added for two players.
                 _players.Add(RALREVANPlayerSite.MySite, _curTalbe.GetTableSiteByDSite(0).m_player);
                 _players.Add(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player);
                 // Only the opponent's voice number is set from their sex; the local player's sound
                 // setup is left to the base class.
-                _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+                _gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
                 PlayPlayerEffect();
             }
             catch (Exception)
@@ -74,9 +74,9 @@ namespace ZalvaFen
         /// <summary>
         /// 等待玩家准备
         /// </summary>
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
 
             // A new seat-down is sent only after a finished game or when the pile state is 0, so a
             // reconnect into a running hand does not re-seat the player.
@@ -101,7 +101,7 @@ namespace ZalvaFen
         public override void InitPosition(string msg)
         {
             base.InitPosition(msg);
-            _gproxy.Prog_InitPositionTwo(msg);
+            _gproxy.InitPositionTwo(msg);
             // The first character is a message-type prefix and is dropped before splitting, so
             // action[5] is the sixth comma field after that prefix.
             var action = msg.Substring(1).Split(',');
@@ -132,7 +132,7 @@ namespace ZalvaFen
         {
             base.InitBanker(cmd);
             RALREVANBankerPController bankerPc = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            bankerPc.Prog_InitBankerTwo(cmd);
+            bankerPc.InitBankerTwo(cmd);
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace ZalvaFen
         /// 格式：0/1(0：对方座位,1：自己座位);手牌数(！吃杠时发）;手牌;其他牌1-其他牌2-其他牌3（若无则0）
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_UpdateCards(string msg)
+        public override void UpdateCards(string msg)
         {
             // Field 0 picks the seat; "0" is this client's hand and any other value is the
             // opponent's.
@@ -157,11 +157,11 @@ namespace ZalvaFen
                 // During a ting restore, a hand of 3n+2 cards holds a just-drawn card, so the last
                 // card is re-marked as drawn. For example, 14 cards gives 14 % 3 == 2.
                 if (_isRestitutionTing && (handCards.Length % 3 == 2))
-                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_GetCard(handCards[handCards.Length - 1]);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].GetCard(handCards[handCards.Length - 1]);
 
                 // Melds are cleared and rebuilt from fields 2 and up, so a repeated update does
                 // not add the same melds twice.
-                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_ClearDownCards();
+                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].ClearDownCards();
 
                 for (int i = 2; i < cards.Length; i++)
                 {
@@ -190,7 +190,7 @@ namespace ZalvaFen
                 }
                 _gproxy.PlayerModels[site].HandCards = handCards;
 
-                _gproxy.PlayerModels[site].Prog_ClearDownCards();
+                _gproxy.PlayerModels[site].ClearDownCards();
 
                 for (int i = 2; i < cards.Length; i++)
                 {
@@ -200,14 +200,14 @@ namespace ZalvaFen
                         _gproxy.PlayerModels[site].DownCards.Add(sci);
                     }
                 }
-                _gproxy.PlayerModels[site].Prog_UpdateCards();
+                _gproxy.PlayerModels[site].UpdateCards();
             }
         }
 
         /// <summary>
         /// 出牌
         /// </summary>
-        public override void Prog_PlayCard(string msg)
+        public override void PlayCard(string msg)
         {
             string[] cards = msg.Split(',');
             RALREVANPlayerSite site = cards[0].Equals("0") ? RALREVANPlayerSite.MySite : RALREVANPlayerSite.Opposite;
@@ -215,11 +215,11 @@ namespace ZalvaFen
             // works in display seats. For example, "0,xx" becomes "<(int)MySite>,xx".
             msg = (int)site + msg.Remove(0, 1);
 
-            base.Prog_PlayCard(msg);
+            base.PlayCard(msg);
         }
 
         //摸牌
-        public override void Prog_GetCard(string msg)
+        public override void GetCard(string msg)
         {
             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.DrawAcard);
 
@@ -230,7 +230,7 @@ namespace ZalvaFen
 
             SendNotification("HandCardMediatorhide button");
             // Any red highlight on the previous discard is hidden on every draw, whoever draws.
-            _gproxy.Prog_HideRedEffect();
+            _gproxy.HideRedEffect();
 
             if (direction == (int)RALREVANPlayerSite.MySite)
             {
@@ -242,11 +242,11 @@ namespace ZalvaFen
                 // The ground-wind effect is shown when this client draws and hidden when the
                 // opponent draws.
                 SendNotification("HandCardMediatorshow di effect", true);
-                _gproxy.Prog_GetCard(card[3]);
+                _gproxy.GetCard(card[3]);
             }
             else
             {
-                _gproxy.PlayerModels[(RALREVANPlayerSite)direction].Prog_GetCard();
+                _gproxy.PlayerModels[(RALREVANPlayerSite)direction].GetCard();
                 //摸到牌隐藏地风牌特效
                 SendNotification("HandCardMediatorshow di effect", false);
                 // While the opponent draws, this client cannot act, so the lucky box and task bar
@@ -264,12 +264,12 @@ namespace ZalvaFen
         /// 显示可以操作的动作
         /// </summary>
         /// <param name="msg"></param>
-        public override void Prog_CardEvent(string msg)
+        public override void CardEvent(string msg)
         {
             // From now on hand updates are allowed to refresh the hand view.
             _canUpdateCards = true;
             SendNotification("SetBankerMediatorhide");
-            _gproxy.Prog_Timer(msg);
+            _gproxy.Timer(msg);
             string[] action = msg.Split(',');//0 谁   1 倒计时   2 能执行的操作  3标记4牌的来源  5碰  6杠（明）  7吃   8听   9暗杠  10胡。数值0不能 1可以
 
             RALREVANPlayerSite site = action[0].Equals("0") ? RALREVANPlayerSite.MySite : RALREVANPlayerSite.Opposite;
@@ -403,7 +403,7 @@ namespace ZalvaFen
                 // OtherCurCard must hold at least one entry here.
                 if (!action[3].Equals("1") && _gproxy.OtherCurCard[0].Equals(ZalvaFenGameBase._lastID))
                 {
-                    _gproxy.Prog_ShowHuEffect();
+                    _gproxy.ShowHuEffect();
                 }
                 SendNotification("GameMenuMediatorshow sihu alert", false);
             }
@@ -415,7 +415,7 @@ namespace ZalvaFen
         /// <summary>
         /// 游戏结算
         /// </summary>
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
             // Fields: 0 is the winner ("-1" means a draw), 2 and 3 are scores, 4 and 5 gang
             // scores, 6 cards, 7 the last card ID, 9 fan pairs, 10 and 11 gang counts, 12 and 13
@@ -442,7 +442,7 @@ namespace ZalvaFen
             {
                 _gproxy.Fans.Add(first_fans[i * 2], first_fans[i * 2 + 1]);
             }
-            // CurInfo is set earlier by Prog_CardShape; gang and bankruptcy data are filled only
+            // CurInfo is set earlier by CardShape; gang and bankruptcy data are filled only
             // when there is a winner.
             if (_gproxy.CurInfo.WinSite != -1)
             {
@@ -450,15 +450,15 @@ namespace ZalvaFen
                 _gproxy.AnGang.Clear();
                 if (First_split.Length > 10)
                 {
-                    _gproxy.Prog_SetGangCount(First_split[10], "00", First_split[11], "00");
+                    _gproxy.SetGangCount(First_split[10], "00", First_split[11], "00");
                 }
                 else
                 {
-                    _gproxy.Prog_SetGangCount("00", "00", "00", "00");
+                    _gproxy.SetGangCount("00", "00", "00", "00");
                 }
                 // Fields 12 and 13 are read whether or not the gang fields were present, so a
                 // winning message must have at least 14 fields.
-                _gproxy.CurInfo.Prog_InitBankruptcyInfo(First_split[12], "0", First_split[13], "0");
+                _gproxy.CurInfo.InitBankruptcyInfo(First_split[12], "0", First_split[13], "0");
             }
 
             SendNotification("InterestingMediatorBouncePage");
@@ -479,8 +479,8 @@ namespace ZalvaFen
             if (First_split[0].Equals("-1"))
             {
                 SendNotification("SettlementMediatorshow liu ju");
-                _gproxy.Prog_HideRedEffect();
-                _gproxy.Prog_HideHuEffect();
+                _gproxy.HideRedEffect();
+                _gproxy.HideHuEffect();
                 // On a drawn game the highlights are cleared and the draw screen follows after 2
                 // seconds.
                 CoroutineManager.Instance.Play(2.0f, LiuJu);
@@ -492,13 +492,13 @@ namespace ZalvaFen
 
                 //最后一张牌来自玩家自己
                 bool lastFromMyself = ZalvaFenGameBase._lastID.Equals(First_split[7]);
-                // losesite is set by Prog_CardShape, so the card shape must arrive before
+                // losesite is set by CardShape, so the card shape must arrive before
                 // settlement.
                 if (losesite != -1 && lastFromMyself)
                 {
-                    _gproxy.Prog_ShowLightningEffect(winsite == RALREVANPlayerSite.MySite);
+                    _gproxy.ShowLightningEffect(winsite == RALREVANPlayerSite.MySite);
                     //等待最后一张牌结束动画
-                    Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].Prog_StopCurPlayCard());
+                    Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].StopCurPlayCard());
                     CoroutineManager.Instance.Play(0.0f, StartLightning);
                 }
                 //玩家自己抓牌胡
@@ -521,7 +521,7 @@ namespace ZalvaFen
         }
 
         //胡的时候上传手牌
-        public override void Prog_CardShape(string msg)
+        public override void CardShape(string msg)
         {
             string[] result = msg.Split(';');
             var playerCards = result[3].Split(',');
@@ -529,7 +529,7 @@ namespace ZalvaFen
             // A hand of 3n+2 cards holds the winning draw, so it is marked as drawn before redraw.
             if (playerCards.Length % 3 == 2)
             {
-                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_GetCard();
+                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].GetCard();
             }
             SendNotification("HandCardMediatorupdate card");
             var othercards = result[4].Split(',');
@@ -550,10 +550,10 @@ namespace ZalvaFen
         public override void HuAction(int winsite)
         {
             SendNotification("HandCardMediatorhide");
-            // _huHandcards must already be set by Prog_CardShape.
+            // _huHandcards must already be set by CardShape.
             string[] handcards = _huHandcards[3].Split(',');
             string[] othercards = _huHandcards[4].Split(',');
-            _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_UpdateCards();
+            _gproxy.PlayerModels[RALREVANPlayerSite.MySite].UpdateCards();
             _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].ShowCards(othercards);
             _gproxy.PlayerModels[RALREVANPlayerSite.MySite].ShowCards(handcards);
             // The Lottery seat value makes both players reveal their hands with HuPai(4); the wait
@@ -594,11 +594,11 @@ namespace ZalvaFen
         /// <summary>
         /// 发牌动作
         /// </summary>
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
             // The wall count is reset to the full two-player count before the base class deals.
             _gproxy.Count = RALREVANConstant.MAX_TWO_MJ_COUNT;
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
             // The first character is a flag for a heavenly-hand opening.
             char tianhu = msg[0];
             if (tianhu.Equals('1'))
@@ -640,7 +640,7 @@ namespace ZalvaFen
                 str1.Append(position[i]);
                 str1.Append(",");
             }
-            _gproxy.Prog_InitPositionTwo(str1.ToString());
+            _gproxy.InitPositionTwo(str1.ToString());
 
             StringBuilder str2 = new StringBuilder();
             str2.Append("1");
@@ -648,14 +648,14 @@ namespace ZalvaFen
             str2.Append(position[7] + ",");
             str2.Append(position[8] + ",");
             var bankerPc = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            bankerPc.Prog_InitBankerTwo(str2.ToString());
+            bankerPc.InitBankerTwo(str2.ToString());
 
             //更新选择风圈状态
             bankerPc.SelectState.Clear();
             string[] selectState = position[6].Split(',');
             // Field 6 must hold at least two comma values, one for each seat.
-            bankerPc.Prog_AddSelectState(RALREVANPlayerSite.MySite, selectState[0]);
-            bankerPc.Prog_AddSelectState(RALREVANPlayerSite.Opposite, selectState[1]);
+            bankerPc.AddSelectState(RALREVANPlayerSite.MySite, selectState[0]);
+            bankerPc.AddSelectState(RALREVANPlayerSite.Opposite, selectState[1]);
 
             StringBuilder result = new StringBuilder();
             result.Append(position[9] + ";");
@@ -715,7 +715,7 @@ namespace ZalvaFen
                         // reconnecting can find it.
                         ZalvaFenGameBase._lastID = cards[cards.Count - 1];
                     }
-                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_Restitution(selfCards[2], InitCardComplete);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Restitution(selfCards[2], InitCardComplete);
                 }
                 string[] otherCards = position[14].Split('_');
                 selfCardNum = Convert.ToInt32(otherCards[0]);
@@ -733,7 +733,7 @@ namespace ZalvaFen
                         var sci = RALREVANShowCardInfo.GetShowCardInfo(downCards[i], RALREVANPlayerSite.Opposite);
                         _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].DownCards.Add(sci);
                     }
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_UpdateCards();
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].UpdateCards();
                 }
                 if (!otherCards[2].Equals("0"))
                 {
@@ -743,7 +743,7 @@ namespace ZalvaFen
                         var cards = new List<string>(otherCards[2].Split(','));
                         ZalvaFenGameBase._lastID = cards[cards.Count - 1];
                     }
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_Restitution(otherCards[2], InitCardComplete);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Restitution(otherCards[2], InitCardComplete);
                 }
                 InitCardDate(result.ToString(), true);
             }
@@ -772,7 +772,7 @@ namespace ZalvaFen
             string[] q = list[0].Split(';');
             string[] cardHand = q[3].Split(',');
             string[] otherHand = q[4].Split(',');
-            // Seat "1" maps to 2, which is taken to be Opposite's value, as in Prog_CardShape.
+            // Seat "1" maps to 2, which is taken to be Opposite's value, as in CardShape.
             int winsite = q[0].Equals("1") ? Convert.ToInt32("2") : Convert.ToInt32(q[0]);
             losesite = q[1].Equals("1") ? Convert.ToInt32("2") : Convert.ToInt32(q[1]);
             RALREVANGameInfo gameInfo = new RALREVANGameInfo(winsite, losesite, q[2]);
@@ -801,8 +801,8 @@ namespace ZalvaFen
                 _gproxy.MingGang.Clear();
                 _gproxy.AnGang.Clear();
                 // The restore message carries no gang counts, so they are reset to zero.
-                _gproxy.Prog_SetGangCount("00", "00", "00", "00");
-                _gproxy.CurInfo.Prog_InitBankruptcyInfo(w[12], "0", w[13], "0");
+                _gproxy.SetGangCount("00", "00", "00", "00");
+                _gproxy.CurInfo.InitBankruptcyInfo(w[12], "0", w[13], "0");
             }
             SendNotification("SettlementMediatorshow", false);
         }
@@ -826,9 +826,9 @@ namespace ZalvaFen
         /// <summary>
         /// 游戏结束
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
-            base.Prog_Init();
+            base.Init();
             SendNotification("GameMenuMediatorshow next exit");
         }
 
@@ -836,7 +836,7 @@ namespace ZalvaFen
         /// 出互动表情
         /// 1/2-系列-序号;类型
         /// </summary>
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             //暂时解决服务器下发坐位错误问题
             var stype = msg.Substring(1);
@@ -851,7 +851,7 @@ namespace ZalvaFen
             string buf = stype.Substring(0, 3);
             RALREVANPlayerSite ps = (RALREVANPlayerSite)site;
             string val = _gproxy.Players[ps].userSex == 1 ? "0" : "1";
-            string number = _gproxy.Prog_GetSoundNumber(ps).ToString();
+            string number = _gproxy.GetSoundNumber(ps).ToString();
             string pos = stype.Substring(length - 3);
             // The sound ID is the first 3 characters, then the voice number, then the last 3
             // characters. For example, "123" plus 1 plus "456" gives 1231456. stype must be at
@@ -864,9 +864,9 @@ namespace ZalvaFen
         /// <summary>
         /// 网络异常通知
         /// </summary>
-        public override void Prog_NetWorkDelayNotify(string state)
+        public override void NetWorkDelayNotify(string state)
         {
-            base.Prog_NetWorkDelayNotify(state);
+            base.NetWorkDelayNotify(state);
             // State "2" is a lasting disconnect: the waiting view and the back-to-lobby option are
             // shown, and any pre-game result is closed.
             if (state.Equals("2"))
@@ -894,15 +894,15 @@ namespace ZalvaFen
         /// <summary>
         /// 重新初始化玩家信息
         /// </summary>
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
-            // Unlike Prog_InitPlayerInfo this has no try block and plays no player effect, so it
+            // Unlike InitPlayerInfo this has no try block and plays no player effect, so it
             // runs again on a reconnect. _players must be cleared by the base call, or the Add
             // calls will throw on duplicate keys.
-            base.Prog_InitPlayerInfo();
+            base.InitPlayerInfo();
             _players.Add(RALREVANPlayerSite.MySite, _curTalbe.GetTableSiteByDSite(0).m_player);
             _players.Add(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
         }
 
         /// <summary>
@@ -945,7 +945,7 @@ namespace ZalvaFen
         /// 玩家使用道具
         /// 玩家坐标0-1;房间座位0-3;道具类型;道具数量
         /// </summary>
-        public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
+        public override void UsedProps(int siteFrom, int siteTo, int type, int count)
         {
             //控制玩家交互表情的刷新
             var friendCards = (Facade.RetrieveMediator("DeskPlayerInfoMediator") as SSWYDeskPlayerInfoMController).ViewComponent.FriendCardsPosition;

@@ -32,22 +32,22 @@ namespace ZalvaFen
 
         public override void OnRemove()
         {
-            // Unhooks the handler added in Prog_Init; this assumes Prog_Init ran, since
+            // Unhooks the handler added in Init; this assumes Init ran, since
             // ViewComponent is null before that and after DESTROY.
-            ViewComponent.loadFinish -= Prog_LoadFinish; 
+            ViewComponent.loadFinish -= LoadFinish; 
             base.OnRemove();
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             // 获取view对象
             ViewComponent = new RALREVANUpdateVController(
                 RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.MahjongUpdate));
-            // The handler is added on every Prog_Init, so each extra LOAD seen while waiting adds
+            // The handler is added on every Init, so each extra LOAD seen while waiting adds
             // one more subscription to loadFinish.
-            ViewComponent.loadFinish += Prog_LoadFinish; 
-            ViewComponent.Prog_Show();
-            base.Prog_Init();
+            ViewComponent.loadFinish += LoadFinish; 
+            ViewComponent.Show();
+            base.Init();
         }
         public RALREVANUpdateVController ViewComponent
         {
@@ -74,9 +74,9 @@ namespace ZalvaFen
             {
                 if (notification.Name.Equals(LOAD))//第一步 显示加载界面
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
             }
             else
             {
@@ -85,14 +85,14 @@ namespace ZalvaFen
                     case LOAD:
                         // Outside the waiting phase a LOAD only shows the view again and does not
                         // rebuild it.
-                        ViewComponent.Prog_Show(false);
+                        ViewComponent.Show(false);
                         break;
                     case DESTROY:
                         // DESTROY is ignored once the view is gone, so a repeated DESTROY never
                         // removes the mediator twice.
                         if (ViewComponent != null)
                         {
-                            ViewComponent.Prog_Destroy();
+                            ViewComponent.Destroy();
                             Facade.RemoveMediator(NAME);//删除中介
                             ViewComponent = null;
                         }

@@ -15,33 +15,33 @@ namespace ZalvaFen
         private RALREVANGamePController _proxy;
 
         private static DelegateBridge _c__Hotfix0_ctor;
-        private static DelegateBridge __Hotfix0_Prog_Constructor;
-        private static DelegateBridge __Hotfix0_Prog_InitLoadList;
+        private static DelegateBridge __Hotfix0_Constructor;
+        private static DelegateBridge __Hotfix0_InitLoadList;
         private static DelegateBridge __Hotfix0_InitLoadCallBack;
-        private static DelegateBridge __Hotfix0_Prog_InitPlayerInfo;
+        private static DelegateBridge __Hotfix0_InitPlayerInfo;
         private static DelegateBridge __Hotfix0_InitUI;
-        private static DelegateBridge __Hotfix0_Prog_Init;
+        private static DelegateBridge __Hotfix0_Init;
         private static DelegateBridge __Hotfix0_WaitforOpenDoorEffect;
-        private static DelegateBridge __Hotfix0_Prog_WaitPeople;
+        private static DelegateBridge __Hotfix0_WaitPeople;
         private static DelegateBridge __Hotfix0_UpdateScore;
-        private static DelegateBridge __Hotfix0_Prog_Restitution;
-        private static DelegateBridge __Hotfix0_Prog_DealCards;
-        private static DelegateBridge __Hotfix0_Prog_Continue;
+        private static DelegateBridge __Hotfix0_Restitution;
+        private static DelegateBridge __Hotfix0_DealCards;
+        private static DelegateBridge __Hotfix0_Continue;
         private static DelegateBridge __Hotfix0_WaitforRank;
         private static DelegateBridge __Hotfix0_CheckUserState;
         private static DelegateBridge __Hotfix0_IsReady;
         private static DelegateBridge __Hotfix0_GameEndInitView;
-        private static DelegateBridge __Hotfix0_Prog_BackLobby;
-        private static DelegateBridge __Hotfix0_Prog_CleatTable;
+        private static DelegateBridge __Hotfix0_BackLobby;
+        private static DelegateBridge __Hotfix0_CleatTable;
         private static DelegateBridge __Hotfix0_InitPosition;
-        private static DelegateBridge __Hotfix0_Prog_RecoveryGameAtEnd;
-        private static DelegateBridge __Hotfix0_Prog_MatchStateChange;
-        private static DelegateBridge __Hotfix0_Prog_Settlement;
-        private static DelegateBridge __Hotfix0_Prog_ReInitPlayerInfo;
-        private static DelegateBridge __Hotfix0_Prog_BackLoginUnLoad;
+        private static DelegateBridge __Hotfix0_RecoveryGameAtEnd;
+        private static DelegateBridge __Hotfix0_MatchStateChange;
+        private static DelegateBridge __Hotfix0_Settlement;
+        private static DelegateBridge __Hotfix0_ReInitPlayerInfo;
+        private static DelegateBridge __Hotfix0_BackLoginUnLoad;
         private static DelegateBridge __Hotfix0_ReconnectUnLock;
-        private static DelegateBridge __Hotfix0_Prog_CanInitToBankTable;
-        private static DelegateBridge __Hotfix0_Prog_DealCommandsH;
+        private static DelegateBridge __Hotfix0_CanInitToBankTable;
+        private static DelegateBridge __Hotfix0_DealCommandsH;
         private static DelegateBridge __Hotfix0_WaitForPlay;
 
         public RALREVANYanShanChampionshipGame()
@@ -53,32 +53,32 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_Constructor;
+            DelegateBridge fhotfix = __Hotfix0_Constructor;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                base.Prog_Constructor();
+                base.Constructor();
                 // The match ID for the championship is read from this proxy. Its value is -1 when
                 // there is no match, as CheckUserState tests.
                 this._proxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
             }
         }
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_InitLoadList;
+            DelegateBridge fhotfix = __Hotfix0_InitLoadList;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                base.Prog_InitLoadList();
+                base.InitLoadList();
                 // These names must match the mediator names registered and notified in
                 // InitLoadCallBack.
                 base._loadList.Add("ChampionshipMediator");
@@ -101,36 +101,36 @@ namespace ZalvaFen
                 base._gproxy.IsWaiting = true;
                 // Each callback is registered before its load notification is sent, so a load that
                 // finishes at once still reaches LoadFinish.
-                RALREVANMediatorBase.Prog_SetMediatorCallBack("ChampionshipMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
+                RALREVANMediatorBase.SetMediatorCallBack("ChampionshipMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
                 base.SendNotification("ChampionshipMediatorload");
-                RALREVANMediatorBase.Prog_SetMediatorCallBack("ChampinShipRankingMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
+                RALREVANMediatorBase.SetMediatorCallBack("ChampinShipRankingMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
                 base.SendNotification("ChampinShipRankingMediatorload");
             }
         }
 
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_InitPlayerInfo;
+            DelegateBridge fhotfix = __Hotfix0_InitPlayerInfo;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                base.Prog_InitPlayerInfo();
+                base.InitPlayerInfo();
                 base._curTalbe = TableMessageEvent.m_gameTable;
                 // Local seats map from server display sites. Site 0 is this player, 1 is on the
                 // right, 2 is opposite and 3 is on the left. This order must match the one used in
-                // Prog_ReInitPlayerInfo.
+                // ReInitPlayerInfo.
                 base._players.Add(RALREVANPlayerSite.MySite, base._curTalbe.GetTableSiteByDSite(0).m_player);
                 base._players.Add(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player);
                 base._players.Add(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player);
                 base._players.Add(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player);
-                // Voice sounds are set only for the three opponents here. Prog_ReInitPlayerInfo
-                // also sets this player's own sound with Prog_InitSoundNumber.
-                base._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-                base._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-                base._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+                // Voice sounds are set only for the three opponents here. ReInitPlayerInfo
+                // also sets this player's own sound with InitSoundNumber.
+                base._gproxy.SetSoundNumber(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+                base._gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+                base._gproxy.SetSoundNumber(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
                 base.PlayPlayerEffect();
                 base.SendNotification("ChampionshipMediatorset table wait", false);
             }
@@ -152,9 +152,9 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_Init;
+            DelegateBridge fhotfix = __Hotfix0_Init;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp2(this);
@@ -164,13 +164,13 @@ namespace ZalvaFen
                 this.InitUI();
                 base.SendNotification("open funny view");
                 base.SendNotification("ChampionshipMediatorhide");
-                base._gproxy.CurInfo.Prog_Reset();
+                base._gproxy.CurInfo.Reset();
                 RALREVANInputMng.instance.TouchStart();
                 this.InitModelAndAnimation();
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
-                SSWYUILoading.Instance.Prog_Hide("toppricematch");
-                SSWYUIMask.Instance.Prog_UnLock("toppricematch");
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Hide("toppricematch");
+                SSWYUIMask.Instance.UnLock("toppricematch");
                 base.SendNotification("HandCardMediatorhide");
                 GameRoom gameRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
                 base.SendNotification("DeskMediatorsetroominfo", gameRoom);
@@ -179,12 +179,12 @@ namespace ZalvaFen
                 // away and the camera jumps to its end position.
                 if (!this._isOpenedDoor && !base._gproxy.IsGameing)
                 {
-                    // The flag is set before the coroutine starts, so a second Prog_Init during
+                    // The flag is set before the coroutine starts, so a second Init during
                     // the effect takes the direct branch instead of replaying it.
                     this._isOpenedDoor = true;
                     base.SendNotification("GameLoadingMediatorshow");
                     base.SendNotification("GameLoadingMediatorplay");
-                    RALREVANGameCamera.Instance.Prog_PlayAnimation();
+                    RALREVANGameCamera.Instance.PlayAnimation();
                     // The coroutine runs on Main's MonoBehaviour because this class is not a
                     // component and cannot start coroutines itself.
                     Main.instance.StartCoroutine(this.WaitforOpenDoorEffect());
@@ -192,8 +192,8 @@ namespace ZalvaFen
                 else
                 {
                     base.ShowDesk();
-                    this.Prog_WaitPeople();
-                    RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
+                    this.WaitPeople();
+                    RALREVANGameCamera.Instance.RefreshPositionToEffectFinish();
                 }
                 // Settlement is marked as not playing on each init, so the clear and recovery
                 // paths are not blocked by a stale flag.
@@ -221,12 +221,12 @@ namespace ZalvaFen
             base.ShowDesk();
             yield return new WaitForSeconds(1f);
             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.MatchPlayer);
-            this.Prog_WaitPeople();
+            this.WaitPeople();
         }
 
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_WaitPeople;
+            DelegateBridge fhotfix = __Hotfix0_WaitPeople;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp2(this);
@@ -238,7 +238,7 @@ namespace ZalvaFen
                 TableMessageEvent.InitTableComplete = true;
                 ClientMessageEvent clientMessageEvent = XDataMessage.GetClientMessageEvent();
                 base.SendNotification("update championship state");
-                base.Prog_WaitPeople();
+                base.WaitPeople();
                 // The finish flag is cleared on each wait, so a new round does not start already
                 // marked as finished.
                 if (base._gproxy.IsGameFinish)
@@ -251,9 +251,9 @@ namespace ZalvaFen
                 if (base._gproxy.IsGameing)
                 {
                     Debug.LogWarning("Init_gproxy.IsGameing-----------------" + base._gproxy.IsGameing);
-                    SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                    SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                    SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                    SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                    SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                    SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 }
                 MatchRoom curMatchRoom = XDataMessage.m_GameClient.curMatchRoom;
                 if (curMatchRoom != null)
@@ -263,8 +263,8 @@ namespace ZalvaFen
                     // lock set just above is released at once.
                     if ((matchObj != null) && (matchObj.user_mstate == UserChMatch_State.USER_CM_STATE_RANKING))
                     {
-                        SSWYUILoading.Instance.Prog_Hide("recoverygame");
-                        SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+                        SSWYUILoading.Instance.Hide("recoverygame");
+                        SSWYUIMask.Instance.UnLock("recoverygame");
                     }
                 }
             }
@@ -283,32 +283,32 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_Restitution;
+            DelegateBridge fhotfix = __Hotfix0_Restitution;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp25(this, cmd);
             }
             else
             {
-                base.Prog_Restitution(cmd);
+                base.Restitution(cmd);
                 base.SendNotification("GameMenuMediatorshow championship info");
                 base.SendNotification("GameMenuMediatorupdate info");
                 base.SendNotification("ChampionshipMediatorset table wait", false);
             }
         }
 
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_DealCards;
+            DelegateBridge fhotfix = __Hotfix0_DealCards;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp25(this, msg);
             }
             else
             {
-                base.Prog_DealCards(msg);
+                base.DealCards(msg);
                 // A message whose first character is '0' makes the client send the "G2" play
                 // action after the base has dealt. This throws on an empty message.
                 if (msg[0] == '0')
@@ -318,17 +318,17 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_Continue;
+            DelegateBridge fhotfix = __Hotfix0_Continue;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp20(this, flag);
             }
             else
             {
-                // The rank check waits one second on CoroutineManager, so Prog_BackLobby and
-                // Prog_ReInitPlayerInfo cancel it when they stop that manager. The flag is not
+                // The rank check waits one second on CoroutineManager, so BackLobby and
+                // ReInitPlayerInfo cancel it when they stop that manager. The flag is not
                 // passed on; WaitforRank always continues with true.
                 CoroutineManager.Instance.Play(1f, new Action(this.WaitforRank));
             }
@@ -370,7 +370,7 @@ namespace ZalvaFen
                     }
                     // This runs for any match found, in either branch. If no room or no match is
                     // found, the base continue is never reached.
-                    base.Prog_Continue(true);
+                    base.Continue(true);
                 }
             }
         }
@@ -454,9 +454,9 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_BackLobby;
+            DelegateBridge fhotfix = __Hotfix0_BackLobby;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp2(this);
@@ -471,22 +471,22 @@ namespace ZalvaFen
                 base.SendNotification("update role info");
                 // These hide and unlock calls release the "exitgametable" loading and mask state,
                 // using the same key.
-                SSWYUILoading.Instance.Prog_Hide("exitgametable");
-                SSWYUIMask.Instance.Prog_UnLock("exitgametable");
+                SSWYUILoading.Instance.Hide("exitgametable");
+                SSWYUIMask.Instance.UnLock("exitgametable");
             }
         }
 
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_CleatTable;
+            DelegateBridge fhotfix = __Hotfix0_CleatTable;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp2(this);
             }
             else if (!base._gproxy.SettlementPlaying)
             {
-                base._gproxy.Prog_ResetCardData();
-                base._gproxy.CurInfo.Prog_Reset();
+                base._gproxy.ResetCardData();
+                base._gproxy.CurInfo.Reset();
                 base.SendNotification("DeskPlayerInfoMediatorshow");
                 base.SendNotification("GameMenuMediatorshow waiting", false);
                 base.SendNotification("SettlementMediatorhide");
@@ -508,13 +508,13 @@ namespace ZalvaFen
             else
             {
                 base.InitPosition(msg);
-                base._gproxy.Prog_InitPosition(msg);
+                base._gproxy.InitPosition(msg);
             }
         }
 
-        public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages)
+        public override void RecoveryGameAtEnd(ArrayList dataMessages)
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_RecoveryGameAtEnd;
+            DelegateBridge fhotfix = __Hotfix0_RecoveryGameAtEnd;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp25(this, dataMessages);
@@ -524,27 +524,27 @@ namespace ZalvaFen
                 List<string> list = base.GetSettlementMsg(dataMessages);
                 if (list.Count > 0)
                 {
-                    this.Prog_CleatTable();
+                    this.CleatTable();
                     base.SendNotification("update championship state");
                 }
                 else
                 {
-                    this.Prog_CleatTable();
+                    this.CleatTable();
                     base.SendNotification("update championship state");
                 }
             }
         }
 
-        public override void Prog_MatchStateChange()
+        public override void MatchStateChange()
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_MatchStateChange;
+            DelegateBridge fhotfix = __Hotfix0_MatchStateChange;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                base.Prog_MatchStateChange();
+                base.MatchStateChange();
                 base.SendNotification("GameMenuMediatorupdate info");
                 MatchRoom curMatchRoom = XDataMessage.m_GameClient.curMatchRoom;
                 ChampMatchObj matchObj = curMatchRoom != null ? curMatchRoom.GetMatchObj(this._proxy.MatchID) : null;
@@ -574,25 +574,25 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_Settlement;
+            DelegateBridge fhotfix = __Hotfix0_Settlement;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp25(this, msg);
             }
             else
             {
-                base.Prog_Settlement(msg);
+                base.Settlement(msg);
                 // The ranking view is closed after the base settlement so that the two do not show
                 // at the same time.
                 base.SendNotification("ChampinShipRankingMediatorcloseranking");
             }
         }
 
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_ReInitPlayerInfo;
+            DelegateBridge fhotfix = __Hotfix0_ReInitPlayerInfo;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp2(this);
@@ -609,7 +609,7 @@ namespace ZalvaFen
                     base.SendNotification("SettlementMediatorhide");
                     base.SendNotification("HandCardMediatorhide");
                     base.SendNotification("DeskPlayerInfoMediatorshow");
-                    base._gproxy.Prog_ResetCardData();
+                    base._gproxy.ResetCardData();
                 }
                 RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
                 gameProxy.waitingState = false;
@@ -630,24 +630,24 @@ namespace ZalvaFen
                 base._players.Add(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player);
                 base._players.Add(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player);
                 base._players.Add(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player);
-                base._gproxy.Prog_InitSoundNumber(base._curTalbe.GetTableSiteByDSite(0).m_player.userSex);
-                base._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-                base._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-                base._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+                base._gproxy.InitSoundNumber(base._curTalbe.GetTableSiteByDSite(0).m_player.userSex);
+                base._gproxy.SetSoundNumber(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+                base._gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+                base._gproxy.SetSoundNumber(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
             }
         }
 
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_BackLoginUnLoad;
+            DelegateBridge fhotfix = __Hotfix0_BackLoginUnLoad;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                base.Prog_BackLoginUnLoad();
-                // This also destroys the top-price match mediator, whose loading lock Prog_Init
+                base.BackLoginUnLoad();
+                // This also destroys the top-price match mediator, whose loading lock Init
                 // releases.
                 base.SendNotification("ChampionshipMediatordestroy");
                 base.SendNotification("ChampinShipRankingMediatordestroy");
@@ -666,22 +666,22 @@ namespace ZalvaFen
             {
                 base.ReconnectUnLock();
                 // The "newwork" key must match the key used when the reconnect lock was shown.
-                SSWYUILoading.Instance.Prog_Hide("newwork");
-                SSWYUIMask.Instance.Prog_UnLock("newwork");
+                SSWYUILoading.Instance.Hide("newwork");
+                SSWYUIMask.Instance.UnLock("newwork");
                 base.SendNotification("GameMenuMediatordisconnect", false);
             }
         }
 
-        public override void Prog_CanInitToBankTable()
+        public override void CanInitToBankTable()
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_CanInitToBankTable;
+            DelegateBridge fhotfix = __Hotfix0_CanInitToBankTable;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                base.Prog_CanInitToBankTable();
+                base.CanInitToBankTable();
                 // The championship state is not refreshed during settlement, so the settlement
                 // view is left in place.
                 if (!base._gproxy.SettlementPlaying)
@@ -691,9 +691,9 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
-            DelegateBridge fhotfix = __Hotfix0_Prog_DealCommandsH;
+            DelegateBridge fhotfix = __Hotfix0_DealCommandsH;
             if (fhotfix != null)
             {
                 fhotfix.__Gen_Delegate_Imp25(this, cmd);
@@ -715,14 +715,14 @@ namespace ZalvaFen
         /// The Base* wrappers expose the base implementations so a hotfix that replaces an override
         /// can still call them.
         /// </summary>
-        private void BaseProg_Constructor()
+        private void BaseConstructor()
         {
-            base.Prog_Constructor();
+            base.Constructor();
         }
 
-        private void BaseProg_InitLoadList()
+        private void BaseInitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
         }
 
         private void BaseInitLoadCallBack()
@@ -730,9 +730,9 @@ namespace ZalvaFen
             base.InitLoadCallBack();
         }
 
-        private void BaseProg_InitPlayerInfo()
+        private void BaseInitPlayerInfo()
         {
-            base.Prog_InitPlayerInfo();
+            base.InitPlayerInfo();
         }
 
         private void BaseInitUI()
@@ -740,14 +740,14 @@ namespace ZalvaFen
             base.InitUI();
         }
 
-        private void BaseProg_Init()
+        private void BaseInit()
         {
-            base.Prog_Init();
+            base.Init();
         }
 
-        private void BaseProg_WaitPeople()
+        private void BaseWaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
         }
 
         private void BaseUpdateScore()
@@ -755,19 +755,19 @@ namespace ZalvaFen
             base.UpdateScore();
         }
 
-        private void BaseProg_Restitution(string cmd)
+        private void BaseRestitution(string cmd)
         {
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
         }
 
-        private void BaseProg_DealCards(string msg)
+        private void BaseDealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
         }
 
-        private void BaseProg_Continue(bool flag)
+        private void BaseContinue(bool flag)
         {
-            base.Prog_Continue(flag);
+            base.Continue(flag);
         }
 
         private void BaseIsReady()
@@ -780,14 +780,14 @@ namespace ZalvaFen
             base.GameEndInitView();
         }
 
-        private void BaseProg_BackLobby()
+        private void BaseBackLobby()
         {
-            base.Prog_BackLobby();
+            base.BackLobby();
         }
 
-        private void BaseProg_CleatTable()
+        private void BaseCleatTable()
         {
-            base.Prog_CleatTable();
+            base.CleatTable();
         }
 
         private void BaseInitPosition(string msg)
@@ -795,29 +795,29 @@ namespace ZalvaFen
             base.InitPosition(msg);
         }
 
-        private void BaseProg_RecoveryGameAtEnd(ArrayList dataMessages)
+        private void BaseRecoveryGameAtEnd(ArrayList dataMessages)
         {
-            base.Prog_RecoveryGameAtEnd(dataMessages);
+            base.RecoveryGameAtEnd(dataMessages);
         }
 
-        private void BaseProg_MatchStateChange()
+        private void BaseMatchStateChange()
         {
-            base.Prog_MatchStateChange();
+            base.MatchStateChange();
         }
 
-        private void BaseProg_Settlement(string msg)
+        private void BaseSettlement(string msg)
         {
-            base.Prog_Settlement(msg);
+            base.Settlement(msg);
         }
 
-        private void BaseProg_ReInitPlayerInfo()
+        private void BaseReInitPlayerInfo()
         {
-            base.Prog_ReInitPlayerInfo();
+            base.ReInitPlayerInfo();
         }
 
-        private void BaseProg_BackLoginUnLoad()
+        private void BaseBackLoginUnLoad()
         {
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
         }
 
         private void BaseReconnectUnLock()
@@ -825,14 +825,14 @@ namespace ZalvaFen
             base.ReconnectUnLock();
         }
 
-        private void BaseProg_CanInitToBankTable()
+        private void BaseCanInitToBankTable()
         {
-            base.Prog_CanInitToBankTable();
+            base.CanInitToBankTable();
         }
 
-        private void BaseProg_DealCommandsH(string cmd)
+        private void BaseDealCommandsH(string cmd)
         {
-            base.Prog_DealCommandsH(cmd);
+            base.DealCommandsH(cmd);
         }
 
         private IEnumerator BaseWaitForPlay(int rightCount, int oppoCount, int leftCount)

@@ -19,7 +19,7 @@ namespace ZalvaFen
         public const string SHOWLIANGINFO = "DeskPlayerInfoMediatorshow liang info";
         public const string HIDELIANGINFO = "DeskPlayerInfoMediatorhide liang info";
 
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
             ViewComponent = new RALREVANYanShanDeskPlayerInfoVController(root);
         }
@@ -27,29 +27,29 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化扩展
         /// </summary>
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
             
-            base.Prog_InitExtend();
+            base.InitExtend();
         }
 
         /// <summary>
         /// 移除扩展
         /// </summary>
-        public override void Prog_OnRemoveExtend()
+        public override void OnRemoveExtend()
         {
             
-            base.Prog_OnRemoveExtend();
+            base.OnRemoveExtend();
         }
 
         /// <summary>
         /// Registers the two extra notifications, then lets the base add its own to the same list.
         /// </summary>
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
             list.Add(SHOWLIANGINFO);
             list.Add(HIDELIANGINFO);
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
 
         public override void HandleNotification(INotification notification)
@@ -69,7 +69,7 @@ namespace ZalvaFen
         }
 
         /// <summary>
-        /// This cast assumes the view was created by Prog_InitViewComponent above. Assigning any
+        /// This cast assumes the view was created by InitViewComponent above. Assigning any
         /// other view type makes this getter throw.
         /// </summary>
         public RALREVANYanShanDeskPlayerInfoVController Ys_ViewComponent

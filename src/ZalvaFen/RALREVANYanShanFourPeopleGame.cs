@@ -22,9 +22,9 @@ namespace ZalvaFen
             return base.WaitForPlay(rightCount, oppoCount, leftCount);
         }
 
-        private void BaseProg_InitLoadList()
+        private void BaseInitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
         }
 
         private void BaseInitLoadCallBack()
@@ -32,14 +32,14 @@ namespace ZalvaFen
             base.InitLoadCallBack();
         }
 
-        private void BaseProg_InitPlayerInfo()
+        private void BaseInitPlayerInfo()
         {
-            base.Prog_InitPlayerInfo();
+            base.InitPlayerInfo();
         }
 
-        private void BaseProg_WaitPeople()
+        private void BaseWaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
         }
 
         private void BaseInitPosition(string msg)
@@ -57,14 +57,14 @@ namespace ZalvaFen
             base.IsReady();
         }
 
-        private void BaseProg_Init()
+        private void BaseInit()
         {
-            base.Prog_Init();
+            base.Init();
         }
 
-        private void BaseProg_NetWorkDelayNotify(string state)
+        private void BaseNetWorkDelayNotify(string state)
         {
-            base.Prog_NetWorkDelayNotify(state);
+            base.NetWorkDelayNotify(state);
         }
 
         private void BaseInitUI()
@@ -72,9 +72,9 @@ namespace ZalvaFen
             base.InitUI();
         }
 
-        private void BaseProg_ReInitPlayerInfo()
+        private void BaseReInitPlayerInfo()
         {
-            base.Prog_ReInitPlayerInfo();
+            base.ReInitPlayerInfo();
         }
 
         private IEnumerator BaseWaitForPlayProxy(int rightCount, int oppoCount, int leftCount)
@@ -82,9 +82,9 @@ namespace ZalvaFen
             return base.WaitForPlay(rightCount, oppoCount, leftCount);
         }
 
-        private void BaseProg_DealCards(string msg)
+        private void BaseDealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
         }
 
         private void BaseInitGame(string msg)
@@ -111,7 +111,7 @@ namespace ZalvaFen
                 // The base handling runs first, then BankerProxy gets the same command. The cast
                 // result is not checked for null.
                 base.InitBanker(cmd);
-                (GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController).Prog_InitBanker(cmd);
+                (GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController).InitBanker(cmd);
             }
         }
 
@@ -145,9 +145,9 @@ namespace ZalvaFen
                 base.InitLoadCallBack();
                 // Each callback is registered before its load notification is sent. This way
                 // LoadFinish can fire even if the load finishes at once.
-                RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
+                RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
                 base.SendNotification("LuckBoxMediatorload");
-                RALREVANMediatorBase.Prog_SetMediatorCallBack("ChallengTaskMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
+                RALREVANMediatorBase.SetMediatorCallBack("ChallengTaskMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
                 base.SendNotification("ChallengTaskMediatorload");
             }
         }
@@ -195,7 +195,7 @@ namespace ZalvaFen
             else
             {
                 base.InitPosition(msg);
-                this._gproxy.Prog_InitPosition(msg);
+                this._gproxy.InitPosition(msg);
                 // The first character of msg is dropped before the rest is split on commas. Index
                 // 7 needs at least eight fields after that character. An empty msg throws in
                 // Substring, and a shorter list throws here.
@@ -223,9 +223,9 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            XLua.DelegateBridge hotfix = RALREVANYanShanFourPeopleGame.__Hotfix0_Prog_DealCards;
+            XLua.DelegateBridge hotfix = RALREVANYanShanFourPeopleGame.__Hotfix0_DealCards;
             if (hotfix != null)
             {
                 hotfix.__Gen_Delegate_Imp25(this, msg);
@@ -236,7 +236,7 @@ namespace ZalvaFen
                 // new value.
                 this._gproxy.Count = 0x63;
                 base.SendNotification("DeskMediatorset label state", 0);
-                base.Prog_DealCards(msg);
+                base.DealCards(msg);
                 // msg must not be empty. A leading '1' also shows the funny menu before the info
                 // menu.
                 if (msg[0] == '1')
@@ -247,16 +247,16 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            XLua.DelegateBridge hotfix = RALREVANYanShanFourPeopleGame.__Hotfix0_Prog_Init;
+            XLua.DelegateBridge hotfix = RALREVANYanShanFourPeopleGame.__Hotfix0_Init;
             if (hotfix != null)
             {
                 hotfix.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                base.Prog_Init();
+                base.Init();
                 base.SendNotification("GameMenuMediatorshow next exit");
                 base.SendNotification("DeskMediatorset label state", 0);
             }
@@ -279,16 +279,16 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            XLua.DelegateBridge hotfix = RALREVANYanShanFourPeopleGame.__Hotfix0_Prog_InitLoadList;
+            XLua.DelegateBridge hotfix = RALREVANYanShanFourPeopleGame.__Hotfix0_InitLoadList;
             if (hotfix != null)
             {
                 hotfix.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                base.Prog_InitLoadList();
+                base.InitLoadList();
                 // These two names must match the mediators that InitLoadCallBack registers and
                 // loads.
                 base._loadList.Add("LuckBoxMediator");
@@ -296,44 +296,44 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
-            XLua.DelegateBridge hotfix = RALREVANYanShanFourPeopleGame.__Hotfix0_Prog_InitPlayerInfo;
+            XLua.DelegateBridge hotfix = RALREVANYanShanFourPeopleGame.__Hotfix0_InitPlayerInfo;
             if (hotfix != null)
             {
                 hotfix.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                base.Prog_InitPlayerInfo();
+                base.InitPlayerInfo();
                 // Seats are mapped relative to the local player. DSite 0 is this seat, 1 is right,
                 // 2 is opposite and 3 is left. The same mapping is repeated in
-                // Prog_ReInitPlayerInfo, so change both together.
+                // ReInitPlayerInfo, so change both together.
                 base._players.Add(RALREVANPlayerSite.MySite, base._curTalbe.GetTableSiteByDSite(0).m_player);
                 base._players.Add(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player);
                 base._players.Add(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player);
                 base._players.Add(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player);
                 // A sound number is set from each player's sex for the three other seats only. The
                 // local seat gets none here.
-                base._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-                base._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-                base._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
-                // The player effect is played only on first init. Prog_ReInitPlayerInfo does not
+                base._gproxy.SetSoundNumber(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+                base._gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+                base._gproxy.SetSoundNumber(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+                // The player effect is played only on first init. ReInitPlayerInfo does not
                 // play it.
                 this.PlayPlayerEffect();
             }
         }
 
-        public override void Prog_NetWorkDelayNotify(string state)
+        public override void NetWorkDelayNotify(string state)
         {
-            XLua.DelegateBridge hotfix = RALREVANYanShanFourPeopleGame.__Hotfix0_Prog_NetWorkDelayNotify;
+            XLua.DelegateBridge hotfix = RALREVANYanShanFourPeopleGame.__Hotfix0_NetWorkDelayNotify;
             if (hotfix != null)
             {
                 hotfix.__Gen_Delegate_Imp25(this, state);
             }
             else
             {
-                base.Prog_NetWorkDelayNotify(state);
+                base.NetWorkDelayNotify(state);
                 // Only state "2" shows the waiting and lobby menus and closes the previous result.
                 // Every other state only gets the base handling.
                 if (state.Equals("2"))
@@ -347,23 +347,23 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
-            XLua.DelegateBridge hotfix = RALREVANYanShanFourPeopleGame.__Hotfix0_Prog_ReInitPlayerInfo;
+            XLua.DelegateBridge hotfix = RALREVANYanShanFourPeopleGame.__Hotfix0_ReInitPlayerInfo;
             if (hotfix != null)
             {
                 hotfix.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                base.Prog_InitPlayerInfo();
+                base.InitPlayerInfo();
                 base._players.Add(RALREVANPlayerSite.MySite, base._curTalbe.GetTableSiteByDSite(0).m_player);
                 base._players.Add(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player);
                 base._players.Add(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player);
                 base._players.Add(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player);
-                base._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-                base._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-                base._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+                base._gproxy.SetSoundNumber(RALREVANPlayerSite.Left, base._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+                base._gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, base._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+                base._gproxy.SetSoundNumber(RALREVANPlayerSite.Right, base._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
             }
         }
 
@@ -388,16 +388,16 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            XLua.DelegateBridge hotfix = RALREVANYanShanFourPeopleGame.__Hotfix0_Prog_WaitPeople;
+            XLua.DelegateBridge hotfix = RALREVANYanShanFourPeopleGame.__Hotfix0_WaitPeople;
             if (hotfix != null)
             {
                 hotfix.__Gen_Delegate_Imp2(this);
             }
             else
             {
-                base.Prog_WaitPeople();
+                base.WaitPeople();
                 // Seating is sent again either when the last game finished or when the pile state
                 // reads 0. IsGameFinish is cleared first, so it does not trigger a second time.
                 if (this._gproxy.IsGameFinish || (ElteNo.GameHall.XDataMessage.m_GameClient.GetCurPaiduiState() == 0))
@@ -429,20 +429,20 @@ namespace ZalvaFen
         }
 
         private static XLua.DelegateBridge _c__Hotfix0_ctor;
-        private static XLua.DelegateBridge __Hotfix0_Prog_InitLoadList;
+        private static XLua.DelegateBridge __Hotfix0_InitLoadList;
         private static XLua.DelegateBridge __Hotfix0_InitLoadCallBack;
-        private static XLua.DelegateBridge __Hotfix0_Prog_InitPlayerInfo;
-        private static XLua.DelegateBridge __Hotfix0_Prog_WaitPeople;
+        private static XLua.DelegateBridge __Hotfix0_InitPlayerInfo;
+        private static XLua.DelegateBridge __Hotfix0_WaitPeople;
         private static XLua.DelegateBridge __Hotfix0_InitPosition;
         private static XLua.DelegateBridge __Hotfix0_ShowBankerInfo;
         private static XLua.DelegateBridge __Hotfix0_InitBanker;
         private static XLua.DelegateBridge __Hotfix0_IsReady;
-        private static XLua.DelegateBridge __Hotfix0_Prog_Init;
-        private static XLua.DelegateBridge __Hotfix0_Prog_NetWorkDelayNotify;
+        private static XLua.DelegateBridge __Hotfix0_Init;
+        private static XLua.DelegateBridge __Hotfix0_NetWorkDelayNotify;
         private static XLua.DelegateBridge __Hotfix0_InitUI;
-        private static XLua.DelegateBridge __Hotfix0_Prog_ReInitPlayerInfo;
+        private static XLua.DelegateBridge __Hotfix0_ReInitPlayerInfo;
         private static XLua.DelegateBridge __Hotfix0_WaitForPlay;
-        private static XLua.DelegateBridge __Hotfix0_Prog_DealCards;
+        private static XLua.DelegateBridge __Hotfix0_DealCards;
         private static XLua.DelegateBridge __Hotfix0_InitGame;
         private static XLua.DelegateBridge __Hotfix0_DealCardF0;
 

@@ -10,7 +10,7 @@ namespace ZalvaFen
 {
     public class RALREVANYanShanGameMenuMController : RALREVANGameMenuMController
     {
-        public override void Prog_InitViewComponent(UnityEngine.Transform root)
+        public override void InitViewComponent(UnityEngine.Transform root)
         {
             ViewComponent = new RALREVANYanShanGameMenuVController(root);
         }
@@ -29,7 +29,7 @@ namespace ZalvaFen
         /// reads the config entry 100100026, and if that key is absent the indexer throws before
         /// anything is shown.
         /// </summary>
-        protected override void Prog_InviteFriend()
+        protected override void InviteFriend()
         {
             try
             {

@@ -14,7 +14,7 @@ namespace ZalvaFen
 
         }
 
-        public override void Prog_SetFriendTableInfo()
+        public override void SetFriendTableInfo()
         {
             ZalvaFenGamePController _proxy = BririBex.GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
 
@@ -61,7 +61,7 @@ namespace ZalvaFen
             _fWanFa.text = _createRoomProxy.GetPlayWayName(gameId, playWays[0].ToString());
             _fWanFa.gameObject.SetActive(true);
             UILabel lbline = _fWanFa.transform.Find("lbline").GetComponent<UILabel>();
-            UIEventListener.Get(_fWanFa.gameObject).onClick = Prog_ShowWanFaFanXing;
+            UIEventListener.Get(_fWanFa.gameObject).onClick = ShowWanFaFanXing;
 
             // Builds an underline of text length times four, minus one, spaces. For example, a
             // 3-character name gives 11 spaces inside the [u] tags.
@@ -78,15 +78,15 @@ namespace ZalvaFen
 
 
 
-        public override void Prog_ShowWanFaFanXing(GameObject go)
+        public override void ShowWanFaFanXing(GameObject go)
         {
             _fAlert.SetActive(true);
             // The close action is bound three ways: input manager, mask click and button callback.
             // Each time this dialog opens, the bindings are registered again.
-            RALREVANInputMng.instance.Add(_fAlert.transform.Find("btnClose").gameObject, Prog_CloseWanFaFanXing);
-            UIEventListener.Get(_fAlert.transform.Find("mask").gameObject).onClick = Prog_CloseWanFaFanXing;
+            RALREVANInputMng.instance.Add(_fAlert.transform.Find("btnClose").gameObject, CloseWanFaFanXing);
+            UIEventListener.Get(_fAlert.transform.Find("mask").gameObject).onClick = CloseWanFaFanXing;
             GameObject clickGo = _fAlert.transform.Find("btnClose").gameObject;
-            EffectButtonEvent.SetButtonCallBack(clickGo, false, Prog_CloseWanFaFanXing);
+            EffectButtonEvent.SetButtonCallBack(clickGo, false, CloseWanFaFanXing);
             // Each row pairs a title text id with a detail text id, and the rows are filled in the
             // fixed order 0 to 2.
             _fAlert.transform.Find("tiao0/Label").GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("382000");

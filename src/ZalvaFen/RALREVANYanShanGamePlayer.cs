@@ -90,12 +90,12 @@ namespace ZalvaFen
 
             // Runs before the slot lists are filled so every set-aside slot is already flipped and
             // hidden when it is collected.
-            Prog_SetKouMajong();
+            SetKouMajong();
             _scards = new List<Transform>();
             foreach (Transform item in _mahjong.transform)
             {
                 item.gameObject.SetActive(false);
-                item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(strBg);
+                item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(strBg);
                 _scards.Add(item);
             }
             // Reversed so that index 0 is the last child in the prefab. All hand-slot indices
@@ -106,7 +106,7 @@ namespace ZalvaFen
             foreach (Transform item in _mahjongKou.transform)
             {
                 item.gameObject.SetActive(false);
-                item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(strBg);
+                item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(strBg);
                 _kouScards.Add(item);
             }
             // Same reversal as the hand slots, so one kouindex addresses matching slots in
@@ -117,7 +117,7 @@ namespace ZalvaFen
             foreach (Transform item in _mahjongAnKou.transform)
             {
                 item.gameObject.SetActive(false);
-                item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(strBg);
+                item.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(strBg);
                 _ankouScards.Add(item);
             }
             _ankouScards.Reverse();
@@ -134,33 +134,33 @@ namespace ZalvaFen
             _lastCard = null;
         }
 
-        public override void Prog_ShowSameCardTip(string card)
+        public override void ShowSameCardTip(string card)
         {
             // Clears the previous highlight first, so the saved materials from the last tip are
             // put back before the new lists overwrite them.
-            Prog_HideSameCardTip();
-            Material tipMaterial = RALREVANGameManage.Instance.Prog_GetTipMaterial(card);
+            HideSameCardTip();
+            Material tipMaterial = RALREVANGameManage.Instance.GetTipMaterial(card);
 
-            Prog_GetSameDiscard(card);
-            Prog_GetSameDowncard(card);
+            GetSameDiscard(card);
+            GetSameDowncard(card);
             GetSameKouPai(card);
             GetSameHandKouPai(card);
             // Highlighting comes after every Get call because each Get saves the tiles' current
             // materials. Restoring later depends on those saved copies.
-            Prog_SetSameCardTip(tipMaterial, true);
+            SetSameCardTip(tipMaterial, true);
             sameCard = card;
         }
 
-        public override void Prog_SetSameCardTip(Material m, bool state)
+        public override void SetSameCardTip(Material m, bool state)
         {
-            base.Prog_SetSameCardTip(m, state);
+            base.SetSameCardTip(m, state);
             for (int i = 0; i < sameKoupais.Count; i++)
             {
                 if (sameKoupais[i] != null)
                 {
                     if (state)
                     {
-                        sameKoupais[i].GetComponent<Renderer>().sharedMaterial = Prog_GetMaterial(sameKoupais[i].GetComponent<Renderer>().sharedMaterial, m, state);
+                        sameKoupais[i].GetComponent<Renderer>().sharedMaterial = GetMaterial(sameKoupais[i].GetComponent<Renderer>().sharedMaterial, m, state);
                     }
                     else
                     {
@@ -176,7 +176,7 @@ namespace ZalvaFen
                 {
                     if (state)
                     {
-                        sameHandKoupais[i].GetComponent<Renderer>().sharedMaterial = Prog_GetMaterial(sameHandKoupais[i].GetComponent<Renderer>().sharedMaterial, m, state);
+                        sameHandKoupais[i].GetComponent<Renderer>().sharedMaterial = GetMaterial(sameHandKoupais[i].GetComponent<Renderer>().sharedMaterial, m, state);
                     }
                     else
                     {
@@ -207,7 +207,7 @@ namespace ZalvaFen
             for (int i = 0; i < _kouCards.Count; i++)
             {
                 RALREVANShowCardInfo info = _kouCards[i];
-                info.Prog_GetCard(card, sameKoupais);
+                info.GetCard(card, sameKoupais);
             }
             sameKoupaiMats = new Material[sameKoupais.Count];
             for (int i = 0; i < sameKoupais.Count; i++)
@@ -254,7 +254,7 @@ namespace ZalvaFen
                 }
             }
         }
-        public override void Prog_SetKouMajong()
+        public override void SetKouMajong()
         {
             for (int i = 0; i < _mahjongKou.transform.childCount; i++)
             {
@@ -279,7 +279,7 @@ namespace ZalvaFen
 
         }
 
-        public override void Prog_ReSetIndexInfo()
+        public override void ReSetIndexInfo()
         {
             kouPaiSendindex = 0; //扣牌发牌索引
             isSendCardfinsh = false; //是否发牌完成
@@ -289,12 +289,12 @@ namespace ZalvaFen
         /// <summary>
         /// preindex is ignored; this seat always deals from its own meld count.
         /// </summary>
-        public override void Prog_SinglePlayerEffectCard(int count, int preindex)
+        public override void SinglePlayerEffectCard(int count, int preindex)
         {
-            Prog_SinglePlayerEffectCard(count);
+            SinglePlayerEffectCard(count);
         }
 
-        public override void Prog_SinglePlayerEffectCard(int count)
+        public override void SinglePlayerEffectCard(int count)
         {
             // A count of 0 hides the whole hand object instead of dealing.
             if (count == 0)
@@ -309,7 +309,7 @@ namespace ZalvaFen
             for (int i = 0; i < _scards.Count; i++)
             {
                 _scards[i].gameObject.SetActive(false);
-                this.Prog_RefreshHandCardShadow(i);
+                this.RefreshHandCardShadow(i);
             }
             _effectCount = count;
             this.WaitForEffectStart();
@@ -332,11 +332,11 @@ namespace ZalvaFen
             for (int i = kouSendpreIndex; i < end; i++)
             {
                 this._scards[i].gameObject.SetActive(true);
-                this.Prog_RefreshHandCardShadow(i);
+                this.RefreshHandCardShadow(i);
             }
         }
 
-        public override void Prog_EffectCard(BririBex.RALREVANPlayerSite site, int count)
+        public override void EffectCard(BririBex.RALREVANPlayerSite site, int count)
         {
             // Once dealing has run, a later call skips the deal. It only reveals the set-aside
             // tiles, 0.15 s later and only if there are any.
@@ -364,7 +364,7 @@ namespace ZalvaFen
             for (int i = 0; i < _scards.Count; i++)
             {
                 _scards[i].gameObject.SetActive(false);
-                this.Prog_RefreshHandCardShadow(i);
+                this.RefreshHandCardShadow(i);
             }
             
             this.WaitForEffect(site);
@@ -387,7 +387,7 @@ namespace ZalvaFen
                     {
                         Debug.Log("_scards[reSendstartIndex].name:" + _scards[reSendstartIndex].name );
                         _scards[reSendstartIndex].gameObject.SetActive(true);
-                        this.Prog_RefreshHandCardShadow(reSendstartIndex);
+                        this.RefreshHandCardShadow(reSendstartIndex);
                         reSendstartIndex++;
                     }
                 }
@@ -416,7 +416,7 @@ namespace ZalvaFen
                     {
                         Debug.Log("_scards[reSendstartIndex].name:" + _scards[reSendstartIndex].name);
                         _scards[reSendstartIndex].gameObject.SetActive(true);
-                        this.Prog_RefreshHandCardShadow(reSendstartIndex);
+                        this.RefreshHandCardShadow(reSendstartIndex);
                         reSendstartIndex++;
                     }
                 }
@@ -443,7 +443,7 @@ namespace ZalvaFen
                     {
                         Debug.Log("_scards[reSendstartIndex].name:" + _scards[reSendstartIndex].name);
                         _scards[reSendstartIndex].gameObject.SetActive(true);
-                        this.Prog_RefreshHandCardShadow(reSendstartIndex);
+                        this.RefreshHandCardShadow(reSendstartIndex);
                         reSendstartIndex++;
                     }
                 }
@@ -478,7 +478,7 @@ namespace ZalvaFen
                     if (reSendstartIndex > 11 && reSendstartIndex < count)
                     {
                         _scards[reSendstartIndex].gameObject.SetActive(true);
-                        this.Prog_RefreshHandCardShadow(reSendstartIndex);
+                        this.RefreshHandCardShadow(reSendstartIndex);
                         reSendstartIndex++;
                     }
                 }
@@ -524,7 +524,7 @@ namespace ZalvaFen
                             // fewer cards than tile objects shows only its cards.
                             if (index < info.Cards.Count)
                             {
-                                card.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(HandKouCards[cardsindex++]);
+                                card.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(HandKouCards[cardsindex++]);
                                 card.GetComponent<Renderer>().material.SetColor("_MainColor", _yanShanProxy.KouCardSgCoLor);
                                 card.GetComponent<Renderer>().material.SetColor("_CustomColor", _yanShanProxy.KouCardSgCoLor);
                                 Quaternion quaternion = card.localRotation;
@@ -544,7 +544,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_UpdateOtherPlayerKouCard()
+        public override void UpdateOtherPlayerKouCard()
         {
             if (_kouCards.Count != 0)
             {
@@ -589,7 +589,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_InitCard(int count)
+        public override void InitCard(int count)
         {
             if (!_mahjong.activeSelf)
             {
@@ -614,14 +614,14 @@ namespace ZalvaFen
                 // index shows fewer tiles rather than going out of range.
                 if (_scards.Count > 0 && i + handcardStartIndex < RALREVANConstant.MAXCOUNT)
                 {
-                    _scards[i + handcardStartIndex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(strBg);
+                    _scards[i + handcardStartIndex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(strBg);
                     _scards[i + handcardStartIndex].gameObject.SetActive(true);
-                    this.Prog_RefreshHandCardShadow(i + handcardStartIndex);
+                    this.RefreshHandCardShadow(i + handcardStartIndex);
                 }
             }
         }
 
-        public override void Prog_UpdateCards()
+        public override void UpdateCards()
         {
             int handcardStartIndex = _yanShanProxy.GetHandcardStartIndex((BririBex.RALREVANPlayerSite)_site);
             if (_donwCards.Count != 0)
@@ -664,7 +664,7 @@ namespace ZalvaFen
 
                 // All set-aside slots are reset before being filled again, so groups from an
                 // earlier layout do not stay visible.
-                Prog_SetKouMajong();
+                SetKouMajong();
 
                 // Each meld takes three slots, so set-aside tiles start at melds × 3. For example,
                 // 2 melds start at slot 6.
@@ -684,18 +684,18 @@ namespace ZalvaFen
                             {
                                 if (info.Site == RALREVANPlayerSite.MySite || info.Site == RALREVANPlayerSite.Right)
                                 {
-                                    _ankouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_r");
+                                    _ankouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_blue_r");
                                 }
                                 else
                                 {
-                                    _ankouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_l");
+                                    _ankouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial("bg_info_blue_l");
                                 }
                                 this.ChangeKouPaiShadow(kouindex, _ankouScards);
                                 _ankouScards[kouindex++].gameObject.SetActive(true);
                             }
                             else
                             {
-                                _kouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(info.Cards[j]);
+                                _kouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(info.Cards[j]);
                                 // The set-aside tint is written to both colour properties of the
                                 // tile's own material instance.
                                 _kouScards[kouindex].GetComponent<Renderer>().material.SetColor("_MainColor", _yanShanProxy.KouCardSgCoLor);
@@ -712,7 +712,7 @@ namespace ZalvaFen
             {
                 // With no melds the set-aside groups are laid out as separate objects under
                 // "koupai" instead of in the slot rows.
-                Prog_UpdateOtherPlayerKouCard();
+                UpdateOtherPlayerKouCard();
             }
 
             if (_handcards != null)
@@ -728,7 +728,7 @@ namespace ZalvaFen
                     else if (i - handcardStartIndex < _handcards.Length)
                     {
                         _scards[i].gameObject.SetActive(true);
-                        this.Prog_RefreshHandCardShadow(i);
+                        this.RefreshHandCardShadow(i);
                     }
                     else
                     {
@@ -751,17 +751,17 @@ namespace ZalvaFen
                         // For example, 6 cards in 2 groups give 4 and 2. GetKouCard clamps the
                         // last group to the cards that are left.
                         _kouCards[ix].Cards = GetKouCard(ix * 4, cards);
-                        _kouCards[ix].Prog_Init();
+                        _kouCards[ix].Init();
                     }
                 }
             }
             else
             {
-                Prog_SetKouMajong();
+                SetKouMajong();
                 int kouindex = _donwCards.Count * 3; //扣牌开始位置
                 for (int i = 0; i < cards.Length; i++)
                 {
-                    _kouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetNormalMaterial(cards[i]);
+                    _kouScards[kouindex].GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetNormalMaterial(cards[i]);
                     _kouScards[kouindex].GetComponent<Renderer>().material.SetColor("_MainColor", _yanShanProxy.KouCardSgCoLor);
                     _kouScards[kouindex].GetComponent<Renderer>().material.SetColor("_CustomColor", _yanShanProxy.KouCardSgCoLor);
                     this.ChangeKouPaiShadow(kouindex, _kouScards);
@@ -788,9 +788,9 @@ namespace ZalvaFen
             return list;
         }
 
-        public override void Prog_PlayFlopEffect()
+        public override void PlayFlopEffect()
         {
-            base.Prog_PlayFlopEffect();
+            base.PlayFlopEffect();
             // Set-aside cards are shown at the flop only in the hidden set-aside mode, and only if
             // data has been given.
             if (_yanShanProxy.IsAnKou)
@@ -859,7 +859,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_ShowAnimtion()
+        public override void ShowAnimtion()
         {
             if (_handcards == null
                 || _handcards.Length == 0
@@ -927,7 +927,7 @@ namespace ZalvaFen
             }
             // The push and the material change start at once and after 0.5 s. HuFinish waits for
             // the chosen "_MJ" clip plus 0.3 s. With no matching case the wait is 0.3 s.
-            Main.instance.StartCoroutine(Prog_PlayPushCard());
+            Main.instance.StartCoroutine(PlayPushCard());
             CoroutineManager.Instance.Play(0.5f, ChangeCardMatrial);
             CoroutineManager.Instance.Play(waittime + 0.3f, HuFinish);
         }

@@ -20,7 +20,7 @@ namespace ZalvaFen
         public RALREVANYanShanMajongPController _ysproxy;    // 牌局业务功能代理类
 
         /// <summary>
-        /// This is set by code 13 in Prog_PlayCard and read at settlement to choose the robbed-kong
+        /// This is set by code 13 in PlayCard and read at settlement to choose the robbed-kong
         /// effect.
         /// </summary>
         protected bool isQiangGangHu = false;
@@ -38,15 +38,15 @@ namespace ZalvaFen
             _dealCardsFinish = true;
         }
 
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            base.Prog_Constructor();
+            base.Constructor();
             _ysproxy = Facade.RetrieveProxy("MahjongGameProxy") as RALREVANYanShanMajongPController;
         }
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
             _loadList.Add("LoadSceneFinish");
             _loadList.Add("UpdateMediator");
         }
@@ -67,7 +67,7 @@ namespace ZalvaFen
         public override void InitLoadCallBack()
         {
             base.InitLoadCallBack();
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("UpdateMediator", LoadUpdateFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("UpdateMediator", LoadUpdateFinish);
             SendNotification("UpdateMediatorload");
         }
 
@@ -77,8 +77,8 @@ namespace ZalvaFen
             // Patch resources load only after both the scene and the update mediator have
             // finished, in either order.
             if (!_loadList.Contains("UpdateMediator"))
-                Prog_UpDatePatchReouse();      //  调用场景加载完成方法
-            RALREVANModelManager.Instance.Prog_GetModelByID(1, LoadModelFinish);
+                UpDatePatchReouse();      //  调用场景加载完成方法
+            RALREVANModelManager.Instance.GetModelByID(1, LoadModelFinish);
         }
 
         protected void LoadUpdateFinish(RALREVANMediatorBase mediator)
@@ -88,7 +88,7 @@ namespace ZalvaFen
             _loadList.Remove(mediator.MediatorName);
             // This mirrors LoadSceneFinish: whichever finishes second starts the patch resources.
             if (!_loadList.Contains("LoadSceneFinish"))
-                Prog_UpDatePatchReouse();
+                UpDatePatchReouse();
         }
 
         protected override void InitModelAndAnimation()
@@ -133,7 +133,7 @@ namespace ZalvaFen
             _mahjong = _gproxy.GameScene.Find("MJ_skin").gameObject;
             _discard = _gproxy.GameScene.Find("hand_skin").gameObject;
 
-            _gproxy.Prog_InitModels(_leftHand, _rightHand, _mahjong, _discard);
+            _gproxy.InitModels(_leftHand, _rightHand, _mahjong, _discard);
             _gproxy.DianPao = _gproxy.GameScene.Find("dianpao_effect");
 
             // Models are cached on the singleton and built only once. Reloading the scene reuses
@@ -167,28 +167,28 @@ namespace ZalvaFen
                 _models.Add("minggang1", _gproxy.GameScene.Find("minggang1").gameObject);
                 RALREVANModelManager.Instance.Mahjongs = _models;
                 RALREVANActionScriptPController action = Facade.RetrieveProxy("ActionScriptProxy") as RALREVANActionScriptPController;
-                action.Prog_InitData(_discard.GetComponent<Animation>(), GlobalVar.GAME_ID);
+                action.InitData(_discard.GetComponent<Animation>(), GlobalVar.GAME_ID);
             }
-            RALREVANLastCardEffectManager.Instance.Prog_Init();
+            RALREVANLastCardEffectManager.Instance.Init();
         }
 
-        public override void Prog_UpDatePatchReouse()
+        public override void UpDatePatchReouse()
         {
-            base.Prog_UpDatePatchReouse();
+            base.UpDatePatchReouse();
             SendNotification("UpdateMediatorcover");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("DeskMediator", new RALREVANDeskMController(), LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("DeskMediator", new RALREVANDeskMController(), LoadFinish);
             SendNotification("DeskMediatorload");
         }
 
         //初始化数据
-        public override void Prog_Init()
+        public override void Init()
         {
-            base.Prog_Init();
+            base.Init();
             SendNotification("DeskMediatorset label state", RALREVANTile.TileState.Null);
         }
 
         //发牌，处理发牌消息
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
             SendNotification("HandCardMediatorhide button");
             _gproxy.settlementFontCarb = GameClient.hall_userinfo[0];
@@ -215,7 +215,7 @@ namespace ZalvaFen
                     SendNotification("HandCardMediatorhide button");
                     SendNotification("GameLoadingMediatorhide");
                     SendNotification("DeskMediatorshow");
-                    _gproxy.Prog_ResetCardData();
+                    _gproxy.ResetCardData();
                 }
             }
 
@@ -410,24 +410,24 @@ namespace ZalvaFen
             switch (_gproxy.BankerPositiion)
             {
                 case RALREVANPlayerSite.MySite:
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_SinglePlayerEffectCard(rightCount);
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_SinglePlayerEffectCard(oppoCount);
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_SinglePlayerEffectCard(leftCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].SinglePlayerEffectCard(rightCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].SinglePlayerEffectCard(oppoCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].SinglePlayerEffectCard(leftCount);
                     break;
                 case RALREVANPlayerSite.Right:
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_SinglePlayerEffectCard(rightCount);
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_SinglePlayerEffectCard(oppoCount);
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_SinglePlayerEffectCard(leftCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].SinglePlayerEffectCard(rightCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].SinglePlayerEffectCard(oppoCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].SinglePlayerEffectCard(leftCount);
                     break;
                 case RALREVANPlayerSite.Opposite:
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_SinglePlayerEffectCard(oppoCount);
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_SinglePlayerEffectCard(leftCount);
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_SinglePlayerEffectCard(rightCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].SinglePlayerEffectCard(oppoCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].SinglePlayerEffectCard(leftCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].SinglePlayerEffectCard(rightCount);
                     break;
                 case RALREVANPlayerSite.Left:
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_SinglePlayerEffectCard(leftCount);
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_SinglePlayerEffectCard(rightCount);
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_SinglePlayerEffectCard(oppoCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].SinglePlayerEffectCard(leftCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].SinglePlayerEffectCard(rightCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].SinglePlayerEffectCard(oppoCount);
                     break;
             }
         }
@@ -437,10 +437,10 @@ namespace ZalvaFen
         /// </summary>
         protected virtual void InitSendIndex()
         {
-            _ysproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_ReSetIndexInfo();
-            _ysproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_ReSetIndexInfo();
-            _ysproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_ReSetIndexInfo();
-            _ysproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_ReSetIndexInfo();
+            _ysproxy.PlayerModels[RALREVANPlayerSite.MySite].ReSetIndexInfo();
+            _ysproxy.PlayerModels[RALREVANPlayerSite.Right].ReSetIndexInfo();
+            _ysproxy.PlayerModels[RALREVANPlayerSite.Opposite].ReSetIndexInfo();
+            _ysproxy.PlayerModels[RALREVANPlayerSite.Left].ReSetIndexInfo();
         }
 
         // 发牌，发放花牌时
@@ -454,7 +454,7 @@ namespace ZalvaFen
 
             // 发放花牌时，写入最后一张牌
             if (temp.Length > 0)
-                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_GetCard(temp[temp.Length - 1]);
+                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].GetCard(temp[temp.Length - 1]);
 
             // 3个数组
             if (jcmd.Length != 4)
@@ -479,7 +479,7 @@ namespace ZalvaFen
                     }
 
                     _gproxy.PlayerModels[RALREVANPlayerSite.Right].HandCards = temp2;
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_InitCard(RightCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].InitCard(RightCount);
 
                     temp2 = new string[OppoCount];
 
@@ -489,7 +489,7 @@ namespace ZalvaFen
                     }
 
                     _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].HandCards = temp2;
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_InitCard(OppoCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].InitCard(OppoCount);
 
                     temp2 = new string[LeftCount];
 
@@ -499,7 +499,7 @@ namespace ZalvaFen
                     }
 
                     _gproxy.PlayerModels[RALREVANPlayerSite.Left].HandCards = temp2;
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_InitCard(LeftCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].InitCard(LeftCount);
                 }
                 else
                 {
@@ -527,7 +527,7 @@ namespace ZalvaFen
                     // 通知手牌界面刷新
                     SendNotification("HandCardMediatorupdate card");
 
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_InitCard(OppoCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].InitCard(OppoCount);
                 }
                 else
                 {
@@ -547,27 +547,27 @@ namespace ZalvaFen
             switch (temp.Length)
             {
                 case 14:
-                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_GetCard(temp[13]);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].GetCard(temp[13]);
                     break;
                 case 11:
-                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_GetCard(temp[10]);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].GetCard(temp[10]);
                     break;
                 case 8:
-                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_GetCard(temp[7]);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].GetCard(temp[7]);
                     break;
                 case 5:
-                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_GetCard(temp[4]);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].GetCard(temp[4]);
                     break;
                 case 2:
-                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_GetCard(temp[1]);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].GetCard(temp[1]);
                     break;
             }
         }
 
         // 接受到P服务器发送的牌局信息，牌局开启，执行牌局逻辑
-        public override void Prog_DealCommandsP(string cmd)
+        public override void DealCommandsP(string cmd)
         {
-            base.Prog_DealCommandsP(cmd);
+            base.DealCommandsP(cmd);
 
             // This message is comma-separated: type, countdown, inner-withholding flag, then own
             // hand.
@@ -620,11 +620,11 @@ namespace ZalvaFen
                         SendNotification("HandCardMediatorshowseltcardxuarrow");  // 显示小箭头，在自己牌最右边或者2排牌的最右边
                         // Only the counts 4 and 8 change the selection tip. Any other count leaves
                         // it as it was.
-                        if (_ysproxy.Prog_GetHandCardKouCount(RALREVANPlayerSite.MySite) == 4)
+                        if (_ysproxy.GetHandCardKouCount(RALREVANPlayerSite.MySite) == 4)
                         {
                             SendNotification("HandCardMediatorsetmyseltxutips", true);    // 显示第一个，选牌提示信息
                         }
-                        else if (_ysproxy.Prog_GetHandCardKouCount(RALREVANPlayerSite.MySite) == 8)
+                        else if (_ysproxy.GetHandCardKouCount(RALREVANPlayerSite.MySite) == 8)
                         {
                             SendNotification("HandCardMediatorsetmyseltxutips", false);   // 隐藏第一个，选牌提示信息
                         }                        
@@ -650,7 +650,7 @@ namespace ZalvaFen
         }
 
         // 接受到U服务器发送的牌局信息，执行牌局逻辑
-        public override void Prog_DealCommandsU(string cmd)
+        public override void DealCommandsU(string cmd)
         {
             //          0;1,2,0,600,4,15,;0;0;0,-3,36,0;0,-5,18,0;0,-8,45,0;0,-1,37,0;0,2,0,0;0,-1,38,0;    ----    没有左边扣牌的数据
             //          0;2,-1,0,0,5,16,;0;0;0,-3,36,0;0,-5,18,0;0,-8,45,0;0,-1,37,0;0,3,2,0;0,-1,38,0;    ----    3表示左边扣了2张牌，得到了数据，玩家左边的牌都被置灰
@@ -685,21 +685,21 @@ namespace ZalvaFen
                 if (jcmd[3].Length >= 2 && jcmd[2] != "0")
                 {
                     // 解析有几张扣牌，构建牌张的数据，生成扣牌的堆的显示数据
-                    _ysproxy.Prog_GetKouCards(site, jcmd[3]);
+                    _ysproxy.GetKouCards(site, jcmd[3]);
                     _ysproxy.PlayerModels[site].PlayDownCardEffect = true;
                 }
 
                 //计数
-                _ysproxy.PlayerModels[site].Prog_UpdateOtherPlayerKouCard();
+                _ysproxy.PlayerModels[site].UpdateOtherPlayerKouCard();
 
                 // The same length test as above chooses the inner withholding animation over the
                 // outer one.
                 if (jcmd[2].Length < 8)
                     //内扣效果
-                    _ysproxy.PlayerModels[site].Prog_EffectCard(site, data.Length);
+                    _ysproxy.PlayerModels[site].EffectCard(site, data.Length);
                 else
                     //外扣效果
-                    _ysproxy.PlayerModels[site].Prog_SinglePlayerEffectCard(data.Length);
+                    _ysproxy.PlayerModels[site].SinglePlayerEffectCard(data.Length);
             }
             else
             {
@@ -710,7 +710,7 @@ namespace ZalvaFen
                 // 解析自己的扣牌
                 if (jcmd[3].Length >= 2)
                 {
-                    _ysproxy.Prog_GetKouCards(site, jcmd[3]);
+                    _ysproxy.GetKouCards(site, jcmd[3]);
                 }
 
                 if (jcmd[4].Length >= 2)
@@ -750,7 +750,7 @@ namespace ZalvaFen
         }
 
         // 刷新牌
-        public override void Prog_UpdateCards(string msg)
+        public override void UpdateCards(string msg)
         {
             // Refreshes are ignored while the settlement animation plays, so late updates cannot
             // redraw hands under it.
@@ -768,28 +768,28 @@ namespace ZalvaFen
                 // marked as such.
                 if (_isRestitutionTing && temp.Length % 3 == 2)
                 {
-                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_GetCard(temp[temp.Length - 1]);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].GetCard(temp[temp.Length - 1]);
                 }
 
                 // Melds and withheld piles are cleared and rebuilt from the message, so a repeated
                 // refresh does not duplicate them.
-                _ysproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_ClearDownCards();
-                _ysproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_ClearKouCards();
+                _ysproxy.PlayerModels[RALREVANPlayerSite.MySite].ClearDownCards();
+                _ysproxy.PlayerModels[RALREVANPlayerSite.MySite].ClearKouCards();
 
                 // 自己扣了牌
                 if (jcmd[2] != "0")
                 {
-                    _ysproxy.Prog_GetKouCards(RALREVANPlayerSite.MySite, jcmd[2]);
+                    _ysproxy.GetKouCards(RALREVANPlayerSite.MySite, jcmd[2]);
                 }
 
                 // From index 3, each field is one meld as "type,a,b", converted with
-                // Prog_ConvertType.
+                // ConvertType.
                 for (int i = 3; i < jcmd.Length; ++i)
                 {
                     if (jcmd[i] != null)
                     {
                         string[] x = jcmd[i].Split(',');
-                        _gproxy.Prog_ShowDownCardInfo(RALREVANPlayerSite.MySite, _gproxy.Prog_ConvertType(x[0]), x[1], x[2]);
+                        _gproxy.ShowDownCardInfo(RALREVANPlayerSite.MySite, _gproxy.ConvertType(x[0]), x[1], x[2]);
                     }
                 }
 
@@ -820,12 +820,12 @@ namespace ZalvaFen
                     _gproxy.PlayerModels[site].HandCards = new string[0];
                 }
 
-                _gproxy.PlayerModels[site].Prog_ClearDownCards();
-                _gproxy.PlayerModels[site].Prog_ClearKouCards();
+                _gproxy.PlayerModels[site].ClearDownCards();
+                _gproxy.PlayerModels[site].ClearKouCards();
 
                 if (jcmd[2] != "0")
                 {
-                    _ysproxy.Prog_GetKouCards(site, jcmd[2]);
+                    _ysproxy.GetKouCards(site, jcmd[2]);
                 }
 
                 for (int i = 3; i < jcmd.Length; ++i)
@@ -833,14 +833,14 @@ namespace ZalvaFen
                     if (jcmd[i] != null)
                     {
                         string[] x = jcmd[i].Split(',');
-                        _gproxy.Prog_ShowDownCardInfo(site, _gproxy.Prog_ConvertType(x[0]), x[1], x[2]);
+                        _gproxy.ShowDownCardInfo(site, _gproxy.ConvertType(x[0]), x[1], x[2]);
                     }
                 }
 
                 // Another seat's hand view is redrawn after its melds, and same-tile tips are
                 // refreshed against the new melds.
-                _gproxy.PlayerModels[site].Prog_UpdateCards();
-                _gproxy.Prog_RefreshSameCardTip();
+                _gproxy.PlayerModels[site].UpdateCards();
+                _gproxy.RefreshSameCardTip();
             }
         }
 
@@ -924,12 +924,12 @@ namespace ZalvaFen
         }
 
         // 处理牌局消息CA_CardEvent
-        public override void Prog_CardEvent(string msg)
+        public override void CardEvent(string msg)
         {
             // From the first card event on, hand refreshes redraw the hand view.
             _canUpdateCards = true;
             SendNotification("SetBankerMediatorhide");
-            _gproxy.Prog_Timer(msg);
+            _gproxy.Timer(msg);
 
             string[] jcmd = msg.Split(',');  // 服务器返回的数据解析
             RALREVANPlayerSite site = (RALREVANPlayerSite)Convert.ToInt32(jcmd[0]);
@@ -947,7 +947,7 @@ namespace ZalvaFen
                 {
                     _gproxy.IsCanPlayCard = false;
                 }
-                _gproxy.Prog_HideSameCardTip();
+                _gproxy.HideSameCardTip();
                 _gproxy.IsMyTurn = true;
                 SendNotification("ChallengTaskMediatorsettaskbarenable", false);
                 SendNotification("LuckBoxMediatorsetbtnboxenable", false);
@@ -1075,7 +1075,7 @@ namespace ZalvaFen
                 // table and this is not the player's own draw.
                 if (!jcmd[3].Equals("1") && _gproxy.OtherCurCard[0].Equals(ZalvaFenGameBase._lastID))
                 {
-                    _gproxy.Prog_ShowHuEffect();
+                    _gproxy.ShowHuEffect();
                 }
 
                 SendNotification("GameMenuMediatorshow sihu alert", false);
@@ -1150,12 +1150,12 @@ namespace ZalvaFen
                         if (list.Contains(RALREVANSendPlayActionType.Hu))
                         {
                             if (_gproxy.OtherCurCard[0].Equals(ZalvaFenGameBase._lastID))
-                                _gproxy.Prog_ShowRedEffect();
+                                _gproxy.ShowRedEffect();
                         }
                     }
                     else
                     {
-                        _gproxy.Prog_ShowRedEffect();
+                        _gproxy.ShowRedEffect();
                     }
                 }
             }
@@ -1237,30 +1237,30 @@ namespace ZalvaFen
                 case RALREVANPlayerSite.MySite:
                     SendNotification("HandCardMediatorshow");
                     SendNotification("HandCardMediatorplay kou pai effect");
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_EffectCard(RALREVANPlayerSite.Right, rightCount);
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_EffectCard(RALREVANPlayerSite.Opposite, oppoCount);
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_EffectCard(RALREVANPlayerSite.Left, leftCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].EffectCard(RALREVANPlayerSite.Right, rightCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].EffectCard(RALREVANPlayerSite.Opposite, oppoCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].EffectCard(RALREVANPlayerSite.Left, leftCount);
                     break;
                 case RALREVANPlayerSite.Right:
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_EffectCard(RALREVANPlayerSite.Right, rightCount);
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_EffectCard(RALREVANPlayerSite.Opposite, oppoCount);
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_EffectCard(RALREVANPlayerSite.Left, leftCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].EffectCard(RALREVANPlayerSite.Right, rightCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].EffectCard(RALREVANPlayerSite.Opposite, oppoCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].EffectCard(RALREVANPlayerSite.Left, leftCount);
                     SendNotification("HandCardMediatorshow");
                     SendNotification("HandCardMediatorplay kou pai effect");
                     break;
                 case RALREVANPlayerSite.Opposite:
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_EffectCard(RALREVANPlayerSite.Opposite, oppoCount);
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_EffectCard(RALREVANPlayerSite.Left, leftCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].EffectCard(RALREVANPlayerSite.Opposite, oppoCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].EffectCard(RALREVANPlayerSite.Left, leftCount);
                     SendNotification("HandCardMediatorshow");
                     SendNotification("HandCardMediatorplay kou pai effect");
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_EffectCard(RALREVANPlayerSite.Right, rightCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].EffectCard(RALREVANPlayerSite.Right, rightCount);
                     break;
                 case RALREVANPlayerSite.Left:
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_EffectCard(RALREVANPlayerSite.Left, leftCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].EffectCard(RALREVANPlayerSite.Left, leftCount);
                     SendNotification("HandCardMediatorshow");
                     SendNotification("HandCardMediatorplay kou pai effect");
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_EffectCard(RALREVANPlayerSite.Right, rightCount);
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_EffectCard(RALREVANPlayerSite.Opposite, oppoCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].EffectCard(RALREVANPlayerSite.Right, rightCount);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].EffectCard(RALREVANPlayerSite.Opposite, oppoCount);
                     break;
             }
         }
@@ -1271,7 +1271,7 @@ namespace ZalvaFen
             // userSex 1 maps to voice 0. Every other value, including unknown ones, maps to voice
             // 1.
             PersonSex person = (PersonSex)(sex == 1 ? 0 : 1);
-            string index = _gproxy.Prog_GetSoundNumber(site);
+            string index = _gproxy.GetSoundNumber(site);
             // Each action code maps to a voice clip. Codes 2 and 3 share one clip. The hu codes 9,
             // 12, 13 and 10 stop the background music first.
             switch (act)
@@ -1350,7 +1350,7 @@ namespace ZalvaFen
                     // The drawn tile is always the last array element, so Length - 1 discards it.
                     index = _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCards.Length;  // 因为我们最右侧的牌是摸到的牌，索引和数组的大小能对应起来
                     string id = _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCards[index - 1];
-                    _gproxy.Prog_SendPlayCard(id);
+                    _gproxy.SendPlayCard(id);
                     if (actions.Contains(RALREVANSendPlayActionType.Za) || actions.Contains(RALREVANSendPlayActionType.Peng))
                     {  // 打牌
                         ZalvaFenSoundPlay.Instance.StopEffectSound(ZalvaFenSoundPlay.EffectType.EventButtonShow);
@@ -1363,7 +1363,7 @@ namespace ZalvaFen
                 // 取消杠胡碰对应的操作时
                 if (_gproxy.OtherCurCard != null && _gproxy.OtherCurCard.Count > 0)
                 {
-                    _gproxy.Prog_SendPlayAction(RALREVANSendPlayActionType.Cancel, _gproxy.OtherCurCard[0]);
+                    _gproxy.SendPlayAction(RALREVANSendPlayActionType.Cancel, _gproxy.OtherCurCard[0]);
                     if (actions.Contains(RALREVANSendPlayActionType.Za) || actions.Contains(RALREVANSendPlayActionType.Peng))
                     {    // 取消操作
                         ZalvaFenSoundPlay.Instance.StopEffectSound(ZalvaFenSoundPlay.EffectType.EventButtonShow);
@@ -1375,7 +1375,7 @@ namespace ZalvaFen
             actions.Clear();
         }
 
-        public override void Prog_PlayCard(string msg)
+        public override void PlayCard(string msg)
         {
             string[] jcmd = msg.Split(',');
 
@@ -1383,7 +1383,7 @@ namespace ZalvaFen
             RALREVANPlayerSite site = (RALREVANPlayerSite)Convert.ToInt32(jcmd[0]);
             if (site == RALREVANPlayerSite.MySite)
             {
-                _gproxy.Prog_HideSameCardTip();
+                _gproxy.HideSameCardTip();
                 SendNotification("ChallengTaskMediatorsettaskbarenable", true);
                 SendNotification("LuckBoxMediatorsetbtnboxenable", true);
                 SendNotification("LuckBoxMediatorsetbtnduihuanhuafeialpha", true);
@@ -1402,15 +1402,15 @@ namespace ZalvaFen
                 SendNotification("HandCardMediatorhidecancleting");
                 if (site != RALREVANPlayerSite.MySite)
                 {
-                    _gproxy.Prog_HideHuEffect();
+                    _gproxy.HideHuEffect();
                 }
             }
 
-            // Code 13 is a robbed-kong hu. The flag set here is read in Prog_Settlement to choose
+            // Code 13 is a robbed-kong hu. The flag set here is read in Settlement to choose
             // the lightning effect.
             if (jcmd[1].Equals("13"))
             {
-                _gproxy.lastCard = _gproxy.Prog_GetLastHuCardByGang(jcmd[2]);
+                _gproxy.lastCard = _gproxy.GetLastHuCardByGang(jcmd[2]);
                 isQiangGangHu = true;
             }
             else
@@ -1426,15 +1426,15 @@ namespace ZalvaFen
 
             List<int> list = new List<int>();
             SendNotification("HandCardMediatorhide button");
-            _gproxy.Prog_HideRedEffect();
+            _gproxy.HideRedEffect();
             // When a claim takes the last discard, that tile is switched to its alpha material and
             // its play animation is stopped.
             if (jcmd[1].Equals("1") || jcmd[1].Equals("2"))
             {
                 if (ZalvaFenGameBase._last != null && ZalvaFenGameBase._lastID.Equals(jcmd[2]))
                 {
-                    ZalvaFenGameBase._last.GetComponent<Renderer>().material = RALREVANGameManage.Instance.Prog_GetAlphaMaterial(ZalvaFenGameBase._lastID);
-                    Main.instance.StartCoroutine(_gproxy.PlayerModels[ZalvaFenGameBase._lastSite].Prog_StopCurPlayCard());
+                    ZalvaFenGameBase._last.GetComponent<Renderer>().material = RALREVANGameManage.Instance.GetAlphaMaterial(ZalvaFenGameBase._lastID);
+                    Main.instance.StartCoroutine(_gproxy.PlayerModels[ZalvaFenGameBase._lastSite].StopCurPlayCard());
                 }
             }
 
@@ -1446,15 +1446,15 @@ namespace ZalvaFen
             {
                 // After a discard, _last, _lastID and _lastSite record the claimable tile. Later
                 // hu and settlement checks compare against _lastID.
-                ZalvaFenGameBase._last = _gproxy.PlayerModels[site].Prog_PlayACard(jcmd[2]);
-                _gproxy.Prog_RefreshSameCardTip();
-                ZalvaFenSoundPlay.Instance.PlayCardSound(jcmd[2], person, _gproxy.Prog_GetSoundNumber(site));
+                ZalvaFenGameBase._last = _gproxy.PlayerModels[site].PlayACard(jcmd[2]);
+                _gproxy.RefreshSameCardTip();
+                ZalvaFenSoundPlay.Instance.PlayCardSound(jcmd[2], person, _gproxy.GetSoundNumber(site));
                 _gproxy.lastCard = ZalvaFenGameBase._last;
                 ZalvaFenGameBase._lastID = jcmd[2];
                 ZalvaFenGameBase._lastSite = site;
 
                 //判断是否有提示
-                RALREVANLastCardEffectManager.Instance.Prog_LastTipEffect(site, ZalvaFenGameBase._last);
+                RALREVANLastCardEffectManager.Instance.LastTipEffect(site, ZalvaFenGameBase._last);
 
                 // 自己打牌，响应
                 if (site == RALREVANPlayerSite.MySite)
@@ -1527,7 +1527,7 @@ namespace ZalvaFen
                 // 刷新牌和其他玩家的牌
                 SendNotification("HandCardMediatorcard event", list);
                 // 隐藏最后出牌的提示特效
-                RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+                RALREVANLastCardEffectManager.Instance.HideEffect();
 
                 // Hu and related codes skip the meld update below.
                 if (!jcmd[1].Equals("9") && !jcmd[1].Equals("10") && !jcmd[1].Equals("11") && !jcmd[1].Equals("8") && !jcmd[1].Equals("12") && !jcmd[1].Equals("13"))
@@ -1561,12 +1561,12 @@ namespace ZalvaFen
                             {
                                 if (info.Cards[0].Equals(jcmd[2]))
                                 {
-                                    info.Prog_Destory();
-                                    _gproxy.Prog_UpdateDownCardInfo(site, jcmd[1], jcmd[3], jcmd[4], i);
+                                    info.Destory();
+                                    _gproxy.UpdateDownCardInfo(site, jcmd[1], jcmd[3], jcmd[4], i);
 
                                     if (site != RALREVANPlayerSite.MySite)
                                     {
-                                        _gproxy.PlayerModels[site].Prog_UpdateCards();
+                                        _gproxy.PlayerModels[site].UpdateCards();
                                     }
                                     return;
                                 }
@@ -1601,7 +1601,7 @@ namespace ZalvaFen
                     string str = string.Empty;
                     if (site != RALREVANPlayerSite.MySite)
                     {
-                        _gproxy.Prog_ShowDownCardInfo(site, jcmd[1], jcmd[3], jcmd[4]);
+                        _gproxy.ShowDownCardInfo(site, jcmd[1], jcmd[3], jcmd[4]);
                         _gproxy.PlayerModels[site].PlayDownCardEffect = true;
 
                         if (jcmd[1].Equals("2"))
@@ -1614,7 +1614,7 @@ namespace ZalvaFen
                     }
                     else
                     {
-                        _gproxy.Prog_ShowDownCardInfo(site, jcmd[1], jcmd[3], jcmd[4]);
+                        _gproxy.ShowDownCardInfo(site, jcmd[1], jcmd[3], jcmd[4]);
                     }
 
                     if (jcmd[1].Equals("4") || jcmd[1].Equals("5") || jcmd[1].Equals("7"))
@@ -1684,14 +1684,14 @@ namespace ZalvaFen
             StringBuilder position = new StringBuilder();
             position.Append("0");
             // Fields 2 to 10 are joined with trailing commas behind a "0" prefix, the leading
-            // command digit Prog_InitPosition expects.
+            // command digit InitPosition expects.
             for (int i = 2; i < 11; i++)
             {
                 position.Append(jcmd[i]);
                 position.Append(",");
             }
             
-            _gproxy.Prog_InitPosition(position.ToString());
+            _gproxy.InitPosition(position.ToString());
 
             //init banker
             StringBuilder bankerData = new StringBuilder();
@@ -1704,16 +1704,16 @@ namespace ZalvaFen
             bankerData.Append(jcmd[10] + ",");
 
             RALREVANBankerPController banker = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            banker.Prog_InitBanker(bankerData.ToString());
+            banker.InitBanker(bankerData.ToString());
 
             banker.SelectState.Clear();
             // Field 6 holds four comma-separated states in seat order: self, right, opposite,
             // left.
             string[] selectBanker = jcmd[6].Split(',');
-            banker.Prog_AddSelectState(RALREVANPlayerSite.MySite, selectBanker[0]);
-            banker.Prog_AddSelectState(RALREVANPlayerSite.Right, selectBanker[1]);
-            banker.Prog_AddSelectState(RALREVANPlayerSite.Opposite, selectBanker[2]);
-            banker.Prog_AddSelectState(RALREVANPlayerSite.Left, selectBanker[3]);
+            banker.AddSelectState(RALREVANPlayerSite.MySite, selectBanker[0]);
+            banker.AddSelectState(RALREVANPlayerSite.Right, selectBanker[1]);
+            banker.AddSelectState(RALREVANPlayerSite.Opposite, selectBanker[2]);
+            banker.AddSelectState(RALREVANPlayerSite.Left, selectBanker[3]);
 
             // 组合恢复手牌用的发牌数据
             StringBuilder cardData = new StringBuilder();
@@ -1749,7 +1749,7 @@ namespace ZalvaFen
                 string kouStr = jcmd[11]; // 自己准备扣的牌
 
                 this._gproxy.PlayerModels[RALREVANPlayerSite.MySite].KouCards.Clear();
-                this._gproxy.Prog_GetKouCards(RALREVANPlayerSite.MySite, jcmd[11]);
+                this._gproxy.GetKouCards(RALREVANPlayerSite.MySite, jcmd[11]);
 
                 // Withheld tiles arrive as one string of two-character ids, so Length / 2 is the
                 // tile count. For example, 9 hand tiles plus a withheld string "12345678" gives 9
@@ -1790,54 +1790,54 @@ namespace ZalvaFen
                 int rightCount = Convert.ToInt32(rightData[0]);
                 int rKoucount = jcmd[12].Length / 2;
                 this._gproxy.PlayerModels[RALREVANPlayerSite.Right].KouCards.Clear();
-                this._gproxy.Prog_GetKouCards(RALREVANPlayerSite.Right, jcmd[12]);
+                this._gproxy.GetKouCards(RALREVANPlayerSite.Right, jcmd[12]);
                 // A seat's full tile count is its face-down hand plus its withheld tiles. Below
                 // 13, that seat is still in the withholding phase.
                 int rRightCount = rightCount + rKoucount;
-                this._ysproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_UpdateOtherPlayerKouCard();
+                this._ysproxy.PlayerModels[RALREVANPlayerSite.Right].UpdateOtherPlayerKouCard();
                 // 如果不满13张，根据扣牌的牌数，对手牌进行组合
                 if (rRightCount < 13)
                 {
                     // While still withholding, the seat is drawn as a block of 4 plus its withheld
                     // tiles. Otherwise only its hand count is laid out.
-                    this._ysproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_SinglePlayerEffectCard(4, rKoucount);
+                    this._ysproxy.PlayerModels[RALREVANPlayerSite.Right].SinglePlayerEffectCard(4, rKoucount);
                 }
                 else
                 {
-                    this._ysproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_EffectCard(RALREVANPlayerSite.Right, rightCount);
+                    this._ysproxy.PlayerModels[RALREVANPlayerSite.Right].EffectCard(RALREVANPlayerSite.Right, rightCount);
                 }
 
                 string[] oppoData = jcmd[21].Split('_');
                 int oppoCount = Convert.ToInt32(oppoData[0]);
                 this._gproxy.PlayerModels[RALREVANPlayerSite.Opposite].KouCards.Clear();
-                this._gproxy.Prog_GetKouCards(RALREVANPlayerSite.Opposite, jcmd[13]);
+                this._gproxy.GetKouCards(RALREVANPlayerSite.Opposite, jcmd[13]);
                 int oppokouCount = jcmd[13].Length / 2;
                 int oppoRightCount = oppoCount + oppokouCount;
-                this._ysproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_UpdateOtherPlayerKouCard();
+                this._ysproxy.PlayerModels[RALREVANPlayerSite.Opposite].UpdateOtherPlayerKouCard();
 
                 if (oppoRightCount < 13)
                 {
-                    this._ysproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_SinglePlayerEffectCard(4, oppokouCount);
+                    this._ysproxy.PlayerModels[RALREVANPlayerSite.Opposite].SinglePlayerEffectCard(4, oppokouCount);
                 }
                 else
                 {
-                    this._ysproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_EffectCard(RALREVANPlayerSite.Opposite, oppoCount);
+                    this._ysproxy.PlayerModels[RALREVANPlayerSite.Opposite].EffectCard(RALREVANPlayerSite.Opposite, oppoCount);
                 }
   
                 string[] leftData = jcmd[22].Split('_');
                 int leftCount = Convert.ToInt32(leftData[0]);
                 this._gproxy.PlayerModels[RALREVANPlayerSite.Left].KouCards.Clear();
-                this._gproxy.Prog_GetKouCards(RALREVANPlayerSite.Left, jcmd[14]);
+                this._gproxy.GetKouCards(RALREVANPlayerSite.Left, jcmd[14]);
                 int leftkouCount = jcmd[14].Length / 2;
                 int leftRightCount = leftCount + leftkouCount;
-                this._ysproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_UpdateOtherPlayerKouCard();
+                this._ysproxy.PlayerModels[RALREVANPlayerSite.Left].UpdateOtherPlayerKouCard();
                 if (leftRightCount < 13)
                 {
-                    this._ysproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_SinglePlayerEffectCard(4, leftkouCount);
+                    this._ysproxy.PlayerModels[RALREVANPlayerSite.Left].SinglePlayerEffectCard(4, leftkouCount);
                 }
                 else
                 {
-                    this._ysproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_EffectCard(RALREVANPlayerSite.Left, leftCount);
+                    this._ysproxy.PlayerModels[RALREVANPlayerSite.Left].EffectCard(RALREVANPlayerSite.Left, leftCount);
                 }
             }
             // 开始游戏阶段，比如中途断线后，需要实现牌局回放
@@ -1852,7 +1852,7 @@ namespace ZalvaFen
                 cardData.Append(myData[0] + ";");
                 this._gproxy.PlayerModels[RALREVANPlayerSite.MySite].KouCards.Clear();
                 this._gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Clear();
-                this._gproxy.Prog_GetKouCards(RALREVANPlayerSite.MySite, jcmd[11]);
+                this._gproxy.GetKouCards(RALREVANPlayerSite.MySite, jcmd[11]);
 
                 if (!myData[1].Equals("0"))
                 {
@@ -1860,14 +1860,14 @@ namespace ZalvaFen
                     for (int i = 0; i < downCardData.Length; ++i)
                     {
                         string[] downData = downCardData[i].Split(',');
-                        _gproxy.Prog_ShowDownCardInfo(RALREVANPlayerSite.MySite, _gproxy.Prog_ConvertType(downData[0]), downData[1], downData[2]);
+                        _gproxy.ShowDownCardInfo(RALREVANPlayerSite.MySite, _gproxy.ConvertType(downData[0]), downData[1], downData[2]);
                     }
                 }
 
                 // Both an empty field and "0" mean an empty hand, so neither is counted as one
                 // tile.
                 int myCardCount = myData[0] == string.Empty || myData[0] == "0" ? 0 : myData[0].Split(',').Length;
-                int total = _gproxy.Prog_GetHandCardKouCount(RALREVANPlayerSite.MySite) + myCardCount;
+                int total = _gproxy.GetHandCardKouCount(RALREVANPlayerSite.MySite) + myCardCount;
                 // A total of 3n+2 (for example 14 or 11) means this seat holds a drawn tile and
                 // must discard. The last seat that matches becomes the active seat sent to the
                 // desk views.
@@ -1889,7 +1889,7 @@ namespace ZalvaFen
                         ZalvaFenGameBase._lastID = list[list.Count - 1];
                     }
 
-                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_Restitution(myData[2], InitCardComplete);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Restitution(myData[2], InitCardComplete);
                 }
 
                 // 玩家2 的明杠、扣牌等的牌局数据
@@ -1897,7 +1897,7 @@ namespace ZalvaFen
                 cardData.Append(rightData[0] + ";");
                 this._gproxy.PlayerModels[RALREVANPlayerSite.Right].KouCards.Clear();
                 this._gproxy.PlayerModels[RALREVANPlayerSite.Right].DownCards.Clear();
-                this._gproxy.Prog_GetKouCards(RALREVANPlayerSite.Right, jcmd[12]);
+                this._gproxy.GetKouCards(RALREVANPlayerSite.Right, jcmd[12]);
 
                 if (!rightData[1].Equals("0"))
                 {
@@ -1905,13 +1905,13 @@ namespace ZalvaFen
                     for (int i = 0; i < downCardData.Length; ++i)
                     {
                         string[] downData = downCardData[i].Split(',');
-                        _gproxy.Prog_ShowDownCardInfo(RALREVANPlayerSite.Right, _gproxy.Prog_ConvertType(downData[0]), downData[1], downData[2]);
+                        _gproxy.ShowDownCardInfo(RALREVANPlayerSite.Right, _gproxy.ConvertType(downData[0]), downData[1], downData[2]);
                     }
                 }
-                _gproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_UpdateCards();
+                _gproxy.PlayerModels[RALREVANPlayerSite.Right].UpdateCards();
 
                 // 服务器发过来的右边的信息：右边扣牌的数量 + 右边的手牌数量
-                total = _gproxy.Prog_GetHandCardKouCount(RALREVANPlayerSite.Right) + Convert.ToInt32(rightData[0]);
+                total = _gproxy.GetHandCardKouCount(RALREVANPlayerSite.Right) + Convert.ToInt32(rightData[0]);
                 if (total % 3 == 2)
                 {
                     site = RALREVANPlayerSite.Right;
@@ -1926,26 +1926,26 @@ namespace ZalvaFen
                         ZalvaFenGameBase._lastID = list[list.Count - 1];
                     }
 
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].Prog_Restitution(rightData[2], InitCardComplete);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Right].Restitution(rightData[2], InitCardComplete);
                 }
 
                 string[] oppoData = jcmd[21].Split('_');
                 cardData.Append(oppoData[0] + ";");
                 this._gproxy.PlayerModels[RALREVANPlayerSite.Opposite].KouCards.Clear();
                 this._gproxy.PlayerModels[RALREVANPlayerSite.Opposite].DownCards.Clear();
-                this._gproxy.Prog_GetKouCards(RALREVANPlayerSite.Opposite, jcmd[13]);
+                this._gproxy.GetKouCards(RALREVANPlayerSite.Opposite, jcmd[13]);
                 if (!oppoData[1].Equals("0"))
                 {
                     string[] downCardData = oppoData[1].Split('-');
                     for (int i = 0; i < downCardData.Length; ++i)
                     {
                         string[] downData = downCardData[i].Split(',');
-                        _gproxy.Prog_ShowDownCardInfo(RALREVANPlayerSite.Opposite, _gproxy.Prog_ConvertType(downData[0]), downData[1], downData[2]);
+                        _gproxy.ShowDownCardInfo(RALREVANPlayerSite.Opposite, _gproxy.ConvertType(downData[0]), downData[1], downData[2]);
                     }
                 }
-                _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_UpdateCards();
+                _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].UpdateCards();
 
-                total = _gproxy.Prog_GetHandCardKouCount(RALREVANPlayerSite.Opposite) + Convert.ToInt32(oppoData[0]);
+                total = _gproxy.GetHandCardKouCount(RALREVANPlayerSite.Opposite) + Convert.ToInt32(oppoData[0]);
                 if (total % 3 == 2)
                 {
                     site = RALREVANPlayerSite.Opposite;
@@ -1960,25 +1960,25 @@ namespace ZalvaFen
                         ZalvaFenGameBase._lastID = list[list.Count - 1];
                     }
 
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_Restitution(oppoData[2], InitCardComplete);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Restitution(oppoData[2], InitCardComplete);
                 }
 
                 string[] leftData = jcmd[22].Split('_');
                 cardData.Append(leftData[0]);
                 this._gproxy.PlayerModels[RALREVANPlayerSite.Left].KouCards.Clear();
                 this._gproxy.PlayerModels[RALREVANPlayerSite.Left].DownCards.Clear();
-                this._gproxy.Prog_GetKouCards(RALREVANPlayerSite.Left, jcmd[14]);
+                this._gproxy.GetKouCards(RALREVANPlayerSite.Left, jcmd[14]);
                 if (!leftData[1].Equals("0"))
                 {
                     string[] downCardData = leftData[1].Split('-');
                     for (int i = 0; i < downCardData.Length; ++i)
                     {
                         string[] downData = downCardData[i].Split(',');
-                        _gproxy.Prog_ShowDownCardInfo(RALREVANPlayerSite.Left, _gproxy.Prog_ConvertType(downData[0]), downData[1], downData[2]);
+                        _gproxy.ShowDownCardInfo(RALREVANPlayerSite.Left, _gproxy.ConvertType(downData[0]), downData[1], downData[2]);
                     }
                 }
-                _gproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_UpdateCards();
-                total = _gproxy.Prog_GetHandCardKouCount(RALREVANPlayerSite.Left) + Convert.ToInt32(leftData[0]);
+                _gproxy.PlayerModels[RALREVANPlayerSite.Left].UpdateCards();
+                total = _gproxy.GetHandCardKouCount(RALREVANPlayerSite.Left) + Convert.ToInt32(leftData[0]);
                 if (total % 3 == 2)
                 {
                     site = RALREVANPlayerSite.Left;
@@ -1993,7 +1993,7 @@ namespace ZalvaFen
                         ZalvaFenGameBase._lastID = list[list.Count - 1];
                     }
 
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].Prog_Restitution(leftData[2], InitCardComplete);
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Left].Restitution(leftData[2], InitCardComplete);
                 }
 
                 // The collected hand fields, joined by ';', follow the layout InitCardDate reads:
@@ -2017,14 +2017,14 @@ namespace ZalvaFen
         }
 
         //游戏继续后，changeData空
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
         {
-            base.Prog_Continue(flag);
+            base.Continue(flag);
             SendNotification("DeskMediatorset label state", RALREVANTile.TileState.Null);
         }
 
         // 展示牌形，处理CS_Shape消息
-        public override void Prog_CardShape(string msg)
+        public override void CardShape(string msg)
         {
             string[] jcmd = msg.Split(';');
             // "0" in field 3 means an empty hand.
@@ -2033,7 +2033,7 @@ namespace ZalvaFen
             _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCards = data;
             if (_gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCardsCount % 3 == 2)
             {
-                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_GetCard();
+                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].GetCard();
             }
 
             // Fields 7 to 10 hold each seat's withheld tiles in seat order. The winner's hu data
@@ -2067,7 +2067,7 @@ namespace ZalvaFen
             _huHandcards = jcmd;
             SendNotification("DeskPlayerInfoMediatorhide info");
             SendNotification("HandCardMediatorhidecancleting");
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+            RALREVANLastCardEffectManager.Instance.HideEffect();
         }
 
         //游戏结束
@@ -2136,11 +2136,11 @@ namespace ZalvaFen
                 // every seat.
                 if (ixList.Length > 14)
                 {
-                    _gproxy.CurInfo.Prog_InitBankruptcyInfo(ixList[11], ixList[12], ixList[13], ixList[14]);
+                    _gproxy.CurInfo.InitBankruptcyInfo(ixList[11], ixList[12], ixList[13], ixList[14]);
                 }
                 else
                 {
-                    _gproxy.CurInfo.Prog_InitBankruptcyInfo("0", "0", "0", "0");
+                    _gproxy.CurInfo.InitBankruptcyInfo("0", "0", "0", "0");
                 }
             }
 
@@ -2160,7 +2160,7 @@ namespace ZalvaFen
         }
 
         //结算
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
             string[] jcmd = msg.Split(';');
             _gproxy.Scores.Clear();
@@ -2190,8 +2190,8 @@ namespace ZalvaFen
             if (jcmd[0].Equals("-1"))  // 流局处理
             {
                 SendNotification("SettlementMediatorshow liu ju");
-                _gproxy.Prog_HideRedEffect();
-                _gproxy.Prog_HideHuEffect();
+                _gproxy.HideRedEffect();
+                _gproxy.HideHuEffect();
                 CoroutineManager.Instance.Play(2f, LiuJu);
             }
             else
@@ -2231,22 +2231,22 @@ namespace ZalvaFen
                     //破产
                     if (jcmd.Length > 14)
                     {
-                        _gproxy.CurInfo.Prog_InitBankruptcyInfo(jcmd[11], jcmd[12], jcmd[13], jcmd[14]);
+                        _gproxy.CurInfo.InitBankruptcyInfo(jcmd[11], jcmd[12], jcmd[13], jcmd[14]);
                     }
                     else
                     {
-                        _gproxy.CurInfo.Prog_InitBankruptcyInfo("0", "0", "0", "0");
+                        _gproxy.CurInfo.InitBankruptcyInfo("0", "0", "0", "0");
                     }
                 }
 
                 winsite = (RALREVANPlayerSite)Convert.ToInt32(jcmd[0]);
                 // A robbed kong is detected either by the winning tile matching the last discard,
-                // or by the code-13 flag set in Prog_PlayCard.
+                // or by the code-13 flag set in PlayCard.
                 bool isQiangGang = ZalvaFenGameBase._lastID.Equals(jcmd[7]);
                 if ((losesite != -1 && isQiangGang) || isQiangGangHu)
                 {
-                    _gproxy.Prog_ShowLightningEffect(winsite == RALREVANPlayerSite.MySite);
-                    Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].Prog_StopCurPlayCard());
+                    _gproxy.ShowLightningEffect(winsite == RALREVANPlayerSite.MySite);
+                    Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].StopCurPlayCard());
                     CoroutineManager.Instance.Play(0f, StartLightning);
                 }
                 else if (losesite == -1)
@@ -2259,7 +2259,7 @@ namespace ZalvaFen
                     CoroutineManager.Instance.Play(0f, StartLightning);
                 }
             }
-            // SettlementPlaying makes Prog_UpdateCards ignore refreshes until the next deal resets
+            // SettlementPlaying makes UpdateCards ignore refreshes until the next deal resets
             // it.
             _gproxy.IsCanPlayCard = false;
             _gproxy.SettlementPlaying = true;
@@ -2276,7 +2276,7 @@ namespace ZalvaFen
             string[] oppoTiles = _huHandcards[5] == string.Empty || _huHandcards[5] == "0" ? new string[0] : _huHandcards[5].Split(',');
             string[] leftTiles = _huHandcards[6] == string.Empty || _huHandcards[6] == "0" ? new string[0] : _huHandcards[6].Split(',');
 
-            _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_UpdateCards();  // 刷新自己的手牌
+            _gproxy.PlayerModels[RALREVANPlayerSite.MySite].UpdateCards();  // 刷新自己的手牌
             _gproxy.PlayerModels[RALREVANPlayerSite.Right].ShowCards(rightTiles);  // 把开始得到的手牌的全部信息展示出来
             _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].ShowCards(oppoTiles);
             _gproxy.PlayerModels[RALREVANPlayerSite.Left].ShowCards(leftTiles);
@@ -2299,7 +2299,7 @@ namespace ZalvaFen
                     }
                     else
                     {
-                        _gproxy.PlayerModels[es].Prog_PlayFlopEffect();
+                        _gproxy.PlayerModels[es].PlayFlopEffect();
                     }
                 }
                 CoroutineManager.Instance.Play(5f, WaitForTime);
@@ -2327,7 +2327,7 @@ namespace ZalvaFen
             if (other.HandCards != null && other.HandCards.Length == 0)
             {
                 OtherHuAction();
-                _gproxy.PlayerModels[winsite].Prog_PlayFlopEffect();
+                _gproxy.PlayerModels[winsite].PlayFlopEffect();
             }
             else
             {
@@ -2353,7 +2353,7 @@ namespace ZalvaFen
                     }
                     else
                     {
-                        _gproxy.PlayerModels[si].Prog_PlayFlopEffect();
+                        _gproxy.PlayerModels[si].PlayFlopEffect();
                     }
                 }
             }
@@ -2362,9 +2362,9 @@ namespace ZalvaFen
         }
 
         //结束
-        public override void Prog_End()
+        public override void End()
         {
-            base.Prog_End();
+            base.End();
 
             // Index info and the withholding flag are reset so the next round starts outside the
             // withholding phase.
@@ -2373,15 +2373,15 @@ namespace ZalvaFen
         }
 
         // 退出游戏，卸载资源
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
             SendNotification("UpdateMediatordestroy");
         }
 
-        public override void Prog_ShowEmptyDesk()
+        public override void ShowEmptyDesk()
         {
-            base.Prog_ShowEmptyDesk();
+            base.ShowEmptyDesk();
 
             SendNotification("DeskPlayerInfoMediatorhide liang info");
             SendNotification("DeskMediatorset label state", RALREVANTile.TileState.Null);

@@ -103,7 +103,7 @@ namespace ZalvaFen
 			}
 		}
 		public string HuKouCards = string.Empty;
-		public override void Prog_InitModels(GameObject _leftHand, GameObject _rightHand, GameObject _mahjong, GameObject _discard)
+		public override void InitModels(GameObject _leftHand, GameObject _rightHand, GameObject _mahjong, GameObject _discard)
 		{
 			Transform PInfoParent = _leftHand.transform.parent;
 			// Seat models are built only once, with children "0" to "3" under the left-hand parent
@@ -111,13 +111,13 @@ namespace ZalvaFen
 			if (_models == null || _models.Count == 0) {
 				int[][] array = GetArray ();
 				_models = new Dictionary<RALREVANPlayerSite, RALREVANGamePlayer> {				
-					{ RALREVANPlayerSite.MySite, RALREVANGamePlayer.Prog_GetPlayerInfo (PInfoParent.Find ("0"), _leftHand, _rightHand, _mahjong, _discard, array [0]) },
-					{ RALREVANPlayerSite.Right, RALREVANGamePlayer.Prog_GetPlayerInfo (PInfoParent.Find ("1"), _leftHand, _rightHand, _mahjong, _discard, array [1]) },				
-					{ RALREVANPlayerSite.Opposite, RALREVANGamePlayer.Prog_GetPlayerInfo (PInfoParent.Find ("2"), _leftHand, _rightHand, _mahjong, _discard, array [2]) },				
-					{ RALREVANPlayerSite.Left, RALREVANGamePlayer.Prog_GetPlayerInfo (PInfoParent.Find ("3"), _leftHand, _rightHand, _mahjong, _discard, array [3]) }
+					{ RALREVANPlayerSite.MySite, RALREVANGamePlayer.GetPlayerInfo (PInfoParent.Find ("0"), _leftHand, _rightHand, _mahjong, _discard, array [0]) },
+					{ RALREVANPlayerSite.Right, RALREVANGamePlayer.GetPlayerInfo (PInfoParent.Find ("1"), _leftHand, _rightHand, _mahjong, _discard, array [1]) },				
+					{ RALREVANPlayerSite.Opposite, RALREVANGamePlayer.GetPlayerInfo (PInfoParent.Find ("2"), _leftHand, _rightHand, _mahjong, _discard, array [2]) },				
+					{ RALREVANPlayerSite.Left, RALREVANGamePlayer.GetPlayerInfo (PInfoParent.Find ("3"), _leftHand, _rightHand, _mahjong, _discard, array [3]) }
 				};
 			}
-			Prog_ResetCardData ();
+			ResetCardData ();
 		}
 		public void SendKouPaiAction(RALREVANSendPlayActionType type, string card)
 		{
@@ -144,7 +144,7 @@ namespace ZalvaFen
 				}
 				ElteNo.GameHall.GameClient.sendPlayAction (msg);
 				if (type != RALREVANSendPlayActionType.Hu) {
-					Prog_HideHuEffect ();
+					HideHuEffect ();
 				}
 			}
 		}
@@ -195,12 +195,12 @@ namespace ZalvaFen
 			}
 			return strCard;
 		}
-		public override void Prog_GetKouCards(RALREVANPlayerSite site,string tempCmd)
+		public override void GetKouCards(RALREVANPlayerSite site,string tempCmd)
 		{
 			if (tempCmd.Length<2) {
 				return;
 			}
-			PlayerModels [site].Prog_ClearKouCards ();
+			PlayerModels [site].ClearKouCards ();
 			// Kou cards arrive as a run of 2-character card codes, grouped 8 characters (four
 			// cards) per set. For example, a 20-character string gives two full sets plus a
 			// 4-character tail holding two cards.
@@ -253,7 +253,7 @@ namespace ZalvaFen
 			}
 			return downNum;
 		}
-		public override string Prog_ConvertType(string type)
+		public override string ConvertType(string type)
 		{
 			string ntype = string.Empty;
 			// Maps this variant's meld type codes to the shared ones. Unlisted codes, including
@@ -280,12 +280,12 @@ namespace ZalvaFen
 			}
 			return ntype;
 		}
-		public override void Prog_ShowDownCardInfo(RALREVANPlayerSite site, string type, string cardShape,string koupaiInfo)
+		public override void ShowDownCardInfo(RALREVANPlayerSite site, string type, string cardShape,string koupaiInfo)
 		{			
 			// The last constructor argument is the length of the kou info string.
 			PlayerModels [site].DownCards.Add (new RALREVANYanShanShowCardInfo (site, type, cardShape, koupaiInfo.Length, koupaiInfo));
 		}
-		public override void Prog_UpdateDownCardInfo(RALREVANPlayerSite site,string type, string cardShape,string koupaiInfo,int updateindex)
+		public override void UpdateDownCardInfo(RALREVANPlayerSite site,string type, string cardShape,string koupaiInfo,int updateindex)
 		{
 			// updateindex must be an existing index in DownCards. The set at that index is
 			// replaced, not added.
@@ -296,7 +296,7 @@ namespace ZalvaFen
 		/// </summary>
 		/// <returns>The last hu card by gang.</returns>
 		/// <param name="card">Card.</param>
-		public override Transform Prog_GetLastHuCardByGang(string card)
+		public override Transform GetLastHuCardByGang(string card)
 		{
 			// Searches every seat's ming and an gangs for the card and returns the first card of
 			// the first matching gang. Returns null if none holds the card.
@@ -390,7 +390,7 @@ namespace ZalvaFen
 				return 0;
 			}
 		}
-		public override int Prog_GetHandCardKouCount(RALREVANPlayerSite site)
+		public override int GetHandCardKouCount(RALREVANPlayerSite site)
 		{
 			if (PlayerModels.ContainsKey(site)) {			
 				int sum = 0;
@@ -412,7 +412,7 @@ namespace ZalvaFen
 				for (int i = 0; i < PlayerModels [site].KouCards.Count; i++) {
 					sum += PlayerModels [site].KouCards [i].GetKouPaiCount;
 				}
-				// Unlike Prog_GetHandCardKouCount, this also adds the kou cards held inside down
+				// Unlike GetHandCardKouCount, this also adds the kou cards held inside down
 				// card sets.
 				for (int i = 0; i < PlayerModels [site].DownCards.Count; i++) {
 					sum += PlayerModels [site].DownCards [i].GetKouPaiCountByEventCard;
@@ -448,9 +448,9 @@ namespace ZalvaFen
 			}		
 			return null;
 		}
-		public override void Prog_ResetCardData()
+		public override void ResetCardData()
 		{
-			base.Prog_ResetCardData ();
+			base.ResetCardData ();
 			// Also hides the liang info on the desk player panel whenever card data is reset.
 			SendNotification ("DeskPlayerInfoMediatorhide liang info");
 		}
@@ -489,7 +489,7 @@ namespace ZalvaFen
 			}
 		}
 		#endregion
-		public override void Prog_DealHuJCmd(int time = 0)
+		public override void DealHuJCmd(int time = 0)
 		{
 			// Fields are split on commas. Index 9 is always overwritten with "0", and index 1 is
 			// replaced by the time when it is positive. The command must therefore have at least

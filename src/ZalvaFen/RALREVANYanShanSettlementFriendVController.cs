@@ -22,11 +22,11 @@ namespace ZalvaFen {
         /// </summary>
         /// <param name="root">Root.</param>
         public RALREVANYanShanSettlementFriendVController(Transform root) : base(root) {
-            // Fallback countdown in seconds; Prog_InitUI replaces it with text entry 260049 when
+            // Fallback countdown in seconds; InitUI replaces it with text entry 260049 when
             // that entry parses as an integer.
             this.countDown = 8;
             // The cast yields null if the registered "MahjongGameProxy" is not this Yan Shan type,
-            // and the IsZiMoFanDi checks in Prog_InitFans and Prog_FinishDown then throw.
+            // and the IsZiMoFanDi checks in InitFans and FinishDown then throw.
             this.ysProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as RALREVANYanShanMajongPController;
         }
 
@@ -43,7 +43,7 @@ namespace ZalvaFen {
         /// <summary>
         /// 初始化ui
         /// </summary>
-        protected override void Prog_InitUI() {
+        protected override void InitUI() {
             //初始化组件
             this._panelSimpleSettlement = this._view.transform.Find("simpleSettlement");
             if (this._panelSimpleSettlement) {
@@ -74,7 +74,7 @@ namespace ZalvaFen {
         /// <summary>
         /// 初始化好友模式的分数部分
         /// </summary>
-        protected override void Prog_InitFen() {
+        protected override void InitFen() {
             this._panelfen = this._view.transform.Find("simpleSettlement/Panel_fen");
         }
 
@@ -89,10 +89,10 @@ namespace ZalvaFen {
         /// </summary>
         /// <param name="g">G.</param>
         private void FanBgClick(GameObject g) {
-            // Stops the pending auto-advance started in Prog_FinishFan so a manual click does not
-            // run Prog_PlayFanFirst twice.
+            // Stops the pending auto-advance started in FinishFan so a manual click does not
+            // run PlayFanFirst twice.
             CoroutineManager.Instance.Stop();
-            this.Prog_PlayFanFirst();
+            this.PlayFanFirst();
         }
 
         /// <summary>
@@ -110,10 +110,10 @@ namespace ZalvaFen {
         /// <summary>
         /// 显示界面
         /// </summary>
-        public override void Prog_ShowUI() {
+        public override void ShowUI() {
             //====验证数据====
             //主界面按钮
-            this.Prog_SetGiveUpButtonState(false);
+            this.SetGiveUpButtonState(false);
             //隐藏所有界面
             this._panelfan.gameObject.SetActive(false);
             this._panelfen.gameObject.SetActive(false);
@@ -126,7 +126,7 @@ namespace ZalvaFen {
             // Without an initialised hand result, every later read of WinSite, LoseSite and Fans
             // is skipped and the view goes straight to its end state.
             if (!this.gProxy.CurInfo.IsInit) {
-                this.Prog_ShowEnd();
+                this.ShowEnd();
                 return;
             }
 
@@ -136,14 +136,14 @@ namespace ZalvaFen {
                 this.btnBreak.SetActive(false);
                 this.progress.SetActive(false);
                 //隐藏背景
-                this.Prog_ToggleFenBg(false);
+                this.ToggleFenBg(false);
                 //显示分数动画
-                this.Prog_InitScore();
+                this.InitScore();
                 //隐藏番数界面
                 this._panelfan.gameObject.SetActive(false);
                 this._panelCard.gameObject.SetActive(false);
                 //准备显示执行动作
-                this.Prog_WaitForEffect();
+                this.WaitForEffect();
                 return;
             }
 
@@ -168,26 +168,26 @@ namespace ZalvaFen {
                 winner.text = "自摸者：" + winusername;
             }
             //播放番数动画
-            this.Prog_InitFans();
+            this.InitFans();
             // Cards and patterns are filled before the countdown is armed, so its finish callback
             // never advances a half-built panel.
-            this.Prog_InitCards();
+            this.InitCards();
             this.btnBreak.SetActive(true);
             this.progress.SetActive(true);
             var effic = this.progress.transform.Find("force").GetComponent<CountdownEffect>();
-            // CountdownEffect starts at the same value that Prog_FinishFan hands to
+            // CountdownEffect starts at the same value that FinishFan hands to
             // CoroutineManager, so the ring and the auto-advance run out together.
             effic.start = countDown;
             effic.finish = this.FanClick;
             //播放分数动画
-            this.Prog_InitScore();
-            this.Prog_FinishScore();
-            this.Prog_MoveFinish();
+            this.InitScore();
+            this.FinishScore();
+            this.MoveFinish();
             //只显示番数界面
             this._panelfan.gameObject.SetActive(true);
             this._panelfen.gameObject.SetActive(false);
-            // The friend container stays hidden while patterns show; Prog_PlayFen or
-            // Prog_ShowFriendLiuJu reveals it later.
+            // The friend container stays hidden while patterns show; PlayFen or
+            // ShowFriendLiuJu reveals it later.
             this._panelfen.Find("Container_friend").gameObject.SetActive(false);
             this._panelfan.Find("Label_win").gameObject.SetActive(true);
             this._panelfan.Find("Label_lose").gameObject.SetActive(true);
@@ -195,14 +195,14 @@ namespace ZalvaFen {
             var goldLabel = this._myInfo.Find("Label_gold").GetComponent<UILabel>();
             goldLabel.text = this.gProxy.Players[RALREVANPlayerSite.MySite].getCurMoney().ToString();
             //决定执行下一个动作
-            this.Prog_FinishFan();
+            this.FinishFan();
         }
 
         /// <summary>
         /// 牌面信息初始化
         /// </summary>
-        protected override void Prog_InitCards() {
-            base.Prog_InitCards();
+        protected override void InitCards() {
+            base.InitCards();
             // Slot "14" holds the winning tile and is set after the base fills the other slots.
             this._cards["14"].spriteName = this.gProxy.CurInfo.CurCard;
             this._panelCard.gameObject.SetActive(true);
@@ -212,8 +212,8 @@ namespace ZalvaFen {
         /// <summary>
         /// 番数信息初始化
         /// </summary>
-        protected override void Prog_InitFans() {
-            this.Prog_ResetFan();
+        protected override void InitFans() {
+            this.ResetFan();
             // The space position is read, but this method never uses it.
             Vector3 space = this._panelfan.Find("space").localPosition;
             GameObject lastFan = null;
@@ -302,7 +302,7 @@ namespace ZalvaFen {
                 allFanCount *= 2;
             }
             this._allFan = allFanCount;
-            this.Prog_FinishDown(labelFanTotle.gameObject);
+            this.FinishDown(labelFanTotle.gameObject);
             var huKouCrad = this._panelfan.Find("bg_kou");
             var bgMesh = huKouCrad.Find ("3").GetComponent<MeshRenderer> ();
             // An empty string or "0" both mean there are no kou cards; alpha 1 instead of 255
@@ -329,14 +329,14 @@ namespace ZalvaFen {
                 // Normal rooms offer sharing only when the local player is the winner and the
                 // total reaches the share limit.
                 if (this._allFan >= this.gProxy.MahjongShareLimit && this.gProxy.CurInfo.WinSite == (int) RALREVANPlayerSite.MySite) {
-                    this.Prog_InitShareNormal();
+                    this.InitShareNormal();
                 }
             } else if (this.gRoom.room_Type != (int)RALREVANGameRoomType.Championship) {
                 var matchInfo = GameClient.GetCurMatchInfo();
                 // Match rooms other than type 4 offer sharing only once the match is over and the
                 // player finished first.
                 if (matchInfo.IsEnd && matchInfo.last_paiming[0] == 1) {
-                    this.Prog_InitShareMatch();
+                    this.InitShareMatch();
                 }
             }
         }
@@ -345,13 +345,13 @@ namespace ZalvaFen {
         /// 番数合计
         /// </summary>
         /// <param name="go">预制.</param>
-        protected override void Prog_FinishDown(GameObject go) {
+        protected override void FinishDown(GameObject go) {
             var labelFanTotle = this._panelfan.Find("Label_totle").GetComponent<TweenScale>();
             // Always called after _allFan is set, so the label shows the doubled total.
             go.GetComponent<UILabel>().text = "合计 ：  " + this._allFan.ToString() + "  番";
             if (this.gProxy.CurInfo.WinSite != -1 && this.gProxy.CurInfo.LoseSite == -1) {
                 if (!this.ysProxy.IsZiMoFanDi) {
-                    // The "x2" badge shows exactly when the self-draw doubling in Prog_InitFans
+                    // The "x2" badge shows exactly when the self-draw doubling in InitFans
                     // was applied.
                     this._panelfan.Find("zimo_2").gameObject.SetActive(true);
                 } else {
@@ -363,18 +363,18 @@ namespace ZalvaFen {
         /// <summary>
         /// 番数动画结束
         /// </summary>
-        protected override void Prog_FinishFan() {
+        protected override void FinishFan() {
             // Auto-advances after countDown seconds; FanBgClick stops this so the advance runs
             // only once.
-            BririBex.CoroutineManager.Instance.Play(this.countDown, this.Prog_PlayFanFirst);
+            BririBex.CoroutineManager.Instance.Play(this.countDown, this.PlayFanFirst);
         }
 
         /// <summary>
         /// 显示分数
         /// </summary>
-        public override void Prog_PlayFen() {
-            base.Prog_PlayFen();
-            this.Prog_AllFinishFriend();
+        public override void PlayFen() {
+            base.PlayFen();
+            this.AllFinishFriend();
             this.gRoom = GameClient.GetCurGameRoom();
             if (this.gRoom == null) {
                 return;
@@ -386,8 +386,8 @@ namespace ZalvaFen {
                 var score = FriendTable.GetFriendEndScore();
                 if (score == null) {
                     this._panelfen.Find("Container_friend").gameObject.SetActive(true);
-                    this.Prog_SetGiveUpButtonState(true);
-                    this.Prog_SetGiveUpState(true);
+                    this.SetGiveUpButtonState(true);
+                    this.SetGiveUpState(true);
                 }
             }
         }
@@ -395,7 +395,7 @@ namespace ZalvaFen {
         /// <summary>
         /// 播放番数后动作
         /// </summary>
-        protected override void Prog_PlayFanFirst() {
+        protected override void PlayFanFirst() {
             // Guards against a late timer callback after the view has closed or the hand data has
             // been reset.
             if (this._view == null || this.gProxy.CurInfo.IsInit == false) {
@@ -437,13 +437,13 @@ namespace ZalvaFen {
                     this._panelfan.Find("Container_share/progress").gameObject.SetActive(false);
                 }
             }
-            this.Prog_WaitForSecond();
+            this.WaitForSecond();
         }
 
         /// <summary>
         /// 分数动画结束
         /// </summary>
-        protected override void Prog_FinishScore() {
+        protected override void FinishScore() {
             foreach (RALREVANPlayerSite index in this.gProxy.Players.Keys) {
                 var tip = this._tScore[index].Find("Label_+-").GetComponent<UILabel>();
                 // Scores is indexed by the seat's int value, so it must have an entry for every
@@ -460,7 +460,7 @@ namespace ZalvaFen {
         /// <summary>
         /// 结算动画结束
         /// </summary>
-        protected override void Prog_MoveFinish() {
+        protected override void MoveFinish() {
             if (this.gProxy.CurInfo.IsInit) {
                 //动画结束设置特效
                 var values = Enum.GetValues(typeof(RALREVANPlayerSite));
@@ -494,13 +494,13 @@ namespace ZalvaFen {
         /// <summary>
         /// 显示好友流局界面
         /// </summary>
-        public override void Prog_ShowFriendLiuJu() {
+        public override void ShowFriendLiuJu() {
             //有可能掉线
             if (this._view == null) {
                 return;
             }
             this._panelfan.gameObject.SetActive(false);
-            this.Prog_ToggleFenBg(true);
+            this.ToggleFenBg(true);
 
             foreach (RALREVANPlayerSite index in this.gProxy.Players.Keys) {
                 var winner = this._tScore[index].Find("win");
@@ -508,7 +508,7 @@ namespace ZalvaFen {
                 var zimo = this._tScore[index].Find("zimo");
                 //隐藏特效
                 winner.gameObject.SetActive(false);
-                // The animators are turned off here; Prog_MoveFinish turns them back on for
+                // The animators are turned off here; MoveFinish turns them back on for
                 // decided hands.
                 winner.GetComponent<Animator>().enabled = false;
                 loser.gameObject.SetActive(false);
@@ -542,7 +542,7 @@ namespace ZalvaFen {
                 var downLabel = this._tScore[index].Find("Label_down").GetComponent<UILabel>();
                 var str = string.Empty;
                 var bankerProxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-                str = bankerProxy.Prog_GetString((RALREVANPlayerSite)index, (RALREVANPlayerSite)index == this.gProxy.BankerPositiion);
+                str = bankerProxy.GetString((RALREVANPlayerSite)index, (RALREVANPlayerSite)index == this.gProxy.BankerPositiion);
                 // next is computed but never used.
                 var next = "\n";
                 if (str.Equals(string.Empty)) {
@@ -558,7 +558,7 @@ namespace ZalvaFen {
                 var url = this.gProxy.Players[index].wx_userimg;
                 // "-" is treated as no avatar, like an empty URL, and the default icon is kept.
                 if (!string.IsNullOrEmpty(url) && !url.Equals("-")) {
-                    RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(iconFriend.gameObject, url, -1);
+                    RALREVANLoadWebTexture.Instance.LoadTexture2D(iconFriend.gameObject, url, -1);
                 }
 
                 // Each seat is moved back to its stored position in case an earlier animation
@@ -577,13 +577,13 @@ namespace ZalvaFen {
             // A null end score means more hands follow, so the give-up control is offered;
             // otherwise it is hidden.
             if (endScore == null) {
-                this.Prog_SetGiveUpButtonState(true);
-                this.Prog_SetGiveUpState(true);
+                this.SetGiveUpButtonState(true);
+                this.SetGiveUpState(true);
             } else {
-                this.Prog_SetGiveUpButtonState(false);
-                this.Prog_SetGiveUpState(false);
+                this.SetGiveUpButtonState(false);
+                this.SetGiveUpState(false);
             }
-            this.Prog_AllFinishFriend();
+            this.AllFinishFriend();
         }
         #endregion 动画显示方法
     }

@@ -28,22 +28,22 @@ namespace ZalvaFen {
         /// <summary>
         /// 扩展初始化
         /// </summary>
-        public override void Prog_InitExtend() {
-            base.Prog_InitExtend();
+        public override void InitExtend() {
+            base.InitExtend();
         }
 
         /// <summary>
         /// 扩展移除
         /// </summary>
-        public override void Prog_OnRemoveExtend() {
-            base.Prog_OnRemoveExtend();
+        public override void OnRemoveExtend() {
+            base.OnRemoveExtend();
         }
 
         /// <summary>
         /// 初始化结算界面
         /// </summary>
         /// <param name="root">Root.</param>
-        public override void Prog_InitViewComponent(Transform root) {
+        public override void InitViewComponent(Transform root) {
             var gRoom = GameClient.GetCurGameRoom();
             // Only friend rooms (type 5) get the friend view; a missing room falls back to the
             // standard view.
@@ -59,8 +59,8 @@ namespace ZalvaFen {
         /// </summary>
         /// <returns>The extend.</returns>
         /// <param name="list">List.</param>
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list) {
-            return base.Prog_ListNotificationInterestsExtend(list);
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list) {
+            return base.ListNotificationInterestsExtend(list);
         }
 
         /// <summary>

@@ -70,24 +70,24 @@ namespace ZalvaFen
         {
             // Handlers are removed before being added, so calling this again never registers a
             // callback twice.
-            AnimationEventListener.Get(base._panelfan.Find("title").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-            AnimationEventListener.Get(base._panelfan.Find("bg_top").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(base.Prog_FinishTop);
-            AnimationEventListener.Get(base._panelfan.Find("guoguang").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-            AnimationEventListener.Get(base._panelCard.Find("card").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-            AnimationEventListener.Get(base._panelfan.Find("bg_cebter").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-            AnimationEventListener.Get(base._panelfan.Find("bg_down").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(base.Prog_FinishDown);
+            AnimationEventListener.Get(base._panelfan.Find("title").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Finish);
+            AnimationEventListener.Get(base._panelfan.Find("bg_top").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(base.FinishTop);
+            AnimationEventListener.Get(base._panelfan.Find("guoguang").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Finish);
+            AnimationEventListener.Get(base._panelCard.Find("card").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Finish);
+            AnimationEventListener.Get(base._panelfan.Find("bg_cebter").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Finish);
+            AnimationEventListener.Get(base._panelfan.Find("bg_down").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(base.FinishDown);
             AnimationEventListener.Get(base._panelfan.Find("bg_kou").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.FinishKouCard);
-            AnimationEventListener.Get(base._panelfan.Find("zimo_2/zimo_2").gameObject).finish -= new AnimationEventListener.VoidDelegate(base.Prog_FinishFan);
-            AnimationEventListener.Get(base._panelfen.gameObject).finish -= new AnimationEventListener.VoidDelegate(base.Prog_MoveFinish);
-            AnimationEventListener.Get(base._panelfan.Find("title").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-            AnimationEventListener.Get(base._panelfan.Find("bg_top").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(base.Prog_FinishTop);
-            AnimationEventListener.Get(base._panelfan.Find("guoguang").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-            AnimationEventListener.Get(base._panelCard.Find("card").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-            AnimationEventListener.Get(base._panelfan.Find("bg_cebter").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-            AnimationEventListener.Get(base._panelfan.Find("bg_down").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(base.Prog_FinishDown);
+            AnimationEventListener.Get(base._panelfan.Find("zimo_2/zimo_2").gameObject).finish -= new AnimationEventListener.VoidDelegate(base.FinishFan);
+            AnimationEventListener.Get(base._panelfen.gameObject).finish -= new AnimationEventListener.VoidDelegate(base.MoveFinish);
+            AnimationEventListener.Get(base._panelfan.Find("title").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Finish);
+            AnimationEventListener.Get(base._panelfan.Find("bg_top").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(base.FinishTop);
+            AnimationEventListener.Get(base._panelfan.Find("guoguang").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Finish);
+            AnimationEventListener.Get(base._panelCard.Find("card").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Finish);
+            AnimationEventListener.Get(base._panelfan.Find("bg_cebter").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Finish);
+            AnimationEventListener.Get(base._panelfan.Find("bg_down").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(base.FinishDown);
             AnimationEventListener.Get(base._panelfan.Find("bg_kou").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.FinishKouCard);
-            AnimationEventListener.Get(base._panelfan.Find("zimo_2/zimo_2").gameObject).finish += new AnimationEventListener.VoidDelegate(base.Prog_FinishFan);
-            AnimationEventListener.Get(base._panelfen.gameObject).finish += new AnimationEventListener.VoidDelegate(base.Prog_MoveFinish);
+            AnimationEventListener.Get(base._panelfan.Find("zimo_2/zimo_2").gameObject).finish += new AnimationEventListener.VoidDelegate(base.FinishFan);
+            AnimationEventListener.Get(base._panelfen.gameObject).finish += new AnimationEventListener.VoidDelegate(base.MoveFinish);
         }
 
         private void ShareBtnPosition()
@@ -103,7 +103,7 @@ namespace ZalvaFen
             base._panelfan.Find("Container_save/progress").localPosition = new Vector3(200f, -256f);
         }
 
-        protected override GameObject Prog_CreateCard(GameObject target, string[] spriteNames, Transform parent, string cardType)
+        protected override GameObject CreateCard(GameObject target, string[] spriteNames, Transform parent, string cardType)
         {
             GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(target);
             obj2.transform.parent = parent;
@@ -129,7 +129,7 @@ namespace ZalvaFen
             return obj2;
         }
 
-        protected override void Prog_Finish(GameObject go)
+        protected override void Finish(GameObject go)
         {
             if ((go != null) && go.name.Equals("bg_kou"))
             {
@@ -148,10 +148,10 @@ namespace ZalvaFen
                     component.sharedMaterials[0].SetColor("_tintColor", new Color32(0xff, 0xff, 0xff, 1));
                 }
             }
-            base.Prog_Finish(go);
+            base.Finish(go);
         }
 
-        protected override void Prog_InitCards()
+        protected override void InitCards()
         {
             // Layout constants for the meld row, in local units: first group starts at x 62, y
             // 126; a three-tile group advances 130, a four-tile group 102, with a gap of 5 and an
@@ -216,7 +216,7 @@ namespace ZalvaFen
                             target = base._fourCard;
                             num8 = num4;
                         }
-                        GameObject obj2 = this.Prog_CreateCard(target, str2, base._downGroup.transform, str);
+                        GameObject obj2 = this.CreateCard(target, str2, base._downGroup.transform, str);
                         obj2.transform.localScale = target.transform.localScale;
                         // Worked example: three-tile, three-tile, then four-field group. The first
                         // is placed at 62 and x becomes 192. The second is placed at 197 and x
@@ -266,9 +266,9 @@ namespace ZalvaFen
             }
         }
 
-        protected override void Prog_InitFans()
+        protected override void InitFans()
         {
-            this.Prog_ResetFan();
+            this.ResetFan();
             Vector3 localPosition = base._panelfan.Find("space").localPosition;
             GameObject obj2 = null;
             int item = 0;
@@ -303,7 +303,7 @@ namespace ZalvaFen
             }
             int num4 = 0;
             AnimationEventListener listener = null;
-            AnimationEventListener.Get(base._panelfan.Find("arrow").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_FinishArrow);
+            AnimationEventListener.Get(base._panelfan.Find("arrow").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.FinishArrow);
             foreach (string key in this.gProxy.Fans.Keys)
             {
                 // Items beyond the layout's slot count are dropped. Returning here also skips the
@@ -316,8 +316,8 @@ namespace ZalvaFen
                 GameObject t = NGUITools.AddChild(base._center.Find("item" + num4).gameObject, item20);
                 t.name = key;
                 AnimationEventListener listener2 = t.transform.Find("fan_effect").GetComponent<AnimationEventListener>();
-                AnimationEventListener.Get(listener2.gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
-                AnimationEventListener.Get(listener2.gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Prog_Finish);
+                AnimationEventListener.Get(listener2.gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Finish);
+                AnimationEventListener.Get(listener2.gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Finish);
                 listener2.gameObject.SetActive(true);
                 t.transform.parent.gameObject.SetActive(true);
                 // Builds a chain of animation listeners. bg_cebter triggers the first item and the
@@ -363,7 +363,7 @@ namespace ZalvaFen
                 item *= 2;
             }
             this._allFan = item;
-            Main.instance.StartCoroutine(this.Prog_PlayFamsSound(0.3f));
+            Main.instance.StartCoroutine(this.PlayFamsSound(0.3f));
             this.gRoom = GameClient.GetCurGameRoom();
             // A friend room and a missing room get no share panel.
             if ((this.gRoom == null) || (this.gRoom.room_Type == (int)RALREVANGameRoomType.Friend))
@@ -376,7 +376,7 @@ namespace ZalvaFen
                 // total at or above the share limit.
                 if ((this._allFan >= this.gProxy.MahjongShareLimit) && (this.gProxy.CurInfo.WinSite == 0))
                 {
-                    this.Prog_InitShareNormal();
+                    this.InitShareNormal();
                 }
             }
             else if (this.gRoom.room_Type != (int)RALREVANGameRoomType.Championship)
@@ -386,15 +386,15 @@ namespace ZalvaFen
                 // player ranked first.
                 if (curMatchInfo.IsEnd && (curMatchInfo.last_paiming[0] == 1))
                 {
-                    this.Prog_InitShareMatch();
+                    this.InitShareMatch();
                 }
             }
         }
 
-        public override void Prog_InitScore()
+        public override void InitScore()
         {
             bool flag = this.proxy.GameType == (int)RALREVANGameRoomType.Normal;
-            base.Prog_ToggleFenBg(true);
+            base.ToggleFenBg(true);
             UIFont bitmapFont = base._panelfen.Find("Label_win").GetComponent<UILabel>().bitmapFont;
             UIFont font2 = base._panelfen.Find("Label_lose").GetComponent<UILabel>().bitmapFont;
             UILabel component = base._panelfen.Find("Label_fengding").GetComponent<UILabel>();
@@ -496,7 +496,7 @@ namespace ZalvaFen
                     string str = string.Empty;
                     if (this.proxy.GameType != (int)RALREVANGameRoomType.Championship)
                     {
-                        str = controller.Prog_GetString(current2.Key, current2.Key == this.gProxy.BankerPositiion);
+                        str = controller.GetString(current2.Key, current2.Key == this.gProxy.BankerPositiion);
                     }
                     else
                     {
@@ -550,16 +550,16 @@ namespace ZalvaFen
                     // A head image of "0" falls back to a default icon by sex.
                     if (str3.Equals("0"))
                     {
-                        string s = base.Prog_SetHeadIcon((this.gProxy.Players[current2.Key].userSex == 1) ? 1 : 0);
+                        string s = base.SetHeadIcon((this.gProxy.Players[current2.Key].userSex == 1) ? 1 : 0);
                         // Icon IDs are left-padded to nine digits, so "12" becomes "000000012".
                         s = s.PadLeft(9, '0');
-                        Texture2D mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(s);
+                        Texture2D mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID(s);
                         current2.Value.Find("icon").GetComponent<UITexture>().mainTexture = mainTexture;
                     }
                     else
                     {
                         str3 = str3.PadLeft(9, '0');
-                        current2.Value.Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(str3);
+                        current2.Value.Find("icon").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID(str3);
                     }
                     if (this.proxy.GameType == (int)RALREVANGameRoomType.Friend)
                     {
@@ -570,7 +570,7 @@ namespace ZalvaFen
                         // "-" is treated as no web image, which keeps the default icon.
                         if (!string.IsNullOrEmpty(userImage) && !userImage.Equals("-"))
                         {
-                            RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(texture2.gameObject, userImage, -1, null, null);
+                            RALREVANLoadWebTexture.Instance.LoadTexture2D(texture2.gameObject, userImage, -1, null, null);
                         }
                     }
                 }
@@ -594,11 +594,11 @@ namespace ZalvaFen
             }
         }
 
-        protected override void Prog_InitShareMatch()
+        protected override void InitShareMatch()
         {
             UIPanel component = base._panelShare.GetComponent<UIPanel>();
             component.depth = 12;
-            this.Prog_UpdateShareValue();
+            this.UpdateShareValue();
             RALREVANGameRoomType normal = RALREVANGameRoomType.Normal;
             UILabel label = base._panelShare.transform.Find("logo/Label").GetComponent<UILabel>();
             normal = (RALREVANGameRoomType) this.gRoom.room_Type;
@@ -641,7 +641,7 @@ namespace ZalvaFen
 
                     case (int)RALREVANMatchAwardType.xsj:
                         texture.enabled = true;
-                        texture.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
+                        texture.mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_05");
                         break;
 
                     case (int)RALREVANMatchAwardType.zuanshi:
@@ -686,7 +686,7 @@ namespace ZalvaFen
                 collection[j] = str4;
             }
             // The hand is moved to the end so the layout loop treats the last entry as the
-            // concealed hand, as in Prog_InitCards.
+            // concealed hand, as in InitCards.
             collection.Add(str3);
             int x = 0x3e;
             int num7 = 0x7e;
@@ -724,7 +724,7 @@ namespace ZalvaFen
                         obj3 = base._fourCard;
                         num13 = num9;
                     }
-                    GameObject obj4 = this.Prog_CreateCard(obj3, strArray3, transform3);
+                    GameObject obj4 = this.CreateCard(obj3, strArray3, transform3);
                     obj4.transform.localScale = obj3.transform.localScale;
                     if (num12 == 0)
                     {
@@ -778,10 +778,10 @@ namespace ZalvaFen
                 btnWx.SetActive(false);
                 btnPyq.SetActive(false);
             }
-            base.Prog_InitRoleInfo(base._panelShare.Find("Container_photo"));
+            base.InitRoleInfo(base._panelShare.Find("Container_photo"));
         }
 
-        protected override void Prog_InitShareNormal()
+        protected override void InitShareNormal()
         {
             UIPanel component = base._panelNormal.GetComponent<UIPanel>();
             component.depth = 12;
@@ -902,7 +902,7 @@ namespace ZalvaFen
                         target = base._fourCard;
                         num11 = num7;
                     }
-                    GameObject obj6 = this.Prog_CreateCard(target, tiles, transform3, strArray2[0]);
+                    GameObject obj6 = this.CreateCard(target, tiles, transform3, strArray2[0]);
                     obj6.transform.localScale = target.transform.localScale;
                     if (num10 == 0)
                     {
@@ -992,10 +992,10 @@ namespace ZalvaFen
             {
                 this.SetShareFanData(obj12, obj17);
             }
-            base.Prog_InitRoleInfo(base._panelNormal.Find("Container_photo"));
+            base.InitRoleInfo(base._panelNormal.Find("Container_photo"));
         }
 
-        protected override void Prog_ResetFan()
+        protected override void ResetFan()
         {
             // Clears all four layouts, because the previous round may have used a different one.
             this.HideChild(base._center12);
@@ -1025,9 +1025,9 @@ namespace ZalvaFen
             base._panelCard.Find("card/14").gameObject.SetActive(false);
         }
 
-        public override void Prog_ShowUI()
+        public override void ShowUI()
         {
-            this.Prog_SetGiveUpButtonState(false);
+            this.SetGiveUpButtonState(false);
             base._panelfan.gameObject.SetActive(false);
             base._panelfen.gameObject.SetActive(false);
             base._panelNormal.gameObject.SetActive(false);
@@ -1039,15 +1039,15 @@ namespace ZalvaFen
             // is a drawn round: only scores are shown, then the flow continues.
             if (!base.gProxy.CurInfo.IsInit)
             {
-                base.Prog_ShowEnd();
+                base.ShowEnd();
             }
             else if ((base.gProxy.CurInfo.WinSite == -1) && (base.gProxy.CurInfo.LoseSite == -1))
             {
-                base.Prog_ToggleFenBg(false);
-                this.Prog_InitScore();
+                base.ToggleFenBg(false);
+                this.InitScore();
                 base._panelfan.gameObject.SetActive(false);
                 base._panelCard.gameObject.SetActive(false);
-                this.Prog_WaitForEffect();
+                this.WaitForEffect();
             }
             else
             {
@@ -1073,12 +1073,12 @@ namespace ZalvaFen
                     string str3 = base.gProxy.Players[site3].username;
                     component.text = "自摸者：" + str3;
                 }
-                // Fans run before cards and scores, because Prog_InitFans resets the fan and card
+                // Fans run before cards and scores, because InitFans resets the fan and card
                 // panels.
-                this.Prog_InitFans();
-                this.Prog_InitCards();
+                this.InitFans();
+                this.InitCards();
                 ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.SettlementTitleCardShape);
-                this.Prog_InitScore();
+                this.InitScore();
                 base._panelfan.gameObject.SetActive(true);
                 base._panelfen.gameObject.SetActive(false);
                 base._panelfen.Find("Container_friend").gameObject.SetActive(false);
@@ -1095,7 +1095,7 @@ namespace ZalvaFen
             this.pProxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             this.gProxy = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
             this.proxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
-            this.Prog_InitUI();
+            this.InitUI();
             base._panelLiu = base._view.transform.Find("Panel_liu");
             base._panelNormal = base._view.transform.Find("Panel_share_normal");
             base._panelShare = base._view.transform.Find("Panel_share");
@@ -1107,7 +1107,7 @@ namespace ZalvaFen
             EffectButtonEvent event2 = EffectButtonEvent.Get(base.BtnGoon);
             event2.IsPressTruePlaySound = false;
             event2.SetTarget(base.BtnGoon, base.BtnGoon);
-            event2.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_Continue));
+            event2.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Continue));
             base.BtnGoon.SetActive(false);
             base.BtnReturn = base._view.transform.Find("Panel_common/btn_return").gameObject;
             UILabel label2 = base.BtnReturn.transform.Find("Label").GetComponent<UILabel>();
@@ -1115,7 +1115,7 @@ namespace ZalvaFen
             EffectButtonEvent event3 = EffectButtonEvent.Get(base.BtnReturn);
             event3.IsPressTruePlaySound = false;
             event3.SetTarget(base.BtnReturn, base.BtnReturn);
-            event3.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.Prog_BackHall));
+            event3.SetPlayTweenFinishCallBackWithObj(new ButtonEvent.VoidDelegatePressFinish(this.BackHall));
             base.BtnReturn.gameObject.SetActive(false);
             base._cards = new Dictionary<string, UISprite>();
             foreach (Transform current in base._panelCard.Find("card"))
@@ -1161,9 +1161,9 @@ namespace ZalvaFen
             base._panelfenBg = base._panelfen.transform.Find("background");
             base._panelfenBg.Find("bg").GetComponent<UISprite>().SetAnchor(base._panelfen.gameObject, 0, 0, 0, 0);
             GameObject wxbtn = base._panelfan.Find("Container_share/btn_wx").gameObject;
-            EffectButtonEvent.SetButtonCallBack(wxbtn, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_NormalShare), false);
+            EffectButtonEvent.SetButtonCallBack(wxbtn, true, new ButtonEvent.VoidDelegatePressFinish(this.NormalShare), false);
             GameObject pyqbtn = base._panelfan.Find("Container_share/btn_pyq").gameObject;
-            EffectButtonEvent.SetButtonCallBack(pyqbtn, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_NormalShare), false);
+            EffectButtonEvent.SetButtonCallBack(pyqbtn, true, new ButtonEvent.VoidDelegatePressFinish(this.NormalShare), false);
             GameObject btnWx2 = base._panelShare.Find("Container_share/btn_wx").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnWx2, true, new ButtonEvent.VoidDelegatePressFinish(this.ClickShare), false);
             GameObject btnPyq2 = base._panelShare.Find("Container_share/btn_pyq").gameObject;
@@ -1175,17 +1175,17 @@ namespace ZalvaFen
             GameObject btnExit = base._panelShare.Find("Container_share/btn_exit").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnExit, true, new ButtonEvent.VoidDelegatePressFinish(this.ClickShare), false);
             GameObject btnSave2 = base._panelfan.Find("Container_save/btn_save").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnSave2, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_NormalShare), false);
+            EffectButtonEvent.SetButtonCallBack(btnSave2, true, new ButtonEvent.VoidDelegatePressFinish(this.NormalShare), false);
             GameObject btnSavepc1 = base._panelfan.Find("Container_save/btn_savepc").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnSavepc1, true, new ButtonEvent.VoidDelegatePressFinish(this.Prog_NormalShare), false);
+            EffectButtonEvent.SetButtonCallBack(btnSavepc1, true, new ButtonEvent.VoidDelegatePressFinish(this.NormalShare), false);
             this._myInfo = base._panelfen.Find("Container_normal");
             this._myInfo.gameObject.SetActive(false);
-            this._myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            this._myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
             base._panelfen.Find("Label_fengding").gameObject.SetActive(false);
             // Builds a QR code texture from a server config entry for the share images.
             this._code = Main.instance.Texture2dQrCode(RALREVANAssetsManager.Instance.SvrConfig[100100025u].url);
             this.fgiveup = base._panelfen.Find("Container_friend/btn_giveup").gameObject;
-            EffectButtonEvent.SetButtonCallBack(this.fgiveup, false, new ButtonEvent.VoidDelegatePressFinish(this.Prog_ClickGiveUp), false);
+            EffectButtonEvent.SetButtonCallBack(this.fgiveup, false, new ButtonEvent.VoidDelegatePressFinish(this.ClickGiveUp), false);
             GameObject btnready = base._panelfen.Find("Container_friend/btn_ready").gameObject;
             EffectButtonEvent.SetButtonCallBack(btnready, false, new ButtonEvent.VoidDelegatePressFinish(this.ClickReady), false);
             this._lbGiveUp = this.fgiveup.transform.Find("Label").GetComponent<UILabel>();
@@ -1193,7 +1193,7 @@ namespace ZalvaFen
             this.ShareBtnPosition();
         }
 
-        protected override void Prog_WaitForEffect()
+        protected override void WaitForEffect()
         {
             base._panelLiu.gameObject.SetActive(false);
             int childCount = base._center12.childCount;
@@ -1226,7 +1226,7 @@ namespace ZalvaFen
             this.gRoom = GameClient.GetCurGameRoom();
             if ((this.gRoom != null) && (this.gRoom.room_Type == (int)RALREVANGameRoomType.Friend))
             {
-                this.Prog_ShowFriendLiuJu();
+                this.ShowFriendLiuJu();
             }
             else if (this.next != null)
             {

@@ -32,32 +32,32 @@ namespace ZalvaFen
                 _cards.Add(infoArray[i]);
             }
             // Only codes 10 to 13 create _go; any other code leaves it unassigned, and the lines
-            // after Prog_Init depend on it.
+            // after Init depend on it.
             switch (type)
             {
                 case 10:
                     _type = RALREVANShowCardType.KOU_1;
-                    _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.Prog_GetMahjong("kou1")) as UnityEngine.GameObject;
+                    _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.GetMahjong("kou1")) as UnityEngine.GameObject;
                     _distance = BririBex.RALREVANConstant.KOUPAIONE_DISTANCE;
                     break;
                 case 11:
                     _type = RALREVANShowCardType.KOU_2;
-                    _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.Prog_GetMahjong("kou2")) as UnityEngine.GameObject;
+                    _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.GetMahjong("kou2")) as UnityEngine.GameObject;
                     _distance = BririBex.RALREVANConstant.KOUPAITWO_DISTANCE;
                     break;
                 case 12:
                     _type = RALREVANShowCardType.KOU_3;
-                    _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.Prog_GetMahjong("kou3")) as UnityEngine.GameObject;
+                    _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.GetMahjong("kou3")) as UnityEngine.GameObject;
                     _distance = BririBex.RALREVANConstant.KOUPAITHREE_DISTANCE;
                     break;
                 case 13:
                     _type = RALREVANShowCardType.KOU_4;
-                    _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.Prog_GetMahjong("kou4")) as UnityEngine.GameObject;
+                    _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.GetMahjong("kou4")) as UnityEngine.GameObject;
                     _distance = BririBex.RALREVANConstant.KOUPAIFOUR_DISTANCE;
                     break;
             }
-            // Prog_Init must run after _type, _go and _cards are set, because it reads all three.
-            Prog_Init();
+            // Init must run after _type, _go and _cards are set, because it reads all three.
+            Init();
             // The animation is disabled and the effect child is hidden until a flop is played; the
             // model itself stays inactive until a caller shows it.
             _aEffect = _go.GetComponent<UnityEngine.Animation>();
@@ -165,8 +165,8 @@ namespace ZalvaFen
             _go.name = msg;
 
             // Each builder above has already placed its tiles, so only the shadow is initialised
-            // here; Prog_Init would do nothing for these types anyway.
-            Prog_InitShadow();
+            // here; Init would do nothing for these types anyway.
+            InitShadow();
         }
 
         # region;
@@ -196,7 +196,7 @@ namespace ZalvaFen
         /// meld types built by the second constructor already placed their tiles in their own
         /// builder methods, so they return at once.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             int type = (int)_type;
             if (type < 10)
@@ -230,7 +230,7 @@ namespace ZalvaFen
                             rotation.eulerAngles = new UnityEngine.Vector3(rotation.eulerAngles.x, rotation.eulerAngles.y, 180f);
                             (tran as UnityEngine.Transform).localRotation = rotation;
                             ((tran as UnityEngine.Transform).GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[m]);
+                                    BririBex.RALREVANGameManage.Instance.GetNormalMaterial(_cards[m]);
                             // This range holds exactly the four face-down set types, so revealed
                             // tiles in such a set take the proxy's tint for hidden tiles, and
                             // every other type gets plain white.
@@ -265,23 +265,23 @@ namespace ZalvaFen
                     {
 
                         ((tran as UnityEngine.Transform).GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
+                                    BririBex.RALREVANGameManage.Instance.GetNormalMaterial("bg_info_r");
                     }
                     else
                     {
                         ((tran as UnityEngine.Transform).GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
+                                    BririBex.RALREVANGameManage.Instance.GetNormalMaterial("bg_info_l");
                     }
                 }
             }
 
-            // Prog_InitShadow is called after all tiles have been activated and placed.
-            Prog_InitShadow();
+            // InitShadow is called after all tiles have been activated and placed.
+            InitShadow();
         }
 
         /// <summary>
         /// Turns every tile slot that has a card into a blue face-down back at Z = 0 and hides the
-        /// unused slots, using the same child ordering as Prog_Init.
+        /// unused slots, using the same child ordering as Init.
         /// </summary>
         public void SetKouPaiBg()
         {
@@ -294,11 +294,11 @@ namespace ZalvaFen
                     {
                         if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
                         {
-                            (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_r");
+                            (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.GetNormalMaterial("bg_info_blue_r");
                         }
                         else
                         {
-                            (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_l");
+                            (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.GetNormalMaterial("bg_info_blue_l");
                         }
                         var rotation = tran.localRotation;
                         rotation.eulerAngles = new UnityEngine.Vector3(rotation.eulerAngles.x, rotation.eulerAngles.y, 0);
@@ -322,11 +322,11 @@ namespace ZalvaFen
         {
             if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
             {
-                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_r");
+                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.GetNormalMaterial("bg_info_blue_r");
             }
             else
             {
-                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_l");
+                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.GetNormalMaterial("bg_info_blue_l");
             }
             var rotation = t.localRotation;
             rotation.eulerAngles = new UnityEngine.Vector3(rotation.eulerAngles.x, rotation.eulerAngles.y, 0);
@@ -337,7 +337,7 @@ namespace ZalvaFen
         /// Adds every tile whose card equals curCard to sameDowncards, so the caller can highlight
         /// matching tiles. Special sequences (BIAN) are skipped completely.
         /// </summary>
-        public override void Prog_GetCard(string curCard, List<UnityEngine.GameObject> sameDowncards)
+        public override void GetCard(string curCard, List<UnityEngine.GameObject> sameDowncards)
         {
             if (_type == RALREVANShowCardType.BIAN)
             {
@@ -369,7 +369,7 @@ namespace ZalvaFen
         /// </summary>
         private void Bian()
         {
-            _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.Prog_GetMahjong("bian")) as UnityEngine.GameObject;
+            _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.GetMahjong("bian")) as UnityEngine.GameObject;
             int m = 0;
             foreach (UnityEngine.Transform tran in _go.transform)
             {
@@ -419,7 +419,7 @@ namespace ZalvaFen
             rotation.eulerAngles = new UnityEngine.Vector3(0, -90, 180);
             flopEffect.transform.parent.localRotation = rotation;
             (flopEffect.transform.parent.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(t);
+                    BririBex.RALREVANGameManage.Instance.GetNormalMaterial(t);
         }
 
         /// <summary>
@@ -428,7 +428,7 @@ namespace ZalvaFen
         /// </summary>
         private void Zuan()
         {
-            _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.Prog_GetMahjong("zuan")) as UnityEngine.GameObject;
+            _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.GetMahjong("zuan")) as UnityEngine.GameObject;
             if (_cardCount == 3)
             {
                 int m = 0;
@@ -452,7 +452,7 @@ namespace ZalvaFen
                         else
                         {
                             (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[m]);
+                                    BririBex.RALREVANGameManage.Instance.GetNormalMaterial(_cards[m]);
                         }
                         // Hidden outer tiles keep their face but take the proxy's hidden-tile
                         // tint; a hidden middle tile gets the blue back.
@@ -491,7 +491,7 @@ namespace ZalvaFen
 
             flopEffect.SetActive(true);
             (flopEffect.transform.parent.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[1]);
+                    BririBex.RALREVANGameManage.Instance.GetNormalMaterial(_cards[1]);
         }
 
         /// <summary>
@@ -501,7 +501,7 @@ namespace ZalvaFen
         /// </summary>
         private void MoFu()
         {
-            _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.Prog_GetMahjong("mofu")) as UnityEngine.GameObject;
+            _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.GetMahjong("mofu")) as UnityEngine.GameObject;
             if (IsKan)
             {
                 int m = 0;
@@ -527,7 +527,7 @@ namespace ZalvaFen
                         else
                         {
                             (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
+                                    BririBex.RALREVANGameManage.Instance.GetNormalMaterial(_cards[0]);
                         }
                         if (_kouPaiInfo[n++] == '1')
                         {
@@ -555,7 +555,7 @@ namespace ZalvaFen
                 {
                     for (int i = 0; i < ts.Length; i++)
                     {
-                        (ts[i].GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[i]);
+                        (ts[i].GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.GetNormalMaterial(_cards[i]);
                         if (_kouPaiInfo[n++] == '1')
                         {
                             (ts[i].GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material.SetColor("_MainColor", _yProxy.KouCardSgCoLor);
@@ -582,7 +582,7 @@ namespace ZalvaFen
 
             flopEffect.SetActive(true);
             (flopEffect.transform.parent.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
+                    BririBex.RALREVANGameManage.Instance.GetNormalMaterial(_cards[0]);
         }
 
         /// <summary>
@@ -591,7 +591,7 @@ namespace ZalvaFen
         /// </summary>
         private void Peng()
         {
-            _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.Prog_GetMahjong("peng")) as UnityEngine.GameObject;
+            _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.GetMahjong("peng")) as UnityEngine.GameObject;
             int m = 0;
             foreach (UnityEngine.Transform tran in _go.transform)
             {
@@ -599,7 +599,7 @@ namespace ZalvaFen
                 {
                     tran.gameObject.SetActive(true);
                     (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
+                                BririBex.RALREVANGameManage.Instance.GetNormalMaterial(_cards[0]);
                     if (_kouPaiInfo[m++] == '1')
                     {
                         (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material.SetColor("_MainColor", _yProxy.KouCardSgCoLor);
@@ -614,7 +614,7 @@ namespace ZalvaFen
         /// </summary>
         private void MingGang()
         {
-            _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.Prog_GetMahjong("minggang")) as UnityEngine.GameObject;
+            _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.GetMahjong("minggang")) as UnityEngine.GameObject;
             int m = 0;
             foreach (UnityEngine.Transform tran in _go.transform)
             {
@@ -622,7 +622,7 @@ namespace ZalvaFen
                 {
                     tran.gameObject.SetActive(true);
                     (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
+                                BririBex.RALREVANGameManage.Instance.GetNormalMaterial(_cards[0]);
                     if (_kouPaiInfo[m++] == '1')
                     {
                         (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material.SetColor("_MainColor", _yProxy.KouCardSgCoLor);
@@ -638,7 +638,7 @@ namespace ZalvaFen
         /// </summary>
         private void AnGang()
         {
-            _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.Prog_GetMahjong("minggang")) as UnityEngine.GameObject;
+            _go = UnityEngine.Object.Instantiate(BririBex.RALREVANModelManager.Instance.GetMahjong("minggang")) as UnityEngine.GameObject;
             int m = 0;
             int n = 0;
             foreach (UnityEngine.Transform tran in _go.transform)
@@ -657,7 +657,7 @@ namespace ZalvaFen
                     else
                     {
                         (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(_cards[0]);
+                                    BririBex.RALREVANGameManage.Instance.GetNormalMaterial(_cards[0]);
                     }
                     if (_kouPaiInfo[n++] == '1')
                     {
@@ -731,11 +731,11 @@ namespace ZalvaFen
         {
             if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
             {
-                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_r");
+                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.GetNormalMaterial("bg_info_r");
             }
             else
             {
-                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_l");
+                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.GetNormalMaterial("bg_info_l");
             }
         }
 
@@ -743,18 +743,18 @@ namespace ZalvaFen
         {
             if (_site == BririBex.RALREVANPlayerSite.MySite || _site == BririBex.RALREVANPlayerSite.Right)
             {
-                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_r");
+                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.GetNormalMaterial("bg_info_blue_r");
             }
             else
             {
-                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial("bg_info_blue_l");
+                (t.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material = BririBex.RALREVANGameManage.Instance.GetNormalMaterial("bg_info_blue_l");
             }
         }
 
         /// <summary>
         /// 播放过牌特效
         /// </summary>
-        public override void Prog_PlayFlopEffect()
+        public override void PlayFlopEffect()
         {
 
             // For face-down sets, each revealed card i is placed under the child
@@ -768,7 +768,7 @@ namespace ZalvaFen
                     go.SetActive(true);
                     UnityEngine.Transform tran = go.transform.Find("_Mahjong");
                     (tran.GetComponent(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer).material =
-                                    BririBex.RALREVANGameManage.Instance.Prog_GetNormalMaterial(bianCards[i]);
+                                    BririBex.RALREVANGameManage.Instance.GetNormalMaterial(bianCards[i]);
                     tran.Find("effect_hua").gameObject.SetActive(true);
                 }
             }

@@ -17,9 +17,9 @@ namespace ZalvaFen
     {
         private RALREVANChatPController chatproxy;
 
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            base.Prog_Constructor();
+            base.Constructor();
             // Chat proxy is fetched from the hall facade, not this game's facade, so it must
             // already be registered there before this constructor runs.
             chatproxy = BririBex.GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
@@ -31,9 +31,9 @@ namespace ZalvaFen
             Facade.RegisterMediator(new RALREVANChatMController());
         }
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
             // These names are added to the load list so the loader waits for both mediators; each
             // needs a matching LoadFinish callback or loading never completes.
             this._loadList.Add("FriendTableMediator");
@@ -45,7 +45,7 @@ namespace ZalvaFen
             base.InitLoadCallBack();
             // The callback is set before the load notification is sent, so the mediator finds it
             // when it finishes loading.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChatMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChatMediator", LoadFinish);
             this.SendNotification("ChatMediatorload", null);
         }
 
@@ -54,21 +54,21 @@ namespace ZalvaFen
             base.LoadSceneFinish();
         }
 
-        public override void Prog_UpDatePatchReouse()
+        public override void UpDatePatchReouse()
         {
-            base.Prog_UpDatePatchReouse();
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), LoadFinish);
+            base.UpDatePatchReouse();
+            RALREVANMediatorBase.SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), LoadFinish);
             this.SendNotification("FriendTableMediatorload", null);
         }
 
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
             // Asks for the continued table first; the table read just below comes from
             // TableMessageEvent and must already hold seat 0 or the next lines throw.
             ElteNo.GameHall.GameClient.start_get_continueTable();
             //之前通知GP取一局牌数据TableMessageEvent
             this._curTalbe = TableMessageEvent.m_gameTable;
-            this._gproxy.Prog_InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);//初始化音效
+            this._gproxy.InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);//初始化音效
             this._gproxy.EmptyTableMessage = false;
             this.SendNotification("SettlementMediatorhide", null);
             // If a settlement animation was still running, its coroutines are stopped and the
@@ -80,7 +80,7 @@ namespace ZalvaFen
                 this.SendNotification("SettlementMediatorhide", null);
                 this.SendNotification("HandCardMediatorhide", null);
                 this.SendNotification("DeskPlayerInfoMediatorshow", null);
-                this._gproxy.Prog_ResetCardData();
+                this._gproxy.ResetCardData();
             }
             TordaTia.RALREVANGamePController gamePController = Facade.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
             gamePController.waitingState = false;
@@ -105,7 +105,7 @@ namespace ZalvaFen
             if (site != null)
             {
                 this._players.Add(RALREVANPlayerSite.Opposite, site.m_player);
-                this._gproxy.Prog_SetFriendSoundNumber(RALREVANPlayerSite.Opposite, site.m_player.userSex);//初始化音效
+                this._gproxy.SetFriendSoundNumber(RALREVANPlayerSite.Opposite, site.m_player.userSex);//初始化音效
             }
             this.SendNotification("DeskPlayerInfoMediatorupdate role info");
             this.SendNotification("GameMenuMediatorshow waiting", false);
@@ -114,9 +114,9 @@ namespace ZalvaFen
             this.SendNotification("GameMenuMediatorfriend mode", null);
         }
 
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
             XDataMessage.click_site_down();
             this._gproxy.IsGameFinish = false;
         }
@@ -148,7 +148,7 @@ namespace ZalvaFen
             this.SendNotification("openluckybox", LuckyType.Hide);
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
             // Players are cleared first so that seat events during loading rebuild the map from
             // scratch.
@@ -159,7 +159,7 @@ namespace ZalvaFen
             RALREVANInputMng.instance.TouchStart();
             //初始化模型和动画
             this.InitModelAndAnimation();
-            this._gproxy.CurInfo.Prog_Reset();
+            this._gproxy.CurInfo.Reset();
             GameRoom localRoom = ElteNo.CBase.GameClient.GetCurGameRoom();
             if (localRoom == null)
             {
@@ -172,30 +172,30 @@ namespace ZalvaFen
             if ((!this._isOpenedDoor) && (!this._gproxy.IsGameing))
             {
                 this._isOpenedDoor = true;
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
                 this.SendNotification("GameLoadingMediatorshow", null);
                 this.SendNotification("GameLoadingMediatorplay", null);
-                RALREVANGameCamera.Instance.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.PlayAnimation();
                 Main.instance.StartCoroutine(this.WaitforOpenDoorEffect());
             }
             else
             {
                 this.ShowDesk();
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
-                this.Prog_WaitPeople();
-                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
+                this.WaitPeople();
+                RALREVANGameCamera.Instance.RefreshPositionToEffectFinish();
             }
             // Any leftover "recoverygame" loading/mask is dropped first, then shown again only
             // while a game is in progress, so the lock is never stacked.
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
             if (this._gproxy.IsGameing)
             {
-                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
             this._gproxy.SettlementPlaying = false;
@@ -215,7 +215,7 @@ namespace ZalvaFen
             this.SendNotification("PlayerCareMediatorset card position", pTrans);
 
             RALREVANGameMenuMController menuctroller = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
-            this.SendNotification("ChatMediatorsetmictransform", menuctroller.Prog_GetMicPosition());
+            this.SendNotification("ChatMediatorsetmictransform", menuctroller.GetMicPosition());
             this.SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
 
             this.SendNotification("FriendTableMediatorhide", null);
@@ -225,7 +225,7 @@ namespace ZalvaFen
             this.SendNotification("DeskPlayerInfoMediatorsetemojitransformarr", null);
         }
 
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
             // A finished room shows the final settlement instead of restoring the hand.
             if (DealGameFinish())
@@ -243,18 +243,18 @@ namespace ZalvaFen
             this.SendNotification("HandCardMediatorstop timer", null);
             this.SendNotification("HandCardMediatorhide button", null);
             this.SendNotification("SetBankerMediatorhide", null);
-            this._gproxy.Prog_ResetCardData();
+            this._gproxy.ResetCardData();
             this.SendNotification("SettlementMediatorhide", null);
 
             if ((num[1] - 48) < 1)
             {
-                SSWYUILoading.Instance.Prog_Hide("recoverygame");
-                SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+                SSWYUILoading.Instance.Hide("recoverygame");
+                SSWYUIMask.Instance.UnLock("recoverygame");
                 return;
             }
             // The base restore runs only after all hand views and card data are cleared above, so
             // old cards are not mixed with the restored ones.
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
             this.SendNotification("GameMenuMediatorhide", null);
             this.SendNotification("GameMenuMediatorfriend mode", null);
             this.SendNotification("GameMenuMediatorset friend info", null);
@@ -263,7 +263,7 @@ namespace ZalvaFen
             this.SendNotification("ChatMediatorshow", null);
         }
 
-        public override void Prog_OnSiteDown(int usite)
+        public override void OnSiteDown(int usite)
         {
             foreach (RALREVANPlayerSite item in Enum.GetValues(typeof(RALREVANPlayerSite)))
             {
@@ -299,12 +299,12 @@ namespace ZalvaFen
                 {
                     this._players.Add(playersite, t_table_site.m_player);
                 }
-                this._gproxy.Prog_SetFriendSoundNumber(playersite, t_table_site.m_player.userSex);//初始化音效
+                this._gproxy.SetFriendSoundNumber(playersite, t_table_site.m_player.userSex);//初始化音效
             }
             this.SendNotification("DeskPlayerInfoMediatorupdate role info");
         }
 
-        public override void Prog_OnSiteStandUp(int usite, bool isKicked = false)
+        public override void OnSiteStandUp(int usite, bool isKicked = false)
         {
             RALREVANPlayerSite deskPosition = RALREVANPlayerSite.MySite;
             if (usite == 1)
@@ -315,7 +315,7 @@ namespace ZalvaFen
             {
                 deskPosition = (RALREVANPlayerSite)usite;
             }
-            SendNotification("PlayerCareMediatorhide card by site", (int)this._gproxy.Prog_GetPlayerSite(usite));
+            SendNotification("PlayerCareMediatorhide card by site", (int)this._gproxy.GetPlayerSite(usite));
             // Seat 0 standing up for a non-owner means this client left or was removed: it logs
             // out of the room and goes back to the lobby, after an alert first when kicked. The
             // room owner stays.
@@ -333,7 +333,7 @@ namespace ZalvaFen
                 return;
             }
 
-            this._gproxy.Prog_RemoveSoundNumber(deskPosition);
+            this._gproxy.RemoveSoundNumber(deskPosition);
             // Player map may not exist yet if stand-up arrives before player info is built.
             if (this._players == null)
             {
@@ -356,7 +356,7 @@ namespace ZalvaFen
             SendNotification("back lobby");
         }
 
-        public override void Prog_OnUserReady(int usite, int isReady)
+        public override void OnUserReady(int usite, int isReady)
         {
             this.SendNotification("DeskPlayerInfoMediatorupdate role info", null);
             if (usite == 0)
@@ -369,7 +369,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_End()
+        public override void End()
         {
             this.SendNotification("DeskPlayerInfoMediatorupdate role info");
 
@@ -380,10 +380,10 @@ namespace ZalvaFen
             {
                 if (this._gproxy.IsStandUp)
                 {
-                    this.Prog_CleatTable();
+                    this.CleatTable();
                 }
                 SendNotification("closepregameresult", null);
-                Prog_Continue(true);
+                Continue(true);
             }
             else
             {
@@ -395,7 +395,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
         {
             this.SendNotification("SetBankerMediatorhide", null);
             this.SendNotification("HandCardMediatorclear data", null);
@@ -408,13 +408,13 @@ namespace ZalvaFen
             this.SendNotification("DeskMediatorset label state", 0);
             this._gproxy.EmptyTableMessage = false;
             this.SendNotification("GameMenuMediatorshow next exit", null);
-            this._gproxy.Prog_ResetCardData();
+            this._gproxy.ResetCardData();
             this.SendNotification("GameMenuMediatorautomatic play", false);
             this.SendNotification("GameMenuMediatorshow sihu alert", false);
             this.SendNotification("HandCardMediatorset ting star effect", false);
-            this._gproxy.CurInfo.Prog_Reset();
+            this._gproxy.CurInfo.Reset();
             this._autoContinue = true;
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+            RALREVANLastCardEffectManager.Instance.HideEffect();
             // Failures while telling the client about exit state or the next hand are swallowed so
             // the view reset above still counts as done.
             try
@@ -425,7 +425,7 @@ namespace ZalvaFen
             catch { }
         }
 
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
             // Leaving the chat room is sent only while connected, but the disconnect is always
             // sent.
@@ -439,12 +439,12 @@ namespace ZalvaFen
             }
             SendNotification("disconnectchatservercmd");
             SendNotification("PlayerCareMediatordestroy", null);
-            base.Prog_BackLobby();
+            base.BackLobby();
         }
 
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
             this.SendNotification("FriendTableMediatordestroy");
             this.SendNotification("ChatMediatordestroy");
             this.SendNotification("GPSMediatordestroy");
@@ -455,12 +455,12 @@ namespace ZalvaFen
             pBanker.BankerInfos.Clear();
         }
 
-        public override void Prog_RecordValume(int cur)
+        public override void RecordValume(int cur)
         {
             SendNotification("GameMenuMediatorupdate sound volume", cur);
         }
 
-        public override void Prog_PlayVoice(string id, int length)
+        public override void PlayVoice(string id, int length)
         {
             // Voice payload is "id,length", e.g. id "ab" and length 5 give "ab,5".
             string str = id + ",";
@@ -468,7 +468,7 @@ namespace ZalvaFen
             SendNotification("DeskPlayerInfoMediatorplay voice", str);
         }
 
-        public override void Prog_VoiceError(int type)
+        public override void VoiceError(int type)
         {
             switch (type)
             {
@@ -483,7 +483,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages)
+        public override void RecoveryGameAtEnd(ArrayList dataMessages)
         {
             this.SendNotification("GameMenuMediatorhide pot", null);
             this.SendNotification("GameMenuMediatorautomatic play", false);
@@ -493,7 +493,7 @@ namespace ZalvaFen
             this.SendNotification("HandCardMediatorhide button", null);
             this.SendNotification("HandCardMediatorhide", null);
             this.SendNotification("SetBankerMediatorhide", null);
-            this._gproxy.Prog_ResetCardData();
+            this._gproxy.ResetCardData();
             this.SendNotification("SettlementMediatorhide", null);
             this.SendNotification("GameMenuMediatorfriend mode", null);
             this.SendNotification("PlayerCareMediatorhide", null);
@@ -515,54 +515,54 @@ namespace ZalvaFen
             //断线重连 finishlist/state
             if (state >= (int)RALREVANFriendState.FriendState_End && pEnd != null)
             {
-                this.Prog_End();
+                this.End();
                 flag = true;
             }
             return flag;
         }
 
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             // An empty desk is not shown while a settlement is still playing, so the settlement is
             // not covered.
             if (!this._gproxy.SettlementPlaying)
             {
-                this.Prog_ShowEmptyDesk();
+                this.ShowEmptyDesk();
             }
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            RALREVANLastCardEffectManager.Instance.HideEffect();
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
         }
 
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
             SendNotification("FriendTableMediatorhide", null);
             SendNotification("HelpMediatorHide", null);
             SendNotification("GameMenuMediatorhide", null);
-            base.Prog_Settlement(msg);
+            base.Settlement(msg);
         }
 
-        public override void Prog_AutoPlayState(string msg)
+        public override void AutoPlayState(string msg)
         {
-            base.Prog_AutoPlayState(msg);
+            base.AutoPlayState(msg);
             SendNotification("PlayerCareMediatorhide card", null);
         }
 
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
-            base.Prog_DealCommandsH(cmd);
+            base.DealCommandsH(cmd);
             SendNotification("PlayerCareMediatorhide card", null);
         }
 
-        public override void Prog_DealCommandsI(string cmd)
+        public override void DealCommandsI(string cmd)
         {
-            base.Prog_DealCommandsI(cmd);
+            base.DealCommandsI(cmd);
             SendNotification("PlayerCareMediatorhide card", null);
         }
 
-        public override void Prog_CardEvent(string msg)
+        public override void CardEvent(string msg)
         {
-            base.Prog_CardEvent(msg);
+            base.CardEvent(msg);
             string[] words = msg.Split(',');
             // First comma field is the player site number; only this client's own card events
             // close the friend table and help panels.
@@ -575,12 +575,12 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_ShareFinish()
+        public override void ShareFinish()
         {
             SendNotification("FriendTableMediatorshare finish", null);
         }
 
-        public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+        public override void TakeInCallBack(int tableid, int err_code, string err_msg)
         {
         }
 
@@ -590,7 +590,7 @@ namespace ZalvaFen
             SendNotification("DeskPlayerInfoMediatorcan click", null);
         }
 
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
         {
             if (DealGameFinish())
             {
@@ -600,15 +600,15 @@ namespace ZalvaFen
             // read it.
             if (!this._gproxy.SettlementPlaying)
             {
-                this._gproxy.CurInfo.Prog_Reset();
+                this._gproxy.CurInfo.Reset();
             }
-            SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+            SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             SendNotification("GameMenuMediatorupdate time", null);
         }
 
-        public override void Prog_NetWorkDelayNotify(string state)
+        public override void NetWorkDelayNotify(string state)
         {
             // "1" shows a two-second network delay tip; "0" and any other value show nothing.
             if (state == "1")
@@ -625,18 +625,18 @@ namespace ZalvaFen
         {
         }
 
-        public override void Prog_SetGiveUpTip(bool state)
+        public override void SetGiveUpTip(bool state)
         {
             this.SendNotification("SettlementMediatorset give up tip", state);
             this.SendNotification("GameMenuMediatorset give up tip", state);
         }
 
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
             this.SendNotification("EmoJiMediatorplayeffect", (int)ESSWYPlayerPos.Bottom, id);
         }
 
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // First character is the server seat digit and the rest is the emoji id. Server seat 1
             // is sent to the emoji mediator as 2, e.g. "1abc" plays "abc" at position 2; seat 0

@@ -21,9 +21,9 @@ namespace ZalvaFen
             Debug.Log("YanShanTwoPeopleGame~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~");
         }
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
             _loadList.Add("LuckBoxMediator");
             _loadList.Add("ChallengTaskMediator");
         }
@@ -31,28 +31,28 @@ namespace ZalvaFen
         public override void InitLoadCallBack()
         {
             base.InitLoadCallBack();
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", LoadFinish);
             this.SendNotification("LuckBoxMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChallengTaskMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChallengTaskMediator", LoadFinish);
             this.SendNotification("ChallengTaskMediatorload");
         }
 
         /// <summary>
         /// 初始化玩家信息
         /// </summary>
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
-            base.Prog_InitPlayerInfo();
+            base.InitPlayerInfo();
             _players.Add(RALREVANPlayerSite.MySite, _curTalbe.GetTableSiteByDSite(0).m_player);
             _players.Add(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
 
             PlayPlayerEffect();
         }
 
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
             //游戏已结束  大结算中或者整场游戏已结束
             if (_gproxy.IsGameFinish || XDataMessage.m_GameClient.GetCurPaiduiState() == 0)
             {
@@ -72,7 +72,7 @@ namespace ZalvaFen
         public override void InitPosition(string msg)
         {
             base.InitPosition(msg);
-            _gproxy.Prog_InitPositionTwo(msg);
+            _gproxy.InitPositionTwo(msg);
             string[] _position = msg.Substring(1).Split(',');
             if (GameClient.GetLpRenWu() == null)
             {
@@ -100,7 +100,7 @@ namespace ZalvaFen
         {
             base.InitBanker(cmd);
             RALREVANBankerPController pro = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            pro.Prog_InitBankerTwo(cmd);
+            pro.InitBankerTwo(cmd);
         }
 
         public override void ShowDesk()
@@ -109,9 +109,9 @@ namespace ZalvaFen
             SendNotification("DeskPlayerInfoMediatorshow two people");
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            base.Prog_Init();
+            base.Init();
             SendNotification("GameMenuMediatorshow next exit");
         }
 
@@ -120,7 +120,7 @@ namespace ZalvaFen
             SendNotification("start give cards");
         }
 
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             string time = msg.Substring(1);
             // The server numbers the other player 1, but locally that player sits in slot 2
@@ -136,7 +136,7 @@ namespace ZalvaFen
             string id1 = time.Substring(0, 3);
             RALREVANPlayerSite siteEnum = (RALREVANPlayerSite)site;
             string sex = _gproxy.Players[siteEnum].userSex == 1 ? "0" : "1";
-            string id2 = _gproxy.Prog_GetSoundNumber(siteEnum) + "";
+            string id2 = _gproxy.GetSoundNumber(siteEnum) + "";
             string id3 = time.Substring(msgLen - 3);
             string id = id1 + id2 + id3;
             RALREVANAudioClipManager.Instance.PlaySoundStart(uint.Parse(id), false);
@@ -144,9 +144,9 @@ namespace ZalvaFen
             SendNotification("DeskPlayerInfoMediatorshow tip", msg);
         }
 
-        public override void Prog_NetWorkDelayNotify(string state)
+        public override void NetWorkDelayNotify(string state)
         {
-            base.Prog_NetWorkDelayNotify(state);
+            base.NetWorkDelayNotify(state);
             //期待超时退出
             if (state.Equals("2"))
             {
@@ -167,14 +167,14 @@ namespace ZalvaFen
             SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
         }
 
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
-            // The reconnect path repeats the same two-seat setup as Prog_InitPlayerInfo but does
+            // The reconnect path repeats the same two-seat setup as InitPlayerInfo but does
             // not replay the player effect.
-            base.Prog_InitPlayerInfo();
+            base.InitPlayerInfo();
             _players.Add(RALREVANPlayerSite.MySite, _curTalbe.GetTableSiteByDSite(0).m_player);
             _players.Add(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player);
-            _gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+            _gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite(1).m_player.userSex);
         }
 
         protected override IEnumerator WaitForPlay(int rightCount, int oppoCount, int leftCount)
@@ -205,7 +205,7 @@ namespace ZalvaFen
         /// <summary>
         /// 道具使用返回信息
         /// </summary>
-        public override void Prog_UsedProps(int siteFrom, int siteTo, int type, int count)
+        public override void UsedProps(int siteFrom, int siteTo, int type, int count)
         {
             SSWYDeskPlayerInfoMController tmpMed = Facade.RetrieveMediator("DeskPlayerInfoMediator") as SSWYDeskPlayerInfoMController;
             List<Transform> positons = tmpMed.ViewComponent.FriendCardsPosition;
@@ -222,12 +222,12 @@ namespace ZalvaFen
         /// <summary>
         /// 发牌时候的初始化
         /// </summary>
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
             // The wall count is reset to the two-player maximum before the base deal runs.
             _gproxy.Count = RALREVANConstant.MAX_TWO_MJ_COUNT;
             SendNotification("DeskMediatorset label state", 0);
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
             // A leading '1' additionally opens the funny menu.
             char dealHuaIJnfo = msg[0];
             if (dealHuaIJnfo.Equals('1'))
@@ -301,7 +301,7 @@ namespace ZalvaFen
         /// <summary>
         /// 接收服务器端操作命令（碰杠吃胡opt）
         /// </summary>
-        public override void Prog_DealCommandsU(string cmd)
+        public override void DealCommandsU(string cmd)
         {
             string messageStr = cmd;
             // Same seat remap as the other relay methods: a command addressed to server seat 1 is
@@ -311,13 +311,13 @@ namespace ZalvaFen
                 messageStr = cmd.Substring(1);
                 messageStr = "2" + messageStr;
             }
-            base.Prog_DealCommandsU(messageStr);
+            base.DealCommandsU(messageStr);
         }
 
         /// <summary>
         /// 接收服务端发送:接收牌(事件发生) 
         /// </summary>
-        public override void Prog_CardEvent(string cmd)
+        public override void CardEvent(string cmd)
         {
             string messageStr = cmd;
             // Seat 1 is remapped to 2 before the base class handles the card event.
@@ -326,13 +326,13 @@ namespace ZalvaFen
                 messageStr = cmd.Substring(1);
                 messageStr = "2" + messageStr;
             }
-            base.Prog_CardEvent(messageStr);
+            base.CardEvent(messageStr);
         }
 
         /// <summary>
         /// 出牌广播
         /// </summary>
-        public override void Prog_PlayCard(string cmd)
+        public override void PlayCard(string cmd)
         {
             string messageStr = cmd;
             // Seat 1 is remapped to 2 before the base class handles the play-card broadcast.
@@ -341,13 +341,13 @@ namespace ZalvaFen
                 messageStr = cmd.Substring(1);
                 messageStr = "2" + messageStr;
             }
-            base.Prog_PlayCard(messageStr);
+            base.PlayCard(messageStr);
         }
 
         /// <summary>
         /// 更新牌面(碰杠吃胡后) 
         /// </summary>
-        public override void Prog_UpdateCards(string cmd)
+        public override void UpdateCards(string cmd)
         {
             string messageStr = cmd;
             // Seat 1 is remapped to 2 before the base class updates the cards.
@@ -356,7 +356,7 @@ namespace ZalvaFen
                 messageStr = cmd.Substring(1);
                 messageStr = "2" + messageStr;
             }
-            base.Prog_UpdateCards(messageStr);
+            base.UpdateCards(messageStr);
         }
 
         /// <summary>
@@ -392,13 +392,13 @@ namespace ZalvaFen
             StringBuilder zhuangInfo = new StringBuilder();
             zhuangInfo.Append("0");
             // Builds "0" followed by fields 2 to 8, each followed by a comma, in the same shape
-            // that InitPosition passes to Prog_InitPositionTwo.
+            // that InitPosition passes to InitPositionTwo.
             for (int i = 2; i < 9; i++)
             {
                 zhuangInfo.Append(_info[i]);
                 zhuangInfo.Append(",");
             }
-            _gproxy.Prog_InitPositionTwo(zhuangInfo.ToString());
+            _gproxy.InitPositionTwo(zhuangInfo.ToString());
 
             StringBuilder bankerInfo = new StringBuilder();
             // Fields 7 and 8 are sent again in the "1"-prefixed banker form.
@@ -406,13 +406,13 @@ namespace ZalvaFen
             bankerInfo.Append(_info[7] + ",");
             bankerInfo.Append(_info[8] + ",");
             RALREVANBankerPController bankPro = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            bankPro.Prog_InitBankerTwo(bankerInfo.ToString());
+            bankPro.InitBankerTwo(bankerInfo.ToString());
 
             bankPro.SelectState.Clear();
             // Field 6 holds "mine,opponent" selection states, and both entries are required.
             string[] selInfo = _info[6].Split(',');
-            bankPro.Prog_AddSelectState(RALREVANPlayerSite.MySite, selInfo[0]);
-            bankPro.Prog_AddSelectState(RALREVANPlayerSite.Opposite, selInfo[1]);
+            bankPro.AddSelectState(RALREVANPlayerSite.MySite, selInfo[0]);
+            bankPro.AddSelectState(RALREVANPlayerSite.Opposite, selInfo[1]);
 
             //补发信息
             StringBuilder diceInfo = new StringBuilder();
@@ -448,7 +448,7 @@ namespace ZalvaFen
                     string[] handCards = selfInfo[0] == string.Empty || selfInfo[0] == "0" ? new string[0] : selfInfo[0].Split(',');
                     string cards = _info[9];
                     _gproxy.PlayerModels[RALREVANPlayerSite.MySite].KouCards.Clear();
-                    _gproxy.Prog_GetKouCards(RALREVANPlayerSite.MySite, _info[9]);
+                    _gproxy.GetKouCards(RALREVANPlayerSite.MySite, _info[9]);
                     // The kou string uses two characters per card, e.g. ten hand cards plus a
                     // six-character kou string gives 10 + 3 = 13.
                     int handCardCount = handCards.Length + cards.Length / 2;
@@ -481,20 +481,20 @@ namespace ZalvaFen
                     string[] oppoInfo = _info[16].Split('_');
                     int oppoHandCardsCount = System.Convert.ToInt32(oppoInfo[0]);
                     _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].KouCards.Clear();
-                    _gproxy.Prog_GetKouCards(RALREVANPlayerSite.Opposite, _info[10]);
+                    _gproxy.GetKouCards(RALREVANPlayerSite.Opposite, _info[10]);
                     // Uses the same two-characters-per-card rule as my own kou string.
                     int oppoKouCount = _info[10].Length / 2;
                     int oppoHC = oppoHandCardsCount + oppoKouCount;
-                    _ysproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_UpdateOtherPlayerKouCard();
+                    _ysproxy.PlayerModels[RALREVANPlayerSite.Opposite].UpdateOtherPlayerKouCard();
                     // The opponent also counts as still in the concealed-card phase below 13
                     // cards.
                     if (oppoHC < 13)
                     {
-                        _ysproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_SinglePlayerEffectCard(4, oppoKouCount);
+                        _ysproxy.PlayerModels[RALREVANPlayerSite.Opposite].SinglePlayerEffectCard(4, oppoKouCount);
                     }
                     else
                     {
-                        _ysproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_EffectCard(RALREVANPlayerSite.Opposite, oppoHandCardsCount);
+                        _ysproxy.PlayerModels[RALREVANPlayerSite.Opposite].EffectCard(RALREVANPlayerSite.Opposite, oppoHandCardsCount);
                     }
                     #endregion
                 }
@@ -511,7 +511,7 @@ namespace ZalvaFen
                     // Appended to the dice info passed to InitCardDate, after the two dice fields.
                     diceInfo.Append(recoverSelf[0] + ";");
                     _gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Clear();
-                    _gproxy.Prog_GetKouCards(RALREVANPlayerSite.MySite, _info[9]);
+                    _gproxy.GetKouCards(RALREVANPlayerSite.MySite, _info[9]);
                     if (!recoverSelf[1].Equals("0"))
                     {
                         // Each '-' separated group is "type,a,b" for one meld, and "0" means no
@@ -520,12 +520,12 @@ namespace ZalvaFen
                         for (int i = 0; i < recoverInfo.Length; i++)
                         {
                             string[] perRecoverInfo = recoverInfo[i].Split(',');
-                            _gproxy.Prog_ShowDownCardInfo(RALREVANPlayerSite.MySite, _gproxy.Prog_ConvertType(perRecoverInfo[0]), perRecoverInfo[1], perRecoverInfo[2]);
+                            _gproxy.ShowDownCardInfo(RALREVANPlayerSite.MySite, _gproxy.ConvertType(perRecoverInfo[0]), perRecoverInfo[1], perRecoverInfo[2]);
                         }
                     }
                     // A count of 3n+2 (e.g. 14) means this player holds a drawn card, so this
                     // player becomes the current index.
-                    int cardCount = _gproxy.Prog_GetHandCardKouCount(RALREVANPlayerSite.MySite) + recoverSelf[0].Length;
+                    int cardCount = _gproxy.GetHandCardKouCount(RALREVANPlayerSite.MySite) + recoverSelf[0].Length;
                     if (cardCount % 3 == 2)
                     {
                         curIndex = RALREVANPlayerSite.MySite;
@@ -540,7 +540,7 @@ namespace ZalvaFen
                             List<string> cardList = new List<string>(recoverSelf[2].Split(','));
                             _lastID = cardList[cardList.Count - 1];
                         }
-                        _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_Restitution(recoverSelf[2], InitCardComplete);
+                        _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Restitution(recoverSelf[2], InitCardComplete);
                     }
                     #endregion
                     #region 处理对方数据
@@ -549,20 +549,20 @@ namespace ZalvaFen
                     // closes the dice info string.
                     diceInfo.Append(recoverOppo[0]);
                     _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].DownCards.Clear();
-                    _gproxy.Prog_GetKouCards(RALREVANPlayerSite.Opposite, _info[10]);
+                    _gproxy.GetKouCards(RALREVANPlayerSite.Opposite, _info[10]);
                     if (!recoverOppo[1].Equals("0"))
                     {
                         string[] recoverInfo = recoverOppo[1].Split('-');
                         for (int i = 0; i < recoverInfo.Length; i++)
                         {
                             string[] perRecoverInfo = recoverInfo[i].Split(',');
-                            _gproxy.Prog_ShowDownCardInfo(RALREVANPlayerSite.Opposite, _gproxy.Prog_ConvertType(perRecoverInfo[0]), perRecoverInfo[1], perRecoverInfo[2]);
+                            _gproxy.ShowDownCardInfo(RALREVANPlayerSite.Opposite, _gproxy.ConvertType(perRecoverInfo[0]), perRecoverInfo[1], perRecoverInfo[2]);
                         }
                     }
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_UpdateCards();
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].UpdateCards();
                     // The opponent's first subfield is a card count, not a card string, so it is
                     // converted instead of measured.
-                    cardCount = _gproxy.Prog_GetHandCardKouCount(RALREVANPlayerSite.Opposite) + System.Convert.ToInt32(recoverOppo[0]);
+                    cardCount = _gproxy.GetHandCardKouCount(RALREVANPlayerSite.Opposite) + System.Convert.ToInt32(recoverOppo[0]);
                     if (cardCount % 3 == 2)
                     {
                         curIndex = RALREVANPlayerSite.Opposite;
@@ -575,7 +575,7 @@ namespace ZalvaFen
                             List<string> cardList = new List<string>(recoverOppo[2].Split(','));
                             _lastID = cardList[cardList.Count - 1];
                         }
-                        _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_Restitution(recoverOppo[2], InitCardComplete);
+                        _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Restitution(recoverOppo[2], InitCardComplete);
                     }
                     #endregion
                     InitCardDate(diceInfo.ToString(), true);
@@ -595,16 +595,16 @@ namespace ZalvaFen
             SendNotification("LuckBoxMediatorsetduihuafeipopactive", true);
         }
 
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
         {
-            base.Prog_Continue(flag);
+            base.Continue(flag);
             SendNotification("DeskMediatorset label state", 0);
         }
 
         /// <summary>
         /// 接收服务端发送:响应牌形
         /// </summary>
-        public override void Prog_CardShape(string msg)
+        public override void CardShape(string msg)
         {
             string[] tmpInfo = msg.Split(';');
             // "0" in field 3 means an empty hand.
@@ -613,7 +613,7 @@ namespace ZalvaFen
             // A hand of 3n+2 cards holds a drawn card, which is split off as the current card.
             if (_gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCardsCount % 3 == 2)
             {
-                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_GetCard();
+                _gproxy.PlayerModels[RALREVANPlayerSite.MySite].GetCard();
             }
             int index = 5;
             //保存对方抠牌信息
@@ -644,7 +644,7 @@ namespace ZalvaFen
             _huHandcards = tmpInfo;
             SendNotification("DeskPlayerInfoMediatorhide info");
             SendNotification("HandCardMediatorhidecancleting");
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+            RALREVANLastCardEffectManager.Instance.HideEffect();
         }
 
         public override void HuAction(int winsite)
@@ -653,7 +653,7 @@ namespace ZalvaFen
             // 要显示玩家牌的信息
             string[] selfHandCards = _huHandcards[3] == string.Empty || _huHandcards[3] == "0" ? new string[0] : _huHandcards[3].Split(',');
             string[] opp2HandCards = _huHandcards[4] == string.Empty || _huHandcards[4] == "0" ? new string[0] : _huHandcards[4].Split(',');
-            _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_UpdateCards();
+            _gproxy.PlayerModels[RALREVANPlayerSite.MySite].UpdateCards();
             _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].ShowCards(opp2HandCards);
             _gproxy.PlayerModels[RALREVANPlayerSite.MySite].ShowCards(selfHandCards);
 
@@ -671,7 +671,7 @@ namespace ZalvaFen
                 }
                 else
                 {
-                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_PlayFlopEffect();
+                    _gproxy.PlayerModels[RALREVANPlayerSite.MySite].PlayFlopEffect();
                 }
                 RALREVANYanShanGamePlayer tmpPlayer1 = (RALREVANYanShanGamePlayer)(_gproxy.PlayerModels[RALREVANPlayerSite.Opposite]);
                 if (tmpPlayer1.HandCards != null && tmpPlayer1.HandCards.Length != 0)
@@ -681,7 +681,7 @@ namespace ZalvaFen
                 }
                 else
                 {
-                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].Prog_PlayFlopEffect();
+                    _gproxy.PlayerModels[RALREVANPlayerSite.Opposite].PlayFlopEffect();
                 }
                 // 显示胡牌的面板效果
                 CoroutineManager.Instance.Play(5f, WaitForTime);
@@ -750,11 +750,11 @@ namespace ZalvaFen
                 // are zeroed.
                 if (_culData.Length > 12)
                 {
-                    _gproxy.CurInfo.Prog_InitBankruptcyInfo(_culData[11], "0", _culData[12], "0");
+                    _gproxy.CurInfo.InitBankruptcyInfo(_culData[11], "0", _culData[12], "0");
                 }
                 else
                 {
-                    _gproxy.CurInfo.Prog_InitBankruptcyInfo("0", "0", "0", "0");
+                    _gproxy.CurInfo.InitBankruptcyInfo("0", "0", "0", "0");
                 }
             }
             #endregion
@@ -765,7 +765,7 @@ namespace ZalvaFen
         /// 结算
         /// 即  接收小局游戏结束信息
         /// </summary>
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
             string[] parseMsg = msg.Split(';');
             _gproxy.Scores.Clear();
@@ -793,8 +793,8 @@ namespace ZalvaFen
             if (parseMsg[0].Equals("-1"))
             {
                 SendNotification("SettlementMediatorshow liu ju");
-                _gproxy.Prog_HideRedEffect();
-                _gproxy.Prog_HideHuEffect();
+                _gproxy.HideRedEffect();
+                _gproxy.HideHuEffect();
                 CoroutineManager.Instance.Play(2f, LiuJu);
             }
             else
@@ -819,11 +819,11 @@ namespace ZalvaFen
                 {
                     if (parseMsg.Length > 12)
                     {
-                        _gproxy.CurInfo.Prog_InitBankruptcyInfo(parseMsg[11], "0", parseMsg[12], "0");
+                        _gproxy.CurInfo.InitBankruptcyInfo(parseMsg[11], "0", parseMsg[12], "0");
                     }
                     else
                     {
-                        _gproxy.CurInfo.Prog_InitBankruptcyInfo("0", "0", "0", "0");
+                        _gproxy.CurInfo.InitBankruptcyInfo("0", "0", "0", "0");
                     }
                 }
                 winsite = (RALREVANPlayerSite)(parseMsg[0].Equals("1") ? System.Convert.ToInt32("2") : System.Convert.ToInt32(parseMsg[0]));
@@ -835,9 +835,9 @@ namespace ZalvaFen
                 // immediately.
                 if ((losesite != -1 && loseSiteIsBelongLastSite) || isQiangGangHu)
                 {
-                    _gproxy.Prog_ShowLightningEffect(winsite == RALREVANPlayerSite.MySite);
+                    _gproxy.ShowLightningEffect(winsite == RALREVANPlayerSite.MySite);
                     // The cast assumes losesite is 0 or 2 here, the only seated slots.
-                    Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].Prog_StopCurPlayCard());
+                    Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].StopCurPlayCard());
                     CoroutineManager.Instance.Play(0f, StartLightning);
                 }
                 else if (losesite == -1)
@@ -862,9 +862,9 @@ namespace ZalvaFen
             SendNotification("GameMenuMediatorshow info");
         }
 
-        public override void Prog_ShowEmptyDesk()
+        public override void ShowEmptyDesk()
         {
-            base.Prog_ShowEmptyDesk();
+            base.ShowEmptyDesk();
             SendNotification("DeskPlayerInfoMediatorhide liang info");
             SendNotification("DeskMediatorset label state", 0);
         }

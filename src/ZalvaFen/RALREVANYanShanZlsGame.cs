@@ -24,14 +24,14 @@ namespace ZalvaFen
 		public RALREVANYanShanZlsGame ()
 		{
 
-			// Length in seconds of the opening effect started in Prog_Start, used by IsReady to
+			// Length in seconds of the opening effect started in Start, used by IsReady to
 			// hold back table messages.
 			_effectTime = 8.4f;
 		}
 
-		public override void Prog_Constructor ()
+		public override void Constructor ()
 		{
-			base.Prog_Constructor();
+			base.Constructor();
 			_cProxy =  Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 		}
 
@@ -41,9 +41,9 @@ namespace ZalvaFen
 			Facade.RegisterMediator (new SSWYZLSMController ());
 		}
 
-		public override void Prog_InitLoadList ()
+		public override void InitLoadList ()
 		{
-			base.Prog_InitLoadList ();
+			base.InitLoadList ();
 			_loadList.Add ("WheelToSignUpMediator");
 			_loadList.Add ("ZLSMediator");
 		}
@@ -53,23 +53,23 @@ namespace ZalvaFen
 			base.InitLoadCallBack ();
 
 			// Marks the table as waiting before the sign-up panel shows, which keeps
-			// Prog_CleatTable from resetting it.
+			// CleatTable from resetting it.
 			_gproxy.IsWaiting = true;
 			SendNotification ("InitWheelData");
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("WheelToSignUpMediator", LoadFinish);
+			RALREVANMediatorBase.SetMediatorCallBack("WheelToSignUpMediator", LoadFinish);
 			SendNotification ("WheelToSignUpMediatorShowUI");
 		}
 
-		public override void Prog_UpDatePatchReouse ()
+		public override void UpDatePatchReouse ()
 		{
-			base.Prog_UpDatePatchReouse ();
-			RALREVANMediatorBase.Prog_SetMediatorCallBack ("ZLSMediator", LoadFinish);
+			base.UpDatePatchReouse ();
+			RALREVANMediatorBase.SetMediatorCallBack ("ZLSMediator", LoadFinish);
 			SendNotification ("ZLSMediatorload");
 		}
 
-		public override void Prog_InitPlayerInfo ()
+		public override void InitPlayerInfo ()
 		{
-			base.Prog_InitPlayerInfo ();
+			base.InitPlayerInfo ();
 
 			// Display seats map from table seats counter-clockwise: seat 0 is this player, 1
 			// Right, 2 Opposite, 3 Left. Dictionary.Add throws on a repeated key, so _players must
@@ -81,9 +81,9 @@ namespace ZalvaFen
 
 			// Voices are set for the three other seats only; this player's own voice is not set
 			// here.
-			_gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite (3).m_player.userSex);
-			_gproxy.Prog_SetSoundNumber (RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite (2).m_player.userSex);
-			_gproxy.Prog_SetSoundNumber (RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite (1).m_player.userSex);
+			_gproxy.SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite (3).m_player.userSex);
+			_gproxy.SetSoundNumber (RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite (2).m_player.userSex);
+			_gproxy.SetSoundNumber (RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite (1).m_player.userSex);
 
 			PlayPlayerEffect ();
 		}
@@ -100,7 +100,7 @@ namespace ZalvaFen
 			SendNotification ("GameMenuMediatorupdate info");
 		}
 
-		public override void Prog_Start ()
+		public override void Start ()
 		{
 			GameClient.sendPlayAction ("G0");
 			SendNotification ("ZLSMediatorshow");
@@ -112,7 +112,7 @@ namespace ZalvaFen
 			_startTime = Time.realtimeSinceStartup;
 		}
 
-		public override void Prog_Continue(bool flag)
+		public override void Continue(bool flag)
 		{
 			// Continuing is deferred to a coroutine so the ranking can be shown first; the flag is
 			// ignored and true is always passed on.
@@ -144,27 +144,27 @@ namespace ZalvaFen
 			} 
 			else {
 				SendNotification ("GameMenuMediatorshow");
-				base.Prog_Continue (true);
+				base.Continue (true);
 			}
 		}
 
-		public override void Prog_Restitution(string cmd)
+		public override void Restitution(string cmd)
 		{
-			base.Prog_Restitution (cmd);
+			base.Restitution (cmd);
 			SendNotification ("ZLSMediatorshow", true);
 			SendNotification ("GameMenuMediatorshow match info", true);
 			SendNotification ("ZLSMediatorhide award");
 			SendNotification ("ZLSMediatorhide match info");
 		}
-		public override void Prog_CardShape (string cmd)
+		public override void CardShape (string cmd)
 		{
-			base.Prog_CardShape (cmd);
+			base.CardShape (cmd);
 			SendNotification ("ZLSMediatorhide match info");
 		}
 
-		public override void Prog_WaitPeople ()
+		public override void WaitPeople ()
 		{
-			base.Prog_WaitPeople ();
+			base.WaitPeople ();
 
 			// After a finished game this clears a pending sign-up and starts queueing once, then
 			// shows the waiting state; otherwise the player is sat down.
@@ -193,14 +193,14 @@ namespace ZalvaFen
 				SendNotification ("GameMenuMediatorupdate info");
 			}
 			base.InitPosition (msg);
-			_gproxy.Prog_InitPosition (msg);
+			_gproxy.InitPosition (msg);
 		}
 
 		public override void InitBanker (string cmd)
 		{
 			base.InitBanker (cmd);
 			RALREVANBankerPController bProxy =  Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-			bProxy.Prog_InitBanker (cmd);
+			bProxy.InitBanker (cmd);
 		}
 
 		public override void InitGameEnd (List<string> list)
@@ -209,7 +209,7 @@ namespace ZalvaFen
 			SendNotification ("SettlementMediatorupdate button state", false);
 		}
 
-		public override void Prog_ReConnectCallBack (int state)
+		public override void ReConnectCallBack (int state)
 		{
 			if(state !=1)
 			{
@@ -239,7 +239,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_TakeInCallBack (int tableid, int err_code, string err_msg)
+		public override void TakeInCallBack (int tableid, int err_code, string err_msg)
 		{
 			// Error code 1 re-enables and shows the settlement buttons; code 6 marks the player as
 			// stood up and clears the table.
@@ -252,14 +252,14 @@ namespace ZalvaFen
 				_gproxy.IsStandUp = true;
 				SendNotification("GameMenuMediatorhide");
 
-				Prog_CleatTable();			
+				CleatTable();			
 				if (GameClient.GetCurMatchInfo ().IsEnd) {
 					SSWYZLSMController zlsM = Facade.RetrieveMediator ("ZLSMediator") as SSWYZLSMController;
 					RALREVANSettlementMController settlementM = Facade.RetrieveMediator ("SettlementMediator") as RALREVANSettlementMController;
 					RALREVANWheelToSignUpMController wheelM = Facade.RetrieveMediator ("WheelToSignUpMediator") as RALREVANWheelToSignUpMController;
 					// The settlement is shown again only when the match view, the settlement view
 					// and the sign-up panel are all closed, so it does not stack over them.
-					if (!zlsM.IsActive && !settlementM.IsViewActive && !wheelM.ViewComponent.Prog_GetMatchSignUpActive ()) {						
+					if (!zlsM.IsActive && !settlementM.IsViewActive && !wheelM.ViewComponent.GetMatchSignUpActive ()) {						
 						SendNotification ("SettlementMediatorupdate button state", true);
 						SendNotification ("SettlementMediatorshow",false);
 					}
@@ -267,13 +267,13 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_CleatTable ()
+		public override void CleatTable ()
 		{
 			// Clearing is skipped while a settlement plays or the table is waiting, so neither is
 			// cut short by a reset.
 			if(!_gproxy.SettlementPlaying && !_gproxy.IsWaiting)
 			{
-				_gproxy.Prog_ResetCardData();
+				_gproxy.ResetCardData();
 				SendNotification ("GameMenuMediatorhide pot");
 				ZalvaFenSoundPlay.Instance.StopBackgroundSound();
 				SendNotification ("DeskPlayerInfoMediatorshow");
@@ -282,9 +282,9 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_Init ()
+		public override void Init ()
 		{
-			base.Prog_Init ();
+			base.Init ();
 			SendNotification ("ZLSMediatorhide award");
 		}
 
@@ -304,7 +304,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_RecoveryGameAtEnd (ArrayList dataMessages)
+		public override void RecoveryGameAtEnd (ArrayList dataMessages)
 		{
 			// Nothing is recovered while a settlement is already on screen.
 			if(_gproxy.SettlementPlaying){
@@ -319,7 +319,7 @@ namespace ZalvaFen
 				char s1 = list[0][0];
 				if (s1.Equals('L'))
 				{
-					Prog_Settlement(list[0].Substring(1));
+					Settlement(list[0].Substring(1));
 				}
 			}
 			else if (list.Count == 2)
@@ -329,19 +329,19 @@ namespace ZalvaFen
 					if (GameClient.GetCurMatchInfo().IsEnd)
 					{
 						ShowSettlement(list[0]);
-						Prog_Settlement(list[1]);
+						Settlement(list[1]);
 						SendNotification("SettlementMediatorshow");
 						SendNotification ("HandCardMediatorhide");
 						SendNotification ("SetBankerMediatorhide");
 					}
 					else
 					{
-						Prog_GameEnd(list);
+						GameEnd(list);
 					}
 				}
 				else
 				{
-					Prog_GameEnd(list);
+					GameEnd(list);
 				}
 			}
 			else{
@@ -362,7 +362,7 @@ namespace ZalvaFen
 					GameEndInitView();
 				}
 				else{
-					Prog_CleatTable();
+					CleatTable();
 				}
 			}
 			SendNotification ("ZLSMediatorhide award");
@@ -379,9 +379,9 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_NetWorkDelayNotify (string state)
+		public override void NetWorkDelayNotify (string state)
 		{
-			base.Prog_NetWorkDelayNotify (state);
+			base.NetWorkDelayNotify (state);
 			// State "2" marks network delay; the waiting view and exit option are shown and any
 			// pending pre-game result is closed.
 			if (state.Equals ("2")) {
@@ -391,9 +391,9 @@ namespace ZalvaFen
 				SendNotification ("closepregameresult");
 			}
 		}
-		public override void Prog_DealCards (string msg)
+		public override void DealCards (string msg)
 		{
-			base.Prog_DealCards (msg);
+			base.DealCards (msg);
 			// Throws on an empty message; a leading '2' shows the match info and the side panels.
 			char s = msg [0];
 			if (s.Equals ('2')) {
@@ -404,25 +404,25 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_ReInitPlayerInfo ()
+		public override void ReInitPlayerInfo ()
 		{
-			// Calls the base Prog_InitPlayerInfo, not a base re-init, and then repeats the seating
+			// Calls the base InitPlayerInfo, not a base re-init, and then repeats the seating
 			// without playing the player effect, so reconnection rebuilds seats silently.
-			base.Prog_InitPlayerInfo ();
+			base.InitPlayerInfo ();
 			_players.Add(RALREVANPlayerSite.MySite, _curTalbe.GetTableSiteByDSite (0).m_player);
 			_players.Add (RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite (3).m_player);
 			_players.Add (RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite (2).m_player);
 			_players.Add (RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite (1).m_player);
 
-			_gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite (3).m_player.userSex);
-			_gproxy.Prog_SetSoundNumber (RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite (2).m_player.userSex);
-			_gproxy.Prog_SetSoundNumber (RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite (1).m_player.userSex);
+			_gproxy.SetSoundNumber(RALREVANPlayerSite.Left, _curTalbe.GetTableSiteByDSite (3).m_player.userSex);
+			_gproxy.SetSoundNumber (RALREVANPlayerSite.Opposite, _curTalbe.GetTableSiteByDSite (2).m_player.userSex);
+			_gproxy.SetSoundNumber (RALREVANPlayerSite.Right, _curTalbe.GetTableSiteByDSite (1).m_player.userSex);
 
 		}
 
-		public override void Prog_ZLSMatchSignUp ()
+		public override void ZLSMatchSignUp ()
 		{
-			base.Prog_ZLSMatchSignUp ();
+			base.ZLSMatchSignUp ();
 
 			if (GameClient.GetCurGameRoom()  != null && GameClient.GetCurGameRoom().IsMatchRoom() && !_gproxy.SettlementPlaying) {
 				SSWYZLSMController zlsM = Facade.RetrieveMediator ("ZLSMediator") as SSWYZLSMController;
@@ -437,22 +437,22 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_MatchWaitPeople ()
+		public override void MatchWaitPeople ()
 		{
-			base.Prog_MatchWaitPeople ();
+			base.MatchWaitPeople ();
 			SendNotification ("GameMenuMediatorshow waiting", true);
 			SendNotification ("GameMenuMediatorshow exit match");
 		}
 
-		public override void Prog_ExitButtonEnable ()
+		public override void ExitButtonEnable ()
 		{
-			base.Prog_ExitButtonEnable ();
+			base.ExitButtonEnable ();
 			SendNotification ("GameMenuMediatorshow tuisai button");
 		}
 
-		public override void Prog_SignUpInRoom()
+		public override void SignUpInRoom()
 		{
-			base.Prog_SignUpInRoom ();
+			base.SignUpInRoom ();
 
 			RALREVANRoomPController roomProxy = Facade.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
 
@@ -461,13 +461,13 @@ namespace ZalvaFen
 			int tableIndex = Convert.ToInt32( roomProxy.match_signup);
 			XDataMessage.m_GameClient.ClickMatchSignUp(tableIndex);
 
-			SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
-			SSWYUILoading.Instance.Prog_Hide("RoomMediator");
+			SSWYUIMask.Instance.UnLock("RoomMediator");
+			SSWYUILoading.Instance.Hide("RoomMediator");
 			SendNotification("WheelToSignUpMediatorHide");
-			_gproxy.Prog_ResetCardData();
+			_gproxy.ResetCardData();
 		}
 
-		public override void Prog_BackGameException()
+		public override void BackGameException()
 		{
 			if(!_gproxy.SettlementPlaying)
 			{
@@ -479,7 +479,7 @@ namespace ZalvaFen
 		/// Left empty on purpose so base handling of these commands is replaced with nothing in
 		/// this mode.
 		/// </summary>
-		public override void Prog_DealCommandsH(string cmd)
+		public override void DealCommandsH(string cmd)
 		{
 		}
 
@@ -488,9 +488,9 @@ namespace ZalvaFen
 			return base.WaitForPlay (rightCount, oppoCount, leftCount);
 		}
 
-		public override void Prog_ShowEmptyDesk()
+		public override void ShowEmptyDesk()
 		{
-			base.Prog_ShowEmptyDesk ();
+			base.ShowEmptyDesk ();
 			SendNotification ("DeskPlayerInfoMediatorhide liang info");
 			SendNotification ("DeskMediatorset label state", 0);
 		}

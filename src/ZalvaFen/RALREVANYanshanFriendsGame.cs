@@ -17,12 +17,12 @@ namespace ZalvaFen
 	public class RALREVANYanshanFriendsGame : RALREVANYanShanMajongGameBase
 	{
         private RALREVANChatPController chatproxy;
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            base.Prog_Constructor();
+            base.Constructor();
 
 
-            // Prog_BackLobby reads this field, so the proxy must be registered under "Chatproxy"
+            // BackLobby reads this field, so the proxy must be registered under "Chatproxy"
             // for that to work.
             chatproxy = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController;
         }
@@ -39,9 +39,9 @@ namespace ZalvaFen
 
 		//進入房間之前初始化List
 
-		public override void Prog_InitLoadList()
+		public override void InitLoadList()
 		{
-            base.Prog_InitLoadList();
+            base.InitLoadList();
 
             _loadList.Add("FriendTableMediator");
             _loadList.Add("ChatMediator");
@@ -56,14 +56,14 @@ namespace ZalvaFen
         {
             base.InitLoadCallBack();
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChatMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChatMediator", LoadFinish);
             SendNotification("ChatMediatorload");
 
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("GPSMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("GPSMediator", LoadFinish);
             SendNotification("GPSMediatorload");
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", LoadFinish);
             SendNotification("LuckBoxMediatorload");
         }
 
@@ -75,11 +75,11 @@ namespace ZalvaFen
         }
 
 
-        public override void Prog_UpDatePatchReouse()
+        public override void UpDatePatchReouse()
         {
-            base.Prog_UpDatePatchReouse();
+            base.UpDatePatchReouse();
 
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), LoadFinish);
             SendNotification("FriendTableMediatorload");
 
         }
@@ -89,7 +89,7 @@ namespace ZalvaFen
         /// Requests continue-table data first, then rebuilds the seat-to-player map from the
         /// current game table.
         /// </summary>
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
             ElteNo.GameHall.GameClient.start_get_continueTable();
             RALREVANBankerPController _bController = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
@@ -99,7 +99,7 @@ namespace ZalvaFen
 
             // Uses the My seat (display seat 0) to set the local player's sound; other seats are
             // set in the loop below.
-            _gproxy.Prog_InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
+            _gproxy.InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
 
             _gproxy.EmptyTableMessage = false;
 
@@ -116,7 +116,7 @@ namespace ZalvaFen
                 SendNotification("SettlementMediatorhide");
                 SendNotification("HandCardMediatorhide");
                 SendNotification("DeskPlayerInfoMediatorshow");
-                _gproxy.Prog_ResetCardData();
+                _gproxy.ResetCardData();
             }
 
             var gameproxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
@@ -159,7 +159,7 @@ namespace ZalvaFen
                     }
                     if (site != RALREVANPlayerSite.MySite)
                     {
-                        _gproxy.Prog_SetFriendSoundNumber(site, Table.m_player.userSex);
+                        _gproxy.SetFriendSoundNumber(site, Table.m_player.userSex);
                     }
                 }
             }
@@ -177,9 +177,9 @@ namespace ZalvaFen
             SendNotification("GameMenuMediatorsetemojibtn");
 
         }
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
             ElteNo.GameHall.XDataMessage.click_site_down();
             _gproxy.IsGameFinish = false;
         }
@@ -187,7 +187,7 @@ namespace ZalvaFen
         public override void InitPosition(string msg)
         {
             base.InitPosition(msg);
-            _gproxy.Prog_InitPosition(msg);
+            _gproxy.InitPosition(msg);
             // The first character is dropped before splitting on commas, and the eighth field goes
             // to the banker display. For ",a,b,c,d,e,f,g,9" that field is "9". A message with
             // fewer than eight fields throws IndexOutOfRangeException.
@@ -214,12 +214,12 @@ namespace ZalvaFen
         {
             base.InitBanker(cmd);
             RALREVANBankerPController temp = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            temp.Prog_InitBanker(cmd);
+            temp.InitBanker(cmd);
         }
 
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
 
             SendNotification("DeskMediatorset label state", 0);
             SendNotification("GameMenuMediatorhide friend info");
@@ -272,7 +272,7 @@ namespace ZalvaFen
         /// The player map is cleared before the UI is built, so views built during InitUI do not
         /// see stale players.
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
 
             _gproxy.Players.Clear();
@@ -285,7 +285,7 @@ namespace ZalvaFen
 
             InitModelAndAnimation();
 
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
 
             GameRoom room = GameClient.GetCurGameRoom();
             if (room == null) return;
@@ -297,36 +297,36 @@ namespace ZalvaFen
             if (!_isOpenedDoor && !_gproxy.IsGameing)
             {
                 _isOpenedDoor = true;
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
                 SendNotification("GameLoadingMediatorshow");
                 SendNotification("GameLoadingMediatorplay");
-                RALREVANGameCamera.Instance.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.PlayAnimation();
 
                 Main.instance.StartCoroutine(WaitforOpenDoorEffect());
             }
             else
             {
                 ShowDesk();
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
-                Prog_WaitPeople();
-                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
+                WaitPeople();
+                RALREVANGameCamera.Instance.RefreshPositionToEffectFinish();
             }
             // The recovery lock is always released first. It is then re-applied below only if a
             // game is still in progress.
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
 
             //重连后，如果还处于牌局中，即显示锁屏
             if (_gproxy.IsGameing)
             {
-                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
-            // Clearing this flag lets Prog_CleatTable show an empty desk afterwards.
+            // Clearing this flag lets CleatTable show an empty desk afterwards.
             _gproxy.SettlementPlaying = false;
             SendNotification("ZLSMediatorshow continue", false);
             SendNotification("GameMenuMediatorset friend info");
@@ -349,7 +349,7 @@ namespace ZalvaFen
             SendNotification("PlayerCareMediatorset card position", collect);
 
             RALREVANGameMenuMController gameMenu = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
-            SendNotification("ChatMediatorsetmictransform", gameMenu.Prog_GetMicPosition());
+            SendNotification("ChatMediatorsetmictransform", gameMenu.GetMicPosition());
             SendNotification("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
 
             SendNotification("FriendTableMediatorhide");
@@ -360,9 +360,9 @@ namespace ZalvaFen
             SendNotification("DeskPlayerInfoMediatorsetemojitransformarr");
         }
 
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
-            // If the friend table has already reached its final result, Prog_End has taken over,
+            // If the friend table has already reached its final result, End has taken over,
             // so none of the per-hand restoration below runs.
             if (DealGameFinish()) return;
 
@@ -380,19 +380,19 @@ namespace ZalvaFen
 
             SendNotification("SetBankerMediatorhide");
 
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             SendNotification("SettlementMediatorhide");
 
             // 未开局没有牌幕数据，显示空桌
             if (curs[1] - 48 < 1)
             {
-                SSWYUILoading.Instance.Prog_Hide("recoverygame");
-                SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+                SSWYUILoading.Instance.Hide("recoverygame");
+                SSWYUIMask.Instance.UnLock("recoverygame");
 
                 return;
             }
 
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
             SendNotification("GameMenuMediatorhide");
             SendNotification("GameMenuMediatorhide friend info");
 
@@ -410,7 +410,7 @@ namespace ZalvaFen
         /// 3 taken and 2 empty, the lists are "1,3" and "2". GPS gets the empty list with flag "0",
         /// then the occupied list with flag "1".
         /// </summary>
-        public override void Prog_OnSiteDown(int usite)
+        public override void OnSiteDown(int usite)
         {
             string sitearr = string.Empty;
             string sitearr1 = string.Empty;
@@ -433,8 +433,8 @@ namespace ZalvaFen
                         _players.Add(site, Table.m_player);
                     }
 
-                    // Unlike Prog_InitPlayerInfo, this also sets the sound number for the My seat.
-                    _gproxy.Prog_SetFriendSoundNumber(site, Table.m_player.userSex);
+                    // Unlike InitPlayerInfo, this also sets the sound number for the My seat.
+                    _gproxy.SetFriendSoundNumber(site, Table.m_player.userSex);
                     if (FriendTable.GetGameCount() == 0 && site != RALREVANPlayerSite.MySite && !GameClient.IsOnPlaying())
                     {
                         if (string.IsNullOrEmpty(sitearr))
@@ -465,7 +465,7 @@ namespace ZalvaFen
         /// kick waits for the alert's confirm, and a plain stand-up goes straight there. Nothing
         /// else in this method runs in that case.
         /// </summary>
-        public override void Prog_OnSiteStandUp(int usite, bool isKicked = false)
+        public override void OnSiteStandUp(int usite, bool isKicked = false)
         {
             SendNotification("PlayerCareMediatorhide card by site", usite);
 
@@ -486,7 +486,7 @@ namespace ZalvaFen
 
             // The sound number is removed before the null check, so it is dropped even when no
             // player dictionary exists.
-            _gproxy.Prog_RemoveSoundNumber((RALREVANPlayerSite)usite);
+            _gproxy.RemoveSoundNumber((RALREVANPlayerSite)usite);
             if (_players == null)
             {
                 return;
@@ -517,7 +517,7 @@ namespace ZalvaFen
             SendNotification("back lobby");
         }
 
-        public override void Prog_OnUserReady(int usite, int isReady)
+        public override void OnUserReady(int usite, int isReady)
         {
             SendNotification("DeskPlayerInfoMediatorupdate role info");
 
@@ -533,7 +533,7 @@ namespace ZalvaFen
 
         }
 
-        public override void Prog_End()
+        public override void End()
         {
             SendNotification("DeskPlayerInfoMediatorupdate role info");
 
@@ -547,9 +547,9 @@ namespace ZalvaFen
             {
                 // The table is only cleared here when the player has stood up.
                 if (_gproxy.IsStandUp)
-                    Prog_CleatTable();
+                    CleatTable();
                 SendNotification("closepregameresult"); // 重置结算面板
-                Prog_Continue(true);
+                Continue(true);
             }
             else
             {
@@ -562,7 +562,7 @@ namespace ZalvaFen
             SendNotification("FriendTableMediatorshow settlement");
         }
 
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
         {
             SendNotification("SetBankerMediatorhide");
             SendNotification("HandCardMediatorclear data");
@@ -574,14 +574,14 @@ namespace ZalvaFen
             _gproxy.Count = 99;
             _gproxy.EmptyTableMessage = false;
             SendNotification("GameMenuMediatorshow next exit");
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             SendNotification("GameMenuMediatorautomatic play", false);
             SendNotification("GameMenuMediatorshow sihu alert", false);
             SendNotification("HandCardMediatorset ting star effect", false);
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
             // Marks that the next round should start without further input.
             _autoContinue = true;
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+            RALREVANLastCardEffectManager.Instance.HideEffect();
             // Any exception from either call is swallowed. If SetExitPartState throws,
             // SetCanStartNextPart is never reached.
             try
@@ -602,7 +602,7 @@ namespace ZalvaFen
         /// The chat room is only left when connected; the disconnect command is sent regardless,
         /// before the base returns to the lobby.
         /// </summary>
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
             if (chatproxy.Connected)
             {
@@ -614,35 +614,35 @@ namespace ZalvaFen
 
             SendNotification("disconnectchatservercmd");
 
-            base.Prog_BackLobby();
+            base.BackLobby();
         }
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
             SendNotification("PlayerCareMediatordestroy");
             SendNotification("FriendTableMediatordestroy");
             SendNotification("ChatMediatordestroy");
             SendNotification("GPSMediatordestroy");
 
-            // Banker info is cleared here and in Prog_InitPlayerInfo, so a new room never shows
+            // Banker info is cleared here and in InitPlayerInfo, so a new room never shows
             // the previous room's banker.
             RALREVANBankerPController _bController = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
             _bController.BankerInfos.Clear();
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
 
         }
 
-        public override void Prog_RecordValume(int cur)
+        public override void RecordValume(int cur)
         {
             SendNotification("GameMenuMediatorupdate sound volume", cur);
         }
 
-        public override void Prog_PlayVoice(string id, int length)
+        public override void PlayVoice(string id, int length)
         {
             string tempRandomID = id + "," + length;
             SendNotification("DeskPlayerInfoMediatorplay voice", tempRandomID);
 
         }
-        public override void Prog_VoiceError(int type)
+        public override void VoiceError(int type)
         {
             // Only the record-error and too-short types show an alert; other types are ignored.
             switch (type)
@@ -661,7 +661,7 @@ namespace ZalvaFen
         /// was missed, so every running coroutine and the background sound are stopped, then all
         /// hand and banker views are torn down.
         /// </summary>
-        public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages)
+        public override void RecoveryGameAtEnd(ArrayList dataMessages)
         {
 
             //重连时有时因为之前没接受到结束包，导致得到了拍幕数据和结算数据
@@ -683,7 +683,7 @@ namespace ZalvaFen
 
             SendNotification("SetBankerMediatorhide");
 
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             SendNotification("SettlementMediatorhide");
 
 
@@ -704,7 +704,7 @@ namespace ZalvaFen
         }
 
         /// <summary>
-        /// True only when the friend game state is at least 2 and final scores exist. Prog_End has
+        /// True only when the friend game state is at least 2 and final scores exist. End has
         /// then already run, and callers return early to avoid drawing a table over the final
         /// settlement.
         /// </summary>
@@ -717,7 +717,7 @@ namespace ZalvaFen
             // score with a lower state, is treated as not finished.
             if (friend_table_state >= (int)RALREVANFriendState.FriendState_End && end != null)
             {
-                Prog_End();
+                End();
                 flag = true;
             }
             return flag;
@@ -728,50 +728,50 @@ namespace ZalvaFen
         /// The empty desk is not shown while a settlement is still playing, so the animation is not
         /// overwritten; the recovery lock is released either way.
         /// </summary>
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             if (!_gproxy.SettlementPlaying)
             {
-                Prog_ShowEmptyDesk();
+                ShowEmptyDesk();
             }
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            RALREVANLastCardEffectManager.Instance.HideEffect();
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
 
         }
 
 
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
             SendNotification("HelpMediatorHide");
             SendNotification("FriendTableMediatorhide");
             SendNotification("GameMenuMediatorhide");
             SendNotification("GameMenuMediatorhide friend info");
 
-            base.Prog_Settlement(msg);
+            base.Settlement(msg);
         }
 
 
-        public override void Prog_AutoPlayState(string msg)
+        public override void AutoPlayState(string msg)
         {
-            base.Prog_AutoPlayState(msg);
+            base.AutoPlayState(msg);
             SendNotification("PlayerCareMediatorhide card");
         }
 
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
-            base.Prog_DealCommandsH(cmd);
+            base.DealCommandsH(cmd);
             SendNotification("PlayerCareMediatorhide card");
         }
-        public override void Prog_DealCommandsI(string cmd)
+        public override void DealCommandsI(string cmd)
         {
-            base.Prog_DealCommandsI(cmd);
+            base.DealCommandsI(cmd);
             SendNotification("PlayerCareMediatorhide card");
         }
 
-        public override void Prog_CardEvent(string msg)
+        public override void CardEvent(string msg)
         {
-            base.Prog_CardEvent(msg);
+            base.CardEvent(msg);
             string[] arr = msg.Split(',');
 
 
@@ -797,12 +797,12 @@ namespace ZalvaFen
         }
 
 
-        public override void Prog_ShareFinish()
+        public override void ShareFinish()
         {
             SendNotification("FriendTableMediatorshare finish");
         }
 
-        public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+        public override void TakeInCallBack(int tableid, int err_code, string err_msg)
         {
         }
 
@@ -814,31 +814,31 @@ namespace ZalvaFen
 
 
 
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
             RefreshPlayerInfo(); //重连的时候，头像由于桌面状态相同导致不被更新，用此方法强制刷新头像，不影响其他功能
         }
 
         // 友玩房间重连的时候，由于不走正常流程，因此多处流程不走
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
         {
-            Prog_ReInitPlayerInfo();
+            ReInitPlayerInfo();
             if (DealGameFinish()) return;
 
             // Current info is kept while a settlement is playing, so the settlement can still read
             // it.
             if (!_gproxy.SettlementPlaying)
-                _gproxy.CurInfo.Prog_Reset();
+                _gproxy.CurInfo.Reset();
 
-            SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+            SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
 
             SendNotification("GameMenuMediatorupdate time");
 
         }
 
-        public override void Prog_SetGiveUpTip(bool state)
+        public override void SetGiveUpTip(bool state)
         {
             SendNotification("SettlementMediatorset give up tip", state);
             SendNotification("GameMenuMediatorset give up tip", state);
@@ -848,7 +848,7 @@ namespace ZalvaFen
         /// Layout is one site digit, one type digit, then a decimal count. For "1215" that gives
         /// site 1, type 2 and count 15.
         /// </summary>
-        public override void Prog_NetWork(string msg)
+        public override void NetWork(string msg)
         {
             // Null messages and those shorter than three characters, with no time, are ignored. A
             // non-digit character still makes Convert.ToInt32 throw FormatException.
@@ -867,13 +867,13 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
             // Translated effects always target seat 0.
             SendNotification("EmoJiMediatorplayeffect", 0, id);
         }
 
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // The first character is a single-digit seat (character minus 48) and the rest is the
             // effect id. For "3abc" that gives seat 3 and id "abc".

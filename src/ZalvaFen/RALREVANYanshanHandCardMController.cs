@@ -84,7 +84,7 @@ namespace ZalvaFen
 			base.OnRegister();
 		}
 
-		public override void Prog_InitExtend()
+		public override void InitExtend()
 		{
 			ViewComponent.sendKouPaiAction += SendKouPaiAction;
 			ViewComponent.clickXuanKou += ClickXuanKou;
@@ -93,26 +93,26 @@ namespace ZalvaFen
 			// A cast failure leaves _ysproxy null, and every later event handler dereferences it
 			// without a check.
 			_ysproxy = Facade.RetrieveProxy("MahjongGameProxy") as RALREVANYanShanMajongPController;
-			base.Prog_InitExtend();
+			base.InitExtend();
 		}
 
-		public override void Prog_OnRemoveExtend()
+		public override void OnRemoveExtend()
 		{
-			// Unsubscribes the same handlers added in Prog_InitExtend, so a removed mediator no
+			// Unsubscribes the same handlers added in InitExtend, so a removed mediator no
 			// longer receives view events.
 			ViewComponent.sendKouPaiAction -= SendKouPaiAction;
 			ViewComponent.clickXuanKou -= ClickXuanKou;
 			ViewComponent.clickXuanKouCard -= ClickXuanKouCard;
 
-			base.Prog_OnRemoveExtend();
+			base.OnRemoveExtend();
 		}
 
-		public override void Prog_InitViewComponent(Transform root)
+		public override void InitViewComponent(Transform root)
 		{
 			ViewComponent = new RALREVANYanshanHandCardVController(root);
 		}
 
-		public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+		public override IList<string> ListNotificationInterestsExtend(IList<string> list)
 		{
 			list.Add(UPDATEKOUPAIACTION);
 			list.Add(UPDATESENDCARD);
@@ -130,7 +130,7 @@ namespace ZalvaFen
 			list.Add(HIDESELTCARDXUARROW);
 			list.Add(SETMYSELTXUTIPS);
 
-			return base.Prog_ListNotificationInterestsExtend(list);
+			return base.ListNotificationInterestsExtend(list);
 		}
 
 		public override void HandleNotification(INotification notification)
@@ -282,15 +282,15 @@ namespace ZalvaFen
 			GameFacade.Instance.SendNotification(UPDATEKOUPAIACTION, actions);
 		}
 
-		protected override void Prog_CanStartPlay()
+		protected override void CanStartPlay()
 		{
 			RALREVANGamePController pController = (Facade.RetrieveProxy("GameProxy") as RALREVANGamePController);
 
 			// The current game is told first, then the base class continues its own start
 			// handling.
-			pController.CurGame.Prog_CanStartPlay();
+			pController.CurGame.CanStartPlay();
 
-			base.Prog_CanStartPlay();
+			base.CanStartPlay();
 		}
 
 	}

@@ -72,8 +72,8 @@ namespace ZalvaFen
             {
                 return;
             }
-            Prog_HideButtons();
-            Prog_UpdateButtons(list);
+            HideButtons();
+            UpdateButtons(list);
             // ConfirmUneable is shown greyed and does nothing when clicked.
             foreach (GameObject go in _gangs)
             {
@@ -103,7 +103,7 @@ namespace ZalvaFen
                     break;
                 case RALREVANSendPlayActionType.Confirm:
                     _isXuanKou = false;
-                    Prog_HideButtons();
+                    HideButtons();
                     if (sendKouPaiAction != null)
                     {
                         sendKouPaiAction(type, "-1");
@@ -114,7 +114,7 @@ namespace ZalvaFen
                     _isXuanKou = false;
                     _ysproxy.SelectXuanKouCard.Clear();
                     UpdateSendCard();
-                    Prog_HideButtons();
+                    HideButtons();
                     if (sendKouPaiAction != null)
                     {
                         sendKouPaiAction(type, "-1");
@@ -186,10 +186,10 @@ namespace ZalvaFen
         /// <summary>
         /// The hand shown ends the kou phase: its dealt tiles go.
         /// </summary>
-        public override void Prog_ShowUI()
+        public override void ShowUI()
         {
             HideSendCard();
-            base.Prog_ShowUI();
+            base.ShowUI();
         }
 
         public void HideSendCard()
@@ -238,10 +238,10 @@ namespace ZalvaFen
             {
                 return;
             }
-            Prog_UpdateDownCards();
+            UpdateDownCards();
         }
 
-        private void Prog_SetPanelActive(string path, bool active)
+        private void SetPanelActive(string path, bool active)
         {
             if (_view == null)
             {
@@ -252,32 +252,32 @@ namespace ZalvaFen
 
         public void SetKouCardTips()
         {
-            Prog_SetPanelActive("Panel/koutips", true);
+            SetPanelActive("Panel/koutips", true);
         }
 
         public void HideKouCardTips()
         {
-            Prog_SetPanelActive("Panel/koutips", false);
+            SetPanelActive("Panel/koutips", false);
         }
 
         public void SetWaitOtherKouCardTips(bool active)
         {
-            Prog_SetPanelActive("Panel/waitkoutips", active);
+            SetPanelActive("Panel/waitkoutips", active);
         }
 
         public void ShowSeltCardXuArrow()
         {
-            Prog_SetPanelActive("Panel/xuarrow", true);
+            SetPanelActive("Panel/xuarrow", true);
         }
 
         public void HideSeltCardXuArrow()
         {
-            Prog_SetPanelActive("Panel/xuarrow", false);
+            SetPanelActive("Panel/xuarrow", false);
         }
 
         public void SetMySeltXuTips(bool active)
         {
-            Prog_SetPanelActive("Panel/xutips", active);
+            SetPanelActive("Panel/xutips", active);
         }
 
         /// <summary>

@@ -8,21 +8,21 @@ namespace ZalvaFen
 {
     public class RALREVANZhjDeskMController : RALREVANDeskMController
     {
-        public override void Prog_InitViewComponent()
+        public override void InitViewComponent()
         {
             // The table view is built from the shared Desk UI asset; this variant differs only in
             // its view controller type.
             ViewComponent = new RALREVANZhjDeskVController(BririBex.RALREVANAssetsManager.Instance.GetUIAsset(BririBex.SSWYUILib.Desk));
         }
 
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
-            base.Prog_InitExtend();
+            base.InitExtend();
         }
 
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
 
         public override void HandleNotification(INotification notification)
@@ -45,7 +45,7 @@ namespace ZalvaFen
         /// Each sub-panel mediator gets the same root transform so it can find its panel under the
         /// table; they start loading in the order sent.
         /// </summary>
-        override protected void Prog_InitFinish(Transform t)
+        override protected void InitFinish(Transform t)
         {
             // These names must match the notifications the mediators register for, or that panel
             // never loads.

@@ -9,32 +9,32 @@ namespace ZalvaFen
 {
     public class RALREVANZhjDeskPlayerInfoMController : SSWYDeskPlayerInfoMController
     {
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
             // Passes the player-info root through unchanged; all layout comes from the base
             // player-info view.
             ViewComponent = new RALREVANZhjDeskPlayerInfoVController(root);
         }
 
-        public override void Prog_InitExtend()
+        public override void InitExtend()
         {
             
-            base.Prog_InitExtend();
+            base.InitExtend();
         }
 
-        public override void Prog_OnRemoveExtend()
+        public override void OnRemoveExtend()
         {
 
-            base.Prog_OnRemoveExtend();
+            base.OnRemoveExtend();
         }
 
         /// <summary>
         /// No extra notifications for this variant; the list is passed straight to the base.
         /// </summary>
-        public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+        public override IList<string> ListNotificationInterestsExtend(IList<string> list)
         {
 
-            return base.Prog_ListNotificationInterestsExtend(list);
+            return base.ListNotificationInterestsExtend(list);
         }
 
         /// <summary>

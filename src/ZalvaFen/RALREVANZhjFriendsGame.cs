@@ -24,16 +24,16 @@ namespace ZalvaFen
         /// <summary>
         /// 根据构建参数创建
         /// </summary>
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            base.Prog_Constructor();
+            base.Constructor();
             chatproxy = GameFacade.Instance.RetrieveProxy("Chatproxy") as RALREVANChatPController; 
         }
 
         /// <summary>
         /// 初始化需要加载的列表
         /// </summary>
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
             _loadList.Clear();
             _loadList.Add("loadscene");
@@ -54,40 +54,40 @@ namespace ZalvaFen
         /// </summary>
         public override void InitLoadCallBack()
         {
-            RALREVANSceneManager.Instance.Prog_LoadCurrentScene(LoadSceneFinish);
+            RALREVANSceneManager.Instance.LoadCurrentScene(LoadSceneFinish);
             RALREVANAudioClipManager.Instance.StartLoadingCur(LoadAudioFinish);
             // Each mediator's callback is registered before its load notification is sent, so the
             // callback is set when loading finishes.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("BubbleMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("BubbleMediator", LoadFinish);
             SendNotification("BubbleMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ChatMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("ChatMediator", LoadFinish);
             SendNotification("ChatMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("PlayerCareMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("PlayerCareMediator", LoadFinish);
             SendNotification("PlayerCareMediatorload");
             // UpdateMediator reports through its own callback and not through LoadFinish.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
             SendNotification("UpdateMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("GPSMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("GPSMediator", LoadFinish);
             SendNotification("GPSMediatorload");
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("LuckBoxMediator", LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("LuckBoxMediator", LoadFinish);
             SendNotification("LuckBoxMediatorload");
         }
 
         /// <summary>
         /// 提示加载路径
         /// </summary>
-        public override void Prog_UpDatePatchReouse()
+        public override void UpDatePatchReouse()
         {
-            base.Prog_UpDatePatchReouse();
+            base.UpDatePatchReouse();
             // FriendTableMediator is created and loaded after the base patch step.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), LoadFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("FriendTableMediator", new RALREVANFriendTableMController(), LoadFinish);
             SendNotification("FriendTableMediatorload");
         }
 
         /// <summary>
         /// 初始化玩家信息
         /// </summary>
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
             // The request to continue the table goes out before local state is rebuilt from
             // TableMessageEvent.
@@ -100,7 +100,7 @@ namespace ZalvaFen
             _curTalbe = TableMessageEvent.m_gameTable;
 
             // This assumes server seat 0 is occupied: its player's sex selects our own sound set.
-            _gproxy.Prog_InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
+            _gproxy.InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
             _gproxy.EmptyTableMessage = false;
             SendNotification("SettlementMediatorhide");
             //解决匹配时排位赛续卓与普通赛续桌冲突的问题。
@@ -111,7 +111,7 @@ namespace ZalvaFen
                 SendNotification("SettlementMediatorhide");
                 SendNotification ("HandCardMediatorhide");
                 SendNotification ("DeskPlayerInfoMediatorshow");
-                _gproxy.Prog_ResetCardData ();
+                _gproxy.ResetCardData ();
             }
 
             RALREVANGamePController gameProxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
@@ -140,10 +140,10 @@ namespace ZalvaFen
                     else {
                         _players.Add (site, data.m_player);
                     }
-                    // The Bottom seat already got its sound set from Prog_InitSoundNumber above,
+                    // The Bottom seat already got its sound set from InitSoundNumber above,
                     // so only the other seats are set here.
                     if (site != RALREVANPlayerSite.MySite)
-                        _gproxy.Prog_SetFriendSoundNumber (site, data.m_player.userSex);
+                        _gproxy.SetFriendSoundNumber (site, data.m_player.userSex);
                 }
             }
             SendNotification("DeskPlayerInfoMediatorupdate role info");
@@ -159,9 +159,9 @@ namespace ZalvaFen
         /// <summary>
         /// 等待玩家
         /// </summary>
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
             XDataMessage.click_site_down();
             _gproxy.IsGameFinish = false;
         }
@@ -173,7 +173,7 @@ namespace ZalvaFen
         public override void InitPosition(string msg)
         {
             base.InitPosition(msg);
-            _gproxy.Prog_InitPosition(msg);
+            _gproxy.InitPosition(msg);
             // The first character is skipped before splitting. Index 7 needs at least eight comma
             // fields, or indexing throws.
             string[] strs = msg.Substring(1).Split(',');
@@ -207,16 +207,16 @@ namespace ZalvaFen
         {
             base.InitBanker(cmd);
             RALREVANBankerPController bankerProxy  = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            bankerProxy.Prog_InitBanker(cmd);
+            bankerProxy.InitBanker(cmd);
         }
 
         /// <summary>
         /// 解析发牌消息
         /// </summary>
         /// <param name="msg">Message.</param>
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
             SendNotification("GameMenuMediatorhide friend info");
             SendNotification("GameMenuMediatorfriend mode");
             SendNotification("GameMenuMediatorhide friend button");
@@ -269,14 +269,14 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化界面
         /// </summary>
-        public override void Prog_Init()
+        public override void Init()
         {
             _gproxy.Players.Clear();
             InitUI();
             _loadList.Clear();
             RALREVANInputMng.instance.TouchStart();
             InitModelAndAnimation();
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
 
             GameRoom gr = ElteNo.CBase.GameClient.GetCurGameRoom();
             if (gr == null)
@@ -288,30 +288,30 @@ namespace ZalvaFen
             if (!_isOpenedDoor && !_gproxy.IsGameing)
             {
                 _isOpenedDoor = true;
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
                 SendNotification("GameLoadingMediatorshow");
                 SendNotification("GameLoadingMediatorplay");
-                RALREVANGameCamera.Instance.Prog_PlayAnimation();
+                RALREVANGameCamera.Instance.PlayAnimation();
                 Main.instance.StartCoroutine(WaitforOpenDoorEffect());
             }
             else
             {
                 ShowDesk();
-                SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-                SSWYUIMask.Instance.Prog_UnLock("gamebase loadassets");
-                Prog_WaitPeople();
-                RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish();
+                SSWYUILoading.Instance.Hide("gamebase loadassets");
+                SSWYUIMask.Instance.UnLock("gamebase loadassets");
+                WaitPeople();
+                RALREVANGameCamera.Instance.RefreshPositionToEffectFinish();
             }
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
             // The recovery overlay is hidden just above and shown again here when a game is in
-            // progress. Prog_Restitution or Prog_CleatTable removes it later.
+            // progress. Restitution or CleatTable removes it later.
             if (_gproxy.IsGameing)
             {
-                SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+                SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+                SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
                 Debug.LogWarning("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
             }
 
@@ -335,7 +335,7 @@ namespace ZalvaFen
 
             RALREVANGameMenuMController gameMenuMediator = Facade.RetrieveMediator("GameMenuMediator") as RALREVANGameMenuMController;
 
-            SendNotification("ChatMediatorsetmictransform", gameMenuMediator.Prog_GetMicPosition());
+            SendNotification("ChatMediatorsetmictransform", gameMenuMediator.GetMicPosition());
 
             SendNotification ("PlayerCareMediatorset render quene", (int)ZOrderInfo.HAND_MASK);
 
@@ -350,7 +350,7 @@ namespace ZalvaFen
         /// 一局中状态恢复
         /// </summary>
         /// <param name="cmd">Message.</param>
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
             // A finished friends match takes priority: when DealGameFinish shows the final
             // settlement, the in-hand restore is skipped.
@@ -366,7 +366,7 @@ namespace ZalvaFen
             SendNotification("HandCardMediatorstop store timer");
             SendNotification("HandCardMediatorhide button");
             SendNotification("SetBankerMediatorhide");
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             SendNotification("SettlementMediatorhide");
 
             // The second character of the command is a digit. Below 1 it means no hand is in
@@ -374,11 +374,11 @@ namespace ZalvaFen
             // command shorter than two characters makes Remove(2) throw.
             if (msgType[1] - '0' < 1)
             {
-                SSWYUILoading.Instance.Prog_Hide("recoverygame");
-                SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+                SSWYUILoading.Instance.Hide("recoverygame");
+                SSWYUIMask.Instance.UnLock("recoverygame");
                 return;
             }
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
 
             SendNotification("GameMenuMediatorhide");
             SendNotification("GameMenuMediatorset friend info");
@@ -392,7 +392,7 @@ namespace ZalvaFen
         /// 玩家坐下
         /// </summary>
         /// <param name="usite">玩家服务器坐位.</param>
-        public override void Prog_OnSiteDown(int usite)
+        public override void OnSiteDown(int usite)
         {
             string gps0 = string.Empty;
             string gps1 = string.Empty;
@@ -405,9 +405,9 @@ namespace ZalvaFen
                         _players [i] = data.m_player;
                     else
                         _players.Add (i, data.m_player);
-                    // Unlike Prog_InitPlayerInfo, this also sets the sound number for the Bottom
+                    // Unlike InitPlayerInfo, this also sets the sound number for the Bottom
                     // seat.
-                    _gproxy.Prog_SetFriendSoundNumber (i, data.m_player.userSex);
+                    _gproxy.SetFriendSoundNumber (i, data.m_player.userSex);
                     // Before the first game, and while no hand is being played, occupied seats
                     // other than our own are gathered as a comma list. For example seats 1 and 3
                     // give "1,3".
@@ -446,7 +446,7 @@ namespace ZalvaFen
         /// 玩家站起
         /// </summary>
         /// <param name="usite">玩家服务器坐位.</param>
-        public override void Prog_OnSiteStandUp(int usite, bool isKicked = false)
+        public override void OnSiteStandUp(int usite, bool isKicked = false)
         {
             SendNotification("PlayerCareMediatorhide card by site",usite);
             // 非房主且自己离开
@@ -470,7 +470,7 @@ namespace ZalvaFen
             }
 
             // The sound number is removed even when _players is null.
-            _gproxy.Prog_RemoveSoundNumber ((RALREVANPlayerSite)usite);
+            _gproxy.RemoveSoundNumber ((RALREVANPlayerSite)usite);
             if(null == _players)
             {
                 return;
@@ -504,7 +504,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="usite">座位.</param>
         /// <param name="isReady">Is ready.</param>
-        public override void Prog_OnUserReady(int usite, int isReady)
+        public override void OnUserReady(int usite, int isReady)
         {
             SendNotification("DeskPlayerInfoMediatorupdate role info");
 
@@ -524,7 +524,7 @@ namespace ZalvaFen
         /// <summary>
         /// 一局游戏结束
         /// </summary>
-        public override void Prog_End()
+        public override void End()
         {
             SendNotification("DeskPlayerInfoMediatorupdate role info");
             FriendEndScore score = FriendTable.GetFriendEndScore();
@@ -535,10 +535,10 @@ namespace ZalvaFen
             {
                 if(_gproxy.IsStandUp)
                 {
-                    Prog_CleatTable();
+                    CleatTable();
                 }
                 SendNotification ("closepregameresult");
-                Prog_Continue(true);
+                Continue(true);
             }
             else
             {
@@ -555,7 +555,7 @@ namespace ZalvaFen
         /// <summary>
         /// 一局游戏继续
         /// </summary>
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
         {     
             SendNotification("SetBankerMediatorhide");
             SendNotification("HandCardMediatorclear data");
@@ -568,13 +568,13 @@ namespace ZalvaFen
 
             SendNotification("GameMenuMediatorshow next exit");
 
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             SendNotification("GameMenuMediatorautomatic play",false);
             SendNotification("GameMenuMediatorshow sihu alert",false);
             SendNotification("HandCardMediatorset ting star effect", false);
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
             _autoContinue = true;
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+            RALREVANLastCardEffectManager.Instance.HideEffect();
            
             // Exceptions from the client calls are swallowed, so the UI reset above is kept even
             // if signalling the next part fails.
@@ -593,7 +593,7 @@ namespace ZalvaFen
         /// <summary>
         /// 返回大厅
         /// </summary>
-        public override void Prog_BackLobby()
+        public override void BackLobby()
         {
             // The chat room is left only while connected. The chat server is told to disconnect in
             // every case, before the base returns to the lobby.
@@ -605,10 +605,10 @@ namespace ZalvaFen
                 SendNotification("leavechatroom", new RALREVANChatPack(uid, tableid));
             }
             SendNotification("disconnectchatservercmd");
-            base.Prog_BackLobby();
+            base.BackLobby();
         }
 
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
             // The friends-only mediators are destroyed before the base unload.
             SendNotification("PlayerCareMediatordestroy");
@@ -620,14 +620,14 @@ namespace ZalvaFen
             RALREVANBankerPController bankerProxy  = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
             bankerProxy.BankerInfos.Clear();
 
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
         }
 
         /// <summary>
         /// 修改音量
         /// </summary>
         /// <param name="cur">Current.</param>
-        public override void Prog_RecordValume(int cur)
+        public override void RecordValume(int cur)
         {
             SendNotification("GameMenuMediatorupdate sound volume",cur);
         }
@@ -637,7 +637,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="id">Identifier.</param>
         /// <param name="length">Length.</param>
-        public override void Prog_PlayVoice(string id, int length)
+        public override void PlayVoice(string id, int length)
         {
             string msg = id + "," + length;
             SendNotification("DeskPlayerInfoMediatorplay voice", msg);
@@ -646,7 +646,7 @@ namespace ZalvaFen
         /// <summary>
         /// 语音上传出错
         /// </summary>
-        public override void Prog_VoiceError(int type)
+        public override void VoiceError(int type)
         {
             switch (type)
             {
@@ -667,7 +667,7 @@ namespace ZalvaFen
         /// 在一局结束时状态恢复
         /// </summary>
         /// <param name="dataMessages">Data messages.</param>
-        public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages)
+        public override void RecoveryGameAtEnd(ArrayList dataMessages)
         {
             // Running coroutines and the background sound are stopped before the table is reset to
             // its end-of-round view.
@@ -683,7 +683,7 @@ namespace ZalvaFen
             SendNotification("HandCardMediatorhide");
             SendNotification ("HandCardMediatordestory ting alert effect");
             SendNotification("SetBankerMediatorhide");
-            _gproxy.Prog_ResetCardData();
+            _gproxy.ResetCardData();
             SendNotification("SettlementMediatorhide");
             SendNotification ("GameMenuMediatorfriend mode");
             SendNotification ("PlayerCareMediatorhide");
@@ -709,7 +709,7 @@ namespace ZalvaFen
             // score exists. In that case it returns true so callers stop.
             if (state >= (int)RALREVANFriendState.FriendState_End && score!=null)
             {
-                Prog_End();
+                End();
                 flag = true;
             }
             return flag;
@@ -718,67 +718,67 @@ namespace ZalvaFen
         /// <summary>
         /// 清理桌子
         /// </summary>
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             // The empty desk is shown only while no settlement is playing. The effect and the
             // recovery overlay are cleared either way.
             if (!_gproxy.SettlementPlaying)
             {
 
-                Prog_ShowEmptyDesk();
+                ShowEmptyDesk();
             }
-            RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
-            SSWYUILoading.Instance.Prog_Hide("recoverygame");
-            SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+            RALREVANLastCardEffectManager.Instance.HideEffect();
+            SSWYUILoading.Instance.Hide("recoverygame");
+            SSWYUIMask.Instance.UnLock("recoverygame");
         }
 
         /// <summary>
         /// 结算，统计消息处理
         /// </summary>
         /// <param name="msg">Message.</param>
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
             SendNotification("HelpMediatorHide");
             SendNotification("FriendTableMediatorhide");
             SendNotification("GameMenuMediatorhide");
             SendNotification("GameMenuMediatorhide friend info");
-            base.Prog_Settlement(msg);
+            base.Settlement(msg);
         }
 
         /// <summary>
         /// 解析托管消息
         /// </summary>
         /// <param name="msg">Message.</param>
-        public override void Prog_AutoPlayState(string msg)
+        public override void AutoPlayState(string msg)
         {
-            base.Prog_AutoPlayState(msg);
+            base.AutoPlayState(msg);
             SendNotification("PlayerCareMediatorhide card");
         }
 
         /// <summary>
         /// 操作H消息.
         /// </summary>
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
-            base.Prog_DealCommandsH(cmd);
+            base.DealCommandsH(cmd);
             SendNotification("PlayerCareMediatorhide card");
         }
 
         /// <summary>
         /// 操作I消息.
         /// </summary>
-        public override void Prog_DealCommandsI(string cmd)
+        public override void DealCommandsI(string cmd)
         {
-            base.Prog_DealCommandsI(cmd);
+            base.DealCommandsI(cmd);
             SendNotification("PlayerCareMediatorhide card");
         }
 
         /// <summary>
         /// 操作K消息.
         /// </summary>
-        public override void Prog_CardEvent(string msg)
+        public override void CardEvent(string msg)
         {
-            base.Prog_CardEvent(msg);
+            base.CardEvent(msg);
             String[] str = msg.Split(',');
             // The first comma field is the seat number. Only events for our own Bottom seat hide
             // the friend panels.
@@ -805,7 +805,7 @@ namespace ZalvaFen
         /// <summary>
         /// 分享窗口关闭
         /// </summary>
-        public override void Prog_ShareFinish()
+        public override void ShareFinish()
         {
             SendNotification ("FriendTableMediatorshare finish");
             
@@ -814,7 +814,7 @@ namespace ZalvaFen
         /// <summary>
         /// 处理加入房间消息
         /// </summary>
-        public override void Prog_TakeInCallBack(int tableid,int err_code, string err_msg)
+        public override void TakeInCallBack(int tableid,int err_code, string err_msg)
         {
         }
 
@@ -827,14 +827,14 @@ namespace ZalvaFen
             SendNotification("DeskPlayerInfoMediatorcan click");
         }
 
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
             RefreshPlayerInfo();
         }
 
-        public override void Prog_RecoveryGame()
+        public override void RecoveryGame()
         {
-            Prog_ReInitPlayerInfo();
+            ReInitPlayerInfo();
 
             // Player info is refreshed first, so the final settlement check sees current players.
             if (DealGameFinish())
@@ -843,19 +843,19 @@ namespace ZalvaFen
             // The current info is kept while a settlement is playing, and reset otherwise.
             if (!_gproxy.SettlementPlaying)
             {
-                _gproxy.CurInfo.Prog_Reset();
+                _gproxy.CurInfo.Reset();
             }
 
             // The overlay is locked with a label during recovery. The mask uses 50 and the loading
             // panel 51.
-            SSWYUILoading.Instance.Prog_Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
-            SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.Instance.Prog_Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
+            SSWYUILoading.Instance.Show("recoverygame", (int)ZOrderInfo.LOADING_MEASK);
+            SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
+            SSWYUIMask.Instance.Lock("recoverygame", (int)ZOrderInfo.LOCK_MASK);
             SendNotification("GameMenuMediatorupdate time");            
 
         }
 
-        public override void Prog_SetGiveUpTip(bool state)
+        public override void SetGiveUpTip(bool state)
         {
             SendNotification("SettlementMediatorset give up tip", state);
             SendNotification("GameMenuMediatorset give up tip", state);
@@ -864,7 +864,7 @@ namespace ZalvaFen
         /// <summary>
         /// 摸牌刷新平台,抢杠胡加刷平台时间
         /// </summary>
-        public override void Prog_NetWork(string msg)
+        public override void NetWork(string msg)
         {
             // Messages shorter than three characters cannot hold a seat, a type and a time, so
             // they are dropped.
@@ -886,12 +886,12 @@ namespace ZalvaFen
                 SendNotification("HandCardMediatorstart store timer", time, posId.ToString());
         }
 
-        public override void Prog_InterestingTranslate(string id)
+        public override void InterestingTranslate(string id)
         {
             // A translated effect always plays at index 0.
             SendNotification("EmoJiMediatorplayeffect", 0, id);
         }
-        public override void Prog_InterestingPlay(string msg)
+        public override void InterestingPlay(string msg)
         {
             // The first character is a digit index and the rest is the content. For example "2abc"
             // gives index 2 and content "abc". An empty msg throws on msg[0].

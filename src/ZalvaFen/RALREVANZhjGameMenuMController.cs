@@ -7,7 +7,7 @@ namespace ZalvaFen
 {
     public class RALREVANZhjGameMenuMController : RALREVANGameMenuMController
     {
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
             ViewComponent = new RALREVANZhjGameMenuVController(root);
         }
@@ -23,7 +23,7 @@ namespace ZalvaFen
         }
 
         // 设置邀请好友界面相关的参数
-        override protected  void Prog_InviteFriend()
+        override protected  void InviteFriend()
         {
             // Any exception in building the invite is caught and dropped, so the menu action never
             // throws.

@@ -11,7 +11,7 @@ namespace ZalvaFen
 
         }
 
-        public override void	Prog_SetFriendTableInfo()
+        public override void	SetFriendTableInfo()
 		{
 			ZalvaFenGamePController game = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;    	
 				_fTableInfoTop.SetActive(true);
@@ -38,7 +38,7 @@ namespace ZalvaFen
 				// shown later.
 				_fWanFa.gameObject.SetActive (false);
 				UILabel info1 = _fWanFa.transform.Find ("lbline").GetComponent<UILabel> ();
-				UIEventListener.Get (_fWanFa.gameObject).onClick = Prog_ShowWanFaFanXing;
+				UIEventListener.Get (_fWanFa.gameObject).onClick = ShowWanFaFanXing;
 				//获取玩法字符数
 				int len1 = _fWanFa.text.Length*4;
 				//根据玩法字符数，增加下划线的长度

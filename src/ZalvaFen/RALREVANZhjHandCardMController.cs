@@ -10,7 +10,7 @@ namespace ZalvaFen
     public class RALREVANZhjHandCardMController : SSWYHandCardMController
     {
 
-        public override void Prog_InitViewComponent(Transform root)
+        public override void InitViewComponent(Transform root)
         {
            // The hand view uses this variant's controller on the given root.
            ViewComponent = new RALREVANZhjHandCardVController(root);

@@ -51,7 +51,7 @@ namespace ZalvaFen
         /// <summary>
         /// 本地玩家更新面牌
         /// </summary>
-        protected override void Prog_UpdateDownCards()
+        protected override void UpdateDownCards()
         {
             // A player with no melds leaves every slot untouched.
             if (_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.MySite].DownCards.Count != 0)
@@ -66,7 +66,7 @@ namespace ZalvaFen
                     // the spacing between the previous type and this type, added up.
                     if (i > 0)
                     {
-                        var ro = Prog_DownCardOffset(_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.MySite].DownCards[i - 1].Type, info.Type);
+                        var ro = DownCardOffset(_gproxy.PlayerModels[BririBex.RALREVANPlayerSite.MySite].DownCards[i - 1].Type, info.Type);
                         offset += ro;
                         Vector3 pos = new Vector3(offset, tf.localPosition.y, tf.localPosition.z);
                         tf.localPosition = pos;
@@ -190,9 +190,9 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="type">类型</param>
         /// <param name="card">牌</param>
-        protected override void Prog_InitButtonCard(RALREVANSendPlayActionType type, string card)
+        protected override void InitButtonCard(RALREVANSendPlayActionType type, string card)
         {
-            Debug.Log("Prog_InitButtonCard:" + card + ",type:" + type);
+            Debug.Log("InitButtonCard:" + card + ",type:" + type);
             // The button name encodes "<action int>_<tile>". The click handler gets this name and
             // the copies reuse it, so the format has to match what ClickAction parses.
             _btns[type].name = (int)type + "_" + card;
@@ -331,7 +331,7 @@ namespace ZalvaFen
         /// 更新特殊动作点牌
         /// </summary>
         /// <param name="myList">指令列表(没含吃)</param>
-        public override void Prog_UpdateButtons(List<RALREVANSendPlayActionType> myList)
+        public override void UpdateButtons(List<RALREVANSendPlayActionType> myList)
         {
             // A new round of choices always starts with the cancel counter at zero.
             CancleClickCount = 0;
@@ -379,11 +379,11 @@ namespace ZalvaFen
                     {
                         if (item == RALREVANSendPlayActionType.Ting)
                         {
-                            Prog_InitButtonCard(item, "0");
+                            InitButtonCard(item, "0");
                         }
                         else
                         {
-                            Prog_InitButtonCard(item, _gproxy.OtherCurCard[0]);
+                            InitButtonCard(item, _gproxy.OtherCurCard[0]);
 
                         }
                     }
@@ -398,7 +398,7 @@ namespace ZalvaFen
                     {
                         foreach (var item in myListNoShanChi)
                         {
-                            Prog_InitButtonCard(item, "0");
+                            InitButtonCard(item, "0");
 
                         }
                     }
@@ -413,28 +413,28 @@ namespace ZalvaFen
                             {
                                 if (type == RALREVANSendPlayActionType.Ting)
                                 {
-                                    Prog_InitButtonCard(type, "0");
+                                    InitButtonCard(type, "0");
                                 }
                                 else if (type == RALREVANSendPlayActionType.Cancel && myListNoShanChi.Contains(RALREVANSendPlayActionType.Ting))
                                 {
                                     if (_gproxy.OtherCurCard.Count == 0)
                                     {
-                                        Prog_InitButtonCard(type, "0");
+                                        InitButtonCard(type, "0");
                                     }
                                     else
                                     {
-                                        Prog_InitButtonCard(type, _gproxy.OtherCurCard[0]);
+                                        InitButtonCard(type, _gproxy.OtherCurCard[0]);
                                     }
                                 }
                                 else
                                 {
                                     if (_gproxy.OtherCurCard.Count == 0)
                                     {
-                                        Prog_InitButtonCard(type, "0");
+                                        InitButtonCard(type, "0");
                                     }
                                     else
                                     {
-                                        Prog_InitButtonCard(type, _gproxy.OtherCurCard[0]);
+                                        InitButtonCard(type, _gproxy.OtherCurCard[0]);
                                     }
                                 }
                             }
@@ -519,7 +519,7 @@ namespace ZalvaFen
             for (int i = 0; i < mcProxy.CurKouZaCard.Count; i++)
             {
                 var card = mcProxy.CurKouZaCard[i];
-                this.Prog_InitButtonCard(RALREVANSendPlayActionType.KouZa, card);
+                this.InitButtonCard(RALREVANSendPlayActionType.KouZa, card);
             }
         }
 
@@ -609,7 +609,7 @@ namespace ZalvaFen
         /// <param name="type">需要计算的牌</param>
         /// <param name="myType">用来参考的牌</param>
         /// <returns></returns>
-        protected override int Prog_DownCardOffset(RALREVANShowCardType type, RALREVANShowCardType myType)
+        protected override int DownCardOffset(RALREVANShowCardType type, RALREVANShowCardType myType)
         {
             // Meld spacing is 200 local units. It drops to 186 when a three-tile set follows
             // anything other than a four-wide or sequence meld, and when a kong follows anything

@@ -30,9 +30,9 @@ namespace ZalvaFen
             zhjproxy = (GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as RALREVANZhjMahjongGamePController);
         }
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
             _loadList.Add("UpdateMediator");
             _loadList.Add("LoadGameScene");
         }
@@ -40,7 +40,7 @@ namespace ZalvaFen
         public override void InitLoadCallBack()
         {
             base.InitLoadCallBack();
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
+            RALREVANMediatorBase.SetMediatorCallBack("UpdateMediator", LoadUpdateMediatorFinish);
             SendNotification("UpdateMediatorload");
         }
 
@@ -55,7 +55,7 @@ namespace ZalvaFen
             if (!_loadList.Contains("LoadGameScene"))
             {
                 UnityEngine.Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~LoadUpdateMediatorFinish");
-                Prog_UpDatePatchReouse();
+                UpDatePatchReouse();
             }
         }
 
@@ -70,16 +70,16 @@ namespace ZalvaFen
 	            if (!_loadList.Contains("UpdateMediator"))
 	            {
 	                UnityEngine.Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~LoadSceneFinish");
-	                Prog_UpDatePatchReouse();
+	                UpDatePatchReouse();
 	            }
 	        }
 	
-	        public override void Prog_UpDatePatchReouse()
+	        public override void UpDatePatchReouse()
 	        {
-	            base.Prog_UpDatePatchReouse();
+	            base.UpDatePatchReouse();
 	            SendNotification("UpdateMediatorcover");
-	            RALREVANModelManager.Instance.Prog_GetModelByID(1, LoadModelFinish);
-	            RALREVANMediatorBase.Prog_SetMediatorCallBack("DeskMediator", new RALREVANZhjDeskMController(), LoadFinish);
+	            RALREVANModelManager.Instance.GetModelByID(1, LoadModelFinish);
+	            RALREVANMediatorBase.SetMediatorCallBack("DeskMediator", new RALREVANZhjDeskMController(), LoadFinish);
 	            SendNotification("DeskMediatorload");
 	        }
 
@@ -100,12 +100,12 @@ namespace ZalvaFen
             RALREVANModelManager.Instance.Mahjongs = _models;
         }
 
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
         }
 
-        public override void Prog_CardEvent(string msg)
+        public override void CardEvent(string msg)
         {
             // Per-event state is reset before parsing, so kou/za lists and other players' cards
             // from the previous event never leak into this one.
@@ -114,7 +114,7 @@ namespace ZalvaFen
             zhjproxy.CurKouGangZaCard.Clear();
             zhjproxy.CurKouZaCard.Clear();
             _gproxy.OtherCurCard.Clear();
-            _gproxy.Prog_Timer(msg);
+            _gproxy.Timer(msg);
             string[] jcmd = msg.Split(new char[] { ',' });
             RALREVANPlayerSite site = (RALREVANPlayerSite)Convert.ToInt32(jcmd[0]);
             SendNotification("DeskPlayerInfoMediatorshow ting");
@@ -128,7 +128,7 @@ namespace ZalvaFen
                 {
                     _gproxy.IsCanPlayCard = false;
                 }
-                _gproxy.Prog_HideSameCardTip();
+                _gproxy.HideSameCardTip();
                 _gproxy.IsMyTurn = true;
 
                 SendNotification("ChallengTaskMediatorsettaskbarenable", false);
@@ -273,7 +273,7 @@ namespace ZalvaFen
                 // card is the last discard shown, _lastID.
                 if (!jcmd[3].Equals("1") && (_gproxy.OtherCurCard.Count > 0) && _gproxy.OtherCurCard[0].Equals(_lastID))
                 {
-                    _gproxy.Prog_ShowHuEffect();
+                    _gproxy.ShowHuEffect();
                 }
                 SendNotification("GameMenuMediatorshow sihu alert", false);
             }
@@ -377,12 +377,12 @@ namespace ZalvaFen
                     {
                         if (actionList.Contains(RALREVANSendPlayActionType.Hu) && _gproxy.OtherCurCard[0].Equals(_lastID))
                         {
-                            _gproxy.Prog_ShowRedEffect();
+                            _gproxy.ShowRedEffect();
                         }
                     }
                     else
                     {
-                        _gproxy.Prog_ShowRedEffect();
+                        _gproxy.ShowRedEffect();
                     }
                 }
             }
@@ -493,13 +493,13 @@ namespace ZalvaFen
             return result;
         }
 
-        public override void Prog_PlayCard(string msg)
+        public override void PlayCard(string msg)
         {
             string[] jcmd = msg.Split(new char[] { ',' });
             RALREVANPlayerSite site = (RALREVANPlayerSite)Convert.ToInt32(jcmd[0]);
             if (site == RALREVANPlayerSite.MySite)
             {
-                _gproxy.Prog_HideSameCardTip();
+                _gproxy.HideSameCardTip();
                 SendNotification("ChallengTaskMediatorsettaskbarenable", true);
                 SendNotification("LuckBoxMediatorsetbtnboxenable", true);
                 SendNotification("LuckBoxMediatorsetbtnduihuanhuafeialpha", true);
@@ -513,7 +513,7 @@ namespace ZalvaFen
 				SendNotification("HandCardMediatorhidecancleting");
 				if (site != RALREVANPlayerSite.MySite)
 				{
-					_gproxy.Prog_HideHuEffect();
+					_gproxy.HideHuEffect();
 				}
 			}
 			int userSex = _gproxy.Players[site].userSex;
@@ -522,15 +522,15 @@ namespace ZalvaFen
 			PlayEventSound(site, jcmd[1]);
 			List<int> eventData = new List<int>();
 			SendNotification("HandCardMediatorhide button");
-			_gproxy.Prog_HideRedEffect();
+			_gproxy.HideRedEffect();
 			// After a peng or gang-type claim on the last discard, that discard is faded to the
 			// alpha material and its play animation is stopped.
 			if ((jcmd[1].Equals("1") || jcmd[1].Equals("2")) || (jcmd[1].Equals("6") || jcmd[1].Equals("7")))
 			{
 				if (_last != null && _lastID.Equals(jcmd[2]))
 				{
-					_last.GetComponent<UnityEngine.Renderer>().material = RALREVANGameManage.Instance.Prog_GetAlphaMaterial(_lastID);
-					Main.instance.StartCoroutine(_gproxy.PlayerModels[_lastSite].Prog_StopCurPlayCard());
+					_last.GetComponent<UnityEngine.Renderer>().material = RALREVANGameManage.Instance.GetAlphaMaterial(_lastID);
+					Main.instance.StartCoroutine(_gproxy.PlayerModels[_lastSite].StopCurPlayCard());
 				}
 			}
 			bool hasHuPrompt = TingPromptList.GetHuPromptList() != null;
@@ -539,13 +539,13 @@ namespace ZalvaFen
 			// before any meld handling.
 			if (jcmd[1].Equals("0"))
 			{
-				_last = _gproxy.PlayerModels[site].Prog_PlayACard(jcmd[2]);
-				_gproxy.Prog_RefreshSameCardTip();
-				ZalvaFenSoundPlay.Instance.PlayCardSound(jcmd[2], sex, _gproxy.Prog_GetSoundNumber(site));
+				_last = _gproxy.PlayerModels[site].PlayACard(jcmd[2]);
+				_gproxy.RefreshSameCardTip();
+				ZalvaFenSoundPlay.Instance.PlayCardSound(jcmd[2], sex, _gproxy.GetSoundNumber(site));
 				_gproxy.lastCard = _last;
 				_lastID = jcmd[2];
 				_lastSite = site;
-				RALREVANLastCardEffectManager.Instance.Prog_LastTipEffect(site, _last);
+				RALREVANLastCardEffectManager.Instance.LastTipEffect(site, _last);
 				if (site == RALREVANPlayerSite.MySite)
 				{
 					SendNotification("HandCardMediatorshow look ting");
@@ -604,7 +604,7 @@ namespace ZalvaFen
 			int eventType = Convert.ToInt32(jcmd[1]);
 			eventData.Add(eventType);
 			SendNotification("HandCardMediatorcard event", eventData);
-			RALREVANLastCardEffectManager.Instance.Prog_HideEffect();
+			RALREVANLastCardEffectManager.Instance.HideEffect();
 			// Hu-type events (9, 10, 11, 13) skip the auto-play button update and the meld
 			// building.
 			if ((!jcmd[1].Equals("9") && !jcmd[1].Equals("10")) && (!jcmd[1].Equals("11") && !jcmd[1].Equals("13")))
@@ -640,7 +640,7 @@ namespace ZalvaFen
 							RALREVANShowCardInfo downInfo = _gproxy.PlayerModels[site].DownCards[downIndex];
 							if (((downInfo.Type == RALREVANShowCardType.PENG) || (downInfo.Type == RALREVANShowCardType.ZA)) || (downInfo.Type == RALREVANShowCardType.KOUZA))
 							{
-								downInfo.Prog_Destory();
+								downInfo.Destory();
 								string str = string.Empty;
 								switch (jcmd[1])
 								{
@@ -663,7 +663,7 @@ namespace ZalvaFen
 			                    _gproxy.PlayerModels[site].DownCards[downIndex] = RALREVANShowCardInfo.GetShowCardInfo(str, site);
 			                    if (site != RALREVANPlayerSite.MySite)
 			                    {
-			                        _gproxy.PlayerModels[site].Prog_UpdateCards();
+			                        _gproxy.PlayerModels[site].UpdateCards();
 			                    }
 			                    return;
 			                }
@@ -678,7 +678,7 @@ namespace ZalvaFen
 							{
 								if (downInfo.Cards[0].Equals(jcmd[2]))
 								{
-									downInfo.Prog_Destory();
+									downInfo.Destory();
 									string str = string.Empty;
 									switch (jcmd[1])
 									{
@@ -698,7 +698,7 @@ namespace ZalvaFen
 									_gproxy.PlayerModels[site].DownCards[downIndex] = RALREVANShowCardInfo.GetShowCardInfo(str, site);
 									if (site != RALREVANPlayerSite.MySite)
 									{
-										_gproxy.PlayerModels[site].Prog_UpdateCards();
+										_gproxy.PlayerModels[site].UpdateCards();
 									}
 									return;
 								}
@@ -815,7 +815,7 @@ namespace ZalvaFen
         {
             int userSex = _gproxy.Players[site].userSex;
             PersonSex sex = (PersonSex)(((userSex) == 1) ? 0 : 1);
-            string idex = _gproxy.Prog_GetSoundNumber(site);
+            string idex = _gproxy.GetSoundNumber(site);
             switch (act)
             {
                 case "1":
@@ -866,7 +866,7 @@ namespace ZalvaFen
         /// 10 holds the cards. Fans in field 14 are written as "name_value" pairs separated by ','.
         /// A winner value of "-1" in field 0 means a drawn round.
         /// </summary>
-        public override void Prog_Settlement(string msg)
+        public override void Settlement(string msg)
         {
             string[] source = msg.Split(new char[] { ';' });
             _gproxy.Scores.Clear();
@@ -894,7 +894,7 @@ namespace ZalvaFen
             _gproxy.AnGang.Clear();
             if (_gproxy.CurInfo.WinSite != -1)
             {
-                _gproxy.Prog_SetGangCount(source[15], source[0x10], source[0x11], source[0x12]);
+                _gproxy.SetGangCount(source[15], source[0x10], source[0x11], source[0x12]);
             }
             SendNotification("InterestingMediatorBouncePage");
             SendNotification("HelpMediatorHide");
@@ -912,8 +912,8 @@ namespace ZalvaFen
             if (source[0].Equals("-1"))
             {
                 SendNotification("SettlementMediatorshow liu ju");
-                _gproxy.Prog_HideRedEffect();
-                _gproxy.Prog_HideHuEffect();
+                _gproxy.HideRedEffect();
+                _gproxy.HideHuEffect();
                 // A drawn round shows its banner first, and the LiuJu handler runs after 2
                 // seconds.
                 CoroutineManager.Instance.Play(2f, new Action(LiuJu));
@@ -927,8 +927,8 @@ namespace ZalvaFen
                 bool isLastCard = _lastID.Equals(source[11]);
                 if ((losesite != -1) && isLastCard)
                 {
-                    _gproxy.Prog_ShowLightningEffect(winsite == RALREVANPlayerSite.MySite);
-                    Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].Prog_StopCurPlayCard());
+                    _gproxy.ShowLightningEffect(winsite == RALREVANPlayerSite.MySite);
+                    Main.instance.StartCoroutine(_gproxy.PlayerModels[(RALREVANPlayerSite)losesite].StopCurPlayCard());
                     CoroutineManager.Instance.Play(0f, new Action(StartLightning));
                 }
                 else if (losesite == -1)
@@ -978,7 +978,7 @@ namespace ZalvaFen
             _gproxy.AnGang.Clear();
             if (_gproxy.CurInfo.WinSite != -1)
             {
-                _gproxy.CurInfo.Prog_InitBankruptcyInfo(body[11], body[12], body[13], body[14]);
+                _gproxy.CurInfo.InitBankruptcyInfo(body[11], body[12], body[13], body[14]);
             }
             SendNotification("SettlementMediatorshow", false);
             SendNotification("HandCardMediatorhide");
@@ -995,9 +995,9 @@ namespace ZalvaFen
             SendNotification("HandCardMediatorclear data");
         }
 
-        public override void Prog_BackLoginUnLoad()
+        public override void BackLoginUnLoad()
         {
-            base.Prog_BackLoginUnLoad();
+            base.BackLoginUnLoad();
             SendNotification("UpdateMediatordestroy");
         }
     }

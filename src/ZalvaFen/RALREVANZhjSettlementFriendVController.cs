@@ -27,7 +27,7 @@ namespace ZalvaFen
 		public RALREVANZhjSettlementFriendVController(Transform root)
 			: base(root)
 		{
-			// Default countdown in seconds. Prog_InitUI overwrites it from text entry 260043 and
+			// Default countdown in seconds. InitUI overwrites it from text entry 260043 and
 			// falls back to 5 only when that text does not parse as an int.
 			countDown = 5;
 			listTemp = new List<GameObject>();
@@ -37,12 +37,12 @@ namespace ZalvaFen
 		{
 			base.Prog_InitView();
 			// This must run after base.Prog_InitView, because _panelCard is assigned in
-			// Prog_InitUI, which the base is expected to call first.
+			// InitUI, which the base is expected to call first.
 			_zaCard = _panelCard.Find("zacard").gameObject;
 			mcProxy = (GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as RALREVANZhjMahjongGamePController);
 		}
 
-		protected override void Prog_InitUI()
+		protected override void InitUI()
 		{
 			_panelSimpleSettlement = _view.transform.Find("simpleSettlement");
 			if (_panelSimpleSettlement != null)
@@ -54,7 +54,7 @@ namespace ZalvaFen
 			_panelCard = _view.transform.Find("simpleSettlement/Panel_card");
 			btnBreak = _panelfan.Find("btn_Break").gameObject;
 			progress = btnBreak.transform.Find("progress").gameObject;
-			// The continue button and its progress ring start hidden. Prog_ShowUI shows them only
+			// The continue button and its progress ring start hidden. ShowUI shows them only
 			// when someone won.
 			EffectButtonEvent.SetButtonCallBack(btnBreak, isHuXi: true, FanBgClick, isPlayPressSound: false);
 			btnBreak.SetActive(false);
@@ -67,7 +67,7 @@ namespace ZalvaFen
 			}
 		}
 
-		protected override void Prog_InitFen()
+		protected override void InitFen()
 		{
 			_panelfen = _view.transform.Find("simpleSettlement/Panel_fen");
 		}
@@ -78,10 +78,10 @@ namespace ZalvaFen
 
 		private void FanBgClick(GameObject g)
 		{
-			// Stops the pending timer from Prog_FinishFan, so a click or an expired countdown
+			// Stops the pending timer from FinishFan, so a click or an expired countdown
 			// advances exactly once instead of twice.
 			CoroutineManager.Instance.Stop();
-			Prog_PlayFanFirst();
+			PlayFanFirst();
 		}
 
 		/// <summary>
@@ -93,9 +93,9 @@ namespace ZalvaFen
 			FanBgClick(null);
 		}
 
-		public override void Prog_ShowUI()
+		public override void ShowUI()
 		{
-			Prog_SetGiveUpButtonState(state: false);
+			SetGiveUpButtonState(state: false);
 			_panelfan.gameObject.SetActive(false);
 			_panelfen.gameObject.SetActive(false);
 			_panelNormal.gameObject.SetActive(false);
@@ -107,7 +107,7 @@ namespace ZalvaFen
 			// the end screen.
 			if (!gProxy.CurInfo.IsInit)
 			{
-				Prog_ShowEnd();
+				ShowEnd();
 				return;
 			}
 			// Both sites being -1 means nobody won (a draw), so only scores are shown, with no
@@ -116,11 +116,11 @@ namespace ZalvaFen
 			{
 				btnBreak.SetActive(false);
 				progress.SetActive(false);
-				Prog_ToggleFenBg(state: false);
-				Prog_InitScore();
+				ToggleFenBg(state: false);
+				InitScore();
 				_panelfan.gameObject.SetActive(false);
 				_panelCard.gameObject.SetActive(false);
-				Prog_WaitForEffect();
+				WaitForEffect();
 				return;
 			}
 			UILabel component = _panelfan.Find("Label_win").GetComponent<UILabel>();
@@ -147,20 +147,20 @@ namespace ZalvaFen
 				string username3 = gProxy.Players[key].username;
 				component.text = "自摸者：" + username3;
 			}
-			Prog_InitFans();
-			Prog_InitCards();
+			InitFans();
+			InitCards();
 			btnBreak.SetActive(true);
 			progress.SetActive(true);
-			// The countdown ring starts from the same countDown value as the Prog_FinishFan timer,
+			// The countdown ring starts from the same countDown value as the FinishFan timer,
 			// so both end together.
 			CountdownEffect component3 = progress.transform.Find("force").GetComponent<CountdownEffect>();
 			component3.start = countDown;
 			component3.finish = FanClick;
-			Prog_InitScore();
+			InitScore();
 			// The order of steps matters here: scores are filled, then badges are set, and only
 			// then are panels toggled and the timer started last.
-			Prog_FinishScore();
-			Prog_MoveFinish();
+			FinishScore();
+			MoveFinish();
 			_panelfan.gameObject.SetActive(true);
 			_panelfen.gameObject.SetActive(false);
 			_panelfen.Find("Container_friend").gameObject.SetActive(false);
@@ -169,20 +169,20 @@ namespace ZalvaFen
 			UILabel component4 = _myInfo.Find("Label_gold").GetComponent<UILabel>();
 			int num = gProxy.Players[RALREVANPlayerSite.MySite].getCurMoney();
 			component4.text = num.ToString();
-			Prog_FinishFan();
+			FinishFan();
 		}
 
-		protected override void Prog_InitCards()
+		protected override void InitCards()
 		{
-			base.Prog_InitCards();
+			base.InitCards();
 			_cards["14"].spriteName = gProxy.CurInfo.CurCard;
 			_panelCard.gameObject.SetActive(true);
 			_cards["14"].transform.parent.gameObject.SetActive(true);
 		}
 
-		protected override void Prog_InitFans()
+		protected override void InitFans()
 		{
-			Prog_ResetFan();
+			ResetFan();
 			Vector3 localPosition = _panelfan.Find("space").localPosition;
 			int num = 0;
 			_allFan = 0;
@@ -264,8 +264,8 @@ namespace ZalvaFen
 				num *= 2;
 			}
 			_allFan = num;
-			Prog_FinishDown(component4.gameObject);
-			Main.instance.StartCoroutine(Prog_PlayFamsSound(0.3f));
+			FinishDown(component4.gameObject);
+			Main.instance.StartCoroutine(PlayFamsSound(0.3f));
 			gRoom = GameClient.GetCurGameRoom();
 			// Friend rooms (type 5) return here, so the share prompts below never run for this
 			// view.
@@ -277,7 +277,7 @@ namespace ZalvaFen
 			{
 				if (_allFan >= gProxy.MahjongShareLimit && gProxy.CurInfo.WinSite == 0)
 				{
-					Prog_InitShareNormal();
+					InitShareNormal();
 				}
 			}
 			else if (gRoom.room_Type != (int)RALREVANGameRoomType.Championship)
@@ -286,17 +286,17 @@ namespace ZalvaFen
 				// Only a finished match where the local player placed first offers a match share.
 				if (curMatchInfo.IsEnd && curMatchInfo.last_paiming[0] == 1)
 				{
-					Prog_InitShareMatch();
+					InitShareMatch();
 				}
 			}
 		}
 
-		protected override void Prog_FinishDown(GameObject go)
+		protected override void FinishDown(GameObject go)
 		{
 			TweenScale component = _panelfan.Find("Label_totle").GetComponent<TweenScale>();
 			go.GetComponent<UILabel>().text = "合计 ：  " + _allFan + "  番";
 			// The "zimo_2" marker appears only on self-drawn wins that were doubled, matching the
-			// rule in Prog_InitFans.
+			// rule in InitFans.
 			if (gProxy.CurInfo.WinSite != -1 && gProxy.CurInfo.LoseSite == -1)
 			{
 				if (!mcProxy.IsZiMoFanDi)
@@ -310,17 +310,17 @@ namespace ZalvaFen
 			}
 		}
 
-		protected override void Prog_FinishFan()
+		protected override void FinishFan()
 		{
 			// After countDown seconds this advances automatically, unless FanBgClick stops the
 			// timer first.
-			CoroutineManager.Instance.Play((float)countDown, Prog_PlayFanFirst);
+			CoroutineManager.Instance.Play((float)countDown, PlayFanFirst);
 		}
 
-		public override void Prog_PlayFen()
+		public override void PlayFen()
 		{
-			base.Prog_PlayFen();
-			Prog_AllFinishFriend();
+			base.PlayFen();
+			AllFinishFriend();
 			gRoom = GameClient.GetCurGameRoom();
 			if (gRoom != null && gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
 			{
@@ -328,18 +328,18 @@ namespace ZalvaFen
 				if (friendEndScore == null)
 				{
 					_panelfen.Find("Container_friend").gameObject.SetActive(true);
-					Prog_SetGiveUpButtonState(state: true);
-					Prog_SetGiveUpState(state: true);
+					SetGiveUpButtonState(state: true);
+					SetGiveUpState(state: true);
 				}
 			}
 		}
 
-		protected override void Prog_PlayFanFirst()
+		protected override void PlayFanFirst()
 		{
 			if (_view != null && gProxy.CurInfo.IsInit)
 			{
 				gRoom = GameClient.GetCurGameRoom();
-				// For a friend room the share branches are skipped and only Prog_WaitForSecond runs.
+				// For a friend room the share branches are skipped and only WaitForSecond runs.
 				if (gRoom != null && gRoom.room_Type != (int)RALREVANGameRoomType.Friend)
 				{
 					if (!gRoom.IsMatchRoom() && Main.instance.IsInstallWechat() && Main.instance.IsSuportSendToWechat())
@@ -384,11 +384,11 @@ namespace ZalvaFen
 						_panelfan.Find("Container_share/progress").gameObject.SetActive(false);
 					}
 				}
-				Prog_WaitForSecond();
+				WaitForSecond();
 			}
 		}
 
-		protected override void Prog_FinishScore()
+		protected override void FinishScore()
 		{
 			foreach (RALREVANPlayerSite key in gProxy.Players.Keys)
 			{
@@ -407,7 +407,7 @@ namespace ZalvaFen
 			}
 		}
 
-		protected override void Prog_MoveFinish()
+		protected override void MoveFinish()
 		{
 			if (!gProxy.CurInfo.IsInit)
 			{
@@ -421,7 +421,7 @@ namespace ZalvaFen
 				Transform transform2 = _tScore[value].Find("lose");
 				Transform transform3 = _tScore[value].Find("zimo");
 				transform.gameObject.SetActive(false);
-				// Animators are re-enabled here, because Prog_ShowFriendLiuJu disables them.
+				// Animators are re-enabled here, because ShowFriendLiuJu disables them.
 				transform.GetComponent<Animator>().enabled = true;
 				transform2.gameObject.SetActive(false);
 				transform2.GetComponent<Animator>().enabled = true;
@@ -451,14 +451,14 @@ namespace ZalvaFen
 		/// Draw screen for friend rooms: every player shows 0 with no badges, and each player's
 		/// avatar loads only when a real URL is present.
 		/// </summary>
-		public override void Prog_ShowFriendLiuJu()
+		public override void ShowFriendLiuJu()
 		{
 			if (_view == null)
 			{
 				return;
 			}
 			_panelfan.gameObject.SetActive(false);
-			Prog_ToggleFenBg(state: true);
+			ToggleFenBg(state: true);
 			foreach (RALREVANPlayerSite value in gProxy.Players.Keys)
 			{
 				Transform transform = _tScore[value].Find("win");
@@ -491,7 +491,7 @@ namespace ZalvaFen
 				UILabel component7 = _tScore[value].Find("Label_down").GetComponent<UILabel>();
 				string text = string.Empty;
 				RALREVANBankerPController ralreVanBankerPController = GameFacade.Instance.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-				text = ralreVanBankerPController.Prog_GetString(value, value == gProxy.BankerPositiion);
+				text = ralreVanBankerPController.GetString(value, value == gProxy.BankerPositiion);
 				component7.text = "[888890]" + text + "[-]";
 				_tScore[value].Find("icon").gameObject.SetActive(false);
 				UITexture component8 = _tScore[value].Find("iconfriend").GetComponent<UITexture>();
@@ -500,7 +500,7 @@ namespace ZalvaFen
 				// A "-" stands for no avatar, so the default icon is kept.
 				if (!string.IsNullOrEmpty(wx_userimg) && !wx_userimg.Equals("-"))
 				{
-					RALREVANLoadWebTexture.Instance.Prog_LoadTexture2D(component8.gameObject, wx_userimg, -1);
+					RALREVANLoadWebTexture.Instance.LoadTexture2D(component8.gameObject, wx_userimg, -1);
 				}
 				_tScore[value].localPosition = _tPosition[value];
 				_tScore[value].gameObject.SetActive(true);
@@ -516,15 +516,15 @@ namespace ZalvaFen
 			// enabled.
 			if (friendEndScore == null)
 			{
-				Prog_SetGiveUpButtonState(state: true);
-				Prog_SetGiveUpState(state: true);
+				SetGiveUpButtonState(state: true);
+				SetGiveUpState(state: true);
 			}
 			else
 			{
-				Prog_SetGiveUpButtonState(state: false);
-				Prog_SetGiveUpState(state: false);
+				SetGiveUpButtonState(state: false);
+				SetGiveUpState(state: false);
 			}
-			Prog_AllFinishFriend();
+			AllFinishFriend();
 		}
 	}
 }

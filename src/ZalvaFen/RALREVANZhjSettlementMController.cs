@@ -23,7 +23,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_InitViewComponent(Transform root)
+		public override void InitViewComponent(Transform root)
 		{
 			// A default view is created first and then always replaced below.
 			base.ViewComponent = new RALREVANZhjSettlementVController(root);
@@ -39,14 +39,14 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_InitExtend()
+		public override void InitExtend()
 		{
-			base.Prog_InitExtend();
+			base.InitExtend();
 		}
 
-		public override IList<string> Prog_ListNotificationInterestsExtend(IList<string> list)
+		public override IList<string> ListNotificationInterestsExtend(IList<string> list)
 		{
-			return base.Prog_ListNotificationInterestsExtend(list);
+			return base.ListNotificationInterestsExtend(list);
 		}
 
 		public override void HandleNotification(INotification notification)

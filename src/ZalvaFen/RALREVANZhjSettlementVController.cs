@@ -20,9 +20,9 @@ namespace ZalvaFen
         }
 
 
-        public override void Prog_ShowUI()
+        public override void ShowUI()
         {
-            Prog_SetGiveUpButtonState(false);
+            SetGiveUpButtonState(false);
 
             _panelfan.gameObject.SetActive(false);
             _panelfen.gameObject.SetActive(false);
@@ -37,7 +37,7 @@ namespace ZalvaFen
             // round.
             if (!gProxy.CurInfo.IsInit)
             {
-                Prog_ShowEnd();
+                ShowEnd();
                 return;
             }
 
@@ -45,14 +45,14 @@ namespace ZalvaFen
             // wait are shown, with no patterns or hand.
             if (gProxy.CurInfo.WinSite == -1 && gProxy.CurInfo.LoseSite == -1)
             {
-                Prog_ToggleFenBg(false);
+                ToggleFenBg(false);
 
-                Prog_InitScore();
+                InitScore();
 
                 _panelfan.gameObject.SetActive(false);
                 _panelCard.gameObject.SetActive(false);
 
-                Prog_WaitForEffect();
+                WaitForEffect();
                 return;
             }
 
@@ -85,13 +85,13 @@ namespace ZalvaFen
             }
 
             //读取胡牌的番
-            Prog_InitFans();
+            InitFans();
 
             //读取胡牌的牌
-            Prog_InitCards();
+            InitCards();
             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.SettlementTitleCardShape);
             //计算玩家的分
-            Prog_InitScore();
+            InitScore();
 
             _panelfan.gameObject.SetActive(true);
 
@@ -111,7 +111,7 @@ namespace ZalvaFen
             gProxy = GameFacade.Instance.RetrieveProxy(CProxy.MahjongGameProxy) as ZalvaFenGamePController;
             proxy = GameFacade.Instance.RetrieveProxy(CProxy.GameProxy) as RALREVANGamePController;
 
-            Prog_InitUI();
+            InitUI();
 
             _panelLiu = _view.transform.Find("Panel_liu");
             _panelNormal = _view.transform.Find("Panel_share_normal");
@@ -124,7 +124,7 @@ namespace ZalvaFen
             var buttonEvent = EffectButtonEvent.Get(BtnGoon);
             buttonEvent.IsPressTruePlaySound = false;
             buttonEvent.SetTarget(BtnGoon, BtnGoon);
-            buttonEvent.SetPlayTweenFinishCallBackWithObj(Prog_Continue);
+            buttonEvent.SetPlayTweenFinishCallBackWithObj(Continue);
             BtnGoon.SetActive(false);
 
             BtnReturn = _view.transform.Find("Panel_common/btn_return").gameObject;
@@ -133,7 +133,7 @@ namespace ZalvaFen
             buttonEvent = EffectButtonEvent.Get(BtnReturn);
             buttonEvent.IsPressTruePlaySound = false;
             buttonEvent.SetTarget(BtnReturn, BtnReturn);
-            buttonEvent.SetPlayTweenFinishCallBackWithObj(Prog_BackHall);
+            buttonEvent.SetPlayTweenFinishCallBackWithObj(BackHall);
             BtnReturn.gameObject.SetActive(false);
 
             //初始化牌容器
@@ -183,9 +183,9 @@ namespace ZalvaFen
             _panelfenBg.Find("bg").GetComponent<UISprite>().SetAnchor(_panelfen.gameObject, 0, 0, 0, 0);
 
             var upShareButton = _panelfan.Find("Container_share/btn_wx").gameObject;
-            EffectButtonEvent.SetButtonCallBack(upShareButton, true, Prog_NormalShare);
+            EffectButtonEvent.SetButtonCallBack(upShareButton, true, NormalShare);
             var upCircleShareButton = _panelfan.Find("Container_share/btn_pyq").gameObject;
-            EffectButtonEvent.SetButtonCallBack(upCircleShareButton, true, Prog_NormalShare);
+            EffectButtonEvent.SetButtonCallBack(upCircleShareButton, true, NormalShare);
 
             var downShareButton = _panelShare.Find("Container_share/btn_wx").gameObject;
             EffectButtonEvent.SetButtonCallBack(downShareButton, true, ClickShare);
@@ -199,13 +199,13 @@ namespace ZalvaFen
             EffectButtonEvent.SetButtonCallBack(buttonExit, true, ClickShare);
 
             var upButtonSave = _panelfan.Find("Container_save/btn_save").gameObject;
-            EffectButtonEvent.SetButtonCallBack(upButtonSave, true, Prog_NormalShare);
+            EffectButtonEvent.SetButtonCallBack(upButtonSave, true, NormalShare);
             var upButtonSavePc = _panelfan.Find("Container_save/btn_savepc").gameObject;
-            EffectButtonEvent.SetButtonCallBack(upButtonSavePc, true, Prog_NormalShare);
+            EffectButtonEvent.SetButtonCallBack(upButtonSavePc, true, NormalShare);
 
             _myInfo = _panelfen.Find("Container_normal");
             _myInfo.gameObject.SetActive(false);
-            _myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_01");
+            _myInfo.Find("icon_huafei").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_01");
 
             _panelfen.Find("Label_fengding").gameObject.SetActive(false);
 
@@ -214,7 +214,7 @@ namespace ZalvaFen
 
             //添加好友对战按钮
             fgiveup = _panelfen.Find("Container_friend/btn_giveup").gameObject;
-            EffectButtonEvent.SetButtonCallBack(fgiveup, false, Prog_ClickGiveUp);
+            EffectButtonEvent.SetButtonCallBack(fgiveup, false, ClickGiveUp);
 
             var ready = _panelfen.Find("Container_friend/btn_ready").gameObject;
             EffectButtonEvent.SetButtonCallBack(ready, false, ClickReady);
@@ -230,23 +230,23 @@ namespace ZalvaFen
         {
             // Removing each handler before adding it keeps repeated initialisation from
             // registering the same callback twice.
-            AnimationEventListener.Get(_panelfan.Find("title").gameObject).callBack -= Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_top").gameObject).callBack -= Prog_FinishTop;
-            AnimationEventListener.Get(_panelfan.Find("guoguang").gameObject).callBack -= Prog_Finish;
-            AnimationEventListener.Get(_panelCard.Find("card").gameObject).callBack -= Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_cebter").gameObject).callBack -= Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_down").gameObject).callBack -= Prog_FinishDown;
-            AnimationEventListener.Get(_panelfan.Find("zimo_2/zimo_2").gameObject).finish -= Prog_FinishFan;
-            AnimationEventListener.Get(_panelfen.gameObject).finish -= Prog_MoveFinish;
+            AnimationEventListener.Get(_panelfan.Find("title").gameObject).callBack -= Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_top").gameObject).callBack -= FinishTop;
+            AnimationEventListener.Get(_panelfan.Find("guoguang").gameObject).callBack -= Finish;
+            AnimationEventListener.Get(_panelCard.Find("card").gameObject).callBack -= Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_cebter").gameObject).callBack -= Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_down").gameObject).callBack -= FinishDown;
+            AnimationEventListener.Get(_panelfan.Find("zimo_2/zimo_2").gameObject).finish -= FinishFan;
+            AnimationEventListener.Get(_panelfen.gameObject).finish -= MoveFinish;
 
-            AnimationEventListener.Get(_panelfan.Find("title").gameObject).callBack += Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_top").gameObject).callBack += Prog_FinishTop;
-            AnimationEventListener.Get(_panelfan.Find("guoguang").gameObject).callBack += Prog_Finish;
-            AnimationEventListener.Get(_panelCard.Find("card").gameObject).callBack += Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_cebter").gameObject).callBack += Prog_Finish;
-            AnimationEventListener.Get(_panelfan.Find("bg_down").gameObject).callBack += Prog_FinishDown;
-            AnimationEventListener.Get(_panelfan.Find("zimo_2/zimo_2").gameObject).finish += Prog_FinishFan;
-            AnimationEventListener.Get(_panelfen.gameObject).finish += Prog_MoveFinish;
+            AnimationEventListener.Get(_panelfan.Find("title").gameObject).callBack += Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_top").gameObject).callBack += FinishTop;
+            AnimationEventListener.Get(_panelfan.Find("guoguang").gameObject).callBack += Finish;
+            AnimationEventListener.Get(_panelCard.Find("card").gameObject).callBack += Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_cebter").gameObject).callBack += Finish;
+            AnimationEventListener.Get(_panelfan.Find("bg_down").gameObject).callBack += FinishDown;
+            AnimationEventListener.Get(_panelfan.Find("zimo_2/zimo_2").gameObject).finish += FinishFan;
+            AnimationEventListener.Get(_panelfen.gameObject).finish += MoveFinish;
         }
 
         #endregion
@@ -264,14 +264,14 @@ namespace ZalvaFen
             _panelfan.Find("Container_save/progress").localPosition = new Vector3(200f, -256f);
         }
 
-        public override void Prog_InitScore()
+        public override void InitScore()
         {
-            base.Prog_InitScore();
+            base.InitScore();
         }
 
-        protected override void Prog_InitFans()
+        protected override void InitFans()
         {
-            Prog_ResetFan();
+            ResetFan();
 
             var space = _panelfan.Find("space").localPosition;
             GameObject item = null;
@@ -311,8 +311,8 @@ namespace ZalvaFen
             var i = 0;
             AnimationEventListener minEvent = null;
             // This handler is added each time the method runs and is never removed, so repeated
-            // rounds stack extra Prog_FinishArrow calls.
-            AnimationEventListener.Get(_panelfan.Find("arrow").gameObject).callBack += Prog_FinishArrow;
+            // rounds stack extra FinishArrow calls.
+            AnimationEventListener.Get(_panelfan.Find("arrow").gameObject).callBack += FinishArrow;
             foreach (var key in gProxy.Fans.Keys)
             {
                 // Returning here also skips the total, the sound and the share-card checks below,
@@ -326,8 +326,8 @@ namespace ZalvaFen
                 t.name = key;
 
                 var fanEffect = t.transform.Find("fan_effect").GetComponent<AnimationEventListener>();
-                AnimationEventListener.Get(fanEffect.gameObject).callBack -= Prog_Finish;
-                AnimationEventListener.Get(fanEffect.gameObject).callBack += Prog_Finish;
+                AnimationEventListener.Get(fanEffect.gameObject).callBack -= Finish;
+                AnimationEventListener.Get(fanEffect.gameObject).callBack += Finish;
                 fanEffect.gameObject.SetActive(true);
                 t.transform.parent.gameObject.SetActive(true);
 
@@ -387,7 +387,7 @@ namespace ZalvaFen
                 totleFan *= 2;
             }
             _allFan = totleFan;
-            Main.instance.StartCoroutine(Prog_PlayFamsSound(0.3f));
+            Main.instance.StartCoroutine(PlayFamsSound(0.3f));
 
             gRoom = GameClient.GetCurGameRoom();
             // A friend room and a missing room build no share card.
@@ -403,7 +403,7 @@ namespace ZalvaFen
                 // interaction matches.
                 if (_allFan >= gProxy.MahjongShareLimit && gProxy.CurInfo.WinSite == 0)
                 {
-                    Prog_InitShareNormal();
+                    InitShareNormal();
                 }
             }
             else
@@ -413,13 +413,13 @@ namespace ZalvaFen
                     var champion = GameClient.GetCurMatchInfo();
                     if (champion.IsEnd && champion.last_paiming[0] == 1)
                     {
-                        Prog_InitShareMatch();
+                        InitShareMatch();
                     }
                 }
             }
         }
 
-        protected override void Prog_ResetFan()
+        protected override void ResetFan()
         {
             HideChild(_center12);
             HideChild(_center15);
@@ -448,7 +448,7 @@ namespace ZalvaFen
             _panelCard.Find("card/14").gameObject.SetActive(false);
         }
 
-        protected override void Prog_InitCards()
+        protected override void InitCards()
         {
             var gridCenter = 62;
             var gridRight = 126;
@@ -531,7 +531,7 @@ namespace ZalvaFen
                             curScaleCardWidth = gangCardWidth;
                         }
 
-                        var c = Prog_CreateCard(card, cardpai, _downGroup.transform, type);
+                        var c = CreateCard(card, cardpai, _downGroup.transform, type);
                         c.transform.localScale = card.transform.localScale;
                         // The first meld goes at the fixed origin (62, 126). Later melds are laid
                         // left to right with a gap of clumpSpace, plus gridPenWidth padding on
@@ -588,7 +588,7 @@ namespace ZalvaFen
             }
         }
 
-        protected override GameObject Prog_CreateCard(GameObject target, string[] spriteNames, Transform parent, string cardType)
+        protected override GameObject CreateCard(GameObject target, string[] spriteNames, Transform parent, string cardType)
         {
             var go = UnityEngine.Object.Instantiate(target);
             go.transform.parent = parent;
@@ -620,7 +620,7 @@ namespace ZalvaFen
             return go;
         }
 
-        protected override void Prog_WaitForEffect()
+        protected override void WaitForEffect()
         {
             _panelLiu.gameObject.SetActive(false);
 
@@ -660,7 +660,7 @@ namespace ZalvaFen
             gRoom = GameClient.GetCurGameRoom();
             if (gRoom != null && gRoom.room_Type == (int)RALREVANGameRoomType.Friend)
             {
-                Prog_ShowFriendLiuJu();
+                ShowFriendLiuJu();
                 return;
             }
             if (next != null)
@@ -669,7 +669,7 @@ namespace ZalvaFen
             }
         }
 
-        protected override void Prog_InitShareNormal()
+        protected override void InitShareNormal()
         {
             var panel = _panelNormal.GetComponent<UIPanel>();
             panel.depth = 12;
@@ -712,7 +712,7 @@ namespace ZalvaFen
                 }
             }
 
-            // gRoom is read from the field set in Prog_InitFans, not from curRoom. Grades 0–4 map
+            // gRoom is read from the field set in InitFans, not from curRoom. Grades 0–4 map
             // to named tiers, and any other grade leaves the label blank.
             switch (gRoom.room_grade)
             {
@@ -820,7 +820,7 @@ namespace ZalvaFen
                         curScaleCardWidth = gangCardWidth;
                     }
 
-                    var c = Prog_CreateCard(card, cardpai, containeDown, type);
+                    var c = CreateCard(card, cardpai, containeDown, type);
                     c.transform.localScale = card.transform.localScale;
                     if (curXPos == 0)
                     {
@@ -927,7 +927,7 @@ namespace ZalvaFen
                 SetShareFanData(grid20, item20);
             }
 
-            Prog_InitRoleInfo(_panelNormal.Find("Container_photo"));
+            InitRoleInfo(_panelNormal.Find("Container_photo"));
         }
 
         private void SetShareFanData(GameObject tgird, GameObject gItem)
@@ -984,9 +984,9 @@ namespace ZalvaFen
             }
         }
 
-        protected override void Prog_InitShareMatch()
+        protected override void InitShareMatch()
         {
-            // Depends on gRoom having been set by Prog_InitFans.
+            // Depends on gRoom having been set by InitFans.
             if (gRoom == null)
             {
                 return;
@@ -994,7 +994,7 @@ namespace ZalvaFen
             var panel = _panelShare.GetComponent<UIPanel>();
             panel.depth = 12;
 
-            Prog_UpdateShareValue();
+            UpdateShareValue();
 
             var type = RALREVANGameRoomType.Normal;
             var labelLogo = _panelShare.Find("logo/Label").GetComponent<UILabel>();
@@ -1049,7 +1049,7 @@ namespace ZalvaFen
                         break;
                     case (int)RALREVANMatchAwardType.xsj://话费
                         iconTex.enabled = true;
-                        iconTex.mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_05");
+                        iconTex.mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_05");
                         break;
                 }
                 _labelNotice.text = RALREVANTextManager.Instance.GetByID(
@@ -1176,7 +1176,7 @@ namespace ZalvaFen
                         curScaleCardWidth = gangCardWidth;
                     }
 
-                    var c = Prog_CreateCard(card, cardpai, containeDown, groupType);
+                    var c = CreateCard(card, cardpai, containeDown, groupType);
                     c.transform.localScale = card.transform.localScale;
                     // The first meld sits at the fixed origin (62, 126). A four-tile meld adds
                     // gridPenWidth on its right, and each later four-tile meld adds it on both
@@ -1244,7 +1244,7 @@ namespace ZalvaFen
                 wx.SetActive(false);
                 pyq.SetActive(false);
             }
-            Prog_InitRoleInfo(_panelShare.Find("Container_photo"));
+            InitRoleInfo(_panelShare.Find("Container_photo"));
         }
     }
 }

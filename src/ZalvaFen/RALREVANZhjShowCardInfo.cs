@@ -28,24 +28,24 @@ namespace ZalvaFen
             switch (_type)
             {
                 case RALREVANShowCardType.ANGANG:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("angang"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("angang"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.MINGGANG:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("gang"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("gang"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.ZAANGANG:
                 case RALREVANShowCardType.KOUGANGZA:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("anzagang"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("anzagang"));
                     _distance = RALREVANConstant.TWO_DISTANCE;
                     break;
                 case RALREVANShowCardType.ZAGANG:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("zagang"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("zagang"));
                     _distance = RALREVANConstant.TWO_DISTANCE;
                     break;
                 case RALREVANShowCardType.PENG:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("peng"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("peng"));
                     _distance = RALREVANConstant.THREE_DISTANCE;
                     break;
                 case RALREVANShowCardType.BIAN:
@@ -53,19 +53,19 @@ namespace ZalvaFen
                     {
                         _cards.Reverse();
                     }
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("bian"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("bian"));
                     _distance = RALREVANConstant.TWO_DISTANCE;
                     break;
                 case RALREVANShowCardType.ZA:
                 case RALREVANShowCardType.ZUAN:
                 case RALREVANShowCardType.KOUZA:
-                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.Prog_GetMahjong("za"));
+                    _go = GameObject.Instantiate(RALREVANModelManager.Instance.GetMahjong("za"));
                     _distance = RALREVANConstant.TWO_DISTANCE;
                     break;
                 default:
                     break;
             }
-            Prog_Init();
+            Init();
             _aEffect = _go.GetComponent<Animation>();
             _aEffect.enabled = false;
 

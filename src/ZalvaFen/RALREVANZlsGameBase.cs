@@ -24,9 +24,9 @@ namespace ZalvaFen
         {
         }
 
-        public override void Prog_Constructor()
+        public override void Constructor()
         {
-            base.Prog_Constructor();
+            base.Constructor();
             this._cProxy = base.Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
         }
 
@@ -50,7 +50,7 @@ namespace ZalvaFen
         {
             base.InitBanker(cmd);
             RALREVANBankerPController controller = base.Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-            controller.Prog_InitBanker(cmd);
+            controller.InitBanker(cmd);
         }
 
         public override void InitGameEnd(List<string> list)
@@ -62,13 +62,13 @@ namespace ZalvaFen
         public override void InitLoadCallBack()
         {
             base.InitLoadCallBack();
-            // Marks the sign-up wait as open. Prog_CleatTable and the state-0 recovery path check
+            // Marks the sign-up wait as open. CleatTable and the state-0 recovery path check
             // this flag before they reset the table.
             this._gproxy.IsWaiting = true;
             base.SendNotification("InitWheelData");
             // The callback is set before the show notification, so LoadFinish is in place when the
             // mediator finishes loading.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("WheelToSignUpMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
+            RALREVANMediatorBase.SetMediatorCallBack("WheelToSignUpMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
             base.SendNotification("WheelToSignUpMediatorShowUI");
         }
 
@@ -77,7 +77,7 @@ namespace ZalvaFen
             base.LoadSceneFinish();
             // Set before "ZLSMediatorload" for the same reason: the load may complete and call
             // back during the notification.
-            RALREVANMediatorBase.Prog_SetMediatorCallBack("ZLSMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
+            RALREVANMediatorBase.SetMediatorCallBack("ZLSMediator", new Action<RALREVANMediatorBase>(this.LoadFinish));
             base.SendNotification("ZLSMediatorload");
         }
 
@@ -90,7 +90,7 @@ namespace ZalvaFen
                 base.SendNotification("GameMenuMediatorupdate info");
             }
             base.InitPosition(msg);
-            this._gproxy.Prog_InitPosition(msg);
+            this._gproxy.InitPosition(msg);
         }
 
         public override void InitUI()
@@ -111,7 +111,7 @@ namespace ZalvaFen
             // pot effect at once.
             if (curMatchInfo != null && curMatchInfo.cur_gamecount == 0)
             {
-                // Seconds still left of the opening effect started in Prog_Start, so table
+                // Seconds still left of the opening effect started in Start, so table
                 // messages wait until it ends. Example: started at 100.0, now 103.0, gives 8.4 -
                 // 103.0 + 100.0 = 5.4 seconds. The value is negative once more than 8.4 seconds
                 // have passed.
@@ -140,19 +140,19 @@ namespace ZalvaFen
             return base.WaitForPlay(rightCount, oppoCount, leftCount);
         }
 
-        public override void Prog_CardShape(string cmd)
+        public override void CardShape(string cmd)
         {
-            base.Prog_CardShape(cmd);
+            base.CardShape(cmd);
             base.SendNotification("ZLSMediatorhide match info");
         }
 
-        public override void Prog_CleatTable()
+        public override void CleatTable()
         {
             // Clearing is held back while a settlement plays or while the sign-up wait is open, so
             // those screens are not torn down mid-way.
             if (!this._gproxy.SettlementPlaying && !this._gproxy.IsWaiting)
             {
-                this._gproxy.Prog_ResetCardData();
+                this._gproxy.ResetCardData();
                 base.SendNotification("GameMenuMediatorhide pot");
                 ZalvaFenSoundPlay.Instance.StopBackgroundSound();
                 base.SendNotification("DeskPlayerInfoMediatorshow");
@@ -161,16 +161,16 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_Continue(bool flag)
+        public override void Continue(bool flag)
         {
             // The base continue is deferred: after 1 second the rank shows for 2 seconds. Only
             // then does the flow either end the match or continue.
             Main.instance.StartCoroutine(this.WaitforRank());
         }
 
-        public override void Prog_DealCards(string msg)
+        public override void DealCards(string msg)
         {
-            base.Prog_DealCards(msg);
+            base.DealCards(msg);
             char ch = msg[0];
             // The first character '2' of the deal message selects the match-info and fun panels.
             // Other values leave them unchanged, and an empty message throws.
@@ -183,47 +183,47 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_DealCommandsH(string cmd)
+        public override void DealCommandsH(string cmd)
         {
         }
 
-        public override void Prog_ExitButtonEnable()
+        public override void ExitButtonEnable()
         {
-            base.Prog_ExitButtonEnable();
+            base.ExitButtonEnable();
             base.SendNotification("GameMenuMediatorshow tuisai button");
         }
 
-        public override void Prog_Init()
+        public override void Init()
         {
-            base.Prog_Init();
+            base.Init();
             base.SendNotification("ZLSMediatorhide award");
         }
 
-        public override void Prog_InitLoadList()
+        public override void InitLoadList()
         {
-            base.Prog_InitLoadList();
+            base.InitLoadList();
             this._loadList.Add("ZLSMediator");
             this._loadList.Add("WheelToSignUpMediator");
         }
 
-        public override void Prog_InitPlayerInfo()
+        public override void InitPlayerInfo()
         {
             // Any failure while filling seats, such as a missing site or player or a seat already
             // added, is swallowed. Seats added before the failure stay, and the player effect is
             // then not played.
             try
             {
-                base.Prog_InitPlayerInfo();
+                base.InitPlayerInfo();
                 // Display sites map from table sites as follows: 0 is self, 1 is right, 2 is
-                // opposite and 3 is left. The same order is used in Prog_ReInitPlayerInfo.
+                // opposite and 3 is left. The same order is used in ReInitPlayerInfo.
                 this._players.Add(RALREVANPlayerSite.MySite, this._curTalbe.GetTableSiteByDSite(0).m_player);
                 this._players.Add(RALREVANPlayerSite.Left, this._curTalbe.GetTableSiteByDSite(3).m_player);
                 this._players.Add(RALREVANPlayerSite.Opposite, this._curTalbe.GetTableSiteByDSite(2).m_player);
                 this._players.Add(RALREVANPlayerSite.Right, this._curTalbe.GetTableSiteByDSite(1).m_player);
                 // Only the three other seats get a sound number; the player's own seat gets none.
-                this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, this._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-                this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, this._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-                this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, this._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+                this._gproxy.SetSoundNumber(RALREVANPlayerSite.Left, this._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+                this._gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, this._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+                this._gproxy.SetSoundNumber(RALREVANPlayerSite.Right, this._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
                 this.PlayPlayerEffect();
             }
             catch (Exception)
@@ -231,16 +231,16 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_MatchWaitPeople()
+        public override void MatchWaitPeople()
         {
-            base.Prog_MatchWaitPeople();
+            base.MatchWaitPeople();
             base.SendNotification("GameMenuMediatorshow waiting", true);
             base.SendNotification("GameMenuMediatorshow exit match");
         }
 
-        public override void Prog_NetWorkDelayNotify(string state)
+        public override void NetWorkDelayNotify(string state)
         {
-            base.Prog_NetWorkDelayNotify(state);
+            base.NetWorkDelayNotify(state);
             // Delay state "2" returns to the waiting view with exit available and closes the
             // pre-game result.
             if (state.Equals("2"))
@@ -251,18 +251,18 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_Restitution(string cmd)
+        public override void Restitution(string cmd)
         {
-            base.Prog_Restitution(cmd);
+            base.Restitution(cmd);
             base.SendNotification("ZLSMediatorshow", true);
             base.SendNotification("GameMenuMediatorshow match info", true);
             base.SendNotification("ZLSMediatorhide award");
             base.SendNotification("ZLSMediatorhide match info");
         }
 
-        public override void Prog_WaitPeople()
+        public override void WaitPeople()
         {
-            base.Prog_WaitPeople();
+            base.WaitPeople();
             // After a finished game, a pending sign-up is consumed once, by clearing the flag
             // before starting the queue, so it cannot queue twice. Otherwise the player is simply
             // sat down again.
@@ -283,9 +283,9 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_ZLSMatchSignUp()
+        public override void ZLSMatchSignUp()
         {
-            base.Prog_ZLSMatchSignUp();
+            base.ZLSMatchSignUp();
             // Sign-up UI is opened only in a match room and never while a settlement plays.
             if ((GameClient.GetCurGameRoom() != null) && GameClient.GetCurGameRoom().IsMatchRoom() && !this._gproxy.SettlementPlaying)
             {
@@ -299,21 +299,21 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_SignUpInRoom()
+        public override void SignUpInRoom()
         {
-            base.Prog_SignUpInRoom();
+            base.SignUpInRoom();
             RALREVANRoomPController roomProxy = base.Facade.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
             // The stored sign-up value is converted to an int, and Convert throws if it is not
             // numeric. The UI unlock and loading hide come after the server call.
             int signUpId = Convert.ToInt32(roomProxy.match_signup);
             XDataMessage.m_GameClient.ClickMatchSignUp(signUpId);
-            SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
-            SSWYUILoading.Instance.Prog_Hide("RoomMediator");
+            SSWYUIMask.Instance.UnLock("RoomMediator");
+            SSWYUILoading.Instance.Hide("RoomMediator");
             base.SendNotification("WheelToSignUpMediatorHide");
-            this._gproxy.Prog_ResetCardData();
+            this._gproxy.ResetCardData();
         }
 
-        public override void Prog_BackGameException()
+        public override void BackGameException()
         {
             if (!this._gproxy.SettlementPlaying)
             {
@@ -321,7 +321,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_ReConnectCallBack(int state)
+        public override void ReConnectCallBack(int state)
         {
             // Any state other than 1 hides and freezes the in-game panels.
             if (state != 1)
@@ -340,21 +340,21 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_ReInitPlayerInfo()
+        public override void ReInitPlayerInfo()
         {
             // This calls the base initial player setup rather than a re-init, and then adds the
             // seats without a try/catch. Adding a seat already in _players will throw here.
-            base.Prog_InitPlayerInfo();
+            base.InitPlayerInfo();
             this._players.Add(RALREVANPlayerSite.MySite, this._curTalbe.GetTableSiteByDSite(0).m_player);
             this._players.Add(RALREVANPlayerSite.Left, this._curTalbe.GetTableSiteByDSite(3).m_player);
             this._players.Add(RALREVANPlayerSite.Opposite, this._curTalbe.GetTableSiteByDSite(2).m_player);
             this._players.Add(RALREVANPlayerSite.Right, this._curTalbe.GetTableSiteByDSite(1).m_player);
-            this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Left, this._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
-            this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Opposite, this._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
-            this._gproxy.Prog_SetSoundNumber(RALREVANPlayerSite.Right, this._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
+            this._gproxy.SetSoundNumber(RALREVANPlayerSite.Left, this._curTalbe.GetTableSiteByDSite(3).m_player.userSex);
+            this._gproxy.SetSoundNumber(RALREVANPlayerSite.Opposite, this._curTalbe.GetTableSiteByDSite(2).m_player.userSex);
+            this._gproxy.SetSoundNumber(RALREVANPlayerSite.Right, this._curTalbe.GetTableSiteByDSite(1).m_player.userSex);
         }
 
-        public override void Prog_RecoveryGameAtEnd(ArrayList dataMessages)
+        public override void RecoveryGameAtEnd(ArrayList dataMessages)
         {
             // While a settlement is playing, recovery is skipped so the settlement on screen is
             // not replaced.
@@ -368,7 +368,7 @@ namespace ZalvaFen
                     char ch = settlementMsg[0][0];
                     if (ch.Equals('L'))
                     {
-                        this.Prog_Settlement(settlementMsg[0].Substring(1));
+                        this.Settlement(settlementMsg[0].Substring(1));
                     }
                 }
                 else if (settlementMsg.Count == 2)
@@ -378,19 +378,19 @@ namespace ZalvaFen
                         if (GameClient.GetCurMatchInfo().IsEnd)
                         {
                             this.ShowSettlement(settlementMsg[0]);
-                            this.Prog_Settlement(settlementMsg[1]);
+                            this.Settlement(settlementMsg[1]);
                             base.SendNotification("SettlementMediatorshow");
                             base.SendNotification("HandCardMediatorhide");
                             base.SendNotification("SetBankerMediatorhide");
                         }
                         else
                         {
-                            this.Prog_GameEnd(settlementMsg);
+                            this.GameEnd(settlementMsg);
                         }
                     }
                     else
                     {
-                        this.Prog_GameEnd(settlementMsg);
+                        this.GameEnd(settlementMsg);
                     }
                 }
                 else
@@ -416,7 +416,7 @@ namespace ZalvaFen
                             break;
 
                         default:
-                            this.Prog_CleatTable();
+                            this.CleatTable();
                             break;
                     }
                 }
@@ -424,7 +424,7 @@ namespace ZalvaFen
             }
         }
 
-        public override void Prog_Start()
+        public override void Start()
         {
             ElteNo.GameHall.GameClient.sendPlayAction("G0");
             base.SendNotification("ZLSMediatorshow");
@@ -435,7 +435,7 @@ namespace ZalvaFen
             this._startTime = Time.realtimeSinceStartup;
         }
 
-        public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+        public override void TakeInCallBack(int tableid, int err_code, string err_msg)
         {
             // Error code 1 re-enables the settlement buttons and sends the settlement show
             // notification with false.
@@ -452,13 +452,13 @@ namespace ZalvaFen
                 int curPaiduiState = XDataMessage.m_GameClient.GetCurPaiduiState();
                 this._gproxy.IsStandUp = true;
                 base.SendNotification("GameMenuMediatorhide");
-                this.Prog_CleatTable();
+                this.CleatTable();
                 if (GameClient.GetCurMatchInfo().IsEnd)
                 {
                     SSWYZLSMController controller = base.Facade.RetrieveMediator("ZLSMediator") as SSWYZLSMController;
                     RALREVANSettlementMController controller2 = base.Facade.RetrieveMediator("SettlementMediator") as RALREVANSettlementMController;
                     RALREVANWheelToSignUpMController controller3 = base.Facade.RetrieveMediator("WheelToSignUpMediator") as RALREVANWheelToSignUpMController;
-                    if (!controller.IsActive && (!controller2.IsViewActive && !controller3.ViewComponent.Prog_GetMatchSignUpActive()))
+                    if (!controller.IsActive && (!controller2.IsViewActive && !controller3.ViewComponent.GetMatchSignUpActive()))
                     {
                         base.SendNotification("SettlementMediatorupdate button state", true);
                         base.SendNotification("SettlementMediatorshow", false);
@@ -487,7 +487,7 @@ namespace ZalvaFen
             else
             {
                 base.SendNotification("GameMenuMediatorshow");
-                base.Prog_Continue(true);
+                base.Continue(true);
             }
         }
     }

@@ -81,33 +81,33 @@ namespace ZalvaFen
 		/// Takes the proxy before building the view so handlers never see a null gProxy; view
 		/// events are wired before the view initialises so early callbacks are not lost.
 		/// </summary>
-		public void Prog_Init(Transform root)
+		public void Init(Transform root)
 		{
 			gProxy = Facade.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
-			Prog_InitViewComponent(root);
-			ViewComponent._anifinish += Prog_AnimationFinish;
-			ViewComponent._invite += Prog_InviteFriend;
-			ViewComponent.showFriendCard += Prog_ShowFriendCard;
-			Prog_InitExtend();
+			InitViewComponent(root);
+			ViewComponent._anifinish += AnimationFinish;
+			ViewComponent._invite += InviteFriend;
+			ViewComponent.showFriendCard += ShowFriendCard;
+			InitExtend();
 			ViewComponent.Prog_InitView();
 		}
 
-		public override void Prog_InitViewComponent(Transform root)
+		public override void InitViewComponent(Transform root)
 		{
-			base.Prog_InitViewComponent(root);
+			base.InitViewComponent(root);
 			ViewComponent = new SSWYDeskPlayerInfoVController(root);
 		}
 
 		/// <summary>
-		/// Unhooks the same three view events added in Prog_Init so a removed mediator no longer
+		/// Unhooks the same three view events added in Init so a removed mediator no longer
 		/// receives them.
 		/// </summary>
 		public override void OnRemove()
 		{
-			ViewComponent._anifinish -= Prog_AnimationFinish;
-			ViewComponent._invite -= Prog_InviteFriend;
-			ViewComponent.showFriendCard -= Prog_ShowFriendCard;
-			Prog_OnRemoveExtend();
+			ViewComponent._anifinish -= AnimationFinish;
+			ViewComponent._invite -= InviteFriend;
+			ViewComponent.showFriendCard -= ShowFriendCard;
+			OnRemoveExtend();
 			base.OnRemove();
 		}
 
@@ -115,7 +115,7 @@ namespace ZalvaFen
 		/// Clears the effect flag before calling listeners, so a listener that starts a new effect
 		/// sees the flag reset.
 		/// </summary>
-		private void Prog_AnimationFinish()
+		private void AnimationFinish()
 		{
 			isPlayEffect = false;
 			if (aniFinish != null)
@@ -148,7 +148,7 @@ namespace ZalvaFen
 			tmp.Add(PLAT_VOICE);
 			tmp.Add(HIDE_READY_ICON);
 			tmp.Add(SETEMOJITRANSFORMARR);
-			return Prog_ListNotificationInterestsExtend(tmp);
+			return ListNotificationInterestsExtend(tmp);
 		}
 
 		public override void HandleNotification(INotification notification)
@@ -164,25 +164,25 @@ namespace ZalvaFen
 			{
 				case LOAD:
 					Transform container = notification.Body as Transform;
-					Prog_Init(container);
+					Init(container);
 					break;
 				case SHOW:
 					if (currentGameRoom != null && currentGameRoom.room_Type == (int)(RoomType.Friend))
 					{
-						ViewComponent.Prog_ShowFriendUI();
+						ViewComponent.ShowFriendUI();
 					}
 					else
 					{
-						ViewComponent.Prog_ShowUI();
+						ViewComponent.ShowUI();
 					}
 					break;
 				case CLOSE:
 					break;
 				case HIDE:
-					ViewComponent.Prog_Hide();
+					ViewComponent.Hide();
 					break;
 				case UPDATE_BANKERINFO:
-					ViewComponent.Prog_UpdateBankerInfo();
+					ViewComponent.UpdateBankerInfo();
 					break;
 				case CAN_CLICK:
 					// A null body means true, so CAN_CLICK sent without a body enables clicks.
@@ -192,61 +192,61 @@ namespace ZalvaFen
 						b = (bool)notification.Body;
 					}
 
-					ViewComponent.Prog_CanClick(b);
+					ViewComponent.CanClick(b);
 					break;
 				case DESTROY:
-					Prog_Exit();
+					Exit();
 					break;
 				case UPDATE_ROLEINFO:
 					if (currentGameRoom != null && currentGameRoom.room_Type == (int)(RoomType.Friend))
 					{
-						ViewComponent.Prog_ShowFriendUI();
+						ViewComponent.ShowFriendUI();
 					}
 					else
 					{
-						ViewComponent.Prog_UpdateRoleInfo();
+						ViewComponent.UpdateRoleInfo();
 					}
 					break;
 				case UPDATE_INDEX:
 					RALREVANPlayerSite site = (RALREVANPlayerSite)notification.Body;
-					ViewComponent.Prog_UpdateIndex(site);
+					ViewComponent.UpdateIndex(site);
 					break;
 				case SHOW_TWO_PEOPLE:
-					ViewComponent.Prog_ShowTwoPeople();
+					ViewComponent.ShowTwoPeople();
 					break;
 				case STOP_UPDATE:
-					ViewComponent.Prog_StopUpdate();
+					ViewComponent.StopUpdate();
 					break;
 				case HIDE_INFO:
-					ViewComponent.Prog_HideInfo();
+					ViewComponent.HideInfo();
 					break;
 				case SHOW_TING:
-					ViewComponent.Prog_CanTing();
+					ViewComponent.CanTing();
 					break;
 				case HIDE_OTHER_INFO:
 					// The body must be a boxed int holding a seat index; any other type throws on
 					// unboxing.
 					int index = (int)notification.Body;
-					ViewComponent.Prog_HideInfo((RALREVANPlayerSite)index);
+					ViewComponent.HideInfo((RALREVANPlayerSite)index);
 					break;
 				case PLAY_EFFECT:
-					ViewComponent.Prog_PlayEffect();
+					ViewComponent.PlayEffect();
 					break;
 				case SET_PLAY_EFFECT:
-					ViewComponent.Prog_SetPlayerInfo();
+					ViewComponent.SetPlayerInfo();
 					break;
 				case SHOW_TIP:
 					string body = (string)notification.Body;
-					Prog_ShowTip(body);
+					ShowTip(body);
 					break;
 				case SHOW_OTHER_CARD:
-					ViewComponent.Prog_ShowOtherCard();
+					ViewComponent.ShowOtherCard();
 					break;
 				case PLAT_VOICE:
-					ViewComponent.Prog_ShowVoiceAlert((string)notification.Body);
+					ViewComponent.ShowVoiceAlert((string)notification.Body);
 					break;
 				case HIDE_READY_ICON:
-					ViewComponent.Prog_HideReadyIcon();
+					ViewComponent.HideReadyIcon();
 					break;
 				case SETEMOJITRANSFORMARR:
 					SetEmojiTransform();
@@ -270,9 +270,9 @@ namespace ZalvaFen
 		/// Hides before removal and nulls the view last, so later messages hit the null guard in
 		/// HandleNotification.
 		/// </summary>
-		private void Prog_Exit()
+		private void Exit()
 		{
-			ViewComponent.Prog_Hide();
+			ViewComponent.Hide();
 			Facade.RemoveMediator(NAME);
 			ViewComponent = null;
 		}
@@ -281,7 +281,7 @@ namespace ZalvaFen
 		/// The first character is a seat digit and the rest is a text ID, e.g. "2abc" gives seat 2,
 		/// ID "abc". An empty string throws on msg[0].
 		/// </summary>
-		private void Prog_ShowTip(string msg)
+		private void ShowTip(string msg)
 		{
 			int index = msg[0] - '0';
 			string textID = msg.Substring(1);
@@ -291,16 +291,16 @@ namespace ZalvaFen
 			switch (index)
 			{
 				case 0:
-					SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(index, TipDirection.LeftBottom, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type1, 2910));
+					SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(index, TipDirection.LeftBottom, ViewComponent.GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type1, 2910));
 					break;
 				case 1:
-					SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(index, TipDirection.RightBottom, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type3, 2910));
+					SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(index, TipDirection.RightBottom, ViewComponent.GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type3, 2910));
 					break;
 				case 2:
-					SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(index, TipDirection.LeftTop, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type1, 2910));
+					SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(index, TipDirection.LeftTop, ViewComponent.GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type1, 2910));
 					break;
 				case 3:
-					SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(index, TipDirection.LeftBottom, ViewComponent.Prog_GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type3, 2910));
+					SendNotification("BubbleMediatorshowtip", new RALREVANBubbleMessage(index, TipDirection.LeftBottom, ViewComponent.GetTipRoot(index), message, BubbleType.Type3, ArrowType.Type3, 2910));
 					break;
 			}
 		}
@@ -309,7 +309,7 @@ namespace ZalvaFen
 		/// Seat change requests are limited to one per 1.5 seconds of real time and are ignored in
 		/// two-player games.
 		/// </summary>
-		private void Prog_InviteFriend(int index)
+		private void InviteFriend(int index)
 		{
 			if (gProxy.isTwoPeople)
 			{
@@ -346,12 +346,12 @@ namespace ZalvaFen
 			}
 		}
 
-		private void Prog_ShowFriendCard(RALREVANPlayerSite site)
+		private void ShowFriendCard(RALREVANPlayerSite site)
 		{
 			SendNotification("PlayerCareMediatorshow", (int)site);
 		}
 
-		protected void Prog_AlertKnown()
+		protected void AlertKnown()
 		{
 		}
 

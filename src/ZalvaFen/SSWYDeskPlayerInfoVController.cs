@@ -3,7 +3,7 @@ using UnityEngine;
 namespace ZalvaFen
 {
 	/// <summary>
-	/// Concrete view built by Prog_InitViewComponent; all behaviour comes from the base class.
+	/// Concrete view built by InitViewComponent; all behaviour comes from the base class.
 	/// </summary>
 	public class SSWYDeskPlayerInfoVController : RALREVANDeskPlayerInfoBaseVController
 	{

@@ -394,11 +394,11 @@ namespace ZalvaFen
             UIEventListener.Get(hgo).onHover = HoverDown;
             _progressFire = _view.transform.Find("progress_fire/force").GetComponent<AutoControlProgress>();
             _progressFire.transform.parent.gameObject.SetActive(false);
-            _progressFire.callBack += Prog_HideHuButton;
+            _progressFire.callBack += HideHuButton;
             _blueProgressFire =
                 _view.transform.Find("blueprogress_fire/force").GetComponent<AutoControlProgress>();
             _blueProgressFire.transform.parent.gameObject.SetActive(false);
-            _blueProgressFire.callBack += Prog_HideHuButton;
+            _blueProgressFire.callBack += HideHuButton;
             _blueProgressLabel = _view.transform.Find("blueprogress_fire/Label").GetComponent<UILabel>();
             storeLabel1 = _view.transform.Find("Storetime/1/Label").GetComponent<UILabel>();
             storeLabel2 = _view.transform.Find("Storetime/2/Label").GetComponent<UILabel>();
@@ -497,7 +497,7 @@ namespace ZalvaFen
             {
                 UIEventListener.Get(t3.gameObject).onClick = ClickCard;
                 UIEventListener.Get(t3.gameObject).onPress = PressCard;
-                UIEventListener.Get(t3.gameObject).onHover += Prog_OnHoverCard;
+                UIEventListener.Get(t3.gameObject).onHover += OnHoverCard;
                 UISprite bg = t3.GetComponent<UISprite>();
                 UISprite fg = t3.Find("Sprite").GetComponent<UISprite>();
                 if (!_spritebgs.ContainsKey(t3.name))
@@ -526,7 +526,7 @@ namespace ZalvaFen
             }
         }
 
-        public void Prog_CancleToggles()
+        public void CancleToggles()
         {
             if (_cardToggles == null)
             {
@@ -538,7 +538,7 @@ namespace ZalvaFen
             }
         }
 
-        protected virtual void Prog_OnHoverCard(GameObject go, bool flag)
+        protected virtual void OnHoverCard(GameObject go, bool flag)
         {
             if (!Main.instance.IsWindowFocus)
             {
@@ -548,14 +548,14 @@ namespace ZalvaFen
             if (_gproxy.AutoPlayState || _gproxy.SettlementPlaying)
             {
                 _cardToggles[go].value = false;
-                Prog_ResetTween(go);
+                ResetTween(go);
             }
             else
             {
                 if (flag)
                 {
                     _selectGo = go;
-                    _gproxy.Prog_ShowSameCardTip(go.transform.Find("Sprite").GetComponent<UISprite>().spriteName);
+                    _gproxy.ShowSameCardTip(go.transform.Find("Sprite").GetComponent<UISprite>().spriteName);
                     // Only the hovered tile stays raised; all others are lowered so at most one is
                     // selected.
                     foreach (Transform t in _card)
@@ -567,7 +567,7 @@ namespace ZalvaFen
                         else
                         {
                             _cardToggles[t.gameObject].value = false;
-                            Prog_ResetTween(t.gameObject);
+                            ResetTween(t.gameObject);
                         }
                     }
                     if (_isTing)
@@ -588,7 +588,7 @@ namespace ZalvaFen
                             // While the ting hint is open, hovering a tile that leads to ting
                             // hides every other tip and shows only this one, placed above the
                             // tile.
-                            Prog_InitTingPosition(go.transform, name);
+                            InitTingPosition(go.transform, name);
                             _gTing[name].gameObject.SetActive(true);
                         }
                     }
@@ -596,8 +596,8 @@ namespace ZalvaFen
                 else
                 {
                     _cardToggles[go].value = false;
-                    _gproxy.Prog_HideSameCardTip();
-                    Prog_ResetTween(go);
+                    _gproxy.HideSameCardTip();
+                    ResetTween(go);
                     if (_isTing)
                     {
                         UISprite go2 = go.transform.Find("Sprite").GetComponent<UISprite>();
@@ -639,12 +639,12 @@ namespace ZalvaFen
         /// <summary>
         /// 显示界面
         /// </summary>
-        public virtual void Prog_ShowUI()
+        public virtual void ShowUI()
         {
             _view.SetActive(true);
             _view.transform.Find("Panel").gameObject.SetActive(true);
             _alert.gameObject.SetActive(true);
-            Prog_InitCard();
+            InitCard();
             if (!_isUpdateCard)
             {
                 string[] cards = _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCards;
@@ -680,7 +680,7 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化牌
         /// </summary>
-        public void Prog_InitCard()
+        public void InitCard()
         {
             _view.transform.Find("pai_effect").gameObject.SetActive(false);
             if (_curCard != null)
@@ -693,16 +693,16 @@ namespace ZalvaFen
                 // Runs over slots "1".."MAXCOUNT" and removes any leftover fade so every tile
                 // starts fully visible.
                 UISprite sp = _spritebgs[(i + 1).ToString()];
-                Prog_ResetTween(sp.gameObject);
+                ResetTween(sp.gameObject);
                 TweenAlpha t = sp.GetComponent<TweenAlpha>();
                 if (t != null)
                 {
                     UnityEngine.Object.DestroyImmediate(t);
                 }
             }
-            Prog_CancelTing();
+            CancelTing();
             ClearDownCards();
-            Prog_HideButtons();
+            HideButtons();
         }
 
         /// <summary>
@@ -870,7 +870,7 @@ namespace ZalvaFen
                                         if (value <= cards.Length)
                                         {
                                             // Here the faces use the sorted cards order, not the
-                                            // shuffled index used in Prog_ShowUI.
+                                            // shuffled index used in ShowUI.
                                             second.spriteName = cards[value - 1];
                                             _spritefgs[t.name].enabled = true;
                                         }
@@ -884,12 +884,12 @@ namespace ZalvaFen
                             // while 13 gives 1. The same test appears throughout this class to
                             // decide whether it is the player's discard turn.
                             bool isDi = cards.Length % 3 == 2;
-                            Prog_DiEffectActive(isDi);
+                            DiEffectActive(isDi);
                             // Ting auto-play is offered only to a waiting hand that owes no
                             // discard.
                             if (!isDi)
                             {
-                                Prog_ShowLookTing();
+                                ShowLookTing();
                                 if (_gproxy.IsRealTing)
                                 {
                                     if (!_gproxy.LocalAutoPlay)
@@ -904,7 +904,7 @@ namespace ZalvaFen
                                     }
                                     else
                                     {
-                                        Prog_StartPlayTingAlertEffect();
+                                        StartPlayTingAlertEffect();
                                     }
                                 }
                             }
@@ -922,13 +922,13 @@ namespace ZalvaFen
         /// <summary>
         /// 莫牌
         /// </summary>
-        public void Prog_GetCard()
+        public void GetCard()
         {
             // Draw requests made before the sprites exist are queued and replayed from
             // Prog_InitView.
             if (_spritebgs == null || _spritebgs.Count == 0)
             {
-                getcard += Prog_GetCard;
+                getcard += GetCard;
                 return;
             }
             _isGetCard = true;
@@ -945,31 +945,31 @@ namespace ZalvaFen
             fg.enabled = true;
             fg.spriteName = card;
             fg.gameObject.SetActive(true);
-            Prog_DiEffectActive(true);
+            DiEffectActive(true);
             if (_gproxy.TingAutoPlay)
             {
                 _view.transform.Find("Panel/tingpai_effect").gameObject.SetActive(_gproxy.AutoPlayState);
             }
             
-            Prog_ReSetOnHover();
+            ReSetOnHover();
         }
 
 
         /// <summary>
         /// 更新牌
         /// </summary>
-        public virtual void Prog_UpdateCard()
+        public virtual void UpdateCard()
         {
             // Refreshes asked for before Prog_InitView are queued and run from Prog_InitView.
             if (_spritebgs == null)
             {
-                updateCard += Prog_UpdateCard;
+                updateCard += UpdateCard;
                 return;
             }
             _isUpdating = true;
-            Prog_ClearDragCard();
+            ClearDragCard();
             // Removed before running so a queued refresh fires only once.
-            updateCard -= Prog_UpdateCard;
+            updateCard -= UpdateCard;
             _isUpdateCard = true;
             _view.SetActive(true);
             _view.transform.Find("Panel").gameObject.SetActive(true);
@@ -979,7 +979,7 @@ namespace ZalvaFen
                     RALREVANPlayerPController;
             string[] cards = _gproxy.PlayerModels[RALREVANPlayerSite.MySite].HandCards;
             bool isDi = cards.Length % 3 == 2;
-            Prog_DiEffectActive(isDi);
+            DiEffectActive(isDi);
             _card.gameObject.SetActive(false);
             if (_gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Count != 0)
             {
@@ -1050,8 +1050,8 @@ namespace ZalvaFen
                         // so subtracting index keeps the two aligned.
                         fg.spriteName = cards[j - index];
                         fg.gameObject.SetActive(true);
-                        Prog_ResetLastCard(go.gameObject);
-                        Prog_ResetTween(go.gameObject);
+                        ResetLastCard(go.gameObject);
+                        ResetTween(go.gameObject);
                         var tp = GetTweenAlpha(go.gameObject);
                         if (tp != null)
                         {
@@ -1090,16 +1090,16 @@ namespace ZalvaFen
                 }
             }
             _card.gameObject.SetActive(true);
-            Prog_UpdateDownCards();
-            Prog_PlayFinishCardEffect();
+            UpdateDownCards();
+            PlayFinishCardEffect();
             _isUpdating = false;
             _isGetCard = false;
-            Prog_ReSetOnHover();
+            ReSetOnHover();
         }
         /// <summary>
         /// 摸起发完牌刷新滑过牌
         /// </summary>
-        protected void Prog_ReSetOnHover()
+        protected void ReSetOnHover()
         {
             if (_selectGo != null)
             {
@@ -1113,7 +1113,7 @@ namespace ZalvaFen
                     // after the refresh.
                     if (hit.collider.gameObject == _selectGo && hit.transform.parent == _card)
                     {
-                        Prog_OnHoverCard(_selectGo, true);
+                        OnHoverCard(_selectGo, true);
                     }
                 }
             }
@@ -1126,7 +1126,7 @@ namespace ZalvaFen
         /// <summary>
         /// 播放落牌特效
         /// </summary>
-        protected void Prog_PlayFinishCardEffect()
+        protected void PlayFinishCardEffect()
         {
             if (_curCard != null && _curCard.Count == 2)
             {
@@ -1173,10 +1173,10 @@ namespace ZalvaFen
         /// <summary>
         /// 更新落牌
         /// </summary>
-        protected virtual void Prog_UpdateDownCards()
+        protected virtual void UpdateDownCards()
         {
             // Each laid-down set gets slot "i+1" under _down; its x is the running sum of offsets
-            // from Prog_DownCardOffset, so the first set keeps its editor position.
+            // from DownCardOffset, so the first set keeps its editor position.
             if (_gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Count != 0)
             {
                 int count = _gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards.Count;
@@ -1188,7 +1188,7 @@ namespace ZalvaFen
                     if (i > 0)
                     {
                         int offtemp =
-                            Prog_DownCardOffset(
+                            DownCardOffset(
                                 _gproxy.PlayerModels[RALREVANPlayerSite.MySite].DownCards[i - 1].Type,
                                 sCard.Type);
                         offset += offtemp;
@@ -1276,7 +1276,7 @@ namespace ZalvaFen
         /// <param name="type"></param>
         /// <param name="myType"></param>
         /// <returns></returns>
-        protected virtual int Prog_DownCardOffset(RALREVANShowCardType type, RALREVANShowCardType myType)
+        protected virtual int DownCardOffset(RALREVANShowCardType type, RALREVANShowCardType myType)
         {
 
             // Gap after the previous set of kind 'type' before the next set of kind 'myType'. Base
@@ -1337,14 +1337,14 @@ namespace ZalvaFen
             toggle.value = false;
             if (!toggle.value)
             {
-                _gproxy.Prog_HideSameCardTip();
+                _gproxy.HideSameCardTip();
                 if (_gproxy.IsMyTurn)
                 {
                     if (!_gproxy.IsCanPlayCard)
                     {
                         return;
                     }
-                    Prog_SendCard(go);
+                    SendCard(go);
                     if (_isTing)
                     {
                         string name = go.transform.Find("Sprite").GetComponent<UISprite>().spriteName;
@@ -1372,19 +1372,19 @@ namespace ZalvaFen
                             t.gameObject.SetActive(false);
 
                         }
-                        Prog_InitTingPosition(go.transform, name);
+                        InitTingPosition(go.transform, name);
                         _gTing[name].gameObject.SetActive(true);
                     }
                 }
             }
-            Prog_ReSetOnHover();
+            ReSetOnHover();
         }
 
         /// <summary>
         /// 点击发牌
         /// </summary>
         /// <param name="go"></param>
-        protected virtual void Prog_SendCard(GameObject go, bool drag = false)
+        protected virtual void SendCard(GameObject go, bool drag = false)
         {
             bool isDi = _gproxy.GetHandCardCount % 3 == 2;
             // A discard is sent only on the player's turn with a discard owed and a sendCard
@@ -1408,7 +1408,7 @@ namespace ZalvaFen
                         if (!chooseCard.Equals(_canPlayCurCardID) || _canPlayCurCard)
                         {
                             // A dragged tile is already out of the hand, so it is sent at once; a
-                            // click first fades the tile and sends from Prog_SendCardCallBack.
+                            // click first fades the tile and sends from SendCardCallBack.
                             if (drag)
                             {
                                 sendCard(chooseCard);
@@ -1429,9 +1429,9 @@ namespace ZalvaFen
                                     _curCard.Add(go.name);
                                     _curCard.Add(chooseCard);
                                 }
-                                Prog_ResetTween(go);
+                                ResetTween(go);
                                 go.SetActive(false);
-                                Prog_DiEffectActive(false);
+                                DiEffectActive(false);
                             }
                             else
                             {
@@ -1442,7 +1442,7 @@ namespace ZalvaFen
                                 go.GetComponent<UIPlayTween>().enabled = false;
                                 go.GetComponent<TweenPosition>().enabled = false;
                                 tweenAlpha.tweenFactor = 0;
-                                EventDelegate.Add(tweenAlpha.onFinished, Prog_SendCardCallBack, true);
+                                EventDelegate.Add(tweenAlpha.onFinished, SendCardCallBack, true);
                                 tweenAlpha.PlayForward();
                             }
                         }
@@ -1460,9 +1460,9 @@ namespace ZalvaFen
         }
 
         /// <summary>
-        /// Finish of the click discard; it matches the drag branch of Prog_SendCard.
+        /// Finish of the click discard; it matches the drag branch of SendCard.
         /// </summary>
-        protected void Prog_SendCardCallBack()
+        protected void SendCardCallBack()
         {
             GameObject go = _selectSendCardGo;
             if (go == null)
@@ -1487,9 +1487,9 @@ namespace ZalvaFen
                 _curCard.Add(go.name);
                 _curCard.Add(chooseCard);
             }
-            Prog_ResetTween(go);
+            ResetTween(go);
             go.SetActive(false);
-            Prog_DiEffectActive(false);
+            DiEffectActive(false);
         }
 
         /// <summary>
@@ -1512,7 +1512,7 @@ namespace ZalvaFen
         /// <summary>
         /// 重置拖拽
         /// </summary>
-        protected void Prog_ClearDragCard()
+        protected void ClearDragCard()
         {
             isDragingFinish = true;
             if (_dragGo != null)
@@ -1659,14 +1659,14 @@ namespace ZalvaFen
                     if (_dragGo == go)
                     {
                         float h = go.transform.parent.localPosition.y;
-                        Prog_ClearDragCard();
+                        ClearDragCard();
                         // The tile is played only when dropped above y 150 in the drag layer;
                         // lower drops return it to the hand.
                         if (h > 150)
                         {
                             if (IsCanPlay(_dragRealGo))
                             {
-                                Prog_SendCard(_dragRealGo, true);
+                                SendCard(_dragRealGo, true);
                             }
                             else
                             {
@@ -1692,7 +1692,7 @@ namespace ZalvaFen
         /// <summary>
         /// 看牌
         /// </summary>
-        public void Prog_ShowLookTing()
+        public void ShowLookTing()
         {
             
             // Exceptions from finding the panel are swallowed so a missing child does not stop the
@@ -1708,19 +1708,19 @@ namespace ZalvaFen
 
             if (_isTing)
             {
-                Prog_CancelTing();
+                CancelTing();
             }
         }
 
-        public void Prog_StartPlayTingAlertEffect()
+        public void StartPlayTingAlertEffect()
         {
             // The full ting alert plays once per round; _isShowTingEffect is cleared only in
-            // Prog_Hide.
+            // Hide.
             if (!_gproxy.TingAutoPlay && _gproxy.LocalAutoPlay &&!_isShowTingEffect)
             {
                 TableMessageEvent.SetMessageDelayTime(4);
-                CoroutineManager.Instance.Play(1.0f, Prog_PlayTingAlert);
-                Prog_UpdateCard();
+                CoroutineManager.Instance.Play(1.0f, PlayTingAlert);
+                UpdateCard();
             }else if (!_gproxy.TingAutoPlay && _gproxy.LocalAutoPlay == false)
             {
                 _view.transform.Find("Panel/tingpai_effect").gameObject.SetActive(true);
@@ -1739,7 +1739,7 @@ namespace ZalvaFen
         /// <summary>
         /// 创建听牌提示
         /// </summary>
-        void Prog_PlayTingAlert()
+        void PlayTingAlert()
         {
             if (_view != null && pProxy.MyInfo.State == RALREVANPlayerState.Game)
             {
@@ -1761,12 +1761,12 @@ namespace ZalvaFen
                 TweenPosition tw = g.transform.Find("fireBall").GetComponent<TweenPosition>();
                 // The fire ball flies to 56 px left of half the screen width.
                 tw.to = new Vector3((Screen.width / 2)-56, -57, 0);
-                EventDelegate.Add(tw.onFinished, Prog_TingAlertTweenFinish, true);
+                EventDelegate.Add(tw.onFinished, TingAlertTweenFinish, true);
                 ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.EventAnimation);
                 int temp = _gproxy.Players[RALREVANPlayerSite.MySite].userSex;
                 // userSex 1 maps to PersonSex value 0 and any other value to 1.
                 PersonSex sex = (PersonSex)((temp==1)?0:1);
-                string soundNum = _gproxy.Prog_GetSoundNumber(RALREVANPlayerSite.MySite);
+                string soundNum = _gproxy.GetSoundNumber(RALREVANPlayerSite.MySite);
                 ZalvaFenSoundPlay.Instance.PlayEventSound("09",sex,soundNum);
                 CoroutineManager.Instance.Play(2.0f,EffectSound);
             }
@@ -1775,7 +1775,7 @@ namespace ZalvaFen
         /// <summary>
         /// 听牌提示动画播放完成
         /// </summary>
-        void Prog_TingAlertTweenFinish()
+        void TingAlertTweenFinish()
         {
             CoroutineManager.Instance.Play(0.1f, DelayDestory);
         }
@@ -1805,7 +1805,7 @@ namespace ZalvaFen
         /// <summary>
         ///强制移除听牌提示
         /// </summary>
-        public void Prog_DestoryTingAlert()
+        public void DestoryTingAlert()
         {
             if (_view == null)
             {
@@ -1851,7 +1851,7 @@ namespace ZalvaFen
         /// 重置tween参数
         /// </summary>
         /// <param name="go"></param>
-        protected void Prog_ResetTween(GameObject go, bool notContainLastCard = false)
+        protected void ResetTween(GameObject go, bool notContainLastCard = false)
         {
             go.GetComponent<UIPlayTween>().enabled = true;
             go.GetComponent<UISprite>().alpha = 1;
@@ -1867,7 +1867,7 @@ namespace ZalvaFen
             }
             else
             {
-                TweenPosition tween = Prog_GetTweenPosition(go);
+                TweenPosition tween = GetTweenPosition(go);
                 if (tween != null)
                 {
                     UnityEngine.Object.DestroyImmediate(tween);
@@ -1882,7 +1882,7 @@ namespace ZalvaFen
         /// 重置最后一张牌
         /// </summary>
         /// <param name="go"></param>
-        protected void Prog_ResetLastCard(GameObject go)
+        protected void ResetLastCard(GameObject go)
         {
             UISprite lsp = _spritebgs[RALREVANConstant.MAXCOUNT.ToString()];
             // During a draw the last slot's raised place is kept so the drop animation is not cut.
@@ -1927,7 +1927,7 @@ namespace ZalvaFen
             // Toggling active restarts NGUI components on the tile before the tween plays.
             go.SetActive(false);
             go.SetActive(true);
-            TweenPosition ttt = Prog_GetTweenPosition(go);
+            TweenPosition ttt = GetTweenPosition(go);
             ttt.ResetToBeginning();
             ttt.tweenFactor = 0;
             ttt.PlayForward();
@@ -1938,7 +1938,7 @@ namespace ZalvaFen
             UISprite tsp = _spritebgs[RALREVANConstant.MAXCOUNT.ToString()];
             tsp.gameObject.SetActive(false);
             tsp.gameObject.SetActive(true);
-            Prog_ReSetOnHover();
+            ReSetOnHover();
         }
 
         /// <summary>
@@ -1946,7 +1946,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="go"></param>
         /// <returns></returns>
-        protected TweenPosition Prog_GetTweenPosition(GameObject go)
+        protected TweenPosition GetTweenPosition(GameObject go)
         {
             TweenPosition[] ts = go.GetComponents<TweenPosition>();
             for (int i = 0; i < ts.Length; i++)
@@ -2016,7 +2016,7 @@ namespace ZalvaFen
         /// </summary>
         /// <param name="site"></param>
         /// <param name="type"></param>
-        public virtual void Prog_CardEvent(RALREVANPlayerSite site, RALREVANPlayActionType type)
+        public virtual void CardEvent(RALREVANPlayerSite site, RALREVANPlayActionType type)
         {
             if (waitForDel == null)
             {
@@ -2048,7 +2048,7 @@ namespace ZalvaFen
         protected IEnumerator WaitForDelete(GameObject go)
         {
             yield return new WaitForSeconds(1.5f);
-            // Prog_Hide may already have destroyed this object; the list check avoids a second
+            // Hide may already have destroyed this object; the list check avoids a second
             // removal.
             if (waitForDel.Contains(go))
             {
@@ -2061,7 +2061,7 @@ namespace ZalvaFen
         /// 更新按钮
         /// </summary>
         /// <param name="myList"></param>
-        public virtual void Prog_UpdateButtons(List<RALREVANSendPlayActionType> myList)
+        public virtual void UpdateButtons(List<RALREVANSendPlayActionType> myList)
         {
             CancleClickCount = 0;
             // A copy is made because the Ting reorder below changes the list.
@@ -2111,11 +2111,11 @@ namespace ZalvaFen
                     {
                         if (s == RALREVANSendPlayActionType.Ting)
                         {
-                            Prog_InitButtonCard(s, "0");
+                            InitButtonCard(s, "0");
                         }
                         else
                         {
-                            Prog_InitButtonCard(s, _gproxy.OtherCurCard[0]);
+                            InitButtonCard(s, _gproxy.OtherCurCard[0]);
                         }
                     }
                 }
@@ -2127,7 +2127,7 @@ namespace ZalvaFen
                     {
                         foreach (RALREVANSendPlayActionType s in list)
                         {
-                            Prog_InitButtonCard(s, "0");
+                            InitButtonCard(s, "0");
                         }
                     }
                     else
@@ -2138,14 +2138,14 @@ namespace ZalvaFen
                             {
                                 if (s == RALREVANSendPlayActionType.Ting)
                                 {
-                                    Prog_InitButtonCard(s, "0");
+                                    InitButtonCard(s, "0");
                                 }
                                 else if (s == RALREVANSendPlayActionType.Cancel && list.Contains(RALREVANSendPlayActionType.Ting))
                                 {
-                                    Prog_InitButtonCard(s,_gproxy.OtherCurCard.Count==0?"0": _gproxy.OtherCurCard[0]);
+                                    InitButtonCard(s,_gproxy.OtherCurCard.Count==0?"0": _gproxy.OtherCurCard[0]);
                                 }else
                                 {
-                                    Prog_InitButtonCard(s, _gproxy.OtherCurCard[0]);
+                                    InitButtonCard(s, _gproxy.OtherCurCard[0]);
                                 }
                             }
                         }
@@ -2253,7 +2253,7 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化按钮牌
         /// </summary>
-        protected virtual void Prog_InitButtonCard(RALREVANSendPlayActionType type, string card)
+        protected virtual void InitButtonCard(RALREVANSendPlayActionType type, string card)
         {
             // Button name "type_card" is parsed back in ClickAction to find the action and tile.
             _btns[type].name = ((int)type) + "_" + card;
@@ -2409,8 +2409,8 @@ namespace ZalvaFen
             if (type == RALREVANSendPlayActionType.Ting)
             {
                 _cancelTing.gameObject.SetActive(false);
-                Prog_TingCard();
-                Prog_HideButtons();
+                TingCard();
+                HideButtons();
                 _isTing = true;
                 return;
             }
@@ -2453,12 +2453,12 @@ namespace ZalvaFen
                         t.SetActive(false);
                     }
                 }
-                _gproxy.Prog_HideHuEffect();
+                _gproxy.HideHuEffect();
                 if (sendAction != null)
                 {
                     sendAction(RALREVANSendPlayActionType.HuCancel, str[1]);
                 }
-                _gproxy.Prog_DealHuJCmd(_progressFire != null ? _progressFire.UseTime : 0);
+                _gproxy.DealHuJCmd(_progressFire != null ? _progressFire.UseTime : 0);
             }
             else
             {
@@ -2469,17 +2469,17 @@ namespace ZalvaFen
                     // turn timer keeps running.
                     if (type == RALREVANSendPlayActionType.Cancel && isDi0 == false)
                     {
-                        Prog_StopTime();
-                        Prog_StopStoreTime();
+                        StopTime();
+                        StopStoreTime();
                     }
                     if (type != RALREVANSendPlayActionType.Cancel || isDi0 == false)
                     {
-                        Prog_StopTime();
-                        Prog_StopStoreTime();
+                        StopTime();
+                        StopStoreTime();
                         sendAction(type, str[1]);
                         if (type != RALREVANSendPlayActionType.Hu)
                         {
-                            Prog_ShowLookTing();
+                            ShowLookTing();
                         }
                     }
                     else if (isDi0 == true && type == RALREVANSendPlayActionType.Cancel)
@@ -2487,7 +2487,7 @@ namespace ZalvaFen
                         if (_curlist.Contains(RALREVANSendPlayActionType.Hu))
                         {
                             sendAction(type, str[1]);
-                            _gproxy.Prog_DealHuJCmd(_progressFire != null ? _progressFire.UseTime : 0);
+                            _gproxy.DealHuJCmd(_progressFire != null ? _progressFire.UseTime : 0);
                         }
                         else
                         {
@@ -2503,11 +2503,11 @@ namespace ZalvaFen
                             }
                         }
                     }
-                    Prog_HideButtons();
+                    HideButtons();
                     _curlist.Clear();
                     if (recieveTing)
                     {
-                        _gproxy.Prog_DealSendTingCard();
+                        _gproxy.DealSendTingCard();
                     }
                 }
             }
@@ -2516,7 +2516,7 @@ namespace ZalvaFen
         /// <summary>
         /// 隐藏按钮
         /// </summary>
-        public void Prog_HideButtons()
+        public void HideButtons()
         {
             if (_view == null)
             {
@@ -2569,7 +2569,7 @@ namespace ZalvaFen
         /// 计时器开始（这里包括其他人的计时器）
         /// </summary>
         /// <param name="tTime"></param>
-        public void Prog_StartTime(int tTime)
+        public void StartTime(int tTime)
         {
             if (_view == null)
             {
@@ -2577,7 +2577,7 @@ namespace ZalvaFen
             }
             if (tTime > 0)
             {
-                Prog_StopStoreTime();
+                StopStoreTime();
                 _start = true;
                 _progressFire.SetTime(tTime);
                 _progressFire.transform.parent.gameObject.SetActive(true);
@@ -2587,7 +2587,7 @@ namespace ZalvaFen
         /// <summary>
         ///计时器结束
         /// </summary>
-        public void Prog_StopTime()
+        public void StopTime()
         {
             if (_view == null)
             {
@@ -2601,7 +2601,7 @@ namespace ZalvaFen
         ///计储备时器开始
         /// </summary>
         /// <param name="tTime"></param>
-        public void Prog_StartStoreTime(int tTime,int seat)
+        public void StartStoreTime(int tTime,int seat)
         {
             if (_view == null)
             {
@@ -2610,7 +2610,7 @@ namespace ZalvaFen
 
             if (tTime > 0)
             {
-                Prog_StopTime();
+                StopTime();
                 if (seat == 0)
                 {
                     _blueProgressFire.transform.parent.gameObject.SetActive(false);
@@ -2656,7 +2656,7 @@ namespace ZalvaFen
         /// <summary>
         ///计储备时器结束
         /// </summary>
-        public void Prog_StopStoreTime()
+        public void StopStoreTime()
         {
             if (_view == null)
             {
@@ -2700,7 +2700,7 @@ namespace ZalvaFen
         /// <summary>
         /// 听牌提示
         /// </summary>
-        public virtual void Prog_TingCard()
+        public virtual void TingCard()
         {
             int count = 0;
             foreach (Transform t in (_card))
@@ -2743,10 +2743,10 @@ namespace ZalvaFen
                 // tiles each; more use the stacked layout.
                 if (pLi.Count == 1 || (pLi.Count == 2 && pLi[0].hucard_list.Count < 5 && pLi[1].hucard_list.Count < 5))
                 {
-                    offset = Prog_InitTingItem(true);
+                    offset = InitTingItem(true);
                     if (pLi.Count == 1)
                     {
-                        Prog_InitTingPosition();
+                        InitTingPosition();
 
                     }
                     else
@@ -2795,7 +2795,7 @@ namespace ZalvaFen
                                 }
                                 GameObject g = _gTing[name];
                                 g.transform.localPosition = new Vector3(t.transform.parent.localPosition.x, g.transform.localPosition.y, g.transform.localPosition.z);
-                                Prog_CreateLine(t.transform.parent, g.transform);
+                                CreateLine(t.transform.parent, g.transform);
                             }
                             if (_fans != null && _fans.ContainsKey(name))
                             {
@@ -2888,9 +2888,9 @@ namespace ZalvaFen
                                 }
                             }
                             _gTing[sames[0]].transform.localPosition = t1.localPosition;
-                            Prog_CreateLine(Prog_GetCardTransform(sames[0]), _gTing[sames[0]].transform);
+                            CreateLine(GetCardTransform(sames[0]), _gTing[sames[0]].transform);
                             _gTing[sames[1]].transform.localPosition = t2.localPosition;
-                            Prog_CreateLine(Prog_GetCardTransform(sames[1]), _gTing[sames[1]].transform);
+                            CreateLine(GetCardTransform(sames[1]), _gTing[sames[1]].transform);
                         }
                         else
                         {
@@ -2972,17 +2972,17 @@ namespace ZalvaFen
                                 }
                             }
                             _gTing[sames[0]].transform.localPosition = t1.localPosition;
-                            Prog_CreateLine(Prog_GetCardTransform(sames[0]), _gTing[sames[0]].transform);
+                            CreateLine(GetCardTransform(sames[0]), _gTing[sames[0]].transform);
                             _gTing[sames[1]].transform.localPosition = t2.localPosition;
-                            Prog_CreateLine(Prog_GetCardTransform(sames[1]), _gTing[sames[1]].transform);
+                            CreateLine(GetCardTransform(sames[1]), _gTing[sames[1]].transform);
                         }
                     }
                 }
                 else
                 {
-                    Prog_InitTingItem(false);
+                    InitTingItem(false);
                     _ting.gameObject.SetActive(true);
-                    Prog_InitTingPosition();
+                    InitTingPosition();
                 }
             }
         }
@@ -2990,7 +2990,7 @@ namespace ZalvaFen
         /// <summary>
         /// 初始化听牌提示
         /// </summary>
-        protected int Prog_InitTingItem(bool defShow = false)
+        protected int InitTingItem(bool defShow = false)
         {
             float allWidth = 0;
             List<TingPrompt> pLi = TingPromptList.GetTingPromptList();
@@ -3052,7 +3052,7 @@ namespace ZalvaFen
         /// <summary>
         /// 初始天津位置，听牌时间位置
         /// </summary>
-        protected void Prog_InitTingPosition()
+        protected void InitTingPosition()
         {
             string nameTemp = string.Empty;
             List<TingPrompt> pLi = TingPromptList.GetTingPromptList();
@@ -3104,11 +3104,11 @@ namespace ZalvaFen
                 if (_gTing.ContainsKey(name))
                 {
                     nameTemp = name;
-                    Prog_InitTingPosition(t.transform.parent, name);
+                    InitTingPosition(t.transform.parent, name);
                 }
             }
         }
-        protected void Prog_InitTingPosition(Transform tIndex, string name)
+        protected void InitTingPosition(Transform tIndex, string name)
         {
             Vector3 ti = tIndex.localPosition;
             float x = ti.x;
@@ -3134,14 +3134,14 @@ namespace ZalvaFen
                 }
             }
             g.transform.localPosition = new Vector3(x, tt.y, tt.z);
-            Prog_CreateLine(tIndex, _gTing[name].transform);
+            CreateLine(tIndex, _gTing[name].transform);
         }
 
         /// <summary>
         /// 自动按钮激活
         /// </summary>
         /// <param name="flag"></param>
-        public void Prog_SetAutoActivate(bool flag)
+        public void SetAutoActivate(bool flag)
         {
             if (_view != null)
             {
@@ -3160,7 +3160,7 @@ namespace ZalvaFen
                         if (t.value)
                         {
                             UICamera.selectedObject = t.gameObject;
-                            Prog_ResetTween(t.gameObject);
+                            ResetTween(t.gameObject);
                         }
                     }
                 }
@@ -3171,7 +3171,7 @@ namespace ZalvaFen
             }
         }
 
-        public void Prog_DiEffectActive(bool flag)
+        public void DiEffectActive(bool flag)
         {
             _di.SetActive(flag);
         }
@@ -3235,7 +3235,7 @@ namespace ZalvaFen
             HideCancleTing();
         }
 
-        public void Prog_EffectCard()
+        public void EffectCard()
         {
             ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.UsedCard);
             _effect.SetActive(false);
@@ -3245,7 +3245,7 @@ namespace ZalvaFen
         /// <summary>
         /// 取消听牌
         /// </summary>
-        public void Prog_CancelTing()
+        public void CancelTing()
         {
             if (_isTing)
             {
@@ -3274,7 +3274,7 @@ namespace ZalvaFen
             _cancelTing.gameObject.SetActive(false);
         }
 
-        public void Prog_Hide()
+        public void Hide()
         {
             if (_view != null)
             {
@@ -3285,8 +3285,8 @@ namespace ZalvaFen
                     _di.SetActive(false);
                     _ting.gameObject.SetActive(false);
                     _effect.SetActive(false);
-                    Prog_HideButtons();
-                    Prog_CancelTing();
+                    HideButtons();
+                    CancelTing();
                     _btn.gameObject.SetActive(false);
                     _cancelTing.gameObject.SetActive(false);
                     _guanghuan.gameObject.SetActive(false);
@@ -3294,7 +3294,7 @@ namespace ZalvaFen
                     _canPlayCurCard = true;
                     foreach (UISprite s in _spritebgs.Values)
                     {
-                        Prog_ResetTween(s.gameObject, true);
+                        ResetTween(s.gameObject, true);
                         s.transform.Find("huaguo_effect").gameObject.SetActive(false);
                     }
                     _view.transform.Find("Panel").gameObject.SetActive(false);
@@ -3348,7 +3348,7 @@ namespace ZalvaFen
       /// <param name="card"></param>
       /// <param name="root"></param>
       /// <returns></returns>
-        protected GameObject Prog_CreateLine(Transform card, Transform root)
+        protected GameObject CreateLine(Transform card, Transform root)
         {
             int offline = 20;
             // Only the tip of the selected tile is raised, to y 0 or 80 depending on layout, with
@@ -3424,7 +3424,7 @@ namespace ZalvaFen
             return lineTemp;
         }
 
-        protected Transform Prog_GetCardTransform(string name)
+        protected Transform GetCardTransform(string name)
         {
             Transform t = null;
             foreach (UISprite s in (_spritefgs.Values))
@@ -3457,7 +3457,7 @@ namespace ZalvaFen
                 UIToggle toggle = _cardToggles[sp.gameObject];
                 if (toggle.value)
                 {
-                    Prog_ResetTween(toggle.gameObject);
+                    ResetTween(toggle.gameObject);
                 }
                 if (_isTing)
                 {
@@ -3478,7 +3478,7 @@ namespace ZalvaFen
             }
         }
 
-        public void Prog_ShowZiMoEffect()
+        public void ShowZiMoEffect()
         {
             int winSite = _gproxy.CurInfo.WinSite;
             Vector3 tt = Vector3.zero;
@@ -3490,7 +3490,7 @@ namespace ZalvaFen
                 }
                 // Position of the winner's drawn tile slot, projected from scene to UI camera for
                 // the effect.
-                tt = _gproxy.PlayerModels[(RALREVANPlayerSite)winSite].Prog_CardPosition(RALREVANConstant.MAXCOUNT);
+                tt = _gproxy.PlayerModels[(RALREVANPlayerSite)winSite].CardPosition(RALREVANConstant.MAXCOUNT);
             }
             tt = RALREVANGameCamera.Instance.SceneCamera.GetComponent<Camera>().WorldToScreenPoint(tt);
             tt.z = 0;
@@ -3514,7 +3514,7 @@ namespace ZalvaFen
         /// <summary>
         /// 剩一玩家自动打最后一张牌
         /// </summary>
-        public void Prog_PlayLastCard()
+        public void PlayLastCard()
         {
             GameObject gos = _spritebgs[RALREVANConstant.MAXCOUNT.ToString()].gameObject;
             if (_gproxy.LocalAutoPlay)
@@ -3522,7 +3522,7 @@ namespace ZalvaFen
                 if (gos.activeInHierarchy)
                 {
                     _selectGo = gos;
-                    Prog_SendCard(gos);
+                    SendCard(gos);
                 }
             }
         }
@@ -3533,7 +3533,7 @@ namespace ZalvaFen
             _canPlayCurCardID = str;
         }
 
-        public void Prog_FenZhangEffect()
+        public void FenZhangEffect()
         {
             if (!_alert.Find("fenzhang").gameObject.activeSelf)
             {
@@ -3541,7 +3541,7 @@ namespace ZalvaFen
             }
         }
 
-        void Prog_FenZhangFinish(GameObject go)
+        void FenZhangFinish(GameObject go)
         {
             go.SetActive(true);
             if (fenzhangEffect != null)
@@ -3566,15 +3566,15 @@ namespace ZalvaFen
         {
         }
 
-        private void Prog_FinishMulitEffect()
+        private void FinishMulitEffect()
         {
         }
 
-        private void Prog_HideHuButton()
+        private void HideHuButton()
         {
             if (_curlist.Contains(RALREVANSendPlayActionType.Hu))
             {
-                Prog_HideButtons();
+                HideButtons();
             }
         }
 

@@ -87,19 +87,19 @@ namespace ZalvaFen
 		{
 			// The view must exist before events are wired. Any subscription before this line would
 			// be made on a null ViewComponent.
-			this.Prog_InitViewComponent (t);
-			this.ViewComponent.sendCard+=new Action<string>(this.Prog_SendPlayCard);
-			this.ViewComponent.sendAction+=new Action<RALREVANSendPlayActionType,string>(this.Prog_SendPlayAction);
-			this.ViewComponent.cancelAuto+=new Action(this.Prog_AutoCancelClick);
-			this.ViewComponent.canStartPlay+=new Action(this.Prog_CanStartPlay);
-			this.ViewComponent.tingAlert+=new Action(this.Prog_TingAlertFinished);
-			this.ViewComponent.showAutoButton+=new Action(this.Prog_ShowAutoPlayButton);
-			this.ViewComponent.fenzhangEffect+=new Action(this.Prog_DeskFenZhang);
+			this.InitViewComponent (t);
+			this.ViewComponent.sendCard+=new Action<string>(this.SendPlayCard);
+			this.ViewComponent.sendAction+=new Action<RALREVANSendPlayActionType,string>(this.SendPlayAction);
+			this.ViewComponent.cancelAuto+=new Action(this.AutoCancelClick);
+			this.ViewComponent.canStartPlay+=new Action(this.CanStartPlay);
+			this.ViewComponent.tingAlert+=new Action(this.TingAlertFinished);
+			this.ViewComponent.showAutoButton+=new Action(this.ShowAutoPlayButton);
+			this.ViewComponent.fenzhangEffect+=new Action(this.DeskFenZhang);
 			// Proxies are looked up after wiring. They may be null if the proxies are not
 			// registered yet, and a later SHOW refetches pProxy.
 			this.pProxy = Facade.RetrieveProxy ("PlayerProxy") as RALREVANPlayerPController;
 			this._gproxy = Facade.RetrieveProxy ("MahjongGameProxy") as ZalvaFenGamePController;
-			this.Prog_InitExtend();
+			this.InitExtend();
 			// The view is initialised last, so any event it raises during init already reaches the
 			// handlers above.
 			this.ViewComponent.Prog_InitView ();
@@ -110,9 +110,9 @@ namespace ZalvaFen
 
 		
 		//初始化ViewComponent
-		public override void Prog_InitViewComponent (Transform root)
+		public override void InitViewComponent (Transform root)
 		{
-			base.Prog_InitViewComponent (root);
+			base.InitViewComponent (root);
 			this.ViewComponent = new SSWYHandCardVController (root);
 
 		}
@@ -122,14 +122,14 @@ namespace ZalvaFen
 		{
 			// Each unsubscribe must mirror a subscribe in Init. A handler left attached keeps this
 			// mediator reachable from the view.
-			this.ViewComponent.sendCard-=new Action<string>(this.Prog_SendPlayCard);
-			this.ViewComponent.sendAction-=new Action<RALREVANSendPlayActionType,string>(this.Prog_SendPlayAction);
-			this.ViewComponent.cancelAuto-=new Action(this.Prog_AutoCancelClick);
-			this.ViewComponent.canStartPlay-=new Action(this.Prog_CanStartPlay);
-			this.ViewComponent.tingAlert-=new Action(this.Prog_TingAlertFinished);
-			this.ViewComponent.showAutoButton-=new Action(this.Prog_ShowAutoPlayButton);
-			this.ViewComponent.fenzhangEffect-=new Action(this.Prog_DeskFenZhang);
-			this.Prog_OnRemoveExtend();
+			this.ViewComponent.sendCard-=new Action<string>(this.SendPlayCard);
+			this.ViewComponent.sendAction-=new Action<RALREVANSendPlayActionType,string>(this.SendPlayAction);
+			this.ViewComponent.cancelAuto-=new Action(this.AutoCancelClick);
+			this.ViewComponent.canStartPlay-=new Action(this.CanStartPlay);
+			this.ViewComponent.tingAlert-=new Action(this.TingAlertFinished);
+			this.ViewComponent.showAutoButton-=new Action(this.ShowAutoPlayButton);
+			this.ViewComponent.fenzhangEffect-=new Action(this.DeskFenZhang);
+			this.OnRemoveExtend();
 			base.OnRemove ();
 		}
 
@@ -179,7 +179,7 @@ namespace ZalvaFen
 
 			// The extend hook receives the base list and may add names. Its result is what gets
 			// registered.
-			return Prog_ListNotificationInterestsExtend(TempList);
+			return ListNotificationInterestsExtend(TempList);
 		}
 
 		
@@ -207,7 +207,7 @@ namespace ZalvaFen
 					}
 					this.pProxy =
 						Facade.RetrieveProxy ("PlayerProxy") as RALREVANPlayerPController;
-					this.ViewComponent.Prog_ShowUI ();
+					this.ViewComponent.ShowUI ();
 				}
 				break;
 			case SSWYHandCardMController.CLOSE:
@@ -216,23 +216,23 @@ namespace ZalvaFen
 				break;
 			case SSWYHandCardMController.HIDE:
 				{
-					this.ViewComponent.Prog_Hide ();
-					this.ViewComponent.Prog_SetAutoActivate (false);
+					this.ViewComponent.Hide ();
+					this.ViewComponent.SetAutoActivate (false);
 				}
 				break;
 			case SSWYHandCardMController.GET_CARD:
 				{
-					this.ViewComponent.Prog_GetCard ();
+					this.ViewComponent.GetCard ();
 				}
 				break;
 			case SSWYHandCardMController.UPDATE_CARD:
 				{
-					this.ViewComponent.Prog_UpdateCard ();
+					this.ViewComponent.UpdateCard ();
 				}
 				break;
 			case SSWYHandCardMController.CANCLECARDTOGGLE:
 				{
-					this.ViewComponent.Prog_CancleToggles ();
+					this.ViewComponent.CancleToggles ();
 				}
 				break;
 
@@ -247,50 +247,50 @@ namespace ZalvaFen
 						(BririBex.RALREVANPlayerSite)body [0];
 					RALREVANPlayActionType type =
 						PurePlayActionTypeConvert.ToType (body [1]);
-					this.ViewComponent.Prog_CardEvent (site, type);
+					this.ViewComponent.CardEvent (site, type);
 				}
 				break;
 			case SSWYHandCardMController.UPDATE_MY_ACTION:
 				{
 					// The new list is overwritten at once by the body. Only the body's value,
-					// which may itself be null, reaches Prog_UpdateButton.
+					// which may itself be null, reaches UpdateButton.
 					if (this.actions == null) {
 						this.actions =
 							new List<RALREVANSendPlayActionType> ();
 					}
 					this.actions =
 						(List<RALREVANSendPlayActionType>)notification.Body;
-					this.Prog_UpdateButton ();
+					this.UpdateButton ();
 				}
 				break;
 			case SSWYHandCardMController.HIDE_BUTTON:
 				{
 					// Hiding the buttons also stops both turn timers, so no countdown outlives the
 					// buttons.
-					this.ViewComponent.Prog_HideButtons ();
-					this.ViewComponent.Prog_StopTime ();
-					this.ViewComponent.Prog_StopStoreTime ();
+					this.ViewComponent.HideButtons ();
+					this.ViewComponent.StopTime ();
+					this.ViewComponent.StopStoreTime ();
 				}
 				break;
 			case SSWYHandCardMController.DESTROY:
 				{
-					this.Prog_Exit ();
+					this.Exit ();
 				}
 				break;
 			case SSWYHandCardMController.CLEAR_DATA:
 				{
-					this.ViewComponent.Prog_InitCard ();
+					this.ViewComponent.InitCard ();
 				}
 				break;
 			case SSWYHandCardMController.START_TIMER:
 				{
 					int time = (int)notification.Body;
-					this.ViewComponent.Prog_StartTime (time);
+					this.ViewComponent.StartTime (time);
 				}
 				break;
 			case SSWYHandCardMController.STOP_TIMER:
 				{
-					this.ViewComponent.Prog_StopTime ();
+					this.ViewComponent.StopTime ();
 				}
 				break;
 			
@@ -299,12 +299,12 @@ namespace ZalvaFen
 					// Two integers arrive here. One is in Body and the other in the notification
 					// Type string, which Convert.ToInt32 parses. A non-numeric Type throws
 					// FormatException.
-					this.ViewComponent.Prog_StartStoreTime(Convert.ToInt32(notification.Body),Convert.ToInt32(notification.Type));
+					this.ViewComponent.StartStoreTime(Convert.ToInt32(notification.Body),Convert.ToInt32(notification.Type));
 				}
 				break;
 			case SSWYHandCardMController.STOP_STORE_TIMER:
 				{
-					this.ViewComponent.Prog_StopStoreTime ();
+					this.ViewComponent.StopStoreTime ();
 				}
 				break;
 			case SSWYHandCardMController.SHOW_AUTO_CANCEL:
@@ -313,29 +313,29 @@ namespace ZalvaFen
 					// the method already returns when the view is null.
 					if (this.ViewComponent != null) {
 						bool isShow = (bool)notification.Body;
-						this.ViewComponent.Prog_SetAutoActivate (isShow);
+						this.ViewComponent.SetAutoActivate (isShow);
 					}
 				}
 				break;
 			case SSWYHandCardMController.SHOW_DIEFFECT:
 				{
 					bool isShow = (bool)notification.Body;
-					this.ViewComponent.Prog_DiEffectActive (isShow);
+					this.ViewComponent.DiEffectActive (isShow);
 				}
 				break;
 			case SSWYHandCardMController.SHOW_GETCARD_EFFECT:
 				{
-					this.ViewComponent.Prog_EffectCard ();
+					this.ViewComponent.EffectCard ();
 				}
 				break;
 			case SSWYHandCardMController.CANCEL_TING:
 				{
-					this.ViewComponent.Prog_CancelTing();
+					this.ViewComponent.CancelTing();
 				}
 				break;
 			case SSWYHandCardMController.SHOW_LOOK_TING:
 				{
-					this.ViewComponent.Prog_ShowLookTing();
+					this.ViewComponent.ShowLookTing();
 				}
 				break;
 			case SSWYHandCardMController.CAN_NOT_PLAY_CARD:
@@ -357,7 +357,7 @@ namespace ZalvaFen
 				break;
 			case SSWYHandCardMController.SHOW_ZIMO_EFFECT:
 				{
-					this.ViewComponent.Prog_ShowZiMoEffect();
+					this.ViewComponent.ShowZiMoEffect();
 				}
 				break;
 			case SSWYHandCardMController.RESTITUTION:
@@ -373,17 +373,17 @@ namespace ZalvaFen
 				break;
 			case SSWYHandCardMController.PLAY_LAST_CARD:
 				{
-					this.ViewComponent.Prog_PlayLastCard();
+					this.ViewComponent.PlayLastCard();
 				}
 				break;
 			case SSWYHandCardMController.START_PLAY_TING_ALERT_EFFECT:
 				{
-					this.ViewComponent.Prog_StartPlayTingAlertEffect();
+					this.ViewComponent.StartPlayTingAlertEffect();
 				}
 				break;
 			case SSWYHandCardMController.DESTROY_TING_ALERT_EFFECT:
 				{
-					this.ViewComponent.Prog_DestoryTingAlert();
+					this.ViewComponent.DestoryTingAlert();
 				}
 				break;
 			case SSWYHandCardMController.RESTITUTION_HAVE_NOT_PLAY_CARD:
@@ -398,7 +398,7 @@ namespace ZalvaFen
 				}
 				break;
 			case FENZHANG:{
-					this.ViewComponent.Prog_FenZhangEffect();
+					this.ViewComponent.FenZhangEffect();
 				}break;
 			case ZHANGMAO_EFFECT:{
 					this.ViewComponent.ZhangMaoEffect();
@@ -433,30 +433,30 @@ namespace ZalvaFen
 		/// Order matters here. Hide while the view still exists, then unregister, then drop the
 		/// view so the top guard blocks later notifications.
 		/// </summary>
-		private new void Prog_Exit ()
+		private new void Exit ()
 		{
-			this.ViewComponent.Prog_Hide ();
+			this.ViewComponent.Hide ();
 			this.Facade.RemoveMediator (SSWYHandCardMController.NAME);
 			this.ViewComponent = null;
 		}
 
 		//出牌请求
-		private void Prog_SendPlayCard(string name){
-			this._gproxy.Prog_SendPlayCard (name);
+		private void SendPlayCard(string name){
+			this._gproxy.SendPlayCard (name);
 		}
 
 		//操作点击请求
-		private void Prog_SendPlayAction(RALREVANSendPlayActionType type,string msg){
-			this._gproxy.Prog_SendPlayAction (type,msg);
+		private void SendPlayAction(RALREVANSendPlayActionType type,string msg){
+			this._gproxy.SendPlayAction (type,msg);
 		}
 
 		//轮到你技能取消
-		private void Prog_AutoCancelClick(){
-			this._gproxy.Prog_CancelAutoPlay ();
+		private void AutoCancelClick(){
+			this._gproxy.CancelAutoPlay ();
 		}
 
 		//初始化可以出牌
-		protected virtual void Prog_CanStartPlay(){
+		protected virtual void CanStartPlay(){
 			// The local player's hand is read from the game proxy's model for MySite.
 			string[] cards =
 				this._gproxy.PlayerModels[BririBex.RALREVANPlayerSite.MySite].HandCards;
@@ -474,22 +474,22 @@ namespace ZalvaFen
 		}
 
 		//定听识别完成
-		private void Prog_TingAlertFinished(){
+		private void TingAlertFinished(){
 			this.SendNotification ("GameMenuMediatorautomatic play effect", true);
 		}
 
-		private void Prog_UpdateButton ()
+		private void UpdateButton ()
 		{
 			if (this.ViewComponent != null) {
-				this.ViewComponent.Prog_UpdateButtons (this.actions);
+				this.ViewComponent.UpdateButtons (this.actions);
 			}
 		}
 
-		private void Prog_ShowAutoPlayButton(){
+		private void ShowAutoPlayButton(){
 			this.SendNotification ("GameMenuMediatorautomatic play", true);
 		}
 
-		private void Prog_DeskFenZhang(){
+		private void DeskFenZhang(){
 			this.SendNotification ("DeskMediatorfenzhang effect", true);
 		}
 	}

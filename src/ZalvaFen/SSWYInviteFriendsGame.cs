@@ -22,9 +22,9 @@ namespace ZalvaFen
 			_cProxy = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 		}
 
-		public override void Prog_InitLoadList()
+		public override void InitLoadList()
 		{
-			base.Prog_InitLoadList();
+			base.InitLoadList();
 			_loadList.Add("ZLSMediator");
 		}
 
@@ -33,13 +33,13 @@ namespace ZalvaFen
 			base.InitLoadCallBack();
 			// The callback is registered before the load notification is sent, so LoadFinish is in
 			// place when the panel finishes loading.
-			RALREVANMediatorBase.Prog_SetMediatorCallBack("ZLSMediator", LoadFinish);
+			RALREVANMediatorBase.SetMediatorCallBack("ZLSMediator", LoadFinish);
 			SendNotification("ZLSMediatorload");
 		}
 
-		public override void Prog_InitPlayerInfo()
+		public override void InitPlayerInfo()
 		{
-			base.Prog_InitPlayerInfo();
+			base.InitPlayerInfo();
 			// Display seats are filled from table seats 0, 3, 2, 1. Self is seat 0, and the others
 			// run counterclockwise from the right.
 			_players.Add(RALREVANPlayerSite.MySite, _curTalbe.GetTableSiteByDSite(0).m_player);
@@ -54,14 +54,14 @@ namespace ZalvaFen
 			SendNotification("GameMenuMediatorupdate info");
 		}
 
-		public override void Prog_Start()
+		public override void Start()
 		{
 			SendNotification("ZLSMediatorshow");
 			SendNotification("GameMenuMediatorshow match info");
 			SendNotification("start give cards");
 		}
 
-		public override void Prog_Continue(bool flag)
+		public override void Continue(bool flag)
 		{
 			Main.instance.StartCoroutine(WaitforRank(flag));
 		}
@@ -84,27 +84,27 @@ namespace ZalvaFen
 				SendNotification("ZLSMediatorshow continue", true);
 				SendNotification("GameMenuMediatorhide info");
 			}
-			base.Prog_Continue(flag);
+			base.Continue(flag);
 		}
 
-		public override void Prog_Restitution(string cmd)
+		public override void Restitution(string cmd)
 		{
-			base.Prog_Restitution(cmd);
+			base.Restitution(cmd);
 			SendNotification("ZLSMediatorshow", true);
 			SendNotification("GameMenuMediatorshow match info", true);
 			SendNotification("ZLSMediatorhide award");
 			SendNotification("ZLSMediatorhide match info");
 		}
 
-		public override void Prog_CardShape(string cmd)
+		public override void CardShape(string cmd)
 		{
-			base.Prog_CardShape(cmd);
+			base.CardShape(cmd);
 			SendNotification("ZLSMediatorhide match info");
 		}
 
-		public override void Prog_WaitPeople()
+		public override void WaitPeople()
 		{
-			base.Prog_WaitPeople();
+			base.WaitPeople();
 			// The sign-up flag is cleared before StartMatchPaidui, so a repeated wait state does
 			// not queue a second time.
 			if (_gproxy.IsGameFinish)
@@ -135,14 +135,14 @@ namespace ZalvaFen
 				SendNotification("GameMenuMediatorupdate info");
 			}
 			base.InitPosition(msg);
-			_gproxy.Prog_InitPosition(msg);
+			_gproxy.InitPosition(msg);
 		}
 
 		public override void InitBanker(string cmd)
 		{
 			base.InitBanker(cmd);
 			RALREVANBankerPController sSWYBankerPController = Facade.RetrieveProxy("BankerProxy") as RALREVANBankerPController;
-			sSWYBankerPController.Prog_InitBanker(cmd);
+			sSWYBankerPController.InitBanker(cmd);
 		}
 
 		public override void InitGameEnd(List<string> list)
@@ -151,7 +151,7 @@ namespace ZalvaFen
 			SendNotification("SettlementMediatorupdate button state", false);
 		}
 
-		public override void Prog_ReConnectCallBack(int state)
+		public override void ReConnectCallBack(int state)
 		{
 			// Any state other than 1 closes the popups and stops the desk, player-info and
 			// hand-card updates.
@@ -183,7 +183,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_TakeInCallBack(int tableid, int err_code, string err_msg)
+		public override void TakeInCallBack(int tableid, int err_code, string err_msg)
 		{
 			// Error code 1 re-enables the settlement buttons and hides the settlement panel.
 			if (err_code == 1)
@@ -200,7 +200,7 @@ namespace ZalvaFen
 				{
 					ZalvaFenGamePController zalvaFenGamePController = GameFacade.Instance.RetrieveProxy("MahjongGameProxy") as ZalvaFenGamePController;
 					zalvaFenGamePController.IsStandUp = true;
-					Prog_CleatTable();
+					CleatTable();
 				}
 			}
 		}

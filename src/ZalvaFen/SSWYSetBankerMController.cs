@@ -51,34 +51,34 @@ namespace ZalvaFen
 		//初始化方法 
 
 
-		public void Prog_Init (Transform t)
+		public void Init (Transform t)
 		{
 			// The view is created first so the event subscriptions below have a target. The view
 			// is initialised last.
-			this.Prog_InitViewComponent (t);
-			this.ViewComponent.dBanker+=new Action<List<int>>(this.Prog_SetBanker);
-			this.ViewComponent.alertFinish+=new Action(this.Prog_AlertFinish);
-			this.Prog_InitExtend();
+			this.InitViewComponent (t);
+			this.ViewComponent.dBanker+=new Action<List<int>>(this.SetBanker);
+			this.ViewComponent.alertFinish+=new Action(this.AlertFinish);
+			this.InitExtend();
 			this.ViewComponent.Prog_InitView ();
 		}
 
 
 		
 		//初始化ViewComponent
-		public override void Prog_InitViewComponent (Transform root)
+		public override void InitViewComponent (Transform root)
 		{
-			base.Prog_InitViewComponent (root);
+			base.InitViewComponent (root);
 			this.ViewComponent = new RALREVANSetBankerVController (root);
 		}
 
 		//移除监听
 		public override void OnRemove ()
 		{
-			// Mirrors the subscriptions made in Prog_Init. Both must be removed so the view no
+			// Mirrors the subscriptions made in Init. Both must be removed so the view no
 			// longer calls back into a removed mediator.
-			this.ViewComponent.dBanker-=new Action<List<int>>(this.Prog_SetBanker);
-			this.ViewComponent.alertFinish-=new Action(Prog_AlertFinish);
-			this.Prog_OnRemoveExtend();
+			this.ViewComponent.dBanker-=new Action<List<int>>(this.SetBanker);
+			this.ViewComponent.alertFinish-=new Action(AlertFinish);
+			this.OnRemoveExtend();
 			base.OnRemove ();
 		}
 
@@ -86,7 +86,7 @@ namespace ZalvaFen
 		/// Called by the view with the player's chosen option values. The proxy is looked up on
 		/// every call.
 		/// </summary>
-		private void Prog_SetBanker (List<int> msg)
+		private void SetBanker (List<int> msg)
 		{
 			this._bProxy =
 				Facade.RetrieveProxy ("BankerProxy") as RALREVANBankerPController;
@@ -96,7 +96,7 @@ namespace ZalvaFen
 			this._bProxy.SendBankInfo ();
 			// The view can already be null after DESTROY, so hiding it is guarded.
 			if (this.ViewComponent != null) {
-				this.ViewComponent.Prog_HideAndWait ();
+				this.ViewComponent.HideAndWait ();
 			}
 		}
 
@@ -119,7 +119,7 @@ namespace ZalvaFen
 			TempList.Add (SSWYSetBankerMController.SHOWZUOLAPAOTIWAITING);
 			TempList.Add (SSWYSetBankerMController.DESTROY);
 			TempList.Add (SSWYSetBankerMController.HIDEPAOFEN);
-			return Prog_ListNotificationInterestsExtend(TempList);
+			return ListNotificationInterestsExtend(TempList);
 		}
 
 		
@@ -139,14 +139,14 @@ namespace ZalvaFen
 			case SSWYSetBankerMController.LOAD:
 				{
 					Transform t = notification.Body as Transform;
-					this.Prog_Init (t);
+					this.Init (t);
 				}
 				break;
 			case SSWYSetBankerMController.SHOW:
 				{
 					this._bProxy =
 						Facade.RetrieveProxy ("BankerProxy") as RALREVANBankerPController;
-					this.ViewComponent.Prog_ShowUI ();
+					this.ViewComponent.ShowUI ();
 					// Showing the window always plays its opening sound effect.
 					ZalvaFenSoundPlay.Instance.PlayGameEffectSound (ZalvaFenSoundPlay.EffectType.OpenZuoPaoTiWindow);
 				}
@@ -157,24 +157,24 @@ namespace ZalvaFen
 				break;
 			case SSWYSetBankerMController.HIDE:
 				{
-					this.ViewComponent.Prog_Hide ();
+					this.ViewComponent.Hide ();
 				}
 				break;
 			case SSWYSetBankerMController.HIDEBANKERWINDOW:
 				{
-					this.ViewComponent.Prog_HideBankerWindow ();
+					this.ViewComponent.HideBankerWindow ();
 				}
 				break;
 			case SSWYSetBankerMController.SHOW_INFO:
 				{
-					this.ViewComponent.Prog_ShowInfo ();
+					this.ViewComponent.ShowInfo ();
 				}
 				break;
 			case SSWYSetBankerMController.DESTROY:
 				{
 					// Hide first, then unregister, then null the view. The null view makes the
 					// guard above drop any late notifications.
-					this.ViewComponent.Prog_Hide ();
+					this.ViewComponent.Hide ();
 					this.Facade.RemoveMediator (SSWYSetBankerMController.NAME);
 					this.ViewComponent = null;
 				}
@@ -187,18 +187,18 @@ namespace ZalvaFen
 				break;
 			case SSWYSetBankerMController.SHOWZUOLAPAOTIWAITING:
 				{
-					this.ViewComponent.Prog_ShowWaitingTip ();
+					this.ViewComponent.ShowWaitingTip ();
 				}
 				break;
 			case SSWYSetBankerMController.HIDEPAOFEN:
 				{
-					this.ViewComponent.Prog_HideAndWait ();
+					this.ViewComponent.HideAndWait ();
 				}
 				break;
 			}
 		}
 
-		private IEnumerator Prog_PlayZuoPaoTip(){
+		private IEnumerator PlayZuoPaoTip(){
 			// The tip sound plays 0.3 seconds after the coroutine starts.
 			yield return new WaitForSeconds (.3f);
 			ZalvaFenSoundPlay.Instance.PlayGameEffectSound (ZalvaFenSoundPlay.EffectType.ZuoPaoTip);
@@ -218,13 +218,13 @@ namespace ZalvaFen
 			}
 		}
 
-		private new void Prog_Exit ()
+		private new void Exit ()
 		{
-			this.ViewComponent.Prog_Hide ();
+			this.ViewComponent.Hide ();
 			this.ViewComponent = null;
 		}
 
-		private void Prog_AlertFinish(){
+		private void AlertFinish(){
 
 	}
 }

@@ -56,10 +56,10 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
 
         // The countdown clip's finish event starts the roll, so the slot reveal always waits for
         // the ticking animation.
-        AnimationEventListener.Get(_time.Find("effect_countDown").gameObject).finish += Prog_CanPlayRollEffect;
+        AnimationEventListener.Get(_time.Find("effect_countDown").gameObject).finish += CanPlayRollEffect;
         // Fires when the "Panel_jl" shrink clip ends and launches the fireball. This is the only
         // link from the roll to the fireball.
-        AnimationEventListener.Get(_jiangli.gameObject).finish += Prog_SmallEffectFinish;
+        AnimationEventListener.Get(_jiangli.gameObject).finish += SmallEffectFinish;
 
         TweenPosition tween = _fireBall.GetComponent<TweenPosition>();
         // Ending the fireball flight closes the whole jackpot sequence and raises effectFinish.
@@ -70,7 +70,7 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
         if (appear == null)
             appear = _rank.gameObject.AddComponent<AppearEffect>();
 
-        // Turned off so the rank panel stays up until Prog_ShowRank(false) or Prog_HideMatchInfo
+        // Turned off so the rank panel stays up until ShowRank(false) or HideMatchInfo
         // hides it.
         _rank.GetComponent<DelayHideTip>().enabled = false;
 
@@ -81,7 +81,7 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
         //设置点击结算界面按钮的响应事件
         GameObject go = _settlement.Find("btn_exit").gameObject;
         ButtonEvent eve = ButtonEvent.Get(go);
-        // The exit button calls ExitView directly. The other buttons go through Prog_ClickAction,
+        // The exit button calls ExitView directly. The other buttons go through ClickAction,
         // which routes by GameObject name.
         eve.SetPlayTweenFinishCallBackWithObj(ExitView);
         eve.IsPressTruePlaySound = false;
@@ -89,23 +89,23 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
         GameObject go1 = _settlement.Find("Container_normal/btn_share").gameObject;
         EffectButtonEvent eveEffect = EffectButtonEvent.Get(go1);
         eveEffect.SetTarget(go1, go1);
-        eveEffect.SetPlayTweenFinishCallBackWithObj(Prog_ClickAction);
+        eveEffect.SetPlayTweenFinishCallBackWithObj(ClickAction);
 
         GameObject go2 = _settlement.Find("Container_normal/btn_next").gameObject;
         eveEffect = EffectButtonEvent.Get(go2);
         eveEffect.SetTarget(go2, go2);
-        eveEffect.SetPlayTweenFinishCallBackWithObj(Prog_ClickAction);
+        eveEffect.SetPlayTweenFinishCallBackWithObj(ClickAction);
 
         // Both "btn_next" buttons have the same name, so either container's button raises next.
         GameObject go3 = _settlement.Find("Container_center/btn_next").gameObject;
         eveEffect = EffectButtonEvent.Get(go3);
         eveEffect.SetTarget(go3, go3);
-        eveEffect.SetPlayTweenFinishCallBackWithObj(Prog_ClickAction);
+        eveEffect.SetPlayTweenFinishCallBackWithObj(ClickAction);
 
         GameObject go4 = _settlement.Find("Container_normal/btn_back").gameObject;
         eveEffect = EffectButtonEvent.Get(go4);
         eveEffect.SetTarget(go4, go4);
-        eveEffect.SetPlayTweenFinishCallBackWithObj(Prog_ClickAction);
+        eveEffect.SetPlayTweenFinishCallBackWithObj(ClickAction);
     }
 
 
@@ -114,7 +114,7 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
     /// Routes by the clicked object's name. An unknown name does nothing, and both "btn_exit" and
     /// "btn_back" raise exit.
     /// </summary>
-    private void Prog_ClickAction(GameObject go)
+    private void ClickAction(GameObject go)
     {
         switch (go.name)
         {
@@ -159,7 +159,7 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
     /// <summary>
     /// 显示比赛结束时界面 周老虎排名奖励占比数
     /// </summary>
-    public void Prog_ShowAwardValue()
+    public void ShowAwardValue()
     {
         _info = GameClient.GetCurMatchInfo();
         GameRoom room = GameClient.GetCurGameRoom();
@@ -349,7 +349,7 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
             if (effectRoll == null)
                 effectRoll = item.gameObject.AddComponent<SpriteRollEffect>();
 
-            // rollTime 2.5 matches the 2.5 s wait in Prog_CanPlayRollEffect, so the light effect
+            // rollTime 2.5 matches the 2.5 s wait in CanPlayRollEffect, so the light effect
             // turns on as the reels stop.
             effectRoll.rollTime = 2.5F;
             effectRoll.cycleTime = 1.0F;
@@ -358,11 +358,11 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
             effectRoll.InitRoll(awardMultSlice[item.name].ToArray(), true, awardVals[item.name]);
         }
         // Showing the countdown panel plays its clip. Its finish event then calls
-        // Prog_CanPlayRollEffect.
+        // CanPlayRollEffect.
         _time.gameObject.SetActive(true);
         ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.zlsTimer);
     }
-    private void Prog_CanPlayRollEffect()
+    private void CanPlayRollEffect()
     {
         // Timed callbacks can fire after the view is gone. This check and the ones in the later
         // steps stop them from touching destroyed objects.
@@ -379,19 +379,19 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
         ZalvaFenSoundPlay.Instance.PlayGameEffectSound(ZalvaFenSoundPlay.EffectType.Runner);
 
         if (CoroutineManager.Instance != null)
-            CoroutineManager.Instance.Play(2.5f, Prog_RollEffectFinish);
+            CoroutineManager.Instance.Play(2.5f, RollEffectFinish);
     }
 
     //中奖界面，灯效出来
-    private void Prog_RollEffectFinish()
+    private void RollEffectFinish()
     {
         if (_view == null)
             return;
         _jiangli.Find("effect").gameObject.SetActive(true);
-        CoroutineManager.Instance.Play(2f, Prog_WaitForLightEffect);
+        CoroutineManager.Instance.Play(2f, WaitForLightEffect);
     }
     //等待灯效2s后，滚轮缩小到4个图标大小，淡出隐藏
-    private void Prog_WaitForLightEffect()
+    private void WaitForLightEffect()
     {
         if (_view == null)
             return;
@@ -400,7 +400,7 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
     }
 
     //滚轮动画缩小动画完成
-    private void Prog_SmallEffectFinish()
+    private void SmallEffectFinish()
     {
         TweenPosition tweenPos = _fireBall.GetComponent<TweenPosition>();
         // Clears stars left from an earlier flight so they don't appear at the start point.
@@ -476,7 +476,7 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
     /// 打开界面
     /// </summary>
     /// <param name="flag">默认参数为true</param>
-    public void Prog_ShowUI(bool flag)
+    public void ShowUI(bool flag)
     {
         _view.SetActive(true);
     }
@@ -486,7 +486,7 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
     /// 显示本场比赛当前排名
     /// </summary>
     /// <param name="flag">默认参数为true</param>
-    public void Prog_ShowRank(bool flag)
+    public void ShowRank(bool flag)
     {
         // With flag false, the method only hides the rank panel and reads no match data.
         if (!flag)
@@ -565,17 +565,17 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
                 if (headId.Equals("0"))
                 {
                     //默认头像，男女生处理
-                    string tempId = Prog_SetHeadIcon(mproxy.Players[site].userSex == 1 ? 1 : 0);
+                    string tempId = SetHeadIcon(mproxy.Players[site].userSex == 1 ? 1 : 0);
                     // Icon ids are left-padded to nine digits. For example, "12" becomes
                     // "000000012".
                     tempId = tempId.PadLeft(9, '0');
-                    Texture2D tex = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(tempId);
+                    Texture2D tex = RALREVANHeadPortraitVController.FindHeadIconToID(tempId);
                     currentItem.Find("bg_role/head").GetComponent<UITexture>().mainTexture = tex;
                 }
                 else
                 {
                     headId = headId.PadLeft(9, '0');
-                    currentItem.Find("bg_role/head").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.Prog_FindHeadIconToID(headId);
+                    currentItem.Find("bg_role/head").GetComponent<UITexture>().mainTexture = RALREVANHeadPortraitVController.FindHeadIconToID(headId);
                 }
             }
         }
@@ -586,7 +586,7 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
     /// 结算界面信息面板处理
     /// </summary>
     /// <param name="flag">默认参数为true</param>
-    public void Prog_Settlement(bool flag)
+    public void Settlement(bool flag)
     {
         // Every value shown here is read from the local player's index 0 in the match arrays.
         if (_view != null)
@@ -675,7 +675,7 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
             {
                 string px = _info.last_win_pxie[0].ToString("N0");
                 Coupon.text = "+" + px;
-                _settlement.Find("bg_px/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.Prog_GetCurTextureByName("common_09");
+                _settlement.Find("bg_px/icon").GetComponent<UITexture>().mainTexture = RALREVANTextureResManager.Instance.GetCurTextureByName("common_09");
                 _settlement.Find("bg_px").gameObject.SetActive(true);
             }
             else if (_info.cur_game_room.match_award_type == (int)RALREVANMatchAwardType.zuanshi)
@@ -694,7 +694,7 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
         _settlement.gameObject.SetActive(flag);
     }
     //隐藏排名界面
-    public void Prog_HideMatchInfo()
+    public void HideMatchInfo()
     {
         if (_view != null)
         {
@@ -712,7 +712,7 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
         }
     }
     //隐藏单局大奖奖励界面
-    public void Prog_HideAward()
+    public void HideAward()
     {
         if (_view != null)
         {
@@ -725,7 +725,7 @@ public class SSWYZLSBaseVController : RALREVANViewLocalBase
     /// Returns the first config entry whose last character is "0" for sex 1, or "1" otherwise.
     /// Carriage returns are stripped first. The result is empty when nothing matches.
     /// </summary>
-    private string Prog_SetHeadIcon(int sex)
+    private string SetHeadIcon(int sex)
     {
         string tempID = string.Empty;
         RALREVANHeadPortraitPController proxy = GameFacade.Instance.RetrieveProxy("HeadPortraitProxy") as RALREVANHeadPortraitPController;//基础，不需要独立的

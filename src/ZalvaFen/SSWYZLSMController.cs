@@ -44,59 +44,59 @@ namespace ZalvaFen
         }
 
 
-        public void Prog_Init()
+        public void Init()
         {
-            this.Prog_InitViewComponent();
+            this.InitViewComponent();
 
-            // Handlers are attached before base.Prog_Init so events raised during base
+            // Handlers are attached before base.Init so events raised during base
             // initialisation already reach them; OnRemove detaches the same six.
-            ViewComponent.loadFinish += Prog_LoadFinish;
-            ViewComponent.share += Prog_ButtonShare;
-            ViewComponent.next += Prog_ButtonNext;
-            ViewComponent.exit += Prog_ButtonExit;
-            ViewComponent.updateInfo += Prog_UpdateInfo;
+            ViewComponent.loadFinish += LoadFinish;
+            ViewComponent.share += ButtonShare;
+            ViewComponent.next += ButtonNext;
+            ViewComponent.exit += ButtonExit;
+            ViewComponent.updateInfo += UpdateInfo;
             ViewComponent.effectFinish += EffectFinish;
 
             //额外添加
-            Prog_InitExtend();          
-            base.Prog_Init();
+            InitExtend();          
+            base.Init();
             // The screen starts hidden; only SHOW with a true body makes it visible.
-            ViewComponent.Prog_Show(false);
+            ViewComponent.Show(false);
 
         }
 
-        public override void Prog_InitViewComponent()
+        public override void InitViewComponent()
         {
-            base.Prog_InitViewComponent();
+            base.InitViewComponent();
             this.ViewComponent = new SSWYZLSVController(RALREVANAssetsManager.Instance.GetUIAsset(SSWYUILib.ZLS));
         }
 
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= Prog_LoadFinish;
-            ViewComponent.share -= Prog_ButtonShare;
-            ViewComponent.next -= Prog_ButtonNext;
-            ViewComponent.exit -= Prog_ButtonExit;
-            ViewComponent.updateInfo -= Prog_UpdateInfo;
+            ViewComponent.loadFinish -= LoadFinish;
+            ViewComponent.share -= ButtonShare;
+            ViewComponent.next -= ButtonNext;
+            ViewComponent.exit -= ButtonExit;
+            ViewComponent.updateInfo -= UpdateInfo;
             ViewComponent.effectFinish -= EffectFinish;
 
             base.OnRemove();
         }
 
 
-        protected override void Prog_LoadFinish()
+        protected override void LoadFinish()
         {
             if (loadFinish != null)
                 loadFinish();
-            base.Prog_LoadFinish();
+            base.LoadFinish();
         }
         public override IList<string> ListNotificationInterests()
         {
             IList<string> NotificationList = new List<string>() { SHOW, LOAD, CLOSE, HIDE, PLAY_EFFECT, UPDATE_SCORE, SHOW_RANK, DESTROY, SHOW_CONTINUE, HIDE_MATCH_INFO,HIDE_AWARD };
 
 
-            return Prog_ListNotificationInterestsExtend(NotificationList);
+            return ListNotificationInterestsExtend(NotificationList);
         }
 
 
@@ -109,9 +109,9 @@ namespace ZalvaFen
             {
                 if (notification.Name.Equals(LOAD))
                 {
-                    Prog_Init();
+                    Init();
                 }
-                Prog_Enqueue(notification);
+                Enqueue(notification);
                 return;
             }
 
@@ -120,14 +120,14 @@ namespace ZalvaFen
             {
                 case LOAD:
                     IsActive = false;
-                    ViewComponent.Prog_Show(false);
+                    ViewComponent.Show(false);
 
                     break;
                 case SHOW:
                     // A null body means hide; a non-null body that is not a bool throws
                     // InvalidCastException.
                     bool show = notification.Body == null ? false : (bool)notification.Body;
-                    ViewComponent.Prog_ShowUI(show);
+                    ViewComponent.ShowUI(show);
 
                     break;
                 case CLOSE:
@@ -138,33 +138,33 @@ namespace ZalvaFen
 
                     break;
                 case PLAY_EFFECT:
-                    this.ViewComponent.Prog_ShowAwardValue();
+                    this.ViewComponent.ShowAwardValue();
                     break;
                 case UPDATE_SCORE:
                     break;
                 case SHOW_RANK:
                     // Unlike SHOW, a null body here throws because it is unboxed directly.
                     bool s = (bool)notification.Body;
-                    ViewComponent.Prog_ShowRank(s);
+                    ViewComponent.ShowRank(s);
                     break;
                 case DESTROY:
                     IsActive = false;
-                    this.ViewComponent.Prog_Destroy();
+                    this.ViewComponent.Destroy();
                     // After DESTROY the view is null, so any later notification or button handler
                     // that reaches ViewComponent throws NullReferenceException.
                     this.ViewComponent = null;
                     break;
                 case SHOW_CONTINUE:
                     bool sc = (bool)notification.Body;
-                     this.ViewComponent.Prog_Settlement(sc);
+                     this.ViewComponent.Settlement(sc);
                     // The active flag mirrors whether the settlement view is shown.
                     IsActive = sc;
                     break;
                 case HIDE_MATCH_INFO:
-                    this.ViewComponent.Prog_HideMatchInfo();
+                    this.ViewComponent.HideMatchInfo();
                     break;
                 case HIDE_AWARD:
-                    this.ViewComponent.Prog_HideAward();
+                    this.ViewComponent.HideAward();
                     break;
 
             }
@@ -181,36 +181,36 @@ namespace ZalvaFen
         void Exit()
         {
             IsActive = false;
-            this.ViewComponent.Prog_Hide();
+            this.ViewComponent.Hide();
         }
 
 
 
-        void Prog_ButtonNext()
+        void ButtonNext()
         {
             IsActive = false;
             // Raw notification strings must match the receiving mediators' NAME plus suffix
             // exactly, or nothing receives them.
             SendNotification("start match singup");
-            this.ViewComponent.Prog_Settlement(false);
+            this.ViewComponent.Settlement(false);
 
         }
 
 
-        void Prog_ButtonExit()
+        void ButtonExit()
         {
             IsActive = false;
             SendNotification("back lobby");
         }
 
-        void Prog_ButtonShare()
+        void ButtonShare()
         {
             SendNotification("SettlementMediatorshare match");
             // The result screen is hidden while sharing but IsActive is left unchanged.
-            this.ViewComponent.Prog_Hide();
+            this.ViewComponent.Hide();
         }
 
-        void Prog_UpdateInfo()
+        void UpdateInfo()
         {
             SendNotification("GameMenuMediatorupdate info");
         }
@@ -218,7 +218,7 @@ namespace ZalvaFen
         void EffectFinish()
         {
             // Order matters: info is refreshed before the award and pot effects play.
-            Prog_UpdateInfo();
+            UpdateInfo();
             SendNotification("GameMenuMediatorplay award effect");
             SendNotification("GameMenuMediatorshow pot effect");
         }

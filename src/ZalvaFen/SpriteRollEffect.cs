@@ -40,7 +40,7 @@ namespace ZalvaFen
 			this._rolling = roll && frames != null && frames.Length > 0;
 			if (!this._rolling)
 			{
-				Prog_Stop();
+				Stop();
 			}
 		}
 
@@ -53,7 +53,7 @@ namespace ZalvaFen
 			this._elapsed += Time.deltaTime;
 			if (this._elapsed >= this.rollTime)
 			{
-				Prog_Stop();
+				Stop();
 				return;
 			}
 			float turn = this.cycleTime > 0f ? this._elapsed / this.cycleTime : 0f;
@@ -63,7 +63,7 @@ namespace ZalvaFen
 			transform.localPosition = this._home + new Vector3(0f, (step - (int)step) * this.offset, 0f);
 		}
 
-		private void Prog_Stop()
+		private void Stop()
 		{
 			this._rolling = false;
 			transform.localPosition = this._home;

@@ -1,7 +1,7 @@
 namespace ZalvaFen
 {
 	/// <summary>
-	/// Why a voice chat failed, as Prog_VoiceError gets it.
+	/// Why a voice chat failed, as VoiceError gets it.
 	/// </summary>
 	public enum VoiceErrorType
 	{

@@ -51,7 +51,7 @@ namespace ZalvaFen
 		}
 
 		#region override func
-		public override void Prog_Constructor ()
+		public override void Constructor ()
 		{
 			RegisterMediator ();
 			_pProxy = Facade.RetrieveProxy ("PlayerProxy") as RALREVANPlayerPController;
@@ -60,7 +60,7 @@ namespace ZalvaFen
 			_loadList = new List<string> ();
 		}
 
-		public override void Prog_InitLoadList ()
+		public override void InitLoadList ()
 		{
 			_loadList.Clear();
 			_loadList.Add ("loadscene");
@@ -72,7 +72,7 @@ namespace ZalvaFen
 
 		}
 
-		public override void Prog_Load ()
+		public override void Load ()
 		{
 			TableMessageEvent.InitSceneComplete = false;
 			_gproxy.EmptyTableMessage = false;
@@ -83,31 +83,31 @@ namespace ZalvaFen
 			BririBex.ZalvaFenSoundPlay.Instance.StopRunnerSound();
 			BririBex.ZalvaFenSoundPlay.Instance.StopBackgroundSound();
 			SendNotification ("GameMenuMediatordisconnect", false);
-			BririBex.SSWYUILoading.Instance.Prog_Hide("exitgametable");
-			BririBex.SSWYUIMask.Instance.Prog_UnLock ("exitgametable");
+			BririBex.SSWYUILoading.Instance.Hide("exitgametable");
+			BririBex.SSWYUIMask.Instance.UnLock ("exitgametable");
 
 			loadingMediator = Facade.RetrieveMediator ("LoadingMediator") as RALREVANLoadingMController;
 			currProcess = 0.8f;
 			// The loading bar already stands at 0.8 when the table starts loading, so the last 0.2
-			// is split into equal steps. With the six entries from Prog_InitLoadList that is 0.2 /
+			// is split into equal steps. With the six entries from InitLoadList that is 0.2 /
 			// 5 = 0.04 per finished item.
 			perProcess = 0.2f / (_loadList.Count - 1);
 
 			if(!loadingMediator.IsShow){
-				BririBex.SSWYUILoading.Instance.Prog_Show ("gamebase loadassets");
-				BririBex.SSWYUIMask.Instance.Prog_Lock ("gamebase loadassets",99);
-				BririBex.SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
+				BririBex.SSWYUILoading.Instance.Show ("gamebase loadassets");
+				BririBex.SSWYUIMask.Instance.Lock ("gamebase loadassets",99);
+				BririBex.SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
 			}else{
 				loadingMediator.ViewComponent.SetProgressValue (currProcess);
 			}
 			InitLoadCallBack ();
 		}
 
-		public override void Prog_LoadComplete ()
+		public override void LoadComplete ()
 		{
-			base.Prog_LoadComplete ();
-			BririBex.SSWYUILoading.Instance.Prog_Hide("gamebase loadassets");
-			BririBex.SSWYUIMask.Instance.Prog_UnLock ("gamebase loadassets");
+			base.LoadComplete ();
+			BririBex.SSWYUILoading.Instance.Hide("gamebase loadassets");
+			BririBex.SSWYUIMask.Instance.UnLock ("gamebase loadassets");
 		}
 		//这是注册中介者
 		public virtual void RegisterMediator ()
@@ -122,25 +122,25 @@ namespace ZalvaFen
 		}
 
 		public virtual void InitLoadCallBack(){
-			BririBex.RALREVANSceneManager.Instance.Prog_LoadCurrentScene(LoadSceneFinish);
+			BririBex.RALREVANSceneManager.Instance.LoadCurrentScene(LoadSceneFinish);
 			RALREVANAudioClipManager.Instance.StartLoadingCur (LoadAudioFinish);
 
 			//气泡
-			RALREVANMediatorBase.Prog_SetMediatorCallBack ("BubbleMediator", LoadFinish);
+			RALREVANMediatorBase.SetMediatorCallBack ("BubbleMediator", LoadFinish);
 			SendNotification ("BubbleMediatorload");
 
 			//趣味表情
-			RALREVANMediatorBase.Prog_SetMediatorCallBack ("InterestingMediator", LoadFinish);
+			RALREVANMediatorBase.SetMediatorCallBack ("InterestingMediator", LoadFinish);
 			SendNotification ("InterestingMediatorload");
 
 			//玩家牌槽
-			RALREVANMediatorBase.Prog_SetMediatorCallBack ("PlayerCareMediator", LoadFinish);
+			RALREVANMediatorBase.SetMediatorCallBack ("PlayerCareMediator", LoadFinish);
 			SendNotification ("PlayerCareMediatorload");
 		}
 
 		protected virtual void LoadSceneFinish(){
-			BririBex.RALREVANModelManager.Instance.Prog_GetModelByID (1, LoadModelFinish);
-			RALREVANMediatorBase.Prog_SetMediatorCallBack ("DeskMediator", new RALREVANDeskMController (), LoadFinish);
+			BririBex.RALREVANModelManager.Instance.GetModelByID (1, LoadModelFinish);
+			RALREVANMediatorBase.SetMediatorCallBack ("DeskMediator", new RALREVANDeskMController (), LoadFinish);
 			SendNotification ("DeskMediatorload");
 		}
 
@@ -178,7 +178,7 @@ namespace ZalvaFen
 
 			if (mediator.MediatorName.Equals ("WheelToSignUpMediator")) {
 				var wheel = Facade.RetrieveMediator ("WheelToSignUpMediator") as RALREVANWheelToSignUpMController;
-				wheel.Prog_SetRenderQueue ();
+				wheel.SetRenderQueue ();
 				SendNotification ("WheelToSignUpMediatorHide");
 			}
 			
@@ -194,7 +194,7 @@ namespace ZalvaFen
 				}
 
 				// Once one entry or none is left, the bar is set straight to 1 so it reads full
-				// before Prog_Init runs, whatever rounding the steps built up.
+				// before Init runs, whatever rounding the steps built up.
 				if(_loadList.Count<=1){
 					currProcess = 1f;
 				}
@@ -202,23 +202,23 @@ namespace ZalvaFen
 				loadingMediator.ViewComponent.SetProgressValue (currProcess);
 			}
 
-			// Prog_Init must run only after the scene, the audio and every listed mediator have
+			// Init must run only after the scene, the audio and every listed mediator have
 			// reported back. Each callback removes its own name, so the order they finish in does
 			// not matter.
 			if (_loadList.Count > 0)
 				return;
 
-			Prog_Init();
+			Init();
 		}
 
-		public override void Prog_Init ()
+		public override void Init ()
 		{
 			InitUI ();
 			_loadList.Clear();
 			SendNotification("open funny view");
 			RALREVANInputMng.instance.TouchStart ();    //打开触摸消息
 			InitModelAndAnimation ();
-			_gproxy.CurInfo.Prog_Reset ();
+			_gproxy.CurInfo.Reset ();
 			GameRoom room = ElteNo.CBase.GameClient.GetCurGameRoom ();
 			if (room == null) {
 				return;
@@ -232,22 +232,22 @@ namespace ZalvaFen
 				_isOpenedDoor = true;
 				SendNotification ("GameLoadingMediatorshow");
 				SendNotification ("GameLoadingMediatorplay");
-				BririBex.RALREVANGameCamera.Instance.Prog_PlayAnimation ();
-				Prog_LoadComplete ();
+				BririBex.RALREVANGameCamera.Instance.PlayAnimation ();
+				LoadComplete ();
 				Main.instance.StartCoroutine (WaitforOpenDoorEffect ());
 			} else {
 				ShowDesk ();
-				Prog_WaitPeople ();
-				BririBex.RALREVANGameCamera.Instance.Prog_RefreshPositionToEffectFinish ();
+				WaitPeople ();
+				BririBex.RALREVANGameCamera.Instance.RefreshPositionToEffectFinish ();
 			}
 
 
 			// While a game is being restored, the loading label and input mask stay up.
-			// UnLockRecoverGame or Prog_CleatTable takes them down once the cards are rebuilt.
+			// UnLockRecoverGame or CleatTable takes them down once the cards are rebuilt.
 			if (_gproxy.IsGameing) {
-				BririBex.SSWYUILoading.Instance.Prog_Show ("recoverygame", MASKDEPTH + 1);
-				BririBex.SSWYUILoading.Instance.Prog_ShowLodingLable (RALREVANTextManager.Instance.GetByID ("230005"));
-				BririBex.SSWYUIMask.Instance.Prog_Lock ("recoverygame", MASKDEPTH);
+				BririBex.SSWYUILoading.Instance.Show ("recoverygame", MASKDEPTH + 1);
+				BririBex.SSWYUILoading.Instance.ShowLodingLable (RALREVANTextManager.Instance.GetByID ("230005"));
+				BririBex.SSWYUIMask.Instance.Lock ("recoverygame", MASKDEPTH);
 				UnityEngine.Debug.LogWarning ("Init_gproxy.IsGameing-----------------" + _gproxy.IsGameing);
 			}
 
@@ -287,17 +287,17 @@ namespace ZalvaFen
 			_rightHand = _gproxy.GameScene.Find ("R_skin").gameObject;
 			_mahjong = _gproxy.GameScene.Find ("MJ_skin").gameObject;
 			_discard = _gproxy.GameScene.Find ("hand_skin").gameObject;
-			_gproxy.Prog_InitModels (_leftHand, _rightHand, _mahjong, _discard);
+			_gproxy.InitModels (_leftHand, _rightHand, _mahjong, _discard);
 			_gproxy.DianPao = _gproxy.GameScene.Find ("dianpao_effect");
 			// The shared model table and the action script data are built only once. When
 			// Mahjongs already holds entries from an earlier table, both steps are skipped.
 			if (BririBex.RALREVANModelManager.Instance.Mahjongs == null || BririBex.RALREVANModelManager.Instance.Mahjongs.Count == 0) {
 				InitModels ();
 				var actionSp = Facade.RetrieveProxy ("ActionScriptProxy") as RALREVANActionScriptPController;
-				actionSp.Prog_InitData (_discard.GetComponent<Animation> (),GlobalVar.GAME_ID);
+				actionSp.InitData (_discard.GetComponent<Animation> (),GlobalVar.GAME_ID);
 			}
 
-			RALREVANLastCardEffectManager.Instance.Prog_Init ();
+			RALREVANLastCardEffectManager.Instance.Init ();
 		}
 
 		protected virtual void InitModels(){
@@ -340,27 +340,27 @@ namespace ZalvaFen
 			// wait-for-players step.
 			yield return new WaitForSeconds (1f);
 			BririBex.ZalvaFenSoundPlay.Instance.PlayGameEffectSound (BririBex.ZalvaFenSoundPlay.EffectType.MatchPlayer);
-			Prog_WaitPeople ();
+			WaitPeople ();
 
 		}
 		#endregion
 
 		#region ElteNo functions
-		public override void Prog_End ()
+		public override void End ()
 		{
 			if (_gproxy.IsStandUp) {
-				Prog_CleatTable ();
+				CleatTable ();
 			}
 			SendNotification ("HelpMediatorHide");
 			SendNotification ("closepregameresult");
 			SendNotification ("SettlementMediatorcontinuecurrentgame");
 		}
 
-		public override void Prog_Win ()
+		public override void Win ()
 		{
 		}
 
-		public override void Prog_WaitPeople ()
+		public override void WaitPeople ()
 		{
 			TableMessageEvent.InitSceneComplete = true;
 			SendNotification ("resourceloadcoplete");
@@ -381,10 +381,10 @@ namespace ZalvaFen
 		}
 
         //获取桌子上所有玩家信息
-		public override void Prog_InitPlayerInfo ()
+		public override void InitPlayerInfo ()
 		{
 			_curTalbe = TableMessageEvent.m_gameTable;
-			_gproxy.Prog_InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
+			_gproxy.InitSoundNumber(_curTalbe.GetTableSiteByDSite(0).m_player.userSex);
 			_gproxy.EmptyTableMessage = false;
 			SendNotification("SettlementMediatorhide");
 			// If settlement effects are still playing when new table info arrives, they are cut
@@ -395,7 +395,7 @@ namespace ZalvaFen
 				SendNotification ("SettlementMediatorhide");
 				SendNotification ("HandCardMediatorhide");
 				SendNotification ("DeskPlayerInfoMediatorshow");
-				_gproxy.Prog_ResetCardData ();
+				_gproxy.ResetCardData ();
 			}
 			var gameProxy = Facade.RetrieveProxy ("GameProxy") as TordaTia.RALREVANGamePController;
 			gameProxy.waitingState = false;
@@ -422,7 +422,7 @@ namespace ZalvaFen
 			if (_gproxy.isTwoPeople) {
 				TableSite curtableSite = _curTalbe.GetTableSiteByDSite (1);
 				if (curtableSite != null) {
-					_gproxy.Prog_SetFriendSoundNumber (RALREVANPlayerSite.Opposite,curtableSite.m_player.userSex);
+					_gproxy.SetFriendSoundNumber (RALREVANPlayerSite.Opposite,curtableSite.m_player.userSex);
 				}
 			} else {
 				foreach (var item in Enum.GetValues(typeof(RALREVANPlayerSite)))
@@ -438,7 +438,7 @@ namespace ZalvaFen
 						} else {
 							_players.Add ((RALREVANPlayerSite)item, curtableSite.m_player);
 						}
-						_gproxy.Prog_SetFriendSoundNumber ((RALREVANPlayerSite)item,curtableSite.m_player.userSex);
+						_gproxy.SetFriendSoundNumber ((RALREVANPlayerSite)item,curtableSite.m_player.userSex);
 					}
 				}
 			}
@@ -476,7 +476,7 @@ namespace ZalvaFen
 		}
 
         //掉线续玩
-        public override void Prog_Restitution (string cmd)
+        public override void Restitution (string cmd)
 		{
 			// Restitution rebuilds the whole table from one server string. First it clears every
 			// last-card reference, timer, sound and auto-play flag, so nothing from the previous
@@ -505,9 +505,9 @@ namespace ZalvaFen
 			//恢复牌桌音乐
 			BririBex.ZalvaFenSoundPlay.Instance.PlayBackgroundSound ();
 			//断线续玩
-			BririBex.SSWYUILoading.Instance.Prog_Show ("recoverygame", MASKDEPTH + 1);
-			BririBex.SSWYUILoading.Instance.Prog_ShowLodingLable (RALREVANTextManager.Instance.GetByID ("230005"));
-			BririBex.SSWYUIMask.Instance.Prog_Lock ("recoverygame", MASKDEPTH);
+			BririBex.SSWYUILoading.Instance.Show ("recoverygame", MASKDEPTH + 1);
+			BririBex.SSWYUILoading.Instance.ShowLodingLable (RALREVANTextManager.Instance.GetByID ("230005"));
+			BririBex.SSWYUIMask.Instance.Lock ("recoverygame", MASKDEPTH);
 			// This stays false until UnLockRecoverGame runs after all hand models have finished
 			// rebuilding.
 			TableMessageEvent.InitTableComplete = false; 
@@ -526,7 +526,7 @@ namespace ZalvaFen
 			SendNotification ("HandCardMediatorstop store timer");
 			SendNotification ("HandCardMediatorhide button");
 			SendNotification ("SetBankerMediatorhide");
-			_gproxy.Prog_ResetCardData ();
+			_gproxy.ResetCardData ();
 			SendNotification ("SettlementMediatorhide");
 			InitGame (cmd);
 
@@ -590,7 +590,7 @@ namespace ZalvaFen
 				sb.Append (messages [i]);
 				sb.Append (",");
 			}
-			_gproxy.Prog_InitPosition (sb.ToString ());
+			_gproxy.InitPosition (sb.ToString ());
 			StringBuilder sbStr = new StringBuilder ();     //与倍率相关
 			sbStr.Append ("1");
 			// Fields 7 to 10 are used by both the position string and this banker string, so they
@@ -600,16 +600,16 @@ namespace ZalvaFen
 			sbStr.Append (messages [9] + ",");
 			sbStr.Append (messages [10] + ",");
 			var bankerProxy = Facade.RetrieveProxy ("BankerProxy") as RALREVANBankerPController;
-			bankerProxy.Prog_InitBanker (sbStr.ToString ());
+			bankerProxy.InitBanker (sbStr.ToString ());
 
 			bankerProxy.SelectState.Clear ();  
 			string[] trunstates = messages [6].Split (','); 
 			// The select states follow the server order MySite, Right, Opposite, Left. Fewer than
 			// four entries throws.
-			bankerProxy.Prog_AddSelectState (RALREVANPlayerSite.MySite, trunstates [0]);
-			bankerProxy.Prog_AddSelectState (RALREVANPlayerSite.Right, trunstates [1]);
-			bankerProxy.Prog_AddSelectState (RALREVANPlayerSite.Opposite, trunstates [2]);
-			bankerProxy.Prog_AddSelectState (RALREVANPlayerSite.Left, trunstates [3]);
+			bankerProxy.AddSelectState (RALREVANPlayerSite.MySite, trunstates [0]);
+			bankerProxy.AddSelectState (RALREVANPlayerSite.Right, trunstates [1]);
+			bankerProxy.AddSelectState (RALREVANPlayerSite.Opposite, trunstates [2]);
+			bankerProxy.AddSelectState (RALREVANPlayerSite.Left, trunstates [3]);
 			StringBuilder cardmsg = new StringBuilder ();
 			cardmsg.Append (messages [11] + ";"); 
 			cardmsg.Append (messages [12] + ";");
@@ -658,7 +658,7 @@ namespace ZalvaFen
 						// final list entry is the tile shown with the last-card effect.
 						_lastID = list [list.Count - 1];   
 					}
-					_gproxy.PlayerModels [RALREVANPlayerSite.MySite].Prog_Restitution (data [2],InitCardComplete);
+					_gproxy.PlayerModels [RALREVANPlayerSite.MySite].Restitution (data [2],InitCardComplete);
 				}
 				string[] data2 = messages [16].Split ('_');
 				num = Convert.ToInt32 (data2 [0]);
@@ -673,7 +673,7 @@ namespace ZalvaFen
 						var showCardInfo = RALREVANShowCardInfo.GetShowCardInfo (secGangCards [i], RALREVANPlayerSite.Right);
 						_gproxy.PlayerModels [RALREVANPlayerSite.Right].DownCards.Add (showCardInfo);
 					}
-					_gproxy.PlayerModels [RALREVANPlayerSite.Right].Prog_UpdateCards ();
+					_gproxy.PlayerModels [RALREVANPlayerSite.Right].UpdateCards ();
 				}
 				if (!data2 [2].Equals ("0")) {
 					_initCardCount++;
@@ -681,7 +681,7 @@ namespace ZalvaFen
 						List<string> list = new List<string> (data2 [2].Split (','));
 						_lastID = list [list.Count - 1];   
 					}
-					_gproxy.PlayerModels [RALREVANPlayerSite.Right].Prog_Restitution (data2 [2],InitCardComplete);
+					_gproxy.PlayerModels [RALREVANPlayerSite.Right].Restitution (data2 [2],InitCardComplete);
 				}
 				string[] data3 = messages [17].Split ('_');
 				num = Convert.ToInt32 (data3 [0]);
@@ -697,7 +697,7 @@ namespace ZalvaFen
 						var showCardInfo = RALREVANShowCardInfo.GetShowCardInfo (secGangCards [i], RALREVANPlayerSite.Opposite);
 						_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].DownCards.Add (showCardInfo);
 					}
-					_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].Prog_UpdateCards ();
+					_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].UpdateCards ();
 				}
 				if (!data3 [2].Equals ("0")) {
 					_initCardCount++;
@@ -705,7 +705,7 @@ namespace ZalvaFen
 						List<string> list = new List<string> (data3 [2].Split (','));
 						_lastID = list [list.Count - 1];   
 					}
-					_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].Prog_Restitution (data3 [2],InitCardComplete);
+					_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].Restitution (data3 [2],InitCardComplete);
 				}
 				string[] data4 = messages [18].Split ('_');
 				num = Convert.ToInt32 (data4 [0]);
@@ -720,7 +720,7 @@ namespace ZalvaFen
 						var showCardInfo = RALREVANShowCardInfo.GetShowCardInfo (secGangCards [i], RALREVANPlayerSite.Left);
 						_gproxy.PlayerModels [RALREVANPlayerSite.Left].DownCards.Add (showCardInfo);
 					}
-					_gproxy.PlayerModels [RALREVANPlayerSite.Left].Prog_UpdateCards ();
+					_gproxy.PlayerModels [RALREVANPlayerSite.Left].UpdateCards ();
 				}
 				if (!data4 [2].Equals ("0")) {
 					_initCardCount++;
@@ -728,7 +728,7 @@ namespace ZalvaFen
 						List<string> list = new List<string> (data4 [2].Split (','));
 						_lastID = list [list.Count - 1];   
 					}
-					_gproxy.PlayerModels [RALREVANPlayerSite.Left].Prog_Restitution (data4 [2],InitCardComplete);
+					_gproxy.PlayerModels [RALREVANPlayerSite.Left].Restitution (data4 [2],InitCardComplete);
 				}
 				InitCardDate (cardmsg.ToString (), true); 
 			}
@@ -755,9 +755,9 @@ namespace ZalvaFen
 					_last = _gproxy.PlayerModels [_lastSite].LastCard;     //将最后打的一张牌显示
 					_gproxy.lastCard = _last;
 					if (_lastCardPosition == -1) {
-						RALREVANLastCardEffectManager.Instance.Prog_HideEffect ();
+						RALREVANLastCardEffectManager.Instance.HideEffect ();
 					} else {
-						RALREVANLastCardEffectManager.Instance.Prog_LastTipEffect (_lastSite, _last);
+						RALREVANLastCardEffectManager.Instance.LastTipEffect (_lastSite, _last);
 					}
 				}
 			}
@@ -767,8 +767,8 @@ namespace ZalvaFen
 			// A one-second hold keeps the mask over the board while the rebuilt models settle.
 			yield return new WaitForSeconds (1);
 			TableMessageEvent.InitTableComplete = true;
-			BririBex.SSWYUILoading.Instance.Prog_Hide("recoverygame");
-			BririBex.SSWYUIMask.Instance.Prog_UnLock ("recoverygame");
+			BririBex.SSWYUILoading.Instance.Hide("recoverygame");
+			BririBex.SSWYUIMask.Instance.UnLock ("recoverygame");
 		}
 
 		//掉线续玩，更新分数
@@ -793,14 +793,14 @@ namespace ZalvaFen
 		/// info, and [3]..[6] are the hands of MySite, Right, Opposite and Left. The array is kept
 		/// in _huHandcards for HuAction.
 		/// </summary>
-		public override void Prog_CardShape (string msg)
+		public override void CardShape (string msg)
 		{
 			string[] messages = msg.Split (';');
 			string[] card_down = messages [3].Split (',');
 			_gproxy.PlayerModels [RALREVANPlayerSite.MySite].HandCards = card_down;
 			// A 2-mod-3 hand for the player marks the last tile as freshly drawn.
 			if (card_down.Length % 3 == 2) {
-				_gproxy.PlayerModels [RALREVANPlayerSite.MySite].Prog_GetCard ();
+				_gproxy.PlayerModels [RALREVANPlayerSite.MySite].GetCard ();
 			}
 			SendNotification("HandCardMediatorupdate card");
 			string[] card_right = messages [4].Split (',');
@@ -819,7 +819,7 @@ namespace ZalvaFen
 			_huHandcards = messages;
 			SendNotification("DeskPlayerInfoMediatorhide info");
 			SendNotification("HandCardMediatorhidecancleting");
-			RALREVANLastCardEffectManager.Instance.Prog_HideEffect ();
+			RALREVANLastCardEffectManager.Instance.HideEffect ();
 		}
 
 		/// <summary>
@@ -836,7 +836,7 @@ namespace ZalvaFen
 				cards [i] = "bg";
 			}
 			_gproxy.PlayerModels [site].HandCards = cards;
-			_gproxy.PlayerModels [site].Prog_InitCard (cardCount);
+			_gproxy.PlayerModels [site].InitCard (cardCount);
 		}
 
 		//有玩家胡牌，这是总步骤处理
@@ -848,7 +848,7 @@ namespace ZalvaFen
 			string[] left_card = _huHandcards [6].Split (',');
 			string[] my_card = _huHandcards [3].Split (',');
 
-			_gproxy.PlayerModels [RALREVANPlayerSite.MySite].Prog_UpdateCards ();
+			_gproxy.PlayerModels [RALREVANPlayerSite.MySite].UpdateCards ();
 			_gproxy.PlayerModels [RALREVANPlayerSite.Right].ShowCards (right_card);
 			_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].ShowCards (oppo_card);
 			_gproxy.PlayerModels [RALREVANPlayerSite.Left].ShowCards (left_card);
@@ -918,7 +918,7 @@ namespace ZalvaFen
 			SendNotification ("DeskPlayerInfoMediatorhide info");
 		}
 
-		public override void Prog_Settlement (string msg)
+		public override void Settlement (string msg)
 		{
 			string[] messages = msg.Split (';');
 			_gproxy.Scores.Clear ();
@@ -944,8 +944,8 @@ namespace ZalvaFen
 			// Gang counts and bankruptcy data are present only when there is a winner. On a draw
 			// the message stops earlier and these indexes are not read.
 			if (_gproxy.CurInfo.WinSite != -1) {  
-				_gproxy.Prog_SetGangCount (messages [14], messages [15],messages [16],messages [17]);
-				_gproxy.CurInfo.Prog_InitBankruptcyInfo (messages [18], messages [19], messages [20],messages [21]);
+				_gproxy.SetGangCount (messages [14], messages [15],messages [16],messages [17]);
+				_gproxy.CurInfo.InitBankruptcyInfo (messages [18], messages [19], messages [20],messages [21]);
 			} 
 			SendNotification ("InterestingMediatorBouncePage");
 			SendNotification ("HelpMediatorHide");
@@ -962,8 +962,8 @@ namespace ZalvaFen
 			SendNotification ("PlayerCareMediatorhide card");
 			if (messages [0].Equals ("-1")) {  //流局
 				SendNotification ("SettlementMediatorshow liu ju");
-				_gproxy.Prog_HideRedEffect (); //隐藏红点特效
-				_gproxy.Prog_HideHuEffect (); //隐藏胡牌红闪特效
+				_gproxy.HideRedEffect (); //隐藏红点特效
+				_gproxy.HideHuEffect (); //隐藏胡牌红闪特效
 				BririBex.CoroutineManager.Instance.Play (2, LiuJu);
 			} else { //有胜利者
 				winsite = (RALREVANPlayerSite)Convert.ToInt32(messages [0]);
@@ -971,8 +971,8 @@ namespace ZalvaFen
 				// is the last discard seen on this client.
 				bool pos = _lastID.Equals (messages [11]);
 				if (losesite != -1 && pos) {
-					_gproxy.Prog_ShowLightningEffect (winsite == RALREVANPlayerSite.MySite);
-					Main.instance.StartCoroutine (_gproxy.PlayerModels [(RALREVANPlayerSite)losesite].Prog_StopCurPlayCard ());
+					_gproxy.ShowLightningEffect (winsite == RALREVANPlayerSite.MySite);
+					Main.instance.StartCoroutine (_gproxy.PlayerModels [(RALREVANPlayerSite)losesite].StopCurPlayCard ());
 					BririBex.CoroutineManager.Instance.Play (0, StartLightning);
 				} else if(losesite == -1){ //自摸
 					BririBex.CoroutineManager.Instance.Play (1, StartLightning);
@@ -981,7 +981,7 @@ namespace ZalvaFen
 				}
 			}
 			// These flags are set after the branches so that card updates and auto-play stop while
-			// settlement plays. Prog_UpdateCards returns early while SettlementPlaying is true.
+			// settlement plays. UpdateCards returns early while SettlementPlaying is true.
 			_gproxy.SettlementPlaying = true;
 			_gproxy.TingAutoPlay = false;
 			_gproxy.IsMyTurn = false;
@@ -989,18 +989,18 @@ namespace ZalvaFen
 		}
 
 		//结算后开局
-		public override void Prog_DealCards (string msg)
+		public override void DealCards (string msg)
 		{
 			char interState = '3';
 			_gproxy.settlementFontCarb =  ElteNo.CBase.GameClient.hall_userinfo [0];
-				// The full reset runs only for a fresh deal. After Prog_Continue (_autoContinue)
+				// The full reset runs only for a fresh deal. After Continue (_autoContinue)
 				// or during a deal already in progress, the hand stays visible.
 				if (!_autoContinue && !_dealCardsFinish) {   //是否是连续开局、连击直接结束
 					SendNotification ("HandCardMediatorhide");
 					SendNotification ("HandCardMediatorhide button");
 					SendNotification ("GameLoadingMediatorhide");
 					SendNotification ("DeskMediatorshow");
-					_gproxy.Prog_ResetCardData ();//设备牌数据复位 
+					_gproxy.ResetCardData ();//设备牌数据复位 
 				}
 				if (!_dealCardsFinish) {//是否是连续开局、连击直接结束
 					SendNotification ("SettlementMediatorhide");
@@ -1061,7 +1061,7 @@ namespace ZalvaFen
 		{
 		}
 		//桌牌的更新
-		public override void Prog_UpdateCards (string msg)
+		public override void UpdateCards (string msg)
 		{
 			if (_gproxy.SettlementPlaying) {
 				return;
@@ -1073,9 +1073,9 @@ namespace ZalvaFen
 				// The drawn tile is marked only after a restitution that restored a ready hand. A
 				// 2-mod-3 count means the last entry is the drawn tile.
 				if (_isRestitutionTing && card_down.Length % 3 == 2) {
-					_gproxy.PlayerModels [RALREVANPlayerSite.MySite].Prog_GetCard (card_down [card_down.Length - 1]);
+					_gproxy.PlayerModels [RALREVANPlayerSite.MySite].GetCard (card_down [card_down.Length - 1]);
 				}
-				_gproxy.PlayerModels[RALREVANPlayerSite.MySite].Prog_ClearDownCards();
+				_gproxy.PlayerModels[RALREVANPlayerSite.MySite].ClearDownCards();
 				// Fields from index 2 on are melds. The down-card list is rebuilt in full each
 				// time, so stale melds cannot remain.
 				for (int i = 2; i < cards.Length; i++) {
@@ -1098,26 +1098,26 @@ namespace ZalvaFen
 					handCards [i] = "bg";
 				}
 				_gproxy.PlayerModels [pos].HandCards = handCards;
-				_gproxy.PlayerModels[pos].Prog_ClearDownCards();
+				_gproxy.PlayerModels[pos].ClearDownCards();
 				for (int i = 2; i < cards.Length; i++) {
 					if (cards[i] != null) {
 						RALREVANShowCardInfo info = RALREVANShowCardInfo.GetShowCardInfo(cards[i], pos);
 						_gproxy.PlayerModels[pos].DownCards.Add (info);
 					}
 				}
-				_gproxy.PlayerModels[pos].Prog_UpdateCards();
+				_gproxy.PlayerModels[pos].UpdateCards();
 				// A new meld shown for another seat can change the same-card hints, so they are
 				// recalculated.
-				_gproxy.Prog_RefreshSameCardTip ();
+				_gproxy.RefreshSameCardTip ();
 			}
 		}
 		//桌牌行动
-		public override void Prog_CardEvent (string msg)
+		public override void CardEvent (string msg)
 		{
 			
 			_canUpdateCards = true;
 			SendNotification ("SetBankerMediatorhide");
-			_gproxy.Prog_Timer (msg);
+			_gproxy.Timer (msg);
 			// Comma fields: [0] is the seat, [2] is the action index, and [3] is "1" when the seat
 			// may discard. [4] Za, [5] Peng, [6] Gang, [7] Zuan, [8] Bian, [9] Hu, [10] Cancel,
 			// [11] GangZa and [12] Ting are claim flags. [13] holds claimable tile IDs, and the
@@ -1132,7 +1132,7 @@ namespace ZalvaFen
 				} else {
 					_gproxy.IsCanPlayCard = false;
 				}
-				_gproxy.Prog_HideSameCardTip();
+				_gproxy.HideSameCardTip();
 				_gproxy.IsMyTurn =  true;
 				SendNotification("ChallengTaskMediatorsettaskbarenable", false);
 				SendNotification ("LuckBoxMediatorsetbtnboxenable", false);
@@ -1239,7 +1239,7 @@ namespace ZalvaFen
 				// The hu flash is shown only on a claim (not own draw) of the tile that was just
 				// discarded.
 				if (!cardID [3].Equals ("1") && _gproxy.OtherCurCard [0].Equals (_lastID)) {
-					_gproxy.Prog_ShowHuEffect ();
+					_gproxy.ShowHuEffect ();
 				}
 				SendNotification("GameMenuMediatorshow sihu alert",false);
 			} 
@@ -1371,10 +1371,10 @@ namespace ZalvaFen
 						// For a gang offer, the red marker is shown only when the offered tile is
 						// the last discard.
 						if (action.Contains (RALREVANSendPlayActionType.Hu) && _gproxy.OtherCurCard [0].Equals (_lastID)) {
-							_gproxy.Prog_ShowRedEffect ();
+							_gproxy.ShowRedEffect ();
 						}
 					} else {
-						_gproxy.Prog_ShowRedEffect ();  //判断杠碰吃，地上闪红符
+						_gproxy.ShowRedEffect ();  //判断杠碰吃，地上闪红符
 					}
 				}
 			} catch {
@@ -1461,7 +1461,7 @@ namespace ZalvaFen
 			var playSex = _gproxy.Players[site].userSex;
 			// A userSex of 1 maps to voice 0. Any other value maps to voice 1.
 			var sex = (PersonSex)(playSex == 1 ? 0 : 1);
-			var soundNumber = _gproxy.Prog_GetSoundNumber (site);
+			var soundNumber = _gproxy.GetSoundNumber (site);
 			switch (act) {
 			// The act code chooses the voice line. Codes 9, 10 and 13 also stop the background
 			// music first.
@@ -1538,14 +1538,14 @@ namespace ZalvaFen
 
 		}
 
-		public override void Prog_PlayCard (string msg)
+		public override void PlayCard (string msg)
 		{
 			// Comma fields: [0] is the seat, [1] is the act code ("0" is a discard, others are
 			// claims or gangs), and [2] is the tile ID.
 			string[] playMsg = msg.Split (',');
 			RALREVANPlayerSite playsite = (RALREVANPlayerSite)Convert.ToInt32 (playMsg [0]);
 			if ((int)playsite == 0) {
-				_gproxy.Prog_HideSameCardTip();
+				_gproxy.HideSameCardTip();
 				SendNotification ("ChallengTaskMediatorsettaskbarenable", true);
 				SendNotification ("LuckBoxMediatorsetbtnboxenable", true);
 				SendNotification ("LuckBoxMediatorsetbtnduihuanhuafeialpha", true);
@@ -1558,7 +1558,7 @@ namespace ZalvaFen
 			if (playMsg [1].Equals ("9")||playMsg [1].Equals ("10")) {
 				SendNotification ("HandCardMediatorhidecancleting");
 				if ((int)playsite != 0) {
-					_gproxy.Prog_HideHuEffect ();
+					_gproxy.HideHuEffect ();
 				}
 			}
 			var playSex = _gproxy.Players[playsite].userSex;
@@ -1566,25 +1566,25 @@ namespace ZalvaFen
 			PlayEventSound (playsite, playMsg [1]);
 			List<int> args = new List<int> ();
 			SendNotification ("HandCardMediatorhide button");
-			_gproxy.Prog_HideRedEffect ();//隐藏红点特效
+			_gproxy.HideRedEffect ();//隐藏红点特效
 			if (playMsg[1].Equals("1")||playMsg [1].Equals ("2")|| playMsg [1].Equals ("6")||playMsg[1].Equals("7")){
 				// When a claim takes the last discard, that tile is given back its normal material
 				// and its play animation is stopped.
 				if (_last!=null && _lastID.Equals (playMsg [2])) {     //把前一张牌变成原来的颜色
-					_last.GetComponent<Renderer> ().material = RALREVANGameManage.Instance.Prog_GetAlphaMaterial (_lastID);
-					Main.instance.StartCoroutine (_gproxy.PlayerModels [_lastSite].Prog_StopCurPlayCard ());
+					_last.GetComponent<Renderer> ().material = RALREVANGameManage.Instance.GetAlphaMaterial (_lastID);
+					Main.instance.StartCoroutine (_gproxy.PlayerModels [_lastSite].StopCurPlayCard ());
 				}
 			}
 
 			bool isHu = TingPromptList.GetHuPromptList () != null;
 			if (playMsg [1].Equals ("0")) {   //这是打牌
-				_last = _gproxy.PlayerModels[playsite].Prog_PlayACard (playMsg [2]);
-				_gproxy.Prog_RefreshSameCardTip ();
-				BririBex.ZalvaFenSoundPlay.Instance.PlayCardSound (playMsg [2],sex,_gproxy.Prog_GetSoundNumber(playsite));
+				_last = _gproxy.PlayerModels[playsite].PlayACard (playMsg [2]);
+				_gproxy.RefreshSameCardTip ();
+				BririBex.ZalvaFenSoundPlay.Instance.PlayCardSound (playMsg [2],sex,_gproxy.GetSoundNumber(playsite));
 				_gproxy.lastCard = _last;
 				_lastID = playMsg [2];
 				_lastSite = playsite;
-				RALREVANLastCardEffectManager.Instance.Prog_LastTipEffect (playsite, _last);
+				RALREVANLastCardEffectManager.Instance.LastTipEffect (playsite, _last);
 				if ((int)playsite == 0) {   //出牌后精灵翻转
 					SendNotification ("HandCardMediatorshow look ting");
 					SendNotification ("DeskPlayerInfoMediatorshow ting");
@@ -1628,7 +1628,7 @@ namespace ZalvaFen
 				int mGang = Convert.ToInt32 (playMsg [1]);
 				args.Add (mGang);
 				SendNotification ("HandCardMediatorcard event",args);   //一些操作行为在打牌后
-				RALREVANLastCardEffectManager.Instance.Prog_HideEffect ();
+				RALREVANLastCardEffectManager.Instance.HideEffect ();
 				// Acts 9, 10, 11 and 13 leave the auto-play button and the melds as they are.
 				if (!playMsg [1].Equals ("9") && !playMsg [1].Equals ("10") && !playMsg [1].Equals ("11")&& !playMsg [1].Equals ("13")) {
 					if (isHu) {
@@ -1648,7 +1648,7 @@ namespace ZalvaFen
 							var info = _gproxy.PlayerModels [playsite].DownCards [i];
 							if (info.Type == RALREVANShowCardType.PENG || info.Type == RALREVANShowCardType.ZA) {
 								if (info.Cards [0].Equals(playMsg[2])) {
-									info.Prog_Destory(); //杠牌的话要把其他两个牌也摧毁了
+									info.Destory(); //杠牌的话要把其他两个牌也摧毁了
 									string gightMsg = string.Empty;
 									switch (playMsg [1]) {
 									case "2":
@@ -1668,7 +1668,7 @@ namespace ZalvaFen
 									}
 									_gproxy.PlayerModels [playsite].DownCards [i] = RALREVANShowCardInfo.GetShowCardInfo (gightMsg,playsite);
 									if ((int)playsite != 0) {
-										_gproxy.PlayerModels[playsite].Prog_UpdateCards();
+										_gproxy.PlayerModels[playsite].UpdateCards();
 									}
 									return;
 								} 
@@ -1775,8 +1775,8 @@ namespace ZalvaFen
 			SendNotification ("DeskPlayerInfoMediatorhide info");
 			SendNotification ("SetBankerMediatorhide");
 			SendNotification ("SettlementMediatorshow");
-			_gproxy.Prog_ResetCardData ();
-			_gproxy.Prog_ClearEventEffet ();
+			_gproxy.ResetCardData ();
+			_gproxy.ClearEventEffet ();
 			SendNotification ("GameMenuMediatorhide");
 			SendNotification ("LuckBoxMediatorhidepressbox");
 			SendNotification ("LuckBoxMediatorsetbtnboxenable", false);
@@ -1794,13 +1794,13 @@ namespace ZalvaFen
 
 		protected void DeleteDeskModels ()
 		{
-			_gproxy.Prog_ResetCardData ();
+			_gproxy.ResetCardData ();
 		}
 
 		protected void StartLightning ()
 		{
 			// The lightning effect's own length sets the delay before the hu sequence starts.
-			float val = _gproxy.Prog_GetLightningTime ();
+			float val = _gproxy.GetLightningTime ();
 			CoroutineManager.Instance.Play (val, WaitForLightning);
 		}
 
@@ -1814,7 +1814,7 @@ namespace ZalvaFen
 			if (winsite == RALREVANPlayerSite.MySite) {
 				SendNotification ("HandCardMediatorhide");
 				//更新花色
-				_gproxy.PlayerModels [RALREVANPlayerSite.MySite].Prog_UpdateCards ();
+				_gproxy.PlayerModels [RALREVANPlayerSite.MySite].UpdateCards ();
 			}
 			// Models may already be cleared by unloading, so the hu sequence is skipped then.
 			if (_gproxy.PlayerModels != null && _gproxy.PlayerModels.Count > 0) {
@@ -1822,21 +1822,21 @@ namespace ZalvaFen
 			}
 		}
 
-		public override void Prog_GetCard (string msg)
+		public override void GetCard (string msg)
 		{
 			BririBex.ZalvaFenSoundPlay.Instance.PlayGameEffectSound (BririBex.ZalvaFenSoundPlay.EffectType.DrawAcard);//摸牌声音
 			string[] getMsg = msg.Split (',');
 			int site = Convert.ToInt32 (getMsg [1]);
 			SendNotification ("HandCardMediatorhide button");
-			_gproxy.Prog_HideRedEffect (); //隐藏红点特效
+			_gproxy.HideRedEffect (); //隐藏红点特效
 			if(site == 0){
 				RALREVANPlayerSite curPlayer = (RALREVANPlayerSite)site;
 				SendNotification ("DeskMediatorupdate index", curPlayer);
 				SendNotification ("DeskPlayerInfoMediatorupdate index", curPlayer);
 				SendNotification ("HandCardMediatorshow di effect",true);
-				_gproxy.Prog_GetCard (getMsg [3]);
+				_gproxy.GetCard (getMsg [3]);
 			}else{
-				_gproxy.PlayerModels[(RALREVANPlayerSite)site].Prog_GetCard();
+				_gproxy.PlayerModels[(RALREVANPlayerSite)site].GetCard();
 				SendNotification ("HandCardMediatorshow di effect",false);
 				SendNotification ("LuckBoxMediatorsetbtnboxenable", true);
 				SendNotification ("LuckBoxMediatorsetbtnduihuanhuafeialpha", true);
@@ -1849,7 +1849,7 @@ namespace ZalvaFen
 			SendNotification ("DeskMediatorupdate num");
 		}
 
-		public override void Prog_AutoPlayState (string msg)
+		public override void AutoPlayState (string msg)
 		{
 			var flag = msg.Equals ("1") ? true : false;
 			_gproxy.isAutoState = flag;
@@ -1858,7 +1858,7 @@ namespace ZalvaFen
 		}
 
 		//连续开局的继续游戏
-		public override void Prog_Continue (bool flag)
+		public override void Continue (bool flag)
 		{
 			SendNotification ("SetBankerMediatorhide");
 			SendNotification ("HandCardMediatorclear data");
@@ -1873,19 +1873,19 @@ namespace ZalvaFen
 		_gproxy.Count = 99;
 		_gproxy.EmptyTableMessage = false;
 		BririBex.GameFacade.Instance.SendNotification ("GameMenuMediatorshow next exit");
-		_gproxy.Prog_ResetCardData ();
+		_gproxy.ResetCardData ();
 		SendNotification ("GameMenuMediatorautomatic play", false);
 		SendNotification ("GameMenuMediatorshow sihu alert", false);
 		SendNotification ("HandCardMediatorset ting star effect", false);
-		_gproxy.CurInfo.Prog_Reset ();
+		_gproxy.CurInfo.Reset ();
 		_autoContinue = true;
-		RALREVANLastCardEffectManager.Instance.Prog_HideEffect ();
+		RALREVANLastCardEffectManager.Instance.HideEffect ();
 		// When flag is false the player sits down again and waits for others. When true the next
 		// round is asked for directly.
 		if (!flag) {
 			XDataMessage.click_site_down ();
 			var gameProxy = Facade.RetrieveProxy ("GameProxy") as TordaTia.RALREVANGamePController;
-			_gproxy.CurInfo.Prog_Reset ();
+			_gproxy.CurInfo.Reset ();
 			_gproxy.IsGameFinish = false;
 			gameProxy.IsWaiting = true;
 			// Game types 2 and 3 show the leave-match button instead of back-to-lobby.
@@ -1911,28 +1911,28 @@ namespace ZalvaFen
 	}
 
 	//返回大厅
-	public override void Prog_BackLobby ()
+	public override void BackLobby ()
 	{
 		_gproxy.EmptyTableMessage = false;
 		BririBex.CoroutineManager.Instance.Stop ();
 		XDataMessage.m_GameClient.LogoutGameRoom ();
 		//清理游戏中介者提供的所有资源
 		SendNotification ("destorygamereresource");
-		BririBex.SSWYUILoading.Instance.Prog_Hide ("exitgametable");
-		BririBex.SSWYUIMask.Instance.Prog_UnLock ("exitgametable");
+		BririBex.SSWYUILoading.Instance.Hide ("exitgametable");
+		BririBex.SSWYUIMask.Instance.UnLock ("exitgametable");
 		TableMessageEvent.InitSceneComplete = false;
 	}
 
 	//断线重链
-	public override void Prog_RecoveryGame ()
+	public override void RecoveryGame ()
 	{
 		if (!_gproxy.SettlementPlaying) {
-			_gproxy.CurInfo.Prog_Reset ();
+			_gproxy.CurInfo.Reset ();
 		}
 		//断线续玩
-		BririBex.SSWYUILoading.Instance.Prog_Show ("recoverygame", MASKDEPTH + 1);
-		BririBex.SSWYUILoading.Instance.Prog_ShowLodingLable (RALREVANTextManager.Instance.GetByID ("230005"));
-		BririBex.SSWYUIMask.Instance.Prog_Lock ("recoverygame", MASKDEPTH);
+		BririBex.SSWYUILoading.Instance.Show ("recoverygame", MASKDEPTH + 1);
+		BririBex.SSWYUILoading.Instance.ShowLodingLable (RALREVANTextManager.Instance.GetByID ("230005"));
+		BririBex.SSWYUIMask.Instance.Lock ("recoverygame", MASKDEPTH);
 		SendNotification ("GameMenuMediatorupdate time");
 	}
 
@@ -1965,7 +1965,7 @@ namespace ZalvaFen
 				} else if(reVal.Count>0){
 					reVal [1] = tmpMsg.Substring (1);
 				}else{
-					// An 'L' seen with no 'V' before it keeps its prefix. Prog_RecoveryGameAtEnd
+					// An 'L' seen with no 'V' before it keeps its prefix. RecoveryGameAtEnd
 					// checks for that prefix to tell a lone settlement from a lone result.
 					reVal.Add (tmpMsg);
 				}
@@ -1975,7 +1975,7 @@ namespace ZalvaFen
 		return reVal;
 	}
 
-	public override void Prog_RecoveryGameAtEnd (ArrayList dataMessages)
+	public override void RecoveryGameAtEnd (ArrayList dataMessages)
 	{
 		if (_gproxy.SettlementPlaying) {
 			return;
@@ -1985,7 +1985,7 @@ namespace ZalvaFen
 		if (msgs.Count == 1) {
 			char cz = msgs [0] [0];
 			if (cz.Equals ('L')) {
-				Prog_Settlement (msgs [0].Substring (1));
+				Settlement (msgs [0].Substring (1));
 			}
 		} else if (msgs.Count == 2) {
 			if (ElteNo.CBase.GameClient.GetCurGameRoom ().IsMatchRoom ()) {
@@ -1993,15 +1993,15 @@ namespace ZalvaFen
 				// is rebuilt without effects.
 				if (ElteNo.CBase.GameClient.GetCurMatchInfo ().IsEnd) {
 					ShowSettlement (msgs [0]);
-					Prog_Settlement (msgs [1]);
+					Settlement (msgs [1]);
 					SendNotification ("SettlementMediatorshow");
 					SendNotification ("HandCardMediatorhide");
 					SendNotification ("SetBankerMediatorhide");
 				} else {
-					Prog_GameEnd (msgs);
+					GameEnd (msgs);
 				}
 			} else {
-				Prog_GameEnd (msgs);
+				GameEnd (msgs);
 			}
 		} else {
 			// With no end data, the queue state decides: 0 clears the table only if the client
@@ -2011,7 +2011,7 @@ namespace ZalvaFen
 			switch (ret) {
 			case 0:
 				if (ElteNo.CBase.GameClient.CanInitToBankTable ()) {//广播开局中被踢玩家逻辑
-					Prog_CleatTable ();
+					CleatTable ();
 				} 
 				break;
 			case 1:
@@ -2020,7 +2020,7 @@ namespace ZalvaFen
 				GameEndInitView ();
 				break;
 			default:
-				Prog_CleatTable ();
+				CleatTable ();
 				break;
 			}
 		}
@@ -2049,26 +2049,26 @@ namespace ZalvaFen
 	}
 
      //清理桌子
-	public override void Prog_CleatTable ()
+	public override void CleatTable ()
 	{
 		// While settlement plays, the board and the settlement panel are left as they are. Only
 		// the last-card effect and the recovery mask are removed.
 		if (!_gproxy.SettlementPlaying) {
 			BririBex.CoroutineManager.Instance.Stop ();
-			Prog_ShowEmptyDesk ();
+			ShowEmptyDesk ();
 			SendNotification ("SettlementMediatorshow",false);
 			SendNotification ("ChallengTaskMediatorsettaskbarenable", false);
 		}
-		RALREVANLastCardEffectManager.Instance.Prog_HideEffect ();
-		BririBex.SSWYUILoading.Instance.Prog_Hide ("recoverygame");
-		BririBex.SSWYUIMask.Instance.Prog_UnLock ("recoverygame");
+		RALREVANLastCardEffectManager.Instance.HideEffect ();
+		BririBex.SSWYUILoading.Instance.Hide ("recoverygame");
+		BririBex.SSWYUIMask.Instance.UnLock ("recoverygame");
 	}
 
-	public override void Prog_ShowEmptyDesk ()
+	public override void ShowEmptyDesk ()
 	{
 		SendNotification ("HelpMediatorHide");
-		_gproxy.Prog_ResetCardData ();
-		_gproxy.CurInfo.Prog_Reset ();
+		_gproxy.ResetCardData ();
+		_gproxy.CurInfo.Reset ();
 		if (BririBex.CoroutineManager.Instance != null) {
 			BririBex.CoroutineManager.Instance.Stop ();
 		}
@@ -2086,7 +2086,7 @@ namespace ZalvaFen
 		SendNotification("PlayerCareMediatorhide card");
 	}
 
-	public override void Prog_TakeInCallBack (int tableid, int err_code, string err_msg)
+	public override void TakeInCallBack (int tableid, int err_code, string err_msg)
 	{
 		// Code 1 re-enables the settlement buttons. Code 6 marks the player as stood up and either
 		// resets under the open settlement panel or clears the table.
@@ -2101,42 +2101,42 @@ namespace ZalvaFen
 			var sMediator = Facade.RetrieveMediator ("SettlementMediator") as RALREVANSettlementMController;
 			if (sMediator.IsViewActive) {
 				SendNotification ("GameMenuMediatorshow waiting",false);
-				_gproxy.Prog_ResetCardData ();
+				_gproxy.ResetCardData ();
 				SendNotification ("DeskPlayerInfoMediatorshow");
 			} else {
-				Prog_CleatTable ();
+				CleatTable ();
 			}
 			_gproxy.EmptyTableMessage = true;
 		}
 	}
 
-	public override void Prog_NetWorkDelayNotify (string state)
+	public override void NetWorkDelayNotify (string state)
 	{
 		if (state == "1") {
 			BririBex.GameFacade.Instance.SendNotification ("deal auto tween alert", new RALREVANAlertTweenInfo(RALREVANTextManager.Instance.GetByID("230004"),2,MsgType.Nomal));
 		}
 	}
 
-	public override void Prog_ReConnectCallBack (int state)
+	public override void ReConnectCallBack (int state)
 	{
 	}
 
-	public override void Prog_LuckBoxCallBack ()
+	public override void LuckBoxCallBack ()
 	{
 	}
 
-	public override void Prog_LuckBoxCrabCallBack (int carbCount)
+	public override void LuckBoxCrabCallBack (int carbCount)
 	{
 	}
 
-	public override void Prog_LuckBoxAwardCallBack ()
+	public override void LuckBoxAwardCallBack ()
 	{
 	}
 
-	public override void Prog_InterestingTranslate (string id)
+	public override void InterestingTranslate (string id)
 	{
 		string sex = _gproxy.Players [RALREVANPlayerSite.MySite].userSex == 1 ? "0" : "1";
-		string cname = _gproxy.Prog_GetSoundNumber(RALREVANPlayerSite.MySite).ToString();
+		string cname = _gproxy.GetSoundNumber(RALREVANPlayerSite.MySite).ToString();
 		// Characters 3 and 4 of the id are replaced by the seat's sound number. "10001003" with
 		// sound number 2 gives "100" + "2" + "003" = "1002003", which must still parse as an
 		// unsigned number.
@@ -2146,7 +2146,7 @@ namespace ZalvaFen
 		SendNotification ("DeskPlayerInfoMediatorshow tip","0" + id);
 	}
 
-	public override void Prog_InterestingPlay (string msg)
+	public override void InterestingPlay (string msg)
 	{
 		// The first character is an ASCII digit. Subtracting 48 turns '2' into seat 2.
 		int i = msg [0] - 48;
@@ -2155,7 +2155,7 @@ namespace ZalvaFen
 		string type = effectid.Substring (0, 3);
 		RALREVANPlayerSite pos = (RALREVANPlayerSite)i;
 		string sex = _gproxy.Players [pos].userSex == 1 ? "0" : "1";
-		string cname = _gproxy.Prog_GetSoundNumber(pos).ToString();
+		string cname = _gproxy.GetSoundNumber(pos).ToString();
 		// The last three characters are kept, and the three-character type goes in front of the
 		// sound number.
 		string name = effectid.Substring(leg - 3);
@@ -2164,14 +2164,14 @@ namespace ZalvaFen
 		SendNotification ("DeskPlayerInfoMediatorshow tip",msg);
 	}
 
-	public override void Prog_DisConnect ()
+	public override void DisConnect ()
 	{
 		SendNotification("GameMenuMediatordisconnect",true);
 	}
 
 	#region 开局异常情况：打断线、掉网络、闲置等情况
 
-	public override void Prog_GameEnd (List<string> list)
+	public override void GameEnd (List<string> list)
 	{
 		InitGameEnd(list);
 		SendNotification ("InterestingMediatorBouncePage");
@@ -2190,7 +2190,7 @@ namespace ZalvaFen
 	public virtual void InitGameEnd (List<string> list)
 	{
 		// list[0] is the result string and list[1] is the settlement string, in the same layouts
-		// as ShowSettlement and Prog_Settlement.
+		// as ShowSettlement and Settlement.
 		string[] messages = list[0].Split (';');
 		string[] right_card = messages [3].Split (',');
 		string[] oppo_card = messages [4].Split (',');
@@ -2221,8 +2221,8 @@ namespace ZalvaFen
 		_gproxy.MingGang.Clear ();
 		_gproxy.AnGang.Clear ();
 		if (_gproxy.CurInfo.WinSite != -1) {  
-			_gproxy.Prog_SetGangCount (messages2 [14], messages2 [15],messages2 [16],messages2 [17]);
-			_gproxy.CurInfo.Prog_InitBankruptcyInfo (messages2 [18], messages2 [19], messages2 [20],messages2 [21]);
+			_gproxy.SetGangCount (messages2 [14], messages2 [15],messages2 [16],messages2 [17]);
+			_gproxy.CurInfo.InitBankruptcyInfo (messages2 [18], messages2 [19], messages2 [20],messages2 [21]);
 		} 
 
 		SendNotification ("SettlementMediatorshow",false);
@@ -2244,15 +2244,15 @@ namespace ZalvaFen
 
 	//开局命令的处理
 	//胡牌
-	public override void Prog_DealCommandsH (string cmd)
+	public override void DealCommandsH (string cmd)
 	{
 		SendNotification ("SettlementMediatorhide");
 		var bankerProxy = Facade.RetrieveProxy ("BankerProxy") as RALREVANBankerPController;
-		bankerProxy.Prog_UpdateMsg (cmd);
+		bankerProxy.UpdateMsg (cmd);
 		SendNotification("openluckybox",LuckyType.Update);					//更新宝箱奖励和情况
 	}
 	//闲
-	public override void Prog_DealCommandsI (string cmd)
+	public override void DealCommandsI (string cmd)
 	{
 		// Commands starting with '0' also close the banker window.
 		if (!string.IsNullOrEmpty (cmd) && cmd[0] == '0') {
@@ -2261,21 +2261,21 @@ namespace ZalvaFen
 		SendNotification ("SetBankerMediatorshow zuo la pao ti", cmd);
 	}
 	//一些牌型行为
-	public override void Prog_DealCommandsY (string cmd)
+	public override void DealCommandsY (string cmd)
 	{
 	}
 	//使用道具
-	public override void Prog_DealCommandsP (string cmd)
+	public override void DealCommandsP (string cmd)
 	{
 	}
 
 	//牌局内容
-	public override void Prog_GiveCards ()
+	public override void GiveCards ()
 	{
 		ElteNo.GameHall.GameClient.sendPlayAction ("G1");
 	}
 
-	public override void Prog_BackLoginUnLoad ()
+	public override void BackLoginUnLoad ()
 	{
 		BririBex.ZalvaFenSoundPlay.Instance.StopBackgroundSound ();
 		TableMessageEvent.InitSceneComplete = false;
@@ -2284,7 +2284,7 @@ namespace ZalvaFen
 		gameProxy.IsWaiting = false;
 		gameProxy.waitingState = false;
 		_gproxy.IsGameFinish = true;
-		_gproxy.CurInfo.Prog_Reset ();
+		_gproxy.CurInfo.Reset ();
 		Main.instance.StartCoroutine (UnLoad ());
 		var bp = Facade.RetrieveProxy ("BankerProxy") as RALREVANBankerPController;
 		bp.BankerInfos.Clear ();
@@ -2299,7 +2299,7 @@ namespace ZalvaFen
 	/// <returns>The load.</returns>
 	private IEnumerator UnLoad ()
 	{
-		// Prog_UnLoadFinish reports false until this coroutine reaches its end.
+		// UnLoadFinish reports false until this coroutine reaches its end.
 		_unloadFinish = false;
 		SendNotification ("GameLoadingMediatordestroy");
 		SendNotification ("GameMenuMediatordestroy");
@@ -2309,7 +2309,7 @@ namespace ZalvaFen
 		SendNotification ("SettlementMediatordestroy");
 		SendNotification ("PlayerCareMediatordestroy");
 		SendNotification ("HelpMediatordestroy");
-		_gproxy.Prog_ResetCardData ();
+		_gproxy.ResetCardData ();
 		if (_gproxy.PlayerModels != null) {
 			_gproxy.PlayerModels.Clear ();
 		}
@@ -2327,7 +2327,7 @@ namespace ZalvaFen
 		SendNotification ("ChallengTaskMediatordestroy");
 		SendNotification ("DeskMediatordestroy");
 		SendNotification ("openluckybox",LuckyType.Destory);
-		BririBex.RALREVANModelManager.Instance.Prog_UnLoadModels ();
+		BririBex.RALREVANModelManager.Instance.UnLoadModels ();
 
 		if (BririBex.RALREVANGameManage.Instance.MaterialMJs != null) {
 			BririBex.RALREVANGameManage.Instance.MaterialMJs.Clear ();
@@ -2343,18 +2343,18 @@ namespace ZalvaFen
 
 		SendNotification ("AlertMediatorhideautotweenalert");
 		BririBex.RALREVANInputMng.instance.TouchEnd ();
-		BririBex.SSWYUILoading.Instance.Prog_Hide ("recoverygame");
-		BririBex.SSWYUIMask.Instance.Prog_UnLock ("recoverygame");
+		BririBex.SSWYUILoading.Instance.Hide ("recoverygame");
+		BririBex.SSWYUIMask.Instance.UnLock ("recoverygame");
 		_unloadFinish = true;
 
 	}
 
-	public override void Prog_ExitGameTable ()
+	public override void ExitGameTable ()
 	{
-		Prog_CleatTable ();
+		CleatTable ();
 	}
 
-	public override void Prog_UpdatePlayTime (float time)
+	public override void UpdatePlayTime (float time)
 	{
 		SendNotification ("HandCardMediatorupdate play time");
 		SendNotification ("GameMenuMediatorupdate time");
@@ -2368,7 +2368,7 @@ namespace ZalvaFen
 			int cardCount = _gproxy.PlayerModels [RALREVANPlayerSite.MySite].HandCards.Length;
 			if (cardCount % 3 == 2) {
 				string cardID = _gproxy.PlayerModels [RALREVANPlayerSite.MySite].HandCards [cardCount-1];
-				_gproxy.Prog_SendPlayCard (cardID);
+				_gproxy.SendPlayCard (cardID);
 				if (actions.Contains (RALREVANSendPlayActionType.Za) || actions.Contains (RALREVANSendPlayActionType.Peng)) {
 					BririBex.ZalvaFenSoundPlay.Instance.StopEffectSound (BririBex.ZalvaFenSoundPlay.EffectType.EventButtonShow);
 					BririBex.ZalvaFenSoundPlay.Instance.StopEffectSound (BririBex.ZalvaFenSoundPlay.EffectType.EventButtonShow);
@@ -2378,7 +2378,7 @@ namespace ZalvaFen
 			}
 		} else if (list [2].Equals ("1")) {
 			if (_gproxy.OtherCurCard != null && _gproxy.OtherCurCard.Count > 0) {
-				_gproxy.Prog_SendPlayAction (RALREVANSendPlayActionType.Cancel, _gproxy.OtherCurCard [0]);
+				_gproxy.SendPlayAction (RALREVANSendPlayActionType.Cancel, _gproxy.OtherCurCard [0]);
 				if (actions.Contains (RALREVANSendPlayActionType.Za) || actions.Contains (RALREVANSendPlayActionType.Peng)) {
 					BririBex.ZalvaFenSoundPlay.Instance.StopEffectSound (BririBex.ZalvaFenSoundPlay.EffectType.EventButtonShow);
 					BririBex.ZalvaFenSoundPlay.Instance.StopEffectSound (BririBex.ZalvaFenSoundPlay.EffectType.EventButtonShow);
@@ -2401,37 +2401,37 @@ namespace ZalvaFen
 
 	#endregion
 
-	public override void Prog_SetEmptyTableButtons (bool flag)
+	public override void SetEmptyTableButtons (bool flag)
 	{
 		SendNotification ("SettlementMediatorhide");
 	}
 
-	public override bool Prog_UnLoadFinish ()
+	public override bool UnLoadFinish ()
 	{
 		return _unloadFinish;
 	}
 
-	public override void Prog_IsOpenedDoor (bool flag)
+	public override void IsOpenedDoor (bool flag)
 	{
 		_isOpenedDoor = flag;
 	}
 
-	public override void Prog_MatchWaitPeople ()
+	public override void MatchWaitPeople ()
 	{
-		base.Prog_MatchWaitPeople ();
+		base.MatchWaitPeople ();
 		SendNotification ("GameMenuMediatorshow waiting",true);
 		SendNotification ("GameMenuMediatorshow exit match");
 	}
 
-	public override void Prog_ExitButtonEnable ()
+	public override void ExitButtonEnable ()
 	{
-		base.Prog_ExitButtonEnable ();
+		base.ExitButtonEnable ();
 		SendNotification ("GameMenuMediatorshow tuisai button");
 	}
 
-    public override void Prog_OnSiteStandUp(int usite, bool isKicked = false)
+    public override void OnSiteStandUp(int usite, bool isKicked = false)
     {
-        base.Prog_OnSiteStandUp(usite);
+        base.OnSiteStandUp(usite);
         if (usite == 0)
         {
             var gameProxy = BririBex.GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
@@ -2451,15 +2451,15 @@ namespace ZalvaFen
         }
     }
 
-	public override void Prog_ShareFinish ()
+	public override void ShareFinish ()
 	{
-		base.Prog_ShareFinish ();
+		base.ShareFinish ();
 		SendNotification ("SettlementMediatorcontinue cur effect");
 	}
 
-	public override void Prog_DestoryExclusiveResource ()
+	public override void DestoryExclusiveResource ()
 	{
-		base.Prog_DestoryExclusiveResource ();
+		base.DestoryExclusiveResource ();
 		SendNotification ("LuckBoxMediatordestroy");
 		SendNotification ("WheelToSignUpMediatorDestroy");
 		SendNotification ("ZLSMediatordestroy");
@@ -2475,34 +2475,34 @@ namespace ZalvaFen
 		}
 	}
 
-	public override void Prog_PreGameResult ()
+	public override void PreGameResult ()
 	{
-		base.Prog_PreGameResult ();
+		base.PreGameResult ();
 
         if (Main.instance.scene != null)
         {
             BririBex.CoroutineManager.Instance.Stop();
             _gproxy.SettlementPlaying = false;
-            _gproxy.CurInfo.Prog_Reset();
+            _gproxy.CurInfo.Reset();
             BririBex.ZalvaFenSoundPlay.Instance.StopBackgroundSound();
             SendNotification("SettlementMediatorbutton active", false);
             if (ElteNo.CBase.GameClient.IsPartEnd())
             {
 				if(ElteNo.CBase.GameClient.GetCurGameRoom() != null && ElteNo.CBase.GameClient.GetCurGameRoom().IsMatchRoom()){
-					_gproxy.Prog_ResetCardData ();
+					_gproxy.ResetCardData ();
 				}else{
-	                Prog_ShowEmptyDesk();
+	                ShowEmptyDesk();
 				}
             }
         }
 	}
 
-	public override void Prog_PreGameResultOk ()
+	public override void PreGameResultOk ()
 	{
 		SendNotification ("SettlementMediatorbutton active",true);
 	}
 
-	public override void Prog_PreMatchResultOk ()
+	public override void PreMatchResultOk ()
 	{
 		_gproxy.EmptyTableMessage = false;
 		if (Main.instance.scene != null) {
@@ -2520,19 +2520,19 @@ namespace ZalvaFen
 		// drawn tile.
 		switch (ExchargeCards.Length) {
 		case 14:
-			_gproxy.PlayerModels [RALREVANPlayerSite.MySite].Prog_GetCard (ExchargeCards [13]);
+			_gproxy.PlayerModels [RALREVANPlayerSite.MySite].GetCard (ExchargeCards [13]);
 			break;
 		case 11:
-			_gproxy.PlayerModels [RALREVANPlayerSite.MySite].Prog_GetCard (ExchargeCards [10]);
+			_gproxy.PlayerModels [RALREVANPlayerSite.MySite].GetCard (ExchargeCards [10]);
 			break;
 		case 8:
-			_gproxy.PlayerModels [RALREVANPlayerSite.MySite].Prog_GetCard (ExchargeCards [7]);
+			_gproxy.PlayerModels [RALREVANPlayerSite.MySite].GetCard (ExchargeCards [7]);
 			break;
 		case 5:
-			_gproxy.PlayerModels [RALREVANPlayerSite.MySite].Prog_GetCard (ExchargeCards [4]);
+			_gproxy.PlayerModels [RALREVANPlayerSite.MySite].GetCard (ExchargeCards [4]);
 			break;
 		case 2:
-			_gproxy.PlayerModels [RALREVANPlayerSite.MySite].Prog_GetCard (ExchargeCards [1]);
+			_gproxy.PlayerModels [RALREVANPlayerSite.MySite].GetCard (ExchargeCards [1]);
 			break;
 		}
 		// Four fields is the two-player layout, which carries only the opposite seat's count.
@@ -2550,19 +2550,19 @@ namespace ZalvaFen
 					cardsArray [i] = "bg";
 				}
 				_gproxy.PlayerModels [RALREVANPlayerSite.Right].HandCards = cardsArray;
-				_gproxy.PlayerModels [RALREVANPlayerSite.Right].Prog_InitCard (right);
+				_gproxy.PlayerModels [RALREVANPlayerSite.Right].InitCard (right);
 				cardsArray = new string[oppo];
 				for (int i = 0; i < oppo; i++) {
 					cardsArray [i] = "bg";
 				}
 				_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].HandCards = cardsArray;
-				_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].Prog_InitCard (oppo);
+				_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].InitCard (oppo);
 				cardsArray = new string[left];
 				for (int i = 0; i < left; i++) {
 					cardsArray [i] = "bg";
 				}
 				_gproxy.PlayerModels [RALREVANPlayerSite.Left].HandCards = cardsArray;
-				_gproxy.PlayerModels [RALREVANPlayerSite.Left].Prog_InitCard (left);
+				_gproxy.PlayerModels [RALREVANPlayerSite.Left].InitCard (left);
 			} else {
 				Main.instance.StartCoroutine (WaitForPlay (right, (oppo), left));
 			}
@@ -2575,7 +2575,7 @@ namespace ZalvaFen
 				}
 				_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].HandCards = cardsArray;
 				SendNotification ("HandCardMediatorupdate card");
-				_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].Prog_InitCard (opposite);
+				_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].InitCard (opposite);
 			} else {
 				Main.instance.StartCoroutine (WaitForPlay (0, opposite, 0));
 			}
@@ -2591,27 +2591,27 @@ namespace ZalvaFen
 		switch (_gproxy.BankerPositiion) {
 		case RALREVANPlayerSite.MySite:
 			SendNotification ("HandCardMediatorshow");
-			_gproxy.PlayerModels [RALREVANPlayerSite.Right].Prog_EffectCard (rightCount);
-			_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].Prog_EffectCard (oppoCount);
-			_gproxy.PlayerModels [RALREVANPlayerSite.Left].Prog_EffectCard (leftCount);
+			_gproxy.PlayerModels [RALREVANPlayerSite.Right].EffectCard (rightCount);
+			_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].EffectCard (oppoCount);
+			_gproxy.PlayerModels [RALREVANPlayerSite.Left].EffectCard (leftCount);
 			break;
 		case RALREVANPlayerSite.Right:
-			_gproxy.PlayerModels [RALREVANPlayerSite.Right].Prog_EffectCard (rightCount);
-			_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].Prog_EffectCard (oppoCount);
-			_gproxy.PlayerModels [RALREVANPlayerSite.Left].Prog_EffectCard (leftCount);
+			_gproxy.PlayerModels [RALREVANPlayerSite.Right].EffectCard (rightCount);
+			_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].EffectCard (oppoCount);
+			_gproxy.PlayerModels [RALREVANPlayerSite.Left].EffectCard (leftCount);
 			SendNotification ("HandCardMediatorshow");
 			break;
 		case RALREVANPlayerSite.Opposite:
-			_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].Prog_EffectCard (oppoCount);
-			_gproxy.PlayerModels [RALREVANPlayerSite.Left].Prog_EffectCard (leftCount);
+			_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].EffectCard (oppoCount);
+			_gproxy.PlayerModels [RALREVANPlayerSite.Left].EffectCard (leftCount);
 			SendNotification ("HandCardMediatorshow");
-			_gproxy.PlayerModels [RALREVANPlayerSite.Right].Prog_EffectCard (rightCount);
+			_gproxy.PlayerModels [RALREVANPlayerSite.Right].EffectCard (rightCount);
 			break;
 		case RALREVANPlayerSite.Left:
-			_gproxy.PlayerModels [RALREVANPlayerSite.Left].Prog_EffectCard (leftCount);
+			_gproxy.PlayerModels [RALREVANPlayerSite.Left].EffectCard (leftCount);
 			SendNotification ("HandCardMediatorshow");
-			_gproxy.PlayerModels [RALREVANPlayerSite.Right].Prog_EffectCard (rightCount);
-			_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].Prog_EffectCard (oppoCount);
+			_gproxy.PlayerModels [RALREVANPlayerSite.Right].EffectCard (rightCount);
+			_gproxy.PlayerModels [RALREVANPlayerSite.Opposite].EffectCard (oppoCount);
 			break;
 		}
 	}
@@ -2631,13 +2631,13 @@ namespace ZalvaFen
 		}
 	}
 
-	public override void Prog_BackGameException ()
+	public override void BackGameException ()
 	{
 		BririBex.ZalvaFenSoundPlay.Instance.StopCurGameSound ();
 	}
 
 	// 使用道具特效处理。
-	public override void Prog_UsedProps(int siteFrom, int siteTo, int type,int count){
+	public override void UsedProps(int siteFrom, int siteTo, int type,int count){
 		var info = Facade.RetrieveMediator ("DeskPlayerInfoMediator") as SSWYDeskPlayerInfoMController;
 		List<Transform> sitePies = info.ViewComponent.FriendCardsPosition;
 		SendNotification ("PlayerCareMediatorset effect position",sitePies);

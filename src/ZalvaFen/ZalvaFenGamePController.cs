@@ -150,7 +150,7 @@ namespace ZalvaFen
 			this.CurCard = string.Empty;
 			// no hand's result yet: the game's reset and the settlement views read it from the start
 			this.CurInfo = new RALREVANGameInfo(-2, -2, string.Empty);
-			this.CurInfo.Prog_Reset();
+			this.CurInfo.Reset();
 			this.pproxy = base.Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
 		}
 
@@ -203,7 +203,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// The table's display seat of a view seat: on a two-seat table Opposite is display seat 1.
 		/// </summary>
-		public int Prog_GetSeat(RALREVANPlayerSite site)
+		public int GetSeat(RALREVANPlayerSite site)
 		{
 			if (this.isTwoPeople)
 			{
@@ -213,9 +213,9 @@ namespace ZalvaFen
 		}
 
 		/// <summary>
-		/// The view seat of a table display seat, the reverse of Prog_GetSeat.
+		/// The view seat of a table display seat, the reverse of GetSeat.
 		/// </summary>
-		public RALREVANPlayerSite Prog_GetPlayerSite(int dsite)
+		public RALREVANPlayerSite GetPlayerSite(int dsite)
 		{
 			if (this.isTwoPeople)
 			{
@@ -227,7 +227,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// Fills Players from the current table, one entry for each seat that has a player.
 		/// </summary>
-		public void Prog_InitPlayersInfo()
+		public void InitPlayersInfo()
 		{
 			GameTable table = ElteNo.CBase.GameClient.GetCurGameTable();
 			if (table == null)
@@ -240,7 +240,7 @@ namespace ZalvaFen
 				TableSite site = table.GetTableSiteByDSite(d);
 				if (site != null && site.m_player != null)
 				{
-					this._players[Prog_GetPlayerSite(d)] = site.m_player;
+					this._players[GetPlayerSite(d)] = site.m_player;
 				}
 			}
 		}
@@ -279,7 +279,7 @@ namespace ZalvaFen
 		/// number, [1] the banker seat, [2] the banker count, [3] to [6] the seat winds, the first
 		/// of which is the own seat's.
 		/// </summary>
-		public virtual void Prog_InitPosition(string msg)
+		public virtual void InitPosition(string msg)
 		{
 			this._isWaiting = false;
 			SendNotification("GameMenuMediatorshow waiting", false);
@@ -301,13 +301,13 @@ namespace ZalvaFen
 		/// The two-seat form of the seat message: the banker is 0 for the own seat and 1 for the
 		/// other, who sits Opposite; two hands are dealt.
 		/// </summary>
-		public void Prog_InitPositionTwo(string msg)
+		public void InitPositionTwo(string msg)
 		{
 			this._isWaiting = false;
 			SendNotification("GameMenuMediatorshow waiting", false);
 			this._count = RALREVANConstant.MAX_FOUR_MJ_COUNT - this.NoHasFengCount - (RALREVANConstant.MAXCOUNT - 1) * 2 - 1;
 			string[] pos = msg.Substring(1).Split(',');
-			this._banker = Prog_GetPlayerSite(Convert.ToInt32(pos[1]));
+			this._banker = GetPlayerSite(Convert.ToInt32(pos[1]));
 			this._bankerCount = Convert.ToInt32(pos[2]);
 			for (int i = 0; i < 4; i++)
 			{
@@ -339,7 +339,7 @@ namespace ZalvaFen
 		/// Builds the four seat models once, under the children "0" to "3" of the hand models'
 		/// parent, and clears their cards.
 		/// </summary>
-		public virtual void Prog_InitModels(GameObject _leftHand, GameObject _rightHand, GameObject _mahjong, GameObject _discard)
+		public virtual void InitModels(GameObject _leftHand, GameObject _rightHand, GameObject _mahjong, GameObject _discard)
 		{
 			Transform parent = _leftHand.transform.parent;
 			if (this._models.Count == 0)
@@ -347,20 +347,20 @@ namespace ZalvaFen
 				int[][] array = GetArray();
 				for (int s = 0; s < 4; s++)
 				{
-					this._models.Add((RALREVANPlayerSite)s, RALREVANGamePlayer.Prog_GetPlayerInfo(parent.Find(s.ToString()), _leftHand, _rightHand, _mahjong, _discard, array[s]));
+					this._models.Add((RALREVANPlayerSite)s, RALREVANGamePlayer.GetPlayerInfo(parent.Find(s.ToString()), _leftHand, _rightHand, _mahjong, _discard, array[s]));
 				}
 			}
-			Prog_ResetCardData();
+			ResetCardData();
 		}
 
 		/// <summary>
 		/// Clears the hand's cards on every seat and the hand's turn state.
 		/// </summary>
-		public virtual void Prog_ResetCardData()
+		public virtual void ResetCardData()
 		{
 			foreach (RALREVANGamePlayer model in this._models.Values)
 			{
-				model.Prog_ResetCard();
+				model.ResetCard();
 			}
 			this.OtherCurCard.Clear();
 			this.MoFuDatas.Clear();
@@ -386,7 +386,7 @@ namespace ZalvaFen
 			}
 		}
 
-		public virtual int Prog_GetHandCardKouCount(RALREVANPlayerSite site)
+		public virtual int GetHandCardKouCount(RALREVANPlayerSite site)
 		{
 			int sum = 0;
 			RALREVANGamePlayer model;
@@ -402,20 +402,20 @@ namespace ZalvaFen
 
 		public virtual int GetRealKouCount(RALREVANPlayerSite site)
 		{
-			return Prog_GetHandCardKouCount(site);
+			return GetHandCardKouCount(site);
 		}
 
 		/// <summary>
 		/// Kou cards are a variant's rule; the plain game has none.
 		/// </summary>
-		public virtual void Prog_GetKouCards(RALREVANPlayerSite site, string tempCmd)
+		public virtual void GetKouCards(RALREVANPlayerSite site, string tempCmd)
 		{
 		}
 
 		/// <summary>
 		/// The meld type code as the shared RALREVANShowCardType numbers it.
 		/// </summary>
-		public virtual string Prog_ConvertType(string type)
+		public virtual string ConvertType(string type)
 		{
 			return type;
 		}
@@ -423,12 +423,12 @@ namespace ZalvaFen
 		/// <summary>
 		/// Adds a meld to a seat: type code and comma separated cards.
 		/// </summary>
-		public virtual void Prog_ShowDownCardInfo(RALREVANPlayerSite site, string type, string cardShape, string koupaiInfo)
+		public virtual void ShowDownCardInfo(RALREVANPlayerSite site, string type, string cardShape, string koupaiInfo)
 		{
 			this._models[site].DownCards.Add(RALREVANShowCardInfo.GetShowCardInfo(type + "," + cardShape, site));
 		}
 
-		public virtual void Prog_UpdateDownCardInfo(RALREVANPlayerSite site, string type, string cardShape, string koupaiInfo, int updateindex)
+		public virtual void UpdateDownCardInfo(RALREVANPlayerSite site, string type, string cardShape, string koupaiInfo, int updateindex)
 		{
 			this._models[site].DownCards[updateindex] = RALREVANShowCardInfo.GetShowCardInfo(type + "," + cardShape, site);
 		}
@@ -436,7 +436,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// The gang that holds a card, on any seat, or null.
 		/// </summary>
-		public virtual Transform Prog_GetLastHuCardByGang(string card)
+		public virtual Transform GetLastHuCardByGang(string card)
 		{
 			foreach (RALREVANGamePlayer model in this._models.Values)
 			{
@@ -454,16 +454,16 @@ namespace ZalvaFen
 		/// <summary>
 		/// The own seat draws a card.
 		/// </summary>
-		public void Prog_GetCard(string card)
+		public void GetCard(string card)
 		{
 			this.CurCard = card;
-			this._models[RALREVANPlayerSite.MySite].Prog_GetCard(card);
+			this._models[RALREVANPlayerSite.MySite].GetCard(card);
 		}
 
 		/// <summary>
 		/// Each seat's gang counts, two digits a seat: ming gangs, then an gangs.
 		/// </summary>
-		public void Prog_SetGangCount(string my, string right, string opposite, string left)
+		public void SetGangCount(string my, string right, string opposite, string left)
 		{
 			this.MingGang.Clear();
 			this.AnGang.Clear();
@@ -561,7 +561,7 @@ namespace ZalvaFen
 		/// A card event: [0] the seat whose turn it is, [1] its seconds. The own seat's clock
 		/// starts a second under the server's.
 		/// </summary>
-		public void Prog_Timer(string msg)
+		public void Timer(string msg)
 		{
 			string[] jcmd = msg.Split(',');
 			int time;
@@ -584,7 +584,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// Sends the own seat's discard.
 		/// </summary>
-		public void Prog_SendPlayCard(string card)
+		public void SendPlayCard(string card)
 		{
 			this.IsCanPlayCard = false;
 			this._isMyTurn = false;
@@ -595,7 +595,7 @@ namespace ZalvaFen
 		/// Answers the server's open offer: action index, action, card. Cancel, HuCancel and Ting
 		/// keep the offer and the turn; every other action ends them.
 		/// </summary>
-		public void Prog_SendPlayAction(RALREVANSendPlayActionType type, string card)
+		public void SendPlayAction(RALREVANSendPlayActionType type, string card)
 		{
 			if (this._curActionIndex.Equals(string.Empty))
 			{
@@ -610,7 +610,7 @@ namespace ZalvaFen
 			ElteNo.GameHall.GameClient.sendPlayAction(msg);
 			if (type != RALREVANSendPlayActionType.Hu)
 			{
-				Prog_HideHuEffect();
+				HideHuEffect();
 			}
 		}
 
@@ -626,7 +626,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// A passed bian or zuan leaves the own seat ready to discard for ting.
 		/// </summary>
-		public void Prog_DealSendTingCard()
+		public void DealSendTingCard()
 		{
 			this._isMyTurn = true;
 			this.IsCanPlayCard = true;
@@ -636,7 +636,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// Replays the own seat's last card event with the seconds still left.
 		/// </summary>
-		public virtual void Prog_DealHuJCmd(int time = 0)
+		public virtual void DealHuJCmd(int time = 0)
 		{
 			if (string.IsNullOrEmpty(this._jCmd))
 			{
@@ -650,7 +650,7 @@ namespace ZalvaFen
 			SendNotification("card event", string.Join(",", jcmd));
 		}
 
-		public void Prog_CancelAutoPlay()
+		public void CancelAutoPlay()
 		{
 			this.AutoPlayState = false;
 			this.isAutoState = false;
@@ -659,7 +659,7 @@ namespace ZalvaFen
 		#endregion
 
 		#region voices
-		private List<string> Prog_GetVoices(int sex)
+		private List<string> GetVoices(int sex)
 		{
 			List<string> list = sex == 1 ? ZalvaFenSoundPlay.Instance.ManList : ZalvaFenSoundPlay.Instance.WomanList;
 			if (list == null || list.Count == 0)
@@ -673,9 +673,9 @@ namespace ZalvaFen
 		/// The first voice of the sex that no other seat speaks with; the first voice when all
 		/// are taken.
 		/// </summary>
-		private string Prog_GetFreeVoice(RALREVANPlayerSite site, int sex)
+		private string GetFreeVoice(RALREVANPlayerSite site, int sex)
 		{
-			List<string> voices = Prog_GetVoices(sex);
+			List<string> voices = GetVoices(sex);
 			foreach (string voice in voices)
 			{
 				bool used = false;
@@ -697,36 +697,36 @@ namespace ZalvaFen
 		/// <summary>
 		/// A new table: only the own seat has a voice.
 		/// </summary>
-		public void Prog_InitSoundNumber(int sex)
+		public void InitSoundNumber(int sex)
 		{
 			this._soundNumbers.Clear();
-			this._soundNumbers[RALREVANPlayerSite.MySite] = Prog_GetVoices(sex)[0];
+			this._soundNumbers[RALREVANPlayerSite.MySite] = GetVoices(sex)[0];
 		}
 
-		public void Prog_SetSoundNumber(RALREVANPlayerSite site, int sex)
+		public void SetSoundNumber(RALREVANPlayerSite site, int sex)
 		{
-			this._soundNumbers[site] = Prog_GetFreeVoice(site, sex);
+			this._soundNumbers[site] = GetFreeVoice(site, sex);
 		}
 
 		/// <summary>
 		/// At friend tables a seat keeps its voice from hand to hand while its sex is the same.
 		/// </summary>
-		public void Prog_SetFriendSoundNumber(RALREVANPlayerSite site, int sex)
+		public void SetFriendSoundNumber(RALREVANPlayerSite site, int sex)
 		{
 			string voice;
-			if (this._soundNumbers.TryGetValue(site, out voice) && Prog_GetVoices(sex).Contains(voice))
+			if (this._soundNumbers.TryGetValue(site, out voice) && GetVoices(sex).Contains(voice))
 			{
 				return;
 			}
-			Prog_SetSoundNumber(site, sex);
+			SetSoundNumber(site, sex);
 		}
 
-		public void Prog_RemoveSoundNumber(RALREVANPlayerSite site)
+		public void RemoveSoundNumber(RALREVANPlayerSite site)
 		{
 			this._soundNumbers.Remove(site);
 		}
 
-		public string Prog_GetSoundNumber(RALREVANPlayerSite site)
+		public string GetSoundNumber(RALREVANPlayerSite site)
 		{
 			string voice;
 			if (this._soundNumbers.TryGetValue(site, out voice))
@@ -735,36 +735,36 @@ namespace ZalvaFen
 			}
 			GameMember member;
 			int sex = this._players.TryGetValue(site, out member) ? member.userSex : 1;
-			return Prog_GetVoices(sex)[0];
+			return GetVoices(sex)[0];
 		}
 		#endregion
 
 		#region effects
-		public void Prog_ShowSameCardTip(string card)
+		public void ShowSameCardTip(string card)
 		{
 			foreach (RALREVANGamePlayer model in this._models.Values)
 			{
-				model.Prog_ShowSameCardTip(card);
+				model.ShowSameCardTip(card);
 			}
 		}
 
-		public void Prog_RefreshSameCardTip()
+		public void RefreshSameCardTip()
 		{
 			foreach (RALREVANGamePlayer model in this._models.Values)
 			{
-				model.Prog_RefreshSameCardTip();
+				model.RefreshSameCardTip();
 			}
 		}
 
-		public void Prog_HideSameCardTip()
+		public void HideSameCardTip()
 		{
 			foreach (RALREVANGamePlayer model in this._models.Values)
 			{
-				model.Prog_HideSameCardTip();
+				model.HideSameCardTip();
 			}
 		}
 
-		private void Prog_SetLastCardMark(string name, bool active)
+		private void SetLastCardMark(string name, bool active)
 		{
 			if (this.lastCard == null)
 			{
@@ -780,33 +780,33 @@ namespace ZalvaFen
 		/// <summary>
 		/// Red flash on the last discard while a hu on it is offered.
 		/// </summary>
-		public void Prog_ShowHuEffect()
+		public void ShowHuEffect()
 		{
-			Prog_SetLastCardMark("hu", true);
+			SetLastCardMark("hu", true);
 		}
 
-		public void Prog_HideHuEffect()
+		public void HideHuEffect()
 		{
-			Prog_SetLastCardMark("hu", false);
+			SetLastCardMark("hu", false);
 		}
 
 		/// <summary>
 		/// Red mark on the last discard while an action on it is offered.
 		/// </summary>
-		public void Prog_ShowRedEffect()
+		public void ShowRedEffect()
 		{
-			Prog_SetLastCardMark("red", true);
+			SetLastCardMark("red", true);
 		}
 
-		public void Prog_HideRedEffect()
+		public void HideRedEffect()
 		{
-			Prog_SetLastCardMark("red", false);
+			SetLastCardMark("red", false);
 		}
 
 		/// <summary>
 		/// The dianpao lightning over the card a win was taken from.
 		/// </summary>
-		public void Prog_ShowLightningEffect(bool isMine)
+		public void ShowLightningEffect(bool isMine)
 		{
 			if (this.DianPao == null)
 			{
@@ -827,7 +827,7 @@ namespace ZalvaFen
 		/// <summary>
 		/// Length of the lightning, one second when it has no clip.
 		/// </summary>
-		public float Prog_GetLightningTime()
+		public float GetLightningTime()
 		{
 			if (this.DianPao != null)
 			{
@@ -843,14 +843,14 @@ namespace ZalvaFen
 		/// <summary>
 		/// Hides the lightning and the last discard's marks after a hand.
 		/// </summary>
-		public void Prog_ClearEventEffet()
+		public void ClearEventEffet()
 		{
 			if (this.DianPao != null)
 			{
 				this.DianPao.gameObject.SetActive(false);
 			}
-			Prog_HideHuEffect();
-			Prog_HideRedEffect();
+			HideHuEffect();
+			HideRedEffect();
 		}
 		#endregion
 	}

@@ -18,17 +18,17 @@ namespace Game.Tests
         {
             var game = new TordaTia.RALREVANGamePController();
 
-            game.Prog_InitGame("ddz", (int)RALREVANGameRoomType.Friend);
+            game.InitGame("ddz", (int)RALREVANGameRoomType.Friend);
             Assert.IsType<DalroRiaFriendGameBase>(game.CurGame);
             Assert.True(game.IsFriendTable);
             Assert.False(game.IsCurrengMahjong);
 
-            game.Prog_InitGame("hhmj", (int)RALREVANGameRoomType.Normal);
+            game.InitGame("hhmj", (int)RALREVANGameRoomType.Normal);
             Assert.IsType<SSWYFourPeopleGame>(game.CurGame);
             Assert.True(game.IsCurrengMahjong);
             Assert.True(game.IsHhmj);
 
-            game.Prog_InitGame("ysmj", (int)RALREVANGameRoomType.Championship);
+            game.InitGame("ysmj", (int)RALREVANGameRoomType.Championship);
             Assert.IsType<RALREVANYanShanChampionshipGame>(game.CurGame);
             Assert.True(game.isChampionship);
         }
@@ -37,15 +37,15 @@ namespace Game.Tests
         public void CardIdsDrawBySuitAndPointWithTheKingsLast()
         {
             var pm = new RALREVANPokerManager();
-            Assert.Equal("黑A", pm.Prog_GetPokerPoint(1));
-            Assert.Equal("红A", pm.Prog_GetPokerPoint(14));
-            Assert.Equal("红K", pm.Prog_GetPokerPoint(52));
-            Assert.Equal("梅花", pm.Prog_GetPokerType(27));
-            Assert.Equal("小王", pm.Prog_GetPokerPoint(53));
-            Assert.Equal("大王花", pm.Prog_GetPokerType(54));
-            Assert.Equal(string.Empty, pm.Prog_GetPokerPoint(55));
-            Assert.Equal(60f, pm.Prog_UpdateCellwidthByPokercount(10));
-            Assert.Equal(50f, pm.Prog_UpdateCellwidthByPokercount(20));
+            Assert.Equal("黑A", pm.GetPokerPoint(1));
+            Assert.Equal("红A", pm.GetPokerPoint(14));
+            Assert.Equal("红K", pm.GetPokerPoint(52));
+            Assert.Equal("梅花", pm.GetPokerType(27));
+            Assert.Equal("小王", pm.GetPokerPoint(53));
+            Assert.Equal("大王花", pm.GetPokerType(54));
+            Assert.Equal(string.Empty, pm.GetPokerPoint(55));
+            Assert.Equal(60f, pm.UpdateCellwidthByPokercount(10));
+            Assert.Equal(50f, pm.UpdateCellwidthByPokercount(20));
         }
 
         [Fact]
@@ -55,19 +55,19 @@ namespace Game.Tests
             var hand = new GameObject("hand");
             var prefab = new GameObject("card");
             foreach (int id in new[] { 3, 14, 27, 53 })
-                pm.lMyPoker.Add(pm.Prog_CreatePokerById(id, hand.transform, prefab));
+                pm.lMyPoker.Add(pm.CreatePokerById(id, hand.transform, prefab));
             pm.lMyPoker[1].transform.localPosition = new Vector3(0, 25, 0);
             pm.lMyPoker[3].transform.localPosition = new Vector3(0, 25, 0);
-            Assert.Equal("14,53", pm.Prog_GetSeltPokers());
-            Assert.True(pm.Prog_DidPokerCanSend());
-            Assert.Equal(1, pm.Prog_GetCardPosi(new[] { "3", "14" }, 14));
+            Assert.Equal("14,53", pm.GetSeltPokers());
+            Assert.True(pm.DidPokerCanSend());
+            Assert.Equal(1, pm.GetCardPosi(new[] { "3", "14" }, 14));
 
-            pm.Prog_UpdateMyHandPokerByMySelf();
+            pm.UpdateMyHandPokerByMySelf();
 
             Assert.Equal(new[] { "3", "27" }, pm.lMyPoker.ConvertAll(g => g.name).ToArray());
             Assert.Equal(-30f, pm.lMyPoker[0].transform.localPosition.x);
             Assert.Equal(30f, pm.lMyPoker[1].transform.localPosition.x);
-            Assert.False(pm.Prog_DidPokerCanSend());
+            Assert.False(pm.DidPokerCanSend());
             Object.Destroy(hand);
             Object.Destroy(prefab);
         }
@@ -76,15 +76,15 @@ namespace Game.Tests
         public void MahjongSeatMessageSetsBankerOwnWindAndWall()
         {
             var gp = new ZalvaFenGamePController();
-            gp.Prog_InitPosition("0,1,2,南,西,北,东");
+            gp.InitPosition("0,1,2,南,西,北,东");
             Assert.Equal(RALREVANPlayerSite.Right, gp.BankerPositiion);
             Assert.Equal(2, gp.BankerCount);
             Assert.Equal(RALREVANPlayerSite.Opposite, gp.MySite);
             Assert.Equal(136 - 13 * 4 - 1, gp.Count);
-            Assert.Equal(3, gp.Prog_GetSeat(RALREVANPlayerSite.Left));
-            Assert.Equal(RALREVANPlayerSite.Opposite, gp.Prog_GetPlayerSite(2));
+            Assert.Equal(3, gp.GetSeat(RALREVANPlayerSite.Left));
+            Assert.Equal(RALREVANPlayerSite.Opposite, gp.GetPlayerSite(2));
 
-            gp.Prog_SetGangCount("10", "02", "00", "11");
+            gp.SetGangCount("10", "02", "00", "11");
             Assert.Equal(new[] { 1, 0, 0, 1 }, gp.MingGang.ToArray());
             Assert.Equal(new[] { 0, 2, 0, 1 }, gp.AnGang.ToArray());
         }

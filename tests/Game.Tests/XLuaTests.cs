@@ -40,7 +40,7 @@ public class XLuaTests
         LuaViewBase.m_kLuaEnv.Global.Get("elapsed", out global);
         Assert.Null(global);
 
-        view.Prog_Destroy();
+        view.Destroy();
         Assert.Equal("closed", go.name);
     }
 

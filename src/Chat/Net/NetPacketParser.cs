@@ -150,7 +150,7 @@ namespace Chat.Net
                 {
                     savedData = ReceiveMsg;
                       
-                    BririBex.RALREVANChatPController.Prog_AddLog("Decode 0:" + (HeadLength) + "," + ReceiveMsg.Length);
+                    BririBex.RALREVANChatPController.AddLog("Decode 0:" + (HeadLength) + "," + ReceiveMsg.Length);
                     return savedData;
                 }
                 NetPackageHead header = new NetPackageHead();
@@ -166,7 +166,7 @@ namespace Chat.Net
                 if (header.Length < 0)
                 {
                     savedData = new byte[0];
-                    BririBex.RALREVANChatPController.Prog_AddLog("Decode 1:" + HeadLength + "," + ReceiveMsg.Length + "," + header.Length);
+                    BririBex.RALREVANChatPController.AddLog("Decode 1:" + HeadLength + "," + ReceiveMsg.Length + "," + header.Length);
                     return savedData;
                 }
 
@@ -174,7 +174,7 @@ namespace Chat.Net
                 {
                     savedData = ReceiveMsg;
                       
-		            BririBex.RALREVANChatPController.Prog_AddLog("Decode 2:" + HeadLength + "," + ReceiveMsg.Length + "," + header.Length);
+		            BririBex.RALREVANChatPController.AddLog("Decode 2:" + HeadLength + "," + ReceiveMsg.Length + "," + header.Length);
                     return savedData;
                 }
                 byte[] buffer = new byte[header.Length];
@@ -184,7 +184,7 @@ namespace Chat.Net
                 int crcResult = CRCChecksum(ref buffer, header.Length);
                 if (crcResult != header.Checksum)
                 {
-                    BririBex.RALREVANChatPController.Prog_AddLog("CRC Check error:crcResult:" + crcResult + "~~~head.checksum:" + header.Checksum);
+                    BririBex.RALREVANChatPController.AddLog("CRC Check error:crcResult:" + crcResult + "~~~head.checksum:" + header.Checksum);
                     return buffer;
                 }
                 if (onDataParsed != null)

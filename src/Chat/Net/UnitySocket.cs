@@ -295,7 +295,7 @@ namespace Chat.Net
             }
             catch (Exception ex)
             {
-                BririBex.RALREVANChatPController.Prog_AddLog("Error ReceiveCallback : " + ex.ToString());
+                BririBex.RALREVANChatPController.AddLog("Error ReceiveCallback : " + ex.ToString());
                 onError(ex);
             }
         }

@@ -290,7 +290,7 @@ namespace ElteNo.CBase
 
         /// <summary>
         /// The room's end scores show: the room stays the current one, with its number, state and count, for the end view and
-        /// what it starts (the lucky box's end); its back button leaves the room (the game's Prog_BackLobby).
+        /// what it starts (the lucky box's end); its back button leaves the room (the game's BackLobby).
         /// </summary>
         public static void GameOverToCloseConnect()
         {

@@ -11,11 +11,11 @@ namespace ElteNo.CBase
     /// after the member it names, so that the values stand in order and are not sorted anew, and in each group the game_list
     /// type stands where ToString's binary search meets the group. FRIEND_TABLE and SIGN_POINT_CHAMP are read as a room's
     /// room_Type (RoomType: 5 a friend table, 4 a championship). The help list's GameId_* games are the numbers of their help
-    /// pages (RALREVANHelpVController.Prog_ShowUIDetail); the help button's yanshan_mahjong, mengcun_mahjong, tdh_mahjong and
+    /// pages (RALREVANHelpVController.ShowUIDetail); the help button's yanshan_mahjong, mengcun_mahjong, tdh_mahjong and
     /// the table menu's help NGMJ name the hall's ysmj, mcmj, tdhmj and ndgmj; the desk's game names (RALREVANTextManager.
     /// GameTypeString: MJ_TYPE_*, DDZ_TYPE_ORDINARY, ANIMAL_TYPE_JIANZIDING) and the friend table end view's titles (HM, MC,
     /// YS, TDH, HX, NDG, ZJ) name the hall's games. A help page's tab prints the
-    /// page it opens (RALREVANHelpVController.Prog_OnOpenDetail: gid_mj_suyou and gid_mj_sanren are 黄骅's two tabs, the ZJ*
+    /// page it opens (RALREVANHelpVController.OnOpenDetail: gid_mj_suyou and gid_mj_sanren are 黄骅's two tabs, the ZJ*
     /// ones the second tab of 中捷, 海兴 and 南大港, by the rows of tab ids).
     /// </summary>
     public enum GameId_Type

@@ -290,7 +290,7 @@ namespace ElteNo.GameHall
         {
             RALREVANLoginMController loginMdt = GameFacade.Instance.RetrieveMediator("LoginMediator") as RALREVANLoginMController;
 
-            if (loginMdt.Prog_KeyPassword)
+            if (loginMdt.KeyPassword)
             {
                 PlayerPrefs.SetInt("loginviewrem", 1);
             }
@@ -300,7 +300,7 @@ namespace ElteNo.GameHall
             }
             //记住本地用户名
             string loginname = string.Empty;
-            if (!loginMdt.Prog_KeyPassword)
+            if (!loginMdt.KeyPassword)
             {
                 // With remember off, the real name is replaced by an empty one, so it is never
                 // written to the list.
@@ -333,13 +333,13 @@ namespace ElteNo.GameHall
         {
 
             FriendTable.GetLastChatPlat();
-            SSWYUIMask.Instance.Prog_UnLock("loginWx");
-            SSWYUILoading.Instance.Prog_Hide("loginWx");
+            SSWYUIMask.Instance.UnLock("loginWx");
+            SSWYUILoading.Instance.Hide("loginWx");
 
-            SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
+            SSWYUIMask.Instance.SetMaskAlpha(200);
 
-            SSWYUIMask.Instance.Prog_UnLock("registByWechat");
-            SSWYUILoading.Instance.Prog_Hide("registByWechat");
+            SSWYUIMask.Instance.UnLock("registByWechat");
+            SSWYUILoading.Instance.Hide("registByWechat");
 
             RALREVANLoginPController LoginPxy = GameFacade.Instance.RetrieveProxy("LoginProxy") as RALREVANLoginPController;
             LoginPxy.isShowWeChatAccount = false;
@@ -364,7 +364,7 @@ namespace ElteNo.GameHall
             RALREVANPlayerPController playerPxy = GameFacade.Instance.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             RALREVANRoomPController roomPxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
 
-            roomPxy.Prog_SendPupMsgCount();
+            roomPxy.SendPupMsgCount();
 
             playerPxy.MyInfo.Phone = MyTableInfo.reg_mobile;
 
@@ -397,8 +397,8 @@ namespace ElteNo.GameHall
                 // room, and the id fields are not used.
                 if (roominfo.Contains("poolball"))
                 {
-                    SSWYUIMask.Instance.Prog_UnLock("elteno login");
-                    SSWYUILoading.Instance.Prog_Hide("elteno login");
+                    SSWYUIMask.Instance.UnLock("elteno login");
+                    SSWYUILoading.Instance.Hide("elteno login");
 
                     GameFacade.Instance.SendNotification("LoadingMediatordestroy");
 
@@ -437,15 +437,15 @@ namespace ElteNo.GameHall
             }
             else
             {
-                SSWYUIMask.Instance.Prog_UnLock("elteno login");
-                SSWYUILoading.Instance.Prog_Hide("elteno login");
+                SSWYUIMask.Instance.UnLock("elteno login");
+                SSWYUILoading.Instance.Hide("elteno login");
 
                 GameFacade.Instance.SendNotification("LoginMediatordestroy");
 
                 // A pending friend-table room id takes priority over entering the lobby.
-                if (!string.IsNullOrEmpty(roomPxy.Prog_FriendTableRoomId))
+                if (!string.IsNullOrEmpty(roomPxy.FriendTableRoomId))
                 {
-                    GameFacade.Instance.SendNotification("fastjoinfriendtable", roomPxy.Prog_FriendTableRoomId);
+                    GameFacade.Instance.SendNotification("fastjoinfriendtable", roomPxy.FriendTableRoomId);
                 }
                 else
                 {
@@ -560,12 +560,12 @@ namespace ElteNo.GameHall
             GameRoom _room = GameRoomList.GetRoomById(gameid, roomid);
 
             RALREVANGamePController gamePxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
-            gamePxy.Prog_InitGame(gameid, _room.room_Type);
+            gamePxy.InitGame(gameid, _room.room_Type);
             int dispatchMode = (int)GlobalVar.GetGameIdType(gameid);
 
             if (gamePxy.IsCurrengMahjong && gamePxy.CurGame != null)
             {
-                gamePxy.CurGame.Prog_IsOpenedDoor(true);
+                gamePxy.CurGame.IsOpenedDoor(true);
             }
 
             g_client.startLoginGameRoom(gameid, roomid);
@@ -593,8 +593,8 @@ namespace ElteNo.GameHall
         {       
             if (failcode == 0)
             {              
-                SSWYUIMask.Instance.Prog_UnLock("elteno login");
-                SSWYUILoading.Instance.Prog_Hide("enter lobby");
+                SSWYUIMask.Instance.UnLock("elteno login");
+                SSWYUILoading.Instance.Hide("enter lobby");
             }
             else if (failcode == 2)
             {             
@@ -637,8 +637,8 @@ namespace ElteNo.GameHall
             GameFacade.Instance.SendNotification("reconnectbackcall", g_client.isreconn_game);
             GameFacade.Instance.SendNotification("ChallengTaskMediatorhidechallengtaskbegin");
 
-            SSWYUILoading.Instance.Prog_Hide("newwork");
-            SSWYUIMask.Instance.Prog_UnLock("newwork");
+            SSWYUILoading.Instance.Hide("newwork");
+            SSWYUIMask.Instance.UnLock("newwork");
 
             //新加入的帐号清除被挤掉的提示
             TableMessageEvent.pre_userinfo_msg = null;
@@ -661,8 +661,8 @@ namespace ElteNo.GameHall
                 TordaTia.Console.LogThread("On_ConnectClose:" + ElteNo.CBase.GameClient.IsConnectionOk());
                 if (ElteNo.CBase.GameClient.IsConnectionOk())
                 {
-                    SSWYUILoading.Instance.Prog_Hide("newwork");
-                    SSWYUIMask.Instance.Prog_UnLock("newwork");
+                    SSWYUILoading.Instance.Hide("newwork");
+                    SSWYUIMask.Instance.UnLock("newwork");
                 }
                 else
                 {
@@ -698,7 +698,7 @@ namespace ElteNo.GameHall
                             RALREVANGamePController gamePxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
                             if (gamePxy.CurGame != null)
                             {
-                                gamePxy.CurGame.Prog_End();
+                                gamePxy.CurGame.End();
                             }
                         }
                     }
@@ -706,16 +706,16 @@ namespace ElteNo.GameHall
             }
             else if (canReconnect == 0)
             {
-                SSWYUILoading.Instance.Prog_Hide("newwork");
-                SSWYUIMask.Instance.Prog_UnLock("newwork");
+                SSWYUILoading.Instance.Hide("newwork");
+                SSWYUIMask.Instance.UnLock("newwork");
 
                 GameFacade.Instance.SendNotification("emptytable");
             }
             else if (canReconnect == 2)
             {
-                SSWYUILoading.Instance.Prog_Show("newwork");
-                SSWYUILoading.Instance.Prog_ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
-                SSWYUIMask.Instance.Prog_Lock("newwork", 99);
+                SSWYUILoading.Instance.Show("newwork");
+                SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
+                SSWYUIMask.Instance.Lock("newwork", 99);
                 g_client.ReLoginGameServer(1, 0);
             }
         }
@@ -874,7 +874,7 @@ namespace ElteNo.GameHall
                 if (TableMessageEvent.InitSceneComplete)
                 {
                     g_client.StartMatchPaidui();
-                    gamePxy.CurGame.Prog_MatchWaitPeople();
+                    gamePxy.CurGame.MatchWaitPeople();
                 }
                 else
                 {
@@ -892,8 +892,8 @@ namespace ElteNo.GameHall
                     GameFacade.Instance.SendNotification("back lobby");
                 }
 
-                SSWYUILoading.Instance.Prog_Hide("newwork");
-                SSWYUIMask.Instance.Prog_UnLock("newwork");
+                SSWYUILoading.Instance.Hide("newwork");
+                SSWYUIMask.Instance.UnLock("newwork");
             }
         }
 
@@ -1002,7 +1002,7 @@ namespace ElteNo.GameHall
                 if (pd_state == 1 && ElteNo.CBase.GameClient.GetCurGameRoom().IsMatchRoom())
                 {
                     RALREVANGamePController gamePxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
-                    gamePxy.CurGame.Prog_MatchWaitPeople();
+                    gamePxy.CurGame.MatchWaitPeople();
                 }
             }
             catch { }
@@ -1011,7 +1011,7 @@ namespace ElteNo.GameHall
         public void On_MatchQuit_Enable()
         {
             RALREVANGamePController gamePxy = GameFacade.Instance.RetrieveProxy("GameProxy") as RALREVANGamePController;
-            gamePxy.CurGame.Prog_ExitButtonEnable();
+            gamePxy.CurGame.ExitButtonEnable();
         }
 
         public void On_NetDelay_Notify(int showdelay)
@@ -1031,20 +1031,20 @@ namespace ElteNo.GameHall
         /// </summary>
         public void ChampMatchUnLock()
         {
-            SSWYUILoading.Instance.Prog_Hide("newwork");
-            SSWYUIMask.Instance.Prog_UnLock("newwork");
+            SSWYUILoading.Instance.Hide("newwork");
+            SSWYUIMask.Instance.UnLock("newwork");
 
-            SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
-            SSWYUILoading.Instance.Prog_Hide("RoomMediator");
+            SSWYUIMask.Instance.UnLock("RoomMediator");
+            SSWYUILoading.Instance.Hide("RoomMediator");
 
-            SSWYUILoading.Instance.Prog_Hide("TopPriceMatchMediatorshow sign up");
-            SSWYUIMask.Instance.Prog_UnLock("TopPriceMatchMediatorshow sign up");
+            SSWYUILoading.Instance.Hide("TopPriceMatchMediatorshow sign up");
+            SSWYUIMask.Instance.UnLock("TopPriceMatchMediatorshow sign up");
 
-            SSWYUIMask.Instance.Prog_UnLock("OpenPageUrl");
-            SSWYUILoading.Instance.Prog_Hide("OpenPageUrl");
+            SSWYUIMask.Instance.UnLock("OpenPageUrl");
+            SSWYUILoading.Instance.Hide("OpenPageUrl");
 
-            SSWYUILoading.Instance.Prog_Hide("toppricematch");
-            SSWYUIMask.Instance.Prog_UnLock("toppricematch");
+            SSWYUILoading.Instance.Hide("toppricematch");
+            SSWYUIMask.Instance.UnLock("toppricematch");
 
             GameFacade.Instance.SendNotification("top price match giveup mask", false);
             GameFacade.Instance.SendNotification("GameMenuMediatordisconnect", false);
@@ -1054,16 +1054,16 @@ namespace ElteNo.GameHall
         public void On_ChampMatchList()
         {
             ChampMatchUnLock();
-            SSWYUILoading.Instance.Prog_Hide("toppricematch");
-            SSWYUIMask.Instance.Prog_UnLock("toppricematch");
+            SSWYUILoading.Instance.Hide("toppricematch");
+            SSWYUIMask.Instance.UnLock("toppricematch");
             GameFacade.Instance.SendNotification("TopPriceMatchMediatorshow");
         }
 
         public void On_ChampMatchView(int match_id)
         {
             ChampMatchUnLock();
-            SSWYUILoading.Instance.Prog_Hide("TopPriceMatchMediatorshow sign up");
-            SSWYUIMask.Instance.Prog_UnLock("TopPriceMatchMediatorshow sign up");
+            SSWYUILoading.Instance.Hide("TopPriceMatchMediatorshow sign up");
+            SSWYUIMask.Instance.UnLock("TopPriceMatchMediatorshow sign up");
             GameFacade.Instance.SendNotification("TopPriceMatchMediatorshow sign up", match_id);
         }
 
@@ -1138,7 +1138,7 @@ namespace ElteNo.GameHall
             ChampMatchObj matchObj = curMatchRoom.GetMatchObj(match_id);
 
             if (gamePxy.CurGame != null)
-                gamePxy.CurGame.Prog_MatchStateChange();
+                gamePxy.CurGame.MatchStateChange();
 
             if (matchObj != null)
             {
@@ -1213,8 +1213,8 @@ namespace ElteNo.GameHall
             {
                 if (Main.instance.scene != null)
                 {
-                    SSWYUILoading.Instance.Prog_Hide("newwork");
-                    SSWYUIMask.Instance.Prog_UnLock("newwork");
+                    SSWYUILoading.Instance.Hide("newwork");
+                    SSWYUIMask.Instance.UnLock("newwork");
 
                     gamePxy.CurGame.ReconnectUnLock();
                 }
@@ -1232,14 +1232,14 @@ namespace ElteNo.GameHall
             alertPxy.IsHallLogOut = false;
             // The current room must be non-null here; its room type is paired with the match's
             // game id.
-            gamePxy.Prog_InitGame(matchObj.gameid, _room.room_Type);
+            gamePxy.InitGame(matchObj.gameid, _room.room_Type);
 
             gamePxy.IsWaiting = true;
             gamePxy.MatchID = match_id;
 
             GameFacade.Instance.SendNotification("quick start");
 
-            SSWYUIMask.Instance.Prog_UnLock("toppricematch");
+            SSWYUIMask.Instance.UnLock("toppricematch");
         }
 
 
@@ -1247,10 +1247,10 @@ namespace ElteNo.GameHall
         public void On_ChampMatchLoginFail(int match_id, int err_code)
         {
             ChampMatchUnLock();
-            SSWYUIMask.Instance.Prog_SetMaskAlpha(200);
+            SSWYUIMask.Instance.SetMaskAlpha(200);
 
-            SSWYUILoading.Instance.Prog_Hide("login match");
-            SSWYUIMask.Instance.Prog_UnLock("login match");
+            SSWYUILoading.Instance.Hide("login match");
+            SSWYUIMask.Instance.UnLock("login match");
 
             GameFacade.Instance.SendNotification("TopPriceMatchMediatorcancle countdown");
             RALREVANTopPriceMatchMController TopPriceMatchPxy = GameFacade.Instance.RetrieveMediator("TopPriceMatchMediator") as RALREVANTopPriceMatchMController;
@@ -1494,17 +1494,17 @@ namespace ElteNo.GameHall
             {
                 // On any error, every lock the join may hold is released first. The game room is
                 // then logged out, except for act 2.
-                SSWYUIMask.Instance.Prog_UnLock("RoomMediator");
-                SSWYUILoading.Instance.Prog_Hide("RoomMediator");
+                SSWYUIMask.Instance.UnLock("RoomMediator");
+                SSWYUILoading.Instance.Hide("RoomMediator");
 
-                SSWYUILoading.Instance.Prog_Hide("newwork");
-                SSWYUIMask.Instance.Prog_UnLock("newwork");
+                SSWYUILoading.Instance.Hide("newwork");
+                SSWYUIMask.Instance.UnLock("newwork");
 
-                SSWYUILoading.Instance.Prog_Hide("LoginFriendTable");
-                SSWYUIMask.Instance.Prog_UnLock("LoginFriendTable");
+                SSWYUILoading.Instance.Hide("LoginFriendTable");
+                SSWYUIMask.Instance.UnLock("LoginFriendTable");
 
-                SSWYUIMask.Instance.Prog_UnLock("elteno login");
-                SSWYUILoading.Instance.Prog_Hide("elteno login");
+                SSWYUIMask.Instance.UnLock("elteno login");
+                SSWYUILoading.Instance.Hide("elteno login");
 
                 if (acttype != 2)
                 {
@@ -1626,11 +1626,11 @@ namespace ElteNo.GameHall
 
             GameFacade.Instance.SendNotification("AlertMediatorexitallalert");
 
-            SSWYUIMask.Instance.Prog_ForceUnLock();
-            SSWYUILoading.Instance.Prog_ForceHide();
+            SSWYUIMask.Instance.ForceUnLock();
+            SSWYUILoading.Instance.ForceHide();
 
-            SSWYUILoading.Instance.Prog_Show("LoginFriendTable");
-            SSWYUIMask.Instance.Prog_Lock("LoginFriendTable", 99);
+            SSWYUILoading.Instance.Show("LoginFriendTable");
+            SSWYUIMask.Instance.Lock("LoginFriendTable", 99);
         }
 
         /// <summary>
@@ -1847,16 +1847,16 @@ namespace ElteNo.GameHall
                 }
                 else
                 {
-                    gamePxy.CurGame.Prog_End();
+                    gamePxy.CurGame.End();
                 }
             }
         }
 
         public void On_LoginFriendHall(int err_code)
         {
-            SSWYUIMask.Instance.Prog_UnLock("RoomProxyconnect friend table");
+            SSWYUIMask.Instance.UnLock("RoomProxyconnect friend table");
 
-            SSWYUILoading.Instance.Prog_Hide("RoomProxyconnect friend table");
+            SSWYUILoading.Instance.Hide("RoomProxyconnect friend table");
 
             // Only a positive code is a failure; zero and negative codes count as a persistent
             // connection.
@@ -1898,8 +1898,8 @@ namespace ElteNo.GameHall
         /// </summary>
         public void On_FriendRoom_GameReco(int act, int err_code, int recid, string reco_num)
         {
-            SSWYUIMask.Instance.Prog_UnLock("friend table server try again");
-            SSWYUILoading.Instance.Prog_Hide("friend table server try again");
+            SSWYUIMask.Instance.UnLock("friend table server try again");
+            SSWYUILoading.Instance.Hide("friend table server try again");
 
             switch (act)
             {
@@ -1915,8 +1915,8 @@ namespace ElteNo.GameHall
                         RALREVANRoomPController.iReconnectFriendHallState = -1;
                     }
 
-                    SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget all record");
-                    SSWYUILoading.Instance.Prog_Hide("RecordMediatorget all record");
+                    SSWYUIMask.Instance.UnLock("RecordMediatorget all record");
+                    SSWYUILoading.Instance.Hide("RecordMediatorget all record");
 
                     break;
 
@@ -1931,19 +1931,19 @@ namespace ElteNo.GameHall
                         RALREVANRoomPController.iReconnectFriendHallState = -1;
                     }
 
-                    SSWYUIMask.Instance.Prog_UnLock("RecordMediatorget detail record");
-                    SSWYUILoading.Instance.Prog_Hide("RecordMediatorget detail record");
+                    SSWYUIMask.Instance.UnLock("RecordMediatorget detail record");
+                    SSWYUILoading.Instance.Hide("RecordMediatorget detail record");
 
                     break;
 
                 case 2:
                     RALREVANPlayBackPController PlayBackPxy = GameFacade.Instance.RetrieveProxy("PlayBackProxy") as RALREVANPlayBackPController;
 
-                    SSWYUIMask.Instance.Prog_UnLock("fast start playback");
-                    SSWYUILoading.Instance.Prog_Hide("fast start playback");
+                    SSWYUIMask.Instance.UnLock("fast start playback");
+                    SSWYUILoading.Instance.Hide("fast start playback");
 
-                    SSWYUIMask.Instance.Prog_UnLock("RecordMediatorshow record by video code");
-                    SSWYUILoading.Instance.Prog_Hide("RecordMediatorshow record by video code");
+                    SSWYUIMask.Instance.UnLock("RecordMediatorshow record by video code");
+                    SSWYUILoading.Instance.Hide("RecordMediatorshow record by video code");
 
                     // Inside a game scene, playback is refused and the external code is discarded.
                     if (Main.instance.scene != null)

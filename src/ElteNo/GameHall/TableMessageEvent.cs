@@ -323,7 +323,7 @@ namespace ElteNo.GameHall
                 TordaTia.RALREVANGamePController controller = BririBex.GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
                 if (controller.CurGame != null)
                 {
-                    controller.CurGame.Prog_TakeInCallBack(m_gameTable.tableId, err_code, err_msg);
+                    controller.CurGame.TakeInCallBack(m_gameTable.tableId, err_code, err_msg);
                 }
             }
         }
@@ -333,7 +333,7 @@ namespace ElteNo.GameHall
             TordaTia.RALREVANGamePController controller = BririBex.GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
             if (controller.CurGame != null)
             {
-                controller.CurGame.Prog_OnSiteDown(site);
+                controller.CurGame.OnSiteDown(site);
             }
         }
 
@@ -345,7 +345,7 @@ namespace ElteNo.GameHall
             if (controller.CurGame != null && usite != 0)
             {
                 //其它同桌玩家站起来
-                controller.CurGame.Prog_OnSiteStandUp(usite, false);
+                controller.CurGame.OnSiteStandUp(usite, false);
                 BririBex.GameFacade.Instance.SendNotification("AlertMediatorcheck same ip");
             }
         }
@@ -373,7 +373,7 @@ namespace ElteNo.GameHall
                 {
                     if (controller.CurGame != null)
                     {
-                        controller.CurGame.Prog_OnSiteStandUp(dsite, true);
+                        controller.CurGame.OnSiteStandUp(dsite, true);
                     }
                 }
                 else if (excode == 2)
@@ -387,7 +387,7 @@ namespace ElteNo.GameHall
             {
                 if (excode == 2 || excode == 0)
                 {
-                    controller.CurGame.Prog_OnSiteStandUp(dsite, false);
+                    controller.CurGame.OnSiteStandUp(dsite, false);
                 }
             }
         }
@@ -408,7 +408,7 @@ namespace ElteNo.GameHall
                     //0：踢出用户而被替换    1：踢出桌子    2：桌吧无货币退出   3：桌子关闭   4：系统维护7是切换vip桌（联合国使用）
                     if (controller.CurGame != null)
                     {
-                        controller.CurGame.Prog_OnSiteStandUp(dsite, true);
+                        controller.CurGame.OnSiteStandUp(dsite, true);
                     }
                     break;
                 case 1:
@@ -458,8 +458,8 @@ namespace ElteNo.GameHall
             }
             if (g_client.isreconn_game == 0)
             {
-                BririBex.SSWYUILoading.Instance.Prog_Hide("recoverygame");
-                BririBex.SSWYUIMask.Instance.Prog_UnLock("recoverygame");
+                BririBex.SSWYUILoading.Instance.Hide("recoverygame");
+                BririBex.SSWYUIMask.Instance.UnLock("recoverygame");
             }
         }
 
@@ -704,7 +704,7 @@ namespace ElteNo.GameHall
             if (_matchinfo.cur_gamecount == 0)
             {
                 TordaTia.RALREVANGamePController controller = BririBex.GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
-                controller.CurGame.Prog_Start();
+                controller.CurGame.Start();
             }
         }
 
@@ -716,7 +716,7 @@ namespace ElteNo.GameHall
                     TordaTia.RALREVANGamePController controller =BririBex.GameFacade.Instance.RetrieveProxy("GameProxy") as TordaTia.RALREVANGamePController;
                     if (controller.CurGame != null)
                     {
-                        controller.CurGame.Prog_UsedProps(act_site, to_site, daoju_item, use_count);
+                        controller.CurGame.UsedProps(act_site, to_site, daoju_item, use_count);
                     }
                     break;
                 case 1:

@@ -213,8 +213,8 @@ namespace ElteNo.GameHall
 					m_GameClient.LogoutHall();
 				}
 				
-				BririBex.SSWYUIMask.Instance.Prog_ForceUnLock();
-				BririBex.SSWYUILoading.Instance.Prog_ForceHide();
+				BririBex.SSWYUIMask.Instance.ForceUnLock();
+				BririBex.SSWYUILoading.Instance.ForceHide();
 			}
 			catch(Exception ex)
 			{
@@ -414,7 +414,7 @@ namespace ElteNo.GameHall
 			try
 			{
 				BririBex.RALREVANChatPController chat = BririBex.GameFacade.Instance.RetrieveProxy("Chatproxy") as BririBex.RALREVANChatPController;
-				chat.Prog_SetChatingValue(false);
+				chat.SetChatingValue(false);
 				
 				// The client is told to exit before the reference is dropped and the native window
 				// procedure is released.
@@ -465,8 +465,8 @@ namespace ElteNo.GameHall
 
 		public static void UnLockScreen()
 		{
-			BririBex.SSWYUIMask.Instance.Prog_UnLock("OpenPageUrl");
-			BririBex.SSWYUILoading.Instance.Prog_Hide("OpenPageUrl");
+			BririBex.SSWYUIMask.Instance.UnLock("OpenPageUrl");
+			BririBex.SSWYUILoading.Instance.Hide("OpenPageUrl");
 		}
 
 		    
@@ -499,8 +499,8 @@ namespace ElteNo.GameHall
 
 			// The lock and loading overlay stay until CheckPage or a web message calls
 			// UnLockScreen under the same "OpenPageUrl" key.
-			BririBex.SSWYUIMask.Instance.Prog_Lock("OpenPageUrl",500);
-			BririBex.SSWYUILoading.Instance.Prog_Show("OpenPageUrl",501);
+			BririBex.SSWYUIMask.Instance.Lock("OpenPageUrl",500);
+			BririBex.SSWYUILoading.Instance.Show("OpenPageUrl",501);
 			Main.instance.ForceStopTimeOutCheck();
 			BririBex.GameFacade.Instance.SendNotification("WindowframeMediatoroff light");//窗体置低
 			if (webborwer_handle > 0)
