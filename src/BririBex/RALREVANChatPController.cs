@@ -55,7 +55,7 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Prog清空聊天数据
+        /// 清空聊天数据
         /// </summary>
         public void ClearChatData()
         {
@@ -71,7 +71,7 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Prog是否可以语音
+        /// 是否可以语音
         /// </summary>
         public bool GetCanSpeak(int uid)
         {
@@ -129,7 +129,7 @@ namespace BririBex
             lAudio.Add(audioSource4);
         }
         /// <summary>
-        /// Prog停止Update
+        /// 停止Update
         /// </summary>
         public void StopUpdate()
         {
@@ -137,7 +137,7 @@ namespace BririBex
             Main.updateEvent -= Update;          
         }
         /// <summary>
-        /// Prog添加日记
+        /// 添加日记
         /// </summary>
         public static void AddLog(string msg)
         {
@@ -419,7 +419,7 @@ namespace BririBex
             socket.Send(data);
         }
         /// <summary>
-        /// Prog设置其他人的声效是否启用
+        /// 设置其他人的声效是否启用
         /// </summary>
         public void SetOtherSoundEnable(bool flag)
         {
@@ -447,7 +447,7 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Prog设置聊天值
+        /// 设置聊天值
         /// </summary>
         public void SetChatingValue(bool flag)
         {

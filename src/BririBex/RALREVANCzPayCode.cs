@@ -10,28 +10,28 @@ namespace BririBex
     [Hotfix]
     public class RALREVANCzPayCode
     {
-        // The vri suf.
+        // The identifier.
         private int _id;
 
-        // The name of the info vri suf.
+        // The name of the info.
         private string _info;
 
-        // The price one vri suf.
+        // The price one.
         private int _priceOne;
 
-        // The price second vri suf.
+        // The price second.
         private int _priceSecond;
 
-        // The price thd vri suf.
+        // The price thd.
         private int _priceThd;
 
-        // The pay code one vri suf.
+        // The pay code one.
         private string _payCodeOne;
 
-        // The pay code second vri suf.
+        // The pay code second.
         private string _payCodeSecond;
 
-        // The pay code thd vri suf.
+        // The pay code thd.
         private string _payCodeThd;
 
         // Init the specified id, price one, price two, pricethd, pcdone, pcdtwo and pcdthd.
@@ -76,13 +76,13 @@ namespace BririBex
             _payCodeThd = pcdthd;
         }
 
-        // Gets the identifier vri suf.
-        // Sets the identifier vri suf.
+        // Gets the identifier.
+        // Sets the identifier.
 
         /// <summary>
-        /// Gets the identifier vri suf.
+        /// Gets the identifier.
         /// </summary>
-        /// <value>The identifier vri suf.</value>
+        /// <value>The identifier.</value>
         public int Id
         {
             get {
@@ -93,13 +93,13 @@ namespace BririBex
             }
         }
 
-        // Gets the info vri suf.
-        // Sets the info vri suf.
+        // Gets the info.
+        // Sets the info.
 
         /// <summary>
-        /// Gets the info vri suf.
+        /// Gets the info.
         /// </summary>
-        /// <value>The info vri suf.</value>
+        /// <value>The info.</value>
         public string Info
         {
             get {
@@ -110,13 +110,13 @@ namespace BririBex
             }
         }
 
-        // Gets the price one vri suf.
-        // Sets the price one vri suf.
+        // Gets the price one.
+        // Sets the price one.
 
         /// <summary>
-        /// Gets the price one vri suf.
+        /// Gets the price one.
         /// </summary>
-        /// <value>The price one vri suf.</value>
+        /// <value>The price one.</value>
         public int PriceOne
         {
             get {
@@ -127,13 +127,13 @@ namespace BririBex
             }
         }
 
-        // Gets the price second vri suf.
-        // Sets the price second vri suf.
+        // Gets the price second.
+        // Sets the price second.
 
         /// <summary>
-        /// Gets the price second vri suf.
+        /// Gets the price second.
         /// </summary>
-        /// <value>The price second vri suf.</value>
+        /// <value>The price second.</value>
         public int PriceSecond
         {
             get {
@@ -144,13 +144,13 @@ namespace BririBex
             }
         }
 
-        // Gets the price thd vri suf.
-        // Sets the price thd vri suf.
+        // Gets the price thd.
+        // Sets the price thd.
 
         /// <summary>
-        /// Gets the price thd vri suf.
+        /// Gets the price thd.
         /// </summary>
-        /// <value>The price thd vri suf.</value>
+        /// <value>The price thd.</value>
         public int PriceThd
         {
             get {
@@ -161,13 +161,13 @@ namespace BririBex
             }
         }
 
-        // Gets the pay code one vri suf.
-        // Sets the pay code one vri suf.
+        // Gets the pay code one.
+        // Sets the pay code one.
 
         /// <summary>
-        /// Gets the pay code one vri suf.
+        /// Gets the pay code one.
         /// </summary>
-        /// <value>The pay code one vri suf.</value>
+        /// <value>The pay code one.</value>
         public string PayCodeOne
         {
             get {
@@ -178,13 +178,13 @@ namespace BririBex
             }
         }
 
-        // Gets the pay code second vri suf.
-        // Sets the pay code second vri suf.
+        // Gets the pay code second.
+        // Sets the pay code second.
 
         /// <summary>
-        /// Gets the pay code second vri suf.
+        /// Gets the pay code second.
         /// </summary>
-        /// <value>The pay code second vri suf.</value>
+        /// <value>The pay code second.</value>
         public string PayCodeSecond
         {
             get {
@@ -195,13 +195,13 @@ namespace BririBex
             }
         }
 
-        // Gets the pay code thd vri suf.
-        // Sets the pay code thd vri suf.
+        // Gets the pay code thd.
+        // Sets the pay code thd.
 
         /// <summary>
-        /// Gets the pay code thd vri suf.
+        /// Gets the pay code thd.
         /// </summary>
-        /// <value>The pay code thd vri suf.</value>
+        /// <value>The pay code thd.</value>
         public string PayCodeThd
         {
             get {

@@ -9,43 +9,43 @@ namespace BririBex
     [Hotfix]
     internal class RALREVANItem
     {
-        // The cz type vri suf.
+        // The cz type.
         private int _cz_type;
 
-        // The net czId vri suf.
+        // The net czId.
         private int _netczId;
 
-        // The net czRecommend index vri suf.
+        // The net czRecommend index.
         private int _netczRecommend_index;
 
-        // The net price vri suf.
+        // The net price.
         private int _netPrice;
 
-        // The net count vri suf.
+        // The net count.
         private int _netCount;
 
-        // The net give vri suf.
+        // The net give.
         private int _netGive;
 
-        // The name of the net preferential info vri suf.
+        // The name of the net preferential info.
         private string _netPreferential_info;
 
-        // The send pxie vri suf.
+        // The send pxie.
         private int _send_pxie;
 
-        // The send lp ticket vri suf.
+        // The send lp ticket.
         private int _send_lp_ticket;
 
-        // The send mc ticket vri suf.
+        // The send mc ticket.
         private int _send_mc_ticket;
 
-        // The name of the send mc ticket name vri suf.
+        // The name of the send mc ticket name.
         private string _send_mc_ticket_name;
 
-        // The send precent vri suf.
+        // The send precent.
         private int _send_precent;
 
-        // The name of the award type vri suf.
+        // The name of the award type.
         private string _awardType;
 
         // The name of the send mc ticket name.
@@ -146,8 +146,8 @@ namespace BririBex
             _send_precent = send_precent;
         }
 
-        // Gets the cz type vri suf.
-        // Sets the cz type vri suf.
+        // Gets the cz type.
+        // Sets the cz type.
 
         /// <summary>
         /// Gets the type of the cz.
@@ -163,13 +163,13 @@ namespace BririBex
             }
         }
 
-        // Gets the netcz identifier vri suf.
-        // Sets the netcz identifier vri suf.
+        // Gets the netcz identifier.
+        // Sets the netcz identifier.
 
         /// <summary>
-        /// Gets the netcz identifier vri suf.
+        /// Gets the netcz identifier.
         /// </summary>
-        /// <value>The netcz identifier vri suf.</value>
+        /// <value>The netcz identifier.</value>
         public int NetczId
         {
             get {
@@ -180,13 +180,13 @@ namespace BririBex
             }
         }
 
-        // Gets the netcz recommend index vri suf.
-        // Sets the netcz recommend index vri suf.
+        // Gets the netcz recommend index.
+        // Sets the netcz recommend index.
 
         /// <summary>
-        /// Gets the netcz recommend index vri suf.
+        /// Gets the netcz recommend index.
         /// </summary>
-        /// <value>The netcz recommend index vri suf.</value>
+        /// <value>The netcz recommend index.</value>
         public int NetczRecommend_index
         {
             get {
@@ -197,13 +197,13 @@ namespace BririBex
             }
         }
 
-        // Gets the net price vri suf.
-        // Sets the net price vri suf.
+        // Gets the net price.
+        // Sets the net price.
 
         /// <summary>
-        /// Gets the net price vri suf.
+        /// Gets the net price.
         /// </summary>
-        /// <value>The net price vri suf.</value>
+        /// <value>The net price.</value>
         public int NetPrice
         {
             get {
@@ -214,13 +214,13 @@ namespace BririBex
             }
         }
 
-        // Gets the net count vri suf.
-        // Sets the net count vri suf.
+        // Gets the net count.
+        // Sets the net count.
 
         /// <summary>
-        /// Gets the net count vri suf.
+        /// Gets the net count.
         /// </summary>
-        /// <value>The net count vri suf.</value>
+        /// <value>The net count.</value>
         public int NetCount
         {
             get {
@@ -231,13 +231,13 @@ namespace BririBex
             }
         }
 
-        // Gets the net give vri suf.
-        // Sets the net give vri suf.
+        // Gets the net give.
+        // Sets the net give.
 
         /// <summary>
-        /// Gets the net give vri suf.
+        /// Gets the net give.
         /// </summary>
-        /// <value>The net give vri suf.</value>
+        /// <value>The net give.</value>
         public int NetGive
         {
             get {
@@ -248,13 +248,13 @@ namespace BririBex
             }
         }
 
-        // Gets the net preferential info vri suf.
-        // Sets the net preferential info vri suf.
+        // Gets the net preferential info.
+        // Sets the net preferential info.
 
         /// <summary>
-        /// Gets the net preferential info vri suf.
+        /// Gets the net preferential info.
         /// </summary>
-        /// <value>The net preferential info vri suf.</value>
+        /// <value>The net preferential info.</value>
         public string NetPreferential_info
         {
             get {
@@ -265,13 +265,13 @@ namespace BririBex
             }
         }
 
-        // Gets the send pxie vri suf.
-        // Sets the send pxie vri suf.
+        // Gets the send pxie.
+        // Sets the send pxie.
 
         /// <summary>
-        /// Gets the send pxie vri suf.
+        /// Gets the send pxie.
         /// </summary>
-        /// <value>The send pxie vri suf.</value>
+        /// <value>The send pxie.</value>
         public int Send_pxie
         {
             get {
@@ -282,13 +282,13 @@ namespace BririBex
             }
         }
 
-        // Gets the send lp ticket vri suf.
-        // Sets the send lp ticket vri suf.
+        // Gets the send lp ticket.
+        // Sets the send lp ticket.
 
         /// <summary>
-        /// Gets the send lp ticket vri suf.
+        /// Gets the send lp ticket.
         /// </summary>
-        /// <value>The send lp ticket vri suf.</value>
+        /// <value>The send lp ticket.</value>
         public int Send_lp_ticket
         {
             get {
@@ -299,13 +299,13 @@ namespace BririBex
             }
         }
 
-        // Gets the send mc ticket vri suf.
-        // Sets the send mc ticket vri suf.
+        // Gets the send mc ticket.
+        // Sets the send mc ticket.
 
         /// <summary>
-        /// Gets the send mc ticket vri suf.
+        /// Gets the send mc ticket.
         /// </summary>
-        /// <value>The send mc ticket vri suf.</value>
+        /// <value>The send mc ticket.</value>
         public int Send_mc_ticket
         {
             get {
@@ -316,13 +316,13 @@ namespace BririBex
             }
         }
 
-        // Gets the send mc ticket name vri suf.
-        // Sets the send mc ticket name vri suf.
+        // Gets the send mc ticket name.
+        // Sets the send mc ticket name.
 
         /// <summary>
-        /// Gets the send mc ticket name vri suf.
+        /// Gets the send mc ticket name.
         /// </summary>
-        /// <value>The send mc ticket name vri suf.</value>
+        /// <value>The send mc ticket name.</value>
         public string Send_mc_ticket_name
         {
             get {
@@ -333,13 +333,13 @@ namespace BririBex
             }
         }
 
-        // Gets the send precent vri suf.
-        // Sets the send precent vri suf.
+        // Gets the send precent.
+        // Sets the send precent.
 
         /// <summary>
-        /// Gets the send precent vri suf.
+        /// Gets the send precent.
         /// </summary>
-        /// <value>The send precent vri suf.</value>
+        /// <value>The send precent.</value>
         public int send_precent
         {
             // The property name starts with a lowercase letter, unlike its neighbours. Callers,
@@ -352,13 +352,13 @@ namespace BririBex
             }
         }
 
-        // Gets the award type vri suf.
-        // Sets the award type vri suf.
+        // Gets the award type.
+        // Sets the award type.
 
         /// <summary>
-        /// Gets the award type vri suf.
+        /// Gets the award type.
         /// </summary>
-        /// <value>The award type vri suf.</value>
+        /// <value>The award type.</value>
         public string AwardType
         {
             get {

@@ -9,22 +9,22 @@ namespace BririBex
     [Hotfix]
     internal class RALREVANItemPayType
     {
-        // The identifier vri suf.
+        // The identifier.
         private int id;
 
-        // The name of the dis ablename vri suf.
+        // The name of the dis ablename.
         private string disAblename;
 
-        // The open vri suf.
+        // The open.
         private int open;
 
-        // The name of the type lablename vri suf.
+        // The name of the type lablename.
         private string type_lablename;
 
-        // The name of the sp vri suf.
+        // The name of the sp.
         private string spName;
 
-        // The name of the pay chanel vri suf.
+        // The name of the pay chanel.
         private string payChanel;
 
         // Init the specified id, disAblename, Open, type_lablename, spName and payChanel.
@@ -55,13 +55,13 @@ namespace BririBex
             this.payChanel = payChanel;
         }
 
-        // Gets the identifier vri suf.
-        // Sets the identifier vri suf.
+        // Gets the identifier.
+        // Sets the identifier.
 
         /// <summary>
-        /// Gets the identifier vri suf.
+        /// Gets the identifier.
         /// </summary>
-        /// <value>The identifier vri suf.</value>
+        /// <value>The identifier.</value>
         public int Id
         {
             get {
@@ -72,12 +72,12 @@ namespace BririBex
             }
         }
 
-        // Gets the dis ablename vri suf.
+        // Gets the dis ablename.
 
         /// <summary>
-        /// Gets the dis ablename vri suf.
+        /// Gets the dis ablename.
         /// </summary>
-        /// <value>The dis ablename vri suf.</value>
+        /// <value>The dis ablename.</value>
         public string DisAblename
         {
             // Read-only, like the properties below it. Changing a channel's name, open flag,
@@ -87,12 +87,12 @@ namespace BririBex
             }
         }
 
-        // Gets the open vri suf.
+        // Gets the open.
 
         /// <summary>
-        /// Gets the open vri suf.
+        /// Gets the open.
         /// </summary>
-        /// <value>The open vri suf.</value>
+        /// <value>The open.</value>
         public int Open
         {
             get {
@@ -100,12 +100,12 @@ namespace BririBex
             }
         }
 
-        // Gets the type_lablename vri suf.
+        // Gets the type_lablename.
 
         /// <summary>
-        /// Gets the type_lablename vri suf.
+        /// Gets the type_lablename.
         /// </summary>
-        /// <value>The type_lablename vri suf.</value>
+        /// <value>The type_lablename.</value>
         public string Type_lablename
         {
             get {
@@ -113,12 +113,12 @@ namespace BririBex
             }
         }
 
-        // Gets the name of the sp vri suf.
+        // Gets the name of the sp.
 
         /// <summary>
-        /// Gets the name of the sp vri suf.
+        /// Gets the name of the sp.
         /// </summary>
-        /// <value>The name of the sp vri suf.</value>
+        /// <value>The name of the sp.</value>
         public string SpName
         {
             get {
@@ -126,12 +126,12 @@ namespace BririBex
             }
         }
 
-        // Gets the pay chanel vri suf.
+        // Gets the pay chanel.
 
         /// <summary>
-        /// Gets the pay chanel vri suf.
+        /// Gets the pay chanel.
         /// </summary>
-        /// <value>The pay chanel vri suf.</value>
+        /// <value>The pay chanel.</value>
         public string PayChanel
         {
             get {

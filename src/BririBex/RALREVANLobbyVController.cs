@@ -8,7 +8,7 @@ namespace BririBex
 {
     /// <summary>
     /// Lobby screen controller. It wires every lobby button to onPress and raises function
-    /// with the clicked object's name. The Prog_ methods refresh the player info, badges, side bars
+    /// with the clicked object's name. Its methods refresh the player info, badges, side bars
     /// and the once-a-day red-dot reminders.
     /// </summary>
     public class RALREVANLobbyVController : RALREVANViewLocalBase

@@ -9,9 +9,9 @@ namespace BririBex
     /// </summary>
     public class RALREVANLuaRes : RALREVANAbstractDownloadableResources
     {
-        public TextAsset _text_locVr;
-        public string _url_locVr;
-        int _version_locVr;
+        public TextAsset _text_loc;
+        public string _url_loc;
+        int _version_loc;
         string _uiname, _resourcepath;
         LuaEnv luaenv;
         public RALREVANLuaRes(int id, string name, string uiname, string path, int version, string resourcepath) : base(id, name)
@@ -19,8 +19,8 @@ namespace BririBex
             _id = id;
             _name = name;
             _uiname = uiname;
-            _url_locVr = path;
-            _version_locVr = version;
+            _url_loc = path;
+            _version_loc = version;
             _resourcepath = resourcepath;
         }
 
@@ -29,7 +29,7 @@ namespace BririBex
 
         protected override void Init()
         {
-            _downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, _name, _url_locVr, _version_locVr, ThreadPriority.Low, null);
+            _downloader = RALREVANDownloadManager.instance.NewDownload(RALREVANDownloadManager.Pipe.P0, _name, _url_loc, _version_loc, ThreadPriority.Low, null);
         }
             
         protected override void ReInit()
@@ -43,15 +43,15 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Unis the load text resource.
+        /// Load text resource.
         /// </summary>
         private void LoadTextRes()
         {
             // The text is taken from the bundle only once; later re-inits reuse it but still raise
             // the finish callback.
-            if (_text_locVr == null)
+            if (_text_loc == null)
             {
-                _text_locVr = _downloader.GetAssetBundle().LoadAsset(_name) as TextAsset;
+                _text_loc = _downloader.GetAssetBundle().LoadAsset(_name) as TextAsset;
             }
 
             // The finish callback receives the asset name, which the manager counts to tell when
@@ -66,7 +66,7 @@ namespace BririBex
         {
             string path = ResourcePath.Replace("xlua/", string.Empty);
             Debug.Log("pa:" + path);
-            string filepath = _url_locVr + "/" + path + ".txt";
+            string filepath = _url_loc + "/" + path + ".txt";
             string requirepath = "require '" + filepath + "'" ;
             Debug.Log("a:" + requirepath);
             if (luaenv == null)
@@ -79,7 +79,7 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Unis the unload.
+        /// Unload.
         /// </summary>
         /// <param name="val">If set to <c>true</c> value.</param>
         public void Unload(bool val)
@@ -125,7 +125,7 @@ namespace BririBex
             Debug.Log("file path~~~~~~~~~~~~~~~:" + filepath);
             // Returns the loaded text whatever path Lua asks for; null tells the Lua environment
             // this loader has no file.
-            TextAsset file = _text_locVr;
+            TextAsset file = _text_loc;
             if (file != null)
             {
                 return file.bytes;

@@ -35,7 +35,7 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Unis the start loading.
+        /// Start loading.
         /// </summary>
         /// <param name="callBack">Call back.</param>
         public void StartLoading(Action<bool> callBack)
@@ -82,9 +82,8 @@ namespace BririBex
         }
 
         /// <summary>
-        /// Unis the init.
+        /// Init.
         /// </summary>
-        /// <value>The uni prog.</value>
         public List<RALREVANUpdateAsset> Init()
         {
             // Clears earlier entries and resets the expected count before reparsing, so calling
@@ -132,7 +131,7 @@ namespace BririBex
             tx = null;
             if ((_textDic != null) && (_textDic.Count > 0) && _textDic.ContainsKey(name))
             {
-                tx = _textDic[name]._text_locVr;
+                tx = _textDic[name]._text_loc;
             }
             return tx;
         }

@@ -85,11 +85,11 @@ namespace BririBex
             // Twenty lanterns: indexes 0 to 9 are the left column and 10 to 19 the right column of
             // the same number.
             lanternArr = new GameObject[20];
-            var lanternRootVri = _view.transform.Find("lanternRoot").gameObject;
+            var lanternRoot = _view.transform.Find("lanternRoot").gameObject;
             for (int i = 0; i < 10; i++)
             {
-                lanternArr[i] = lanternRootVri.transform.Find("left/lantern" + i).gameObject;
-                lanternArr[i + 10] = lanternRootVri.transform.Find("right/lantern" + i).gameObject;
+                lanternArr[i] = lanternRoot.transform.Find("left/lantern" + i).gameObject;
+                lanternArr[i + 10] = lanternRoot.transform.Find("right/lantern" + i).gameObject;
                 lanternSetOff(lanternArr[i]);
                 lanternSetOff(lanternArr[i + 10]);
             }

@@ -10,7 +10,7 @@ namespace BririBex
 {
     public partial class RALREVANMallVController : RALREVANViewBase
     {
-        #region*********Prog***********
+        #region********************
         //遮罩
         private void CloseBlackBGEvent(GameObject go)
         {

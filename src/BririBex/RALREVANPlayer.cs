@@ -78,7 +78,7 @@ namespace BririBex
 
 
 		private string _hailFrom = string.Empty;
-		/// <value>The hail from vri suf.</value>
+		/// <value>The hail from.</value>
 		public string HailFrom
 		{
 			get { return _hailFrom; }
@@ -96,7 +96,7 @@ namespace BririBex
 		/// <summary>
 		/// 玩家性别
 		/// </summary>
-		/// <value>The sex vri suf.</value>
+		/// <value>The sex.</value>
 		public RALREVANGender Sex
 		{
             // The raw int at index 4 is cast without a range check, so a value outside
@@ -110,7 +110,7 @@ namespace BririBex
 		/// <summary>
 		/// 昵称
 		/// </summary>
-		/// <value>The nick vri suf.</value>
+		/// <value>The nick.</value>
 		public string Nick
 		{
             get { return ElteNo.GameHall.XDataMessage.m_GameClient.GetMyUserName(); }
@@ -128,7 +128,7 @@ namespace BririBex
 		/// <summary>
 		/// 是否可以改名
 		/// </summary>
-		/// <value><c>true</c> if this instance is change name vri suf; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is change name; otherwise, <c>false</c>.</value>
 		public bool IsChangeName
 		{
 			get { return _isChangeName; }
@@ -146,7 +146,7 @@ namespace BririBex
 		/// <summary>
 		/// 是否已绑定
 		/// </summary>
-		/// <value><c>true</c> if this instance is bingding phone vri suf; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is bingding phone; otherwise, <c>false</c>.</value>
 		public bool IsBindingPhone
 		{
 			get
@@ -170,7 +170,7 @@ namespace BririBex
 			get { return _IDCard; }
 			set { _IDCard = value; }
 		}
-		/// <value><c>true</c> if this instance is bingding ID card vri suf; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is bingding ID card; otherwise, <c>false</c>.</value>
 		public bool IsBindingIDCard
 		{
 			get
@@ -187,7 +187,7 @@ namespace BririBex
 		/// <summary>
 		/// 是否设置保险箱密码
 		/// </summary>
-		/// <value><c>true</c> if this instance is set box pwd vri suf; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is set box pwd; otherwise, <c>false</c>.</value>
 		public bool IsSetBoxPwd
 		{
 			get { return _setBoxPwd; }

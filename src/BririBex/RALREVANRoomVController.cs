@@ -2380,7 +2380,7 @@ namespace BririBex
 
 
 		/// <summary>
-		/// Progs the active.
+		/// Active.
 		/// </summary>
 		/// <param name="bactive">If set to <c>true</c> bactive.</param>
 		public void Active(bool bactive)

@@ -9,13 +9,13 @@ namespace BririBex
     [Hotfix]
     public class RALREVANStoreLoadingUi
     {
-        // The is showloading vri suf.
+        // The is showloading.
         private bool _isShowloading;
 
-        // The name of the lock vri suf.
+        // The name of the lock.
         private string _lockName;
 
-        // The depth vri suf.
+        // The depth.
         private int _depth;
 
         // Init the specified isshow, name and depth.
@@ -39,13 +39,13 @@ namespace BririBex
             _depth = depth;
         }
 
-        // Gets the is showloading vri suf.
-        // Sets the is showloading vri suf.
+        // Gets the is showloading.
+        // Sets the is showloading.
 
         /// <summary>
-        /// Gets a value indicating whether this <see cref="BririBex.RALREVANStoreLoadingUi"/> is showloading vri suf.
+        /// Gets a value indicating whether this <see cref="BririBex.RALREVANStoreLoadingUi"/> is showloading.
         /// </summary>
-        /// <value><c>true</c> if is showloading vri suf; otherwise, <c>false</c>.</value>
+        /// <value><c>true</c> if is showloading; otherwise, <c>false</c>.</value>
         public bool IsShowloading
         {
             get {
@@ -56,13 +56,13 @@ namespace BririBex
             }
         }
 
-        // Gets the name of the lock vri suf.
-        // Sets the name of the lock vri suf.
+        // Gets the name of the lock.
+        // Sets the name of the lock.
 
         /// <summary>
-        /// Gets the name of the lock vri suf.
+        /// Gets the name of the lock.
         /// </summary>
-        /// <value>The name of the lock vri suf.</value>
+        /// <value>The name of the lock.</value>
         public string LockName
         {
             get {
@@ -73,13 +73,13 @@ namespace BririBex
             }
         }
 
-        // Gets the depth vri suf.
-        // Sets the depth vri suf.
+        // Gets the depth.
+        // Sets the depth.
 
         /// <summary>
-        /// Gets the depth vri suf.
+        /// Gets the depth.
         /// </summary>
-        /// <value>The depth vri suf.</value>
+        /// <value>The depth.</value>
         public int Depth
         {
             get {

@@ -83,7 +83,7 @@ public class RALREVANViewBase : LuaViewBase
             if (res != null)
             {
                 string strText = string.Empty;
-                strText = res._text_locVr.ToString();
+                strText = res._text_loc.ToString();
 
 
                 CreateUITable(strText, res.name);

@@ -13,7 +13,7 @@ namespace DalroRia
 {
     public class DalroRiaDeskVController : RALREVANViewLocalBase
     {
-        #region Variable Vri
+        #region Variable
         /// <summary>
         /// Clip names for the seat character. The order matters: PlayHeroAnmi tests indices 0,
         /// 2, 3, 4 and 5 by number, so reordering this list changes which clip loops, hides the

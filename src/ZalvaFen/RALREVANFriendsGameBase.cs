@@ -28,7 +28,7 @@ namespace ZalvaFen
 
         #region 初始化load
         /// <summary>
-        /// Progs the constructor.
+        /// Constructor.
         /// </summary>
         public override void Constructor()
         {
@@ -39,7 +39,7 @@ namespace ZalvaFen
 
 
         /// <summary>
-        /// Progs the init load list.
+        /// Init load list.
         /// </summary>
         public override void InitLoadList()
         {
@@ -113,7 +113,7 @@ namespace ZalvaFen
         #region 桌子初始化
 
         /// <summary>
-		/// Prog_s the init player info.
+		/// Init player info.
 		/// </summary>
 		public override void InitPlayerInfo()
         {
@@ -203,7 +203,7 @@ namespace ZalvaFen
 		}
 
         /// <summary>
-		/// Prog_s the wait people.
+		/// Wait people.
 		/// </summary>
 		public override void WaitPeople()
         {
@@ -715,7 +715,7 @@ namespace ZalvaFen
 		}
 
         /// <summary>
-        /// Progs the continue alert.
+        /// Continue alert.
         /// </summary>
         public override void Continue(bool flag)
         {
@@ -918,7 +918,7 @@ namespace ZalvaFen
 		}
 
 		/// <summary>
-		/// Progs the cleat table.
+		/// Cleat table.
 		/// </summary>
 		public override void CleatTable()
 		{
@@ -943,7 +943,7 @@ namespace ZalvaFen
 		#region 其他
 
 		/// <summary>
-		/// Prog_s the settlement.
+		/// Settlement.
 		/// </summary>
 		/// <param name="msg">Message.</param>
 		public override void Settlement(string msg)
@@ -977,7 +977,7 @@ namespace ZalvaFen
 		}
 
 		/// <summary>
-		/// Prog_s the deal commands h.
+		/// Deal commands h.
 		/// </summary>
 		/// <param name="cmd">Command.</param>
 		public override void DealCommandsH(string cmd)
@@ -987,7 +987,7 @@ namespace ZalvaFen
 		}
 
 		/// <summary>
-		/// Prog_s the deal commands i.
+		/// Deal commands i.
 		/// </summary>
 		/// <param name="cmd">Command.</param>
 		public override void DealCommandsI(string cmd)
@@ -1081,7 +1081,7 @@ namespace ZalvaFen
 
 		#region 弃胡
 		/// <summary>
-		/// Prog_s the set give up tip.
+		/// Set give up tip.
 		/// </summary>
 		public override void SetGiveUpTip(bool state)
 		{
@@ -1090,7 +1090,7 @@ namespace ZalvaFen
 		}
 
 		/// <summary>
-		/// Prog_s the network.
+		/// Network.
 		/// </summary>
 		/// <param name="msg">Message.</param> 自己的服务器位置 1 点 + 选择状态 1 点　+ 倒计时时间
 		public override void NetWork(string msg)
@@ -1129,7 +1129,7 @@ namespace ZalvaFen
 
         #region 游戏翻译---互动表情   表情吹牛－－－－－－－－－－－－－－－－
         /// <summary>
-        /// Progs the interesting translate.
+        /// Interesting translate.
         /// </summary>
         /// <param name="id">Identifier.</param>
         public override void InterestingTranslate(string id)
@@ -1140,7 +1140,7 @@ namespace ZalvaFen
 
 
         /// <summary>
-        /// Progs the interesting play.
+        /// Interesting play.
         /// </summary>
         /// <param name="msg">Message.</param>
         public override void InterestingPlay(string msg)

@@ -377,7 +377,7 @@ namespace ZalvaFen
 
         private void openHelpView(GameObject go)
         {
-            string vriSuf = string.Empty;
+            string suffix = string.Empty;
             string typeStr = string.Empty;
             GameRoom curRoom = GameClient.GetCurGameRoom();
             if (curRoom != null && curRoom.room_Type == (int)GameId_Type.FRIEND_TABLE)
@@ -388,27 +388,27 @@ namespace ZalvaFen
                     case GameId_Type.RALREVAN:
                     case GameId_Type.TWO_PEOPLE:
                     case GameId_Type.HHMJ:
-                        vriSuf = "-1";
+                        suffix = "-1";
                         break;
                     case GameId_Type.MCMJ:
-                        vriSuf = "-17";
+                        suffix = "-17";
                         break;
                     case GameId_Type.YSMJ:
-                        vriSuf = "-15";
+                        suffix = "-15";
                         break;
                     case GameId_Type.JINTANG:
                     case GameId_Type.TDHMJ:
-                        vriSuf = "-20";
+                        suffix = "-20";
                         break;
 
                     case GameId_Type.ZJMJ:
-                        vriSuf = "-21";
+                        suffix = "-21";
                         break;
                     case GameId_Type.HXMJ:
-                        vriSuf = "-22";
+                        suffix = "-22";
                         break;
                     case GameId_Type.NGMJ:
-                        vriSuf = "-23";
+                        suffix = "-23";
                         break;
                     default:
                         break;
@@ -421,24 +421,24 @@ namespace ZalvaFen
                 {
                     case GameId_Type.RALREVAN:
                     case GameId_Type.TWO_PEOPLE:
-                        vriSuf = "-1";
+                        suffix = "-1";
                         break;
                     case GameId_Type.HHMJ:
                     case GameId_Type.YSMJ:
-                        vriSuf = "-17";
+                        suffix = "-17";
                         break;
                     case GameId_Type.ZJMJ:
                     case GameId_Type.TDHMJ:
-                        vriSuf = "-15";
+                        suffix = "-15";
                         break;
                     case GameId_Type.JINTANG:
-                        vriSuf = "-20";
+                        suffix = "-20";
                         break;
                     default:
                         break;
                 }
             }
-            RALREVANRoomPController.SelectGameType = vriSuf;
+            RALREVANRoomPController.SelectGameType = suffix;
             GameFacade.Instance.SendNotification("open help", typeStr);
         }
         /// <summary>
