@@ -60,7 +60,7 @@ namespace ElteNo.GameHall
         BririBex.RALREVANCreateRoomPController createRoomProxy = null;
         BririBex.RALREVANRoomPController roomproxy = null;
 
-        static Dictionary<string, int> ehb;
+        static Dictionary<string, int> switchMap;
 
         public ClientMessageEvent()
         {
@@ -715,7 +715,7 @@ namespace ElteNo.GameHall
             {
                 SSWYUILoading.Instance.Show("newwork");
                 SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
-                SSWYUIMask.Instance.Lock("newwork", 99);
+                SSWYUIMask.Instance.Lock("newwork", MaskDepthEnum.LockDepth);
                 g_client.ReLoginGameServer(1, 0);
             }
         }
@@ -1630,7 +1630,7 @@ namespace ElteNo.GameHall
             SSWYUILoading.Instance.ForceHide();
 
             SSWYUILoading.Instance.Show("LoginFriendTable");
-            SSWYUIMask.Instance.Lock("LoginFriendTable", 99);
+            SSWYUIMask.Instance.Lock("LoginFriendTable", MaskDepthEnum.LockDepth);
         }
 
         /// <summary>
