@@ -156,7 +156,7 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
                 _roomProxy.SaveWxAuthTime();
                 SSWYUIMask.Instance.UnLock("wechatlogin");
                 SSWYUILoading.Instance.Hide("wechatlogin");
-                SSWYUIMask.Instance.Lock("OpenWxLoginCmd", 99);
+                SSWYUIMask.Instance.Lock("OpenWxLoginCmd", MaskDepthEnum.LockDepth);
                 SSWYUILoading.Instance.Show("OpenWxLoginCmd");
                 // Field order matters to the receiver: nick, headpic, openid, unionid, sex, then
                 // "3", the same platform number used in chat_platform.
@@ -232,7 +232,7 @@ public class RALREVANOpenCNAuthCController : SimpleCommand
 
     private void UseCNChatUserInfoToLoginGame(string openid, string unionid, string nick, string headurl, int sex)
     {
-        SSWYUIMask.Instance.Lock("registByWechat",99);
+        SSWYUIMask.Instance.Lock("registByWechat",MaskDepthEnum.LockDepth);
         SSWYUILoading.Instance.Show("registByWechat");
         LoginData data = new LoginData();
         data.server_ip = GameSdkConfig.LoginSvr_Ip;

@@ -151,7 +151,7 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
                 SSWYUIMask.Instance.UnLock("mosdkauth");
                 SSWYUILoading.Instance.Hide("mosdkauth");
 
-                SSWYUIMask.Instance.Lock("OpenWxLoginCmd", 99);
+                SSWYUIMask.Instance.Lock("OpenWxLoginCmd", MaskDepthEnum.LockDepth);
                 SSWYUILoading.Instance.Show("OpenWxLoginCmd");
 
                 List<string> urlList = new List<string>();
@@ -217,7 +217,7 @@ public class RALREVANOpenMoAuthCController : SimpleCommand
     }
     private void UseCNChatUserInfoToLoginGame(string openid, string unionid, string nick, string headurl, int sex)
     {
-        SSWYUIMask.Instance.Lock("registByWechat", 99);
+        SSWYUIMask.Instance.Lock("registByWechat", MaskDepthEnum.LockDepth);
         SSWYUILoading.Instance.Show("registByWechat");
         global::ElteNo.CBase.LoginData clientData = new global::ElteNo.CBase.LoginData();
         clientData.server_ip = GameSdkConfig.LoginSvr_Ip;

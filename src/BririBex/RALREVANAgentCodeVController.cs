@@ -433,7 +433,7 @@ namespace BririBex
             {
                 // Each lock and show raised here under "AgentCodeMediator" is released in
                 // callback, whichever way the result goes.
-                SSWYUIMask.Instance.Lock("AgentCodeMediator", 99);
+                SSWYUIMask.Instance.Lock("AgentCodeMediator", MaskDepthEnum.LockDepth);
                 SSWYUILoading.Instance.Show("AgentCodeMediator");
                 
                 SupportConnect.SendToSupportServer(DataCommand.CZ_InviteCode, null, callback);
@@ -494,7 +494,7 @@ namespace BririBex
             }
 
             tip.GetComponent<UILabel>().text = RALREVANTextManager.Instance.GetByID("350012");
-            SSWYUIMask.Instance.Lock("AgentCodeMediator", 99);
+            SSWYUIMask.Instance.Lock("AgentCodeMediator", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("AgentCodeMediator");
             //发送服务器测核对数据
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
@@ -513,7 +513,7 @@ namespace BririBex
         /// <param name="s"></param>
         public void bindCode(string s)
         {
-            SSWYUIMask.Instance.Lock("AgentCodeMediator", 99);
+            SSWYUIMask.Instance.Lock("AgentCodeMediator", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("AgentCodeMediator");
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("1");
@@ -530,7 +530,7 @@ namespace BririBex
         /// <param name="go"></param>
         void bindCode(GameObject go)
         {
-            SSWYUIMask.Instance.Lock("AgentCodeMediator", 99);
+            SSWYUIMask.Instance.Lock("AgentCodeMediator", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("AgentCodeMediator");
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("2");
@@ -558,7 +558,7 @@ namespace BririBex
         /// </summary>
         void BindSure()
         {
-            SSWYUIMask.Instance.Lock("AgentCodeMediator", 99);
+            SSWYUIMask.Instance.Lock("AgentCodeMediator", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("AgentCodeMediator");
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("2");
@@ -570,7 +570,7 @@ namespace BririBex
         /// </summary>
         void unBindSure()
         {
-            SSWYUIMask.Instance.Lock("AgentCodeMediator", 99);
+            SSWYUIMask.Instance.Lock("AgentCodeMediator", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("AgentCodeMediator");
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("3");
@@ -827,7 +827,7 @@ namespace BririBex
             agentCardShare.transform.Find("Lab_MicroMsgId").GetComponent<UILabel>().text = s;
             agentCardShare.transform.Find("Lab_MicroMsgId").gameObject.SetActive(true);
 
-            SSWYUIMask.Instance.Lock("AgentCodeMediator", 99);
+            SSWYUIMask.Instance.Lock("AgentCodeMediator", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("AgentCodeMediator");
             //发送服务器测核对数据
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
@@ -938,7 +938,7 @@ namespace BririBex
 		IEnumerator DelayCaptureCamera(Camera cam, GameObject ui, int width, int height, int iMode = 0)
         {
             SSWYUILoading.Instance.Show("CaptureCamera");
-            SSWYUIMask.Instance.Lock("CaptureCamera" , 99);
+            SSWYUIMask.Instance.Lock("CaptureCamera" , MaskDepthEnum.LockDepth);
             ui.SetActive(true);
             yield return new WaitForSeconds(0.5f);
             byte[] bytes = CaptureCamera(cam, new Rect(0, 0, width, height));

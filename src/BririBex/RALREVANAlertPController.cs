@@ -142,7 +142,7 @@ namespace BririBex
                     {
                         SSWYUILoading.Instance.Show("newwork");
                         SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
-                        SSWYUIMask.Instance.Lock("newwork", 99);
+                        SSWYUIMask.Instance.Lock("newwork", MaskDepthEnum.LockDepth);
                     }
                     XDataMessage.m_GameClient.ReStartLoginGameRoom();
                 }
@@ -297,7 +297,7 @@ namespace BririBex
         {
             SupportConnect.SendToSupportServer(DataCommand.QingGetAlmsMoney, null, OnGetJiuJiJin);
             // This mask uses order 99 where the others use 150.
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
         }
 

@@ -601,7 +601,7 @@ namespace BririBex
         public void ShowMsgMiddle(RALREVANAlertInfo msg)
         {
             SSWYUIMask.Instance.UnLock("AlertMediator");
-            SSWYUIMask.Instance.Lock("AlertMediatorSHOW_MESSAGE_MIDDLE", 79);
+            SSWYUIMask.Instance.Lock("AlertMediatorSHOW_MESSAGE_MIDDLE", (int)MaskLevel.Mid);
             _view.SetActive(true);
             _alertMiddle.gameObject.SetActive(true);
             _alertMiddle.transform.Find("Label_msg").GetComponent<UILabel>().text = msg.Message;
@@ -1384,7 +1384,7 @@ namespace BririBex
             if (isActive == true)
             {
                 SSWYUIMask.Instance.UnLock("AlertMediator");
-                SSWYUIMask.Instance.Lock("ShowLoginRoomFailAlert", 99);
+                SSWYUIMask.Instance.Lock("ShowLoginRoomFailAlert", MaskDepthEnum.LockDepth);
                 SSWYUILoading.Instance.Show("ShowLoginRoomFailAlert");
                 SSWYUILoading.Instance.ShowLoadWebTextureProgress();
                 _active.SetActive(false);
@@ -1953,7 +1953,7 @@ namespace BririBex
             {
                 string[] s_param = ainfo.Sparam.Split(new char[] { '_' });
                 GameObject _icon = _SpecialItemAlert.Find("active/icon").gameObject;
-                SSWYUIMask.Instance.Lock("AlertShowSpecialItem", 99);
+                SSWYUIMask.Instance.Lock("AlertShowSpecialItem", MaskDepthEnum.LockDepth);
                 SSWYUILoading.Instance.Show("AlertShowSpecialItem");
                 SSWYUILoading.Instance.ShowLoadWebTextureProgress();
                 if (isFriendTable)
@@ -2018,7 +2018,7 @@ namespace BririBex
         {
             SSWYUIMask.Instance.UnLock("AlertMediator");
             GameObject _icon = _SpecialItemAlert.Find("active/icon").gameObject;
-            SSWYUIMask.Instance.Lock("AlertShowSpecialItem", 99);
+            SSWYUIMask.Instance.Lock("AlertShowSpecialItem", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("AlertShowSpecialItem");
             SSWYUILoading.Instance.ShowLoadWebTextureProgress();
             if (isFriendTable)
@@ -2076,7 +2076,7 @@ namespace BririBex
         {
             SSWYUIMask.Instance.UnLock("AlertMediator");
             GameObject _icon = _SpecialItemAlert.Find("active/icon").gameObject;
-            SSWYUIMask.Instance.Lock("AlertShowFriendSpecialItem", 99);
+            SSWYUIMask.Instance.Lock("AlertShowFriendSpecialItem", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("AlertShowFriendSpecialItem");
             SSWYUILoading.Instance.ShowLoadWebTextureProgress();
             if (isFriendTable)

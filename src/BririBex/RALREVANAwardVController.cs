@@ -324,7 +324,7 @@ namespace BririBex
         void DownLoadAwardTexture(GameObject textureObj, AwardItem ai)
         {
             SSWYUILoading.Instance.Show("DownLoadAwardTexture");
-            SSWYUIMask.Instance.Lock("DownLoadAwardTexture", 99);
+            SSWYUIMask.Instance.Lock("DownLoadAwardTexture", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.ShowLoadWebTextureProgress();
             string path = GetPicturePath(ai);
             RALREVANLoadWebTexture.Instance.LoadTexture2D(textureObj, path, ai.award_icon_vesion,
@@ -564,7 +564,7 @@ namespace BririBex
         IEnumerator DelayCaptureCamera(Camera cam, GameObject ui, string act, AwardItem ai)
         {
             SSWYUILoading.Instance.Show("CaptureCamera");
-            SSWYUIMask.Instance.Lock("CaptureCamera", 99);
+            SSWYUIMask.Instance.Lock("CaptureCamera", MaskDepthEnum.LockDepth);
             ui.SetActive(true);
 
             // The half-second wait gives the share layout a chance to be laid out and get its

@@ -46,10 +46,10 @@ namespace BririBex
             if (SSWYUIMask.Instance.IsExitsKey("back lobby lock"))
                 return;
             // Locks stay on until EnterLobby finishes unloading the game resources.
-            SSWYUIMask.Instance.Lock("back lobby lock", 99);
+            SSWYUIMask.Instance.Lock("back lobby lock", MaskDepthEnum.LockDepth);
             SSWYUIMask.Instance.SetMaskAlpha(255);
             SSWYUILoading.Instance.Show("destorygamereresource");
-            SSWYUIMask.Instance.Lock("destorygamereresource", 99);
+            SSWYUIMask.Instance.Lock("destorygamereresource", MaskDepthEnum.LockDepth);
             RALREVANPlayerPController curPlayerProxy = Facade.RetrieveProxy("PlayerProxy") as RALREVANPlayerPController;
             curPlayerProxy.MyInfo.State = RALREVANPlayerState.GameEnd;
             curGameProxy.MatchID = -1;

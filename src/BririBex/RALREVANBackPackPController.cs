@@ -45,7 +45,7 @@ namespace BririBex
         {
             // The mask and loading indicator are keyed by NAME; every callback unlocks and hides
             // them first, so each request needs its callback to run.
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.USERPACK_VIEW, null, GetInitDataCallBack);
         }
@@ -73,7 +73,7 @@ namespace BririBex
         }
         public void UseBox(string id, string type)
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             // The first field selects the action on USER_ADMIN_ITEMS: 1 opens a box, 0 gives, 2
             // buys, 3 exchanges, and an empty list only checks giving.
@@ -129,7 +129,7 @@ namespace BririBex
         public void GiveCheck(string id)
         {
             currentOpeatorID = id;
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             var inputinfo = new List<string>();
             inputinfo.Add(id);
@@ -200,7 +200,7 @@ namespace BririBex
 
         public void GiveFriends(string id)
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             var inputinfo = new List<string>();
             currentOpeatorID = id;
@@ -236,7 +236,7 @@ namespace BririBex
         public void SendBuy(string id)
         {
             currentOpeatorID = id;
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             var inputinfo = new List<string>();
             currentOpeatorID = id;
@@ -272,7 +272,7 @@ namespace BririBex
         public void SendExplain(string id)
         {
             currentOpeatorID = id;
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             var inputinfo = new List<string>();
             RALREVANItemInfo itemInfo = _items[id];

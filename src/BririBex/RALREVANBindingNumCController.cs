@@ -24,7 +24,7 @@ namespace BririBex
             _num = account_pwd.Key;
 
             SupportConnect.SendToSupportServer(DataCommand.GAME_CARDPROMOTER_RESPONSE, promoters, CallBack);
-            SSWYUIMask.Instance.Lock("binding num", 99);
+            SSWYUIMask.Instance.Lock("binding num", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("binding num");
         }
 

@@ -372,7 +372,7 @@ public class RALREVANChampionshipMController : RALREVANMediatorBase {
     IEnumerator GetImage(string str)
     {
         SSWYUILoading.Instance.Show("CaptureCamera");
-        SSWYUIMask.Instance.Lock("CaptureCamera", 99);
+        SSWYUIMask.Instance.Lock("CaptureCamera", MaskDepthEnum.LockDepth);
 
         RALREVANGamePController gc = Facade.RetrieveProxy("GameProxy") as RALREVANGamePController;
 

@@ -19,7 +19,7 @@ namespace BririBex
             promoters.Add(nickne);
             promoters.Add(nickne);
             SupportConnect.SendToSupportServer(DataCommand.GAME_CHANGENICKNAME, promoters, CallBack);
-            SSWYUIMask.Instance.Lock("change name", 99);
+            SSWYUIMask.Instance.Lock("change name", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("change name");
         }
         /// <summary>

@@ -16,7 +16,7 @@ namespace BririBex {
     public void GetCheckCode() {
       // Input is locked and a loading indicator shown until OnCzGetCode runs. Both use NAME as the
       // key so they are released together.
-      SSWYUIMask.Instance.Lock(NAME, 99);
+      SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
       SSWYUILoading.Instance.Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.CMD_CZ_VER_CODE,null, OnCzGetCode);
 

@@ -314,7 +314,7 @@ namespace BririBex
                     }
                     else
                     {
-                        SSWYUIMask.Instance.Lock("FriendClubMediator", 99);
+                        SSWYUIMask.Instance.Lock("FriendClubMediator", MaskDepthEnum.LockDepth);
                         SSWYUILoading.Instance.Show("FriendClubMediator");
                         RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.CreateCustomRoom;
                         base.SendNotification("login friendhall", 1, null);

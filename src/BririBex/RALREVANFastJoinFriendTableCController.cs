@@ -71,7 +71,7 @@ namespace BririBex
 										proxy.SetSaveLoginHallMode((int)LoginFriendHallRoomMode.REEN_END);
 									}
 									SSWYUILoading.Instance.Show("InitFriendTable");
-									SSWYUIMask.Instance.Lock("InitFriendTable", 99);
+									SSWYUIMask.Instance.Lock("InitFriendTable", MaskDepthEnum.LockDepth);
 									// Waits about one second on the update loop before moving to
 									// the next game; removing the handler before adding it keeps
 									// it from being added twice.

@@ -409,7 +409,7 @@ namespace BririBex
                 else
                 {
                     preSelectClubId = clubid;
-                    SSWYUIMask.Instance.Lock("FriendClubMediator" + "changclub", 99);
+                    SSWYUIMask.Instance.Lock("FriendClubMediator" + "changclub", MaskDepthEnum.LockDepth);
                     SSWYUILoading.Instance.Show("FriendClubMediator" + "changclub");
                 } 
             }
@@ -479,7 +479,7 @@ namespace BririBex
             {
                 case 0:
                     {
-                        SSWYUIMask.Instance.Lock("RoomMediator",99);
+                        SSWYUIMask.Instance.Lock("RoomMediator",MaskDepthEnum.LockDepth);
                         SSWYUILoading.Instance.Show("RoomMediator");
                         PureSingleton<TordaTia.RALREVANUtilityTools>.Instance.GetLocation();
                         SendNotification("startupdategameassets", new UpdateAssetsInfo(JoinUpdateFinish));
@@ -589,7 +589,7 @@ namespace BririBex
                 int errorCode = ElteNo.CBase.FrdClub.StartChangeClubView(frdClubProxy.currentClubID);
                 RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.OpenClub;
 
-                SSWYUIMask.Instance.Lock(NAME, 99);
+                SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
                 SSWYUILoading.Instance.Show(NAME);
                 if (errorCode > 0)
                 {
@@ -676,7 +676,7 @@ namespace BririBex
                 {
                     case 0:
                         {
-                            SSWYUIMask.Instance.Lock(NAME+"RunTimeScore", 99);
+                            SSWYUIMask.Instance.Lock(NAME+"RunTimeScore", MaskDepthEnum.LockDepth);
                             SSWYUILoading.Instance.Show(NAME + "RunTimeScore");
                         }
                         break;
@@ -733,7 +733,7 @@ namespace BririBex
                 {
                     case 0:
                         {
-                            SSWYUIMask.Instance.Lock(NAME + "cancerroom", 99);
+                            SSWYUIMask.Instance.Lock(NAME + "cancerroom", MaskDepthEnum.LockDepth);
                             SSWYUILoading.Instance.Show(NAME + "cancerroom");
                         }
                         break;
@@ -803,7 +803,7 @@ namespace BririBex
                 }
                 else
                 {
-                    SSWYUIMask.Instance.Lock("FriendClubMediator" + "leave", 99);
+                    SSWYUIMask.Instance.Lock("FriendClubMediator" + "leave", MaskDepthEnum.LockDepth);
                     SSWYUILoading.Instance.Show("FriendClubMediator" + "leave");
                 }
             }

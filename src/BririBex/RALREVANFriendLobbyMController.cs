@@ -766,7 +766,7 @@ namespace BririBex
                 // lock key "openfriendclub" has to match the key used when it is unlocked.
                 if (!clubproxy.isActive)
                 {
-                    SSWYUIMask.Instance.Lock("openfriendclub", 99);
+                    SSWYUIMask.Instance.Lock("openfriendclub", MaskDepthEnum.LockDepth);
                     SSWYUILoading.Instance.Show("openfriendclub");
                 }
             }

@@ -298,7 +298,7 @@ namespace BririBex
         private IEnumerator DelayCaptureCamera(Camera cam, string act)
         {
             SSWYUIMask.Instance.SetMaskAlpha(1);
-            SSWYUIMask.Instance.Lock("CaptureCamera", 99);
+            SSWYUIMask.Instance.Lock("CaptureCamera", MaskDepthEnum.LockDepth);
             cam.gameObject.SetActive(true);
             yield return new WaitForSeconds(0.3f);
             byte[] pic_btyes = this.CaptureCamera(cam, new Rect(0f, 0f, 742f, 484f));
@@ -1150,7 +1150,7 @@ namespace BririBex
 
         private void ShowGetFriendHallListMask()
         {
-            SSWYUIMask.Instance.Lock("getfriendHallInfo", 99);
+            SSWYUIMask.Instance.Lock("getfriendHallInfo", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("getfriendHallInfo");
             Main.instance.StartCoroutine(this.StartTimeGetFriendHallListMask());
         }
@@ -1169,7 +1169,7 @@ namespace BririBex
         {
             int num = ElteNo.CBase.FrdGameRecList.StartGetGameRecList();
             RALREVANRoomPController.iReconnectFriendHallState = (int)PureFriendHallNetWorkState.GetGameRecList;
-            SSWYUIMask.Instance.Lock("RecordMediatorget all record", 99);
+            SSWYUIMask.Instance.Lock("RecordMediatorget all record", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("RecordMediatorget all record");
             if (num > 0)
             {

@@ -22,7 +22,7 @@ namespace BririBex {
         }
         public void Send_Goods_Detail_Message(string ItemID) {
             // The "MallProxy" key must match the unlock in the callback.
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
             List<string> _items = new List<string>();
             _items.Add(ItemID);

@@ -224,7 +224,7 @@ namespace BririBex
         {
             // The mask stays locked and the loading indicator stays shown until
             // Set_HeadID_CallBack runs; if the server never answers, the UI stays blocked.
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             List<string> _param = new List<string>();
             _param.Add(headid);

@@ -84,7 +84,7 @@ namespace BririBex
         /// </summary>
         public void Send_Log_Reco_Message(LogType type)
         {
-            SSWYUIMask.Instance.Lock(RALREVANLogPController.NAME, 99);
+            SSWYUIMask.Instance.Lock(RALREVANLogPController.NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(RALREVANLogPController.NAME);
             currentid = (int)type;
             ReceivesMessageType(type);
@@ -146,7 +146,7 @@ namespace BririBex
         /// </summary>
         public void SendBuYuDaoJuLog(string id)
         {
-            SSWYUIMask.Instance.Lock(RALREVANLogPController.NAME, 99);
+            SSWYUIMask.Instance.Lock(RALREVANLogPController.NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(RALREVANLogPController.NAME);
             //发送服交互
             List<string> pxie_param = new List<string>();

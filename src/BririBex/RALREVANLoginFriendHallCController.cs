@@ -191,7 +191,7 @@ namespace BririBex
                     {
                         // State 7 locks the mask again before calling the club-exit request, so
                         // the spinner stays up while that request runs.
-                        SSWYUIMask.Instance.Lock("openfriendclub", 99);
+                        SSWYUIMask.Instance.Lock("openfriendclub", MaskDepthEnum.LockDepth);
                         SSWYUILoading.Instance.Show("openfriendclub");
                         int result = FrdClub.ClickExitClub(RALREVANRoomPController.iCurrentClubId);
                     }
@@ -271,7 +271,7 @@ namespace BririBex
             }
             else
             {
-                SSWYUIMask.Instance.Lock("friend table server try again", 99);
+                SSWYUIMask.Instance.Lock("friend table server try again", MaskDepthEnum.LockDepth);
                 SSWYUILoading.Instance.Show("friend table server try again");
 
                 RALREVANRoomPController roomProxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;

@@ -40,7 +40,7 @@ namespace BririBex
         {
             // Locks the UI and shows loading under NAME; OnRegCallBack releases both under the
             // same key.
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             List<string> param = new List<string> {
                 body.account,

@@ -129,7 +129,7 @@ namespace BririBex
         {
             // The lock and loading display are keyed by NAME. The callback must release the same
             // key, or the mask stays up.
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
 
             List<string> m_send_data = new List<string>();
@@ -158,7 +158,7 @@ namespace BririBex
 
         public void Open_GoodsDetail(string ItemID)
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
             List<string> m_send_data = new List<string>();
 
@@ -236,7 +236,7 @@ namespace BririBex
         /// </summary>
         public void InitMall()
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             award_id = string.Empty;
             currindex = 1;
@@ -367,7 +367,7 @@ namespace BririBex
         /// </summary>
         public void Send_Goods_Detail_Message(string ItemID)
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
@@ -491,7 +491,7 @@ namespace BririBex
         /// </summary>
         public void Send_Goods_Address_Modify(string id, string p, string city, string area, string street, string name, string phone)
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
@@ -527,7 +527,7 @@ namespace BririBex
 
         public void Send_Goods_Address_Delete(string id)
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
@@ -538,7 +538,7 @@ namespace BririBex
 
         public void Send_Goods_Exchange()
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
@@ -567,7 +567,7 @@ namespace BririBex
 
         public void Send_Goods_LandMarkChoice_Exchange()
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
@@ -637,7 +637,7 @@ namespace BririBex
         /// </summary>
         public void Send_Goods_ShopChoice_Exchange()
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
@@ -686,7 +686,7 @@ namespace BririBex
         /// </summary>
         public void Send_Goods_Exchange_Check()
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
@@ -727,7 +727,7 @@ namespace BririBex
 
         public void Send_Goods_Order_List()
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
 
             SupportConnect.SendToSupportServer(DataCommand.exchange_history_inquiry, null, Get_Goods_Order_List_CallBack);
@@ -735,7 +735,7 @@ namespace BririBex
 
         public void Send_Goods_Express_Info(string id)
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
@@ -753,7 +753,7 @@ namespace BririBex
 
         public void Send_Goods_Scan_Exchange(string SupermarketID, string PrizeID, string num)
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
 
             List<string> m_send_data = new List<string>();
@@ -771,7 +771,7 @@ namespace BririBex
         /// </summary>
         public void Send_EXm_Main(string param= "")
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
             List<string> m_send_data = null;
             if (param != string.Empty)
@@ -788,7 +788,7 @@ namespace BririBex
 
         public void Send_EXm_PxToDou(string typeCode)
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
             List<string> m_send_data = new List<string>();
             m_send_data.Add(typeCode);
@@ -1344,7 +1344,7 @@ namespace BririBex
         public void InitRewards(string goodsid)
         {
             isAward = true;
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
             // Only the first comma-separated id is used. Any other ids in the string are ignored.
             string[] bag_goodsid_items = goodsid.Split(',');
@@ -1419,7 +1419,7 @@ namespace BririBex
         {
             // Uses the "FlickingProxy" key rather than "MallProxy", so this lock is separate and
             // must be released under the same key.
-            SSWYUIMask.Instance.Lock("FlickingProxy", 99);
+            SSWYUIMask.Instance.Lock("FlickingProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("FlickingProxy");
 
             // The list is sized for the single order id it carries.
@@ -1452,7 +1452,7 @@ namespace BririBex
         /// </summary>
         public void FlickInitMall(string id)
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
             currindex = 1;
             sorting = "0";
@@ -1473,7 +1473,7 @@ namespace BririBex
         /// </summary>
         public void FlickInitData(string id)
         {
-            SSWYUIMask.Instance.Lock("MallProxy", 99);
+            SSWYUIMask.Instance.Lock("MallProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MallProxy");
             List<string> m_send_data = new List<string>();
             m_send_data.Add(id);

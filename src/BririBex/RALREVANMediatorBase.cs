@@ -104,7 +104,7 @@ namespace BririBex
 		/// </summary>
 		public virtual void Init()
 		{
-			SSWYUIMask.Instance.Lock( MediatorName + "loading", 99 );
+			SSWYUIMask.Instance.Lock( MediatorName + "loading", MaskDepthEnum.LockDepth );
 
 			SSWYUILoading.Instance.Show( MediatorName + "loading" );
 			isLoading = true;

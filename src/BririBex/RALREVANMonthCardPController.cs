@@ -38,7 +38,7 @@ namespace BririBex
         {
             // The lock argument is 99. Both the mask and the loading indicator are released in the
             // callback, whatever the result.
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             System.Collections.Generic.List<string> strs = new System.Collections.Generic.List<string>();
             // The single argument "2" selects the daily claim. The open command sends "0" with the

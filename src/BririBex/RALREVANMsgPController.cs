@@ -32,7 +32,7 @@ namespace BririBex
 
             // Lock and loading keys must match the ones released in OnGetHallMessageBody, or the
             // mask stays on.
-            SSWYUIMask.Instance.Lock(RALREVANMsgMController.NAME + "LoadMsgListDataBody", 99);
+            SSWYUIMask.Instance.Lock(RALREVANMsgMController.NAME + "LoadMsgListDataBody", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(RALREVANMsgMController.NAME + "LoadMsgListDataBody");
         }
 
@@ -76,7 +76,7 @@ namespace BririBex
 
             SupportConnect.SendToSupportServer(DataCommand.GET_HALLMESSAGE_HASREAD, strArray,
             OnGetHallMessageHasRead);
-            SSWYUIMask.Instance.Lock(RALREVANMsgMController.NAME + "SendMsgHasRead", 99);
+            SSWYUIMask.Instance.Lock(RALREVANMsgMController.NAME + "SendMsgHasRead", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(RALREVANMsgMController.NAME + "SendMsgHasRead");
         }
 

@@ -15,7 +15,7 @@ namespace BririBex {
             ElteNo.GameHall.SupportConnect.SendToSupportServer(ElteNo.CBase.DataCommand.查看兑换奖励申请_物品, para, On_GetAwardList);
             // The "opengetaward" key must match the one in On_GetAwardList, or the mask and
             // loading spinner stay up.
-            SSWYUIMask.Instance.Lock("opengetaward", 99);
+            SSWYUIMask.Instance.Lock("opengetaward", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("opengetaward");
         }
 

@@ -13,7 +13,7 @@ namespace BririBex {
             // The proxy is kept in a field because the callback runs later and needs it.
             backproxy = GameFacade.Instance.RetrieveProxy("BackPackProxy") as RALREVANBackPackPController;
             // The "BackPackProxy" lock key must match the unlock in GetInitDataCallBack.
-            SSWYUIMask.Instance.Lock("BackPackProxy", 99);
+            SSWYUIMask.Instance.Lock("BackPackProxy", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("BackPackProxy");
             ElteNo.GameHall.SupportConnect.SendToSupportServer(ElteNo.CBase.DataCommand.F_下载背包, null, GetInitDataCallBack);
         }

@@ -27,7 +27,7 @@ namespace BririBex
 
         private void GetMonthCardData()
         {
-            SSWYUIMask.Instance.Lock("openmonthcard", 99);
+            SSWYUIMask.Instance.Lock("openmonthcard", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("openmonthcard");
             System.Collections.Generic.List<string> strs = new System.Collections.Generic.List<string>();
             strs.Add("0");
@@ -83,7 +83,7 @@ namespace BririBex
             storepxy.isBuyVipMonthCard = false;
             // Input stays locked for the whole 5-second wait. GetMonthCardData locks again and its
             // callback unlocks.
-            SSWYUIMask.Instance.Lock("openmonthcard", 99);
+            SSWYUIMask.Instance.Lock("openmonthcard", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("openmonthcard");
             yield return new UnityEngine.WaitForSeconds(5f);
             GetMonthCardData();

@@ -18,7 +18,7 @@ namespace BririBex {
 
         void LoadMsgData()
         {
-            SSWYUIMask.Instance.Lock("MsgMediatorGetData",99);
+            SSWYUIMask.Instance.Lock("MsgMediatorGetData",MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("MsgMediatorGetData");
             ElteNo.GameHall.SupportConnect.SendToSupportServer(ElteNo.CBase.DataCommand.消息内容, null, OnGetHallMessage);
         }

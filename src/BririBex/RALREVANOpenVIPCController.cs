@@ -10,7 +10,7 @@ namespace BririBex
 		public override void Execute (INotification notification)
 		{
 			SSWYUILoading.Instance.Show("OpenVIPCmd");
-			SSWYUIMask.Instance.Lock("OpenVIPCmd",99);
+			SSWYUIMask.Instance.Lock("OpenVIPCmd",MaskDepthEnum.LockDepth);
 			// The query is sent with no parameters, and the overlay stays locked under
 			// "OpenVIPCmd" until the callback runs.
 			SupportConnect.SendToSupportServer (DataCommand.GAMEHALL_VIPRIGHT_QUERY_COMMAND,null, OnGetHallMessage);

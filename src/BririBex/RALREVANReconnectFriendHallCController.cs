@@ -132,7 +132,7 @@ namespace BririBex
 					{
 						// The mask is locked again right after being unlocked above, so it stays
 						// up while the exit-club request is in flight.
-						SSWYUIMask.Instance.Lock("openfriendclub",99);
+						SSWYUIMask.Instance.Lock("openfriendclub",MaskDepthEnum.LockDepth);
 						SSWYUILoading.Instance.Show("openfriendclub");
 						int i = FrdClub.ClickExitClub(RALREVANRoomPController.iCurrentClubId);
 					}
@@ -195,7 +195,7 @@ namespace BririBex
 
 		void networkTryAgain()
 		{
-			SSWYUIMask.Instance.Lock("friend table server try again",99);
+			SSWYUIMask.Instance.Lock("friend table server try again",MaskDepthEnum.LockDepth);
 			SSWYUILoading.Instance.Show("friend table server try again");
 			RALREVANRoomPController roomproxy = GameFacade.Instance.RetrieveProxy("RoomProxy") as RALREVANRoomPController;
 			roomproxy.LoginFriendRoomHall();

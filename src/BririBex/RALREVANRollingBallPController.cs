@@ -41,7 +41,7 @@ namespace BririBex
 			}
 			PoolBall.LoginGameServer("203.0.113.10", num);
 			SSWYUILoading.Instance.Show("RALREVANRollingBallPController");
-			SSWYUIMask.Instance.Lock("RALREVANRollingBallPController", 99);
+			SSWYUIMask.Instance.Lock("RALREVANRollingBallPController", MaskDepthEnum.LockDepth);
 		}
 
 		public void SendRefreshUserData()
@@ -108,7 +108,7 @@ namespace BririBex
 					}
 					this.SendNotification("RALREVANTipBoxMControllerdestroy");
 					SSWYUILoading.Instance.Show("newwork");
-					SSWYUIMask.Instance.Lock("newwork", 99);
+					SSWYUIMask.Instance.Lock("newwork", MaskDepthEnum.LockDepth);
 					SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
 					PoolBall.ReConnectGameServer();
 				}
@@ -134,7 +134,7 @@ namespace BririBex
 		public void ConfirmCallBack()
 		{
 			SSWYUILoading.Instance.Show("RALREVANRollingBallPController");
-			SSWYUIMask.Instance.Lock("RALREVANRollingBallPController", 99);
+			SSWYUIMask.Instance.Lock("RALREVANRollingBallPController", MaskDepthEnum.LockDepth);
 			PoolBall.ReConnectGameServer();
 		}
 
@@ -142,7 +142,7 @@ namespace BririBex
 		{
 			PoolBall.LogoutGameRoom();
 			SSWYUILoading.Instance.Show("DelayUnLuck");
-			SSWYUIMask.Instance.Lock("DelayUnLuck", 99);
+			SSWYUIMask.Instance.Lock("DelayUnLuck", MaskDepthEnum.LockDepth);
 			// The loading lock stays for 2 s; DelayUnLuck then calls Exit, which clears it, but
 			// only if Reset is still set.
 			Main.instance.StartCoroutine(this.DelayUnLuck());

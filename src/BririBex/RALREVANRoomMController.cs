@@ -245,7 +245,7 @@ namespace BririBex
                     {
                         // The mask and loading screen are keyed by NAME, so whatever clears them
                         // after "select game" must use the same key.
-                        SSWYUIMask.Instance.Lock(NAME,99);
+                        SSWYUIMask.Instance.Lock(NAME,MaskDepthEnum.LockDepth);
                         SSWYUILoading.Instance.Show(NAME);
                         //请求游戏切换接口
                         SendNotification("select game");

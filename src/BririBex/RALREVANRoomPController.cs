@@ -319,7 +319,7 @@ namespace BririBex
             }
 
             TordaTia.Console.LogWarning("进到这来了：：：：：：：：：Send_EnterRoom_Info");
-            SSWYUIMask.Instance.Lock("RoomMediator", 99);
+            SSWYUIMask.Instance.Lock("RoomMediator", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("RoomMediator");
             SendNotification("select game");
             TordaTia.Console.LogWarning("进到这来了：：：：：：：：：Commands.SELECT_GAME完事");
@@ -419,7 +419,7 @@ namespace BririBex
         /// </summary>
         public void SendFriendGameReco(string gameid)
         {
-            SSWYUIMask.Instance.Lock("RoomMediator", 99);
+            SSWYUIMask.Instance.Lock("RoomMediator", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("RoomMediator");
             if (friendgamereco != null && friendgamereco.ContainsKey(gameid))
             {
@@ -438,7 +438,7 @@ namespace BririBex
         /// </summary>
         public void SenFriendGameRecoInit(string gameid)
         {
-            SSWYUIMask.Instance.Lock("RoomMediator", 99);
+            SSWYUIMask.Instance.Lock("RoomMediator", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("RoomMediator");
             if (friendgamereco != null && friendgamereco.ContainsKey(gameid))
             {
@@ -720,7 +720,7 @@ namespace BririBex
             // The mask and loading screen are keyed to CONNECTFRIENDTABLE, so the code that
             // handles the connection result has to unlock using that same key.
             bPersistentConnection = false;
-            SSWYUIMask.Instance.Lock(CONNECTFRIENDTABLE, 99);
+            SSWYUIMask.Instance.Lock(CONNECTFRIENDTABLE, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(CONNECTFRIENDTABLE);
         }
         public void LogoutFriendRoomHall()
@@ -777,7 +777,7 @@ namespace BririBex
 
             SendNotification("startupdategameassets", new UpdateAssetsInfo(UpdateFinish));
 
-            SSWYUIMask.Instance.Lock("RoomMediator", 99);
+            SSWYUIMask.Instance.Lock("RoomMediator", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("RoomMediator");
         }
         private void UpdateFinish()
@@ -844,7 +844,7 @@ namespace BririBex
 
             SendNotification("startupdategameassets", new UpdateAssetsInfo(JoinUpdateFinish));
 
-            SSWYUIMask.Instance.Lock("RoomMediator", 99);
+            SSWYUIMask.Instance.Lock("RoomMediator", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("RoomMediator");
         }
         private void JoinUpdateFinish()

@@ -1086,7 +1086,7 @@ namespace BririBex
 			RALREVANInputMng.instance.Stop();
 			// Input is stopped and the UI is masked until the update check finishes and
 			// UpdateFinish or CloseUpdatePanel releases them.
-			SSWYUIMask.Instance.Lock("RoomMediator", 99);
+			SSWYUIMask.Instance.Lock("RoomMediator", MaskDepthEnum.LockDepth);
 			SSWYUILoading.Instance.Show("RoomMediator");
 		}
 		private void CheckUpdateListCallback(bool update, int sizeSum)

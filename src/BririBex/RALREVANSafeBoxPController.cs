@@ -37,7 +37,7 @@ namespace BririBex
         {
             // Each send locks input under NAME and shows loading; only the matching callback
             // unlocks it, so with no reply the screen stays locked.
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.Main_010, null, GetUSet_MainCallBack);
         }
@@ -61,7 +61,7 @@ namespace BririBex
 
         public void Send_UBank_Main_Message()
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.Main_023, null, GetUBank_MainCallBack);
         }
@@ -128,7 +128,7 @@ namespace BririBex
         /// </summary>
         public void Send_UBank_Save_Money_Message(string vaule)
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             // Kept so the success alert can show the amount; a second send before the reply
             // arrives overwrites it, and the alert then shows the later value.
@@ -143,7 +143,7 @@ namespace BririBex
         /// </summary>
         public void Send_UBank_Save_Pxie_Message(string vaule)
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             safeval = vaule;
             var list = new List<string>();
@@ -156,7 +156,7 @@ namespace BririBex
         /// </summary>
         public void Send_UBank_Get_Money_Message(string vaule)
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             // A withdrawal sends and reports the static extractvalue as the amount, not the
             // argument; the argument goes second, so the amount must be set before this call.
@@ -172,7 +172,7 @@ namespace BririBex
         /// </summary>
         public void Send_UBank_Get_Pxie_Message(string vaule)
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             // As with money, the amount comes from extractvalue, and vaule is only the
             // second field.
@@ -188,7 +188,7 @@ namespace BririBex
         /// </summary>
         public void Send_USet_SetBankPsw_Message(string pw)
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             var list = new List<string>();
             list.Add(pw);
@@ -200,7 +200,7 @@ namespace BririBex
         /// </summary>
         public void Send_ReSetBankPsw_Message()
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             var list = new List<string>();
             // Main_022 has three steps chosen by the first field: "0" asks for recovery info, "1"
@@ -211,7 +211,7 @@ namespace BririBex
 
         public void Send_ReSetBankPsw_Message(string code)
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             var list = new List<string>();
             list.Add("1");
@@ -224,7 +224,7 @@ namespace BririBex
 
         public void Send_SetNewBankPsw_Message(string code)
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             var list = new List<string>();
             list.Add("2");

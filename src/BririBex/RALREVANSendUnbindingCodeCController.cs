@@ -21,7 +21,7 @@ namespace BririBex
         {
             // Lock and loading share the key "SendUnbindingCodeCmd"; CallBack releases both with
             // the same key, so the strings must stay identical.
-            SSWYUIMask.Instance.Lock("SendUnbindingCodeCmd", 99);
+            SSWYUIMask.Instance.Lock("SendUnbindingCodeCmd", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("SendUnbindingCodeCmd");
             var player = (RALREVANPlayerPController)GameFacade.Instance.RetrieveProxy("PlayerProxy");
             num = player.MyInfo.Phone;

@@ -82,7 +82,7 @@ namespace BririBex
             // The name is processed here, before sending, so the success callback can store the
             // result as the player's home region without recomputing it.
             msg = RALREVANAddressPController.DealString(name);
-            SSWYUIMask.Instance.Lock("set address", 99);
+            SSWYUIMask.Instance.Lock("set address", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("set address");
             SupportConnect.SendToSupportServer(DataCommand.SETADDR, list, CallBack);
         }

@@ -309,7 +309,7 @@ namespace BririBex
         /// "registByWechat" lock taken here is not released in this class.
         /// </summary>
         private void UseSgChatUserInfoToLoginGame(string openid,string nick,string headurl,int sex){
-            SSWYUIMask.Instance.Lock("registByWechat",99);                
+            SSWYUIMask.Instance.Lock("registByWechat",MaskDepthEnum.LockDepth);                
             SSWYUILoading.Instance.Show("registByWechat"); 
             LoginData data = new LoginData();
             data.server_ip = GameSdkConfig.LoginSvr_Ip;

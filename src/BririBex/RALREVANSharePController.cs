@@ -143,7 +143,7 @@ namespace BririBex
                 ElteNo.GameHall.SupportConnect.SendToSupportServer((ElteNo.CBase.DataCommand)ElteNo.CBase.DataCommand.COMMAND_GETSHARE_MALL, sl, new SupportConnCallBack(OnGetMallShareAward));
                 // Lock and loading are released in OnGetMallShareAward; if no reply ever comes
                 // they stay on.
-                SSWYUIMask.Instance.Lock(NAME, 99);
+                SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
                 SSWYUILoading.Instance.Show(NAME);
             }
         }
@@ -157,7 +157,7 @@ namespace BririBex
                 sl.Add(4.ToString());
                 sl.Add(shareGoodsId);
                 ElteNo.GameHall.SupportConnect.SendToSupportServer((ElteNo.CBase.DataCommand)ElteNo.CBase.DataCommand.COMMAND_GETSHARE_MALL, sl, new SupportConnCallBack(OnGetMallShareAward));
-                SSWYUIMask.Instance.Lock(NAME, 99);
+                SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
                 SSWYUILoading.Instance.Show(NAME);
             }
         }

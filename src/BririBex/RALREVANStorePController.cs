@@ -251,7 +251,7 @@ namespace BririBex
         //银联
         public void CzGetUpmpOrderInfo(int price)
         {
-            SSWYUIMask.Instance.Lock("StoreProxyUpmpPaysdk", 99);
+            SSWYUIMask.Instance.Lock("StoreProxyUpmpPaysdk", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("StoreProxyUpmpPaysdk");
             Main.instance.GetUpmoPayResult("-");
             SendCzFailOrCancleToServer("0");

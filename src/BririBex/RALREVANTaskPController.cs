@@ -19,7 +19,7 @@ namespace BririBex
         {
             // Each request locks the mask and shows loading under NAME, and its reply callback
             // releases both under the same key, so lock and unlock stay paired.
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
 
             List<string> data = new List<string>(1);
@@ -62,7 +62,7 @@ namespace BririBex
         //领取任务请求
         public void Receive(string taskid)
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             List<string> data = new List<string>(1);
             data.Add(taskid);
@@ -104,7 +104,7 @@ namespace BririBex
         /// </summary>
         public void RefreshTask()
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
 
             List<string> data = new List<string>(1);

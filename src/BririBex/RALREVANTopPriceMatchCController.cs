@@ -17,7 +17,7 @@ namespace BririBex
 
 			// The "toppricematch" lock is taken here, but nothing in this class releases it.
 			SSWYUILoading.Instance.Show("toppricematch");
-            SSWYUIMask.Instance.Lock("toppricematch",99);
+            SSWYUIMask.Instance.Lock("toppricematch",MaskDepthEnum.LockDepth);
 		}
 	}
 

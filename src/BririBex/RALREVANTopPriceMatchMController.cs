@@ -721,7 +721,7 @@ namespace BririBex
             SSWYUILoading.Instance.Show("login match");
             // The "login match" lock is released in this class only when preparing the join
             // fails; LoginMatch only unlocks the download and sign-up locks.
-            SSWYUIMask.Instance.Lock("login match", 99);
+            SSWYUIMask.Instance.Lock("login match", MaskDepthEnum.LockDepth);
 
             RALREVANInputMng.instance.Start();
             // Joining also stops the countdown, whether it came from the button, UpdateTime

@@ -32,7 +32,7 @@ namespace BririBex
             // request with no reply leaves the screen locked.
             SSWYUILoading.Instance.Show(lockDescKey);
 
-            SSWYUIMask.Instance.Lock(lockDescKey, 99);
+            SSWYUIMask.Instance.Lock(lockDescKey, MaskDepthEnum.LockDepth);
 
             List<string> contentList = new List<string>();
             contentList.Add(matchid);

@@ -96,7 +96,7 @@ namespace BririBex
         public void DownDescriptionPic(string type, string iconid, string version)
         {
             SSWYUILoading.Instance.Show("DownDescriptionPic");
-            SSWYUIMask.Instance.Lock("DownDescriptionPic", 99);
+            SSWYUIMask.Instance.Lock("DownDescriptionPic", MaskDepthEnum.LockDepth);
             string str = string.Empty;
             // A type of "0" gives a .jpg file and "1" gives a .png file. Any other value leaves
             // the extension empty, so the path ends at the icon id.
@@ -633,7 +633,7 @@ namespace BririBex
                 // This spinner and lock stay until the sign-up reply is handled under the same
                 // key.
                 SSWYUILoading.Instance.Show("TopPriceMatchMediatorshow sign up");
-                SSWYUIMask.Instance.Lock("TopPriceMatchMediatorshow sign up", 99);
+                SSWYUIMask.Instance.Lock("TopPriceMatchMediatorshow sign up", MaskDepthEnum.LockDepth);
             }
         }
 
@@ -807,7 +807,7 @@ namespace BririBex
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             room.UpdateChampMatchList();
             SSWYUILoading.Instance.Show("toppricematch");
-            SSWYUIMask.Instance.Lock("toppricematch", 99);
+            SSWYUIMask.Instance.Lock("toppricematch", MaskDepthEnum.LockDepth);
         }
 
         [Hotfix]

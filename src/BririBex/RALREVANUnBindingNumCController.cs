@@ -24,7 +24,7 @@ namespace BririBex
             list.Add(info.Key);
             list.Add(info.Value);
             SupportConnect.SendToSupportServer(DataCommand.GETPHONEVCODE, list, CallBack);
-            SSWYUIMask.Instance.Lock("unbinding num", 99);
+            SSWYUIMask.Instance.Lock("unbinding num", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("unbinding num");
         }
 

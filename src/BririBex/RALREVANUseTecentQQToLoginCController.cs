@@ -42,7 +42,7 @@ namespace BririBex
         {
             ElteNo.GameHall.XDataMessage.StartLoginGameHall(logindata);
             // Lock priority 99 and a matching key must be used when the login lock is released.
-            SSWYUIMask.Instance.Lock("elteno login", 99);//登录中界面锁定
+            SSWYUIMask.Instance.Lock("elteno login", MaskDepthEnum.LockDepth);//登录中界面锁定
             SSWYUILoading.Instance.Show("elteno login");//显示登录中界面加载时候的进度条
             Main.instance.isServerOn = true;
         }

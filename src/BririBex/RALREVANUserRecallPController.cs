@@ -43,7 +43,7 @@ namespace BririBex
         {
             SSWYUILoading.Instance.Show(LockKey);
 
-            SSWYUIMask.Instance.Lock(LockKey, 99);
+            SSWYUIMask.Instance.Lock(LockKey, MaskDepthEnum.LockDepth);
 
             List<string> contentList = new List<string>();
             // "0" is the USER_BACK_STATUS request type from the list above.

@@ -103,7 +103,7 @@ namespace BririBex
             packageGiftMediator.loadFinishWithName -= OnLoadFinish;
 
             SSWYUILoading.Instance.Show("LoadHallScene");
-            SSWYUIMask.Instance.Lock("LoadHallScene", 99);
+            SSWYUIMask.Instance.Lock("LoadHallScene", MaskDepthEnum.LockDepth);
             RALREVANHallSceneManager.Instance.LoadCurrentScene(SceneLoadFinish); //进入大厅
         }
 

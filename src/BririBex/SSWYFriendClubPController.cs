@@ -416,7 +416,7 @@ namespace BririBex
                 int func_ret = FrdClub.StartGetClubGameRecList(currentClubID, day, currentPageRecord);
                 if (func_ret == 0)
                 {
-                    SSWYUIMask.Instance.Lock("FriendClubMediator", 99);
+                    SSWYUIMask.Instance.Lock("FriendClubMediator", MaskDepthEnum.LockDepth);
                     SSWYUILoading.Instance.Show("FriendClubMediator");
                 }
                 else

@@ -40,7 +40,7 @@ namespace BririBex
             toReply = b;
 			// Lock and loading are keyed by NAME; each Lock here needs a matching
 			// UnLock(NAME) in the callback.
-			SSWYUIMask.Instance.Lock(NAME,99);
+			SSWYUIMask.Instance.Lock(NAME,MaskDepthEnum.LockDepth);
 			SSWYUILoading.Instance.Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.MSG_GET_FEEDBACK_DATA_REQ, null, InitFeedBack_callBack);
         }
@@ -66,7 +66,7 @@ namespace BririBex
 
         public void Send_FeedBack_Save_Message(string tt, string msg, string imagetype)
         {
-            SSWYUIMask.Instance.Lock(NAME, 99);
+            SSWYUIMask.Instance.Lock(NAME, MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show(NAME);
             if (tt != null)
             {
@@ -170,7 +170,7 @@ namespace BririBex
 
         public void Get_Feebback()
         {
-			SSWYUIMask.Instance.Lock(NAME,99);
+			SSWYUIMask.Instance.Lock(NAME,MaskDepthEnum.LockDepth);
 			SSWYUILoading.Instance.Show(NAME);
             SupportConnect.SendToSupportServer(DataCommand.MSG_GET_FEEDBACK_DATA_REQ, null, ReFeebData_callback);
         }

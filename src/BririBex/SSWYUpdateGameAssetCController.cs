@@ -21,7 +21,7 @@ namespace BririBex
             SSWYUILoading.Instance.Show("UpdateGameAssetCmd");
             // Locked under the same key that both finish paths unlock, so every path must release
             // it.
-            SSWYUIMask.Instance.Lock("UpdateGameAssetCmd", 99); //检查资源需要锁定ui
+            SSWYUIMask.Instance.Lock("UpdateGameAssetCmd", MaskDepthEnum.LockDepth); //检查资源需要锁定ui
             upAsset = (UpdateAssetsInfo)notification.Body;
             // Kept so that both the no-update path and the finished-update path can resume the
             // caller.

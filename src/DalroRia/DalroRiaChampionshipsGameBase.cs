@@ -46,7 +46,7 @@ namespace DalroRia
         {
             // The screen is locked and the loading screen shown before base loading starts;
             // WaitChampinPeople or InitNonCommonRes hides loading again.
-            SSWYUIMask.Instance.Lock("DdzbarGamebase", 99);
+            SSWYUIMask.Instance.Lock("DdzbarGamebase", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("DdzbarGamebase");
             SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
             base.Load();

@@ -649,7 +649,7 @@ namespace DalroRia
             {
                 SSWYUILoading.Instance.Show("recoverygame");
                 SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Lock("recoverygame", 99);
+                SSWYUIMask.Instance.Lock("recoverygame", MaskDepthEnum.LockDepth);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
             base.SendNotification("DdzMenuMediatorshowemptydeskmens", false);

@@ -72,7 +72,7 @@ namespace DalroRia
             // The lock key "DdzbarGamebase" must match the unlock calls in LoadComplete,
             // WaitUnlock, ShowEmptyDesk and BackLoginUnLoad. A different key would leave
             // the mask on.
-            SSWYUIMask.Instance.Lock("DdzbarGamebase", 99);
+            SSWYUIMask.Instance.Lock("DdzbarGamebase", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("DdzbarGamebase");
             SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
             DalroRiaSoundHelper.instance.StopDdzBkMusic();
@@ -313,7 +313,7 @@ namespace DalroRia
             {
                 SSWYUILoading.Instance.Show("recoverygame");
                 SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Lock("recoverygame", 99);
+                SSWYUIMask.Instance.Lock("recoverygame", MaskDepthEnum.LockDepth);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
             else
@@ -1068,7 +1068,7 @@ namespace DalroRia
             SendNotification("BubbleMediatorhide disconnection tip");
             SSWYUILoading.Instance.Show("recoverygame");
             SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.Instance.Lock("recoverygame", 99);
+            SSWYUIMask.Instance.Lock("recoverygame", MaskDepthEnum.LockDepth);
             if (DalroRiaSettmentScript.Instance != null)
                 DalroRiaSettmentScript.Instance.Stop();
             SendNotification("DdzMenuMediatorhidechupaibuttons");
@@ -1298,7 +1298,7 @@ namespace DalroRia
         {
             SSWYUILoading.Instance.Show("recoverygame");
             SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.Instance.Lock("recoverygame", 99);
+            SSWYUIMask.Instance.Lock("recoverygame", MaskDepthEnum.LockDepth);
         }
 
         /// <summary>
@@ -1509,7 +1509,7 @@ namespace DalroRia
         public override void DisConnect()
         {
             SSWYUILoading.Instance.Show("newwork");
-            SSWYUIMask.Instance.Lock("newwork", 99);
+            SSWYUIMask.Instance.Lock("newwork", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
         }
         public override void GameEnd(List<string> list)

@@ -274,7 +274,7 @@ namespace DaltaTia
                 // A lost connection covers the screen with the "newwork" loading view and a mask
                 // lock at level 99, so input stays blocked until something unlocks that name.
                 SSWYUILoading.Instance.Show("newwork");
-                SSWYUIMask.Instance.Lock("newwork", 99);
+                SSWYUIMask.Instance.Lock("newwork", MaskDepthEnum.LockDepth);
                 SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
             }
         }

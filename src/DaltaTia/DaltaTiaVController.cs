@@ -1049,7 +1049,7 @@ namespace DaltaTia
 
             // The screen is locked before the exit callback; exit must be assigned or this
             // throws.
-            SSWYUIMask.Instance.Lock("AnimalrunMediatordestroy", 99);
+            SSWYUIMask.Instance.Lock("AnimalrunMediatordestroy", MaskDepthEnum.LockDepth);
             exit();
         }
 

@@ -107,7 +107,7 @@ namespace PririRex
             // Input is locked under the "JzdbarGamebase" key. The same key must be used to unlock
             // it, in LoadComplete, WaitUnlock, ShowEmptyDesk or
             // BackLoginUnLoad.
-            SSWYUIMask.Instance.Lock("JzdbarGamebase", 99);
+            SSWYUIMask.Instance.Lock("JzdbarGamebase", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("JzdbarGamebase");
             SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));
             PririRexSoundHelper.instance.StopDdzBkMusic();
@@ -438,7 +438,7 @@ namespace PririRex
             {
                 SSWYUILoading.Instance.Show("recoverygame");
                 SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-                SSWYUIMask.Instance.Lock("recoverygame", 99);
+                SSWYUIMask.Instance.Lock("recoverygame", MaskDepthEnum.LockDepth);
                 XDataMessage.m_GameClient.CanRecoveryGame();
             }
             else
@@ -1295,7 +1295,7 @@ namespace PririRex
             SSWYUILoading.Instance.Show("recoverygame");
             SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
             // Input stays locked until WaitUnlock releases it, 0.5 s after the restore.
-            SSWYUIMask.Instance.Lock("recoverygame", 99);
+            SSWYUIMask.Instance.Lock("recoverygame", MaskDepthEnum.LockDepth);
             SendNotification("JzdMenuMediatorhidechupaibuttons");
             SendNotification("JzdMenuMediatorhide chuai button");
             SendNotification("JzdMenuMediatorhide fan chuai button");
@@ -1651,7 +1651,7 @@ namespace PririRex
             //恢复牌局，需要等待回复指令发放才解锁画面
             SSWYUILoading.Instance.Show("recoverygame");
             SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-            SSWYUIMask.Instance.Lock("recoverygame", 99);
+            SSWYUIMask.Instance.Lock("recoverygame", MaskDepthEnum.LockDepth);
         }
 
         /// <summary>
@@ -1881,7 +1881,7 @@ namespace PririRex
         {
             SSWYUILoading.Instance.Show("newwork");
             // The "newwork" lock is only released in BackLoginUnLoad.
-            SSWYUIMask.Instance.Lock("newwork",99);
+            SSWYUIMask.Instance.Lock("newwork",MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230003"));
         }
 

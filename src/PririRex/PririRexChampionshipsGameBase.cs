@@ -30,7 +30,7 @@ namespace PririRex
         {
             // Locks input and shows the loading label before the base load starts.
             // InitNonCommonRes later hides a loading key different from the one shown here.
-            SSWYUIMask.Instance.Lock("JzdbarGamebase", 99);
+            SSWYUIMask.Instance.Lock("JzdbarGamebase", MaskDepthEnum.LockDepth);
             SSWYUILoading.Instance.Show("JzdbarGamebase");  
             SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230006"));           
             base.Load();           

@@ -669,7 +669,7 @@ namespace PririRex
 			GameFacade.Instance.SendNotification("BubbleMediatorhide disconnection tip", null);
 			SSWYUILoading.Instance.Show("recoverygame");
 			SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-			SSWYUIMask.Instance.Lock("recoverygame", 99);
+			SSWYUIMask.Instance.Lock("recoverygame", MaskDepthEnum.LockDepth);
 
 			int nTuoguan = int.Parse(strArr[1]);
 

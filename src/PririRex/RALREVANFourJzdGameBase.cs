@@ -26,7 +26,7 @@ namespace PririRex
 
 			SSWYUILoading.Instance.Show("recoverygame");
 			SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-			SSWYUIMask.Instance.Lock("recoverygame", 99);
+			SSWYUIMask.Instance.Lock("recoverygame", MaskDepthEnum.LockDepth);
 			// Ace markers are cleared first so that stale markers from before the disconnect do
 			// not outlive the state rebuilt below.
 			for (int i = 0; i < this.ddzproxy.SiteCount; i++)

@@ -95,7 +95,7 @@ namespace PririRex
 			{
 				SSWYUILoading.Instance.Show("recoverygame");
 				SSWYUILoading.Instance.ShowLodingLable(RALREVANTextManager.Instance.GetByID("230005"));
-				SSWYUIMask.Instance.Lock("recoverygame", 99);
+				SSWYUIMask.Instance.Lock("recoverygame", MaskDepthEnum.LockDepth);
 				XDataMessage.m_GameClient.CanRecoveryGame();
 			}
 			base.SendNotification("JzdMenuMediatorshowemptydeskmens", false);

@@ -458,7 +458,7 @@ namespace ZalvaFen
 			BririBex.SSWYUILoading.Instance.Show("back lobby");
 			// Locks input while the loading screen is up, so the lobby return cannot be triggered
 			// twice.
-			BririBex.SSWYUIMask.Instance.Lock("back lobby", 99);
+			BririBex.SSWYUIMask.Instance.Lock("back lobby", BririBex.MaskDepthEnum.LockDepth);
 			BririBex.GameFacade.Instance.SendNotification("back lobby");
 			ElteNo.GameHall.XDataMessage.tblMessageEvent.BackToHall();
 		}

@@ -294,7 +294,7 @@ namespace ZalvaFen
             // Loading and the input lock are shown before the lobby request, so nothing on the
             // screen can be clicked while the client switches scenes.
             SSWYUILoading.Instance.Show("back lobby");
-            SSWYUIMask.Instance.Lock("back lobby", 99);
+            SSWYUIMask.Instance.Lock("back lobby", MaskDepthEnum.LockDepth);
             this.SendNotification("back lobby");
             ElteNo.GameHall.XDataMessage.tblMessageEvent.BackToHall();
         }
