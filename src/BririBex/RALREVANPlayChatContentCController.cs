@@ -84,8 +84,8 @@ namespace BririBex
 					
 					Main.instance.StartCoroutine(ResetOtherVoice(dut));
 				}
-				audiolist.RemoveAt(0);
 			}
+			audiolist.RemoveAt(0);
 		 }
 		
 

@@ -10,9 +10,9 @@ namespace Game.Tests
     /// The table chat from the start: the game started from a table's share link (the Player's -url) joins that friend
     /// table, connects to the chat server stand-in at the address the hall's Svr_FriendGame gives and joins the table's
     /// room. An emote from the table's list goes to the table (bob answers with his). Another member of the chat room (a
-    /// plain chat client here, in bob's seat) hears the game join; its voice plays at bob's seat; switched off from bob's
-    /// player card, its next voice does not; the game's own voice, recorded while the table's mic button is held, reaches
-    /// it; and it hears the game leave with the table.
+    /// plain chat client here, in bob's seat) hears the game join; its voice plays at bob's seat (not the voice of a member
+    /// with no seat, who spoke before it); switched off from bob's player card, its next voice does not; the game's own
+    /// voice, recorded while the table's mic button is held, reaches it; and it hears the game leave with the table.
     /// </summary>
     public class JobChatTests : IClassFixture<JobChatTests.Run>
     {
@@ -58,10 +58,10 @@ namespace Game.Tests
                 return uids;
             }
 
-            /// <summary>Two seconds of a tone, recorded and compressed as the client does.</summary>
-            public void Speak()
+            /// <summary>Seconds of a tone (two by default), recorded and compressed as the client does.</summary>
+            public void Speak(int seconds = 2)
             {
-                float[] tone = new float[16000];
+                float[] tone = new float[8000 * seconds];
                 for (int i = 0; i < tone.Length; i++) tone[i] = 0.5f * (float)Math.Sin(i * 0.3);
                 int samples;
                 byte[] voice = global::Chat.Voice.AudioClipCompressor.CompressAudioClipData(tone, out samples, NSpeex.BandMode.Narrow);
@@ -102,6 +102,10 @@ namespace Game.Tests
                         ChatServer.Packet join = bob.Next(ChatServer.Server.JoinRoom);
                         join.ReadShort();
                         joined = Member.Members(join);
+                        // a member with no seat at the table speaks longer: that voice is not bob's next
+                        using (var eve = new Member(20009, 123456, "ddz", 3))
+                            eve.Speak(6);
+                        bob.Next(ChatServer.Server.LeaveRoom);
                         bob.Speak();
                         played = start.Shown(Tip + "/time");
                         // bob's player card: his voice off; his next voice does not play
