@@ -40,8 +40,11 @@ namespace BririBex
 
         public override void OnRemove()
         {
-            ViewComponent.loadFinish -= LoadFinish;
-            ViewComponent.pressBtnWarningDic -= PressBtnWarning;
+            if (ViewComponent != null)
+            {
+                ViewComponent.loadFinish -= LoadFinish;
+                ViewComponent.pressBtnWarningDic -= PressBtnWarning;
+            }
             base.OnRemove();
         }
 
