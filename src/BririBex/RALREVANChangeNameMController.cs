@@ -114,9 +114,12 @@ namespace BririBex
 		/// </summary>
 		public override void OnRemove()
 		{
-			this.ViewComponent.loadFinish -= this.LoadFinish;
-			this.ViewComponent.exit -= this.Exit;
-			this.ViewComponent.finish -= this.Finish;
+			if (this.ViewComponent != null)
+			{
+				this.ViewComponent.loadFinish -= this.LoadFinish;
+				this.ViewComponent.exit -= this.Exit;
+				this.ViewComponent.finish -= this.Finish;
+			}
 			base.OnRemove();
 		}
 

@@ -57,8 +57,11 @@ namespace BririBex
         public override void OnRemove()
         {
             // Only loadFinish and function are detached here.
-            ViewComponent.loadFinish -= LoadFinish;
-            ViewComponent.function -= Function;
+            if (ViewComponent != null)
+            {
+                ViewComponent.loadFinish -= LoadFinish;
+                ViewComponent.function -= Function;
+            }
             base.OnRemove();
         }
 
