@@ -126,10 +126,10 @@ namespace BririBex
                 GameObject backmask = mMonthcardget.Find("getIcon").gameObject;
                 EffectButtonEvent.Get(btnget).SetTarget(btnget, btnget);
                 EffectButtonEvent.Get(btnget).SetPlayTweenFinishCallBackWithObj(PressBtnGet);
-                // When today_money is 0 the getIcon shows and btnget is hidden. When it is nonzero
-                // only the button shows.
-                backmask.SetActive(mProxy.Vipcard.today_money == 0);
-                btnget.SetActive(mProxy.Vipcard.today_money != 0);
+                // When today_money is 0 today's money is not claimed yet: only the button shows.
+                // Once it is nonzero the getIcon shows and btnget is hidden.
+                backmask.SetActive(mProxy.Vipcard.today_money != 0);
+                btnget.SetActive(mProxy.Vipcard.today_money == 0);
 
             }
         }

@@ -11,8 +11,8 @@ namespace Game.Tests
     /// account (friend1, which the game server keeps), VIP's tiers, the head picker, and a start again on the same folder
     /// that logs in with the login the first one saved; there, the jobs on the default scenario's answers (Jobs), and a third
     /// start after their rename, where the bag's safe box keeps coins and the exchange shop exchanges crabs for goods (the
-    /// phone bound in Jobs); last, a new account's safe box, the phone bound from it. One run drives the jobs and later ones
-    /// the restarts (AccountRun); each fact checks its part.
+    /// phone bound in Jobs); last, another account's safe box, the phone bound from it, and its month card's money of the
+    /// day. One run drives the jobs and later ones the restarts (AccountRun); each fact checks its part.
     /// </summary>
     public class JobAccountTests : IClassFixture<JobAccountTests.AccountRun>
     {
@@ -22,7 +22,7 @@ namespace Game.Tests
 
         public class AccountRun
         {
-            public readonly string EmptyPassword, Bag, Gift, Vip, HeadList, Game, Restart, RestartGame, Renamed, RenamedGame, SafeBox, Region, Exchange, BoundFromBox;
+            public readonly string EmptyPassword, Bag, Gift, Vip, HeadList, Game, Restart, RestartGame, Renamed, RenamedGame, SafeBox, Region, Exchange, BoundFromBox, CardClaimed;
             public string EmptyName, ShortRealName, CorrectedRealName;
 
             public AccountRun()
@@ -79,14 +79,21 @@ namespace Game.Tests
                     Exchange = Exchanged(third);
                     RenamedGame = third.Log();
                 }
-                // a new account, its phone not bound: its safe box asks for the binding
-                using (var fresh = new Start())
+                // another account, its phone not bound: its safe box asks for the binding; the server keeps a month card for it
+                string other = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(other);
+                File.WriteAllText(Path.Combine(other, "users.txt"), "10001\taccount=player2\tname=player2\tcardleft=20\n");
+                using (var fresh = new Start(folder: other))
                 {
                     Until(fresh, Login + "btn_login");
                     Act(fresh, "type " + Login + "input_name player2");
                     Act(fresh, "type " + Login + "input_pwd secret12");
                     Open(fresh, "click " + Login + "btn_login", Lobby + "bottomleft/player/Label_name", "player2");
                     BoundFromBox = BoundFromSafeBox(fresh);
+                    // the month card's money of the day claimed, then the card opened again
+                    Open(fresh, "click " + Lobby + "bottomright/month_card", "GameWorld/MonthCard/monthcardget/btnExit");
+                    CardClaimed = Answer(fresh, "click GameWorld/MonthCard/monthcardget/btnget");
+                    CardClaimed += Open(fresh, "click " + Lobby + "bottomright/month_card", "GameWorld/MonthCard/monthcardget", "getIcon");
                 }
             }
 
@@ -464,6 +471,13 @@ namespace Game.Tests
             Assert.Contains("left  text=\"30元可得\"", run.Seen["month card"]);
             Assert.Contains("buy  text=\"购买月卡\"", run.Seen["month card pay"]);
             Assert.Contains("price  text=\"30元\"", run.Seen["month card pay"]);
+        }
+
+        [Fact]
+        public void AMonthCardWithDaysLeftGivesTheDaysMoneyOnce()
+        {
+            Assert.Contains("Label_msg  text=\"今日领取1万金豆\"", run.CardClaimed);
+            Assert.Matches("btnExit\\s+getIcon", run.CardClaimed);
         }
 
         [Fact]
