@@ -157,6 +157,7 @@ namespace ZalvaFen
 			_downGroup = _panelCard.Find("down").gameObject;
 			_threeCard = _panelCard.Find("3card").gameObject;
 			_fourCard = _panelCard.Find("4card").gameObject;
+			_zaCard = _panelCard.Find("zacard").gameObject;
 			foreach (Transform var in _panelfan)
 			{
 				if (var.name.Equals("background") && var.childCount != 0)
@@ -754,8 +755,7 @@ namespace ZalvaFen
 							sTarget = _fourCard;
 							aInt = fInt;
 						}
-						// Symbol "1" uses _zaCard with a 90-wide step. _zaCard is never assigned
-						// in this class, so that branch relies on it being set somewhere else.
+						// Symbol "1" uses _zaCard with a 90-wide step.
 						if (cardTypeSymbol == "1")
 						{
 							sTarget = _zaCard;

@@ -206,6 +206,7 @@ namespace ZalvaFen
                 this._downGroup = this._panelCard.Find("down").gameObject;
                 this._threeCard = this._panelCard.Find("3card").gameObject;
                 this._fourCard = this._panelCard.Find("4card-1").gameObject;
+                this._zaCard = this._panelCard.Find("zacard").gameObject;
                 // Only the first "background" child that has children gets its inner sprite
                 // anchored to the fan panel.
                 foreach (Transform current in this._panelfan)

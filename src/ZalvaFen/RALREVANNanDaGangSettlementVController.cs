@@ -118,6 +118,7 @@ namespace ZalvaFen
             _downGroup = _panelCard.Find("down").gameObject;
             _threeCard = _panelCard.Find("3card").gameObject;
             _fourCard = _panelCard.Find("4card").gameObject;
+            _zaCard = _panelCard.Find("zacard").gameObject;
 
             foreach (Transform child in _panelfan)
             {
@@ -681,9 +682,7 @@ namespace ZalvaFen
                             toUse = _fourCard;
                             tempWidthGang = widthW1;
                         }
-                        // Type "1" uses the _zaCard prefab. _zaCard is never assigned in this
-                        // class, so it must be set before a type "1" meld arrives, or Instantiate
-                        // gets null.
+                        // Type "1" uses the _zaCard prefab.
                         if (type == "1")
                         {
                             toUse = _zaCard;

@@ -147,6 +147,7 @@ namespace ZalvaFen
             _downGroup = _panelCard.Find("down").gameObject;
             _threeCard = _panelCard.Find("3card").gameObject;
             _fourCard = _panelCard.Find("4card").gameObject;
+            _zaCard = _panelCard.Find("zacard").gameObject;
             // Only the first child named "background" that has children is anchored to stretch
             // over the pattern panel.
             foreach (Transform t in _panelfan)
@@ -522,9 +523,7 @@ namespace ZalvaFen
                             card = _fourCard;
                             curScaleCardWidth = gangCardWidth;
                         }
-                        // Types "1" and "8" use _zaCard, which this class declares but never
-                        // assigns. Its value must come from elsewhere before a hand with such a
-                        // meld is shown.
+                        // Types "1" and "8" use _zaCard.
                         if (type == "1" || type == "8")
                         {
                             card = _zaCard;

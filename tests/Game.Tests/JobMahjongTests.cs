@@ -19,7 +19,7 @@ namespace Game.Tests
     /// the menu's help opens the game's own page, the part's end shows the room's end scores under the game's name, which stay
     /// (ndgmj's saved as a picture) until their back button brings me back to the lobby; last, hhmj's friend table, to its first
     /// part's scores. mcmj's gold room and the friend tables (ndgmj's and hhmj's made with the 上庄 play way) ask for the pao
-    /// choice before the deal; ysmj's gold room first has my tiles withheld (扣牌).
+    /// choice before the deal; ysmj's gold room first has my tiles withheld (扣牌), and mcmj's win holds a 诈 (za) meld.
     /// </summary>
     public class JobMahjongTests : IClassFixture<JobMahjongTests.Run>
     {
