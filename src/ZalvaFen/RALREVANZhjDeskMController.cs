@@ -34,9 +34,9 @@ namespace ZalvaFen
         /// The view component.
         /// <para>{param:component.type}</para>
         /// </summary>
-        public new RALREVANHxDeskVController Hx_ViewComponent
+        public new RALREVANZhjDeskVController Hx_ViewComponent
         {
-            get { return (RALREVANHxDeskVController)m_viewComponent; }
+            get { return (RALREVANZhjDeskVController)m_viewComponent; }
             set { m_viewComponent = value; }
         }
 

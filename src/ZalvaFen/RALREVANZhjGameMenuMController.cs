@@ -16,9 +16,9 @@ namespace ZalvaFen
         /// The view component.
         /// <para>{param:component.type}</para>
         /// </summary>
-        public new RALREVANZhjDeskPlayerInfoVController Zhj_ViewComponent
+        public new RALREVANZhjGameMenuVController Zhj_ViewComponent
         {
-            get { return (RALREVANZhjDeskPlayerInfoVController)m_viewComponent; }
+            get { return (RALREVANZhjGameMenuVController)m_viewComponent; }
             set { m_viewComponent = value; }
         }
 
