@@ -27,9 +27,7 @@ namespace Game.Tests
 
             public AccountRun()
             {
-                string folder = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(folder);
-                File.WriteAllText(Path.Combine(folder, "users.txt"), "10000\taccount=friend1\tname=friend1\n");
+                string folder = FolderWith("10000\taccount=friend1\tname=friend1\n");
                 using (var first = new Start(folder: folder))
                 {
                     Until(first, Login + "btn_login");
@@ -80,10 +78,7 @@ namespace Game.Tests
                     RenamedGame = third.Log();
                 }
                 // another account, its phone not bound: its safe box asks for the binding; the server keeps a month card for it
-                string other = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(other);
-                File.WriteAllText(Path.Combine(other, "users.txt"), "10001\taccount=player2\tname=player2\tcardleft=20\n");
-                using (var fresh = new Start(folder: other))
+                using (var fresh = new Start(folder: FolderWith("10001\taccount=player2\tname=player2\tcardleft=20\n")))
                 {
                     Until(fresh, Login + "btn_login");
                     Act(fresh, "type " + Login + "input_name player2");
@@ -114,6 +109,15 @@ namespace Game.Tests
 
             // the bag's gift of a box: its check fills the give panel, a gift to friend1's user id is made and an unknown id is
             // refused; gives the panel, the two alerts and the bag's box after them
+            /// <summary>A new working folder whose game server keeps these accounts (users.txt's lines).</summary>
+            static string FolderWith(string users)
+            {
+                string folder = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(folder);
+                File.WriteAllText(Path.Combine(folder, "users.txt"), users);
+                return folder;
+            }
+
             static string Give(Start start)
             {
                 const string Panel = "GameWorld/BackPack/GivePanel/", Send = "click GameWorld/BackPack/BackPackPanel/BK3/Send";
