@@ -86,6 +86,7 @@ namespace ZalvaFen
 
             _label = _root.transform.Find("bg_mid/Label").GetComponent<UILabel>();//底牌计数
             _label.gameObject.SetActive(false);
+            _fenzhang = _root.transform.Find("bg_mid/fenzhang");//分张牌
 
             deskTexture = _root.transform.Find("desk/desk").GetComponent<UITexture>();
 
@@ -447,8 +448,6 @@ namespace ZalvaFen
         {
             if (flag)
             {
-                // _fenzhang is never assigned in the code shown, so this line needs it to be set
-                // before it is called.
                 _fenzhang.gameObject.SetActive(true);
                 _label.gameObject.SetActive(false);
             }
