@@ -89,13 +89,14 @@ public class SSWYPBDowncard_ys : SSWYPBDowncard
                 switch (cardlist[i].hand_type)
                 {
                     case 1:
+                    case 3:
                     case 4:
                     case 5:
                         if (islast)
                         {
-                            // Types 1, 4 and 5 take 100 units plus distance and types 2 and 6 take
-                            // 80. Type 3 and unknown types add no advance, so the next meld
-                            // overlaps them.
+                            // Types 1, 3, 4 and 5 take 100 units plus distance and types 2 and 6
+                            // take 80. Unknown types add no advance, so the next meld overlaps
+                            // them.
                             x += (100 + distance) * direct;
                         }
                         // The last width is remembered so it can be applied after the loop.
@@ -120,6 +121,7 @@ public class SSWYPBDowncard_ys : SSWYPBDowncard
                 switch (cardlist[i].hand_type)
                 {
                     case 1:
+                    case 3:
                     case 4:
                     case 5:
                         x += (100 + distance) * direct;
