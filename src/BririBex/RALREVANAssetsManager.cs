@@ -481,7 +481,7 @@ namespace BririBex
         void LoadLuaRes(bool flag)
         {
             RALREVANPatchManager.Instance.Repair();
-            RALREVANLuaResManager.Instance.StartLoading(LoadPatchResFinish);//Lua异步加载后开始加载图片图集资源
+            RALREVANLuaResManager.Instance.StartLoading(null);//Lua异步加载，不等它完成
             LoadPatchResFinish(true);//直接进入异步加载流程
         }
         void LoadPatchResFinish(bool flag)
