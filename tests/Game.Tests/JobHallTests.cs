@@ -107,7 +107,7 @@ namespace Game.Tests
                 // the reward's lucky card is the last: ten cards dealt face up turn and shuffle; I pick one, it turns to the
                 // card won, the others follow, the award's chest opens, and the draw lets go of the screen
                 Show("tasks", "click " + Lobby + "bottomcenter/btn_task", "GameWorld/Task/TaskPanel/Panel/SelectTaskScroll/Table/01/Submit",
-                    "GameWorld/Task/TaskPanel/Panel/SelectTaskScroll/Table");
+                    "GameWorld/Task/TaskPanel");
                 Show("reward", "click GameWorld/Task/TaskPanel/Panel/SelectTaskScroll/Table/01/Submit", Alert, "GameWorld/Alert/base");
                 Show("lucky card", "click " + Alert, "GameWorld/LuckyCard/cardRoot/card9", "GameWorld/LuckyCard/cardRoot");
                 // a few frames after the cards have shuffled, the countdown to the pick shows its seconds
@@ -193,6 +193,8 @@ namespace Game.Tests
         {
             Assert.Contains("TaskName  text=\"玩5局麻将\"", run.seen["tasks"]);
             Assert.Contains("text  text=\"领奖\"", run.seen["tasks"]);
+            // the empty list's background is not left under the tasks
+            Assert.DoesNotContain("Nothing_BK", run.seen["tasks"]);
             Assert.Contains("<< Support^4^0011^20^20^2^", run.gameLog);
             Assert.Contains("Label_msg  text=\"奖励已领取\"", run.seen["reward"]);
         }
