@@ -320,11 +320,11 @@ namespace BririBex
                             //打乐子
                             if (winRate == 1)
                             {
-                                wasgetSmall.SetActive(true);
+                                wasgetOne.SetActive(true);
                             }
                             else if (winRate == 2)
                             {
-                                wasgetBig.SetActive(true);
+                                wasgetTwo.SetActive(true);
                             }
                             else if (winRate > 2)
                             {
@@ -335,11 +335,11 @@ namespace BririBex
                         {
                             if (winRate == 1)
                             {
-                                wasgetOne.SetActive(true);
+                                wasgetSmall.SetActive(true);
                             }
                             else if (winRate == 2)
                             {
-                                wasgetTwo.SetActive(true);
+                                wasgetBig.SetActive(true);
                             }
                             else if (winRate > 2)
                             {

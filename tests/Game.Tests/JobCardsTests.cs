@@ -28,11 +28,11 @@ namespace Game.Tests
                     Ddz = PlayHand(start, 2, "L1-300,600,-300");
                     Jzd = PlayHand(start, 3, "L1-200,400,-200");
                     Five = PlayFriendHand(start, "jzd", "top/0", "FivePeople/anchorcenter/controlbtns/", "FivePeople",
-                        "DdzDesk/FivePeople/anchorrt/eventIcon", "firstround/btnmeishi");
+                        "DdzDesk/FivePeople/anchorrt/eventIcon", 2, "firstround/btnmeishi");
                     Four = PlayFriendHand(start, "jzd", "top/1", "FourPeople/0/controlbtns/", "FourPeople",
-                        "DdzDesk/FourPeople/2/eventIcon,DdzPoker/FourPeople/s_4/0/redA", "firstround/btnmeishi");
+                        "DdzDesk/FourPeople/2/eventIcon,DdzPoker/FourPeople/s_4/0/redA", 1, "firstround/btnmeishi");
                     Wangsan = PlayFriendHand(start, "wangsan", null, "FourPeople_WS/0/controlbtns/", "FourPeople_WS",
-                        "DdzDesk/FourPeople/3/eventIcon", "firstround/btnmeishi", "thirdround/btnone");
+                        "DdzDesk/FourPeople/3/eventIcon", 1, "firstround/btnmeishi", "thirdround/btnone");
                     // the ball game: the second wheel's bet, its result, then back to the lobby
                     Click(start, Lobby + "GamePage/SelectGameScroll/Table/6/game_icon", "On_PoolBall_Connect");
                     Click(start, "GameWorld/PoolBall/Bet/1", "On_PoolBall_Jeton");
@@ -113,9 +113,10 @@ namespace Game.Tests
         // a friend table of a game (its tab on the create panel, the game in the tab's group, shown under the group's chosen
         // game), created from the friend lobby; my calls (nothing to call, or nothing and then a bid of 1), my pair of 5s after
         // bob's pair, a pass after his bomb; bob goes out. Gives the head at the top right seat after the calls, the objects
-        // SHOWN names (under GameWorld, once they show a sprite), the settlement's screen and the desk's part counter;
-        // then the room is dissolved, its end scores, back to the lobby
-        static string PlayFriendHand(Start start, string tab, string game, string menu, string seats, string shown, params string[] calls)
+        // SHOWN names (under GameWorld, once they show a sprite), the settlement's screen and the desk's part counter of each
+        // of the room's PARTS (the next dealt on my ready on the last one's scores); then the room is dissolved, its end
+        // scores, back to the lobby
+        static string PlayFriendHand(Start start, string tab, string game, string menu, string seats, string shown, int parts, params string[] calls)
         {
             const string Panel = "GameWorld/CreateTable/CreatTable/";
             Click(start, Lobby + "Friend");
@@ -127,18 +128,26 @@ namespace Game.Tests
                 Click(start, Panel + "Detail/Items/" + Regex.Match(start.Do("dump " + Panel + "Detail/Items"), "Items\\s+(\\w+)").Groups[1].Value +
                     "/" + game + "/Toggle");
             Click(start, Panel + "CreatBtn");
-            for (int i = 0; i < calls.Length; i++)
-                Click(start, "GameWorld/Ddzmenu/" + menu + calls[i], i == calls.Length - 1 ? "^J20-" : null);
-            string desk = start.Do("frames 100\ndump GameWorld/DdzDesk/" + seats + "/anchorrt/chair/man/headobj");
-            foreach (string path in shown.Split(','))
-                desk += Until(start, "GameWorld/" + path, "sprite=");
             // wang san's hand and desk are drawn on the four seats' layout
-            string layout = seats.Replace("_WS", string.Empty);
-            Click(start, "GameWorld/Handpoker/" + layout + "/anchorbtm/mypoker/5");
-            Click(start, "GameWorld/Ddzmenu/" + menu + "chupai/btnchupai", "^J20-");
-            Click(start, "GameWorld/Ddzmenu/" + menu + "chupai/btnbuchu", "^L");
-            string settlement = Until(start, "GameWorld/DdzSettlement/" + seats, "scoresucess") +
-                Regex.Match(start.Dump("GameWorld/DdzDesk/" + layout), "friendgamecount(\n +\\w+  text=\"[^\"]*\")*").Value;
+            string layout = seats.Replace("_WS", string.Empty), desk = string.Empty, settlement = string.Empty;
+            for (int part = 1; part <= parts; part++)
+            {
+                if (part > 1)
+                    Click(start, "GameWorld/DdzSettlement/" + seats + "/fTablebuttons/btnContinue", "^H0,0,15,0");
+                for (int i = 0; i < calls.Length; i++)
+                    Click(start, "GameWorld/Ddzmenu/" + menu + calls[i], i == calls.Length - 1 ? "^J20-" : null);
+                if (part == 1)
+                {
+                    desk = start.Do("frames 100\ndump GameWorld/DdzDesk/" + seats + "/anchorrt/chair/man/headobj");
+                    foreach (string path in shown.Split(','))
+                        desk += Until(start, "GameWorld/" + path, "sprite=");
+                }
+                Click(start, "GameWorld/Handpoker/" + layout + "/anchorbtm/mypoker/5");
+                Click(start, "GameWorld/Ddzmenu/" + menu + "chupai/btnchupai", "^J20-");
+                Click(start, "GameWorld/Ddzmenu/" + menu + "chupai/btnbuchu", "^L");
+                settlement += Until(start, "GameWorld/DdzSettlement/" + seats, "scoresucess") +
+                    Regex.Match(start.Dump("GameWorld/DdzDesk/" + layout), "friendgamecount(\n +\\w+  text=\"[^\"]*\")*").Value;
+            }
             // dissolving after the part is a vote: the room is dissolved, its end scores, back
             Click(start, "GameWorld/DdzSettlement/" + seats + "/fTablebuttons/btnCancerRoom");
             Click(start, "GameWorld/Alert/base/btn_right", "On_Exit_FriendRoom^3^000^2^0^9");
@@ -238,10 +247,13 @@ namespace Game.Tests
             // bob called to play alone and won: his +40 (a tenth of the server's 400) and my -10
             Assert.Matches("scorefail\\s+Label  text=\"-10\"", run.Five);
             Assert.Matches("scoresucess\\s+Label  text=\"\\+40\"", run.Five);
-            // the part counted from its deal (1 of 8), the room's end scores after the vote: bob's +40
+            // the five seats' second part, a plain hand that bob won (rate 1, mode 2): the losers' banner of the mode whose win
+            // banner is getOne
+            Assert.Matches("effect\\s+wasgetOne\n", run.Five);
+            // the part counted from its deal (1 of 8), the room's end scores after the vote: bob's +80 (+40 a part) at five seats
             foreach (string table in new[] { run.Five, run.Four, run.Wangsan })
                 Assert.Matches("friendgamecount(\\s+\\w+  text=\"[^\"]*\")*\\s+cur  text=\"1\"\\s+total  text=\"/8\"", table);
-            Assert.Matches("name  text=\"bob\"[^\\n]*\\s+uid  text=\"ID:20001\"\\s+score\\s+win  text=\"\\+40\"", run.Five);
+            Assert.Matches("name  text=\"bob\"[^\\n]*\\s+uid  text=\"ID:20001\"\\s+score\\s+win  text=\"\\+80\"", run.Five);
             Assert.Matches("name  text=\"bob\"[^\\n]*\\s+uid  text=\"ID:20001\"\\s+score\\s+win  text=\"\\+30\"", run.Wangsan);
             // carol, at the top right, shows the big king she holds (daguodi): her head turns to its holder's
             Assert.Contains("head  sprite=ddz-513", run.Five);
